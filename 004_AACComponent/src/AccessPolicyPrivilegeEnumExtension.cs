@@ -1,0 +1,31 @@
+namespace AACComponent
+{
+    public static class AccessPolicyPrivilegeEnumExtension
+    {
+        /// <summary>
+        /// Returns the localized display text. Any value other than the three handled cases gives
+        /// an empty string.
+        /// </summary>
+        public static string GetString(this AccessPolicyPrivilege privilege)
+        {
+            string value = string.Empty;
+
+            switch (privilege)
+            {
+                case AccessPolicyPrivilege.CreateAndEdit:
+                    value = Properties.StringsResource.res_CreateAndEdit;
+                    break;
+
+                case AccessPolicyPrivilege.Edit:
+                    value = Properties.StringsResource.res_Edit;
+                    break;
+
+                case AccessPolicyPrivilege.ReadOnly:
+                    value = Properties.StringsResource.res_ReadOnly;
+                    break;
+            }
+
+            return value;
+        }
+    }
+}

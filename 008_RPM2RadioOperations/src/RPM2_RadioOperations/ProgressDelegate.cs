@@ -1,0 +1,11 @@
+using RPM2_Utilities;
+using TorteMex.TALMENEX.RPM.XG100P.RadioComms.ConnectionProvider;
+
+namespace RPM2_RadioOperations
+{
+    /// <summary>
+    /// The sender is the connection the progress belongs to, so one handler can follow several
+    /// radios.
+    /// </summary>
+    public delegate void ProgressDelegate(Connection sender, RadioTaskAsyncExProgress radioTaskAsyncExProgress);
+}

@@ -1,0 +1,7 @@
+namespace RPM2_RadioOperations
+{
+    /// <summary>
+    /// Both parameters are typed object, so handlers must cast them to the type they expect.
+    /// </summary>
+    public delegate void RadioDataChangedDelegate(object sender, object radioType);
+}

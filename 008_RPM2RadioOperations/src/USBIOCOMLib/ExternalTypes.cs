@@ -1,0 +1,169 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Security;
+
+namespace USBIOCOMLib
+{
+  /// <summary>
+  /// The names and numeric values must stay exactly as they are, because this type is matched to
+  /// its COM definition by this GUID and name.
+  /// </summary>
+  [TypeIdentifier("f95ab400-6ba5-44dd-bf19-aab5ad44cd65", "USBIOCOMLib.USBIOCOM_ERR_CODES")]
+  public enum USBIOCOM_ERR_CODES
+  {
+    /// <summary>
+    /// Zero is the only success code, and every failure code is a negative number.
+    /// </summary>
+    USBIO_ERR_SUCCESS = 0,
+    USBIO_ERR_CRC = -536870911,
+    USBIO_ERR_BTSTUFF = -536870910,
+    USBIO_ERR_DATA_TOGGLE_MISMATCH = -536870909,
+    USBIO_ERR_STALL_PID = -536870908,
+    USBIO_ERR_DEV_NOT_RESPONDING = -536870907,
+    USBIO_ERR_PID_CHECK_FAILURE = -536870906,
+    USBIO_ERR_UNEXPECTED_PID = -536870905,
+    USBIO_ERR_DATA_OVERRUN = -536870904,
+    USBIO_ERR_DATA_UNDERRUN = -536870903,
+    USBIO_ERR_RESERVED1 = -536870902,
+    USBIO_ERR_RESERVED2 = -536870901,
+    USBIO_ERR_BUFFER_OVERRUN = -536870900,
+    USBIO_ERR_BUFFER_UNDERRUN = -536870899,
+    /// <summary>
+    /// No member takes the value between BUFFER_UNDERRUN and NOT_ACCESSED, so code must not assume
+    /// the values run without gaps.
+    /// </summary>
+    USBIO_ERR_NOT_ACCESSED = -536870897,
+    USBIO_ERR_FIFO = -536870896,
+    USBIO_ERR_XACT_ERROR = -536870895,
+    USBIO_ERR_BABBLE_DETECTED = -536870894,
+    USBIO_ERR_DATA_BUFFER_ERROR = -536870893,
+    USBIO_ERR_ENDPOINT_HALTED = -536870864,
+    USBIO_ERR_NO_MEMORY = -536870656,
+    USBIO_ERR_INVALID_URB_FUNCTION = -536870400,
+    USBIO_ERR_INVALID_PARAMETER = -536870144,
+    USBIO_ERR_ERROR_BUSY = -536869888,
+    USBIO_ERR_REQUEST_FAILED = -536869632,
+    USBIO_ERR_INVALID_PIPE_HANDLE = -536869376,
+    USBIO_ERR_NO_BANDWIDTH = -536869120,
+    USBIO_ERR_INTERNAL_HC_ERROR = -536868864,
+    USBIO_ERR_ERROR_SHORT_TRANSFER = -536868608,
+    USBIO_ERR_BAD_START_FRAME = -536868352,
+    USBIO_ERR_ISOCH_REQUEST_FAILED = -536868096,
+    USBIO_ERR_FRAME_CONTROL_OWNED = -536867840,
+    USBIO_ERR_FRAME_CONTROL_NOT_OWNED = -536867584,
+    USBIO_ERR_NOT_SUPPORTED = -536867328,
+    USBIO_ERR_INVALID_CONFIGURATION_DESCRIPTOR = -536867072,
+    /// <summary>
+    /// This value does not follow the pattern of its neighbours, so compare codes by name and never
+    /// by numeric range.
+    /// </summary>
+    USBIO_ERR_INSUFFICIENT_RESOURCES = -402649088,
+    USBIO_ERR_SET_CONFIG_FAILED = -536862720,
+    USBIO_ERR_USBD_BUFFER_TOO_SMALL = -536858624,
+    USBIO_ERR_USBD_INTERFACE_NOT_FOUND = -536854528,
+    USBIO_ERR_INVALID_PIPE_FLAGS = -536850432,
+    USBIO_ERR_USBD_TIMEOUT = -536846336,
+    USBIO_ERR_DEVICE_GONE = -536842240,
+    USBIO_ERR_STATUS_NOT_MAPPED = -536838144,
+    USBIO_ERR_CANCELED = -536805376,
+    USBIO_ERR_ISO_NOT_ACCESSED_BY_HW = -536739840,
+    USBIO_ERR_ISO_TD_ERROR = -536674304,
+    USBIO_ERR_ISO_NA_LATE_USBPORT = -536608768,
+    USBIO_ERR_ISO_NOT_ACCESSED_LATE = -536543232,
+    /// <summary>
+    /// This block of driver codes counts up by one starting from FAILED, while the codes above it
+    /// step by 256 or more.
+    /// </summary>
+    USBIO_ERR_FAILED = -536866816,
+    USBIO_ERR_INVALID_INBUFFER = -536866815,
+    USBIO_ERR_INVALID_OUTBUFFER = -536866814,
+    USBIO_ERR_OUT_OF_MEMORY = -536866813,
+    USBIO_ERR_PENDING_REQUESTS = -536866812,
+    USBIO_ERR_ALREADY_CONFIGURED = -536866811,
+    USBIO_ERR_NOT_CONFIGURED = -536866810,
+    USBIO_ERR_OPEN_PIPES = -536866809,
+    USBIO_ERR_ALREADY_BOUND = -536866808,
+    USBIO_ERR_NOT_BOUND = -536866807,
+    USBIO_ERR_DEVICE_NOT_PRESENT = -536866806,
+    USBIO_ERR_CONTROL_NOT_SUPPORTED = -536866805,
+    USBIO_ERR_TIMEOUT = -536866804,
+    USBIO_ERR_INVALID_RECIPIENT = -536866803,
+    USBIO_ERR_INVALID_TYPE = -536866802,
+    USBIO_ERR_INVALID_IOCTL = -536866801,
+    USBIO_ERR_INVALID_DIRECTION = -536866800,
+    USBIO_ERR_TOO_MUCH_ISO_PACKETS = -536866799,
+    USBIO_ERR_POOL_EMPTY = -536866798,
+    USBIO_ERR_PIPE_NOT_FOUND = -536866797,
+    USBIO_ERR_INVALID_ISO_PACKET = -536866796,
+    USBIO_ERR_OUT_OF_ADDRESS_SPACE = -536866795,
+    USBIO_ERR_INTERFACE_NOT_FOUND = -536866794,
+    USBIO_ERR_INVALID_DEVICE_STATE = -536866793,
+    USBIO_ERR_INVALID_PARAM = -536866792,
+    USBIO_ERR_DEMO_EXPIRED = -536866791,
+    USBIO_ERR_INVALID_POWER_STATE = -536866790,
+    USBIO_ERR_POWER_DOWN = -536866789,
+    USBIO_ERR_VERSION_MISMATCH = -536866788,
+    USBIO_ERR_SET_CONFIGURATION_FAILED = -536866787,
+    USBIO_ERR_ADDITIONAL_EVENT_SIGNALLED = -536866786,
+    USBIO_ERR_INVALID_PROCESS = -536866785,
+    USBIO_ERR_DEVICE_ACQUIRED = -536866784,
+    USBIO_ERR_DEVICE_OPENED = -536866783,
+    /// <summary>
+    /// The restriction codes form their own block, starting at a separate base value.
+    /// </summary>
+    USBIO_ERR_VID_RESTRICTION = -536866688,
+    USBIO_ERR_ISO_RESTRICTION = -536866687,
+    USBIO_ERR_BULK_RESTRICTION = -536866686,
+    USBIO_ERR_EP0_RESTRICTION = -536866685,
+    USBIO_ERR_PIPE_RESTRICTION = -536866684,
+    USBIO_ERR_PIPE_SIZE_RESTRICTION = -536866683,
+    USBIO_ERR_CONTROL_RESTRICTION = -536866682,
+    USBIO_ERR_INTERRUPT_RESTRICTION = -536866681,
+    USBIO_ERR_DEVICE_NOT_FOUND = -536866560,
+    USBIO_ERR_DEVICE_NOT_OPEN = -536866558,
+    USBIO_ERR_NO_SUCH_DEVICE_INSTANCE = -536866556,
+    USBIO_ERR_INVALID_FUNCTION_PARAM = -536866555,
+    USBIO_ERR_LOAD_SETUP_API_FAILED = -536866554,
+    USBIO_ERR_DEVICE_ALREADY_OPENED = -536866553,
+    /// <summary>
+    /// This is a further block that also counts up by one from its own base value.
+    /// </summary>
+    USBIO_ERR_NOT_ENUMERATED = -536829951,
+    USBIO_ERR_TOO_MANY_INTERFACES = -536829950,
+    USBIO_ERR_NO_INTERFACE = -536829949,
+    USBIO_ERR_START_THREAD_FAILED = -536829948,
+    USBIO_ERR_NO_DATA = -536829947,
+    USBIO_ERR_BUFFER_TOO_SMALL = -536829946,
+    USBIO_ERR_THREAD_IS_RUNNING = -536829945,
+    USBIO_ERR_INVALID_PIPE_TYPE = -536829944,
+    USBIO_ERR_NO_BUFFER = -536829943,
+    USBIO_ERR_BUFFER_TOO_LARGE = -536829942,
+    USBIO_ERR_WRITE_NOT_STARTED = -536829941,
+    USBIO_ERR_READ_NOT_STARTED = -536829940,
+    USBIO_ERR_INVALID_ISO_BUFFER = -536829939,
+    USBIO_ERR_STATUS_ARRAY_TOO_SMALL = -536829938,
+    USBIO_ERR_INVALID_ARRAY = -536829937,
+    USBIO_ERR_DEVICE_ALREADY_OPEN = -536829936,
+    USBIO_ERR_ALREADY_CALLED = -536829935,
+  }
+
+  /// <summary>
+  /// The StdCall convention and the IDispatch marshalling must match the COM event signature, or
+  /// the callback will fail.
+  /// </summary>
+  [CompilerGenerated]
+  [UnmanagedFunctionPointer(CallingConvention.StdCall)]
+  [TypeIdentifier("f95ab400-6ba5-44dd-bf19-aab5ad44cd65", "USBIOCOMLib._IUSBIOInterfaceEvents3_PnPAddNotificationEventHandler")]
+  [SuppressUnmanagedCodeSecurity]
+  public delegate void _IUSBIOInterfaceEvents3_PnPAddNotificationEventHandler([MarshalAs(UnmanagedType.IDispatch), In] object Obj);
+
+  /// <summary>
+  /// The removal handler has the same signature as the add handler above it, and receives the
+  /// departing device as an IDispatch object.
+  /// </summary>
+  [CompilerGenerated]
+  [UnmanagedFunctionPointer(CallingConvention.StdCall)]
+  [TypeIdentifier("f95ab400-6ba5-44dd-bf19-aab5ad44cd65", "USBIOCOMLib._IUSBIOInterfaceEvents3_PnPRemoveNotificationEventHandler")]
+  [SuppressUnmanagedCodeSecurity]
+  public delegate void _IUSBIOInterfaceEvents3_PnPRemoveNotificationEventHandler([MarshalAs(UnmanagedType.IDispatch), In] object Obj);
+}

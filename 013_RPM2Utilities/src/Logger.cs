@@ -1,0 +1,529 @@
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Text;
+using System.Xml;
+using System.IO;
+using System.Windows;
+using System.Globalization;
+using NLog;
+using RPM2_VoiceAnnunciationUtilities.VACContext;
+
+
+namespace RPM2_Utilities
+{
+    public static class Logger
+    {
+        public enum ScreenType
+        {
+            Zones = 0,
+            Systems = 1,
+            Sets = 2,
+            Options = 3,
+            RadioOperations = 4,
+            Others = 5
+        }
+
+        #region Private Constants
+
+        private const String MethodStartLogMessage = "Method Start";
+        private const String MethodEndLogMessage = "Method Exit";
+        private const string DebugLogMessage = "Debug";
+        private const string InfoLogMessage = "Info";
+        private const string WarnLogMessage = "Warn";
+        private const string ErrorLogMessage = "Error";
+        private const string FatelLogMessage = "Fatel";
+        private const string EVT_SOURCE = "BrilaLia RPM2";
+        private const string EVT_LOGNAME = "BrilaLia RPM2 EventLog";
+        #endregion
+
+        private static string LoggerName = "RPM2_Utilities";
+
+        #region Logger methods
+
+        // ............................................................
+        // method to log method entry with specified arguments
+
+        // enumScreentype - 0. Zones
+        //                  1. Systems
+        // className      - screen name from which logging function is called.
+
+        public static void TraceEnterMethod(Logger.ScreenType enumScreenType, string className, params object[] args)
+        {
+            PerformLog(enumScreenType, LogLevel.Trace,
+              MethodStartLogMessage, className, args);
+        }
+
+        // ............................................................
+        // method to log method exit with specified arguments
+
+        public static void TraceExitMethod(ScreenType enumScreenType, String className, params object[] args)
+        {
+            PerformLog(enumScreenType, LogLevel.Trace,
+              MethodEndLogMessage, className, args);
+        }
+
+        // ............................................................
+        // method to log debug message
+        public static void Debug(ScreenType enumScreenType, String className, params object[] args)
+        {
+            // Debug and Info overwrite the shared LoggerName with the caller's class name, so its
+            // value depends on which call came last.
+            LoggerName = className;
+            PerformLog(enumScreenType, LogLevel.Debug,
+              DebugLogMessage, className, args);
+        }
+
+        // ............................................................
+        // method to log info message
+        public static void Info(ScreenType enumScreenType, String className, params object[] args)
+        {
+            LoggerName = className;
+            PerformLog(enumScreenType, LogLevel.Info,
+              InfoLogMessage, className, args);
+        }
+
+        // ............................................................
+        // methods to log warning message
+        public static void Warn(ScreenType enumScreenType, String className, params object[] args)
+        {
+            PerformLog(enumScreenType, LogLevel.Warn,
+              WarnLogMessage, className, args);
+        }
+
+        // ............................................................
+        // method to log error message
+        public static void Error(ScreenType enumScreenType, String className, params object[] args)
+        {
+            PerformLog(enumScreenType, LogLevel.Error,
+              ErrorLogMessage, className, args);
+        }
+
+        // ............................................................
+        // method to log fatal message
+
+        public static void Fatel(ScreenType enumScreenType, String className, params object[] args)
+        {
+            PerformLog(enumScreenType, LogLevel.Fatal,
+              FatelLogMessage, className, args);
+        }
+
+
+        public static void Log(RPMLogType logtype, string methodName, string errorMessage)
+        {
+            EventLog eventLog = new EventLog();
+            try
+            {
+                EventLogEntryType eventLogType;
+                switch (logtype)
+                {
+                    case RPMLogType.Error:
+                    case RPMLogType.Fatal:
+                        eventLogType = EventLogEntryType.Error;
+                        break;
+                    case RPMLogType.Info:
+                    case RPMLogType.Debug:
+                    case RPMLogType.Trace:
+                        eventLogType = EventLogEntryType.Information;
+                        break;
+                    case RPMLogType.Warning:
+                        eventLogType = EventLogEntryType.Warning;
+                        break;
+                    // A value not listed above is written as an Error entry.
+                    default:
+                        eventLogType = EventLogEntryType.Error;
+                        break;
+                }
+
+                // The source is created on first use if it is missing; a source just created may
+                // not take entries until the system has picked it up.
+                if (!EventLog.SourceExists(EVT_SOURCE))
+                {
+                    EventLog.CreateEventSource(EVT_SOURCE, EVT_LOGNAME);
+                }
+                eventLog.Source = EVT_SOURCE;
+                eventLog.WriteEntry(methodName + @" : " + errorMessage, eventLogType);
+                // The console line is written only after the event log entry succeeds, because a
+                // failing WriteEntry jumps straight to the catch.
+                Console.WriteLine(DateTime.Now.ToString() + " - " + methodName + @": " + errorMessage);
+            }
+            catch (Exception ex)
+            {
+                Trace.WriteLine(ex.ToString());
+            }
+            finally
+            {
+                eventLog.Dispose();
+            }
+        }
+
+        public static void CreateEventLog()
+        {
+            EventLog eventLog = new EventLog();
+            try
+            {
+                string deletemessage = "";
+                // check whether the existing event source is mapped to the expected log.
+                if (EventLog.LogNameFromSourceName(EVT_SOURCE, Environment.MachineName) != EVT_LOGNAME)
+                {
+                    EventLog.DeleteEventSource(EVT_SOURCE);
+                    deletemessage = "Wrongly mapped event source is deleted. \r\n ";
+                    EventLog.Delete(EVT_SOURCE);
+                    EventLog.DeleteEventSource(EVT_LOGNAME);
+                }
+                // Create the event source if it does not exist. 
+                if (!EventLog.SourceExists(EVT_SOURCE))
+                {
+                    EventLog.CreateEventSource(EVT_SOURCE, EVT_LOGNAME);
+                    eventLog.Source = EVT_SOURCE;
+                    eventLog.WriteEntry(deletemessage + "Jalvelin RPM2 EventLog created with the source Name(Jalvelin RPM2) in EventViewer.", EventLogEntryType.Information);
+                }
+            }
+            catch (Exception ex)
+            {
+                Trace.WriteLine(ex.ToString());
+            }
+            finally
+            {
+                eventLog.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// The setting name GlobalSetsDir is looked up in user.config to find the folder that gets
+        /// backed up.
+        /// </summary>
+        public static void CopyGlobalSetToFolder()
+        {
+            try
+            {
+                // These are the global set file extensions without dots, matched against each
+                // file's extension during the copy.
+                string[] GlobalfileExts = { "cvx", "trx", "icx", "pcx", "dcx", "pgx", "egx", "phx", "eigx", "slx", "ulx", "wanx" };
+                BackupFilesToFolder("GlobalSetsDir", "GlobalSetsSave", "GlobalBackUp", GlobalfileExts);
+            }
+            catch (Exception ex)
+            {
+                Logger.Error(Logger.ScreenType.Others, "LoggerManager.CopyGlobalSetToFolder()", ex.Message.ToString());
+            }
+        }
+
+        public static void CopyPersonalitiesToBackupFolder()
+        {
+            try
+            {
+                string[] PersonalityfileExts = { "prs", "prsx" };
+                BackupFilesToFolder("PersonalityDir", "PersonalitiesSave", "PersonalitiesBackUp", PersonalityfileExts);
+            }
+            catch (Exception ex)
+            {
+                Logger.Error(Logger.ScreenType.Others, "LoggerManager.CopyPersonalitiesToBackupFolder()", ex.Message.ToString());
+            }
+        }
+
+        /// <summary>
+        /// The two backups are independent: each one catches and logs its own errors, so a failure
+        /// in the first does not stop the second.
+        /// </summary>
+        public static void BackupFilesBeforeRPM2Installation()
+        {
+            try
+            {
+                CopyGlobalSetToFolder();
+
+                CopyPersonalitiesToBackupFolder();
+            }
+            catch (Exception ex)
+            {
+                Logger.Error(Logger.ScreenType.Others, "LoggerManager.BackupFilesBeforeRPM2Installation()", ex.Message.ToString());
+
+            }
+        }
+
+
+        /// <summary>
+        /// This method will fetch the most recently modified User config folder of the application.
+        /// </summary>
+        /// <returns>Returns the Fully qualified path of the User config folder, or an empty string if not found</returns>
+        public static string GetUserconfigFilepath()
+        {
+            try
+            {
+                string Userconfigpath = string.Empty;
+                bool cFolderExists = false;
+                string cLocalpath = @"\AppData" + @"\" + @"Local" + @"\" + @"BrilaLia";
+                Userconfigpath = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile);
+                Userconfigpath += cLocalpath;
+                string cUserconfigFilePath = "";
+                // Now search the company folder
+                if (System.IO.Directory.Exists(Userconfigpath))
+                {
+                    // The first subfolder whose name contains RPM2.exe_StrongName is used, in the
+                    // order the file system returns them.
+                    foreach (var dirPath in Directory.GetDirectories(Userconfigpath))
+                    {
+                        if (dirPath.Contains("RPM2.exe_StrongName"))
+                        {
+                            Userconfigpath = dirPath;
+                            cFolderExists = true;
+                            break;
+                        }
+                    }
+                }
+                else
+                {
+                    Logger.Error(Logger.ScreenType.Others, "LoggerManager.CopyGlobalSetToFolder()", "AppData\\Local\\BrilaLia folder is not found");
+                    return cUserconfigFilePath;
+
+                }
+                if (cFolderExists)
+                {
+                    // Now search the RPM2.exe folder with the Date.
+                    cUserconfigFilePath = Userconfigpath;
+                    // The start date is older than any real folder, so the newest subfolder always
+                    // wins. If there are no subfolders, the StrongName folder itself is returned.
+                    DateTime currentfoldertime = new DateTime(1900, 01, 01);
+                    foreach (var dirPath in Directory.GetDirectories(Userconfigpath))
+                    {
+                        string foldername = dirPath;
+                        DirectoryInfo root = new DirectoryInfo(foldername);
+                        DateTime LastModifiedTime = root.LastWriteTime;
+                        if (LastModifiedTime > currentfoldertime)
+                        {
+                            currentfoldertime = LastModifiedTime;
+                            cUserconfigFilePath = foldername;
+                        }
+
+                    }
+
+                }
+                else
+                {
+                    Logger.Error(Logger.ScreenType.Others, "LoggerManager.CopyGlobalSetToFolder()", "RPM2.Exe_StrongName folder not found under AppData\\Local\\BrilaLia folder");
+                    return cUserconfigFilePath;
+                }
+                return cUserconfigFilePath;
+
+            }
+            catch (Exception ex)
+            {
+                Logger.Error(Logger.ScreenType.Others, "LoggerManager.GetUserconfigFilepath()", ex.Message.ToString());
+                return "";
+            }
+        }
+
+        /// <summary>
+        /// This Function would read the User config file for the setting which is passed has function parameters and 
+        /// fetches the Files location specified.
+        /// </summary>
+        /// <param name="SearchForSetting">Setting name to be retrieved from the Userconfig file specifyy a name from Resx.Setting file</param>
+        /// <returns>Returns the Absolute path that is mentioned in the settings</returns>
+        public static string ParaseUserconfig(string Userconfigpath, string SearchForSetting)
+        {
+            bool isSettingFound = false;
+            string sPersonalitiesPath = "";
+            string sSettingxmlName = "";
+
+            // The result has two backslashes before user.config; Windows path handling treats the
+            // doubled separator as one.
+            Userconfigpath += "\\\\user.config";
+            if (System.IO.File.Exists(Userconfigpath))
+            {
+                // read xml file
+                var reader = XmlReader.Create(Userconfigpath);
+                // The loop stops at the first text node after a setting element whose name
+                // matches, so the first match wins. If no matching text node is found, the result
+                // is an empty string.
+                while (reader.Read() && !isSettingFound)
+                {
+                    if (reader.NodeType == XmlNodeType.Element)
+                    {
+                        if (reader.Name == "setting" && reader.HasAttributes)
+                        {
+                            sSettingxmlName = reader.GetAttribute("name");
+                        }
+                    }
+                    if ((sSettingxmlName == SearchForSetting) && reader.NodeType == XmlNodeType.Text)
+                    {
+                        isSettingFound = true;
+                        sPersonalitiesPath = reader.Value;
+                    }
+                }
+            }
+            return sPersonalitiesPath;
+        }
+
+        /// <summary>
+        /// The folder to copy is read from the setting sSearchFor in the newest user.config. Every
+        /// failure is logged and then swallowed.
+        /// </summary>
+        public static void BackupFilesToFolder(string sSearchFor, string sBackupFolderName, string sBackupSubFolderPattern, string[] cFileExtentsionsList)
+        {
+            try
+            {
+                string sGlobalSetFilesPath = "";
+                string result = "";
+
+                result = GetUserconfigFilepath();
+                if (!string.IsNullOrEmpty(result))
+                {
+                    sGlobalSetFilesPath = ParaseUserconfig(result, sSearchFor);
+                }
+                else
+                {
+                    Logger.Error(Logger.ScreenType.Others, "LoggerManager.BackupFilesToFolder()", sSearchFor + " RPM2 User profile folder not found under AppData\\Local\\BrilaLia\\RPM2.exe_StrongnameXXXXX folder");
+                    return;
+                }
+
+
+                // An empty result means either that user.config is missing or that the setting was
+                // not found in it.
+                if (string.IsNullOrEmpty(sGlobalSetFilesPath))
+                {
+                    Logger.Error(Logger.ScreenType.Others, "LoggerManager.BackupFilesToFolder()", sSearchFor + " Folder not found in the settings.");
+                    return;
+                }
+
+                if (System.IO.Directory.Exists(sGlobalSetFilesPath))
+                {
+                    // The backup folder sits next to the source folder: for C:\Data\Sets it is
+                    // C:\Data\GlobalSetsSave, and a new timestamped subfolder is added there on
+                    // each run.
+                    string cGlobalsetBackupFolderPath = sGlobalSetFilesPath.Substring(0, sGlobalSetFilesPath.LastIndexOf('\\')) + @"\\" + sBackupFolderName;
+                    if (!System.IO.Directory.Exists(cGlobalsetBackupFolderPath))
+                    {
+                        System.IO.Directory.CreateDirectory(cGlobalsetBackupFolderPath);
+                    }
+
+                    // The folder name comes from the local date and time, with colons turned into
+                    // underscores because Windows does not allow them in names. Its other
+                    // separators depend on the current culture.
+                    string sGlobalBackupLocation = cGlobalsetBackupFolderPath + @"\\" + sBackupSubFolderPattern + System.DateTime.Now.ToString().Trim().Replace(':', '_');
+                    System.IO.Directory.CreateDirectory(sGlobalBackupLocation);
+
+                    var sourceFiles = CommonFunctionalities.GetGlobalSetFileNames(sGlobalSetFilesPath, cFileExtentsionsList);
+
+                    foreach (var file in sourceFiles)
+                    {
+                        // restrict the folder files with folder names and inner folder files
+                        if (cFileExtentsionsList.Contains(Path.GetExtension(file).Replace(".", "")))
+                        {
+                            // File.Copy does not overwrite, so two files with the same name in the
+                            // result make the copy throw. The catch below then ends the backup
+                            // part way through.
+                            System.IO.File.Copy(file, Path.Combine(sGlobalBackupLocation, Path.GetFileName(file)));
+                        }
+                    }
+                }
+                else
+                {
+			Logger.Error(Logger.ScreenType.Others, "LoggerManager.BackupFilesToFolder()", sGlobalSetFilesPath.ToString() +" Source folder could not be found in the system");
+                }
+
+            }
+            catch (Exception ex)
+            {
+                Logger.Error(Logger.ScreenType.Others, "LoggerManager.BackupFilesToFolder()", ex.Message.ToString());
+            }
+        }
+
+        // ............................................................
+        // log messages to the event log
+        // 
+        // Log Levels: Trace, Debug, Info, Warn, Error, Fatal
+
+        private static void PerformLog(ScreenType enumScreenType,
+            LogLevel level, string message, String className,
+          params object[] args)
+        {
+            try
+            {
+                // When NLog has logging turned off, nothing reaches the event log either, even
+                // though the entry is written through EventLog and not through NLog.
+                if (!LogManager.IsLoggingEnabled())
+                    return;
+
+                StringBuilder arguments = new StringBuilder();
+                arguments.Append(message);
+                arguments.Append(":");
+                arguments.Append(className);
+
+                // prepare args
+                object[] preparedArgs = null;
+                // Each argument becomes one braced token after a colon, so two arguments "a" and 3
+                // give "Debug:Cls : {a} {3} ". With no arguments the text ends at the class name.
+                if (args != null && args.Length > 0)
+                {
+                    arguments.Append(" : ");
+                    preparedArgs = new object[args.Length];
+
+                    for (int i = 0; i < args.Length; i++)
+                    {
+                        // Convert.ToString turns a null argument into an empty string, so the
+                        // braces come out empty and nothing throws.
+                        string arg = Convert.ToString(args[i]);
+                        preparedArgs[i] = arg;
+                        arguments.Append("{");
+                        arguments.Append(
+                          string.Format(CultureInfo.InvariantCulture, "{0}", arg));
+                        arguments.Append("} ");
+                    }
+                }
+
+                string msg = arguments.ToString();
+
+                // perform log
+                if (!className.ToUpper().Contains("USBANDBLUETOOTHRADIOOPERATIONS")
+                    && !className.ToUpper().Contains("CONNECTIONMANAGER")
+                    && !className.ToUpper().Contains("RADIOASYNCTASKEXECUTION")
+                    && !className.ToUpper().Contains("WIFIRADIOOPERATION")
+                )
+                {
+                    if (level != LogLevel.Error && level != LogLevel.Fatal)
+                        return;
+                }
+                else if (className.ToUpper().Contains("VIEWMODEL") && (level == LogLevel.Info))
+                        return;
+
+                if (level == LogLevel.Error)
+                {
+                    Logger.Log(RPMLogType.Error, className, msg);
+                }
+                else if (level == LogLevel.Info)
+                {
+                    Logger.Log(RPMLogType.Info, className, msg);
+                }
+                else if (level == LogLevel.Debug)
+                {
+                    Logger.Log(RPMLogType.Debug, className, msg);
+                }
+                else if (level == LogLevel.Trace)
+                {
+                    Logger.Log(RPMLogType.Trace, className, msg);
+                }
+                else if (level == LogLevel.Fatal)
+                {
+                    Logger.Log(RPMLogType.Fatal, className, msg);
+                }
+                else 
+                {
+                    Logger.Log(RPMLogType.Warning, className, msg);
+                }
+            }
+            catch(Exception ex)
+            {
+                Trace.WriteLine(ex.ToString());
+            }
+        }
+
+        // ............................................................
+        // return the logger instance
+        static NLog.Logger LoggerInstance(ScreenType enumScreenType)
+        {
+            return LogManager.GetLogger("RPMLog");
+        }
+
+        #endregion
+    }
+
+}
