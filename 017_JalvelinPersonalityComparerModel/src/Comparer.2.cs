@@ -1,4 +1,3 @@
-using Jalvelin.PersonalityComparer.ModelComparer.Utilities;
 using System;
 using System.Collections;
 using System.Collections.Generic;

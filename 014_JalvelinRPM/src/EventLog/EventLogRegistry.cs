@@ -26,7 +26,15 @@ namespace Jalvelin.RPM.EventLog
 
             // The remote-key API is used even for the local machine name. A remote target needs
             // its registry reachable over the network.
-            hive_ = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, machineName ?? Environment.MachineName);
+            try
+            {
+                hive_ = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, machineName ?? Environment.MachineName);
+            }
+            catch (NotImplementedException) when (machineName == Environment.MachineName)
+            {
+                // This host has no remote-registry API (Mono): the local hive is opened directly.
+                hive_ = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Default);
+            }
         }
 
         public object Read(string keyName, object defaultValue)

@@ -63,6 +63,13 @@ namespace Jalvelin.RPM.EventLog
                 // can carry a user SID.
                 throw new ApplicationException("Unable to obtain user SID", w32e);
             }
+            catch (DllNotFoundException e)
+            {
+                // No Windows Event Log on this host (Advapi32 is absent): the source stays
+                // unregistered, and ReportEvent fails each event with "Event source failed to open".
+                Trace.TraceWarning("Event source \"" + source + "\" not registered: " + e.Message);
+                return;
+            }
 
             catch (Exception e)
             {

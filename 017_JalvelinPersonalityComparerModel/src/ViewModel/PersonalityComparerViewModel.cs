@@ -1,4 +1,3 @@
-using Jalvelin.PersonalityComparer.ModelComparer.Utilities;
 using System.Collections.Generic;
 
 namespace Jalvelin.PersonalityComparer.ModelComparer.ViewModel
