@@ -1263,7 +1263,7 @@ namespace libNetRadioDiscovery
 						    if (incomingPayloadData.Length >= 2)
 						    {
 						        byte tmp = incomingPayloadData[0];
-						        incomingPayloadData[1] = incomingPayloadData[0];
+						        incomingPayloadData[0] = incomingPayloadData[1];
 						        incomingPayloadData[1] = tmp;
 						    }
 			                if (getRadioInfoHandler != null)
@@ -1302,8 +1302,8 @@ namespace libNetRadioDiscovery
 						if (incomingPayloadData.Length >= 2)
 						{
 						    byte tmp = incomingPayloadData[0];
-						    incomingPayloadData[1] = incomingPayloadData[0];
-						    incomingPayloadData[0] = tmp;
+						    incomingPayloadData[0] = incomingPayloadData[1];
+						    incomingPayloadData[1] = tmp;
 						}
 						
 						// The error state ends the chunk loop in SendFileAsync once the set event

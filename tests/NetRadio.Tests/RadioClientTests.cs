@@ -1,0 +1,153 @@
+using System;
+using System.Collections.Concurrent;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using libNetRadioDiscovery;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+
+namespace NetRadio.Tests
+{
+    /// <summary>RadioClient against a radio played by a TCP listener on 127.0.0.1.</summary>
+    [TestClass]
+    public class RadioClientTests
+    {
+        /// <summary>Opens the session on connect, then answers each XGREM request with reply(type, payload).</summary>
+        sealed class FakeRadio
+        {
+            public readonly TcpListener Listener = new TcpListener(IPAddress.Loopback, 0);
+
+            public FakeRadio(Func<ushort, byte[], byte[][]> reply)
+            {
+                Listener.Start();
+                Task.Run(() =>
+                {
+                    using (TcpClient c = Listener.AcceptTcpClient())
+                    {
+                        NetworkStream s = c.GetStream();
+                        s.ReadTimeout = 10000;
+                        s.Write(new byte[] { 0, 1, 0, 0, 0, 1 }, 0, 6);
+                        byte[] h, body;
+                        while ((h = Read(s, 5)) != null && (body = Read(s, h[1] | h[2] << 8)) != null)
+                        {
+                            if (h[0] != 1) continue;
+                            byte[] payload = body.Skip(12).Take(body[6] | body[7] << 8).ToArray();
+                            foreach (byte[] f in reply((ushort)(body[2] | body[3] << 8), payload))
+                                s.Write(f, 0, f.Length);
+                        }
+                    }
+                    Listener.Stop();
+                });
+            }
+
+            static byte[] Read(NetworkStream s, int n)
+            {
+                byte[] b = new byte[n];
+                try
+                {
+                    for (int got = 0, r; got < n; got += r)
+                        if ((r = s.Read(b, got, n - got)) == 0) return null;
+                }
+                catch (Exception) { return null; }
+                return b;
+            }
+        }
+
+        /// <summary>An application frame as RadioClient reads it; it does not check the checksum.</summary>
+        static byte[] Frame(ushort type, params byte[] payload)
+        {
+            int len = payload.Length, size = 12 + len + len % 2 + (len > 0 ? 2 : 0);
+            byte[] f = new byte[5 + size];
+            f[0] = 1; f[1] = (byte)size; f[2] = (byte)(size >> 8);
+            f[7] = (byte)type; f[8] = (byte)(type >> 8); f[11] = (byte)len; f[12] = (byte)(len >> 8);
+            payload.CopyTo(f, 17);
+            return f;
+        }
+
+        static void Bounded(Action body)
+        {
+            Assert.IsTrue(Task.Run(body).Wait(30000), "timed out");
+        }
+
+        static RadioClient StartSession(FakeRadio radio)
+        {
+            RadioClient c = new RadioClient(null) { Name = "R1", ipaddr = IPAddress.Loopback,
+                Port = ((IPEndPoint)radio.Listener.LocalEndpoint).Port };
+            RadioClient.SessionHandler sh = (id, s) => { };
+            c.SetSessionHandler(ref sh);
+            c.StartRadioClientSession();
+            Assert.IsTrue(c.isSessionStarted());
+            return c;
+        }
+
+        [TestMethod]
+        public void GetRadioInfo_InSession_DeliversTheRadiosInfo()
+        {
+            byte[] info = { 0, 5, (byte)'A', (byte)'=', (byte)'1', (byte)'2', (byte)'3' };
+            Bounded(() =>
+            {
+                RadioClient c = StartSession(new FakeRadio((t, p) =>
+                    t == 0x01 ? new[] { Frame(0xFFFE, info) } : new byte[0][]));
+                BlockingCollection<byte[]> got = new BlockingCollection<byte[]>();
+                RadioClient.GetRadioInfoResponseHandler h = (id, type, payload, rc) => got.Add(payload);
+                c.SetGetRadioInfoHandler(ref h);
+                Assert.IsTrue(c.GetRadioInfo());
+                Assert.IsTrue(got.TryTake(out byte[] p, 10000));
+                CollectionAssert.AreEqual(info, p);
+                c.StopRadioClientSession();
+            });
+        }
+
+        static BlockingCollection<string> AsciiOutput(RadioClient c)
+        {
+            BlockingCollection<string> got = new BlockingCollection<string>();
+            RadioClient.AsciiOutputResponseHandler h = (id, type, data) =>
+                got.Add(type + ":" + (data == null ? "ack" : Encoding.ASCII.GetString(data)));
+            c.SetAsciiOutputHandler(ref h);
+            return got;
+        }
+
+        [TestMethod]
+        public void SendAsciiCommand_RadioEchoesIt_AckAndOutputArrive()
+        {
+            Bounded(() =>
+            {
+                // The radio acknowledges and sends the command back as its output.
+                RadioClient c = StartSession(new FakeRadio((t, p) =>
+                    t == 0xF1 ? new[] { Frame(0xFF0E), Frame(0xA001, p) } : new byte[0][]));
+                BlockingCollection<string> got = AsciiOutput(c);
+                string cmd = "ver";
+                Assert.IsTrue(c.SendAsciiCommand(ref cmd));
+                Assert.IsTrue(got.TryTake(out string a, 10000));
+                Assert.IsTrue(got.TryTake(out string b, 10000));
+                CollectionAssert.AreEquivalent(new[] { "0:ack", "0:ver" }, new[] { a, b });
+                c.StopRadioClientSession();
+            });
+        }
+
+        [TestMethod]
+        public void GetFileList_MalformedReply_EntriesPastItsEndAreRejected()
+        {
+            // Claims 3 files, holds one whole entry and the start of a second.
+            byte[] list = { 3, 10, (byte)'a', (byte)'.', (byte)'t', (byte)'x', (byte)'t', 0, 0x34, 0x12, 0, 0,
+                10, (byte)'b', (byte)'.' };
+            Bounded(() =>
+            {
+                RadioClient c = StartSession(new FakeRadio((t, p) =>
+                    t == 0xF2 ? new[] { Frame(0xFF0D, list) } : new byte[0][]));
+                BlockingCollection<RadioClient.GetFileListItem[]> got = new BlockingCollection<RadioClient.GetFileListItem[]>();
+                RadioClient.GetFileListResponseHandler h = (id, type, files) => got.Add(files);
+                c.SetGetFileListHandler(ref h);
+                Assert.IsTrue(c.GetFileList());
+                Assert.IsTrue(got.TryTake(out RadioClient.GetFileListItem[] files, 10000));
+                Assert.AreEqual(1, files.Length);
+                Assert.AreEqual("a.txt", files[0].fileName);
+                Assert.AreEqual(0x1234u, files[0].fileSize);
+                c.StopRadioClientSession();
+            });
+        }
+    }
+}
