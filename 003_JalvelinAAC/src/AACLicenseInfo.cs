@@ -123,11 +123,11 @@ namespace Jalvelin.AAC
                 {
                     // These checks also run on the column name, before the caption replaces it in
                     // the line below.
-                    if (dgvColumn.HeaderText == global::AacClientComponent.Properties.Resources.IMAGE)
+                    if (dgvColumn.HeaderText == Properties.Resources.IMAGE)
                     {
                         dgvColumn.Width = 25;
                     }
-                    else if (dgvColumn.HeaderText == global::AacClientComponent.Properties.Resources.SECURITY)
+                    else if (dgvColumn.HeaderText == Properties.Resources.SECURITY)
                     {
                         dgvColumn.Width = 160;
                         dgvColumn.MinimumWidth = 100;
@@ -148,10 +148,10 @@ namespace Jalvelin.AAC
 
                 for (int i = 0; i < this.dataGridViewAACLicenses.Rows.Count; i++)
                 {
-                    string expirationDate = this.dataGridViewAACLicenses.Rows[i].Cells[global::AacClientComponent.Properties.Resources.EXPIRE].Value.ToString();
+                    string expirationDate = this.dataGridViewAACLicenses.Rows[i].Cells[Properties.Resources.EXPIRE].Value.ToString();
                     if (IsLicenseExpiringSoon(expirationDate))
                     {
-                        this.dataGridViewAACLicenses.Rows[i].Cells[global::AacClientComponent.Properties.Resources.IMAGE].ToolTipText = "Soon to expire";
+                        this.dataGridViewAACLicenses.Rows[i].Cells[Properties.Resources.IMAGE].ToolTipText = "Soon to expire";
                     }
                 }
             }
@@ -290,43 +290,43 @@ namespace Jalvelin.AAC
             try
             {
                 DataRow dr = dtLicense.NewRow();
-                dr[global::AacClientComponent.Properties.Resources.NAME] = license.Name;
-                dr[global::AacClientComponent.Properties.Resources.ID] = license.Id;
-                dr[global::AacClientComponent.Properties.Resources.TYPE] = license.Type;
+                dr[Properties.Resources.NAME] = license.Name;
+                dr[Properties.Resources.ID] = license.Id;
+                dr[Properties.Resources.TYPE] = license.Type;
 
                 if (license.IsLockedOut)
                 {
-                    dr[global::AacClientComponent.Properties.Resources.AUTHENTICATED] = global::AacClientComponent.Properties.Resources.LOCKEDOUT;
+                    dr[Properties.Resources.AUTHENTICATED] = Properties.Resources.LOCKEDOUT;
                 }
                 else if (license.IsAuthenticationRequired)
                 {
                     if (license.IsAuthenticated)
                     {
-                        dr[global::AacClientComponent.Properties.Resources.AUTHENTICATED] = global::AacClientComponent.Properties.Resources.YES;
+                        dr[Properties.Resources.AUTHENTICATED] = Properties.Resources.YES;
                     }
                     else
                     {
-                        dr[global::AacClientComponent.Properties.Resources.AUTHENTICATED] = global::AacClientComponent.Properties.Resources.NO;
+                        dr[Properties.Resources.AUTHENTICATED] = Properties.Resources.NO;
                     }
                 }
                 else
                 {
-                    dr[global::AacClientComponent.Properties.Resources.AUTHENTICATED] = global::AacClientComponent.Properties.Resources.NA;
+                    dr[Properties.Resources.AUTHENTICATED] = Properties.Resources.NA;
                 }
 
                 // A license that still needs its password, or is locked out, shows N/A for expiry
                 // and limits. Its real values are only filled in after authentication.
                 if ((license.IsAuthenticationRequired == true && license.IsAuthenticated == false) || license.IsLockedOut == true)
                 {
-                    dr[global::AacClientComponent.Properties.Resources.EXPIRE] = global::AacClientComponent.Properties.Resources.NA;
-                    dr[global::AacClientComponent.Properties.Resources.IMAGE] = null;
-                    dr[global::AacClientComponent.Properties.Resources.WRITE] = global::AacClientComponent.Properties.Resources.NA;
+                    dr[Properties.Resources.EXPIRE] = Properties.Resources.NA;
+                    dr[Properties.Resources.IMAGE] = null;
+                    dr[Properties.Resources.WRITE] = Properties.Resources.NA;
                     // The load column exists only when the table was built with isLaunchingFromPM
                     // false. Writing it otherwise would throw, and the catch below would drop the
                     // whole row.
                     if (!this.isLaunchingFromPM)
                     {
-                        dr[global::AacClientComponent.Properties.Resources.LOAD] = global::AacClientComponent.Properties.Resources.NA;
+                        dr[Properties.Resources.LOAD] = Properties.Resources.NA;
                     }
                 }
                 else
@@ -342,7 +342,7 @@ namespace Jalvelin.AAC
                         // passed, Days is 0, and the date is still shown.
                         if (currentDate.Subtract(nullableExpDate.Value).Days > 0)
                         {
-                            expDate = global::AacClientComponent.Properties.Resources.EXPIRE;
+                            expDate = Properties.Resources.EXPIRE;
                         }
                         else
                         {
@@ -351,63 +351,63 @@ namespace Jalvelin.AAC
                     }
                     else
                     {
-                        expDate = global::AacClientComponent.Properties.Resources.NA;
+                        expDate = Properties.Resources.NA;
                     }
 
                     // The display string is tested rather than the date itself. Expired or undated
                     // licenses therefore never get the warning icon.
                     if (IsLicenseExpiringSoon(expDate) == true)
                     {
-                        Bitmap pic = new Bitmap(global::AacClientComponent.Properties.Resources.Warning21);
+                        Bitmap pic = new Bitmap(Properties.Resources.Warning21);
                         // Scaled to 15x15 to fit the 25-pixel image column set in
                         // SetLicenseDataSource.
                         Image img = pic.GetThumbnailImage(15, 15, null, IntPtr.Zero);
-                        dr[global::AacClientComponent.Properties.Resources.IMAGE] = img;
+                        dr[Properties.Resources.IMAGE] = img;
                     }
                     else
                     {
-                        dr[global::AacClientComponent.Properties.Resources.IMAGE] = null;
+                        dr[Properties.Resources.IMAGE] = null;
                     }
 
-                    dr[global::AacClientComponent.Properties.Resources.EXPIRE] = expDate;
+                    dr[Properties.Resources.EXPIRE] = expDate;
 
 
-                    if (license.Type.ToUpperInvariant() == global::AacClientComponent.Properties.Resources.PC || license.Type.ToUpperInvariant() == global::AacClientComponent.Properties.Resources.MASTER)
+                    if (license.Type.ToUpperInvariant() == Properties.Resources.PC || license.Type.ToUpperInvariant() == Properties.Resources.MASTER)
                     {
-                        dr[global::AacClientComponent.Properties.Resources.WRITE] = global::AacClientComponent.Properties.Resources.UNRESTRICTED;
+                        dr[Properties.Resources.WRITE] = Properties.Resources.UNRESTRICTED;
                         if (!this.isLaunchingFromPM)
                         {
-                            dr[global::AacClientComponent.Properties.Resources.LOAD] = global::AacClientComponent.Properties.Resources.UNRESTRICTED;
+                            dr[Properties.Resources.LOAD] = Properties.Resources.UNRESTRICTED;
                         }
                     }
                     else if (license.IsSecondaryDistribution)
                     {
-                        dr[global::AacClientComponent.Properties.Resources.WRITE] = global::AacClientComponent.Properties.Resources.NA;
+                        dr[Properties.Resources.WRITE] = Properties.Resources.NA;
                         if (!this.isLaunchingFromPM)
                         {
-                            dr[global::AacClientComponent.Properties.Resources.LOAD] = global::AacClientComponent.Properties.Resources.NA;
+                            dr[Properties.Resources.LOAD] = Properties.Resources.NA;
                         }
                     }
                     else
                     {
                         if (license.IsWritePersonalityRestricted == false)
                         {
-                            dr[global::AacClientComponent.Properties.Resources.WRITE] = global::AacClientComponent.Properties.Resources.UNRESTRICTED;
+                            dr[Properties.Resources.WRITE] = Properties.Resources.UNRESTRICTED;
                         }
                         else
                         {
-                            dr[global::AacClientComponent.Properties.Resources.WRITE] = license.WritePersonalityLimit.ToString();
+                            dr[Properties.Resources.WRITE] = license.WritePersonalityLimit.ToString();
                         }
 
                         if (!this.isLaunchingFromPM)
                         {
                             if (license.IsLoadCodeRestricted == false)
                             {
-                                dr[global::AacClientComponent.Properties.Resources.LOAD] = global::AacClientComponent.Properties.Resources.UNRESTRICTED;
+                                dr[Properties.Resources.LOAD] = Properties.Resources.UNRESTRICTED;
                             }
                             else
                             {
-                                dr[global::AacClientComponent.Properties.Resources.LOAD] = license.LoadCodeLimit.ToString();
+                                dr[Properties.Resources.LOAD] = license.LoadCodeLimit.ToString();
                             }
                         }
                     }
@@ -428,54 +428,54 @@ namespace Jalvelin.AAC
                 DataRow dr = this.dtP25Network.NewRow();
                 if (p25Network.Network.IsWildcard)
                 {
-                    dr[global::AacClientComponent.Properties.Resources.WACN] = global::AacClientComponent.Properties.Resources.ALL;
-                    dr[global::AacClientComponent.Properties.Resources.SYSID] = global::AacClientComponent.Properties.Resources.ALL;
+                    dr[Properties.Resources.WACN] = Properties.Resources.ALL;
+                    dr[Properties.Resources.SYSID] = Properties.Resources.ALL;
                 }
                 else
                 {
-                    dr[global::AacClientComponent.Properties.Resources.WACN] = p25Network.Network.Wacn.ToString();
-                    dr[global::AacClientComponent.Properties.Resources.SYSID] = p25Network.Network.SystemId.ToString();
+                    dr[Properties.Resources.WACN] = p25Network.Network.Wacn.ToString();
+                    dr[Properties.Resources.SYSID] = p25Network.Network.SystemId.ToString();
                 }
 
-                dr[global::AacClientComponent.Properties.Resources.PRIVILEGE] = p25Network.Privilege;
+                dr[Properties.Resources.PRIVILEGE] = p25Network.Privilege;
                 // A license with no unit IDs shows as read-only.
-                if (p25Network.UnitIds == global::AacClientComponent.Properties.Resources.NONE)
+                if (p25Network.UnitIds == Properties.Resources.NONE)
                 {
-                    dr[global::AacClientComponent.Properties.Resources.UNITID] = global::AacClientComponent.Properties.Resources.READONLY;
+                    dr[Properties.Resources.UNITID] = Properties.Resources.READONLY;
                 }
                 else
                 {
-                    dr[global::AacClientComponent.Properties.Resources.UNITID] = p25Network.UnitIds;
+                    dr[Properties.Resources.UNITID] = p25Network.UnitIds;
                 }
 
                 if (!this.isLaunchingFromPM)
                 {
                     // The talk group column is read-only whenever the unit IDs are NONE.
-                    if (p25Network.UnitIds.ToUpperInvariant() == global::AacClientComponent.Properties.Resources.NONE)
+                    if (p25Network.UnitIds.ToUpperInvariant() == Properties.Resources.NONE)
                     {
-                        dr[global::AacClientComponent.Properties.Resources.TRKGROUPID] = global::AacClientComponent.Properties.Resources.READONLY;
+                        dr[Properties.Resources.TRKGROUPID] = Properties.Resources.READONLY;
                     }
                     else
                     {
-                        dr[global::AacClientComponent.Properties.Resources.TRKGROUPID] = p25Network.TalkGroupIds;
+                        dr[Properties.Resources.TRKGROUPID] = p25Network.TalkGroupIds;
                     }
 
                     if (p25Network.CanEditTrunkedFrequencySet == true)
                     {
-                        dr[global::AacClientComponent.Properties.Resources.TRUNKEDSET] = global::AacClientComponent.Properties.Resources.UNRESTRICTED;
+                        dr[Properties.Resources.TRUNKEDSET] = Properties.Resources.UNRESTRICTED;
                     }
                     else
                     {
-                        dr[global::AacClientComponent.Properties.Resources.TRUNKEDSET] = global::AacClientComponent.Properties.Resources.READONLY;
+                        dr[Properties.Resources.TRUNKEDSET] = Properties.Resources.READONLY;
                     }
 
                     if (p25Network.CanEditIdenSet == true)
                     {
-                        dr[global::AacClientComponent.Properties.Resources.IDENSET] = global::AacClientComponent.Properties.Resources.UNRESTRICTED;
+                        dr[Properties.Resources.IDENSET] = Properties.Resources.UNRESTRICTED;
                     }
                     else
                     {
-                        dr[global::AacClientComponent.Properties.Resources.IDENSET] = global::AacClientComponent.Properties.Resources.READONLY;
+                        dr[Properties.Resources.IDENSET] = Properties.Resources.READONLY;
                     }
                 }
                 this.dtP25Network.Rows.Add(dr);
@@ -591,36 +591,36 @@ namespace Jalvelin.AAC
             try
             {
                 dt = new DataTable();
-                dt.Columns.Add(global::AacClientComponent.Properties.Resources.IMAGE, typeof(Bitmap));
-                dt.Columns[global::AacClientComponent.Properties.Resources.IMAGE].Caption = " ";
-                dt.Columns[global::AacClientComponent.Properties.Resources.IMAGE].AllowDBNull = true;
+                dt.Columns.Add(Properties.Resources.IMAGE, typeof(Bitmap));
+                dt.Columns[Properties.Resources.IMAGE].Caption = " ";
+                dt.Columns[Properties.Resources.IMAGE].AllowDBNull = true;
 
-                dt.Columns.Add(global::AacClientComponent.Properties.Resources.NAME, typeof(string));
-                dt.Columns[global::AacClientComponent.Properties.Resources.NAME].Caption = global::AacClientComponent.Properties.Resources.NAME;
+                dt.Columns.Add(Properties.Resources.NAME, typeof(string));
+                dt.Columns[Properties.Resources.NAME].Caption = Properties.Resources.NAME;
 
-                dt.Columns.Add(global::AacClientComponent.Properties.Resources.ID, typeof(string));
-                dt.Columns[global::AacClientComponent.Properties.Resources.ID].Caption = global::AacClientComponent.Properties.Resources.ID;
+                dt.Columns.Add(Properties.Resources.ID, typeof(string));
+                dt.Columns[Properties.Resources.ID].Caption = Properties.Resources.ID;
 
-                dt.Columns.Add(global::AacClientComponent.Properties.Resources.TYPE, typeof(string));
-                dt.Columns[global::AacClientComponent.Properties.Resources.TYPE].Caption = global::AacClientComponent.Properties.Resources.TYPE;
+                dt.Columns.Add(Properties.Resources.TYPE, typeof(string));
+                dt.Columns[Properties.Resources.TYPE].Caption = Properties.Resources.TYPE;
 
-                dt.Columns.Add(global::AacClientComponent.Properties.Resources.AUTHENTICATED, typeof(string));
-                dt.Columns[global::AacClientComponent.Properties.Resources.AUTHENTICATED].Caption = global::AacClientComponent.Properties.Resources.AUTHENTICATED;
+                dt.Columns.Add(Properties.Resources.AUTHENTICATED, typeof(string));
+                dt.Columns[Properties.Resources.AUTHENTICATED].Caption = Properties.Resources.AUTHENTICATED;
 
-                dt.Columns.Add(global::AacClientComponent.Properties.Resources.EXPIRE, typeof(string));
-                dt.Columns[global::AacClientComponent.Properties.Resources.EXPIRE].Caption = global::AacClientComponent.Properties.Resources.EXPIREDATE;
+                dt.Columns.Add(Properties.Resources.EXPIRE, typeof(string));
+                dt.Columns[Properties.Resources.EXPIRE].Caption = Properties.Resources.EXPIREDATE;
 
-                dt.Columns.Add(global::AacClientComponent.Properties.Resources.WRITE, typeof(string));
-                dt.Columns[global::AacClientComponent.Properties.Resources.WRITE].Caption = global::AacClientComponent.Properties.Resources.WRITE;
+                dt.Columns.Add(Properties.Resources.WRITE, typeof(string));
+                dt.Columns[Properties.Resources.WRITE].Caption = Properties.Resources.WRITE;
 
                 if (!this.isLaunchingFromPM)
                 {
-                    dt.Columns.Add(global::AacClientComponent.Properties.Resources.LOAD, typeof(string));
-                    dt.Columns[global::AacClientComponent.Properties.Resources.LOAD].Caption = global::AacClientComponent.Properties.Resources.LOAD;
+                    dt.Columns.Add(Properties.Resources.LOAD, typeof(string));
+                    dt.Columns[Properties.Resources.LOAD].Caption = Properties.Resources.LOAD;
                 }
 
-                dt.Columns.Add(global::AacClientComponent.Properties.Resources.SECURITY, typeof(string));
-                dt.Columns[global::AacClientComponent.Properties.Resources.SECURITY].Caption = global::AacClientComponent.Properties.Resources.SECURITY;
+                dt.Columns.Add(Properties.Resources.SECURITY, typeof(string));
+                dt.Columns[Properties.Resources.SECURITY].Caption = Properties.Resources.SECURITY;
             }
             catch 
             {
@@ -634,28 +634,28 @@ namespace Jalvelin.AAC
             try
             {
                 dt = new DataTable();
-                dt.Columns.Add(global::AacClientComponent.Properties.Resources.WACN, typeof(string));
-                dt.Columns[global::AacClientComponent.Properties.Resources.WACN].Caption = global::AacClientComponent.Properties.Resources.WACNHEX;
+                dt.Columns.Add(Properties.Resources.WACN, typeof(string));
+                dt.Columns[Properties.Resources.WACN].Caption = Properties.Resources.WACNHEX;
 
-                dt.Columns.Add(global::AacClientComponent.Properties.Resources.SYSID, typeof(string));
-                dt.Columns[global::AacClientComponent.Properties.Resources.SYSID].Caption = global::AacClientComponent.Properties.Resources.SYSIDHEX;
+                dt.Columns.Add(Properties.Resources.SYSID, typeof(string));
+                dt.Columns[Properties.Resources.SYSID].Caption = Properties.Resources.SYSIDHEX;
 
-                dt.Columns.Add(global::AacClientComponent.Properties.Resources.PRIVILEGE, typeof(string));
-                dt.Columns[global::AacClientComponent.Properties.Resources.PRIVILEGE].Caption = global::AacClientComponent.Properties.Resources.PRIVILEGE;
+                dt.Columns.Add(Properties.Resources.PRIVILEGE, typeof(string));
+                dt.Columns[Properties.Resources.PRIVILEGE].Caption = Properties.Resources.PRIVILEGE;
 
-                dt.Columns.Add(global::AacClientComponent.Properties.Resources.UNITID, typeof(string));
-                dt.Columns[global::AacClientComponent.Properties.Resources.UNITID].Caption = "Unit IDs ";
+                dt.Columns.Add(Properties.Resources.UNITID, typeof(string));
+                dt.Columns[Properties.Resources.UNITID].Caption = "Unit IDs ";
 
                 if (!this.isLaunchingFromPM)
                 {
-                    dt.Columns.Add(global::AacClientComponent.Properties.Resources.TRKGROUPID, typeof(string));
-                    dt.Columns[global::AacClientComponent.Properties.Resources.TRKGROUPID].Caption = "Talk Group IDs ";
+                    dt.Columns.Add(Properties.Resources.TRKGROUPID, typeof(string));
+                    dt.Columns[Properties.Resources.TRKGROUPID].Caption = "Talk Group IDs ";
 
-                    dt.Columns.Add(global::AacClientComponent.Properties.Resources.TRUNKEDSET, typeof(string));
-                    dt.Columns[global::AacClientComponent.Properties.Resources.TRUNKEDSET].Caption = "Trunked Set ";
+                    dt.Columns.Add(Properties.Resources.TRUNKEDSET, typeof(string));
+                    dt.Columns[Properties.Resources.TRUNKEDSET].Caption = "Trunked Set ";
 
-                    dt.Columns.Add(global::AacClientComponent.Properties.Resources.IDENSET, typeof(string));
-                    dt.Columns[global::AacClientComponent.Properties.Resources.IDENSET].Caption = "IDEN Set";
+                    dt.Columns.Add(Properties.Resources.IDENSET, typeof(string));
+                    dt.Columns[Properties.Resources.IDENSET].Caption = "IDEN Set";
                 }
             }
             catch
@@ -743,7 +743,7 @@ namespace Jalvelin.AAC
                 // The security button is enabled only when the license itself is usable and
                 // SetSecurityData left the row asking for key authentication.
                 if ((isAutheticated == "Yes" || isAutheticated == "N/A") &&
-                    this.dataGridViewAACLicenses.Rows[this.dataGridViewAACLicenses.CurrentCell.RowIndex].Cells[8].Value.ToString() == global::AacClientComponent.Properties.Resources.AUTHENTICATE)
+                    this.dataGridViewAACLicenses.Rows[this.dataGridViewAACLicenses.CurrentCell.RowIndex].Cells[8].Value.ToString() == Properties.Resources.AUTHENTICATE)
                 {
                     this.btnSecurityAuthenticate.Enabled = true;
                 }
@@ -832,7 +832,7 @@ namespace Jalvelin.AAC
                 {
                     Password pwdDlg = new Password();
                     pwdDlg.LicenseID = licenseID;
-                    pwdDlg.DongleInfo = (isSecurityKey == true) ? global::AacClientComponent.Properties.Resources.SECPASSLBLTXT : global::AacClientComponent.Properties.Resources.AUTHPASSLBLTXT;
+                    pwdDlg.DongleInfo = (isSecurityKey == true) ? Properties.Resources.SECPASSLBLTXT : Properties.Resources.AUTHPASSLBLTXT;
 
                     foreach (IAacLicense license in cachedLicenses)
                     {
@@ -866,8 +866,8 @@ namespace Jalvelin.AAC
                                                                               sl => sl != null && (sl.Name == aac.Name && sl.DongleID != selectedLicense.ProgrammingId)));
                                 if (flag)
                                 {
-                                    MessageBox.Show(global::AacClientComponent.Properties.Resources.DUPSECKEYDONGLE + selectedLicense.ProgrammingId,
-                                        global::AacClientComponent.Properties.Resources.RPM2, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                    MessageBox.Show(Properties.Resources.DUPSECKEYDONGLE + selectedLicense.ProgrammingId,
+                                        Properties.Resources.RPM2, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                     return;
                                 }
                             }
@@ -907,7 +907,7 @@ namespace Jalvelin.AAC
                                         isSecKeysAuthenticate = this.licenseManager.AuthenticateSecurityKeys(selectedLicense, password, out secAttempts);
                                         if (isSecKeysAuthenticate == false)
                                         {
-                                            MessageBox.Show(global::AacClientComponent.Properties.Resources.INVALIDSECPASS, global::AacClientComponent.Properties.Resources.RPM2,
+                                            MessageBox.Show(Properties.Resources.INVALIDSECPASS, Properties.Resources.RPM2,
                                             MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                             pwdDlg.TxtClean();
                                         }
@@ -917,7 +917,7 @@ namespace Jalvelin.AAC
                                         isAuthenticated = this.licenseManager.Authenticate(selectedLicense, password, out isPassIncorrect);
                                         if (isAuthenticated == false)
                                         {
-                                            MessageBox.Show(global::AacClientComponent.Properties.Resources.INVALIDPASS, global::AacClientComponent.Properties.Resources.RPM2,
+                                            MessageBox.Show(Properties.Resources.INVALIDPASS, Properties.Resources.RPM2,
                                             MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                             pwdDlg.TxtClean();
                                         }
@@ -939,7 +939,7 @@ namespace Jalvelin.AAC
                         }
                         else
                         {
-                            MessageBox.Show(global::AacClientComponent.Properties.Resources.LOCKEDOUTMSG, global::AacClientComponent.Properties.Resources.RPM2,
+                            MessageBox.Show(Properties.Resources.LOCKEDOUTMSG, Properties.Resources.RPM2,
                                        MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                             btnAuthenticate.Enabled = false;
                             btnSecurityAuthenticate.Enabled = false;
@@ -947,7 +947,7 @@ namespace Jalvelin.AAC
                             // Writes through dtLicense at the grid's current row index. This
                             // relies on grid rows staying in the same order as the table rows they
                             // are bound to.
-                            dtLicense.Rows[this.dataGridViewAACLicenses.CurrentCell.RowIndex][global::AacClientComponent.Properties.Resources.AUTHENTICATED] =
+                            dtLicense.Rows[this.dataGridViewAACLicenses.CurrentCell.RowIndex][Properties.Resources.AUTHENTICATED] =
                                           "Locked Out";
                         }
 
@@ -955,47 +955,47 @@ namespace Jalvelin.AAC
                         // addNewLicenseToGrid applies to an authenticated license.
                         if (isAuthenticated == true)
                         {
-                            dtLicense.Rows[this.dataGridViewAACLicenses.CurrentCell.RowIndex][global::AacClientComponent.Properties.Resources.AUTHENTICATED] = "Yes";
+                            dtLicense.Rows[this.dataGridViewAACLicenses.CurrentCell.RowIndex][Properties.Resources.AUTHENTICATED] = "Yes";
                             this.btnAuthenticate.Enabled = false;
                             // Marks the P25 grid for rebuilding the next time its tab is opened.
                             this.isP25Changed = true;
 
-                            if (selectedLicense.Type.ToUpperInvariant() == global::AacClientComponent.Properties.Resources.PC || selectedLicense.Type.ToUpperInvariant() == global::AacClientComponent.Properties.Resources.MASTER)
+                            if (selectedLicense.Type.ToUpperInvariant() == Properties.Resources.PC || selectedLicense.Type.ToUpperInvariant() == Properties.Resources.MASTER)
                             {
-                                dtLicense.Rows[this.dataGridViewAACLicenses.CurrentCell.RowIndex][global::AacClientComponent.Properties.Resources.WRITE] = global::AacClientComponent.Properties.Resources.UNRESTRICTED;
+                                dtLicense.Rows[this.dataGridViewAACLicenses.CurrentCell.RowIndex][Properties.Resources.WRITE] = Properties.Resources.UNRESTRICTED;
                                 if (!this.isLaunchingFromPM)
                                 {
-                                    dtLicense.Rows[this.dataGridViewAACLicenses.CurrentCell.RowIndex][global::AacClientComponent.Properties.Resources.LOAD] = global::AacClientComponent.Properties.Resources.UNRESTRICTED;
+                                    dtLicense.Rows[this.dataGridViewAACLicenses.CurrentCell.RowIndex][Properties.Resources.LOAD] = Properties.Resources.UNRESTRICTED;
                                 }
                             }
                             else if (selectedLicense.IsSecondaryDistribution)
                             {
-                                dtLicense.Rows[this.dataGridViewAACLicenses.CurrentCell.RowIndex][global::AacClientComponent.Properties.Resources.WRITE] = global::AacClientComponent.Properties.Resources.NA;
+                                dtLicense.Rows[this.dataGridViewAACLicenses.CurrentCell.RowIndex][Properties.Resources.WRITE] = Properties.Resources.NA;
                                 if (!this.isLaunchingFromPM)
                                 {
-                                    dtLicense.Rows[this.dataGridViewAACLicenses.CurrentCell.RowIndex][global::AacClientComponent.Properties.Resources.LOAD] = global::AacClientComponent.Properties.Resources.NA;
+                                    dtLicense.Rows[this.dataGridViewAACLicenses.CurrentCell.RowIndex][Properties.Resources.LOAD] = Properties.Resources.NA;
                                 }
                             }
                             else
                             {
                                 if (selectedLicense.IsWritePersonalityRestricted == false)
                                 {
-                                    dtLicense.Rows[this.dataGridViewAACLicenses.CurrentCell.RowIndex][global::AacClientComponent.Properties.Resources.WRITE] = global::AacClientComponent.Properties.Resources.UNRESTRICTED;
+                                    dtLicense.Rows[this.dataGridViewAACLicenses.CurrentCell.RowIndex][Properties.Resources.WRITE] = Properties.Resources.UNRESTRICTED;
                                 }
                                 else
                                 {
-                                    dtLicense.Rows[this.dataGridViewAACLicenses.CurrentCell.RowIndex][global::AacClientComponent.Properties.Resources.WRITE] = selectedLicense.WritePersonalityLimit.ToString();
+                                    dtLicense.Rows[this.dataGridViewAACLicenses.CurrentCell.RowIndex][Properties.Resources.WRITE] = selectedLicense.WritePersonalityLimit.ToString();
                                 }
 
                                 if (!this.isLaunchingFromPM)
                                 {
                                     if (selectedLicense.IsLoadCodeRestricted == false)
                                     {
-                                        dtLicense.Rows[this.dataGridViewAACLicenses.CurrentCell.RowIndex][global::AacClientComponent.Properties.Resources.LOAD] = global::AacClientComponent.Properties.Resources.UNRESTRICTED;
+                                        dtLicense.Rows[this.dataGridViewAACLicenses.CurrentCell.RowIndex][Properties.Resources.LOAD] = Properties.Resources.UNRESTRICTED;
                                     }
                                     else
                                     {
-                                        dtLicense.Rows[this.dataGridViewAACLicenses.CurrentCell.RowIndex][global::AacClientComponent.Properties.Resources.LOAD] = selectedLicense.LoadCodeLimit.ToString();
+                                        dtLicense.Rows[this.dataGridViewAACLicenses.CurrentCell.RowIndex][Properties.Resources.LOAD] = selectedLicense.LoadCodeLimit.ToString();
                                     }
                                 }
                             }
@@ -1009,7 +1009,7 @@ namespace Jalvelin.AAC
                                 TimeSpan t = currentDate.Subtract(nullableExpDate.Value);
                                 if (t.Days > 0)
                                 {
-                                    expDate = global::AacClientComponent.Properties.Resources.EXPIRE;
+                                    expDate = Properties.Resources.EXPIRE;
                                 }
                                 else
                                 {
@@ -1018,22 +1018,22 @@ namespace Jalvelin.AAC
                             }
                             else
                             {
-                                expDate = global::AacClientComponent.Properties.Resources.NA;
+                                expDate = Properties.Resources.NA;
                             }
 
                             if (IsLicenseExpiringSoon(expDate) == true)
                             {
-                                Bitmap pic = new Bitmap(global::AacClientComponent.Properties.Resources.Warning21);
+                                Bitmap pic = new Bitmap(Properties.Resources.Warning21);
                                 Image img = pic.GetThumbnailImage(15, 15, null, IntPtr.Zero);
-                                dtLicense.Rows[this.dataGridViewAACLicenses.CurrentCell.RowIndex][global::AacClientComponent.Properties.Resources.IMAGE] = img;
-                                this.dataGridViewAACLicenses.Rows[this.dataGridViewAACLicenses.CurrentCell.RowIndex].Cells[global::AacClientComponent.Properties.Resources.IMAGE].ToolTipText = "Soon to expire";
+                                dtLicense.Rows[this.dataGridViewAACLicenses.CurrentCell.RowIndex][Properties.Resources.IMAGE] = img;
+                                this.dataGridViewAACLicenses.Rows[this.dataGridViewAACLicenses.CurrentCell.RowIndex].Cells[Properties.Resources.IMAGE].ToolTipText = "Soon to expire";
                             }
                             else
                             {
-                                dtLicense.Rows[this.dataGridViewAACLicenses.CurrentCell.RowIndex][global::AacClientComponent.Properties.Resources.IMAGE] = null;
+                                dtLicense.Rows[this.dataGridViewAACLicenses.CurrentCell.RowIndex][Properties.Resources.IMAGE] = null;
                             }
 
-                            dtLicense.Rows[this.dataGridViewAACLicenses.CurrentCell.RowIndex][global::AacClientComponent.Properties.Resources.EXPIRE] = expDate;
+                            dtLicense.Rows[this.dataGridViewAACLicenses.CurrentCell.RowIndex][Properties.Resources.EXPIRE] = expDate;
 
                             SetSecurityData(selectedLicense, dtLicense.Rows[this.dataGridViewAACLicenses.CurrentCell.RowIndex]);
                             if (selectedLicense.SecurityKeys.Count > 0)
@@ -1150,8 +1150,8 @@ namespace Jalvelin.AAC
 
             if (!string.IsNullOrEmpty(duplicateSecKeys))
             {
-                MessageBox.Show(global::AacClientComponent.Properties.Resources.DUPSECKEY + duplicateSecKeys + global::AacClientComponent.Properties.Resources.DUPSECKEYFOUND + dongleIDs,
-                   global::AacClientComponent.Properties.Resources.SECURITYKEY);
+                MessageBox.Show(Properties.Resources.DUPSECKEY + duplicateSecKeys + Properties.Resources.DUPSECKEYFOUND + dongleIDs,
+                   Properties.Resources.SECURITYKEY);
             }
 
             if (sAACSecurityKeyColl.Count > 0)
@@ -1159,9 +1159,9 @@ namespace Jalvelin.AAC
                 foreach (var item in sAACSecurityKeyColl)
                 {
                     DataRow dr = dtSecurityKey.NewRow();
-                    dr[global::AacClientComponent.Properties.Resources.DONGLENAME] = item.DongleName;
-                    dr[global::AacClientComponent.Properties.Resources.DONGLEID] = item.DongleID;
-                    dr[global::AacClientComponent.Properties.Resources.KEYNAME] = item.Name;
+                    dr[Properties.Resources.DONGLENAME] = item.DongleName;
+                    dr[Properties.Resources.DONGLEID] = item.DongleID;
+                    dr[Properties.Resources.KEYNAME] = item.Name;
                     dtSecurityKey.Rows.Add(dr);
                 }
             }
@@ -1177,25 +1177,25 @@ namespace Jalvelin.AAC
             {
                 if (license.AreSecurityKeysLockedOut)
                 {
-                    dr[global::AacClientComponent.Properties.Resources.SECURITY] = global::AacClientComponent.Properties.Resources.LOCKEDOUT;
+                    dr[Properties.Resources.SECURITY] = Properties.Resources.LOCKEDOUT;
                 }
                 else if (license.IsAuthenticationRequired && license.IsAuthenticated == false)
                 {
-                    dr[global::AacClientComponent.Properties.Resources.SECURITY] = global::AacClientComponent.Properties.Resources.DONGLENOTAUTH;
+                    dr[Properties.Resources.SECURITY] = Properties.Resources.DONGLENOTAUTH;
                 }
                 else if (license.AreSecurityKeysAuthenticated)
                 {
-                    dr[global::AacClientComponent.Properties.Resources.SECURITY] = global::AacClientComponent.Properties.Resources.AUTHENTICATED;
+                    dr[Properties.Resources.SECURITY] = Properties.Resources.AUTHENTICATED;
                 }
                 else
                 {
                     // AuthenticateVisible looks for this value to enable the security-key button.
-                    dr[global::AacClientComponent.Properties.Resources.SECURITY] = global::AacClientComponent.Properties.Resources.AUTHENTICATE;
+                    dr[Properties.Resources.SECURITY] = Properties.Resources.AUTHENTICATE;
                 }
             }
             else
             {
-                dr[global::AacClientComponent.Properties.Resources.SECURITY] = global::AacClientComponent.Properties.Resources.NONE;
+                dr[Properties.Resources.SECURITY] = Properties.Resources.NONE;
             }
             // Runs for every license row, so the security key grid is rebound each time a license
             // row is built.
@@ -1215,14 +1215,14 @@ namespace Jalvelin.AAC
             try
             {
                 dt = new DataTable();
-                dt.Columns.Add(global::AacClientComponent.Properties.Resources.DONGLENAME, typeof(string));
-                dt.Columns[global::AacClientComponent.Properties.Resources.DONGLENAME].Caption = global::AacClientComponent.Properties.Resources.DONGLENAME;
+                dt.Columns.Add(Properties.Resources.DONGLENAME, typeof(string));
+                dt.Columns[Properties.Resources.DONGLENAME].Caption = Properties.Resources.DONGLENAME;
 
-                dt.Columns.Add(global::AacClientComponent.Properties.Resources.DONGLEID, typeof(string));
-                dt.Columns[global::AacClientComponent.Properties.Resources.DONGLEID].Caption = global::AacClientComponent.Properties.Resources.DONGLEID;
+                dt.Columns.Add(Properties.Resources.DONGLEID, typeof(string));
+                dt.Columns[Properties.Resources.DONGLEID].Caption = Properties.Resources.DONGLEID;
 
-                dt.Columns.Add(global::AacClientComponent.Properties.Resources.KEYNAME, typeof(string));
-                dt.Columns[global::AacClientComponent.Properties.Resources.KEYNAME].Caption = global::AacClientComponent.Properties.Resources.KEYNAME;
+                dt.Columns.Add(Properties.Resources.KEYNAME, typeof(string));
+                dt.Columns[Properties.Resources.KEYNAME].Caption = Properties.Resources.KEYNAME;
             }
             catch
             {

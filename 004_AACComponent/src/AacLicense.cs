@@ -184,6 +184,19 @@ namespace AACComponent
         /// Raise RefreshLicense event.
         /// </summary>
         void RaiseRefreshLicense();
+
+        event EventHandler IsAuthenticatedChanged;
+
+        event EventHandler IsSecurityKeyAuthenticatedChanged;
+
+        event EventHandler WritePersonalityLimitChanged;
+
+        event EventHandler LoadCodeLimitChanged;
+
+        /// <summary>
+        /// Checks for a key by both its name and its value.
+        /// </summary>
+        bool HasSecurityKey(string name, long value);
     }
 
     /// <summary>

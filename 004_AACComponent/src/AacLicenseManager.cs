@@ -6,7 +6,6 @@ namespace AACComponent
     using System.Linq;
     using System.Reflection;
 
-    using Desaware.MachineLicense;
     using TinyLogLib;
 
     /// <summary>

@@ -1,4 +1,3 @@
-using AACComponent.Properties;
 using System;
 using System.IO;
 using System.Runtime.Serialization;

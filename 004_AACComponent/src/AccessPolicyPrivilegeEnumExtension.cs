@@ -13,15 +13,15 @@ namespace AACComponent
             switch (privilege)
             {
                 case AccessPolicyPrivilege.CreateAndEdit:
-                    value = Properties.StringsResource.res_CreateAndEdit;
+                    value = StringsResource.res_CreateAndEdit;
                     break;
 
                 case AccessPolicyPrivilege.Edit:
-                    value = Properties.StringsResource.res_Edit;
+                    value = StringsResource.res_Edit;
                     break;
 
                 case AccessPolicyPrivilege.ReadOnly:
-                    value = Properties.StringsResource.res_ReadOnly;
+                    value = StringsResource.res_ReadOnly;
                     break;
             }
 
