@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Runtime.InteropServices;
 
 namespace ILBCWrapper {
@@ -23,6 +24,30 @@ namespace ILBCWrapper {
                 }
             }
             pILBC = t;
+        }
+        /// <summary>
+        /// Encodes the WAV file to "NAME.ILBC" (name upper-cased) in the same folder; returns that
+        /// path, or null when the codec fails.
+        /// </summary>
+        public string Encode(string strFileName) {
+            return Transcode(strFileName, Path.GetFileNameWithoutExtension(strFileName).ToUpper() + ".ILBC", true);
+        }
+        /// <summary>Decodes the iLBC file to a .WAV beside it; returns that path, or null on failure.</summary>
+        public string Decode(string strFileName) {
+            return Transcode(strFileName, Path.GetFileNameWithoutExtension(strFileName) + ".WAV", false);
+        }
+        private unsafe string Transcode(string source, string targetName, bool encode) {
+            string target = Path.Combine(Path.GetDirectoryName(source), targetName);
+            IntPtr src = Marshal.StringToHGlobalAnsi(source);
+            IntPtr dst = Marshal.StringToHGlobalAnsi(target);
+            try {
+                int rc = encode ? Module1.EncodeFile(pILBC, (sbyte*)src, (sbyte*)dst)
+                                : Module1.DecodeFile(pILBC, (sbyte*)src, (sbyte*)dst);
+                return rc == 0 ? target : null;
+            } finally {
+                Marshal.FreeHGlobal(src);
+                Marshal.FreeHGlobal(dst);
+            }
         }
         private unsafe void ReleaseNative() {
             CILBCEncodeDecode* s = pILBC;
