@@ -9,7 +9,14 @@ namespace XgDriverIf
         XGPORT_USB,
         XGPORT_ALL,
         XGPORT_LOOPBACK,
-        XGPORT_INVALID
+        XGPORT_INVALID,
+        LOOPBACK = XGPORT_LOOPBACK,
+        XG_PT_USB = XGPORT_USB,
+        UsbPort = XGPORT_USB,
+        PcUart = XGPORT_SERIAL,
+        BluetoothDev = XGPORT_BLUETOOTH,
+        CompositeUsb = XGPORT_ALL,
+        Loopback = XGPORT_LOOPBACK
     }
 
     /// <summary>

@@ -54,7 +54,7 @@ namespace xgremotecmd
                     sw.Flush();
                     sw.Close();
                     string data = sw.ToString();
-                    var separators = new string[] { "\r\n" };
+                    var separators = new string[] { "\r\n", Environment.NewLine };
 
                     // split the data into individual responses.
                     var rspLines = data.Split(separators, 

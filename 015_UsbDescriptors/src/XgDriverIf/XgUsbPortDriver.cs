@@ -138,6 +138,70 @@ namespace XgDriverIf
         }
 
         /// <summary>
+        /// Opens the unit twice (OUT and IN handles), configures the XG interface, binds its
+        /// endpoints by direction, hooks the driver events and starts the receive thread.
+        /// </summary>
+        public override XgDriverError Open(XgPort port)
+        {
+            int err = 0;
+            UsbInterfaceDescriptor ifcDesc = null;
+            XgUsbPort usbPort = port as XgUsbPort;
+
+            if (usbPort == null)
+            {
+                return XgDriverError.XG_DRIVER_INVALID_PORT;
+            }
+            usbPipeOut = new USBIOInterface3Class();
+            usbPipeIn = new USBIOInterface3Class();
+            usbPipeOut.OpenDevice(usbPort.Index, out err);
+            if (err == 0)
+            {
+                usbPipeIn.OpenDevice(usbPort.Index, out err);
+            }
+            byte cfgIndex = (err == 0) ? ExtractConfig(ref ifcDesc) : (byte)255;
+            if (cfgIndex == 255)
+            {
+                return XgDriverError.XG_DRIVER_NO_DEVICE;
+            }
+            usbPipeOut.AddInterface(ifcDesc.InterfaceNumber, ifcDesc.AlternateSetting, DEFAULT_TRANSFER_SIZE, out err);
+            if (err == 0)
+            {
+                usbPipeOut.SetConfiguration(cfgIndex, out err);
+            }
+            for (int i = 0; (err == 0) && (i < ifcDesc.NumberOfEndpoints); i++)
+            {
+                byte address = ifcDesc.GetEndpoint(i).Address;
+                if ((address & UsbEndpointDescriptor.ADDR_IN_MSK) != 0)
+                {
+                    usbPipeIn.Bind(address, out err);
+                }
+                else
+                {
+                    usbPipeOut.Bind(address, out err);
+                }
+            }
+            if (err == 0)
+            {
+                usbPipeOut.StartWriting(XFER_BUFFER_SIZE, XFER_BUFFER_NUM, XFER_MAX_ERRORS, XFER_WRITE_STATUS, out err);
+            }
+            if (err != 0)
+            {
+                Console.WriteLine("XgUsbPortDriver::Open failed: " + usbPipeOut.ErrorText(err));
+                return XgDriverError.XG_DRIVER_NO_DEVICE;
+            }
+            usbPipeOut.WriteComplete += new _IUSBIOInterfaceEvents3_WriteCompleteEventHandler(WriteComplete);
+            usbPipeOut.WriteStatusAvailable += new _IUSBIOInterfaceEvents3_WriteStatusAvailableEventHandler(WriteStatusAvailable);
+            usbPipeIn.ReadComplete += new _IUSBIOInterfaceEvents3_ReadCompleteEventHandler(ReadComplete);
+            usbPipeOut.PnPRemoveNotification += new _IUSBIOInterfaceEvents3_PnPRemoveNotificationEventHandler(PnpRemove);
+
+            stopReading = false;
+            readThread = new Thread(threadExec);
+            readThread.Start(this);
+            ActivePort = port;
+            return XgDriverError.XG_DRIVER_ERR_NONE;
+        }
+
+        /// <summary>
         /// Stops the reader first, then tears down the IN pipe, then the OUT pipe, and reports the
         /// close to the factory.
         /// </summary>

@@ -20,6 +20,21 @@ namespace XgDriverIf
     {
         protected USBIOInterface3Class usbEnum;
 
+        /// <summary>
+        /// Hooks plug and unplug notifications for the XG interface GUID and fills the list from a
+        /// first enumeration.
+        /// </summary>
+        public XgUsbPortFactory() : base(XgPortType.XG_PT_USB)
+        {
+            int err = 0;
+
+            usbEnum = new USBIOInterface3Class();
+            usbEnum.PnPAddNotification += new _IUSBIOInterfaceEvents3_PnPAddNotificationEventHandler(PnPAddNotification);
+            usbEnum.PnPRemoveNotification += new _IUSBIOInterfaceEvents3_PnPRemoveNotificationEventHandler(PnPRemoveNotification);
+            usbEnum.EnablePnPNotification(XgUsbPort.XG_USB_GUID, out err);
+            portList = QueryUsbPorts();
+        }
+
         /*
          * 
          *  PROTECTED METHODS

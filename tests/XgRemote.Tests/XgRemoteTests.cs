@@ -1,0 +1,66 @@
+using System;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using XgDriverIf;
+using XgRemoteIf;
+using xgremotecmd;
+
+namespace XgRemote.Tests
+{
+    [TestClass]
+    public class XgRemoteTests
+    {
+        [TestMethod]
+        public void RunCommands_OnLoopback_AcquiresSendsReleasesAndCaptures()
+        {
+            string[] results;
+
+            Assert.IsTrue(RemoteCommandRunner.RunCommands(new[] { "LOOPBACK", "8D850441" }, false, out results));
+            CollectionAssert.AreEqual(new[] { "ACQUIRE: Success", "8D850441", "ASCII 8D850441: Success", "RELEASE: Success" }, results);
+
+            // An unknown port is a bad argument: usage only, nothing run.
+            Assert.IsFalse(RemoteCommandRunner.RunCommands(new[] { "NOPORT", "8D850441" }, false, out results));
+            Assert.IsNull(results);
+        }
+
+        [TestMethod]
+        public void Command_BeforeAcquire_IsAnsweredNotAcquired()
+        {
+            var factory = new XgConnectionFactory();
+            XgConnection conn = null;
+            Assert.AreEqual(XgRemoteError.None, factory.Open((XgPort)factory.GetPorts(XgPortType.Loopback)[0], ref conn));
+
+            var cmd = new XgTransfer(XgRemoteMsgType.ASCII, "8D850441");
+            Assert.AreEqual(XgRemoteError.None, conn.SendCommand(cmd));
+            conn.Close();
+
+            Assert.AreEqual(XgRemoteError.PORT_NOT_ACQUIRED, cmd.Result);
+            StringAssert.EndsWith(cmd.ToString(), "Port not acquired");
+        }
+
+        [TestMethod]
+        public void Response_ArrivingInPieces_IsReassembled_AndBadChecksumRejected()
+        {
+            var lb = new XgLoopbackCmd();
+            byte[] req = new XgTransfer(XgRemoteMsgType.ASCII, "ABC").ToArray();
+            Assert.AreEqual(XgRemoteError.None, lb.SetRequest(req, req.Length));
+            byte[] frames = lb.GetResponse(); // ASCII output frame, then the success reply
+
+            var resp = new XgResponse();
+            Assert.AreEqual(5, resp.AppendData(frames, 5));
+            Assert.AreEqual(XgRemoteError.Short, resp.Valid);
+            byte[] rest = new byte[frames.Length - 5];
+            Array.Copy(frames, 5, rest, 0, rest.Length);
+            int used = resp.AppendData(rest, rest.Length);
+
+            Assert.AreEqual(XgRemoteError.None, resp.Valid);
+            Assert.AreEqual(XgMessageType.Ascii, resp.MsgType);
+            Assert.AreEqual("ABC", new XgAsciiOutput(resp).ToString());
+            Assert.AreEqual(XgFrame.HEADER_SIZE, rest.Length - used); // the reply frame is left over
+
+            frames[XgFrame.HEADER_SIZE + 2] ^= 0x01; // corrupt the text: checksum no longer matches
+            var bad = new XgResponse();
+            bad.AppendData(frames, frames.Length);
+            Assert.AreEqual(XgRemoteError.GeneralError, bad.Valid);
+        }
+    }
+}
