@@ -37,7 +37,17 @@ namespace TorteMex.FillLoaderEngine
         GeneralError = 4,
         AllReqsProcessedSomeWarnings = 5,
         Aborted = 6,
-        Disabled = 7
+        Disabled = 7,
+        NotDone = AllReqsProcessed,
+        Failed = GeneralError,
+        PROGSESSION_COMPLETE_SUCCESS = AllReqsProcessed,
+        PROGSESSION_COMPLETE_TIMEOUT = Timeout,
+        PROGSESSION_COMPLETE_NO_CONNECT = CommsLost,
+        PROGSESSION_COMPLETE_FAIL = GeneralError,
+        PROGSESSION_COMPLETE_ABORTED = Aborted,
+        PROGSESSION_COMPLETE_USER_QUIT = 8,
+        PROGSESSION_COMPLETE_NO_DATA = 9,
+        PROGSESSION_COMPLETE_NO_RESPONSE = 10
     };
 
     /// <summary>
@@ -51,7 +61,8 @@ namespace TorteMex.FillLoaderEngine
         Keys = 2,
         SMS = 3,
         CAM = 4,
-        TOD = 5
+        TOD = 5,
+        None = 6
     };
 
     public delegate void ResponseReceivedDelegate(Request request);
@@ -62,6 +73,48 @@ namespace TorteMex.FillLoaderEngine
         READ,
         WRITE,
         EXTRACT
+    }
+
+    /// <summary>
+    /// Request.CommandType values (an int) as the engine tests them.
+    /// </summary>
+    public static class TransportMessageType
+    {
+        public const int ASCII = (int)RequestCommandTypes.ASCII;
+        public const int READ = (int)RequestCommandTypes.READ;
+        public const int WRITE = (int)RequestCommandTypes.WRITE;
+        public const int EXTRACT = (int)RequestCommandTypes.EXTRACT;
+    }
+
+    /// <summary>
+    /// The same Request.CommandType values under the names the radio operations use: text
+    /// commands are ASCII, a Base64 file path is sent to (WRITE) or fetched from (EXTRACT) the
+    /// radio.
+    /// </summary>
+    public static class RequestType
+    {
+        public const int RPM_COMMAND = TransportMessageType.ASCII, RPM_BAM = TransportMessageType.WRITE;
+    }
+
+    public static class RequestCommandType
+    {
+        public const int RawCommand = TransportMessageType.ASCII, SendFileToRadio = TransportMessageType.WRITE,
+            ReceiveFileFromRadio = TransportMessageType.EXTRACT;
+    }
+
+    public static class CommandType
+    {
+        public const int TX = TransportMessageType.ASCII, TXRX = TransportMessageType.ASCII, SHELL = TransportMessageType.ASCII,
+            INSTALL_ROUTINE = TransportMessageType.ASCII, FILE_SEND_SJB = TransportMessageType.WRITE,
+            TransferFile = TransportMessageType.WRITE, KEEP_ALIVE = TransportMessageType.EXTRACT + 1;
+    }
+
+    /// <summary>
+    /// The response type whose RequestID leads on through a script.
+    /// </summary>
+    public static class RequestResponseType
+    {
+        public const ResponseType RequestID = ResponseType.Success;
     }
 
     [Obfuscation(Exclude = true)]
@@ -75,7 +128,23 @@ namespace TorteMex.FillLoaderEngine
         SendFailed,
         CommsLost,
         Disabled,
-        Information
+        Information,
+        SUCCESS = Success,
+        Passed = Success,
+        RESULT_PASSED = Success,
+        EXPECTED = Success,
+        DirectLink = Success,
+        Failed = Error,
+        FAILED = Error,
+        Failure = Error,
+        FAILURE = Error,
+        FAIL = Error,
+        ERROR = Error,
+        RESULT_FAILED = Error,
+        RESULT_FAILED_CONTINUE = Warning,
+        ABORT = Abort,
+        Displayable = Information,
+        TIMEOUT_PASSED = Information
     }
 
     public enum ProtocolSendResult

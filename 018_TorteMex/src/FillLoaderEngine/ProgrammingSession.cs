@@ -5,8 +5,6 @@ using System.Threading;
 using System.Collections.Generic;
 
 using TorteMex.Utility.Threading;
-using TorteMex.FMManagerLib;
-using TorteMex.FMManagerLib.Framework;
 
 namespace TorteMex.FillLoaderEngine
 {
@@ -556,8 +554,8 @@ namespace TorteMex.FillLoaderEngine
 
         public bool IsSessionStateFatal()
         {
-            // Only NotDone and AllReqsProcessedSomeWarnings count as non-fatal. Every other
-            // result, AllReqsProcessed included, returns true.
+            // Only NotDone (the same value as AllReqsProcessed) and AllReqsProcessedSomeWarnings
+            // count as non-fatal. Every other result returns true.
             if ((sessionState == ProgSessionCompleteResult.NotDone) ||
                 (sessionState == ProgSessionCompleteResult.AllReqsProcessedSomeWarnings))
             {
@@ -689,6 +687,7 @@ namespace TorteMex.FillLoaderEngine
                 {
                     currentFillEngine = engEnumerator.Current;
                     currentFillEngine.Initialize_A(statusDisplay);
+                    foundAnUninitedEngine = true;
                 }
             }
         }
@@ -713,6 +712,7 @@ namespace TorteMex.FillLoaderEngine
                 {
                     currentFillEngine = engEnumerator.Current;
                     currentFillEngine.Shutdown_A();
+                    foundAnInitedEngine = true;
                 }
             }
         }

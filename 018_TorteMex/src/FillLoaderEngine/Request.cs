@@ -140,6 +140,14 @@ namespace TorteMex.FillLoaderEngine
 		/// </summary>
 		protected const string xmlNodeCommandType = "CommandType";
 
+		/// <summary>
+		/// CommandType values by the names the firmware scripts use.
+		/// </summary>
+		public static class RequestCommandType
+		{
+			public const int String = TransportMessageType.ASCII, InputFile = TransportMessageType.WRITE;
+		}
+
 		#region Constructors
 
 		/// <summary>

@@ -8,7 +8,7 @@ namespace TorteMex.Utility.StateMachine
     using System.Reflection;
 
     [Obfuscation(Exclude = true, ApplyToMembers = true)]
-    public abstract class StateMachineBase<HostType> : IDisposable
+    public abstract class PPC_StateMachine<HostType> : IDisposable
     {
         protected HostType m_stateMachineHost;
 
@@ -52,7 +52,7 @@ namespace TorteMex.Utility.StateMachine
         /// subclass constructor body has not. States are built after the action lists, and the
         /// thread starts only after the mutexes and event exist.
         /// </summary>
-        public StateMachineBase(HostType host, String shortName)
+        public PPC_StateMachine(HostType host, String shortName)
         {
             m_shortName = shortName;
             m_stateMachineHost = host;
