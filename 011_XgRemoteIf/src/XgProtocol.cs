@@ -55,9 +55,9 @@ namespace XgRemoteIf
         {
             if (resp.Valid != XgRemoteError.None)
                 Result = resp.Valid;
-            else if (resp.Type == (0xFF00 | (ushort)type))
+            else if (resp.Type == XgFrame.Reply((ushort)type, true))
                 Result = XgRemoteError.None;
-            else if (resp.Type == (0xFE00 | (ushort)type))
+            else if (resp.Type == XgFrame.Reply((ushort)type, false))
                 Result = (resp.Payload.Length >= 2) ? (XgRemoteError)XgFrame.Word(resp.Payload, 0) : XgRemoteError.GeneralError;
             else
                 return XgRemoteError.AllTxtRcvd;
@@ -122,7 +122,7 @@ namespace XgRemoteIf
                 {
                     Payload = new byte[XgFrame.Word(frame, 6)];
                     Array.Copy(frame, XgFrame.HEADER_SIZE, Payload, 0, Payload.Length);
-                    Valid = (Payload.Length == 0 || XgFrame.Word(frame, frame.Length - 2) == XgFrame.Checksum(Payload))
+                    Valid = (Payload.Length == 0 || XgFrame.Word(frame, frame.Length - 2) == XgFrame.Checksum(frame, frame.Length - 2))
                         ? XgRemoteError.None : XgRemoteError.GeneralError;
                 }
             }

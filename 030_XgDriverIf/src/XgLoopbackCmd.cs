@@ -28,7 +28,7 @@ namespace XgRemoteIf
 
             payload = new byte[size];
             Array.Copy(data, XgFrame.HEADER_SIZE, payload, 0, size);
-            if (size > 0 && XgFrame.Word(data, XgFrame.FrameSize(size) - 2) != XgFrame.Checksum(payload))
+            if (size > 0 && XgFrame.Word(data, XgFrame.FrameSize(size) - 2) != XgFrame.Checksum(data, XgFrame.FrameSize(size) - 2))
                 return XgRemoteError.GeneralError;
 
             return XgRemoteError.None;
@@ -36,7 +36,7 @@ namespace XgRemoteIf
 
         public byte[] GetResponse()
         {
-            byte[] reply = XgFrame.Build((ushort)(0xFF00 | (ushort)MsgType), seqId, null);
+            byte[] reply = XgFrame.Build(XgFrame.Reply((ushort)MsgType, true), seqId, null);
 
             if (MsgType != XgRemoteMsgType.ASCII)
                 return reply;
@@ -56,7 +56,7 @@ namespace XgRemoteIf
 
         public byte[] GetErrorResponse(XgRemoteError err)
         {
-            return XgFrame.Build((ushort)(0xFE00 | (ushort)MsgType), seqId,
+            return XgFrame.Build(XgFrame.Reply((ushort)MsgType, false), seqId,
                 new byte[] { (byte)err, (byte)((int)err >> 8) });
         }
     }

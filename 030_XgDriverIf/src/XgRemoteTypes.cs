@@ -30,21 +30,21 @@ namespace XgRemoteIf
     }
 
     /// <summary>
-    /// Request message types (header bytes 2-3). A success reply is 0xFF00 | type, an error reply
-    /// 0xFE00 | type.
+    /// Request message types (header bytes 2-3), as 019's radio client sends them: a request type is
+    /// the one's complement of the low byte of its reply (release 0xF0 is answered 0xFF0F).
     /// </summary>
     public enum XgRemoteMsgType : ushort
     {
-        ACQUIRE = 0x00,
+        ACQUIRE = 0xFF,
         HELLO = 0x01,
-        ASCII = 0x0E,
-        RELEASE = 0x0F
+        ASCII = 0xF1,
+        RELEASE = 0xF0
     }
 
     /// <summary>
     /// XG frame: "XG", type (LE), 2 reserved bytes, payload length (LE), sequence id (LE),
     /// 2 reserved bytes; then the payload, a pad byte when its length is odd and a 2-byte
-    /// checksum (LE sum of the payload bytes) when it is not empty.
+    /// checksum when it is not empty: the two's complement of the LE word sum of header, payload and pad.
     /// </summary>
     public static class XgFrame
     {
@@ -60,12 +60,19 @@ namespace XgRemoteIf
             return HEADER_SIZE + (payloadLen == 0 ? 0 : payloadLen + (payloadLen % 2) + 2);
         }
 
-        public static ushort Checksum(byte[] payload)
+        /// <summary>Checksum of the frame's bytes before <paramref name="end"/> (header, payload, pad).</summary>
+        public static ushort Checksum(byte[] frame, int end)
         {
             int sum = 0;
-            foreach (byte b in payload)
-                sum += b;
-            return (ushort)sum;
+            for (int i = 0; i < end; i += 2)
+                sum += Word(frame, i);
+            return (ushort)-sum;
+        }
+
+        /// <summary>Reply type to a request: 0xFF00 (success) or 0xFE00 (error) | ~type.</summary>
+        public static ushort Reply(ushort type, bool ok)
+        {
+            return (ushort)((ok ? 0xFF00 : 0xFE00) | (~type & 0xFF));
         }
 
         public static byte[] Build(ushort type, ushort seqId, byte[] payload)
@@ -81,7 +88,7 @@ namespace XgRemoteIf
             if (len > 0)
             {
                 Array.Copy(payload, 0, frame, HEADER_SIZE, len);
-                Put(frame, frame.Length - 2, Checksum(payload));
+                Put(frame, frame.Length - 2, Checksum(frame, frame.Length - 2));
             }
             return frame;
         }
