@@ -19,6 +19,22 @@ namespace RPM2_Utilities
         /// <summary>
         /// 36 = RADIO_DELETE (4) | RADIO_EFBCHANGED (32).
         /// </summary>
-        RADIO_DELETE_AND_EFBCHANGED = 36
+        RADIO_DELETE_AND_EFBCHANGED = 36,
+        // Names the other parts use for this enum (aliases of the members above, or new members).
+        ActiveRadioChanged = 37,
+        AddedChanged = 38,
+        AddedUnchanged = 39,
+        BSDelCmbChanged = 40,
+        BSDelEffBSChanged = 41,
+        BSDeletedEffBSUnch = 42,
+        btwn = 43,
+        CustomDefinition = 44,
+        CUSTOMPROGRAMMABLEMENU = 45,
+        Global = 46,
+        LOCK = 47,
+        LOCKPersonality = 48,
+        Newfile = 49,
+        Personality = 50,
+        Standard = 51,
     };
 }

@@ -38,7 +38,9 @@ namespace RPM2_Utilities
         BL_MOMENTARY_OFF,
 
         [Description("AUTO")]
-        BL_AUTO
+        BL_AUTO,
+        // Names the other parts use for this enum (aliases of the members above, or new members).
+        [Description("OFF")] OFF = BL_OFF,
     } ;
 
     /// <summary>
@@ -498,6 +500,45 @@ namespace RPM2_Utilities
         /// </summary>
         [Description("Zone Down Wrap")]
         FUNC_ZONE_DOWN_WRAP,
+        // Names the other parts use for this enum (aliases of the members above, or new members).
+        [Description("Emergency")] EMERGENCY = FUNC_EMERGENCY_CALL,
+        [Description("Home Channel")] Home_Channel = FUNC_GO_HOME,
+        [Description("Zone Down")] ZoneDown = FUNC_ZONE_DOWN,
+        [Description("Zone Up")] ZoneUp = FUNC_ZONE_UP,
+        [Description("Auxiliary")] Auxiliary = 63,
+        [Description("CALL ALERT")] CALL_ALERT = 64,
+        [Description("Change Channel")] Change_Channel = 65,
+        [Description("Channel Monitor")] Channel_Monitor = 66,
+        [Description("Dashboard")] Dashboard = 67,
+        [Description("Data Appl")] Data_Appl = 68,
+        [Description("Disable Alarm Tones")] Disable_Alarm_Tones = 69,
+        [Description("Disable Button")] Disable_Button = 70,
+        [Description("Disable Supervisory Tones")] Disable_Supervisory_Tones = 71,
+        [Description("DYNAMIC REGROUP")] DYNAMIC_REGROUP = 72,
+        [Description("Emergency On")] Emergency_On = 73,
+        [Description("MESSAGE CATEGORY")] MESSAGE_CATEGORY = 74,
+        [Description("NULL")] NULL = 75,
+        [Description("OEM Special")] OEM_Special = 76,
+        [Description("P1 LOCK")] P1_LOCK = 77,
+        [Description("P1 UNLOCK")] P1_UNLOCK = 78,
+        [Description("Post Data")] Post_Data = 79,
+        [Description("Preset Channel Knob LP Mode")] Preset_Channel_Knob_LP_Mode = 80,
+        [Description("Preset System Channel")] Preset_System_Channel = 81,
+        [Description("PRIORITY ONE")] PRIORITY_ONE = 82,
+        [Description("PRIORITY TWO")] PRIORITY_TWO = 83,
+        [Description("Private Call")] Private_Call = 84,
+        [Description("Profile Select")] Profile_Select = 85,
+        [Description("Repeater Delay")] Repeater_Delay = 86,
+        [Description("Report Programmable Message")] Report_Programmable_Message = 87,
+        [Description("Report Programmable Status")] Report_Programmable_Status = 88,
+        [Description("Role No")] Role_No = 89,
+        [Description("STATUS CATEGORY")] STATUS_CATEGORY = 90,
+        [Description("Status Hsdb")] StatusHsdb = 91,
+        [Description("Status Message")] StatusMessage = 92,
+        [Description("Tone Effect")] ToneEffect = 93,
+        [Description("VOLUME DN")] VOLUME_DN = 94,
+        [Description("VOLUME UP")] VOLUME_UP = 95,
+        [Description("Volume Up")] VolumeUp = 96,
     };
 
     /// <summary>
@@ -1001,6 +1042,52 @@ namespace RPM2_Utilities
     /// </summary>
     [Description("Zone Down Wrap")]
     FUNC_ZONE_DOWN_WRAP,
+    // Names the other parts use for this enum (aliases of the members above, or new members).
+    Unassigned = UNASSIGNED,
+    [Description("Volume Up")] VOLUME_UP = FUNC_VOLUME_UP,
+    [Description("AHS1 In")] AHS1In = 70,
+    [Description("AHS1 Out")] AHS1Out = 71,
+    [Description("AHS2 In")] AHS2In = 72,
+    [Description("AHS2 Out")] AHS2Out = 73,
+    [Description("AHS3 In")] AHS3In = 74,
+    [Description("AHS3 Out")] AHS3Out = 75,
+    [Description("AHS In")] AHSIn = 76,
+    [Description("AHS Out")] AHSOut = 77,
+    [Description("Backlight")] Backlight = 78,
+    [Description("CALL ALERT")] CALL_ALERT = 79,
+    [Description("Change Mode")] ChangeMode = 80,
+    [Description("Change Mode Simul Trans")] ChangeModeSimulTrans = 81,
+    [Description("Change Profile")] ChangeProfile = 82,
+    [Description("Emergency Alarm")] EmergencyAlarm = 83,
+    [Description("Emergency Alarm Cancel")] EmergencyAlarmCancel = 84,
+    [Description("Flashlight Mode")] FlashlightMode = 85,
+    [Description("Flip Top Display Orientation")] FlipTopDisplayOrientation = 86,
+    [Description("Menu Select Partial")] MenuSelectPartial = 87,
+    [Description("Message")] Message = 88,
+    [Description("MESSAGE CATEGORY")] MESSAGE_CATEGORY = 89,
+    [Description("NA")] NA = 90,
+    [Description("NULL")] NULL = 91,
+    [Description("Otar Transmit")] OtarTransmit = 92,
+    [Description("PRIORITY ONE")] PRIORITY_ONE = 93,
+    [Description("PRIORITY TWO")] PRIORITY_TWO = 94,
+    [Description("Priority Select Scan")] PrioritySelectScan = 95,
+    [Description("Profile Transmit")] ProfileTransmit = 96,
+    [Description("Profile Transmit Partial")] ProfileTransmitPartial = 97,
+    [Description("Radio Inhibit")] RadioInhibit = 98,
+    [Description("Radio Permit")] RadioPermit = 99,
+    [Description("Recv Data")] RecvData = 100,
+    [Description("Rotate")] Rotate = 101,
+    [Description("Selector")] Selector = 102,
+    [Description("Select Scan")] SelectScan = 103,
+    [Description("Sen Data")] SenData = 104,
+    [Description("Send Radio Status")] SendRadioStatus = 105,
+    [Description("STATUS CATEGORY")] STATUS_CATEGORY = 106,
+    [Description("Status Hsdb")] StatusHsdb = 107,
+    [Description("Status Message")] StatusMessage = 108,
+    [Description("Toggle Scan State")] ToggleScanState = 109,
+    [Description("Tx Inhibit")] TxInhibit = 110,
+    [Description("Tx Permit")] TxPermit = 111,
+    [Description("VOLUME DN")] VOLUME_DN = 112,
 };
 
 /// <summary>
@@ -1178,6 +1265,18 @@ public enum ButtonNameMobType
     /// Option Button on the RHHC Unit
     /// </summary> 
     [Description("RHHC Option")]
-    Option
+    Option,
+    // Names the other parts use for this enum (aliases of the members above, or new members).
+    [Description("Emergency Red Button")] EmergencyRedButton = 28,
+    [Description("HOLD X13")] HOLD_X13 = 29,
+    [Description("Mobile Programmable01")] MobileProgrammable01 = 30,
+    [Description("NULL")] NULL = 31,
+    [Description("Option1")] Option1 = 32,
+    [Description("Option2")] Option2 = 33,
+    [Description("P1 SET")] P1_SET = 34,
+    [Description("Red")] Red = 35,
+    [Description("SINGLE PROG")] SINGLE_PROG = 36,
+    [Description("VOLUME DOWN")] VOLUME_DOWN = 37,
+    [Description("VOLUME UP")] VOLUME_UP = 38,
 }
 }

@@ -57,5 +57,17 @@ namespace RPM2_Utilities
         KeyNavDown,
         [Description("Key RSM Option")]
         KeyFRSMOption,
+        // Names the other parts use for this enum (aliases of the members above, or new members).
+        [Description("AUX BUTTON")] AUX_BUTTON = 22,
+        [Description("FIRST BUTTON")] FIRST_BUTTON = 23,
+        [Description("HOLD X16")] HOLD_X16 = 24,
+        [Description("P1 LOCK")] P1_LOCK = 25,
+        [Description("P1 SET")] P1_SET = 26,
+        [Description("P1 UNLOCK")] P1_UNLOCK = 27,
+        [Description("SECOND BUTTON")] SECOND_BUTTON = 28,
+        [Description("THIRD BUTTON")] THIRD_BUTTON = 29,
+        [Description("User Programmable Button 4")] User_Programmable_Button_4 = 30,
+        [Description("V DOWN")] V_DOWN = 31,
+        [Description("V UP")] V_UP = 32,
     }
 }

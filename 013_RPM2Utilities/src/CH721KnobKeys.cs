@@ -15,5 +15,9 @@ namespace RPM2_Utilities
         SYSUP = 0xD6,
         [Description("ZONE UP")]
         ZONEUP = 0x42,
+        // Names the other parts use for this enum (aliases of the members above, or new members).
+        [Description("None")] None = 217,
+        [Description("Scan Fast")] ScanFast = 218,
+        [Description("SYSTEM")] SYSTEM = 219,
     }
 }

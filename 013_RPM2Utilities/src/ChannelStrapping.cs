@@ -18,7 +18,10 @@ namespace RPM2_Utilities
         AlwaysForcedwithnoGlobalKey,
 
         [Description("Always Auto select with Global Key")]
-        AlwaysAutoselectwithGlobalKey
+        AlwaysAutoselectwithGlobalKey,
+        // Names the other parts use for this enum (aliases of the members above, or new members).
+        [Description("Disable")] Disable = 4,
+        [Description("NON STRAPPED")] NON_STRAPPED = 5,
 
     }
 }

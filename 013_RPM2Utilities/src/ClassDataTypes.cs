@@ -263,6 +263,13 @@ namespace RPM2_Utilities
         DRPKC_WAIL_STR = 0xC2,
         [System.ComponentModel.Description("YELP")]
         DRPKC_YELP_STR = 0xC3,
+        // Names the other parts use for this enum (aliases of the members above, or new members).
+        Blank = 256,
+        DCMUTE = 257,
+        NONE = 258,
+        NULL = 259,
+        ON = 260,
+        PF1 = 261,
     }
 
     /// <summary>
@@ -395,7 +402,12 @@ namespace RPM2_Utilities
         EMPTY = 0,
 
         [System.ComponentModel.Description("BANK C")]
-        BANKC = 0x2F
+        BANKC = 0x2F,
+        // Names the other parts use for this enum (aliases of the members above, or new members).
+        Blank = 48,
+        NONE = 49,
+        None = 50,
+        Scan = 51,
     }
 
     /// <summary>
@@ -729,7 +741,62 @@ namespace RPM2_Utilities
         ZG9 = 0x5A,
 
         [System.ComponentModel.Description("Z/G 10")]
-        ZG10 = 0x5B
+        ZG10 = 0x5B,
+        // Names the other parts use for this enum (aliases of the members above, or new members).
+        Emer = EMER,
+        Grp = GRP,
+        Home = HOME,
+        Indv = INDV,
+        Menu = MENU,
+        Msg = MSG,
+        Phone = PHONE,
+        Playback = PLAYBACK,
+        Private = PRIVATE,
+        Ptt = PTT,
+        Scan = SCAN,
+        ScanAdd = SCANADD,
+        ScanDel = SCANDEL,
+        Status = STATUS,
+        Sys = SYS,
+        Zone = ZONE,
+        Blank = 255,
+        Chan_Down = 256,
+        Chan_Up = 257,
+        Channel = 258,
+        ClearMon = 259,
+        Disp = 260,
+        DwnSys = 261,
+        Encrypt = 262,
+        Info = 263,
+        Lamp = 264,
+        Main = 265,
+        MISC = 266,
+        Monitor = 267,
+        NEXT = 268,
+        Noise_Canceling = 269,
+        NOISECAN = 270,
+        None = 271,
+        Opt1Opt = 272,
+        PRIVARND = 273,
+        Ps = 274,
+        PTT2 = 275,
+        PTT_ID_EMERG = 276,
+        PTT_ID_Hiliting = 277,
+        PTT_ID_RST = 278,
+        Pvt_On_OFF = 279,
+        Red = 280,
+        Repeater_Talkaround = 281,
+        Repeater_Talkaround_Id_Off = 282,
+        Scan1 = 283,
+        Scandefeat = 284,
+        SETUP = 285,
+        TALKAROUND = 286,
+        TalkAround_S1 = 287,
+        TalkAround_S2 = 288,
+        U = 289,
+        UpSys = 290,
+        V = 291,
+        Yellow = 292,
     };
 
     /// <summary>
@@ -748,7 +815,12 @@ namespace RPM2_Utilities
         SYSGR = 0x84,
 
         [System.ComponentModel.Description("ZONEN")]
-        ZONEN = 0x86
+        ZONEN = 0x86,
+        // Names the other parts use for this enum (aliases of the members above, or new members).
+        Grp = GRP,
+        ChannelKnob = 135,
+        Sql_Up = 136,
+        Volume = 137,
     };
 
     /// <summary>
@@ -779,7 +851,45 @@ namespace RPM2_Utilities
         HHC731MainApp = 12,
         OTP = 13,
         LTECCMSoftware = 14,
-        LTECCMApp = 15
+        LTECCMApp = 15,
+        // Names the other parts use for this enum (aliases of the members above, or new members).
+        BOOTAPP = BootApp,
+        BURNAPP = BurnApp,
+        Ch100Firmware = CH100Firmware,
+        ENCRYPTION = Encryption,
+        LteCCMApp = LTECCMApp,
+        LteCCMSoftware = LTECCMSoftware,
+        APP_DSP = 16,
+        CCM_APP = 17,
+        CH100 = 18,
+        Ch25Firmware = 19,
+        Ch721Firmware = 20,
+        ECPXGP = 21,
+        Hhc731Firmware = 22,
+        LoadCodeBootApp = 23,
+        LoadCodeBurnApp = 24,
+        LoadCodeCH100Firmware = 25,
+        LoadCodeCH25MainApp = 26,
+        LoadCodeCH721MainApp = 27,
+        LoadCodeHHC731MainApp = 28,
+        LoadCodeLTEApp = 29,
+        LoadCodeLTECCMApplication = 30,
+        LoadCodeLTECCMSoftware = 31,
+        LoadCodeMCU = 32,
+        LoadCodeNone = 33,
+        LoadCodeOTP = 34,
+        LoadCodeRdEncryption = 35,
+        LoadCodeRdFirmware = 36,
+        LTE_PEM = 37,
+        LTECCM = 38,
+        LteSoftware = 39,
+        PEMCCM = 40,
+        RD_FIRMWARE = 41,
+        RdSoftware = 42,
+        SECURITY_CONTROLLER = 43,
+        VFS = 44,
+        XL_HHC_APP_DSP = 45,
+        XLQuickFirmwareReload = 46,
     }
 
     /// <summary>
@@ -791,7 +901,9 @@ namespace RPM2_Utilities
         Yes,
         YesToAll,
         No,
-        NoToAll
+        NoToAll,
+        // Names the other parts use for this enum (aliases of the members above, or new members).
+        None = 4,
     };
 
     /// <summary>
@@ -841,7 +953,17 @@ namespace RPM2_Utilities
         [System.ComponentModel.Description("EDACS Detailed")]
         EDACSSystemDetailsView,
         [System.ComponentModel.Description("Detailed MCPTT")]
-        MCPTTSystemDetailView
+        MCPTTSystemDetailView,
+        // Names the other parts use for this enum (aliases of the members above, or new members).
+        BROADCAST_TO_BREAD_CRUM_OF_LEVEL_THREE = 18,
+        CONVFREQ = 19,
+        EdacsGroupSet = 20,
+        IdenSet = 21,
+        P25Grp = 22,
+        RelagateSet = 23,
+        RenameIPGS = 24,
+        SetSelected = 25,
+        TF_CHANGE = 26,
     }
 
     /// <summary>
@@ -892,7 +1014,31 @@ namespace RPM2_Utilities
         [System.ComponentModel.Description("Detailed User Alias List")]
         UserAliasListDetailsView,
         [System.ComponentModel.Description("Detailed MCPTT")]
-        MCPTTSystemDetailView
+        MCPTTSystemDetailView,
+        // Names the other parts use for this enum (aliases of the members above, or new members).
+        BROADCAST_TO_BREAD_CRUM_OF_LEVEL_FOUR = 21,
+        CONV_FREQ_DETAILED = 22,
+        CONV_SYS_DETAILED = 23,
+        CurEleNameChange = 24,
+        E20_Data_Percolate_Up = 25,
+        EDACSIPScanList = 26,
+        IdenSetName = 27,
+        P25Grp = 28,
+        P25NetworksNameChange = 29,
+        P25TrunkSysNameChanged = 30,
+        P25WANScreen = 31,
+        RelagateSet = 32,
+        ScanList = 33,
+        SetSelected = 34,
+        SiteListsNameChanged = 35,
+        SiteNameChange = 36,
+        SystemNameChanged = 37,
+        TF_CHANGE = 38,
+        Title = 39,
+        UpdateSetName = 40,
+        UpdateUserInput = 41,
+        User_Alias = 42,
+        Zonename = 43,
     }
 
     /// <summary>
@@ -901,13 +1047,22 @@ namespace RPM2_Utilities
     public enum OverRideScreen
     {
         WriteScreenClick,
-        MenuBarClick
+        MenuBarClick,
+        // Names the other parts use for this enum (aliases of the members above, or new members).
+        SaveAs = 2,
+        Yes1 = 3,
     }
 
     public enum PersonalityStatus
     {
         PersonalityEdited,
-        PersonalityErrorcreated
+        PersonalityErrorcreated,
+        // Names the other parts use for this enum (aliases of the members above, or new members).
+        Edited = 2,
+        edited = 3,
+        IsEdited = 4,
+        Loaded = 5,
+        Modify = 6,
     }
 
     /// <summary>
@@ -918,7 +1073,10 @@ namespace RPM2_Utilities
     {
         Low,
         Medium,
-        High
+        High,
+        // Names the other parts use for this enum (aliases of the members above, or new members).
+        CurrentLocation = 3,
+        Med = 4,
     }
 
     /// <summary>
@@ -934,6 +1092,28 @@ namespace RPM2_Utilities
         InstallLteCcm = 4,
         PowerOff = 5,
         CheckLtePartNo = 6,
+        // Names the other parts use for this enum (aliases of the members above, or new members).
+        Activate = 7,
+        ActivateLTE = 8,
+        ActiveOnly = 9,
+        Certificate_Create = 10,
+        Create = 11,
+        DeactivateLTE = 12,
+        Default = 13,
+        EncryptCustomerKey = 14,
+        EncryptOnly = 15,
+        EraseLTENetworkSelectionMode = 16,
+        LTE_CCM_UPDATE_SOFTWARE_WITH_RADIOCODE = 17,
+        LTE_POWER_OFF_WITH_RADIOCODE = 18,
+        Object_Create = 19,
+        PEM_CCM_PRESENCE_CHECK_PowerON = 20,
+        PEM_CCM_UPDATE_SOFTWARE_WITH_RADIOCODE = 21,
+        PEM_CCM_UPDATE_SOFTWARE_WITH_RADIOCODE_POWER_ON = 22,
+        Read = 23,
+        RevertLTEToDefault = 24,
+        SendLTEFirmware = 25,
+        SW_VERSION_CHECK_WITH_RADIOCODE = 26,
+        Write = 27,
     };
 
     /// <summary>
@@ -959,6 +1139,28 @@ namespace RPM2_Utilities
         NonCCMRadioFailure = 9,
         LtePartNoSuccess=10,
         LtePartNoFailure=11,
+        // Names the other parts use for this enum (aliases of the members above, or new members).
+        NONE = None,
+        Accepted = 12,
+        INCOMPATAIBILITY = 13,
+        IncorrectLte = 14,
+        IncorrectRadioVersion = 15,
+        INSTALLCOMPLETED = 16,
+        Installed = 17,
+        InstallFailed = 18,
+        LTE_PEM_OPERATION_OK = 19,
+        LTENone = 20,
+        LteNotOn = 21,
+        LTEPowerStatusFailed = 22,
+        NEEDSUPGRADE = 23,
+        NonCCMRadio = 24,
+        NOTCONNECTED = 25,
+        OFF = 26,
+        ON = 27,
+        PEM_PRESENCE_OFF = 28,
+        PEM_PROGRAMMING_NOT_SUCCESS = 29,
+        Skipped = 30,
+        Started = 31,
     };
 
     /// <summary>
@@ -970,5 +1172,8 @@ namespace RPM2_Utilities
         MCPTT_PROVIDER_FIRSTNET,
         [System.ComponentModel.Description("SouthernLinc")]
         MCPTT_PROVIDER_SOUTHERNLINC,
+        // Names the other parts use for this enum (aliases of the members above, or new members).
+        GENERIC = 2,
+        NONE = 3,
     };
 }

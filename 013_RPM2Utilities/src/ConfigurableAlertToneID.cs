@@ -63,5 +63,7 @@ namespace RPM2_Utilities
         TONEID_OTAR_REKEY_FAILURE,
         [Description("Call Denied")]
         TONEID_CALL_DENIED,
+        // Names the other parts use for this enum (aliases of the members above, or new members).
+        [Description("RADSVCCALL")] RADSVCCALL = 24,
     }
 }

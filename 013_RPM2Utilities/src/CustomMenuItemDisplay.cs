@@ -12,6 +12,8 @@ namespace RPM2_Utilities
         True,
 
         [Description("False")]
-        False
+        False,
+        // Names the other parts use for this enum (aliases of the members above, or new members).
+        [Description("Protected")] Protected = 2,
     }
 }

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Reflection;
 using Caliburn.Micro;
 using System.Threading.Tasks;
-using RPM;
 
 namespace RPM2_Utilities
 {

@@ -25,5 +25,7 @@ namespace RPM2_Utilities
         /// </summary>
         [System.ComponentModel.DescriptionAttribute("Rear Speaker Only")]
         REAR = 3,
+        // Names the other parts use for this enum (aliases of the members above, or new members).
+        Normal = 4,
     }
 }

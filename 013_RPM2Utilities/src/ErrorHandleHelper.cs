@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using LmrTransport.Messages;
 
 
 namespace RPM2_Utilities

@@ -3,7 +3,6 @@ using System.Linq;
 
 using Caliburn.Micro;
 
-using LmrTransport.Messages;
 
 
 namespace RPM2_Utilities

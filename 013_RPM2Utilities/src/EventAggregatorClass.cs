@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using Caliburn.Micro;
-using RPM;
 using System.Windows;
 
 namespace RPM2_Utilities

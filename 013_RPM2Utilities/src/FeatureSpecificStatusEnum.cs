@@ -119,6 +119,28 @@ namespace RPM2_Utilities
         /// ESM Temp
         /// </summary>
         [Description("ESM Temp")]
-        ESMTemp
+        ESMTemp,
+        // Names the other parts use for this enum (aliases of the members above, or new members).
+        [Description("1001 Please Call Home")] _1001PleaseCallHome = 19,
+        [Description("1019")] _1019 = 20,
+        [Description("Analog")] Analog = 21,
+        [Description("APCO25 Disable Status")] APCO25DisableStatus = 22,
+        [Description("Audio Scrambling")] AudioScrambling = 23,
+        [Description("Bus Comm")] BusComm = 24,
+        [Description("Channel Select Mode")] ChannelSelectMode = 25,
+        [Description("DES")] DES = 26,
+        [Description("DMR Crossmode")] DMRCrossmode = 27,
+        [Description("DMR Disable Status")] DMRDisableStatus = 28,
+        [Description("DMR Main")] DMRMain = 29,
+        [Description("Encrypt")] Encrypt = 30,
+        [Description("HSDB")] HSDB = 31,
+        [Description("Listen In")] ListenIn = 32,
+        [Description("NXDN Disable Status")] NXDNDisableStatus = 33,
+        [Description("P25")] P25 = 34,
+        [Description("Phone")] Phone = 35,
+        [Description("PL DPL")] PL_DPL = 36,
+        [Description("Quick Access")] QuickAccess = 37,
+        [Description("Talk Permit Tone")] TalkPermitTone = 38,
+        [Description("Voip")] Voip = 39,
     }
 }

@@ -181,6 +181,16 @@ namespace RPM2_Utilities
         /// </summary>
         [Description("Detailed Global Individual Call Set")]
         GlobalIndividualCallSetDetailedPageView,
+        // Names the other parts use for this enum (aliases of the members above, or new members).
+        [Description("CFS")] CFS = 29,
+        [Description("EDACSGS")] EDACSGS = 30,
+        [Description("EIPGS")] EIPGS = 31,
+        [Description("ICALL")] ICALL = 32,
+        [Description("IDEN")] IDEN = 33,
+        [Description("P25 CFS")] P25CFS = 34,
+        [Description("P25 GS")] P25GS = 35,
+        [Description("PHONE")] PHONE = 36,
+        [Description("TFS")] TFS = 37,
     }
 
     

@@ -51,5 +51,27 @@ namespace RPM2_Utilities
         /// </summary>
         [Description("GPS Signal")]
         GPSSignal = 6,
+        // Names the other parts use for this enum (aliases of the members above, or new members).
+        [Description("ACC")] ACC = 7,
+        [Description("AIR LEVEL")] AIR_LEVEL = 8,
+        [Description("ALTITUDE")] ALTITUDE = 9,
+        [Description("aoa HR Min")] aoaHRMin = 10,
+        [Description("dbz")] dbz = 11,
+        [Description("dbz RR")] dbzRR = 12,
+        [Description("dbz RT")] dbzRT = 13,
+        [Description("DIRECTION")] DIRECTION = 14,
+        [Description("doa HR")] doaHR = 15,
+        [Description("doa HR Min")] doaHRMin = 16,
+        [Description("EE High")] EEHigh = 17,
+        [Description("HEART RATE")] HEART_RATE = 18,
+        [Description("IE High")] IEHigh = 19,
+        [Description("RH")] RH = 20,
+        [Description("Sensor1")] Sensor1 = 21,
+        [Description("Sensor6")] Sensor6 = 22,
+        [Description("TEMPERATURE")] TEMPERATURE = 23,
+        [Description("Uhf High")] UhfHigh = 24,
+        [Description("Uhf Low")] UhfLow = 25,
+        [Description("Vhf High")] VhfHigh = 26,
+        [Description("Vhf Low")] VhfLow = 27,
     }
 }

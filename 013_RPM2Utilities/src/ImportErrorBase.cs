@@ -21,8 +21,8 @@ namespace RPM2_Utilities
 
     public string Field
     {
-    get {return field;}
-    set { field = value;}
+    get {return this.field;}
+    set { this.field = value;}
     }
 
     public string Error

@@ -69,6 +69,11 @@ namespace RPM2_Utilities
 
         #region Lightweight Binding Helper
 
+        public static System.Collections.Generic.IEnumerable<T> FindVisualChildren<T>(this DependencyObject depObj) where T : DependencyObject
+        {
+            return CommonFunctionalities.FindVisualChildren<T>(depObj);
+        }
+
         /// <summary>
         /// This Method gets a UIElement refrence for the specified Fieldname
         /// </summary>

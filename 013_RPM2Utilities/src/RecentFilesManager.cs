@@ -201,7 +201,9 @@ namespace RPM2_Utilities
             Personality,
             Code,
             VoiceAnnunciation,
-            UserProfile
+            UserProfile,
+            // Names the other parts use for this enum (aliases of the members above, or new members).
+            CodePlug = 4,
         }
 
         [DataMember(Name = "RecentFiles", EmitDefaultValue = false)]

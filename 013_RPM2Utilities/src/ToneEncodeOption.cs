@@ -24,7 +24,14 @@ namespace RPM2_Utilities
             /// </summary>
             [Description("ALT HOOKSWITCH")]
             ALTHOOKSWITH = 4,
-            EMERGENCY = 5
+            EMERGENCY = 5,
+            // Names the other parts use for this enum (aliases of the members above, or new members).
+            AliasCallId = 6,
+            All = 7,
+            AmbientNoise = 8,
+            DisableStateOutput = 9,
+            None = 10,
+            SiteId = 11,
         }
 
         public enum ToneBasedOn
@@ -32,7 +39,12 @@ namespace RPM2_Utilities
             [Description("TRIGGER")]
             TRIGGER,
             [Description("SYSTEM")]
-            SYSTEM
+            SYSTEM,
+            // Names the other parts use for this enum (aliases of the members above, or new members).
+            [Description("Antenna")] Antenna = 2,
+            [Description("External")] External = 3,
+            [Description("Tone")] Tone = 4,
+            [Description("Two Tone Seq")] TwoToneSeq = 5,
         }
 
        public enum ToneEncodeDefaults
@@ -55,6 +67,21 @@ namespace RPM2_Utilities
            Hundred,
            [Description("50")]
            Fifty,
+           // Names the other parts use for this enum (aliases of the members above, or new members).
+           [Description("Decimal Point With Zero")] DecimalPointWithZero = 9,
+           [Description("Default Dtmf Inter Digit Delay")] DefaultDtmfInterDigitDelay = 10,
+           [Description("Default Frequency")] DefaultFrequency = 11,
+           [Description("Default Tone Inter Digit Delay")] DefaultToneInterDigitDelay = 12,
+           [Description("Default Tone Length")] DefaultToneLength = 13,
+           [Description("End Delay Defaul")] EndDelayDefaul = 14,
+           [Description("Inter Digit Delay Default")] InterDigitDelayDefault = 15,
+           [Description("Repeat Tone Defaul")] RepeatToneDefaul = 16,
+           [Description("Selective Default First Tone")] SelectiveDefaultFirstTone = 17,
+           [Description("Selective Default Subsequent Tone")] SelectiveDefaultSubsequentTone = 18,
+           [Description("Start Delay Defaul")] StartDelayDefaul = 19,
+           [Description("Tone Frequency Default")] ToneFrequencyDefault = 20,
+           [Description("Tone Length Default")] ToneLengthDefault = 21,
+           [Description("Tone Two Digit")] ToneTwoDigit = 22,
         
        }
 
@@ -88,7 +115,15 @@ namespace RPM2_Utilities
             /// <summary>
             /// Emergency
             /// </summary>
-            EMERGENCY
+            EMERGENCY,
+            // Names the other parts use for this enum (aliases of the members above, or new members).
+            Always = 6,
+            Momentary = 7,
+            None = 8,
+            PL_RX = 9,
+            PTT_Dev = 10,
+            TX_Over = 11,
+            UnaryCompressor = 12,
         }
 
         public enum EncodeType
@@ -109,7 +144,19 @@ namespace RPM2_Utilities
             /// 5/1 Encode
             /// </summary>
             [Description("5/1 ENCODE")]
-            FIVEBAR1ENCODE = 2
+            FIVEBAR1ENCODE = 2,
+            // Names the other parts use for this enum (aliases of the members above, or new members).
+            [Description("5/1 ENCODE")] FiveBarOne = FIVEBAR1ENCODE,
+            [Description("T99 ENCODE")] T99_Encode = T99ENCODE,
+            [Description("Continuous")] Continuous = 3,
+            [Description("DCTS")] DCTS = 4,
+            [Description("DTMF")] DTMF = 5,
+            [Description("No Encode")] NoEncode = 6,
+            [Description("Selective")] Selective = 7,
+            [Description("SRTPS")] SRTPS = 8,
+            [Description("Toggle")] Toggle = 9,
+            [Description("Tone16")] Tone16 = 10,
+            [Description("Two Tone A")] TwoToneA = 11,
         }
 
         public enum SequenceFields
@@ -185,7 +232,12 @@ namespace RPM2_Utilities
             [Description("PRESS")] 
             PRESS = 0,
             [Description("RELEASE")] 
-            RELEASE = 1
+            RELEASE = 1,
+            // Names the other parts use for this enum (aliases of the members above, or new members).
+            [Description("Active")] Active = 2,
+            [Description("Active High")] ActiveHigh = 3,
+            [Description("Inactive")] Inactive = 4,
+            [Description("Negative")] Negative = 5,
         }
 
         // Tone Sequence
@@ -197,7 +249,10 @@ namespace RPM2_Utilities
             /// <summary>
             /// Tone Sequence One
             /// </summary>
-            B = 1 
+            B = 1,
+            // Names the other parts use for this enum (aliases of the members above, or new members).
+            Sequence1 = 2,
+            Sequence2 = 3, 
         }
 
         /// <summary>
