@@ -254,7 +254,7 @@ namespace BusinessEngineRules_Helper
             // No arguments are passed, so a translated text that contains a brace placeholder such
             // as {0} makes string.Format throw FormatException.
             args = new Object[0];
-            return string.Format(RPM2_Utilities.Translator.Translate.Translate("InvalidRxFreqMsg") + RPM2_Utilities.Translator.Translate.Translate("ValidFreqencyRange") + maxMinString, args);
+            return string.Format(RPM2_Utilities.Translator.Translate.Translate("InvalidRxFreqMsg").ToString() + RPM2_Utilities.Translator.Translate.Translate("ValidFreqencyRange") + maxMinString, args);
         }
 
         public string FormErrorMessageForTx(CRadioFreqRange* fr)
@@ -273,7 +273,7 @@ namespace BusinessEngineRules_Helper
             // As above, the call has no format arguments, so braces in the translated texts would
             // throw.
             args = new Object[0];
-            return string.Format(RPM2_Utilities.Translator.Translate.Translate("InvalidRxFreqMsg") + RPM2_Utilities.Translator.Translate.Translate("ValidFreqencyRange") + maxMinString, args);
+            return string.Format(RPM2_Utilities.Translator.Translate.Translate("InvalidRxFreqMsg").ToString() + RPM2_Utilities.Translator.Translate.Translate("ValidFreqencyRange") + maxMinString, args);
         }
 
         /// <summary>
@@ -479,11 +479,11 @@ namespace BusinessEngineRules_Helper
         }
         public String DisabledLangBtnTooltip()
         {
-            return RPM2_Utilities.Translator.Translate.Translate("LangBtnDisabled");
+            return RPM2_Utilities.Translator.Translate.Translate("LangBtnDisabled").ToString();
         }
         public String DisabledAddbuttonToolTip()
         {
-            return RPM2_Utilities.Translator.Translate.Translate("AddBtnDisabledToolTip");
+            return RPM2_Utilities.Translator.Translate.Translate("AddBtnDisabledToolTip").ToString();
         }
         public String Is900MhzEnableToolTip()
         {
@@ -560,20 +560,20 @@ namespace BusinessEngineRules_Helper
         public bool IsRadioTypeUnityModel(CPersonality* pPers)
         {
             bool flag;
-            // Module1.bxs is evaluated again for each comparison until one matches. The ID set is
+            // bxs is evaluated again for each comparison until one matches. The ID set is
             // the same as in IsRadioTypeUnity, so a change to one list has to be mirrored in the
             // other.
-            flag = Module1.bxs(pPers) == 126
-                 || Module1.bxs(pPers) == 146
-                 || Module1.bxs(pPers) == 146
-                 || Module1.bxs(pPers) == 199
-                 || Module1.bxs(pPers) == 265
-                 || Module1.bxs(pPers) == 153
-                 || Module1.bxs(pPers) == 151
-                 || Module1.bxs(pPers) == 272
-                 || Module1.bxs(pPers) == 273
-                 || Module1.bxs(pPers) == 125
-                 || Module1.bxs(pPers) == 131;
+            flag = bxs(pPers) == 126
+                 || bxs(pPers) == 146
+                 || bxs(pPers) == 146
+                 || bxs(pPers) == 199
+                 || bxs(pPers) == 265
+                 || bxs(pPers) == 153
+                 || bxs(pPers) == 151
+                 || bxs(pPers) == 272
+                 || bxs(pPers) == 273
+                 || bxs(pPers) == 125
+                 || bxs(pPers) == 131;
 
             return flag;
 

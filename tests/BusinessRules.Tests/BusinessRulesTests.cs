@@ -1,0 +1,42 @@
+using BusinessEngineRules_Helper;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+
+namespace BusinessRules.Tests
+{
+    // 024's field and frequency rules on the paths clear of the WPF translator.
+    [TestClass]
+    public class BusinessRulesTests
+    {
+        private readonly BusinessEngineRules_Helper.BusinessRules rules = new BusinessEngineRules_Helper.BusinessRules();
+
+        [TestMethod]
+        public void FieldChecks_AcceptAndReject()
+        {
+            Assert.IsTrue(rules.ValidateString("0123", 1, 4));
+            Assert.IsFalse(rules.ValidateString("12a", 1, 4));
+            Assert.IsFalse(rules.ValidateString("01234", 1, 4));
+            Assert.IsTrue(rules.ValidateString("1aF", 3, 4));
+            Assert.IsFalse(rules.ValidateHexValues("G1"));
+            Assert.IsTrue(rules.ValidateUnitId(255, 0, 255));
+            Assert.IsFalse(rules.ValidateUnitId(256, 0, 255));
+            Assert.IsFalse(rules.ValidateDoubleRange(174.00001, 136, 174));
+        }
+
+        [TestMethod]
+        public void RxFrequency_FromTxInTwoBandSplits()
+        {
+            Assert.IsTrue(rules.IsFreqIn378To470Bandsplit(400));
+            Assert.AreEqual(395, rules.RxFreqCalculationFor5MHZ(400));
+            Assert.IsTrue(rules.IsFreqIn806To870Bandsplit(815));
+            Assert.AreEqual(860, rules.RxFreqCalculationFor45MHZ(815));
+        }
+
+        [TestMethod]
+        public void FrequencyOutsideEveryBandSplit_Rejected()
+        {
+            Assert.IsTrue(rules.IsBandsplitIsInFullRange(600));
+            Assert.IsFalse(rules.IsBandsplitIsInFullRange(851.0125));
+            Assert.IsFalse(rules.IsBandsplitIsInFullRange(150));
+        }
+    }
+}
