@@ -2141,25 +2141,25 @@ namespace CodeLoaderDll
                 // Each failed read gets one retry after a further 2.5 s. A version that still
                 // cannot be read is shown as "Not Applicable".
                 System.Threading.Thread.Sleep(5000); // give the radio some time to print out its bootapp
-                string cdVer = ReadRadioCodeVersionNew(cdMode);
+                string bappVer = ReadRadioCodeVersionNew(cdMode);
 
-                if (String.IsNullOrEmpty(cdVer))
+                if (String.IsNullOrEmpty(bappVer))
                 {
                     System.Threading.Thread.Sleep(2500); // give the radio some time to print out its bootapp
-                    cdVer = ReadRadioCodeVersion(cdMode);
+                    bappVer = ReadRadioCodeVersion(cdMode);
                 }
 
-                if (String.IsNullOrEmpty(cdVer))
+                if (String.IsNullOrEmpty(bappVer))
                 {
-                    cdVer = "Not Applicable";
+                    bappVer = "Not Applicable";
                 }
-                cdVerList.Add(String.Format("{0,-25} : {1}\r\n", GetHumanFriendlyModeString(cdMode), cdVer));
+                cdVerList.Add(String.Format("{0,-25} : {1}\r\n", GetHumanFriendlyModeString(cdMode), bappVer));
                 if (FirmVerDisplayUpdateEvent != null)
                 {
                     // The numbers passed with these events are the progress percentages for the
                     // display: 12, 25, 37 and so on up to 100. A null text updates only the
                     // progress.
-                    FirmVerDisplayUpdateEvent(this, new FirmVerDisplayUpdateEventArgs(string.Format("{0} : {1}\n", GetHumanFriendlyModeString(cdMode), cdVer), 12));
+                    FirmVerDisplayUpdateEvent(this, new FirmVerDisplayUpdateEventArgs(string.Format("{0} : {1}\n", GetHumanFriendlyModeString(cdMode), bappVer), 12));
                 }
 
                 string bootAppVer = ReadRadioCodeVersion(CodeMode.CODE_MODE_BOOTAPP);

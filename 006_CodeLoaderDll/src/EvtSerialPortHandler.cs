@@ -163,8 +163,8 @@ namespace CodeLoaderDll
             }
         }
         /// <summary>
-        /// Writes exactly 11 bytes when the caller supplied the terminator, otherwise 12. The rest
-        /// of the buffer is never sent.
+        /// Writes the whole command when the caller supplied the terminator, otherwise 12 bytes
+        /// ending in CR.
         /// </summary>
         public void SendCommand(byte[] cmd, bool haveOwnCrLf)
         {
@@ -179,7 +179,7 @@ namespace CodeLoaderDll
 
                 //send the command.
                 if (haveOwnCrLf)
-                    m_serPort.Write(cmd, 0, 11);
+                    m_serPort.Write(cmd, 0, cmd.Length);
                 else
                 {
                     cmd[12] = (byte)13;
