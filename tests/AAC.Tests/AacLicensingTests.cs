@@ -43,6 +43,7 @@ namespace AAC.Tests
                 File.WriteAllText(other, "<License><Application><Name>AacMaster</Name></Application></License>");
                 Assert.ThrowsException<InvalidOperationException>(() => LicenseManager.ImportLicense(other));
 
+                Directory.CreateDirectory(Path.GetDirectoryName(pcPath));
                 File.WriteAllText(pcPath, "<License><Application><Name>AacPC</Name></Application></License>");
                 using (var lm = new LicenseManager())
                 {
