@@ -12,6 +12,8 @@ namespace AACAdmin.ViewModels
         Unrestricted,
         ReadOnly,
         Custom,
-        Dongle
+        Dongle,
+        Reserved,
+        Interop
     }
 }

@@ -1,4 +1,5 @@
 using AACComponent;
+using LicenseManager = AACComponent.LicenseManager;
 using SecurityDevice;
 using System;
 using System.Collections.Generic;
@@ -34,7 +35,7 @@ namespace AACAdmin.ViewModels
             policies.Add(new AccessPolicyViewModel(AccessPolicyFactory.CreateReadOnly(), AccessPolicyViewModelSource.ReadOnly));
 
             // Init the privilege list
-            accessPolicyPrivileges.Add(new AccessPolicyPrivilegeViewModel(AccessPolicyPrivilege.Full, StringsResource.res_CreateAndEdit));
+            accessPolicyPrivileges.Add(new AccessPolicyPrivilegeViewModel(AccessPolicyPrivilege.CreateAndEdit, StringsResource.res_CreateAndEdit));
             accessPolicyPrivileges.Add(new AccessPolicyPrivilegeViewModel(AccessPolicyPrivilege.Edit, StringsResource.res_Edit));
             accessPolicyPrivileges.Add(new AccessPolicyPrivilegeViewModel(AccessPolicyPrivilege.ReadOnly, StringsResource.res_ReadOnly));
 

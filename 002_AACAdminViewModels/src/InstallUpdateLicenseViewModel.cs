@@ -7,6 +7,7 @@ namespace AACAdmin.ViewModels
    using System.Windows;
    using System.Windows.Input;
    using AACComponent;
+   using LicenseManager = AACComponent.LicenseManager;
    using TinyLogLib;
 
    /// <summary>
@@ -290,11 +291,11 @@ namespace AACAdmin.ViewModels
                licenseType = StringsResource.res_PC;
                break;
 
-            case LicenseType.MasterDongle:
+            case LicenseType.Master:
                licenseType = StringsResource.res_MasterDongle;
                break;
 
-            case LicenseType.DistributionDongle:
+            case LicenseType.Distribution:
                licenseType = StringsResource.res_DistributionDongle;
                break;
          }

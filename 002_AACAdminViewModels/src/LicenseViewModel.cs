@@ -11,6 +11,7 @@ using System.Windows.Input;
 using System.Windows.Threading;
 using System.Xml;
 using AACComponent;
+using LicenseManager = AACComponent.LicenseManager;
 
 namespace AACAdmin.ViewModels
 {
@@ -1935,7 +1936,7 @@ namespace AACAdmin.ViewModels
                     case LicenseType.Distribution:
                         result = StringsResource.res_Distribution;
                         break;
-                    case LicenseType.Unknown:
+                    case LicenseType.None:
                     default:
                         result = StringsResource.res_None;
                         break;
@@ -2034,7 +2035,7 @@ namespace AACAdmin.ViewModels
             }
             finally
             {
-                this.policies.ResumeCollectionChangedNotifications(reset: true);
+                this.policies.ResumeCollectionChangedNotifications(raiseCollectionChangedNotification: true);
             }
 
             RaisePropertyChanged("HasChanges");

@@ -10,6 +10,7 @@ namespace AACAdmin.ViewModels
         /// </summary>
         EnterDialog,
         ConfigureDialog,
-        EnterSecurityKeyAdminDialog
+        EnterSecurityKeyAdminDialog,
+        EnterPasswordDialog = EnterDialog
     }
 }

@@ -8,6 +8,7 @@ namespace AACComponent
         None,
         PC,
         Master,
-        Distribution
+        Distribution,
+        ReadOnly
     }
 }

@@ -1,0 +1,41 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace AACAdmin
+{
+    /// <summary>
+    /// Attached property that carries a PasswordBox's text to the view-model string property the
+    /// XAML binds it to (PasswordBox.Password itself cannot be bound).
+    /// </summary>
+    public static class PasswordBoxBinding
+    {
+        public static readonly DependencyProperty PasswordProperty = DependencyProperty.RegisterAttached(
+            "Password", typeof(string), typeof(PasswordBoxBinding),
+            new FrameworkPropertyMetadata(string.Empty, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnPasswordChanged));
+
+        public static string GetPassword(DependencyObject d) { return (string)d.GetValue(PasswordProperty); }
+
+        public static void SetPassword(DependencyObject d, string value) { d.SetValue(PasswordProperty, value); }
+
+        private static void OnPasswordChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            PasswordBox box = d as PasswordBox;
+            if (box == null)
+            {
+                return;
+            }
+            box.PasswordChanged -= PasswordBox_PasswordChanged;
+            if (box.Password != (string)e.NewValue)
+            {
+                box.Password = (string)e.NewValue ?? string.Empty;
+            }
+            box.PasswordChanged += PasswordBox_PasswordChanged;
+        }
+
+        private static void PasswordBox_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            PasswordBox box = (PasswordBox)sender;
+            SetPassword(box, box.Password);
+        }
+    }
+}

@@ -1,0 +1,96 @@
+using System;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows.Threading;
+using AACAdmin.ViewModels;
+using AACComponent;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+
+namespace AACAdmin.Tests
+{
+    // AAC Admin's view models as MainWindow starts them, over the licence stand-ins that always refuse
+    // (no licence verifies, no dongle found). Only paths clear of WPF types run under Mono.
+    [TestClass]
+    public class AdminViewModelTests
+    {
+        private static string Error(IDataErrorInfo viewModel, string property) { return viewModel[property]; }
+
+        [TestMethod]
+        public void Start_ListsOnlyTheUnlicensedPc_NothingToWrite()
+        {
+            using (var admin = new AdminViewModel(Dispatcher.CurrentDispatcher))
+            {
+                LicenseViewModel pc = admin.Licenses.Single();
+                Assert.AreEqual(LicenseType.PC, pc.License.LicenseType);
+                Assert.IsFalse(pc.IsLicenseValid);
+                CollectionAssert.AreEquivalent(new[] { AccessPolicyViewModelSource.Unrestricted, AccessPolicyViewModelSource.ReadOnly },
+                    admin.Policies.Select(p => p.AccessPolicySource).ToArray());
+
+                admin.SelectedLicense = pc;
+                Assert.IsFalse(admin.IsValidLicenseSelected);
+                Assert.IsFalse(admin.IsLicenseEditable);
+                Assert.IsFalse(admin.DongleWriteCommand.CanExecute(null));
+            }
+        }
+
+        [TestMethod]
+        public void NewAccessPolicy_RangeEntries_AcceptOnlyNumbersWithinTheIdBounds()
+        {
+            using (var admin = new AdminViewModel(Dispatcher.CurrentDispatcher))
+            {
+                admin.AccessPolicyNewCommand.Execute(null);
+                AccessPolicyViewModel policy = admin.SelectedAccessPolicy;
+                Assert.AreEqual("New Access Policy 001", policy.Name);
+
+                foreach (string rejected in new[] { "x", "0", "16777212" })
+                {
+                    policy.NewUnitIdMin = rejected;
+                    Assert.AreEqual("Enter a unit ID from 1 to 16777211.", Error(policy, "NewUnitIdMin"), rejected);
+                }
+                Assert.IsFalse(policy.UnitIdAddCommand.CanExecute(null));
+
+                policy.NewUnitIdMin = "20";
+                policy.NewUnitIdMax = "10";
+                Assert.AreEqual("", Error(policy, "NewUnitIdMin"));
+                Assert.AreEqual("", Error(policy, "NewUnitIdMax"));
+                Assert.IsTrue(policy.UnitIdAddCommand.CanExecute(null));
+
+                policy.NewTalkGroupIdMin = "65536";
+                Assert.AreEqual("Enter a talk group ID from 0 to 65535.", Error(policy, "NewTalkGroupIdMin"));
+                policy.NewTalkGroupIdMin = "0";
+                Assert.AreEqual("", Error(policy, "NewTalkGroupIdMin"));
+            }
+        }
+
+        [TestMethod]
+        public void PasswordRules_NeedThreeKindsOfCharacters_AndMatchingConfirmation()
+        {
+            using (var admin = new AdminViewModel(Dispatcher.CurrentDispatcher))
+            {
+                var configure = new PasswordViewModel(admin.Licenses.Single(), PasswordViewModelMode.ConfigureDialog);
+                configure.Password = "abcdefgh";
+                Assert.AreEqual("Invalid password", Error(configure, "Password"));
+                configure.Password = "abcdefG1";
+                Assert.AreEqual("", Error(configure, "Password"));
+                configure.ConfirmPassword = "abcdefG2";
+                Assert.AreEqual("The passwords entered do not match", Error(configure, "ConfirmPassword"));
+                configure.ConfirmPassword = "abcdefG1";
+                Assert.AreEqual("", Error(configure, "ConfirmPassword"));
+
+                // Entering a password for an unprotected licence sets one: the same rules apply.
+                var enter = new PasswordViewModel(admin.Licenses.Single(), PasswordViewModelMode.EnterDialog);
+                Assert.IsTrue(enter.IsSettingPassword);
+                enter.Password = "Abcdefgh";
+                Assert.AreEqual("Invalid password", Error(enter, "Password"));
+            }
+        }
+
+        [TestMethod]
+        public void SmartCard_WithoutTheCardRuntime_FailsInitialisationAndClosesCleanly()
+        {
+            var card = new SecurityDevice.SmartCard();
+            Assert.ThrowsException<DllNotFoundException>(() => card.InitializeDevice("password", false));
+            card.Close();
+        }
+    }
+}
