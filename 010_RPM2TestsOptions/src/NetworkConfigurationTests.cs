@@ -125,7 +125,7 @@ namespace RPM2.Tests.Options
 
             // AddCollections appends a new entry to Wpaitem and returns it, which is why the count
             // becomes 1. The cast relies on the entry being a NetworkConfigModel.
-            NetworkConfigModel targetWpaObject = (NetworkConfigModel)model.AddCollections(targetObject, targetObject.Wpaitem);
+            NetworkConfigModel targetWpaObject = (NetworkConfigModel)model.AddCollections<NetworkConfigModel>(targetObject, targetObject.Wpaitem);
 
             Assert.AreEqual(1, targetObject.Wpaitem.Count);
             Assert.AreEqual("harrisradios", targetWpaObject.Ssid);
@@ -155,7 +155,7 @@ namespace RPM2.Tests.Options
             NetworkConfigurationModel targetObject = model.CreateOption<NetworkConfigurationModel>(ViewModelEnum.NetworkConfiguration);
             Assert.IsNotNull(targetObject);
 
-            NetworkConfigModel targetWpaObject = (NetworkConfigModel)model.AddCollections(targetObject, targetObject.Wpaitem);
+            NetworkConfigModel targetWpaObject = (NetworkConfigModel)model.AddCollections<NetworkConfigModel>(targetObject, targetObject.Wpaitem);
 
             Assert.AreEqual(1, targetObject.Wpaitem.Count);
             Assert.AreEqual("password", targetWpaObject.Pass);
@@ -237,7 +237,7 @@ namespace RPM2.Tests.Options
             NetworkConfigurationModel targetObject = model.CreateOption<NetworkConfigurationModel>(ViewModelEnum.NetworkConfiguration);
             Assert.IsNotNull(targetObject);
 
-            NetworkConfigModel target = (NetworkConfigModel)model.AddCollections(targetObject, targetObject.Wpaitem);
+            NetworkConfigModel target = (NetworkConfigModel)model.AddCollections<NetworkConfigModel>(targetObject, targetObject.Wpaitem);
 
             Assert.AreEqual(1, targetObject.Wpaitem.Count);
             // A freshly added entry with default values must pass validation.

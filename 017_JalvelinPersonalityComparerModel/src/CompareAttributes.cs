@@ -19,8 +19,8 @@ namespace Jalvelin.PersonalityComparer.ModelComparer
             ShufflePropertyName = shufflePropertyName;
             NeedIndex = needIndex;
         }
-        public string DisplayName { get; private set; }
-        public string ShufflePropertyName { get; private set; }
+        public string DisplayName { get; set; }
+        public string ShufflePropertyName { get; protected set; }
         public bool NeedIndex { get; private set; }
     }
     
@@ -46,20 +46,51 @@ namespace Jalvelin.PersonalityComparer.ModelComparer
         /// <summary>
         /// Order defaults to 10, which places unordered properties after collection nodes, whose
         /// Order defaults to 0.
+        /// The models also name the reference flag isReferencePropertyNeeded, the inner property
+        /// compareMemberName and the property the items are arranged by arrangeAs; the other
+        /// named flags are kept on the attribute as given.
         /// </summary>
-        public CompareProperty(string displayName, int order = 10, bool isReferenceObject = false
-            , string propertyNameToCompare="",string shufflePropertyName="", bool needIndex = false)            
-            :base(displayName,shufflePropertyName,needIndex)
+        public CompareProperty(string displayName = "", int order = 10, bool isReferenceObject = false
+            , string propertyNameToCompare="",string shufflePropertyName="", bool needIndex = false,
+            bool isReferencePropertyNeeded = false, string compareMemberName = "", string arrangeAs = "", bool serialize = true,
+            bool useModelObjectComparison = false, bool isGlobal = false, string indexPropertyName = "", string unwrappedName = "")
+            :base(displayName, string.IsNullOrEmpty(arrangeAs) ? shufflePropertyName : arrangeAs, needIndex)
         {
             this.Order = order;
-            this.IsReferenceObject = isReferenceObject;
-            this.PropertyNameToCompare = propertyNameToCompare; 
+            this.IsReferenceObject = isReferenceObject || isReferencePropertyNeeded;
+            this.PropertyNameToCompare = string.IsNullOrEmpty(compareMemberName) ? propertyNameToCompare : compareMemberName;
+            Serialize = serialize; UseModelObjectComparison = useModelObjectComparison; IsGlobal = isGlobal;
+            IndexPropertyName = indexPropertyName; UnwrappedName = unwrappedName;
         }
+
+        /// <summary>
+        /// The form the data-configuration options use: description and order, plus their flags.
+        /// </summary>
+        public CompareProperty(int propertyorder, string propertyDescription, bool isvalueCompareType, string modulename,
+            string datacontext, bool subOptionValue) : this(propertyDescription, propertyorder)
+        {
+            IsValueCompareType = isvalueCompareType; ModuleName = modulename; DataContext = datacontext; SubOptionValue = subOptionValue;
+        }
+
+        public bool Serialize { get; private set; }
+        public bool UseModelObjectComparison { get; private set; }
+        public bool IsGlobal { get; private set; }
+        public string IndexPropertyName { get; private set; }
+        public string UnwrappedName { get; private set; }
+        public bool IsValueCompareType { get; private set; }
+        public string ModuleName { get; private set; }
+        public string DataContext { get; private set; }
+        public bool SubOptionValue { get; private set; }
+
+        /// <summary>
+        /// Name of the property collection items are sorted by (the shuffle property).
+        /// </summary>
+        public string ComparisonSortProperty { get { return ShufflePropertyName; } set { ShufflePropertyName = value; } }
 
         /// <summary>
         /// Order of node in the tree
         /// </summary>
-        public int Order { get; private set; }        
+        public int Order { get; set; }        
 
         /// <summary>
         /// Marks a property whose value is an object reached by reference rather than a plain

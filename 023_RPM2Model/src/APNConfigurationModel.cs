@@ -1,7 +1,7 @@
 using RPM2_Utilities;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Model;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System;
 using System.ComponentModel;
 

@@ -1,8 +1,5 @@
 using Caliburn.Micro;
 using Jalvelin.PersonalityComparer.ModelComparer;
-using Rpm2_Utilities;
-using Rpm2_Utilities.Enums;
-using Rpm2_Utilities.Utility;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;

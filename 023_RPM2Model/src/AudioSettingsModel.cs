@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Yaml.Serialization;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 
 namespace RPM2_Model
 {

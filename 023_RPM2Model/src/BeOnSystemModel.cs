@@ -6,7 +6,7 @@ using System.Yaml.Serialization;
 using Caliburn.Micro;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using Convert = System.Convert;
 
 namespace RPM2_Model

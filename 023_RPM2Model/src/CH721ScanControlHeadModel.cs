@@ -4,7 +4,7 @@ using System.Windows;
 using System.Windows.Input;
 using RPM2_Utilities;
 using System.ComponentModel;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 
 namespace RPM2_Model
 {

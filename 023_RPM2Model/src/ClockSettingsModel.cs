@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System;
 namespace RPM2_Model
 {

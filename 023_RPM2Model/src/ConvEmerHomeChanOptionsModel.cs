@@ -1,13 +1,12 @@
 using Caliburn.Micro;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Yaml.Serialization;
-using RPM2_VoiceAnnunciationUtilities.VoiceAnnunciationSettings;
 
 namespace RPM2_Model
 {
@@ -560,7 +559,7 @@ namespace RPM2_Model
 
                 if (!string.IsNullOrEmpty(_startDelay))
                 {
-                    if (_startDelay.ValidateOnlyNumerics())
+                    if (BRule.ValidateOnlyNumerics(_startDelay))
                     {
                         // Int16 holds up to 32767; numeric text above that overflows in
                         // Convert.ToInt16 before the range check runs.
@@ -603,7 +602,7 @@ namespace RPM2_Model
                 {
                     if (!string.IsNullOrEmpty(_emerRepeat))
                     {
-                        if (_emerRepeat.ValidateOnlyNumerics())
+                        if (BRule.ValidateOnlyNumerics(_emerRepeat))
                         {
                             Int16 emerRepeatValue = Convert.ToInt16(_emerRepeat.ConvertvaluetolocalCulture());
                             // Valid counts run from 1 through 10; 0 fails.
@@ -636,7 +635,7 @@ namespace RPM2_Model
                 // With alphanumeric G-STAR on, the numeric ID is not checked at all.
                 if (!_enablealphaNumericGSTAR)
                 {
-                    if (!(string.IsNullOrEmpty(_gSTARID)) && _gSTARID.ValidateOnlyNumerics())
+                    if (!(string.IsNullOrEmpty(_gSTARID)) && BRule.ValidateOnlyNumerics(_gSTARID))
                     {
                         Int32 gSTARIDValue = Convert.ToInt32(_gSTARID.ConvertvaluetolocalCulture());
                         // Standard and extended ranges are checked independently; if both flags
@@ -699,7 +698,7 @@ namespace RPM2_Model
                             // ValidateOnlyNumerics might allow, such as a sign, from reaching the
                             // digit path.
                             Regex regexObj = new Regex(@"^[0-9]");
-                            if (_alphaNumericZone.ValidateOnlyNumerics() && regexObj.IsMatch(_alphaNumericZone))
+                            if (BRule.ValidateOnlyNumerics(_alphaNumericZone) && regexObj.IsMatch(_alphaNumericZone))
                             {
                                 // This converts without ConvertvaluetolocalCulture, unlike the
                                 // other numeric fields; multi-digit numbers such as "12" fail the
@@ -710,7 +709,7 @@ namespace RPM2_Model
                                     isError = true;
                                 }
                             }
-                            else if (_alphaNumericZone.ValidateOnlyCharacters())
+                            else if (BRule.ValidateOnlyCharacters(_alphaNumericZone))
                             {
                                 // Only the first letter is tested, so "ab" passes and "ob" fails.
                                 string singleChar = _alphaNumericZone.Substring(0, 1).ToLower();
@@ -759,7 +758,7 @@ namespace RPM2_Model
                         {
                             bool isError = false;
                             Regex regexObj = new Regex(@"^[0-9]");
-                            if (_alphaNumericTroop.ValidateOnlyNumerics() && regexObj.IsMatch(_alphaNumericTroop))
+                            if (BRule.ValidateOnlyNumerics(_alphaNumericTroop) && regexObj.IsMatch(_alphaNumericTroop))
                             {
                                 int troop = Convert.ToInt32(_alphaNumericTroop);
                                 if (troop < 0 || troop > 9)
@@ -767,7 +766,7 @@ namespace RPM2_Model
                                     isError = true;
                                 }
                             }
-                            else if (_alphaNumericTroop.ValidateOnlyCharacters())
+                            else if (BRule.ValidateOnlyCharacters(_alphaNumericTroop))
                             {
                                 string singleChar = _alphaNumericTroop.Substring(0, 1).ToLower();
                                 if (singleChar.Equals("o") || singleChar.Equals("u") || singleChar.Equals("w") || singleChar.Equals("y"))
@@ -809,7 +808,7 @@ namespace RPM2_Model
                 // fails once the option is enabled.
                 if (_enablealphaNumericGSTAR && !string.IsNullOrEmpty(_alphaNumericVehicleID))
                 {
-                    if (_alphaNumericVehicleID.ValidateOnlyNumerics())
+                    if (BRule.ValidateOnlyNumerics(_alphaNumericVehicleID))
                     {
                         Int16 alphaNumericVehicleIDValue = Convert.ToInt16(_alphaNumericVehicleID.ConvertvaluetolocalCulture());
                         if (alphaNumericVehicleIDValue < 1 || alphaNumericVehicleIDValue > 999)

@@ -1,13 +1,8 @@
 using BusinessEngineRules_Helper;
 using Jalvelin.PersonalityComparer.ModelComparer;
-using Rpm2_VoiceAnnunciationUtilities;
 using RPM2_Model;
-using RPM2_ModelUtility.Interface;
-using RPM2_ModelUtility.Utility;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
-using RPM2_YamlSerializer.Utility;
-using RPM2_YamlSerializer.YamlUtilities;
+using static RPM2_Utilities.Translator;
 using System;
 using System.ComponentModel;
 using System.Linq;

@@ -1,5 +1,4 @@
 using Jalvelin.PersonalityComparer.ModelComparer;
-using RPM2_YamlSerializer.YamlUtilities;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -7,10 +6,8 @@ using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
 using System.Yaml.Serialization;
-using RPM2_ModelUtility.Utility;
-using RPM2_YamlSerializer.Utility;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 
 namespace RPM2_Model
 {

@@ -1,10 +1,9 @@
 using Jalvelin.PersonalityComparer.ModelComparer;
-using Rpm2_Serialization;
 using System;
 using RPM2_Utilities;
 using System.Linq;
 using System.Yaml.Serialization;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 
 namespace RPM2_Model
 {

@@ -4,16 +4,9 @@ using System.Linq;
 using Caliburn.Micro;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Utilities;
-using RPM2_Utilities.ClassWrapper;
-using RPM2_Utilities.Serializers;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System.Collections.ObjectModel;
 using System.Yaml.Serialization;
-using RPM2_ModelUtility;
-using RPM2_Model.ModelToYamlSerializer;
-using RPM2_YamlSerializer;
-using RPM2_Model.SystemME;
-using RPM2_Utilities.Attributes;
 namespace RPM2_Model
 {
     /// <summary>

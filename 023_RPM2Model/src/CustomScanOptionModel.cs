@@ -1,13 +1,8 @@
 using Caliburn.Micro;
 using Jalvelin.PersonalityComparer.ModelComparer;
-using RPM2_Model.ModelToYamlSerializer;
-using RPM2_Model.UndoRedoImplementation;
-using RPM2_ModelUtility;
 using RPM2_Utilities;
-using RPM2_Utilities.ClassWrapper;
 using System.Collections.ObjectModel;
 using System.Yaml.Serialization;
-using RPM2_Utilities.Attributes;
 
 namespace RPM2_Model
 {

@@ -5,7 +5,7 @@ using Caliburn.Micro;
 using RPM2_Model;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 
 
 namespace RPM2_Model
@@ -484,8 +484,7 @@ namespace RPM2_Model
                     {
                         if (fullValidate && ((checkVal > MAX_PORT_VALUE) || (checkVal < 0)))
                         {
-                            SetDataError(name: propertyName, errorMessage: Translate.Translate("InvalidDNP3PortValue").ToString(),
-                                    propertyName: propertyName, logError: true);
+                            SetDataError(propertyName, Translate.Translate("InvalidDNP3PortValue").ToString(), propertyName);
                             ret = false;
                         }
                     }
@@ -496,8 +495,7 @@ namespace RPM2_Model
                     // is let through.
                     if (fullValidate)
                     {                       
-                        SetDataError(name: propertyName, errorMessage: Translate.Translate("InvalidDNP3PortValue").ToString(),
-                                propertyName: propertyName, logError: true);
+                        SetDataError(propertyName, Translate.Translate("InvalidDNP3PortValue").ToString(), propertyName);
                         ret = false;
                     }
                 }
@@ -528,8 +526,7 @@ namespace RPM2_Model
                         // check; the upper bound allows up to 65535.
                         if ( fullValidate && ((checkVal > MAX_ADDR_VALUE) || (checkVal < 0)) )
                         {
-                            SetDataError(name: propertyName, errorMessage: Translate.Translate("InvalidDNP3AddressValue").ToString(),
-                                    propertyName: propertyName, logError: true);
+                            SetDataError(propertyName, Translate.Translate("InvalidDNP3AddressValue").ToString(), propertyName);
                             ret = false;
                         }
                     }
@@ -538,8 +535,7 @@ namespace RPM2_Model
                 {
                     if(fullValidate)
                     {
-                        SetDataError(name: propertyName, errorMessage: Translate.Translate("InvalidDNP3AddressValue").ToString(),
-                                propertyName: propertyName, logError: true);
+                        SetDataError(propertyName, Translate.Translate("InvalidDNP3AddressValue").ToString(), propertyName);
                         ret = false;
                     }
                 }
@@ -588,8 +584,7 @@ namespace RPM2_Model
                         {
                             // All four octets share one property name, so the field shows an error
                             // if any octet is bad.
-                            SetDataError(name: name, errorMessage: Translate.Translate("AddressValidRange").ToString(),
-                                    propertyName: NAME, logError: true);
+                            SetDataError(NAME, Translate.Translate("AddressValidRange").ToString(), name);
                             ret = false;
                             _ipAddrErr[which] = true;
                         }
@@ -599,8 +594,7 @@ namespace RPM2_Model
                 {
                     if (fullValidate)
                     {
-                        SetDataError(name: name, errorMessage: Translate.Translate("AddressValidRange").ToString(),
-                                propertyName: NAME, logError: true);
+                        SetDataError(NAME, Translate.Translate("AddressValidRange").ToString(), name);
                         ret = false;
                         _ipAddrErr[which] = true;
                     }

@@ -1,7 +1,5 @@
 using BusinessEngineRules_Helper;
 using Jalvelin.PersonalityComparer.ModelComparer;
-using Rpm2_Serialization;
-using RPM2_ModelUtility.Extensions;
 using System;
 using System.Collections.Concurrent;
 using RPM2_Utilities;
@@ -346,7 +344,7 @@ namespace RPM2_Model
             _errorPanelFields.ErrChildObject = null;
         }
 
-        internal virtual void SetDataError(string propertyName, string message, string ctrlName,
+        internal virtual void SetDataError(string propertyName, string message, string ctrlName = "",
                                           
                                           bool isreferenceinGrid = false, string overRideFieldAttributeName = "")
         {

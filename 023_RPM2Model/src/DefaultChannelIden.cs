@@ -1,6 +1,6 @@
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -417,7 +417,7 @@ namespace RPM2_Model
             {
                 // Each child is duplicated through the source's personality model with this set as
                 // its new parent, so the copies are not shared with the source.
-                this.ListOfChannelOrGroup.Add(source.CurrentPersonalityModel.DuplicateChannel(this, child));
+                this.ListOfChannelOrGroup.Add(source.CurrentPersonalityModel.DuplicateChannel<DefaultChannelIdenElementModel>(this, child));
             }
         }
 

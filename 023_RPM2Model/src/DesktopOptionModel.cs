@@ -1,5 +1,3 @@
-using Core_Radio_Utility.ViewModel;
-using Rpm2_Utilities.Model;
 using RPM2_Utilities;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -58,7 +58,7 @@ namespace RPM2_Model
             {
                 // Re-running every sibling's rules after a reorder refreshes the duplicate and
                 // range errors across the whole grid.
-                CurrentPersonalityModel.CreateOption<DigitalVoiceOptionsModel>().ARC4Keys.Cast<DigitalVoiceARC4KeysModel>().ToList().ForEach(a => { a.RunBusinessRule(); });
+                CurrentPersonalityModel.CreateOption<DigitalVoiceOptionsModel>(ViewModelEnum.DigitalVoice).ARC4Keys.Cast<DigitalVoiceARC4KeysModel>().ToList().ForEach(a => { a.RunBusinessRule(); });
             }
         }
 

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Yaml.Serialization;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 
 namespace RPM2_Model
 {

@@ -4,10 +4,8 @@ using System.ComponentModel;
 using System.Linq;
 using System.Yaml.Serialization;
 using Jalvelin.PersonalityComparer.ModelComparer;
-using Jalvelin.RPM.B_Rule.ModelUtility;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
-using RPM2_ModelUtility;
+using static RPM2_Utilities.Translator;
 
 namespace RPM2_Model
 {

@@ -9,7 +9,7 @@ using System.Runtime.CompilerServices;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Utilities;
 
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 namespace RPM2_Model
 {
     /// <summary>
@@ -288,19 +288,19 @@ namespace RPM2_Model
                         double val = Convert.ToDouble(Translate.ConvertvaluetolocalCulture(_mnp));
                         if (val < 1 || val > consMNP)
                         {
-                            string msg = Translate.Translate("MNPRange");
+                            string msg = Translate.Translate("MNPRange").ToString();
                             SetDataError("MNP", string.Format(msg.ToString()), "MNP", false, "");
                         }
                     }
                     else
                     {
-                        string msg = Translate.Translate("MNPRange");
+                        string msg = Translate.Translate("MNPRange").ToString();
                         SetDataError("MNP", string.Format(msg.ToString()), "MNP", false, "");
                     }
                 }
                 else if (string.IsNullOrEmpty(_mnp))
                 {
-                    string msg = Translate.Translate("MNPRange");
+                    string msg = Translate.Translate("MNPRange").ToString();
                     SetDataError("MNP", string.Format(msg.ToString()), "MNP", false, "");
                 }
 
@@ -324,19 +324,19 @@ namespace RPM2_Model
                         int val = Convert.ToInt32(Translate.ConvertvaluetolocalCulture(_udpPort));
                         if (val < 0 || val > consUDP)
                         {
-                            string msg = Translate.Translate("PortRange");
+                            string msg = Translate.Translate("PortRange").ToString();
                             SetDataError("UDPPort", string.Format(msg.ToString()), "UDP Port", false, "");
                         }
                     }
                     else
                     {
-                        string msg = Translate.Translate("PortRange");
+                        string msg = Translate.Translate("PortRange").ToString();
                         SetDataError("UDPPort", string.Format(msg.ToString()), "UDP Port", false, "");
                     }
                 }
                 else if (string.IsNullOrEmpty(_udpPort))
                 {
-                    string msg = Translate.Translate("PortRange");
+                    string msg = Translate.Translate("PortRange").ToString();
                     SetDataError("UDPPort", string.Format(msg.ToString()), "UDP Port", false, "");
                 }
             }
@@ -359,20 +359,20 @@ namespace RPM2_Model
                         int val = Convert.ToInt32(Translate.ConvertvaluetolocalCulture(_keyNum));
                         if (val < 0 || val > Key)
                         {
-                            string msg = Translate.Translate("KeyNoMsg");
+                            string msg = Translate.Translate("KeyNoMsg").ToString();
                             SetDataError("KeyNum", string.Format(msg.ToString()), "Key Number", false, "");
                         }
                     }
                     else
                     {
-                        string msg = Translate.Translate("KeyNoMsg");
+                        string msg = Translate.Translate("KeyNoMsg").ToString();
                         SetDataError("KeyNum", string.Format(msg.ToString()), "Key Number", false, "");
                     }
                 }
 
                 else if (string.IsNullOrEmpty(_keyNum))
                 {
-                    string msg = Translate.Translate("KeyNoMsg");
+                    string msg = Translate.Translate("KeyNoMsg").ToString();
                     SetDataError("KeyNum", string.Format(msg.ToString()), "Key Number", false, "");
                 }
             }
@@ -410,7 +410,7 @@ namespace RPM2_Model
                 int val = Convert.ToInt32(Translate.ConvertvaluetolocalCulture(propertyValue));
                 if (val < IPmin || val > IPmax)
                 {
-                    string msg = Translate.Translate("AddressValidRange");
+                    string msg = Translate.Translate("AddressValidRange").ToString();
                     SetDataError(propertyName, msg.ToString(), controlName, true, "");
                     return true;
                 }

@@ -6,7 +6,7 @@ using System.Collections.ObjectModel;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Utilities;
 
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System.Runtime.CompilerServices;
 
 

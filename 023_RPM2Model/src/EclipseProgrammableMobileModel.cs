@@ -1,7 +1,7 @@
 namespace RPM2_Model {
     using Jalvelin.PersonalityComparer.ModelComparer;
     using RPM2_Utilities;
-    using RPM2_Utilities.Translator;
+    using static RPM2_Utilities.Translator;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

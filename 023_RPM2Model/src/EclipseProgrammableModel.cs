@@ -2,8 +2,7 @@ namespace RPM2_Model
 {
     using Jalvelin.PersonalityComparer.ModelComparer;
     using RPM2_Utilities;
-    using RPM2_Utilities.Translator;
-    using RPM2_ModelUtility;
+    using static RPM2_Utilities.Translator;
     using System;
     using System.ComponentModel;
     using System.Linq;
@@ -334,6 +333,12 @@ namespace RPM2_Model
                 }
             }
         }
+        private bool IsSysZoneOpcodeType(ButtonFuncType opcode)
+        {
+            // The preset system/zone operations, as ValidateSelectedSysZone treats them.
+            return opcode == ButtonFuncType.Preset_System_Channel || opcode == ButtonFuncType.Preset_Channel_Knob_LP_Mode;
+        }
+
         public void ValidateDelay()
         {
             if (this.CurrentPersonalityModel != null)

@@ -1,7 +1,6 @@
-using AppConstants = RPM2_Utilities.AppConstants;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -8,7 +8,7 @@ using System.Runtime.CompilerServices;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Utilities;
 
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 namespace RPM2_Model
 {
     /// <summary>

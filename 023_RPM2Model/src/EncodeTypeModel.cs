@@ -5,7 +5,7 @@ using Caliburn.Micro;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Utilities;
 using System.Collections.ObjectModel;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System.Runtime.CompilerServices;
 
 namespace RPM2_Model

@@ -1,4 +1,4 @@
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using RPM2_Utilities;
 using Jalvelin.PersonalityComparer.ModelComparer;
 

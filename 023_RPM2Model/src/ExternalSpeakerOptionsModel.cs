@@ -1,6 +1,5 @@
 using Jalvelin.PersonalityComparer.ModelComparer;
-using RPM2_Utilities.Translator;
-using RPM2_ModelUtility.Utilities;
+using static RPM2_Utilities.Translator;
 using System.ComponentModel;
 using RPM2_Utilities;
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using System.Windows;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using RPM2_Utilities;
 
 namespace RPM2_Model

@@ -1,4 +1,3 @@
-using DataErrorValidation;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Utilities;
 using System.ComponentModel;

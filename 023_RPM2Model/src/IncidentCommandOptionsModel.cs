@@ -1,9 +1,6 @@
 using Jalvelin.PersonalityComparer.ModelComparer;
-using Jalvelin.PersonalityComparer.ModelComparer.CustomAttributes;
 using RPM2_Utilities;
-using RPM2_Utilities.Helper;
-using RPM2_Utilities.Interface;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

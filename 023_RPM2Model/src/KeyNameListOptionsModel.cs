@@ -1,8 +1,6 @@
 using System.Collections.ObjectModel;
 using System.Xml.Serialization;
 using RPM2_Utilities;
-using Jalvelin.PersonalityComparer.ModelComparer.CustomAttributes;
-using RPM2_Utilities.Helper;
 using Jalvelin.PersonalityComparer.ModelComparer;
 
 namespace RPM2_Model

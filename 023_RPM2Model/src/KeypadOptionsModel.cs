@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using Jalvelin.PersonalityComparer.ModelComparer;
-using Jalvelin.PersonalityComparer.ModelComparer.CustomAttributes;
 
 namespace RPM2_Model
 {

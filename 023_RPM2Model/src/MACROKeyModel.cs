@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using Jalvelin.PersonalityComparer.ModelComparer;
 
 namespace RPM2_Model

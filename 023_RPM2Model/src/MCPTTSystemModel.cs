@@ -1,6 +1,6 @@
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System.ComponentModel;
 using System.Yaml.Serialization;
 

@@ -2,7 +2,7 @@ using BusinessEngineRules_Helper;
 using Caliburn.Micro;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Linq;
 using System.Yaml.Serialization;

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Yaml.Serialization;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System.Globalization;
 
 namespace RPM2_Model

@@ -1,8 +1,6 @@
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Utilities;
-using RPM2_Utilities.Enums;
-using RPM2_Utilities.RpmYamlSerialization.Surrogate;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System;
 using System.ComponentModel;
 using System.Globalization;

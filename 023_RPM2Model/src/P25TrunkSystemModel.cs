@@ -1,6 +1,6 @@
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using RPM2_Model;
 using System;
 using System.Collections.Generic;
@@ -17,6 +17,17 @@ namespace RPM2_Model
     /// </summary>
     public class P25TrunkSystemModel : TrunkSystemModel
     {
+        #region Radio masks
+        // Radios the [Field] attributes below name: P25 phase 2 portables, all phase 2 radios, all portables,
+        // the Unity XG-100 radios, XG-75Pe/Unity and later radios; firmware 7.1 is not part of a mask.
+        private const ErrorHandlingForRadios PortableP25P2 = ErrorHandlingForRadios.ID_XG75_SCAN_Radio | ErrorHandlingForRadios.ID_XG75_SYS_Radio | ErrorHandlingForRadios.ID_XG75PE_SYS_Radio | ErrorHandlingForRadios.ID_XG75PE_SCAN_Radio | ErrorHandlingForRadios.ID_XG15_SYS_Radio | ErrorHandlingForRadios.ID_XL200_Radio | ErrorHandlingForRadios.ID_XL185P_Radio | ErrorHandlingForRadios.ID_XL200P_NoRFDSP_Radio;
+        private const ErrorHandlingForRadios MainP25P2 = PortableP25P2 | ErrorHandlingForRadios.ID_XG75M_Radio | ErrorHandlingForRadios.ID_XG100M_CH721_Radio | ErrorHandlingForRadios.ID_XG100M_CH100_Radio | ErrorHandlingForRadios.ID_XL200M_Radio | ErrorHandlingForRadios.ID_XLCH200_Radio | ErrorHandlingForRadios.ID_XL200M_NoRFDSP_Radio | ErrorHandlingForRadios.ID_XL200CH_NoRFDSP_Radio;
+        private const ErrorHandlingForRadios XPortable = PortableP25P2 | ErrorHandlingForRadios.ID_XG25_SCAN_Radio | ErrorHandlingForRadios.ID_XG25_SYS_Radio;
+        private const ErrorHandlingForRadios UnityAndXG100 = ErrorHandlingForRadios.ID_XG100M_CH721_Radio | ErrorHandlingForRadios.ID_XG100M_CH100_Radio;
+        private const ErrorHandlingForRadios PortableUnityAndXG75ProAndLater = UnityAndXG100 | ErrorHandlingForRadios.ID_XG75PE_SYS_Radio | ErrorHandlingForRadios.ID_XG75PE_SCAN_Radio | ErrorHandlingForRadios.ID_XG15_SYS_Radio | ErrorHandlingForRadios.ID_XL200_Radio | ErrorHandlingForRadios.ID_XL185P_Radio | ErrorHandlingForRadios.ID_XL200P_NoRFDSP_Radio;
+        private const ErrorHandlingForRadios FW71AndLater = ErrorHandlingForRadios.ALL_Radio;
+        #endregion
+
         #region Private Properties
 
         private bool                    _adaptiveFilter;

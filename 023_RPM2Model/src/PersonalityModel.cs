@@ -1,7 +1,7 @@
 using Caliburn.Micro;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -134,7 +134,7 @@ namespace RPM2_Model
             }
         }
 
-        internal void RaiseUpdateErrorDetails(object sender, ErrorPanelFields error)
+        internal void RaiseUpdateErrorDetails(object sender, ErrorPanelFields error = null)
         {
             ErrorPanelArgs args = new ErrorPanelArgs { ErrorsPanel = error };
             if (UpdateErrorList != null)
@@ -653,7 +653,7 @@ namespace RPM2_Model
         public int GetOtherSystemCount(ModelSystemType type)
         {
             int count = 0;
-            foreach (var sysType in (Enum.GetValues(typeof(ModelSystemType)).Cast<ModelSystemType>()).Where(w => w != type).ToList())
+            foreach (var sysType in (Enum.GetValues(typeof(ModelSystemType)).Cast<ModelSystemType>().Distinct()).Where(w => w != type).ToList())
             {
                 count += _systemsList.Cast<SystemModel>().Count(a => a.Type == sysType);
             }
@@ -1276,7 +1276,7 @@ namespace RPM2_Model
                 source.AsyncUnRegisterEvents();
             }
             {
-                var list = ListOfError.Where(a => a.Key.GetType() == source.GetType() && a.Key.RefID == source.RefID).ToList();
+                var list = ListOfError.Where(a => a.Key.GetType() == source.GetType() && ((DataElementModel)a.Key).RefID == source.RefID).ToList();
                 foreach (var item in list)
                 {
                     ListOfError.Remove(item.Key);

@@ -1,6 +1,6 @@
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -190,7 +190,7 @@ namespace RPM2_Model
                     {
                         // A matching slot whose channel name is empty counts as unprogrammed, so
                         // the selection is rejected and cleared.
-                        foreach (var channel in _selectedSystem.SystemsSet.ListOfChannelOrGroup)
+                        foreach (SetChildItemBase channel in _selectedSystem.SystemsSet.ListOfChannelOrGroup)
                         {
                             if (channel.Order == _selectedChannel.Order && string.IsNullOrEmpty(channel.ChannelName))
                             {

@@ -1,8 +1,7 @@
 using Caliburn.Micro;
 using Jalvelin.PersonalityComparer.ModelComparer;
-using RPM2_Model.ModelData;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Linq;
 using System.Yaml.Serialization;
@@ -351,8 +350,8 @@ namespace RPM2_Model
                     if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.XG100P)
                         || CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.XG75PE))
                     {
-                        SetDataError("SwitchA", Translator.Translate("InvalidKeyFormat").ToString(), "cmbA", err, false, "", "");
-                        SetDataError("SwitchB", Translator.Translate("InvalidKeyFormat").ToString(), "cmbB", err, false, "", "");
+                        SetDataError("SwitchA", Translator.Translate.Translate("InvalidKeyFormat").ToString(), "cmbA", err, false, "", "");
+                        SetDataError("SwitchB", Translator.Translate.Translate("InvalidKeyFormat").ToString(), "cmbB", err, false, "", "");
                     }
                 }
             }
@@ -404,28 +403,28 @@ namespace RPM2_Model
                         _xG75PESwitchC = XG75PEPortableSystemSwitchCKeys.None;
                     }
 
-                    // The three switches use three different enum types, so they are compared by
-                    // member name rather than by value. Two switches conflict when they hold
-                    // members with the same name. None is left out so that unassigned switches
+                    // The three switches use three different enum types; a position they share has
+                    // the same number in all three (its names are aliases), so they are compared by
+                    // number. Two switches conflict when they hold the same position. None is left out so that unassigned switches
                     // never clash with each other. If all three share a name, all three pairs fire
                     // and each switch is flagged twice; the last SetDataError for a key wins.
                     if (_xG75PESwitchA != XG75PEPortableSystemSwitchAKeys.None && _xG75PESwitchB != XG75PEPortableSystemSwitchBKeys.None
-                     && Convert.ToString(_xG75PESwitchA) == Convert.ToString(_xG75PESwitchB))
+                     && (int)_xG75PESwitchA == (int)_xG75PESwitchB)
                     {
-                        SetDataError("XG75PESwitchA", Convert.ToString(_xG75PESwitchA) + Translator.Translate("XG75pePositionsOfABC").ToString(), "cmbScanXG75PEA", err, false, "", "");
-                        SetDataError("XG75PESwitchB", Convert.ToString(_xG75PESwitchB) + Translator.Translate("XG75pePositionsOfABC").ToString(), "cmbScanXG75PEB", err, false, "", "");
+                        SetDataError("XG75PESwitchA", Convert.ToString(_xG75PESwitchA) + Translator.Translate.Translate("XG75pePositionsOfABC").ToString(), "cmbScanXG75PEA", err, false, "", "");
+                        SetDataError("XG75PESwitchB", Convert.ToString(_xG75PESwitchB) + Translator.Translate.Translate("XG75pePositionsOfABC").ToString(), "cmbScanXG75PEB", err, false, "", "");
                     }
                     if (_xG75PESwitchA != XG75PEPortableSystemSwitchAKeys.None && _xG75PESwitchC != XG75PEPortableSystemSwitchCKeys.None
-                     && Convert.ToString(_xG75PESwitchA) == Convert.ToString(_xG75PESwitchC))
+                     && (int)_xG75PESwitchA == (int)_xG75PESwitchC)
                     {
-                        SetDataError("XG75PESwitchA", Convert.ToString(_xG75PESwitchA) + Translator.Translate("XG75pePositionsOfABC").ToString(), "cmbScanXG75PEA", err, false, "", "");
-                        SetDataError("XG75PESwitchC", Convert.ToString(_xG75PESwitchC) + Translator.Translate("XG75pePositionsOfABC").ToString(), "cmbScanXG75PEC", err, false, "", "");
+                        SetDataError("XG75PESwitchA", Convert.ToString(_xG75PESwitchA) + Translator.Translate.Translate("XG75pePositionsOfABC").ToString(), "cmbScanXG75PEA", err, false, "", "");
+                        SetDataError("XG75PESwitchC", Convert.ToString(_xG75PESwitchC) + Translator.Translate.Translate("XG75pePositionsOfABC").ToString(), "cmbScanXG75PEC", err, false, "", "");
                     }
                     if (_xG75PESwitchC != XG75PEPortableSystemSwitchCKeys.None && _xG75PESwitchB != XG75PEPortableSystemSwitchBKeys.None
-                     && Convert.ToString(_xG75PESwitchB) == Convert.ToString(_xG75PESwitchC))
+                     && (int)_xG75PESwitchB == (int)_xG75PESwitchC)
                     {
-                        SetDataError("XG75PESwitchB", Convert.ToString(_xG75PESwitchB) + Translator.Translate("XG75pePositionsOfABC").ToString(), "cmbScanXG75PEB", err, false, "", "");
-                        SetDataError("XG75PESwitchC", Convert.ToString(_xG75PESwitchC) + Translator.Translate("XG75pePositionsOfABC").ToString(), "cmbScanXG75PEC", err, false, "", "");
+                        SetDataError("XG75PESwitchB", Convert.ToString(_xG75PESwitchB) + Translator.Translate.Translate("XG75pePositionsOfABC").ToString(), "cmbScanXG75PEB", err, false, "", "");
+                        SetDataError("XG75PESwitchC", Convert.ToString(_xG75PESwitchC) + Translator.Translate.Translate("XG75pePositionsOfABC").ToString(), "cmbScanXG75PEC", err, false, "", "");
                     }
                     // EncryptToggle on A, Scan on B and ProgrammableMultiFunction on C form a set
                     // that must be used all together or not at all. If any one or two of them
@@ -445,9 +444,9 @@ namespace RPM2_Model
                         }
                         if (definedAbc)
                         {
-                            SetDataError("XG75PESwitchA", Translator.Translate("PositionsOfABC").ToString(), "cmbXG75PEA", err, false, "", "");
-                            SetDataError("XG75PESwitchB", Translator.Translate("PositionsOfABC").ToString(), "cmbXG75PEB", err, false, "", "");
-                            SetDataError("XG75PESwitchC", Translator.Translate("PositionsOfABC").ToString(), "cmbXG75PEC", err, false, "", "");
+                            SetDataError("XG75PESwitchA", Translator.Translate.Translate("PositionsOfABC").ToString(), "cmbXG75PEA", err, false, "", "");
+                            SetDataError("XG75PESwitchB", Translator.Translate.Translate("PositionsOfABC").ToString(), "cmbXG75PEB", err, false, "", "");
+                            SetDataError("XG75PESwitchC", Translator.Translate.Translate("PositionsOfABC").ToString(), "cmbXG75PEC", err, false, "", "");
                         }
                     }
                 }
@@ -459,8 +458,8 @@ namespace RPM2_Model
                     if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.XG100P)
                         || CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.XG75PE))
                     {
-                        SetDataError("SwitchA", Translator.Translate("InvalidKeyFormat").ToString(), "cmbA", err, false, "", "");
-                        SetDataError("SwitchB", Translator.Translate("InvalidKeyFormat").ToString(), "cmbB", err, false, "", "");
+                        SetDataError("SwitchA", Translator.Translate.Translate("InvalidKeyFormat").ToString(), "cmbA", err, false, "", "");
+                        SetDataError("SwitchB", Translator.Translate.Translate("InvalidKeyFormat").ToString(), "cmbB", err, false, "", "");
                     }
                 }
             }
@@ -577,43 +576,43 @@ namespace RPM2_Model
                     {
                         // The third argument names the view control that shows this key's error,
                         // so each key maps to its own control name below.
-                        SetDataError("Key2", Translator.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbScanEmer", error, false, "", "");
+                        SetDataError("Key2", Translator.Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbScanEmer", error, false, "", "");
                     }
                     if (_key3 == PortableSystemKeys.Playback)
                     {
-                        SetDataError("Key3", Translator.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbScanOPT1", error, false, "", "");
+                        SetDataError("Key3", Translator.Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbScanOPT1", error, false, "", "");
                     }
                     if (_key4 == PortableSystemKeys.Playback)
                     {
-                        SetDataError("Key4", Translator.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbScanCLR", error, false, "", "");
+                        SetDataError("Key4", Translator.Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbScanCLR", error, false, "", "");
                     }
                     if (_key5 == PortableSystemKeys.Playback)
                     {
-                        SetDataError("Key5", Translator.Translate("XG25DoesNotSupportPlayback").ToString(), "ScanKey5", error, false, "", "");
+                        SetDataError("Key5", Translator.Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "ScanKey5", error, false, "", "");
                     }
                     if (_key6 == PortableSystemKeys.Playback)
                     {
-                        SetDataError("Key6", Translator.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbScanUP", error, false, "", "");
+                        SetDataError("Key6", Translator.Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbScanUP", error, false, "", "");
                     }
                     if (_key7 == PortableSystemKeys.Playback)
                     {
-                        SetDataError("Key7", Translator.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbScanMenu", error, false, "", "");
+                        SetDataError("Key7", Translator.Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbScanMenu", error, false, "", "");
                     }
                     if (_key8 == PortableSystemKeys.Playback)
                     {
-                        SetDataError("Key8", Translator.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbScanDown", error, false, "", "");
+                        SetDataError("Key8", Translator.Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbScanDown", error, false, "", "");
                     }
                     if (_key9 == PortableSystemKeys.Playback)
                     {
-                        SetDataError("Key9", Translator.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbScanOne", error, false, "", "");
+                        SetDataError("Key9", Translator.Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbScanOne", error, false, "", "");
                     }
                     if (_key10 == PortableSystemKeys.Playback)
                     {
-                        SetDataError("Key10", Translator.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbscanFive", error, false, "", "");
+                        SetDataError("Key10", Translator.Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbscanFive", error, false, "", "");
                     }
                     if (_key11 == PortableSystemKeys.Playback)
                     {
-                        SetDataError("Key11", Translator.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbScanThree", error, false, "", "");
+                        SetDataError("Key11", Translator.Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbScanThree", error, false, "", "");
                     }
                 }
             }

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using System.Collections.ObjectModel;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using RPM2_Utilities;
 
 namespace RPM2_Model
@@ -194,7 +194,7 @@ namespace RPM2_Model
             {
                 if (!CommonFunctionalities.AtleastOneAlphaNumeric(_longName))
                 {
-                    this.SetDataError("LongName", string.Format(Translate.Translate("LongNameError")), "txtLongName");
+                    this.SetDataError("LongName", string.Format(Translate.Translate("LongNameError").ToString()), "txtLongName");
                 }
             }
         }
@@ -266,14 +266,14 @@ namespace RPM2_Model
                 // excluded from this message.
                 if (!BRule.ValidateUnitId(this._unitId, 0, 16777211) && !this.Allcall && _unitId >= 0)
                 {
-                    this.SetDataError("UnitId", string.Format(Translate.Translate("UnitIdToolTip")), "IndividualCallDetailedPageView");
+                    this.SetDataError("UnitId", string.Format(Translate.Translate("UnitIdToolTip").ToString()), "IndividualCallDetailedPageView");
                 }
 
                 // A named call must have a non-zero unit id unless it is an All Call. This can add
                 // a second error under the same "UnitId" key.
                 if (this._callName != null && this._callName != string.Empty && this._unitId == 0 && !this._allCall)
                 {
-                    this.SetDataError("UnitId", string.Format(Translate.Translate("CallNameUnitIdToolTip")), "IndividualCallDetailedPageView");
+                    this.SetDataError("UnitId", string.Format(Translate.Translate("CallNameUnitIdToolTip").ToString()), "IndividualCallDetailedPageView");
                 }
             }
         }

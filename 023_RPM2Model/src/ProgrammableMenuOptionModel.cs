@@ -2,7 +2,7 @@ using System;
 using System.Windows;
 using System.Collections.ObjectModel;
 using Jalvelin.PersonalityComparer.ModelComparer;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using RPM2_Utilities;
 
 namespace RPM2_Model
@@ -114,13 +114,13 @@ namespace RPM2_Model
                         ErrorHandlingForRadios.RLN | ErrorHandlingForRadios.RPM |
                         ErrorHandlingForRadios.TITAN;
                     
-                    this.SetDataError("TrunkedMenu", string.Format(Translate.Translate("SiteAliasErrMsg")), "TrunkedMenu", _errorHandlingRadio);
+                    this.SetDataError("TrunkedMenu", string.Format(Translate.Translate("SiteAliasErrMsg").ToString()), "TrunkedMenu", _errorHandlingRadio);
                 }
                 // Change PIN is flagged for RZA and RPM. The error can sit alongside the Site
                 // Alias error under the same key.
                 if (_trunkedMenu == ProgrammableMenusTrunkedList.Change_Pin)
                 {
-                    this.SetDataError("TrunkedMenu", string.Format(Translate.Translate("ChngPinErr")), "TrunkedMenu",
+                    this.SetDataError("TrunkedMenu", string.Format(Translate.Translate("ChngPinErr").ToString()), "TrunkedMenu",
                         ErrorHandlingForRadios.RZA | ErrorHandlingForRadios.RPM);
                 }
 
@@ -138,11 +138,11 @@ namespace RPM2_Model
                 // Deny SO is flagged with no radio restriction.
                 if (_convMenu == ProgrammableMenusConvList.Deny_So)
                 {
-                    this.SetDataError("ConvMenu", string.Format(Translate.Translate("ConvMenuErr")), "ConvMenu");
+                    this.SetDataError("ConvMenu", string.Format(Translate.Translate("ConvMenuErr").ToString()), "ConvMenu");
                 }
                 if (_convMenu == ProgrammableMenusConvList.Change_Pin)
                 {
-                    this.SetDataError("ConvMenu", string.Format(Translate.Translate("ChngPinErr")), "ConvMenu", ErrorHandlingForRadios.RZA | ErrorHandlingForRadios.RPM );
+                    this.SetDataError("ConvMenu", string.Format(Translate.Translate("ChngPinErr").ToString()), "ConvMenu", ErrorHandlingForRadios.RZA | ErrorHandlingForRadios.RPM );
                 }
             }
         }

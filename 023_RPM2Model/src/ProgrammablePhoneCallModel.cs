@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Windows;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using System.Text.RegularExpressions;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using RPM2_Utilities;
 
 namespace RPM2_Model
@@ -195,7 +195,7 @@ namespace RPM2_Model
                     {
                         if (!CommonFunctionalities.AtleastOneAlphaNumeric(_longName))
                         {
-                            this.SetDataError("LongName", string.Format(Translate.Translate("LongNameError")), "txtLongName");
+                            this.SetDataError("LongName", string.Format(Translate.Translate("LongNameError").ToString()), "txtLongName");
                         }
                     }
                 }
@@ -233,7 +233,7 @@ namespace RPM2_Model
                 // entered or was cleared above.
                 if (!string.IsNullOrEmpty(this._callName) && string.IsNullOrEmpty(_number))
                 {
-                    string errorString = string.Format(Translate.Translate("CallNoMsg"));
+                    string errorString = string.Format(Translate.Translate("CallNoMsg").ToString());
                    SetDataError("Number", errorString, "Number");
                 }
             }

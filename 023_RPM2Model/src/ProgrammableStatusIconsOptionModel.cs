@@ -1,7 +1,7 @@
 using Caliburn.Micro;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -140,7 +140,7 @@ namespace RPM2_Model
                             if (chilListStatus[i].Order != Order && this.StatusName == chilListStatus[i].StatusName)
                             {
 
-                                SetDataError("StatusName", string.Format(Translate.Translate("IdDupIconmsg")), "StatusGrid", ErrorHandlingForRadios.XL_Portable | ErrorHandlingForRadios.XTL_2500 | ErrorHandlingForRadios.XTL_5000_Original | ErrorHandlingForRadios.XTL_5000_PHC);
+                                SetDataError("StatusName", string.Format(Translate.Translate("IdDupIconmsg").ToString()), "StatusGrid", ErrorHandlingForRadios.XL_Portable | ErrorHandlingForRadios.XTL_2500 | ErrorHandlingForRadios.XTL_5000_Original | ErrorHandlingForRadios.XTL_5000_PHC);
 
                                 flag = true;
                             }
@@ -159,7 +159,7 @@ namespace RPM2_Model
                             if (chilList[i].Order != Order && this.StatusName == chilList[i].StatusName)
                             {
 
-                                SetDataError("StatusName", string.Format(Translate.Translate("IdDupIconmsg")), "MessageGrid", ErrorHandlingForRadios.XL_Portable | ErrorHandlingForRadios.XTL_2500 | ErrorHandlingForRadios.XTL_5000_PHC);
+                                SetDataError("StatusName", string.Format(Translate.Translate("IdDupIconmsg").ToString()), "MessageGrid", ErrorHandlingForRadios.XL_Portable | ErrorHandlingForRadios.XTL_2500 | ErrorHandlingForRadios.XTL_5000_PHC);
                                 flag = true;
                             }
                         }
@@ -205,7 +205,7 @@ namespace RPM2_Model
                         if (chilList[i].Order != Order && this.StatusNameForMobile == chilList[i].StatusNameForMobile)
                         {
 
-                            SetDataError("StatusNameForMobile", string.Format(Translate.Translate("IdDupIconmsg")), "MessageGridMobile", ErrorHandlingForRadios.XL_Mobile);
+                            SetDataError("StatusNameForMobile", string.Format(Translate.Translate("IdDupIconmsg").ToString()), "MessageGridMobile", ErrorHandlingForRadios.XL_Mobile);
                             flag = true;
                         }
                     }
@@ -232,17 +232,17 @@ namespace RPM2_Model
 
             if (StatusNameForMobile == "BATTERY CAP")
             {
-                SetDataError("StatusNameForMobile", string.Format(Translate.Translate("PositionFormatErrMsgHideXL200M"), "BATTERY CAP"), "MessageGridMobile", ErrorHandlingForRadios.XTL_1500 | ErrorHandlingForRadios.XL_Mobile);
+                SetDataError("StatusNameForMobile", string.Format(Translate.Translate("PositionFormatErrMsgHideXL200M").ToString(), "BATTERY CAP"), "MessageGridMobile", ErrorHandlingForRadios.XTL_1500 | ErrorHandlingForRadios.XL_Mobile);
             }
 
             if (StatusNameForMobile == "MANDOWN ENABLED")
             {
-                SetDataError("StatusNameForMobile", string.Format(Translate.Translate("PositionFormatErrMsgHideXL200M"), "MANDOWN ENABLED"), "MessageGridMobile", ErrorHandlingForRadios.XTL_1500 | ErrorHandlingForRadios.XL_Mobile);
+                SetDataError("StatusNameForMobile", string.Format(Translate.Translate("PositionFormatErrMsgHideXL200M").ToString(), "MANDOWN ENABLED"), "MessageGridMobile", ErrorHandlingForRadios.XTL_1500 | ErrorHandlingForRadios.XL_Mobile);
             }
 
             if (StatusNameForMobile == "PTT DISABLED")
             {
-                SetDataError("StatusNameForMobile", string.Format(Translate.Translate("PositionFormatErrMsgHideXL200M"), "PTT DISABLED"), "MessageGridMobile", ErrorHandlingForRadios.XTL_1500 | ErrorHandlingForRadios.XL_Mobile);
+                SetDataError("StatusNameForMobile", string.Format(Translate.Translate("PositionFormatErrMsgHideXL200M").ToString(), "PTT DISABLED"), "MessageGridMobile", ErrorHandlingForRadios.XTL_1500 | ErrorHandlingForRadios.XL_Mobile);
             }
         }
         #endregion
@@ -261,11 +261,11 @@ namespace RPM2_Model
             {
                 if (StatusName == "GPS ANTENNA DETACHED")
                 {
-                    SetDataError("StatusName", string.Format(Translate.Translate("PositionFormatErrMsgHideXL200P"), "GPS ANTENNA DETACHED"), "MessageGrid", ErrorHandlingForRadios.XL_Portable | ErrorHandlingForRadios.XTL_2500 | ErrorHandlingForRadios.XTL_5000_Original | ErrorHandlingForRadios.XTL_5000_PHC);
+                    SetDataError("StatusName", string.Format(Translate.Translate("PositionFormatErrMsgHideXL200P").ToString(), "GPS ANTENNA DETACHED"), "MessageGrid", ErrorHandlingForRadios.XL_Portable | ErrorHandlingForRadios.XTL_2500 | ErrorHandlingForRadios.XTL_5000_Original | ErrorHandlingForRadios.XTL_5000_PHC);
                 }
                 if (StatusName == "EMERGENCY")
                 {
-                    SetDataError("StatusName", string.Format(Translate.Translate("PositionFormatErrMsgHideXL200P"), "EMERGENCY"), "MessageGrid", ErrorHandlingForRadios.XL_Portable | ErrorHandlingForRadios.XTL_2500 | ErrorHandlingForRadios.XTL_5000_Original | ErrorHandlingForRadios.XTL_5000_PHC);
+                    SetDataError("StatusName", string.Format(Translate.Translate("PositionFormatErrMsgHideXL200P").ToString(), "EMERGENCY"), "MessageGrid", ErrorHandlingForRadios.XL_Portable | ErrorHandlingForRadios.XTL_2500 | ErrorHandlingForRadios.XTL_5000_Original | ErrorHandlingForRadios.XTL_5000_PHC);
                 }
             }
         }

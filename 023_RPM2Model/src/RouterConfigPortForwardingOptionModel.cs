@@ -1,15 +1,11 @@
 using Caliburn.Micro;
 using Jalvelin.PersonalityComparer.ModelComparer;
-using RPM2_Model.Common.Import;
 using RPM2_Utilities;
-using RPM2_Utilities.ExceptionHandler;
-using RPM2_Utilities.Logger;
 using System;
 using System.ComponentModel;
 using YamlSerializer = System.Yaml.Serialization.YamlSerializeAttribute;
 using YamlMethod = System.Yaml.Serialization.YamlSerializeMethod;
-using CommonModule = RPM2_Utilities.CommonModule;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 
 
 namespace RPM2_Model

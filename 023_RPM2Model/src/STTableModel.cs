@@ -5,7 +5,7 @@ using Caliburn.Micro;
 using RPM2_Model;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 
 namespace RPM2_Model
 {
@@ -208,7 +208,7 @@ namespace RPM2_Model
                     if ((_port < 1) || (_port > 65535))
                     {
                         string name = "STTablePort";
-                        SetDataError(name: name, errorMessage: Translate.Translate("STTablePortRange").ToString(), propertyName: "STTablePort");
+                        SetDataError("STTablePort", Translate.Translate("STTablePortRange").ToString(), name);
                     }
                 }
             }
@@ -255,8 +255,7 @@ namespace RPM2_Model
                     {
                         if ((checkVal > 255) || (checkVal < 0))
                         {
-                            SetDataError(name: name, errorMessage: Translate.Translate("AddressValidRange").ToString(),
-                                    propertyName: NAME, logError: true);
+                            SetDataError(NAME, Translate.Translate("AddressValidRange").ToString(), name);
                         }
                     }
                 }

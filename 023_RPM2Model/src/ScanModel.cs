@@ -3,14 +3,9 @@ using System.ComponentModel;
 using RPM2_Utilities;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using System.Linq;
-using RPM2_Model.Common.Import;
-using RPM2_Utilities.ExceptionHandler;
-using RPM2_Utilities.Logger;
 using YamlSerializer = System.Yaml.Serialization.YamlSerializeAttribute;
 using YamlMethod = System.Yaml.Serialization.YamlSerializeMethod;
-using CommonModule = RPM2_Utilities.CommonModule;
-using RPM2_Utilities.Translator;
-using RPM2_Utilities.Validator;
+using static RPM2_Utilities.Translator;
 
 namespace RPM2_Model
     {

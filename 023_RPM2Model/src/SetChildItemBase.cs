@@ -4,8 +4,6 @@ using System.Yaml.Serialization;
 using Caliburn.Micro;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Utilities;
-using Rpm2VoiceAnnunciationUtilities;
-using VoiceAnnunciationUtilities = Rpm2VoiceAnnunciationUtilities.VoiceAnnunciationUtilities;
 
 namespace RPM2_Model
 {

@@ -11,10 +11,8 @@ namespace RPM2_Model
     using Jalvelin.PersonalityComparer.ModelComparer;
 
     using RPM2_Utilities;
-    using RPM2_Utilities.Interface;
-    using RPM2_Utilities.Translator;
+    using static RPM2_Utilities.Translator;
 
-    using RPM2_YamlSerializer;
 
     #endregion using
 

@@ -1,14 +1,11 @@
-using Rpm2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
-using Rpm2_VoiceAnnunciationUtilities;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Yaml.Serialization;
 using System.ComponentModel;
 using Caliburn.Micro;
-using Rpm2_Utilities;
 using Jalvelin.PersonalityComparer.ModelComparer;
 
 
@@ -320,7 +317,7 @@ namespace RPM2_Model
             {
                 RemoveError("Function");
                 if (_function == string.Empty)
-                    SetDataError("Function", Translator.Translate("FunctionEmptyErr").ToString(), "Function");
+                    SetDataError("Function", Translator.Translate.Translate("FunctionEmptyErr").ToString(), "Function");
             }
         }
         /// <summary>
@@ -356,9 +353,9 @@ namespace RPM2_Model
                 // The tone name is also passed as the format argument, so the translated text can
                 // show which tone was rejected.
                 if (Siren == "Wail")
-                    SetDataError("Siren", string.Format(Translator.Translate("WailErr").ToString(), "Wail"), "SirenAndLightsGrid", ErrorHandlingForRadios.XG75);
+                    SetDataError("Siren", string.Format(Translator.Translate.Translate("WailErr").ToString(), "Wail"), "SirenAndLightsGrid", ErrorHandlingForRadios.XG75);
                 else if (Siren == "Yelp")
-                    SetDataError("Siren", string.Format(Translator.Translate("YelpErr").ToString(), "Yelp"), "SirenAndLightsGrid", ErrorHandlingForRadios.XG75);
+                    SetDataError("Siren", string.Format(Translator.Translate.Translate("YelpErr").ToString(), "Yelp"), "SirenAndLightsGrid", ErrorHandlingForRadios.XG75);
 
             
         }
@@ -384,7 +381,7 @@ namespace RPM2_Model
             {
                 RemoveError("FunctionTemp");
                 if (_functionTemp == string.Empty)
-                    SetDataError("FunctionTemp", Translator.Translate("FunctionEmptyErr").ToString(), "FunctionTemp");
+                    SetDataError("FunctionTemp", Translator.Translate.Translate("FunctionEmptyErr").ToString(), "FunctionTemp");
             }
         }
     }

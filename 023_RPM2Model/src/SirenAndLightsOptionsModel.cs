@@ -1,10 +1,8 @@
-using Rpm2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
 using System.Collections.ObjectModel;
 using System.Yaml.Serialization;
 using System.ComponentModel;
-using Rpm2_Utilities;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using System;
 
@@ -114,18 +112,18 @@ namespace RPM2_Model
                     {
                         // Convert.ToInt16 throws if the number is outside the short range, for
                         // example "40000". The range check then never runs.
-                        int intTimeOut = Convert.ToInt16(Translator.ConvertvaluetolocalCulture(_timeOut));
+                        int intTimeOut = Convert.ToInt16(Translator.Translate.ConvertvaluetolocalCulture(_timeOut));
 
                         if (intTimeOut < 1 || intTimeOut > 127)
                         {
-                            SetDataError("TimeOut", Translator.Translate("TimeOut_ValidRange").ToString(), "txtTimeOut");
+                            SetDataError("TimeOut", Translator.Translate.Translate("TimeOut_ValidRange").ToString(), "txtTimeOut");
                             return;
                         }
                     }
                 }
                 else
                 {
-                    SetDataError("TimeOut", Translator.Translate("TimeOut_ValidRange").ToString(), "txtTimeOut");
+                    SetDataError("TimeOut", Translator.Translate.Translate("TimeOut_ValidRange").ToString(), "txtTimeOut");
                     return;
                 }
             }

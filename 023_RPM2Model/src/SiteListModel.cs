@@ -1,4 +1,4 @@
-using Rpm2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -6,10 +6,7 @@ using System.Linq;
 using System.Yaml.Serialization;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
-using Rpm2_UtilityResources;
 using System.Windows;
-using RPM2_ModelUtility;
 
 namespace RPM2_Model
 {
@@ -147,11 +144,11 @@ namespace RPM2_Model
             RemoveError("ListItem");
             if (ListItem.Count == 0)
             {
-                SetDataError("ListItem", Translator.Translate("SiteListOneEntry").ToString(), "ItemsCount");
+                SetDataError("ListItem", Translator.Translate.Translate("SiteListOneEntry").ToString(), "ItemsCount");
             }
             else if (ListItem.Any(a => a.HasError == true))
             {
-                SetDataError("ListItem", Translator.Translate("ErrInSites").ToString(), "ItemsCount");
+                SetDataError("ListItem", Translator.Translate.Translate("ErrInSites").ToString(), "ItemsCount");
             }
         }
 
@@ -184,7 +181,7 @@ namespace RPM2_Model
                         SelectedWanListforWAN = null;
                         if (CurrentPersonalityModel.IsGlobalPage)
                         {
-                            SetDataError("SelectedWanList", Translator.Translate("P25WANListSysErr").ToString(), "P25WANList");
+                            SetDataError("SelectedWanList", Translator.Translate.Translate("P25WANListSysErr").ToString(), "P25WANList");
                         }
                     }
                 }
@@ -204,7 +201,7 @@ namespace RPM2_Model
                     // in this call, the file still exists and that network has its own error.
                     if ((CurrentPersonalityModel.IsGlobalPage && _selectedWanListforWAN != null) && _selectedWanListforWAN.HasError && flag)
                     {
-                        SetDataError("SelectedWanList", Translator.Translate("P25WanListErr").ToString(), "P25WANList");
+                        SetDataError("SelectedWanList", Translator.Translate.Translate("P25WanListErr").ToString(), "P25WANList");
                     }
                 }
             }

@@ -2,11 +2,10 @@ using System;
 using System.Linq;
 using System.Yaml.Serialization;
 using RPM2_Utilities;
-using Rpm2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using System.Globalization;
 using System.ComponentModel;
-using RPM2_Utilities.Translator;
 using System.Collections.ObjectModel;
 
 namespace RPM2_Model
@@ -160,7 +159,7 @@ namespace RPM2_Model
             {
                 RemoveError("SiteIdHexBase");
 
-                string message = Translator.Translate("VR1toFE").ToString();
+                string message = Translator.Translate.Translate("VR1toFE").ToString();
                 _siteIdHexBase = ValidateHexBase(_siteIdHexBase, SITEANDRFSS_MIN, SITEANDRFSS_MAX, "SiteIdHexBase", message, "SiteIdHexBase");
             }
         }
@@ -171,7 +170,7 @@ namespace RPM2_Model
             {
                 RemoveError("RFSSIDHexBase");
 
-                string message = Translator.Translate("VR1toFE").ToString();
+                string message = Translator.Translate.Translate("VR1toFE").ToString();
                 _rfssIdHexBase = ValidateHexBase(_rfssIdHexBase, SITEANDRFSS_MIN, SITEANDRFSS_MAX, "RFSSIDHexBase", message, "RFSSIDHexBase");
             }
         }
@@ -233,7 +232,7 @@ namespace RPM2_Model
                 RemoveError("Name");
 
                 if (raise || string.IsNullOrEmpty(Name))
-                    SetDataError("Name", Translator.Translate("EntUniqNam").ToString(), "Name");
+                    SetDataError("Name", Translator.Translate.Translate("EntUniqNam").ToString(), "Name");
 
                 var alias = (ParentModel as ListChildModel).ListItem.Cast<DataElementModel>().ToList();
                 if (alias != null)
@@ -251,12 +250,12 @@ namespace RPM2_Model
                 if (!string.IsNullOrEmpty(Name) && Name.Length > CommonFunctionalities.LongNameLength)
                 {
 
-                    SetDataError("Name", Translator.Translate("LongName").ToString(), "Name", radios);
+                    SetDataError("Name", Translator.Translate.Translate("LongName").ToString(), "Name", radios);
                 }
 
                 if (!CommonFunctionalities.ValidateSpecialCharacters(Name))
                 {
-                    SetDataError("Name", Translator.Translate("UnsupportedCharacters").ToString(), "Name", radios);
+                    SetDataError("Name", Translator.Translate.Translate("UnsupportedCharacters").ToString(), "Name", radios);
                 }
 
             }
@@ -395,7 +394,7 @@ namespace RPM2_Model
 
                 if (_selectedP25Wan == null)
                 {
-                    SetDataError("SelectedP25Wan", Translator.Translate("P25WANSysErr").ToString(), "SelectedP25WanName", true);
+                    SetDataError("SelectedP25Wan", Translator.Translate.Translate("P25WANSysErr").ToString(), "SelectedP25WanName", true);
                 }
             }
         }

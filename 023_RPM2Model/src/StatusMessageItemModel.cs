@@ -3,7 +3,6 @@ using System.Linq;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using System.ComponentModel;
 using RPM2_Utilities;
-using Rpm2_YamlSerializer;
 
 namespace RPM2_Model
 {
@@ -209,7 +208,7 @@ namespace RPM2_Model
 
                 if(programMobileModel!=null)
                 {
-                    foreach (var prog in programMobileModel.EclipseProgButtonsList)
+                    foreach (EclipseProgrammableModel prog in programMobileModel.EclipseProgButtonsList)
                     {
                         if (prog.SelectedOpcode == ButtonFuncType.StatusHsdb || prog.SelectedOpcode == ButtonFuncType.StatusMessage)
                         {
@@ -226,7 +225,7 @@ namespace RPM2_Model
                 
                 if(programModel!=null)
                 {
-                    foreach (var prog in programModel.EclipseProgButtonsList)
+                    foreach (EclipseProgrammableMobileModel prog in programModel.EclipseProgButtonsList)
                     {
                         if (prog.SelectedOpcode == ButtonMobFuncType.StatusHsdb || prog.SelectedOpcode == ButtonMobFuncType.StatusMessage)
                         {

@@ -2,7 +2,7 @@ namespace RPM2_Model
 {
     using Jalvelin.PersonalityComparer.ModelComparer;
     using RPM2_Utilities;
-    using RPM2_Utilities.Translator;
+    using static RPM2_Utilities.Translator;
     using System;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;
@@ -373,7 +373,7 @@ namespace RPM2_Model
                     a.DuplicateNameSetError(messageCollection.Exists(b => a.Id != 0 && !ReferenceEquals(a, b) && a.Id == b.Id), a.IsStatus);
                 });
 
-                IncidentCommandOptionsModel iCSModeEnable = CurrentPersonalityModel.GetOption<IncidentCommandOptionsModel>(Incident_Command_Mode_Option);
+                IncidentCommandOptionsModel iCSModeEnable = CurrentPersonalityModel.GetOption<IncidentCommandOptionsModel>(IncidentCommandOptions);
                 bool isICSModeEnable = iCSModeEnable != null ? iCSModeEnable.ICSModeEnable : false;
 
                 bool isXLRadio = CommonFunctionalities.IsXLType(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID);
@@ -418,7 +418,7 @@ namespace RPM2_Model
         {
             if (CurrentPersonalityModel != null)
             {
-                IncidentCommandOptionsModel iCSModeEnable = CurrentPersonalityModel.GetOption<IncidentCommandOptionsModel>(Incident_Command_Mode_Option);
+                IncidentCommandOptionsModel iCSModeEnable = CurrentPersonalityModel.GetOption<IncidentCommandOptionsModel>(IncidentCommandOptions);
                 bool isICSModeEnable = iCSModeEnable != null ? iCSModeEnable.ICSModeEnable : false;
 
                 bool isXLRadio = CommonFunctionalities.IsXLType(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID);
@@ -448,11 +448,11 @@ namespace RPM2_Model
         {
             if (CurrentPersonalityModel != null)
             {
-                EclipseProgrammableButtonModel eclProgMod = CurrentPersonalityModel.GetOption<EclipseProgrammableButtonModel>(Eclipse_Programmable_Buttons_Option);
-                EclipseProgrammableMobileButtonModel eclProgMobMod = CurrentPersonalityModel.GetOption<EclipseProgrammableMobileButtonModel>(Eclipse_Mobile_Programmable_Buttons_Opt);
+                EclipseProgrammableButtonModel eclProgMod = CurrentPersonalityModel.GetOption<EclipseProgrammableButtonModel>(EclipseProgrammableButtonOptions);
+                EclipseProgrammableMobileButtonModel eclProgMobMod = CurrentPersonalityModel.GetOption<EclipseProgrammableMobileButtonModel>(EclipsePrgMobileButtonGrid);
                 if (eclProgMod != null)
                 {
-                    foreach (var n in eclProgMod.EclipseProgButtonsList)
+                    foreach (EclipseProgrammableModel n in eclProgMod.EclipseProgButtonsList)
                     {
                         if ((n.SelectedOpcode == ButtonFuncType.STATUS_CATEGORY) || (n.SelectedOpcode == ButtonFuncType.MESSAGE_CATEGORY))
                         {
@@ -463,7 +463,7 @@ namespace RPM2_Model
 
                 if (eclProgMobMod != null)
                 {
-                    foreach (var n in eclProgMobMod.EclipseProgButtonsList)
+                    foreach (EclipseProgrammableMobileModel n in eclProgMobMod.EclipseProgButtonsList)
                     {
                         if ((n.SelectedOpcode == ButtonMobFuncType.STATUS_CATEGORY) || (n.SelectedOpcode == ButtonMobFuncType.MESSAGE_CATEGORY))
                         {

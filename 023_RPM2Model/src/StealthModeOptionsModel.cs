@@ -3,8 +3,7 @@ namespace RPM2_Model
     using RPM2_Utilities;
     using System.ComponentModel;
     using Jalvelin.PersonalityComparer.ModelComparer;
-    using RPM2_Utilities.Translator;
-    using RPM2_YamlSerializer;
+    using static RPM2_Utilities.Translator;
 
     using static RPM2_Utilities.ViewModelEnum;
 

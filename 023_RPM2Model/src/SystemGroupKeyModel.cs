@@ -8,9 +8,7 @@ namespace RPM2_Model
     using Jalvelin.PersonalityComparer.ModelComparer;
 
     using RPM2_Utilities;
-    using RPM2_Utilities.Interface;
 
-    using RPM2_YamlSerializer;
 
     #endregion using
 

@@ -5,8 +5,7 @@ using System.Linq;
 using Caliburn.Micro;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
-using RPM2_Utilities.Translator.MultiLingual;
+using static RPM2_Utilities.Translator;
 using System.Yaml.Serialization;
 
 namespace RPM2_Model
@@ -84,19 +83,19 @@ namespace RPM2_Model
                 // CurrentPersonalityModel is normally still null during construction, so the else
                 // branch usually builds the four option models. SetDefaultValues rebuilds them
                 // once a personality exists.
-                _portOpt1 = CurrentPersonalityModel.CreateElementModel<EclipseProgrammableModel>(null, CurrentPersonalityModel, ElementName);
+                _portOpt1 = (EclipseProgrammableModel)CurrentPersonalityModel.CreateElementModel<EclipseProgrammableModel>(null, CurrentPersonalityModel, ElementName);
                 _portOpt1.SetDefaultValuesForSystem(ElementName, "Portable Radio Opt 1");
                 _portOpt1.ParentModel = this;
 
-                _portOpt2 = CurrentPersonalityModel.CreateElementModel<EclipseProgrammableModel>(null, CurrentPersonalityModel, ElementName);
+                _portOpt2 = (EclipseProgrammableModel)CurrentPersonalityModel.CreateElementModel<EclipseProgrammableModel>(null, CurrentPersonalityModel, ElementName);
                 _portOpt2.SetDefaultValuesForSystem(ElementName, "Portable Radio Opt 2");
                 _portOpt2.ParentModel = this;
 
-                _mobOpt1 = CurrentPersonalityModel.CreateElementModel<EclipseProgrammableMobileModel>(null, CurrentPersonalityModel, ElementName);
+                _mobOpt1 = (EclipseProgrammableMobileModel)CurrentPersonalityModel.CreateElementModel<EclipseProgrammableMobileModel>(null, CurrentPersonalityModel, ElementName);
                 _mobOpt1.SetDefaultValuesForSystem(ElementName, "Mobile Radio Opt 1");
                 _mobOpt1.ParentModel = this;
 
-                _mobOpt2 = CurrentPersonalityModel.CreateElementModel<EclipseProgrammableMobileModel>(null, CurrentPersonalityModel, ElementName);
+                _mobOpt2 = (EclipseProgrammableMobileModel)CurrentPersonalityModel.CreateElementModel<EclipseProgrammableMobileModel>(null, CurrentPersonalityModel, ElementName);
                 _mobOpt2.SetDefaultValuesForSystem(ElementName, "Mobile Radio Opt 2");
                 _mobOpt2.ParentModel = this;
             }
@@ -706,7 +705,7 @@ namespace RPM2_Model
                 // CurrentPersonalityModel is still null at that point.
                 if (_portOpt1 == null)
                 {
-                    _portOpt1 = CurrentPersonalityModel.CreateElementModel<EclipseProgrammableModel>(null, CurrentPersonalityModel, ElementName);
+                    _portOpt1 = (EclipseProgrammableModel)CurrentPersonalityModel.CreateElementModel<EclipseProgrammableModel>(null, CurrentPersonalityModel, ElementName);
                     _portOpt1.SetDefaultValuesForSystem(ElementName, "Portable Radio Opt 1");
                     _portOpt1.ParentModel = this; 
                 }
@@ -726,7 +725,7 @@ namespace RPM2_Model
             {
                 if (_portOpt2 == null)
                 {
-                    _portOpt2 = CurrentPersonalityModel.CreateElementModel<EclipseProgrammableModel>(null, CurrentPersonalityModel, ElementName);
+                    _portOpt2 = (EclipseProgrammableModel)CurrentPersonalityModel.CreateElementModel<EclipseProgrammableModel>(null, CurrentPersonalityModel, ElementName);
                     _portOpt2.SetDefaultValuesForSystem(ElementName, "Portable Radio Opt 2");
                     _portOpt2.ParentModel = this;
                 }
@@ -746,7 +745,7 @@ namespace RPM2_Model
             {
                 if (_mobOpt1 == null)
                 {
-                    _mobOpt1 = CurrentPersonalityModel.CreateElementModel<EclipseProgrammableMobileModel>(null, CurrentPersonalityModel, ElementName);
+                    _mobOpt1 = (EclipseProgrammableMobileModel)CurrentPersonalityModel.CreateElementModel<EclipseProgrammableMobileModel>(null, CurrentPersonalityModel, ElementName);
                     _mobOpt1.SetDefaultValuesForSystem(ElementName, "Mobile Radio Opt 1");
                     _mobOpt1.ParentModel = this;
                 }
@@ -766,7 +765,7 @@ namespace RPM2_Model
             {
                 if (_mobOpt2 == null)
                 {
-                    _mobOpt2 = CurrentPersonalityModel.CreateElementModel<EclipseProgrammableMobileModel>(null, CurrentPersonalityModel, ElementName);
+                    _mobOpt2 = (EclipseProgrammableMobileModel)CurrentPersonalityModel.CreateElementModel<EclipseProgrammableMobileModel>(null, CurrentPersonalityModel, ElementName);
                     _mobOpt2.SetDefaultValuesForSystem(ElementName, "Mobile Radio Opt 2");
                     _mobOpt2.ParentModel = this;
                 }
@@ -1364,19 +1363,19 @@ namespace RPM2_Model
 
             if (CurrentPersonalityModel != null)
             {
-                _portOpt1 = CurrentPersonalityModel.CreateElementModel<EclipseProgrammableModel>(null, CurrentPersonalityModel, ElementName);
+                _portOpt1 = (EclipseProgrammableModel)CurrentPersonalityModel.CreateElementModel<EclipseProgrammableModel>(null, CurrentPersonalityModel, ElementName);
                 _portOpt1.SetDefaultValuesForSystem(ElementName, "Portable Radio Opt 1");
                 _portOpt1.ParentModel = this;
 
-                _portOpt2 = CurrentPersonalityModel.CreateElementModel<EclipseProgrammableModel>(null, CurrentPersonalityModel, ElementName);
+                _portOpt2 = (EclipseProgrammableModel)CurrentPersonalityModel.CreateElementModel<EclipseProgrammableModel>(null, CurrentPersonalityModel, ElementName);
                 _portOpt2.SetDefaultValuesForSystem(ElementName, "Portable Radio Opt 2");
                 _portOpt2.ParentModel = this;
 
-                _mobOpt1 = CurrentPersonalityModel.CreateElementModel<EclipseProgrammableMobileModel>(null, CurrentPersonalityModel, ElementName);
+                _mobOpt1 = (EclipseProgrammableMobileModel)CurrentPersonalityModel.CreateElementModel<EclipseProgrammableMobileModel>(null, CurrentPersonalityModel, ElementName);
                 _mobOpt1.SetDefaultValuesForSystem(ElementName, "Mobile Radio Opt 1");
                 _mobOpt1.ParentModel = this;
 
-                _mobOpt2 = CurrentPersonalityModel.CreateElementModel<EclipseProgrammableMobileModel>(null, CurrentPersonalityModel, ElementName);
+                _mobOpt2 = (EclipseProgrammableMobileModel)CurrentPersonalityModel.CreateElementModel<EclipseProgrammableMobileModel>(null, CurrentPersonalityModel, ElementName);
                 _mobOpt2.SetDefaultValuesForSystem(ElementName, "Mobile Radio Opt 2");
                 _mobOpt2.ParentModel = this;
 

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 namespace RPM2_Model
 {
     /// <summary>

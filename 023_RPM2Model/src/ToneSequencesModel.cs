@@ -1,12 +1,9 @@
-using Jalvelin.PCG;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Utilities;
-using RPM2_Utilities.Reusable_UI_Components.Collections;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
-using Unity_MW3;
 using static RPM2_Utilities.CommonFunctionalities;
 using static RPM2_Utilities.ToneEncodeOption;
 

@@ -1,6 +1,5 @@
-using Jalvelin.PCG;
 using Jalvelin.PersonalityComparer.ModelComparer;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System.ComponentModel;
 using static RPM2_Utilities.CommonFunctionalities;
 

@@ -1,8 +1,6 @@
-using Jalvelin.PCG;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Utilities;
-using RPM2_Utilities.Reusable_UI_Components.Collections;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;

@@ -3,7 +3,7 @@ using System;
 using System.Collections.ObjectModel;
 using VoiceAnnunciationUtilities;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System.Yaml.Serialization;
 
 namespace RPM2_Model

@@ -9,7 +9,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Security.Cryptography;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using VoiceAnnunciationUtilities;
 
 namespace RPM2_Model

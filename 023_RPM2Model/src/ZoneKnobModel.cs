@@ -1,6 +1,6 @@
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Linq;
 using System.Yaml.Serialization;
@@ -142,7 +142,7 @@ namespace RPM2_Model
                 {
                     if (_selectedSystem != null && _selectedChannel == null)
                     {
-                        SetDataError("SelectedChannel", Translate.IDS_MsgChannelGrpErrMsg.ToString(), "SelectedChannelName", true);
+                        SetDataError("SelectedChannel", Translate.Translate("ChannelGrpErrMsg").ToString(), "SelectedChannelName", true);
                     }
                 }
             }
@@ -162,7 +162,7 @@ namespace RPM2_Model
                 {
                     if (_selectedSystem == null)
                     {
-                        SetDataError("SelectedSystem", Translate.IDS_MsgSysReqErrMsg.ToString(), "SelectedSystemName", true);
+                        SetDataError("SelectedSystem", Translate.Translate("SysReqErrMsg").ToString(), "SelectedSystemName", true);
                     }
                 }
                 // The channel is rechecked because a cleared system also invalidates it.

@@ -1,6 +1,6 @@
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -371,7 +371,7 @@ namespace RPM2_Model
                     isSetError = true;
                     propertyName = "SelectedSystemItem";
                     ctrlName = "cmboSystemHeader";
-                    message = string.Format(Translate.IDS_MsgUseconvEmerSystem.ToString());
+                    message = string.Format(Translate.Translate("UseconvEmerSystem").ToString());
                 }
 
                 // Errors are raised only when a property name was chosen, so an empty name never
@@ -432,22 +432,22 @@ namespace RPM2_Model
                         if (_selectedSystemItem.SystemsSet == null)
                         {
                             _selectedChannelItem = null;
-                            SetDataError("SelectedChannelItem", string.Format(Translate.IDS_MsgEmerHomeChannelRequiredErrMsg.ToString()), "cmboChannelHeader", errorSupportedList, false);
+                            SetDataError("SelectedChannelItem", string.Format(Translate.Translate("EmerHomeChannelRequiredErrMsg").ToString()), "cmboChannelHeader", errorSupportedList, false);
                         }
                         else if (!_selectedSystemItem.SystemsSet.ListOfChannelOrGroup.Contains(_selectedChannelItem))
                         {
                             _selectedChannelItem = null;
-                            SetDataError("SelectedChannelItem", string.Format(Translate.IDS_MsgEmerHomeChannelRequiredErrMsg.ToString()), "cmboChannelHeader", errorSupportedList, false);
+                            SetDataError("SelectedChannelItem", string.Format(Translate.Translate("EmerHomeChannelRequiredErrMsg").ToString()), "cmboChannelHeader", errorSupportedList, false);
                         }
                         else if (_selectedChannelItem.HasError)
                         {
-                            SetDataError("SelectedChannelItem", string.Format(Translate.IDS_MsgChannelErrMsg.ToString()), "cmboChannelHeader", errorSupportedList, false);
+                            SetDataError("SelectedChannelItem", string.Format(Translate.Translate("ChannelErrMsg").ToString()), "cmboChannelHeader", errorSupportedList, false);
                         }
                     }
                     else
                     {
                         // Covers a missing channel and a channel with an empty name.
-                        SetDataError("SelectedChannelItem", string.Format(Translate.IDS_MsgEmerHomeChannelRequiredErrMsg.ToString()), "cmboChannelHeader", errorSupportedList, false);
+                        SetDataError("SelectedChannelItem", string.Format(Translate.Translate("EmerHomeChannelRequiredErrMsg").ToString()), "cmboChannelHeader", errorSupportedList, false);
                     }
                 }
 
@@ -460,7 +460,7 @@ namespace RPM2_Model
                 // If both system and channel is not configured in zone, both systems and channels are assigned. At this case, emergency home channel is not selected, so error should ne displayed
                 if (_selectedSystemItem == null && _selectedChannelItem == null && isP25ConvEmerHomeChannelAvailable)
                 {
-                    SetDataError("SelectedChannelItem", string.Format(Translate.IDS_MsgUseconvEmerChannel.ToString()), "cmboChannelHeader", errorSupportedList, false);
+                    SetDataError("SelectedChannelItem", string.Format(Translate.Translate("UseconvEmerChannel").ToString()), "cmboChannelHeader", errorSupportedList, false);
                 }
             }
         }
@@ -476,11 +476,11 @@ namespace RPM2_Model
             {
                 if (KnobList.Count == 0)
                 {
-                    SetDataError("KnobList", Translate.IDS_MsgSetOneKnob.ToString(), "ItemsCount");
+                    SetDataError("KnobList", Translate.Translate("SetOneKnob").ToString(), "ItemsCount");
                 }
                 else if (KnobList.Any(a => a.HasError))
                 {
-                    SetDataError("KnobList", Translate.IDS_MsgKnobErr.ToString(), "ItemsCount");
+                    SetDataError("KnobList", Translate.Translate("KnobErr").ToString(), "ItemsCount");
                 }
             }
         }
@@ -510,11 +510,11 @@ namespace RPM2_Model
                         // made after the first.
                         if (!CommonFunctionalities.AtleastOneAlphaNumeric(_longName))
                         {
-                            SetDataError("LongName", string.Format(Translate.IDS_MsgLongNameError.ToString()), "txtLongName1");
+                            SetDataError("LongName", string.Format(Translate.Translate("LongNameError").ToString()), "txtLongName1");
                         }
                         if (_longName.Length > CommonFunctionalities.LongNameLength)
                         {
-                            SetDataError("LongName", Translate.IDS_MsgLongName.ToString(), "txtLongName1");
+                            SetDataError("LongName", Translate.Translate("LongName").ToString(), "txtLongName1");
                         }
                     }
                 }

@@ -1,4 +1,3 @@
-using Core_Radio_Utility.ViewModel;
 using RPM2_Utilities;
 using System;
 using System.Collections.Generic;

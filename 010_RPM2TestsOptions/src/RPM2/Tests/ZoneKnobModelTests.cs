@@ -221,7 +221,7 @@ namespace RPM2.Tests.Zones
             EdacsGroupModel tmpEdacsGroup1 = new EdacsGroupModel();
             EDACSSystemModel tmpEdacs2 = tmpModel.AddSystem<EDACSSystemModel>("EDACS", true) as EDACSSystemModel;
             tmpEdacs2.Type = ModelSystemType.EDACS;
-            EdacsGroupSetModel tmpEdacsGroupSet = tmpModel.AddSet<EdacsGroupSetModel>("EDACSG");
+            EdacsGroupSetModel tmpEdacsGroupSet = tmpModel.AddSet<EdacsGroupSetModel>("EDACSG") as EdacsGroupSetModel;
             EdacsGroupModel tmpEdacsGroup2 =
                 tmpModel.AddChannel<EdacsGroupModel>(tmpEdacsGroupSet) as EdacsGroupModel;
             // Order and Name are filled in so the added group is a complete entry; no assertion
@@ -276,7 +276,7 @@ namespace RPM2.Tests.Zones
             EdacsIpGroupModel tmpEdacsIpGroup1 = new EdacsIpGroupModel();
             EDACSIPSystemModel tmpEdacsIP2 = tmpModel.AddSystem<EDACSIPSystemModel>("EDACSIP", true) as EDACSIPSystemModel;
             tmpEdacsIP2.Type = ModelSystemType.EDACS_IP;
-            EdacsIpGroupSetModel tmpEdacsIpGroupSet = tmpModel.AddSet<EdacsIpGroupSetModel>("EDACSIPG");
+            EdacsIpGroupSetModel tmpEdacsIpGroupSet = tmpModel.AddSet<EdacsIpGroupSetModel>("EDACSIPG") as EdacsIpGroupSetModel;
             EdacsIpGroupModel tmpEdacsIpGroup2 =
                 tmpModel.AddChannel<EdacsIpGroupModel>(tmpEdacsIpGroupSet) as EdacsIpGroupModel;
             tmpEdacsIpGroup2.Order = "2";
@@ -314,7 +314,7 @@ namespace RPM2.Tests.Zones
             P25GroupModel tmpP25Group1 = new P25GroupModel();
             P25TrunkSystemModel tmpP25Trunk2 = tmpModel.AddSystem<P25TrunkSystemModel>("P25TRK", true) as P25TrunkSystemModel;
             tmpEdacsIP2.Type = ModelSystemType.P25_TRK;
-            P25GroupSetModel tmpP25GroupSet = tmpModel.AddSet<P25GroupSetModel>("P25GRP");
+            P25GroupSetModel tmpP25GroupSet = tmpModel.AddSet<P25GroupSetModel>("P25GRP") as P25GroupSetModel;
             P25GroupModel tmpP25Group2 =
                 tmpModel.AddChannel<P25GroupModel>(tmpP25GroupSet) as P25GroupModel;
             tmpP25Group2.Order = "3";
@@ -350,7 +350,7 @@ namespace RPM2.Tests.Zones
             P25ConvChannelModel tmpP25ConvChannel1 = new P25ConvChannelModel();
             P25ConvSystemModel tmpP25Conv2 = tmpModel.AddSystem<P25ConvSystemModel>("P25CONV", true) as P25ConvSystemModel;
             tmpP25Conv2.Type = ModelSystemType.P25_CONV;
-            P25ConvSetModel tmpP25ConvSet = tmpModel.AddSet<P25ConvSetModel>("P25CONVSET");
+            P25ConvSetModel tmpP25ConvSet = tmpModel.AddSet<P25ConvSetModel>("P25CONVSET") as P25ConvSetModel;
             P25ConvChannelModel tmpP25ConvChannel2 =
                 tmpModel.AddChannel<P25ConvChannelModel>(tmpP25ConvSet) as P25ConvChannelModel;
             tmpP25ConvChannel2.Order = "4";
@@ -388,7 +388,7 @@ namespace RPM2.Tests.Zones
             ConvChannelModel tmpConvChannel1 = new ConvChannelModel();
             ConvSystemModel tmpConv2 = tmpModel.AddSystem<ConvSystemModel>("CONV", true) as ConvSystemModel;
             tmpConv2.Type = ModelSystemType.Analog;
-            ConvSetModel tmpConvSet = tmpModel.AddSet<ConvSetModel>("CONVSET");
+            ConvSetModel tmpConvSet = tmpModel.AddSet<ConvSetModel>("CONVSET") as ConvSetModel;
             ConvChannelModel tmpConvChannel2 =
                 tmpModel.AddChannel<ConvChannelModel>(tmpConvSet) as ConvChannelModel;
             tmpConvChannel2.Order = "5";
