@@ -114,14 +114,17 @@ namespace System.Yaml.Serialization
         }
 
         /// <summary>The members written and read: public read/write properties and fields, less those marked
-        /// Never; Content members also when read-only. Enum names are the inner inspector's.</summary>
+        /// Never; Content members also when read-only. An enum value is written under the first member declared
+        /// with it (aliases share values, and ToString() may give any of them).</summary>
         sealed class MemberInspector : YamlDotNet.Serialization.TypeInspectors.TypeInspectorSkeleton
         {
             readonly ITypeInspector inner;
             static readonly Dictionary<Type, IPropertyDescriptor[]> cache = new Dictionary<Type, IPropertyDescriptor[]>();
             public MemberInspector(ITypeInspector inner) { this.inner = inner; }
             public override string GetEnumName(Type enumType, string name) => inner.GetEnumName(enumType, name);
-            public override string GetEnumValue(object enumValue) => inner.GetEnumValue(enumValue);
+            public override string GetEnumValue(object enumValue) =>
+                enumValue.GetType().GetFields(BindingFlags.Public | BindingFlags.Static).FirstOrDefault(f => Equals(f.GetValue(null), enumValue))?.Name
+                ?? inner.GetEnumValue(enumValue);
 
             public override IEnumerable<IPropertyDescriptor> GetProperties(Type type, object container)
             {
