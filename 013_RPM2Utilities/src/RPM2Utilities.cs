@@ -962,6 +962,8 @@ namespace RPM2_Utilities
         [Description("XV6000 P")] XV6000P = 1081,
         [Description("XV 5000")] XV_5000 = 1082,
         [Description("XVP2")] XVP2 = 1083,
+        [Description("rmvxg200p3")] rmvxg200p3 = 1084,
+        [Description("XG100P M")] XG100P_M = 1085,
     }
 
     /// <summary>

@@ -4,9 +4,7 @@ using System.Collections.Generic;
 using System.Drawing.Text;
 using System.Text;
 using RPM2_Utilities;
-using libLogging;
 using System.IO.Ports;
-using Jalvelin.Rf_Pps.AppCommon;
 
 namespace RPM2_RadioOperations
 {

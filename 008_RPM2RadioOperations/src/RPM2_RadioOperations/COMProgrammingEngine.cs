@@ -2,7 +2,7 @@ using CodeLoaderDll;
 using EventStream;
 using ManagedRadioConn;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

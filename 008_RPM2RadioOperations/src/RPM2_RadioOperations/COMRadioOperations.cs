@@ -1,7 +1,5 @@
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
-using RPM2_VoiceAnnunciationUtilities;
-using RPM2_VoiceAnnunciationUtilities.Constants;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Collections.Generic;
 using System.IO;

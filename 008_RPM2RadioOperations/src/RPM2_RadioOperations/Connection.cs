@@ -1,6 +1,6 @@
 using TorteMex.FillLoaderEngine;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 
 using System;
 using System.Collections.Generic;

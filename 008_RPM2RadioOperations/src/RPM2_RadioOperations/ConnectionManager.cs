@@ -12,10 +12,8 @@ using System.Windows.Controls;
 using Jalvelin.AAC;
 using TorteMex.TALMENEX.RPM.XG100P.RadioComms;
 using Jalvelin.RPM.EventLog;
-using libNetRadioDiscovery.WifiClient;
 using ManagedRadioConn;
 using RPM2_Utilities;
-using RPM2_VoiceAnnunciationUtilities;
 
 namespace RPM2_RadioOperations
 {

@@ -1,4 +1,3 @@
-using TorteMex.TALMENEX.RPM.XG100P.RadioComms.ConnectionProvider;
 
 namespace RPM2_RadioOperations
 {

@@ -1,5 +1,4 @@
 using System;
-using TorteMex.TALMENEX.RPM.XG100P.RadioComms.ConnectionProvider;
 namespace RPM2_RadioOperations
 {
     public interface IBaseRadioInfo

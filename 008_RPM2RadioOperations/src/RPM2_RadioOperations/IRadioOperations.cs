@@ -1,5 +1,4 @@
 using RPM2_Utilities;
-using TorteMex.TALMENEX.RPM.XG100P.RadioComms.ConnectionProvider;
 
 namespace RPM2_RadioOperations
 {

@@ -6,7 +6,6 @@ using System.Threading;
 #region Usings
 using System.IO;
 using System.Timers;
-using RPM2_VoiceAnnunciationUtilities;
 using System.Windows;
 
 #endregion

@@ -6,6 +6,8 @@ namespace RPM2_RadioOperations
         /// The order of these members sets their numeric values, so new members must go at the end.
         /// </summary>
         UnityXG100,
-        Daytona
+        Daytona,
+        // Name another part uses for this enum (a new member).
+        USB
     }
 }

@@ -18,5 +18,14 @@ namespace RPM2_RadioOperations
         SendFeatureData,
         InstallSplashScreen,
         Completed,
+        // Names the other parts use for this enum (aliases of the members above, or new members).
+        ReadOperation = Started,
+        ReadOperationPrepared = Started,
+        LiveOperation = Completed,
+        ReadOpearationCompleted = Completed,
+        ActivateRadioDONE = PersonalityActivated,
+        COMRead = PersonalityRead,
+        Discover = 12,
+        AutoDetect = 13,
     }
 }

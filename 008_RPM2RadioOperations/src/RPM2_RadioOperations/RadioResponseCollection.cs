@@ -21,5 +21,7 @@ namespace RPM2_RadioOperations
         public ActionType CurrentAction { get; set; }
         public string RadioResponseText { get; set; }
         public int RadioOperationSequencePercentage { get; set; }
+        /// <summary>Request command type the text answers (Request.CommandType values); keep-alive texts are skipped.</summary>
+        public int commandType { get; set; }
     }
 }

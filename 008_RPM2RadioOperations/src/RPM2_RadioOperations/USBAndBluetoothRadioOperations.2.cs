@@ -1,5 +1,6 @@
 using TorteMex.TALMENEX.RPM.XG100P.RadioComms;
 using RPM2_Utilities;
+using RadioName = RPM2_Utilities.Radios;
 using System;
 using System.Diagnostics;
 using System.IO;

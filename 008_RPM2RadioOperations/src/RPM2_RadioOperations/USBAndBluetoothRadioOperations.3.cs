@@ -9,9 +9,8 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Security.Cryptography;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using RadioTaskProgress = RPM2_Utilities.RadioTaskProgress;
-using XG100P_FillLoader_Engine;
 using VoiceAnnunciation;
 
 namespace RPM2_RadioOperations

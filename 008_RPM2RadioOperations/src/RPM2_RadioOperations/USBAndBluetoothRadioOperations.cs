@@ -1,25 +1,17 @@
 using System;
-using TorteMex.TALMENEX.RPM.Utilities;
 using System.Collections.Generic;
 using System.Threading;
 using TorteMex.TALMENEX.RPM.XG100P.RadioComms;
 using System.Diagnostics;
 using System.IO;
 using USBIOCOMLib;
-using TorteMex.TALMENEX.RPM.CodeLoading;
-using Jalvelin.Messaging;
-using Jalvelin.RPM.UIMessage;
 using System.Management;
-using TorteMex.PPS.Plugin.XG100P;
 using System.Windows.Forms;
-using RPM2;
 using System.Linq;
 using System.Threading.Tasks;
 using System.ComponentModel;
-using RPM2_RadioOperations.Connection0;
-using RPM2_RadioOperations.XG100PRadioManagement.RadioGap;
-using RPM2_RadioOperations.XG100PRadioManagement;
 using RPM2_Utilities;
+using RadioNames = RPM2_Utilities.Radios;
 using VoiceAnnunciation;
 namespace RPM2_RadioOperations
 {
@@ -383,6 +375,7 @@ namespace RPM2_RadioOperations
         #endregion to extract event logs
 
         #region Retrive the Radio Info using retrive info of multiple radio
+#if STALE_MULTIPLERADIOGETINFO // second copy of MultipleRadioGetInfo; the built one is in USBAndBluetoothRadioOperations.4.cs
         public async void MultipleRadioGetInfo(bool isRefresh = false, string[] radioNames = null)
         {
             IProgress<RadioTaskAsyncExProgress>[] progressJob = null;
@@ -413,6 +406,7 @@ namespace RPM2_RadioOperations
                 { RadioAsyncTaskExecution.RadioGetInfo(progressJob, progEngines, isRefresh, radioNames, RadioConnType.XG100PUSB); });
             }
         }
+#endif
 
         /// <summary>
         /// This method has to work independently for radio ops voice annunciation tab

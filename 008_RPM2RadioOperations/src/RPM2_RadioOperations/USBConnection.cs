@@ -1,7 +1,7 @@
 using TorteMex.TALMENEX.RPM.XG100P.RadioComms;
 using TorteMex.FillLoaderEngine;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using libLogging;
 using libNetRadioDiscovery;
 using System.Collections.Generic;
 using RPM2_Utilities;

@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using System.Timers;
 using libNetRadioDiscovery;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using ActionType = RPM2_Utilities.ActionType;
 using Logger = RPM2_Utilities.Logger;
 #pragma warning disable CS4014

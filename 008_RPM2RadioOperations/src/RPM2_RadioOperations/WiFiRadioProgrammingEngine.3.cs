@@ -1,10 +1,7 @@
-using TorteMex.PPS.Plugin.XG100P.FillLoaderEngine;
 using Microsoft.Win32;
 using RPM2_RadioOperations.Properties;
 using RPM2_Utilities;
-using RPM2_Utilities.Instruments;
-using RPM2_Utilities.Security;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -8,8 +8,6 @@ using System.Diagnostics;
 using System.Net.NetworkInformation;
 using libNetRadioDiscovery;
 using Jalvelin.RPM.EventLog;
-using TorteMex.PPS.Plugin.CommonInterfaces;
-using TorteMex.PPS.Plugin.Common.General;
 using RPM2_Utilities;
 
 namespace RPM2_RadioOperations
@@ -17,8 +15,6 @@ namespace RPM2_RadioOperations
     public partial class WiFiRadioProgrammingEngine : IBaseEngine
     {
         #region Members
-        public delegate void RadioExtractDelegate(String currentRadio);
-        public delegate void RadioExtractUPDelegate(String currentRadio);
         public event RadioExtractDelegate RadioExtracted;
         public event RadioExtractUPDelegate RadioUPExtracted;
         #endregion
@@ -403,7 +399,7 @@ namespace RPM2_RadioOperations
                         ConnectionManager.GetConnectionManager().RemoveSpecificRadioFromRadioList(RadioConnType.Wifi, radio.Name);
                         if (ConnectionChanged != null)
                         {
-                            ConnectionChanged.Invoke(RadioConnectionOperation.Removed, RadioConnType.Wifi, radio.Name);
+                            ConnectionChanged.Invoke(RadioConnectionOperation.Removed, RadioConnType.Wifi, radio.Name, false);
                         }
                     }
                 }
@@ -515,7 +511,7 @@ namespace RPM2_RadioOperations
         {
             if (ConnectionChanged != null)
             {
-                ConnectionChanged.Invoke(RadioConnectionOperation.Refreshed, RadioConnType.Wifi, string.Empty);
+                ConnectionChanged.Invoke(RadioConnectionOperation.Refreshed, RadioConnType.Wifi, string.Empty, false);
             }
         }
 

@@ -4,7 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Threading;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using libNetRadioDiscovery;
 using System.Threading.Tasks;
 
@@ -101,7 +101,7 @@ namespace RPM2_RadioOperations
                                 // closed below.
                                 if (SendFileCmd(srcpath, client, 1500000, ref message))                                   // Wifi Firmware image sent successfully
                                 {
-                                    string textForLog1 = client.Name + ": SendFirmware(): " + message;
+                                    textForLog1 = client.Name + ": SendFirmware(): " + message;
                                     Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", textForLog1);
 
                                     Thread.Sleep(10000);
@@ -110,7 +110,7 @@ namespace RPM2_RadioOperations
                                     string cmd = "install " + fileInfo.Name;
                                     if (SendAscii(client, cmd, true, ActionType.EnableFirmwareUpdate, 1500000, ref message))                        // Firmware image install successfully
                                     {
-                                        message = Translate.Translate("LoadCodeSuccessMessage");
+                                        message = Translate.Translate("LoadCodeSuccessMessage").ToString();
                                         string textForLog2 = client.Name + ": SendFirmware(): " + message;
                                         Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", textForLog2);
 
@@ -190,7 +190,7 @@ namespace RPM2_RadioOperations
 
                 if (wifiConn != null)
                 {
-                    ConnectionManager.GetConnectionManager().EventLogForRadioOperations(Translate.Translate("LoadCodeInstallFailed"), wifiConn.RadioSerialNumber, ((System.ComponentModel.DescriptionAttribute)wifiConn.RadioName.GetType().GetField(wifiConn.RadioName.ToString()).GetCustomAttributes(typeof(System.ComponentModel.DescriptionAttribute), false)[0]).Description, wifiConn.RadioType.ToString(), "FirmwareInstall", string.Empty, string.Empty, string.Empty, strFailed, EventLogEntryType.Error);
+                    ConnectionManager.GetConnectionManager().EventLogForRadioOperations(Translate.Translate("LoadCodeInstallFailed").ToString(), wifiConn.RadioSerialNumber, ((System.ComponentModel.DescriptionAttribute)wifiConn.RadioName.GetType().GetField(wifiConn.RadioName.ToString()).GetCustomAttributes(typeof(System.ComponentModel.DescriptionAttribute), false)[0]).Description, wifiConn.RadioType.ToString(), "FirmwareInstall", string.Empty, string.Empty, string.Empty, strFailed, EventLogEntryType.Error);
                 }
             }
             finally
@@ -311,7 +311,7 @@ namespace RPM2_RadioOperations
                                 Logger.Log(RPMLogType.Error, "WiFiRadioProgrammingEngine", message);
                             }
                         }
-                        strStatus = Translate.Translate(issucess ? "DiscoverUPSuccess" : "UPDiscoverFailed");
+                        strStatus = Translate.Translate(issucess ? "DiscoverUPSuccess" : "UPDiscoverFailed").ToString();
                         if (wifiConn != null)
                         {
                             ConnectionManager.GetConnectionManager().EventLogForRadioOperations(strStatus, wifiConn.RadioSerialNumber, ((System.ComponentModel.DescriptionAttribute)wifiConn.RadioName.GetType().GetField(wifiConn.RadioName.ToString()).GetCustomAttributes(typeof(System.ComponentModel.DescriptionAttribute), false)[0]).Description, wifiConn.RadioType.ToString(), "GetVAInfo", string.Empty, string.Empty, string.Empty, issucess ? strCompleted : strFailed, issucess?EventLogEntryType.Information:EventLogEntryType.Error);
@@ -386,7 +386,7 @@ namespace RPM2_RadioOperations
                                 // The log line above uses the plain English text, while message is
                                 // replaced by the translated text for the event log and
                                 // TaskClearence.
-                                message = Translate.Translate("PersonalityActivatedSuccess");
+                                message = Translate.Translate("PersonalityActivatedSuccess").ToString();
                                 if (wifiConn != null)
                                 {
                                     ConnectionManager.GetConnectionManager().EventLogForRadioOperations(message, wifiConn.RadioSerialNumber, ((System.ComponentModel.DescriptionAttribute)wifiConn.RadioName.GetType().GetField(wifiConn.RadioName.ToString()).GetCustomAttributes(typeof(System.ComponentModel.DescriptionAttribute), false)[0]).Description, wifiConn.RadioType.ToString(), "ActivateFile", persname, strSuccess, string.Empty, strCompleted, EventLogEntryType.Information);
@@ -542,7 +542,7 @@ namespace RPM2_RadioOperations
                             Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", "User profile Activate Initiated..");
                             if (SendAscii(client, cmd, true, ActionType.ActivateUP, 50000, ref message))                        // Wifi UP activate successfully
                             {
-                                message = Translate.Translate("UserprofileActivatedSuccess");
+                                message = Translate.Translate("UserprofileActivatedSuccess").ToString();
                                 textForLog = client.Name + ": ActivateUserProfile(): " + message;
                                 Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", textForLog);
 
@@ -554,7 +554,7 @@ namespace RPM2_RadioOperations
                             }
                             else                                                                // Wifi UP activate Failed
                             {
-                                message = Translate.Translate("UserprofileActivateFail");
+                                message = Translate.Translate("UserprofileActivateFail").ToString();
                                 // This log line is tagged ActivatePersonality() even though the
                                 // failure is in ActivateUserProfile.
                                 textForLog = client.Name + ": ActivatePersonality(): " + message;
@@ -569,7 +569,7 @@ namespace RPM2_RadioOperations
                         }
                         catch (Exception excp)
                         {
-                            message = Translate.Translate("UserprofileActivateFail");
+                            message = Translate.Translate("UserprofileActivateFail").ToString();
                             issucess = false;
                             string logmessage = "Error in WiFiRadioProgrammingEngine.ActivateUserProfile()\n" + excp.Message + "\nInner Exception :\n" + excp.InnerException + "\nStack Trace : \n" + excp.StackTrace + message;
                             Logger.Log(RPMLogType.Error, "WiFiRadioProgrammingEngine", logmessage);
@@ -592,7 +592,7 @@ namespace RPM2_RadioOperations
                                 }
                                 else                                                                // User profile retrieval failed
                                 {
-                                    message = Translate.Translate("UserprofileRetriveFail");
+                                    message = Translate.Translate("UserprofileRetriveFail").ToString();
                                     textForLog = client.Name + ": ActivateUserProfile(): " + message;
                                     Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", textForLog);
                                     issucess = false;
@@ -600,7 +600,7 @@ namespace RPM2_RadioOperations
                             }
                             catch (Exception excp)
                             {
-                                message = Translate.Translate("UserprofileRetriveFail");
+                                message = Translate.Translate("UserprofileRetriveFail").ToString();
                                 issucess = false;
                                 string logmessage = "Error in WiFiRadioProgrammingEngine.ActivateUserProfile()\n" + excp.Message + "\nInner Exception :\n" + excp.InnerException + "\nStack Trace : \n" + excp.StackTrace + message;
                                 Logger.Log(RPMLogType.Error, "WiFiRadioProgrammingEngine", logmessage);
@@ -613,7 +613,7 @@ namespace RPM2_RadioOperations
             }
             catch (Exception excp)
             {
-                message = Translate.Translate("UserprofileActivateFail");
+                message = Translate.Translate("UserprofileActivateFail").ToString();
                 string logmessage = client.Name + "Error in WiFiRadioProgrammingEngine.ActivateUserProfile()\n" + excp.Message + "\nInner Exception :\n" + excp.InnerException + "\nStack Trace : \n" + excp.StackTrace + "\nException occured in Wi-Fi radio activate user profile command completion";
                 Logger.Log(RPMLogType.Error, "WiFiRadioProgrammingEngine", logmessage);
             }
@@ -638,7 +638,7 @@ namespace RPM2_RadioOperations
             string cmd = "install mission_fill profile list";
             // The word "default" in this command is the name of the profile that is activated.
             string MissionActivate = "mission_fill profile activate default";
-            string confupstr = Translate.Translate("UserProfile");
+            string confupstr = Translate.Translate("UserProfile").ToString();
             Connection wifiConn = ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.Wifi];
             try
             {
@@ -652,14 +652,14 @@ namespace RPM2_RadioOperations
                         if (SendAscii(client, MissionActivate, true, ActionType.ActivateMissionDeleteUp, 20000, ref message))
                         {
                             issucess = true;
-                            message = string.Format(Translate.Translate("DeactivateUserProfileSuccess"), confupstr);
+                            message = string.Format(Translate.Translate("DeactivateUserProfileSuccess").ToString(), confupstr);
                             textForLog1 = client.Name + ": DeactivateUPFile(): " + message;
                             Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", textForLog1);
                         }
                         else                                                                // Default user profile activation failed
                         {
                              
-                            message = string.Format(Translate.Translate("DeactivateUserProfileFailed"), confupstr);
+                            message = string.Format(Translate.Translate("DeactivateUserProfileFailed").ToString(), confupstr);
                             textForLog1 = client.Name + ": DeactivateUPFile(): " + Translate.Translate("MissionPlanDefaultFailed");
                             Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", textForLog1);
                         }
@@ -684,7 +684,7 @@ namespace RPM2_RadioOperations
                             {
                                 // A failed reload replaces message but leaves issucess true, so
                                 // the event log records Completed with the retrieval failure text.
-                                message = Translate.Translate("UserprofileRetriveFail");
+                                message = Translate.Translate("UserprofileRetriveFail").ToString();
                                 textForLog1 = client.Name + ": DeactivateUPFile(): " + message;
                                 Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", textForLog1);
 
@@ -703,7 +703,7 @@ namespace RPM2_RadioOperations
             {
                 // An exception always reports deactivation as failed, but issucess may already be
                 // true if the exception came after the default profile was activated.
-                message = string.Format(Translate.Translate("DeactivateUserProfileFailed"), confupstr);
+                message = string.Format(Translate.Translate("DeactivateUserProfileFailed").ToString(), confupstr);
 
                 
                 string logmessage = "Error in WiFiRadioProgrammingEngine.DeactivateUPFile()\n" + excp.Message + "\nInner Exception :\n" + excp.InnerException +

@@ -11,7 +11,7 @@ using System.Xml;
 using System.Xml.Serialization;
 using libNetRadioDiscovery;
 using RPM2_Utilities;
-using RPM2_Utilities.RadioTaskProgress;
+using static RPM2_Utilities.RadioTaskProgress;
 
 namespace RPM2_RadioOperations
 {
@@ -119,7 +119,7 @@ namespace RPM2_RadioOperations
                     // file; every temporary file is deleted in the finally block further down.
                     tempfilename = RemoveExtension(decompressfile) + ".xml";
 
-                    TorteMex.TALMENEX.RPM.XG100P.RadioComms.GZipController.GZipFile(CompressionMode.Decompress, decompressfile, tempfilename);
+                    System.IO.File.WriteAllBytes(tempfilename, new RPM2_Utilities.GZipUtility().DecompressBytesToBytesOfGzip(new RPM2_Utilities.GZipUtility().RemoveGZipHeader(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(decompressfile)))));
 
                 }
                 catch (Exception ex)
@@ -184,11 +184,11 @@ namespace RPM2_RadioOperations
                     string readVerificationMessage = string.Empty;
                     if (isUP)
                     {
-                        RadioUPExtracted(xml, ((WIFIConnection)conn).WifiClient.Name, readSuccessSound, conn.RadioName, out isSuccessCriteriaPassed, string.Empty);
+                        RadioUPExtracted(xml, ((WIFIConnection)conn).WifiClient.Name, readSuccessSound, conn.RadioName, ref isSuccessCriteriaPassed, string.Empty);
                     }
                     else
                     {
-                        RadioExtracted(xml, ((WIFIConnection)conn).WifiClient.Name, readSuccessSound, conn.RadioName, out isSuccessCriteriaPassed, out readVerificationMessage);
+                        RadioExtracted(xml, ((WIFIConnection)conn).WifiClient.Name, readSuccessSound, conn.RadioName, ref isSuccessCriteriaPassed, ref readVerificationMessage);
                     }
 
                     if (i == xmlList.Count)
@@ -318,11 +318,11 @@ namespace RPM2_RadioOperations
             int success = 0;
             try
             {
-                if (StartSession(client, out response))
+                if (StartSession(client, ref response))
                 {
                     // The acquire request is skipped when the radio is already held for this
                     // client.
-                    if (acquirestatus(client.Name) || AcquireRadio(client, out response))
+                    if (acquirestatus(client.Name) || AcquireRadio(client, ref response))
                     {
                         response = string.Empty;
 
@@ -344,7 +344,7 @@ namespace RPM2_RadioOperations
                             // sees files listed after this extract.
                             getfileListBox.Clear();
 
-                            if (SendAscii(client, sCommand, true, action, 30000, out response))
+                            if (SendAscii(client, sCommand, true, action, 30000, ref response))
                             {
                                 string status = string.Empty;
                                 if (isUP)
@@ -596,9 +596,9 @@ namespace RPM2_RadioOperations
             Connection conn = ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.WIFI];
             try
             {
-                if (StartSession(client, out response))
+                if (StartSession(client, ref response))
                 {
-                    if (acquirestatus(client.Name) || AcquireRadio(client, out response))
+                    if (acquirestatus(client.Name) || AcquireRadio(client, ref response))
                     {
                         response = string.Empty;
 
@@ -608,14 +608,14 @@ namespace RPM2_RadioOperations
                         {
                             FileInfo finfo = new FileInfo(path);
                             //send file command
-                            if (SendFileCmd(path, client, 1000000, out response))
+                            if (SendFileCmd(path, client, 1000000, ref response))
                             {
                                 //send install screen command
                                 string Command = "install screen";
                                 // There is a one-second pause between the file transfer and the
                                 // install command.
                                 Thread.Sleep(1000);
-                                if (SendAscii(client, Command, true, ActionType.SplashScreen, 700000, out response))
+                                if (SendAscii(client, Command, true, ActionType.SplashScreen, 700000, ref response))
                                 {
                                     response = "Splash Screen Installed Successfully";
                                     success = true;
@@ -689,19 +689,19 @@ namespace RPM2_RadioOperations
                     filePath = path;
                 }
 
-                if (StartSession(client, out response))
+                if (StartSession(client, ref response))
                 {
-                    if (acquirestatus(client.Name) || AcquireRadio(client, out response))
+                    if (acquirestatus(client.Name) || AcquireRadio(client, ref response))
                     {
                         if (!string.IsNullOrEmpty(filePath))
                         {
 
                             //send file command
-                            if (SendFileCmd(filePath, client, 1000000, out response))
+                            if (SendFileCmd(filePath, client, 1000000, ref response))
                             {
                                 string Command = "Install " + Path.GetFileName(filePath);
                                 Thread.Sleep(1000);
-                                if (SendAscii(client, Command, true, ActionType.WriteFeatureData, 700000, out response))
+                                if (SendAscii(client, Command, true, ActionType.WriteFeatureData, 700000, ref response))
                                 {
                                     response = RPM2_Utilities.Translator.Translate.Translate("FeatureFileWriteSuccess").ToString();
                                     success = true;
@@ -767,9 +767,9 @@ namespace RPM2_RadioOperations
             {
                 // Without a connection, the session is never started and the start-session failure
                 // text is reported.
-                if (conn != null && StartSession(client, out response))
+                if (conn != null && StartSession(client, ref response))
                 {
-                    if (acquirestatus(client.Name) || AcquireRadio(client, out response))
+                    if (acquirestatus(client.Name) || AcquireRadio(client, ref response))
                     {
                         string path = RPM2_Utilities.CommonFunctionalities.GetAccessiblePath() + "\\" + conn.RadioSerialNumber;
                         if (!Directory.Exists(path))
@@ -782,7 +782,7 @@ namespace RPM2_RadioOperations
                         // this request are matched.
                         getfileListBox.Clear();
 
-                        if (SendAscii(client, Command, true, ActionType.ReadFeatureData, 30000, out response))
+                        if (SendAscii(client, Command, true, ActionType.ReadFeatureData, 30000, ref response))
                         {
                             if (cmdstatus.ContainsKey(client.Name))
                             {

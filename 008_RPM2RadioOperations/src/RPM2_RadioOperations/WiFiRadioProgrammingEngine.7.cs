@@ -12,19 +12,13 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using AacClientComponent;
 using CodeLoaderDll;
 using TorteMex.TALMENEX.RPM.XG100P.RadioComms;
 using Jalvelin.RPM.EventLog;
 using libNetRadioDiscovery;
 using ManagedRadioConn;
-using Rpm2_VoiceAnnunciationUtilities;
-using RPM2_Plugin;
 using RPM2_Utilities;
-using RPM2_Utilities.Radio;
-using RPM2_Utilities.Radio.Status;
-using RPM2_Utilities.Radio.Status.System;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 
 namespace RPM2_RadioOperations
 {
@@ -33,7 +27,6 @@ namespace RPM2_RadioOperations
        
         #region Private Members
 
-        private static RadioDiscoveryService rdService = null;
         public static bool discoveryStarted = false;
 
         public static string strCompleted = "Completed";
@@ -93,7 +86,7 @@ namespace RPM2_RadioOperations
                                             // command can refer to "<name>.xmz.sha1" without a
                                             // separate name mapping.
                                             compressedFileName = upPath + "\\" + upFileName + ".xmz";
-                                            GZipController.GZipFile(CompressionMode.Compress, item.FullPath, compressedFileName);
+                                            System.IO.File.WriteAllBytes(compressedFileName, new RPM2_Utilities.GZipUtility().CompressBytesToGzip(System.IO.File.ReadAllBytes(item.FullPath)).ToArray());
                                         }
                                         catch (Exception ex)
                                         {

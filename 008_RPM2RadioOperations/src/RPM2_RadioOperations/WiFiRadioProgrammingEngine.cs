@@ -1,17 +1,13 @@
 using libNetRadioDiscovery;
 using RPM2_Utilities;
-using RPM2_Utilities.Radio_Proxy;
-using RPM2_Utilities.Translator;
-using Rpm2_VoiceAnnunciationUtilities;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using RadioDiscoveryProtocolBuilder;
 using System.Timers;
 using System.Windows.Forms;
 using System.IO;
-using HRShellUtility;
 
 namespace RPM2_RadioOperations
 {

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using TorteMex.FillLoaderEngine;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using RPM2_RadioOperations;
 using System.Timers;
 using System.Text;

@@ -4,11 +4,6 @@ using System.IO;
 using System.Text.RegularExpressions;
 using Jalvelin.RPM;
 using TorteMex.FillLoaderEngine;
-using Rpm2_Defines;
-using Rpm2_Log4NetFramework;
-using Rpm2_RadioOperations;
-using Rpm2_RadioOperations.RadioObject;
-using Rpm2_VoiceAnnunciationUtilities;
 using RPM2_RadioOperations;
 
 

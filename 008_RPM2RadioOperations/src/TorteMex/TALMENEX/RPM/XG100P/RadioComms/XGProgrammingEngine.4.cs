@@ -3,9 +3,7 @@ using System.IO;
 using System.Xml;
 using System.Text;
 using TorteMex.FillLoaderEngine;
-using RPM2_Utilities.LoggingUtility;
 using System.Threading;
-using TorteMex.PPS.Plugin.XG100P.FillLoaderEngine;
 
 using System.Text.RegularExpressions;
 using System.Net.NetworkInformation;

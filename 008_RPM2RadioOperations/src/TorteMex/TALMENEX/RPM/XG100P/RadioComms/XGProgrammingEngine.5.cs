@@ -480,7 +480,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                             try
                             {
                                 xmlPath = RemoveExtension(xmlFileName) + ".xml";
-                                GZipController.GZipFile(CompressionMode.Decompress, xmlFileName, xmlPath);
+                                System.IO.File.WriteAllBytes(xmlPath, new RPM2_Utilities.GZipUtility().DecompressBytesToBytesOfGzip(new RPM2_Utilities.GZipUtility().RemoveGZipHeader(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(xmlFileName)))));
                             }
                             catch(Exception ex)
                             {

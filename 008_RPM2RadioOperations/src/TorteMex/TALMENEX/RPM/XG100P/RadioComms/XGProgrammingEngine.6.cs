@@ -1,11 +1,10 @@
 using TorteMex.FillLoaderEngine;
 using TorteMex.Utility.StateMachine;
 using TorteMex.Utility.Threading;
-using TorteMex.TALMENEX.RPM.XG100P.RadioConfig;
 using RPM2_RadioOperations;
 using RPM2_Utilities;
-using RPM2_Utilities.RadioTaskProgress;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.RadioTaskProgress;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -297,7 +297,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                     // The path is built by plain concatenation, so tempPath, set by
                     // CreateTempPath, has to end with a directory separator.
                     tempFilePath = tempPath + fileName + ".xmz";
-                    GZipController.GZipFile(CompressionMode.Compress, mp.FullPath, tempFilePath);
+                    System.IO.File.WriteAllBytes(tempFilePath, new RPM2_Utilities.GZipUtility().CompressBytesToGzip(System.IO.File.ReadAllBytes(mp.FullPath)).ToArray());
 
                     if (CommonFunctionalities.IsRadio02ExportInitiated)
                     {

@@ -498,7 +498,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
             // This flag is set before the session starts so callbacks know that an info request is
             // in progress.
             this.isGetInfoInProgress = true;
-            this.m_actionType = ActionType.GetRadioInfo;
+            this.m_actionType = ActionType.GetInfo;
             this.m_progSession.Initialize_A(this);
         }
 
@@ -1081,7 +1081,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                 try
                 {
                     pathToTransferFileXMZ = tempPath + missionPlanName + ".xmz";
-                    GZipController.GZipFile(CompressionMode.Compress, pathToExportFile, pathToTransferFileXMZ);
+                    System.IO.File.WriteAllBytes(pathToTransferFileXMZ, new RPM2_Utilities.GZipUtility().CompressBytesToGzip(System.IO.File.ReadAllBytes(pathToExportFile)).ToArray());
                     // Check whether export to XMZ flow is enabled and, if so, save a copy in the export folder.
 
                     if (CommonFunctionalities.IsRadio02ExportInitiated)

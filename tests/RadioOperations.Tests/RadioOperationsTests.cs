@@ -1,0 +1,127 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using RPM2_RadioOperations;
+using RPM2_Utilities;
+using TorteMex.FillLoaderEngine;
+using TorteMex.TALMENEX.RPM.XG100P.RadioComms;
+
+namespace RadioOperations.Tests
+{
+    /// <summary>
+    /// A radio on the other end of an XG link: answers the acquire (or refuses it) and each ASCII
+    /// command with the text Answer gives for it.
+    /// </summary>
+    class TestRadio : IFillTransport
+    {
+        public Func<string, string> Answer = cmd => null;
+        public bool RefuseAcquire;
+        public readonly List<string> Commands = new List<string>();
+        public readonly ManualResetEvent Released = new ManualResetEvent(false);
+        public ITransportStatus StatusClient { get; set; }
+
+        public void Write(byte[] frame, int length)
+        {
+            int type = frame[2] | (frame[3] << 8);
+            byte[] reply = null;
+            if (type == XGProtocol.MSG_ACQUIRE)
+                reply = XGProtocol.BuildFrame(RefuseAcquire ? XGProtocol.ERR_ACQUIRE : XGProtocol.RSP_ACQUIRE, 0, null);
+            else if (type == XGProtocol.MSG_RELEASE)
+                Released.Set();
+            else if (type == XGProtocol.MSG_ASCII)
+            {
+                string cmd = Encoding.ASCII.GetString(frame, 14, frame[13]).Trim();
+                Commands.Add(cmd);
+                string text = Answer(cmd);
+                if (text != null)
+                {
+                    byte[] output = Encoding.ASCII.GetBytes(text);
+                    byte[] payload = new byte[output.Length + 2];
+                    payload[0] = 1;
+                    payload[1] = (byte)output.Length;
+                    output.CopyTo(payload, 2);
+                    reply = XGProtocol.BuildFrame(XGProtocol.ASCII_OUTPUT, 0, payload);
+                }
+            }
+            if (reply != null) StatusClient.ReceivedData_A(reply, reply.Length);
+        }
+        public void Open() { StatusClient.TransportReady_A("test radio"); }
+        public void Open_A() { Open(); }
+        public void Close() { StatusClient.ShutdownComplete_A(); }
+        public void Close_A() { Close(); }
+        public void ChangeCommParam(TransportParams paramEnum, object newValue) { }
+        public long GetAdjustedTimeout(int initialTimeout) { return initialTimeout; }
+        public void Dispose() { }
+    }
+
+    [TestClass]
+    public class RadioOperationsTests
+    {
+        [TestMethod]
+        public void ConnectionManagerFindsNoRadioOverTheStandIns()
+        {
+            // No USB device behind the USBIO stand-in, no Bonjour service for Wi-Fi.
+            ConnectionManager manager = ConnectionManager.GetConnectionManager();
+            manager.GetRadioInfo(RadioConnType.USB);
+            manager.GetRadioInfo(RadioConnType.WIFI);
+            Thread.Sleep(1000);
+            Assert.AreEqual(0, manager.GetRadioCollection(RadioConnType.USB).Count);
+            Assert.AreEqual(0, manager.GetRadioCollection(RadioConnType.WIFI).Count);
+        }
+
+        [TestMethod]
+        public void VirtualRadiosAreListedWithTheirOwnEngine()
+        {
+            ConnectionManager manager = ConnectionManager.GetConnectionManager();
+            CommonFunctionalities.VirtualRadioType = Radios.XG100P;
+            ConnectionManager.IsUsingMimicRadio = 2;
+            manager.AddMimicRadio();
+            CommonFunctionalities.IsRadio02Export = true;
+            List<Connection> radios = manager.GetRadioCollection(RadioConnType.USB);
+            CommonFunctionalities.IsRadio02Export = false;
+            CollectionAssert.AreEquivalent(new[] { "Virtual Radio 1", "Virtual Radio 2", "Virtual Radio" }, radios.Select(r => r.RadioSerialNumber).ToArray());
+            USBConnection radio02 = (USBConnection)radios.Single(r => r.RadioSerialNumber == "Virtual Radio");
+            Assert.AreEqual(Radios.Radio02XL, radio02.RadioName);
+            Assert.AreSame(radio02, radio02.Programmer.ProgEngine.XGConnection);
+            // Without the export flag the list drops the export radio again.
+            Assert.IsFalse(manager.GetRadioCollection(RadioConnType.USB).Any(r => r.RadioSerialNumber == "Virtual Radio"));
+        }
+
+        static XGProgrammingEngine Engine(TestRadio radio, List<string> log, ManualResetEvent done)
+        {
+            XGProgrammingEngine engine = new XGProgrammingEngine();
+            engine.XGConnection = new USBConnection { RadioSerialNumber = "USB-1" };
+            engine.SetFillTransportToActOn(radio);
+            engine.ActionCompleted += (s, action, result) => { log.Add(result.ToString()); done.Set(); };
+            return engine;
+        }
+
+        [TestMethod]
+        public void UsbGetInfoScriptRunsToCompletionAndToFailure()
+        {
+            // The radio answers the three requests of the get-info script; the session then
+            // releases it. (Reporting the gathered info goes through the WPF translator, which
+            // Mono cannot load, so the run is followed at the link.)
+            TestRadio radio = new TestRadio();
+            radio.Answer = cmd => cmd == "VER" ? "SERIAL_NUMBER=12345;SW_BUILD=R07.01"
+                : cmd == "MISS" ? "MISSION_FILL LIST 2020-01-01 N/A FIELD.XMZ\rEND-OF-LIST"
+                : cmd == "MISSION_FILL INFO ACTIVE" ? "ACTIVE MISSION FILL FIELD.XMZ" : null;
+            List<string> log = new List<string>();
+            ManualResetEvent done = new ManualResetEvent(false);
+            Engine(radio, log, done).GetRadioInfo();
+            Assert.IsTrue(radio.Released.WaitOne(20000), "script completes and the radio is released");
+            CollectionAssert.AreEqual(new[] { "VER", "MISS", "MISSION_FILL INFO ACTIVE" }, radio.Commands);
+
+            // A radio that refuses the session ends the job as a failure.
+            radio = new TestRadio { RefuseAcquire = true };
+            done.Reset();
+            Engine(radio, log, done).GetRadioInfo();
+            Assert.IsTrue(done.WaitOne(20000), "get info fails");
+            CollectionAssert.AreEqual(new[] { ActionResult.Failure.ToString() }, log);
+            Assert.AreEqual(0, radio.Commands.Count);
+        }
+    }
+}
