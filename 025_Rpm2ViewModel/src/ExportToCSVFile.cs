@@ -1,3 +1,4 @@
+using RPM2_ModelHelper;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -8,8 +9,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Documents;
 using RPM2_Utilities;
 using System.Resources;
-using RPM2_Utilities.Parsing;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System.IO;
 using System.Windows;
 using RPM2_Utilities.CsvHelper;
@@ -101,6 +101,7 @@ namespace RPM2_ViewModel
                 case ViewModelEnum.IndividualCallSetGridViewModel:
                 case ViewModelEnum.PhoneCallSetGridViewModel:
                 case ViewModelEnum.ZonesGridViewModel:
+                case ViewModelEnum.P25WanListGridViewModel:
                     // The "as" cast returns null for a non-ViewModelBase page, and that null falls
                     // through to the invalid-screen log below.
                     m_pGridVM = notifyToGetActivePageArgs.ActiveScreenViewModel as ViewModelBase;

@@ -6,7 +6,7 @@ using Caliburn.Micro;
 using RPM2_Utilities;
 using RPM2_Model;
 using RPM2_Utilities.CsvHelper;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System.Windows;
 
 namespace RPM2_ViewModel
@@ -60,7 +60,7 @@ namespace RPM2_ViewModel
 
             // Encoding.Default is the system ANSI code page, so a file saved in another encoding
             // may not match the translated header names.
-            CsvHelper.CsvReader reader = new CsvHelper.CsvReader(str, System.Text.Encoding.Default);
+            CsvReader reader = new CsvReader(str, System.Text.Encoding.Default);
 
             // The header line is read as an ordinary record, so row 0 of the result is always the
             // header. An empty file gives an empty list, never null.
@@ -227,7 +227,7 @@ namespace RPM2_ViewModel
                                 nameHolder._currentName = pTrunkSet.Name;
                                 PersonalityDistributor._currentPersViewModel.TempNameHolder = nameHolder;
 
-                                pTrunkChannel = new TrunkChannelViewModel();
+                                pTrunkChannel = new TrunkChannelViewModel(new TrunkChannelModel());
 
                                 int channelCount = pTrunkSet.TrunkChannels.Count;
 
@@ -254,7 +254,7 @@ namespace RPM2_ViewModel
 
                                         if (var[2] != null)
                                         {
-                                            pTrunkChannel.TxFreq = var[2];
+                                            pTrunkChannel.CurrentTrunkChannelModel.TxFreq = var[2];
                                         }
                                         if (var[3] != null)
                                         {

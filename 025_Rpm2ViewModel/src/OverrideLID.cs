@@ -1,5 +1,5 @@
 #region "USING"
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Globalization;
 using System.Reflection;
@@ -84,8 +84,8 @@ namespace RPM2_ViewModel
         /// <summary>
         /// MDCID, EdacsLID, EdacsIpLID, IndividualRSIValue, UserName and Password go back through
         /// their setters. This reruns normalization and range checks and raises notifications.
-        /// UnitID, BeOnHomeUnitID and P25TrunkUnitID have no setters, so their fields are written
-        /// directly, without notification.
+        /// UnitID, BeOnHomeUnitID and P25TrunkUnitID are written to their fields directly, without
+        /// notification.
         /// </summary>
         public void RestorePrevious()
         {
@@ -116,15 +116,12 @@ namespace RPM2_ViewModel
                 NotifyOfPropertyChange("SystemName");
             }
         }
-        /// <summary>
-        /// UnitID, P25TrunkUnitID and BeOnHomeUnitID are read-only here. They change only through
-        /// RestorePrevious.
-        /// </summary>
         public string UnitID
         {
             get { 
                 return _unitID;                 
             }            
+            set { _unitID = value; NotifyOfPropertyChange("UnitID"); }
         }
 
         public string P25TrunkUnitID
@@ -132,6 +129,7 @@ namespace RPM2_ViewModel
             get { 
                 return _p25TrunkUnitID;           
             }            
+            set { _p25TrunkUnitID = value; NotifyOfPropertyChange("P25TrunkUnitID"); }
         }
 
         public string BeOnHomeUnitID
@@ -139,6 +137,7 @@ namespace RPM2_ViewModel
             get {
                 return _beOnHomeUnitID;             
             }            
+            set { _beOnHomeUnitID = value; NotifyOfPropertyChange("BeOnHomeUnitID"); }
         }
 
         /// <summary>

@@ -805,6 +805,12 @@ namespace RPM2_ViewModel
                         }
                         break;
 
+                    case "Import":
+                        // The CSV import wizard opens for the screen shown in the active personality.
+                        if (activePersonality != null)
+                            ImportViewModel.ShowImport(activePersonality.ActiveItem, _windowManager, "ViewMainImport");
+                        break;
+
                     default:
                         break;
                 }
