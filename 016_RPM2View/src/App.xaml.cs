@@ -57,6 +57,10 @@ namespace RPM2_View {
                 throw;
             }
 
+            // The bootstrapper hooks Startup, which base.OnStartup raises last, and then shows the
+            // shell (IShell -> RPMShellViewModel -> RPMShellView).
+            new MVVMFramework.RPMAppBootstrapper();
+
             RPM2_Utilities.ProgressBar.ShowProgBar += ProgressBar_ShowProgBar;
             RPM2_Utilities.ProgressBar.StopProgBar += ProgressBar_StopProgBar;
             RPM2_Utilities.ProgressBar.ShowModalProgBar += ProgressBar_ShowModalProgBar;

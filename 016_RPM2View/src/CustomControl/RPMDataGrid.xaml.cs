@@ -6,7 +6,7 @@ using Infragistics.Windows.Editors;
 using Infragistics.Windows.Selection;
 using Microsoft.Win32;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using RPM2_View.Helper;
 using RPM2_ViewModel;
 using System;
@@ -1224,6 +1224,14 @@ namespace RPM2_View.CustomControl
         {
             get { return (bool)GetValue(IsGlobalPageGridProperty); }
             set { SetValue(IsGlobalPageGridProperty, value); }
+        }
+
+        /// <summary>What the grid shows while it has no records.</summary>
+        public static readonly DependencyProperty NoDataContentProperty = DependencyProperty.Register("NoDataContent", typeof(object), typeof(RPMDataGrid));
+        public object NoDataContent
+        {
+            get { return GetValue(NoDataContentProperty); }
+            set { SetValue(NoDataContentProperty, value); }
         }
 
         public static readonly DependencyProperty ReservedRowProperty = DependencyProperty.Register("ReservedRow", typeof(int), typeof(RPMDataGrid));

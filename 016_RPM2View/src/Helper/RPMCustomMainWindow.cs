@@ -7,7 +7,7 @@ using System.Windows;
 using System.Collections;
 using System.Windows.Media;
 using System.Runtime.InteropServices;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using RPM2_Utilities.Properties;
 
 

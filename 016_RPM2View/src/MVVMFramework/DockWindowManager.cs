@@ -208,6 +208,14 @@ namespace RPM2_View.MVVMFramework
             }
             return null;
         }
+        /// <summary>
+        /// Where each pane may be dropped is fixed by the AllowDocking flags set when it is
+        /// created; a drag over the dock manager needs no further check.
+        /// </summary>
+        private void DockManager_PaneDragOver(object sender, PaneDragOverEventArgs e)
+        {
+        }
+
         private void OnCommandExecuted(object sender, ExecutedCommandEventArgs e)
         {
             // Both pinned panes are refreshed together, so this assumes helppane and statuspane
@@ -740,7 +748,7 @@ namespace RPM2_View.MVVMFramework
                             }
                         }
                     }
-                    SetErrorPaneTab(Localization.TranslationManager.Instance.Translate("HomeErrApp").ToString());
+                    SetErrorPaneTab(RPM2_View.Localization.TranslationManager.Instance.Translate("HomeErrApp").ToString());
                 }
                 else
                 {

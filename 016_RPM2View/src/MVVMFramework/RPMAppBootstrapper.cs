@@ -53,6 +53,7 @@ namespace RPM2_View.MVVMFramework
             ViewLocator.AddNamespaceMapping("RPM2_ViewModel", "RPM2_View.Views.GlobalSets", "View");
             ViewLocator.AddNamespaceMapping("RPM2_ViewModel", "RPM2_View.Views.UserProfile", "View");
             ViewLocator.AddNamespaceMapping("RPM2_ViewModel", "RPM2_View.Views.VoiceAnnunciation", "View");
+            ViewLocator.AddNamespaceMapping("RPM2_ViewModel", "RPM2_View.Views.Progress", "View");
 
             // GetInstance and GetAllInstances read this container, so it must be filled here
             // before any screen is resolved.

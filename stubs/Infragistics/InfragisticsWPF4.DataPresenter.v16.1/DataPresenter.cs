@@ -82,8 +82,11 @@ namespace Infragistics.Windows.DataPresenter
         public static readonly RoutedCommand EndEditModeAndDiscardChanges = new RoutedCommand("EndEditModeAndDiscardChanges", typeof(DataPresenterCommands));
     }
 
-    public class SelectedItemHolder
+    /// <summary>The selected records and cells, enumerable as selectable items.</summary>
+    public class SelectedItemHolder : IEnumerable<ISelectableItem>
     {
+        public IEnumerator<ISelectableItem> GetEnumerator() => Records.Cast<ISelectableItem>().Concat(Cells).GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
         internal SelectedItemHolder(DataPresenterBase owner) { DataPresenter = owner; }
         public DataPresenterBase DataPresenter { get; }
         public SelectedRecordCollection Records { get; } = new SelectedRecordCollection();

@@ -15,7 +15,7 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 using Infragistics.Windows.Helpers;
 using System.Collections.Specialized;
-using RPM2_VoiceAnnunciationUtilities;
+using VoiceAnnunciationUtilities;
 using Caliburn.Micro;
 
 namespace RPM2_View.Views.ErrorPanel
@@ -416,6 +416,13 @@ namespace RPM2_View.Views.ErrorPanel
         }
 
 
+        /// <summary>
+        /// Prints the grid of the most recently created view (like Save, it needs one).
+        /// </summary>
+        public static void Print()
+        {
+            Helper.Utilities.Print(xDataGrid, "Errors");
+        }
     }
 
     /// <summary>
@@ -454,6 +461,6 @@ namespace RPM2_View.Views.ErrorPanel
             // constructor.
             return this;
         }
-        #endregion        
+        #endregion
     }
 }

@@ -59,5 +59,23 @@ namespace RPM2_View.Views.Main
             {
             }
         }
+
+        /// <summary>
+        /// OK hands the typed password to the view model and closes with OK. Marked handled, so
+        /// the OK button's name convention does not run the view model's Btnok a second time.
+        /// </summary>
+        private void AACOK_Click(object sender, RoutedEventArgs e)
+        {
+            var vm = (RPM2_ViewModel.AACAuthenticationViewModel)Caliburn.Micro.ViewModelLocator.LocateForView(this);
+            vm.AACPassword = TxtAACPassword.Password;
+            vm.Btnok();
+            e.Handled = true;
+        }
+
+        private void AACCancel_Click(object sender, RoutedEventArgs e)
+        {
+            ((RPM2_ViewModel.AACAuthenticationViewModel)Caliburn.Micro.ViewModelLocator.LocateForView(this)).BtnCancel();
+            e.Handled = true;
+        }
     }
 }

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using Caliburn.Micro;
 using Infragistics.Windows.DataPresenter;
 using Infragistics.Windows.DataPresenter.Events;
 using Infragistics.Windows.Reporting;
@@ -134,5 +135,12 @@ namespace RPM2_View.Views.Main
 
         }
 
+        /// <summary>
+        /// Prints the grid of the most recently created view (like Export, it needs one).
+        /// </summary>
+        public static void Print()
+        {
+            Utilities.Print(xDataGrid, "AAC Licenses");
+        }
     }
 }

@@ -61,5 +61,13 @@ namespace RPM2_View.Views.Main
                 Utilities.GridAllToCSV(dlg.FileName, xDataGrid, null);
             }
         }
+
+        /// <summary>
+        /// Prints the grid of the most recently created view (like Export, it needs one).
+        /// </summary>
+        public static void Print()
+        {
+            Utilities.Print(xDataGrid, "AAC P25 Networks");
+        }
     }
 }

@@ -1,5 +1,6 @@
 using Caliburn.Micro;
 using RPM2_Utilities;
+using RPM2_ModelHelper;
 using RPM2_View.Helper;
 using RPM2_ViewModel;
 using System;
@@ -125,7 +126,7 @@ namespace RPM2_View.Views.Main
 
                     // These process-wide defaults are set before the settings file is written, so
                     // the rest of the program sees the new radio even if the save throws.
-                    CommonFunctionalities.VirtualRadioType = appPreferences.GeneralOptionsViewModelObject.SelectedRadiotype;
+                    CommonFunctionalities.VirtualRadioType = (Radios)appPreferences.GeneralOptionsViewModelObject.SelectedRadiotype;
 
                     // Settings are only written to disk here. Reset and Cancel change only the
                     // view model and never save.

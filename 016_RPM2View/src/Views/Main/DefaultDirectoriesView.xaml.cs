@@ -1,7 +1,6 @@
 using Caliburn.Micro;
 using RPM2_View.Helper;
 using RPM2_ViewModel;
-using RPM2_ViewModel.Commands;
 using System;
 using System.Windows;
 using System.Windows.Controls;

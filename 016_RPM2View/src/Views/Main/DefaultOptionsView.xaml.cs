@@ -8,8 +8,8 @@ using RPM2_ViewModel;
 using System.Collections.Generic;
 using RPM2_View.Helper;
 using RPM2_Utilities;
+using RPM2_ModelHelper;
 using System.Collections.ObjectModel;
-using RPM2_ViewModel.Commands;
 
 namespace RPM2_View.Views.Main
 {

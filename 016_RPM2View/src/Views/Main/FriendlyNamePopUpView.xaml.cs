@@ -32,5 +32,16 @@ namespace RPM2_View.Views.Main
             // already up to date when it is written to the radio.
             e.Cell.Record.SetCellValue(e.Cell.Field, e.Editor.Value, true);
         }
+
+        /// <summary>
+        /// Write to radio accepts the friendly names: the dialog closes with OK.
+        /// </summary>
+        private void btnWriteToRadio_Click(object sender, RoutedEventArgs e)
+        {
+            var vm = Caliburn.Micro.ViewModelLocator.LocateForView(this) as RPM2_ViewModel.FriendlyNamePopUpViewModel;
+            if (vm != null)
+                vm.Result = MessageBoxResult.OK;
+            Close();
+        }
     }
 }

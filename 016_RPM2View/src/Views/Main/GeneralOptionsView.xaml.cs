@@ -1,5 +1,5 @@
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using RPM2_ViewModel;
 using RPM2_View.Properties;
 using System;

@@ -1,15 +1,9 @@
 using RPM2_Utilities;
-using RPM2_Utilities.IO;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using RPM2_View.CustomControl;
 using RPM2_View.HomeViewData;
 using RPM2_View.Properties;
 using RPM2_ViewModel;
-using RPM2_ViewModel.MVVMFramework;
-using RPM2_ViewModel.NetWork;
-using RPM2_ViewModel.PersonalityMiscModels;
-using RPM2_ViewModel.PersonalityModels;
-using RPM2_ViewModel.VoiceAnnunciationModels;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -28,7 +22,6 @@ using RPM2_View.Helper;
 using System.Windows.Controls.Primitives;
 using Infragistics.Windows.DataPresenter;
 using RPM2_View.Localization;
-using RPM2_Utilities.FileManager;
 using RPM2_View.Views.VoiceAnnunciation;
 using ProgressBar = RPM2_Utilities.ProgressBar;
 
@@ -1042,6 +1035,62 @@ namespace RPM2_View.Views.Main
             }
 
             return false;
+        }
+
+        private void Home_Loaded(object sender, RoutedEventArgs e)
+        {
+            LoadData();
+        }
+
+        /// <summary>
+        /// The create button of the recent-files tab creates what the tab lists.
+        /// </summary>
+        private void CreateNewPeronality(object sender, RoutedEventArgs e)
+        {
+            var vm = (HomeViewModel)Caliburn.Micro.ViewModelLocator.LocateForView(this);
+            if (currentTab == RecentTab.UserProfile)
+                vm.CreateNewUserProfile();
+            else if (currentTab == RecentTab.VoiceAnnunciation)
+                vm.CreateNewVAC();
+            else
+                vm.CreateNewPeronality();
+        }
+
+        /// <summary>
+        /// Fills the recent personality grid (when its tab is shown) and the code file grid from
+        /// the recent-files lists; files that no longer exist are dropped from the lists.
+        /// </summary>
+        private void LoadData(bool isFileOpen = false, object sender = null)
+        {
+            if (currentTab == RecentTab.Personality)
+            {
+                var personalities = new List<PersonalityFileData>();
+                var missing = new List<string>();
+                foreach (MRUFileData item in GetRecentFiles(RecentFilesManager.FileType.Personality))
+                {
+                    if (string.IsNullOrWhiteSpace(item.FileName)) continue;
+                    var file = new FileInfo(item.FileName);
+                    if (file.Exists)
+                        personalities.Add(new PersonalityFileData(item.FileName, file.Name, file.CreationTime, file.LastWriteTime, (item as PersonalityMRUFileData)?.InComplete ?? false));
+                    else
+                        missing.Add(item.FileName);
+                }
+                RPMShellView.RecentFilesManager.RemoveFiles(missing, RecentFilesManager.FileType.Personality, true);
+                RecentPersonalityUserProfileDataGrid.DataSource = personalities;
+            }
+
+            var codes = new List<CodeFileData>();
+            var missingCodes = new List<string>();
+            foreach (MRUFileData item in RPMShellView.RecentFilesManager.GetRecentFiles(RecentFilesManager.FileType.CodePlug))
+            {
+                if (string.IsNullOrWhiteSpace(item.FileName)) continue;
+                if (File.Exists(item.FileName))
+                    codes.Add(new CodeFileData(item.FileName, Path.GetFileName(item.FileName), Path.GetExtension(item.FileName).TrimStart('.').ToUpperInvariant()));
+                else
+                    missingCodes.Add(item.FileName);
+            }
+            RPMShellView.RecentFilesManager.RemoveFiles(missingCodes, RecentFilesManager.FileType.CodePlug, true);
+            CodeDataGrid.DataSource = codes;
         }
     }
 }

@@ -20,6 +20,7 @@ using System.Windows.Media;
 using Caliburn.Micro;
 using Microsoft.Win32;
 using RPM2_Utilities;
+using RPM2_ModelHelper;
 using RPM2_View.CustomControl;
 using RPM2_View.Helper;
 using RPM2_View.Localization;
@@ -27,7 +28,6 @@ using RPM2_View.Properties;
 using RPM2_ViewModel;
 using Application = System.Windows.Application;
 using MessageBox=System.Windows.MessageBox;
-using DockingManager = Infragistics.Windows.DockManager.DockManager;
 using ProgressBar = RPM2_Utilities.ProgressBar;
 
 namespace RPM2_View.Views.Main
@@ -540,6 +540,8 @@ namespace RPM2_View.Views.Main
             DockManagers.OpenClick += DockManagers_OpenClick;
             DockManagers.OpenCopyClick += DockManagers_OpenCopyClick;
             Loaded += RPMShellView_Loaded;
+            // Menu and toolbar commands of the window template go to the view model by item name.
+            MenuItemClick += (sender, e) => ((RPMShellViewModel)ViewModelLocator.LocateForView(this)).MenuItemClick(SelectedMenuItem);
             RpmMainwindow.SizeChanged += RpmMainwindow_SizeChanged;
 
             gripstye.MouseLeftButtonDown += statusbar_PreviewMouseLeftButtonDown;

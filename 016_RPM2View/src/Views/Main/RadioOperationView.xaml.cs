@@ -4,7 +4,7 @@ using Microsoft.Win32;
 using Microsoft.Win32.SafeHandles;
 using RPM2_Utilities;
 using RPM2_Utilities.CsvHelper;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using RPM2_View.Helper;
 using RPM2_View.Properties;
 using RPM2_ViewModel;

@@ -119,5 +119,33 @@ namespace RPM2_View.Views.Main
             e.Handled = true;
         } 
         #endregion
+
+        #region Button clicks
+
+        // Yes saves the listed items, No goes on without saving, Cancel stops; the caller reads
+        // the choice from the view model's Result after the dialog closes.
+        private void OkClick(object sender, RoutedEventArgs e)
+        {
+            CloseWith(MessageBoxResult.Yes);
+        }
+
+        private void NoClick(object sender, RoutedEventArgs e)
+        {
+            CloseWith(MessageBoxResult.No);
+        }
+
+        private void CloseClick(object sender, RoutedEventArgs e)
+        {
+            CloseWith(MessageBoxResult.Cancel);
+        }
+
+        private void CloseWith(MessageBoxResult result)
+        {
+            var vm = Caliburn.Micro.ViewModelLocator.LocateForView(this) as RPM2_ViewModel.SaveWindowViewModel;
+            if (vm != null)
+                vm.Result = result;
+            Close();
+        }
+        #endregion
     }
 }

@@ -3,10 +3,10 @@ using System.IO.Ports;
 using System.Resources;
 using System.Windows;
 using System.Windows.Controls;
-using Rpm2_ViewModel;
+using RPM2_ViewModel;
 using System.ServiceProcess;
 using System.Reflection;
-using Rpm2_Utilities;
+using RPM2_Utilities;
 using RPM2_View.Helper;
 
 namespace RPM2_View.Views.Main
@@ -62,5 +62,37 @@ namespace RPM2_View.Views.Main
             }
         }
 
+        // The rows' controls hand their row and choice to the view model's actions.
+        WriteCodeViewModel Model => (WriteCodeViewModel)Caliburn.Micro.ViewModelLocator.LocateForView(this);
+
+        private void cmb_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (e.RemovedItems.Count > 0 && e.AddedItems.Count > 0)
+                Model.ConnectionSelected(e.RemovedItems[0], e.AddedItems[0]);
+        }
+
+        private void DeleteConnection(object sender, RoutedEventArgs e)
+        {
+            Model.DeleteConnection(((RadioConnection)((FrameworkElement)sender).DataContext).SelectedConn);
+        }
+
+        private void ReadVersion(object sender, RoutedEventArgs e)
+        {
+            Model.ReadVersions(((RadioConnection)((FrameworkElement)sender).DataContext).ConnectionName);
+        }
+
+        private void CodeChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (e.RemovedItems.Count > 0 && e.AddedItems.Count > 0)
+                Model.CodeSelected(e.RemovedItems[0], e.AddedItems[0]);
+        }
+
+        private void BrowseFile(object sender, RoutedEventArgs e)
+        {
+            var code = (CodeCollection)((FrameworkElement)sender).DataContext;
+            var dialog = new Microsoft.Win32.OpenFileDialog();
+            if (dialog.ShowDialog() == true)
+                Model.UpdateCodePath(code.SelectedCode, dialog.FileName);
+        }
     }
 }

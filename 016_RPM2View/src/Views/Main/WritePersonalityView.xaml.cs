@@ -7,7 +7,7 @@ using Infragistics.Windows.DataPresenter;
 using Infragistics.Windows.DataPresenter.Events;
 using RPM2_ViewModel;
 using System.Collections.ObjectModel;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System.Windows.Controls;
 using System.Windows;
 using RPM2_Utilities.CsvHelper;

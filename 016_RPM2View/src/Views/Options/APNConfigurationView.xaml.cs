@@ -4,8 +4,6 @@ namespace RPM2_View.Views.Options
     using Infragistics.Documents.Report;
     using Infragistics.Documents.Report.Report;
     using Infragistics.Windows.DataPresenter.ExcelExporter;
-    using Rpm2_Utilities;
-    using Rpm2_ViewModel.Options;
     using RPM2_Utilities;
     using System.Diagnostics.CodeAnalysis;
     using System.Windows;

@@ -2,10 +2,8 @@ using Caliburn.Micro;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using EH = RPM2_Utilities.Handlers.ExceptionHandler;
 using RPM2_Utilities;
 using RPM2_ViewModel;
-using RPM2_Utilities.Enumerators;
 
 namespace RPM2_View.Views.Options
 {

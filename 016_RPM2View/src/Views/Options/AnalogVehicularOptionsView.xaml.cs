@@ -6,9 +6,6 @@ namespace RPM2_View.Views.Options
     using Infragistics.Documents.Report.Report;
     using Infragistics.Windows.DataPresenter;
     using Infragistics.Windows.DataPresenter.ExcelExporter;
-    using Rpm2_Utilities;
-    using Rpm2_ViewModel.Options;
-    using Rpm2_ViewModel.RepeaterOptions;
     using RPM2_Utilities;
     using RPM2_View.CustomControl;
     using RPM2_ViewModel;

@@ -5,7 +5,6 @@ namespace RPM2_View.Views.Options
     using System.Windows;
     using System.Windows.Controls;
     using Caliburn.Micro;
-    using RPM2_Utilities.Interfaces;
     using RPM2_ViewModel;
 
     public partial class EDataConfigurationsView : UserControl

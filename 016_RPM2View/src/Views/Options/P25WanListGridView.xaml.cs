@@ -1,6 +1,5 @@
 using Infragistics.Windows.DataPresenter;
 using RPM2_Utilities;
-using RPM2_View.AED;
 using RPM2_View.CustomControl;
 using RPM2_ViewModel;
 using System;

@@ -3,8 +3,6 @@ using Infragistics.Windows.Controls;
 using Infragistics.Windows.DataPresenter;
 using Infragistics.Windows.DataPresenter.Events;
 using RPM2_Utilities;
-using RPM2_View.Dialogs;
-using RPM2_View.EditorControl;
 using RPM2_View.Helper;
 using RPM2_ViewModel;
 using System;
@@ -17,7 +15,6 @@ using System.Windows.Input;
 using System.Xml.Linq;
 using System.Text.RegularExpressions;
 using Infragistics.Windows.Editors;
-using RPM2_Utilities.CustomControls;
 using RPM2_View.CustomControl;
 
 namespace RPM2_View.Views.Options

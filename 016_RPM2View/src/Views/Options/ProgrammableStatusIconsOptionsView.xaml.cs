@@ -5,7 +5,6 @@ using Caliburn.Micro;
 using System.Windows;
 using System.Windows.Controls;
 using RPM2_Utilities;
-using RPM2_Utilities.CustomControls;
 using System.Windows.Input;
 using RPM2_View.CustomControl;
 

@@ -1,8 +1,6 @@
 using Infragistics.Windows.DataPresenter;
 using RPM2_Utilities;
 using RPM2_ViewModel;
-using RPM2_ViewModel.Classes;
-using RPM2_ViewModel.Helper;
 using System;
 using System.Collections.Generic;
 using System.Linq;

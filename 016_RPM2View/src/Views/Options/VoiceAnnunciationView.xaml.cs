@@ -6,6 +6,7 @@ using System.Windows;
 using Caliburn.Micro;
 using Infragistics.Windows.DataPresenter;
 using Infragistics.Windows.DataPresenter.Events;
+using Infragistics.Windows.Editors;
 using System.Windows.Input;
 using RPM2_View.Helper;
 using RPM2_Utilities;

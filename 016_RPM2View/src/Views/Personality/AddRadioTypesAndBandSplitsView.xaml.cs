@@ -3,9 +3,10 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Caliburn.Micro;
 using RPM2_ViewModel;
+using RPM2_ModelHelper;
 using System.Windows;
 using System.Windows.Controls;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 
 namespace RPM2_View.Views.Personality
 {

@@ -9,6 +9,7 @@ using System.Windows.Controls;
 using Caliburn.Micro;
 using RPM2_Utilities;
 using RPM2_ViewModel;
+using RPM2_ModelHelper;
 using RPM2_View.Views.Personality;
 
 namespace RPM2_View.Views.PersonalitySynopsis

@@ -11,6 +11,8 @@ namespace RPM2_View.Views.Sets
 {
     public partial class DefaultChannelIDENSetDetailedView : UserControl
     {
+        private RPM2_ViewModel.DefaultChannelIDENSetDetailedViewModel viewModel;
+
         /// <summary>
         /// Hides browse, extra combo and export on the grid, hides the first field, and freezes
         /// columns 0 and 1. These depend on the grid's fixed field order.

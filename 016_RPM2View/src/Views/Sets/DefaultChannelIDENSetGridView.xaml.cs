@@ -9,6 +9,8 @@ namespace RPM2_View.Views.Sets
 {
     public partial class DefaultChannelIDENSetGridView : UserControl
     {
+        private RPM2_ViewModel.DefaultChannelIDENSetGridViewModel viewModel;
+
         public DefaultChannelIDENSetGridView()
         {
             InitializeComponent();

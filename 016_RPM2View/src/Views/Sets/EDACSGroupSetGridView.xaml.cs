@@ -13,10 +13,6 @@ using RPM2_Utilities;
 using Infragistics.Windows.DataPresenter;
 using Infragistics.Windows.DataPresenter.Events;
 using Infragistics.Windows.Controls.Events;
-using RPM.View;
-using RPM2_ViewModel.Common;
-using RPM.DataContract.Configuration;
-using RPM2_View.Commands;
 
 
 namespace RPM2_View.Views.Sets

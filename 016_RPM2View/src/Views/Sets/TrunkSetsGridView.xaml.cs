@@ -7,7 +7,6 @@ using RPM2_Utilities;
 using System.Windows.Input;
 using Infragistics.Windows.Controls;
 using System.Windows.Threading;
-using RPM2_Utilities.Resources;
 using RPM2_ViewModel;
 using Caliburn.Micro;
 

@@ -6,7 +6,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using RPM2_ViewModel;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using DataPresenter = System.Windows.Data;
 using RPM2_Utilities;
 

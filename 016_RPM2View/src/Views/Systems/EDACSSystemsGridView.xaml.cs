@@ -5,7 +5,6 @@ using Infragistics.Windows.Helpers;
 using Infragistics.Windows.Themes;
 using RPM2_Utilities;
 using RPM2_View.CustomControl;
-using RPM2_View.Helpers;
 using RPM2_ViewModel;
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using Caliburn.Micro;
 using Infragistics.Windows.DataPresenter;
 using Infragistics.Windows.DataPresenter.Events;
 using RPM2_Utilities;
-using RPM2_Utilities.Contracts;
 using RPM2_View.CustomControl;
 using RPM2_ViewModel;
 using System;

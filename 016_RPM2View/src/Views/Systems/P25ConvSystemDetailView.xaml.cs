@@ -1,5 +1,4 @@
 using System;
-using RPM2_ViewModel.DataModels.SystemModel.SystemCommon;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;

@@ -1,7 +1,6 @@
 using Infragistics.Windows.Editors;
 using Microsoft.Win32;
 using RPM2_Utilities;
-using RPM2_View.Views.MessageLaunch;
 using System;
 using System.Data.SqlClient;
 using System.Text.RegularExpressions;

@@ -8,8 +8,7 @@ using RPM2_View.CustomControl;
 using RPM2_View.Helper;
 using RPM2_View.Localization;
 using RPM2_ViewModel;
-using RPM2_Utilities.SendMessage;
-using RPM2_VoiceAnnunciationUtilities;
+using VoiceAnnunciationUtilities;
 
 namespace RPM2_View.Views.VoiceAnnunciation
 {
