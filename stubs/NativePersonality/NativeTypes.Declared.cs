@@ -7,7 +7,6 @@ public struct CAgencyData { }
 public struct CAlarmOpts { }
 public struct CAlphaRangrCustomOpts { }
 public struct CApplianceMenu { }
-public struct CArchive { }
 public struct CAtlBaseModule { }
 public struct CAtlReleaseManagedClassFactories { }
 public struct CAtlStringMgr { }
@@ -80,11 +79,19 @@ public struct CMCPTTSystem { }
 public struct CMacro { }
 public struct CMacroKeys { }
 public struct CMandown { }
-public struct CMdcAliasRecord { }
-public struct CMdcOpts { }
+public struct CMdcAliasRecord { public enum displayType { } }
+public struct CMdcOpts { public enum sideToneType { STT_DISABLED, STT_SHORT, STT_LONG, STT_BOTH } public enum triggerType { ENCODE_TRIGGER_NONE, ENCODE_TRIGGER_PTT_PRESS, ENCODE_TRIGGER_PTT_RELEASE, ENCODE_TRIGGER_PTT_BOTH } }
 public struct CMessage { }
 public struct CMixedSystemZone { public struct SystemGroupIndexData { } }
-public struct CMmsMsg { }
+/// <summary>A text-link (MMS) message; the message type sits at +4 after the object header.</summary>
+public struct CMmsMsg
+{
+    private int header;
+    public int msgType;
+    public enum dfltDestIdType { }
+    public sbyte formBtn1, formBtn2, formBtn3, formBtn4;
+    public int DestinationType, isReplyExpected, defaultDestIfDNE;
+}
 public struct CMmsOpts { }
 public struct CMpaCustomOpts { }
 public struct CMrkKnobOpts { }
@@ -103,7 +110,7 @@ public struct COpenSkySystem { }
 public struct COrionKeys { }
 public struct CP25ConvChannel { }
 public struct CP25ConvSet { }
-public struct CP25ConvSystem { }
+public struct CP25ConvSystem { public enum emerBehaviorType { } }
 public struct CP25Group { }
 public struct CP25GroupSet { }
 public struct CP25OtarOpts { }
@@ -156,7 +163,18 @@ public struct CToneEncode { }
 public struct CToneSeq { }
 public struct CTones { }
 public struct CTrunkChannel { }
-public struct CTrunkSet { }
+/// <summary>A trunked frequency set, at the offsets of Module1's CTrunkSet accessors (frequencies in MHz).</summary>
+[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Explicit, Size = 84)]
+public struct CTrunkSet
+{
+    [System.Runtime.InteropServices.FieldOffset(40)] public double mRxMin;
+    [System.Runtime.InteropServices.FieldOffset(48)] public double mTxMin;
+    [System.Runtime.InteropServices.FieldOffset(56)] public double mRxMax;
+    [System.Runtime.InteropServices.FieldOffset(64)] public double mTxMax;
+    [System.Runtime.InteropServices.FieldOffset(76)] public ushort mCCLimit;
+    [System.Runtime.InteropServices.FieldOffset(80)] public byte mBaudRateIndex;
+    [System.Runtime.InteropServices.FieldOffset(81)] public byte mBandwidthIndex;
+}
 public struct CTrunkSystem { }
 public struct CType99Opts { }
 public struct CVRMobileModeOpts { }
@@ -169,7 +187,14 @@ public struct CZoneGroupKeyOpts { }
 public struct CZoneIndexData { }
 public struct LanguageSupport { }
 public struct MultibandPwrSettings { }
-public struct VoteScanParams { }
+/// <summary>Vote-scan settings of a conventional set, in the layout ConvSetViewModel.GetVoteScanParam fills.</summary>
+public struct VoteScanParams
+{
+    public int ScanVoteEnable;
+    public int ShowStrongestVotedChannel;
+    public ushort RssiDelay;
+    public sbyte VotingThreshold;
+}
 public struct _ATL_WIN_MODULE70 { }
 public struct _RTL_CRITICAL_SECTION { }
 public struct _Really_trivial_ptr_iterator_tag { }
@@ -273,4 +298,40 @@ namespace ATL
     public struct cf { }
     public struct ji { }
     public struct jj { }
+}
+/// <summary>Field numbers of the native personality's option blocks (CPersonality.GetDataPtr).</summary>
+public enum FieldID { Acc_dev_opts, Custom_Menu_Opts, Dual_Control_Opts, HazardModeOpts, Mandown_Opts, Network_Opts, Type99_opts_for_TB_9100 }
+public struct CFrequencyRange_ECLIPSE_SUB_BAND_ECLIPSE_700_HI_TYPE { }
+public struct CFrequencyRange_ECLIPSE_SUB_BAND_ECLIPSE_800_HI_TYPE { }
+public struct CFrequencyRange_ECLIPSE_SUB_BAND_ECLIPSE_900_TYPE { }
+public struct CFrequencyRange_Daytona_SUB_BAND_ECLIPSE_UHF { }
+// Win32 handle and CRT types (the framework's own copies are internal).
+public struct HINSTANCE__ { }
+public struct HKEY__ { }
+public struct _GUID { }
+public enum __scrt_native_startup_state { }
+/// <summary>The archive of MFC serialization; bit 0 of m_nMode set means loading.</summary>
+public struct CArchive { public int m_nMode; }
+// The C++ module start-up's own types.
+public enum Progress { }
+public class ModuleLoadException : System.Exception
+{
+    public ModuleLoadException(string message) : base(message) { }
+    public ModuleLoadException(string message, System.Exception inner) : base(message, inner) { }
+}
+public class ModuleLoadExceptionHandlerException : ModuleLoadException
+{
+    public ModuleLoadExceptionHandlerException(string message, System.Exception inner, System.Exception nested) : base(message, inner) { NestedException = nested; }
+    public System.Exception NestedException { get; }
+}
+public struct CRuntimeClass { }
+/// <summary>Runs the C++ module's exit handlers when the application domain unloads or the process exits.</summary>
+public class ModuleUninitializer
+{
+    public static readonly ModuleUninitializer _ModuleUninitializer = new ModuleUninitializer();
+    public void AddHandler(System.EventHandler handler)
+    {
+        System.AppDomain.CurrentDomain.DomainUnload += handler;
+        System.AppDomain.CurrentDomain.ProcessExit += handler;
+    }
 }

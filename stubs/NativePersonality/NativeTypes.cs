@@ -10,6 +10,24 @@ public struct CRadioFreqRange
     public uint mtxfrMax;
     public uint mrxfrMin;
     public uint mrxfrMax;
+
+    // The same limits (Hz) under the names the view models read them by.
+    public uint TxLower => mtxfrMin;
+    public uint TxUpper => mtxfrMax;
+    public uint RxLower => mrxfrMin;
+    public uint RxUpper => mrxfrMax;
+    public uint m_Tx_Low => mtxfrMin;
+    public uint m_Tx_High => mtxfrMax;
+    public uint m_Rx_Low => mrxfrMin;
+    public uint m_Rx_High => mrxfrMax;
+    public uint loFreqHz => mtxfrMin;
+    public uint hiFreqHz => mtxfrMax;
+    public uint loFreqHz2 => mrxfrMin;
+    public uint hiFreqHz2 => mrxfrMax;
+    public uint dblMinTxFreq => mtxfrMin;
+    public uint dblMaxTxFreq => mtxfrMax;
+    public uint dblMinRxFreq => mrxfrMin;
+    public uint dblMaxRxFreq => mrxfrMax;
 }
 
 /// <summary>The native personality; read only through accessors.</summary>
