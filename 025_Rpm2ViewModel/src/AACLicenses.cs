@@ -2,7 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.ComponentModel.Composition;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System.Reflection;
 using RPM2_Utilities;
 using System.Yaml.Serialization;

@@ -9,7 +9,7 @@ using AACComponent;
 using RPM2_Model;
 using RPM2_Utilities;
 using RPM2_Utilities.Properties;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 
 namespace RPM2_ViewModel
 {

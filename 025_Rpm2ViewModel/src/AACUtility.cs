@@ -3,13 +3,11 @@ using System.Collections.ObjectModel;
 using System.Runtime.InteropServices.ComTypes;
 using System.Globalization;
 
-using Jalvelin.AAC.AacClientComponent;
-using Jalvelin.AAC.AacProxy;
+using static Jalvelin.AAC.AacClientComponent;
 
 using RPM2_Utilities;
 
 using RPM2_Model;
-using Jalvelin.GCS.PersonalityComparer;
 using System.Yaml.Serialization;
 
 namespace RPM2_ViewModel
@@ -61,7 +59,7 @@ namespace RPM2_ViewModel
 
         public bool IsWritePersRestricted()
         {
-            AacLicensingManager lMgr = aacLicenseMgrFactory.CreateLicenseManager();
+            AACComponent.IAacLicenseManager lMgr = aacLicenseMgrFactory.CreateLicenseManager();
             return lMgr.IsWritePersonalityRestricted;
         }
         public virtual bool IsUnitIDValidInModel(string addr, string sysId, string unitID)

@@ -1,9 +1,7 @@
 using Caliburn.Micro;
-using Jalvelin.PersonalityCompare.ModelComparer.XMLConverter;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Configuration;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -12,7 +10,6 @@ using System.Yaml.Serialization;
 using VoiceAnnunciationUtilities;
 
 using System.Collections.ObjectModel;
-using RPM2_Viewmodel;
 
 namespace RPM2_ViewModel
 {

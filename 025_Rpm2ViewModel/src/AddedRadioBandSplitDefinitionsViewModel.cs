@@ -1,3 +1,4 @@
+using RPM2_ModelHelper;
 namespace RPM2_ViewModel
 {
     using RPM2_Utilities;

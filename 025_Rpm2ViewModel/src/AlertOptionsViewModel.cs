@@ -1,5 +1,5 @@
 using Caliburn.Micro;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using RPM2_Model;
 using RPM2_Utilities;
 using System;

@@ -1,5 +1,5 @@
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using RPM2_Model;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using System;
@@ -10,7 +10,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows;
 using System.Collections.ObjectModel;
-using RPM2_Model.Utils;
 using Caliburn.Micro;
 using System.Windows.Controls.Primitives;
 using System.Yaml.Serialization;

@@ -541,6 +541,17 @@ namespace RPM2_ViewModel
             set { _itemsCountExceededMsg = value; }
         }
 
+        /// <summary>
+        /// After groups are removed the set is within its limit again: the exceeded-limit error is cleared.
+        /// </summary>
+        public void SetExceededGroupError()
+        {
+            IsItemsCountExceeded = false;
+            ItemsCountExceededMsg = string.Empty;
+            NotifyOfPropertyChange("IsItemsCountExceeded");
+            NotifyOfPropertyChange("ItemsCountExceededMsg");
+        }
+
         #endregion
 
         /// <summary>

@@ -8,7 +8,6 @@ using RPM2_Utilities;
 using RPM2_Model;
 using System.IO;
 using System.Diagnostics;
-using RPM2_Serializer;
 
 namespace RPM2_ViewModel
 {
@@ -202,7 +201,7 @@ namespace RPM2_ViewModel
                 // Phone call sets are checked only against other phone call sets.
                 for (int i = 0; i < _pPhoneCallSets.Count; ++i)
                 {
-                    RPM2_Model.PhoneCallSet localViewModel = _pPhoneCallSets[i] as RPM2_Model.PhoneCallSet;
+                    PhoneCallSet localViewModel = _pPhoneCallSets[i] as PhoneCallSet;
 
                     if ((object)localViewModel != viewModel)
                     {

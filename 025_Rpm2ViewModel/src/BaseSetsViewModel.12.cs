@@ -2,7 +2,6 @@ using Caliburn.Micro;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Model;
 using RPM2_RadioOperations;
-using RPM2_UnityTranslatorWrapper;
 using RPM2_Utilities;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using RPM2_Utilities.Events;
 using System;
 using System.Data.Linq;
 using System.Linq;

@@ -8,7 +8,7 @@ using RPM2_Utilities;
 using System.Text;
 using System.Threading;
 using Microsoft.VisualBasic;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 
 
 namespace RPM2_ViewModel

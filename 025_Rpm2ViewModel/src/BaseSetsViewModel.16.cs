@@ -1,8 +1,6 @@
-using AAC;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
-using RPM2_YamlSerializer;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -1,24 +1,14 @@
 using Caliburn.Micro;
-using Jalvelin.EngineeringSchema;
-using Jalvelin.RadioProgramming.Utilitylite.Component;
 using RPM2_Model;
-using RPM2_Operations;
-using RPM2_Operations.Set_Operations;
 using RPM2_Utilities;
-using RPM2_Utilities.CommonObjects;
-using RPM2_Utilities.Constants;
 using System;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Windows;
-using RPM2_UnityTranslatorWrapper;
-using RPM2_Model.CEFDataModels;
-using RPM2_Model.CEFDataModels.Models;
 using System.Linq;
 using Jalvelin.PersonalityComparer.ModelComparer;
-using RPM2_VoiceAnnunciationUtilities;
 
 namespace RPM2_ViewModel
 {

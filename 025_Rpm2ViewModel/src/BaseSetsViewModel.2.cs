@@ -9,8 +9,7 @@ using System.Windows;
 
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
-using RPM2_YamlSerializer;
+using static RPM2_Utilities.Translator;
 
 using Caliburn.Micro;
 

@@ -3,15 +3,8 @@ using System.Text;
 using System.Windows;
 using Caliburn.Micro;
 using RPM2_Model;
-using RPM2_Model.Clone;
-using RPM2_Model.Validation;
-using Rpm2_Utilities.Validation;
 using RPM2_Utilities;
-using RPM2_Utilities.ErrorMessageUtils;
-using RPM2_Utilities.Translator;
-using Rpm2_Utilities.OperationClasses;
-using Rpm2_VoiceAnnunciationUtilities.EventArgs;
-using RPM2_UnityTranslatorWrapper;
+using static RPM2_Utilities.Translator;
 
 namespace RPM2_ViewModel
 {

@@ -1,8 +1,6 @@
-using AAClientComponent;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
-using RPM2_YamlSerializer;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -91,12 +89,12 @@ namespace RPM2_ViewModel
                                             if (trunkSet.Name == globalSetName)//compare the selected set name with global set name
                                             {
                                                 CopyTrunkSet(trunkSet, globalTrunkSetViewModel, globalFilePath);
-                                                CurrentPersonalityModel.RemoveElementModelErrors(globalTrunkSetViewModel.CurrentTrunkSetModel);   // since UseGlobal, need to remove the error.
+                                                CurrentPersonalityModel.RemoveElementModelErrors<TrunkSetModel>(globalTrunkSetViewModel.CurrentTrunkSetModel);   // since UseGlobal, need to remove the error.
                                                 // The model built from the file is removed from the
                                                 // personality once its content is copied, so only
                                                 // the local set, now holding the global content,
                                                 // stays in the configuration.
-                                                CurrentPersonalityModel.RemoveSet(globalTrunkSetViewModel.CurrentTrunkSetModel);                  // always remove this global set
+                                                CurrentPersonalityModel.RemoveSet<TrunkSetModel>(globalTrunkSetViewModel.CurrentTrunkSetModel);                  // always remove this global set
                                                 foreach (var channel in trunkSet.CurrentSetModel.ListOfChannelOrGroup)
                                                 {
                                                     if (_updateProgBar != null)
@@ -211,8 +209,8 @@ namespace RPM2_ViewModel
                                         if (convSet.Name == globalSetName)//compare the selected set name with global set name
                                         {
                                             CopyConvSet(convSet, globalConvSetViewModel, globalFilePath);
-                                            CurrentPersonalityModel.RemoveElementModelErrors(globalConvSetViewModel.CurrentConvSetModel);   // since UseGlobal, need to remove the error.
-                                            CurrentPersonalityModel.RemoveSet(globalConvSetViewModel.CurrentConvSetModel);                  // always remove this global set
+                                            CurrentPersonalityModel.RemoveElementModelErrors<ConvSetModel>(globalConvSetViewModel.CurrentConvSetModel);   // since UseGlobal, need to remove the error.
+                                            CurrentPersonalityModel.RemoveSet<ConvSetModel>(globalConvSetViewModel.CurrentConvSetModel);                  // always remove this global set
                                             foreach (var channel in convSet.CurrentConvSetModel.ListOfChannelOrGroup)
                                             {
                                                 if (_updateProgBar != null)
@@ -296,8 +294,8 @@ namespace RPM2_ViewModel
                                             if (edacsGroupSet.Name == globalSetName)//compare the selected set name with global set name
                                             {
                                                 CopyEDACSGroupSet(edacsGroupSet, globalEDACSGroupSetViewModel, globalFilePath);
-                                                CurrentPersonalityModel.RemoveElementModelErrors(globalEDACSGroupSetViewModel.CurrentEdacsGroupSetModel); // since UseGlobal, need to remove the error
-                                                CurrentPersonalityModel.RemoveSet(globalEDACSGroupSetViewModel.CurrentEdacsGroupSetModel);                // always remove this global set
+                                                CurrentPersonalityModel.RemoveElementModelErrors<EdacsGroupSetModel>(globalEDACSGroupSetViewModel.CurrentEdacsGroupSetModel); // since UseGlobal, need to remove the error
+                                                CurrentPersonalityModel.RemoveSet<EdacsGroupSetModel>(globalEDACSGroupSetViewModel.CurrentEdacsGroupSetModel);                // always remove this global set
                                                 foreach (var channel in edacsGroupSet.CurrentEdacsGroupSetModel.ListOfChannelOrGroup)
                                                 {
                                                     if (_updateProgBar != null)
@@ -396,8 +394,8 @@ namespace RPM2_ViewModel
                                         if (phoneCallSet.Name == globalSetName)//compare the selected set name with global set name
                                         {
                                             CopyPCALLSet(phoneCallSet, globalIndividualCallSetViewModel, globalFilePath);
-                                            CurrentPersonalityModel.RemoveElementModelErrors(globalIndividualCallSetViewModel.CurrentPCallSetModel); // since UseGlobal, need to remove the error
-                                            CurrentPersonalityModel.RemoveSet(globalIndividualCallSetViewModel.CurrentPCallSetModel);                // always remove this global set
+                                            CurrentPersonalityModel.RemoveElementModelErrors<PhoneCallSetModel>(globalIndividualCallSetViewModel.CurrentPCallSetModel); // since UseGlobal, need to remove the error
+                                            CurrentPersonalityModel.RemoveSet<PhoneCallSetModel>(globalIndividualCallSetViewModel.CurrentPCallSetModel);                // always remove this global set
                                             foreach (var channel in phoneCallSet.CurrentPCallSetModel.ListOfChannelOrGroup)
                                             {
                                                 if (_updateProgBar != null)
@@ -480,8 +478,8 @@ namespace RPM2_ViewModel
                                             if (iCallSet.Name == globalSetName)//compare the selected set name with global set name
                                             {
                                                 CopyICALLSet(iCallSet, globalIndividualCallSetViewModel, globalFilePath);
-                                                CurrentPersonalityModel.RemoveElementModelErrors(globalIndividualCallSetViewModel.CurrentICallSetModel); // since UseGlobal, need to remove the error
-                                                CurrentPersonalityModel.RemoveSet(globalIndividualCallSetViewModel.CurrentICallSetModel);                // always remove this global set
+                                                CurrentPersonalityModel.RemoveElementModelErrors<IndividualCallSetModel>(globalIndividualCallSetViewModel.CurrentICallSetModel); // since UseGlobal, need to remove the error
+                                                CurrentPersonalityModel.RemoveSet<IndividualCallSetModel>(globalIndividualCallSetViewModel.CurrentICallSetModel);                // always remove this global set
                                                 foreach (var channel in iCallSet.CurrentICallSetModel.ListOfChannelOrGroup)
                                                 {
                                                     if (_updateProgBar != null)
@@ -673,8 +671,8 @@ namespace RPM2_ViewModel
                                         if (p25ConvSet.Name == globalSetName)//compare the selected set name with global set name
                                         {
                                             CopyP25ConvSet(p25ConvSet, globalP25ConvSetViewModel, globalFilePath);
-                                            CurrentPersonalityModel.RemoveElementModelErrors(globalP25ConvSetViewModel.CurrentP25ConvSetModel); // since UseGlobal, need to remove the error
-                                            CurrentPersonalityModel.RemoveSet(globalP25ConvSetViewModel.CurrentP25ConvSetModel);                // always remove this global set
+                                            CurrentPersonalityModel.RemoveElementModelErrors<P25ConvSetModel>(globalP25ConvSetViewModel.CurrentP25ConvSetModel); // since UseGlobal, need to remove the error
+                                            CurrentPersonalityModel.RemoveSet<P25ConvSetModel>(globalP25ConvSetViewModel.CurrentP25ConvSetModel);                // always remove this global set
                                             p25ConvSet.CurrentSetModel.RunBusinessRule();
                                             p25ConvSet.CurrentSetModel.ValidateChildElementsForParent();
                                             p25ConvSet.CurrentSetModel.AssignDuplicateChannelReference();//updating channel indicies
@@ -689,8 +687,8 @@ namespace RPM2_ViewModel
 
                                             foreach (var modelToRemove in globalSets)
                                             {
-                                                globalVM.GlobalSetsViewModelObj.CurrentPersonalityModel.RemoveElementModelErrors(modelToRemove);
-                                                globalVM.GlobalSetsViewModelObj.CurrentPersonalityModel.RemoveSet(modelToRemove);
+                                                globalVM.GlobalSetsViewModelObj.CurrentPersonalityModel.RemoveElementModelErrors<P25GroupSetModel>(modelToRemove);
+                                                globalVM.GlobalSetsViewModelObj.CurrentPersonalityModel.RemoveSet<P25GroupSetModel>(modelToRemove);
                                             }
                                         }
                                     }
@@ -888,8 +886,8 @@ namespace RPM2_ViewModel
                                             if (p25GroupSet.Name == globalSetName)//compare the selected set name with global set name
                                             {
                                                 CopyP25GroupSet(p25GroupSet, globalP25GroupSetViewModel, globalFilePath);
-                                                CurrentPersonalityModel.RemoveElementModelErrors(globalP25GroupSetViewModel.CurrentP25GroupSetModel); // since UseGlobal, need to remove the error
-                                                CurrentPersonalityModel.RemoveSet(globalP25GroupSetViewModel.CurrentP25GroupSetModel);                // always remove this global set
+                                                CurrentPersonalityModel.RemoveElementModelErrors<P25GroupSetModel>(globalP25GroupSetViewModel.CurrentP25GroupSetModel); // since UseGlobal, need to remove the error
+                                                CurrentPersonalityModel.RemoveSet<P25GroupSetModel>(globalP25GroupSetViewModel.CurrentP25GroupSetModel);                // always remove this global set
                                                 foreach (var channel in p25GroupSet.CurrentSetModel.ListOfChannelOrGroup)
                                                 {
                                                     // The personality is set before the RefID lookups,
@@ -918,8 +916,8 @@ namespace RPM2_ViewModel
 
                                                 foreach (var modelToRemove in globalSets)
                                                 {
-                                                    GlobalObj.GlobalSetsViewModelObj.CurrentPersonalityModel.RemoveElementModelErrors(modelToRemove);
-                                                    GlobalObj.GlobalSetsViewModelObj.CurrentPersonalityModel.RemoveSet(modelToRemove);
+                                                    GlobalObj.GlobalSetsViewModelObj.CurrentPersonalityModel.RemoveElementModelErrors<TrunkSetModel>(modelToRemove);
+                                                    GlobalObj.GlobalSetsViewModelObj.CurrentPersonalityModel.RemoveSet<TrunkSetModel>(modelToRemove);
                                                 }
                                             }
                                         }
@@ -1001,8 +999,8 @@ namespace RPM2_ViewModel
                                         if (edacsIpGroup.Name == globalSetName)//compare the selected set name with global set name
                                         {
                                             CopyEdacsIpGroupSet(edacsIpGroup, globalIpEdacsGroupSetViewModel, globalFilePath);
-                                            CurrentPersonalityModel.RemoveElementModelErrors(globalIpEdacsGroupSetViewModel.CurrentIPEdacsGroupSetModel); // since UseGlobal, need to remove the error
-                                            CurrentPersonalityModel.RemoveSet(globalIpEdacsGroupSetViewModel.CurrentIPEdacsGroupSetModel);                // always remove this global set
+                                            CurrentPersonalityModel.RemoveElementModelErrors<EdacsIpGroupSetModel>(globalIpEdacsGroupSetViewModel.CurrentIPEdacsGroupSetModel); // since UseGlobal, need to remove the error
+                                            CurrentPersonalityModel.RemoveSet<EdacsIpGroupSetModel>(globalIpEdacsGroupSetViewModel.CurrentIPEdacsGroupSetModel);                // always remove this global set
                                             foreach (var channel in edacsIpGroup.CurrentIPEdacsGroupSetModel.ListOfChannelOrGroup)
                                             {
                                                 if (_updateProgBar != null)
@@ -1085,8 +1083,8 @@ namespace RPM2_ViewModel
                                             if (defaultIdenSet.Name == globalSetName)//compare the selected set name with global set name
                                             {
                                                 CopyIDENSet(defaultIdenSet, globalIdenSetViewModel, globalFilePath);
-                                                CurrentPersonalityModel.RemoveElementModelErrors(globalIdenSetViewModel.CurrentIdenSetModel); // since UseGlobal, need to remove the error
-                                                CurrentPersonalityModel.RemoveSet(globalIdenSetViewModel.CurrentIdenSetModel);                // always remove this global set
+                                                CurrentPersonalityModel.RemoveElementModelErrors<DefaultChannelIdenSetModel>(globalIdenSetViewModel.CurrentIdenSetModel); // since UseGlobal, need to remove the error
+                                                CurrentPersonalityModel.RemoveSet<DefaultChannelIdenSetModel>(globalIdenSetViewModel.CurrentIdenSetModel);                // always remove this global set
                                                 foreach (var channel in defaultIdenSet.CurrentIdenSetModel.ListOfChannelOrGroup)
                                                 {
                                                     if (_updateProgBar != null)

@@ -55,7 +55,7 @@ namespace RPM2_ViewModel
                                 // The deserialized set is only a source: the copy made by
                                 // DuplicateSet is what joins the model, and the source is disposed
                                 // once the copy is set up.
-                                var trunkSet = model.DuplicateSet(srcSet, "TRUNK", true);
+                                var trunkSet = model.DuplicateSet<TrunkSetModel>(srcSet, "TRUNK", true);
                                 // Name, scope and file time are set again on the copy so the
                                 // returned set carries the global-set name and the file's last
                                 // write time whatever DuplicateSet copies over.
@@ -104,7 +104,7 @@ namespace RPM2_ViewModel
                                 YAMLPersSerializer inter = new YAMLPersSerializer();
                                 var srcSet = inter.GlobalSetYAMLDeSerialization(fname) as ConvSetModel;
                                 srcSet.GsFileDateTime = System.IO.File.GetLastWriteTime(fname);
-                                var convSet = model.DuplicateSet(srcSet, "CONV", true);
+                                var convSet = model.DuplicateSet<ConvSetModel>(srcSet, "CONV", true);
                                 convSet.Name = set.Name;
                                 convSet.Scope = true;
                                 convSet.GsFileDateTime = System.IO.File.GetLastWriteTime(fname);
@@ -164,7 +164,7 @@ namespace RPM2_ViewModel
                                 YAMLPersSerializer inter = new YAMLPersSerializer();
                                 var srcSet = inter.GlobalSetYAMLDeSerialization(fname) as EdacsGroupSetModel;
                                 srcSet.GsFileDateTime = System.IO.File.GetLastWriteTime(fname);
-                                var edSet = model.DuplicateSet(srcSet, "EDSG", true);
+                                var edSet = model.DuplicateSet<EdacsGroupSetModel>(srcSet, "EDSG", true);
                                 edSet.Name = set.Name;
                                 edSet.Scope = true;
                                 edSet.GsFileDateTime = System.IO.File.GetLastWriteTime(fname);
@@ -192,7 +192,7 @@ namespace RPM2_ViewModel
                                 YAMLPersSerializer inter = new YAMLPersSerializer();
                                 var srcSet = inter.GlobalSetYAMLDeSerialization(fname) as PhoneCallSetModel;
                                 srcSet.GsFileDateTime = System.IO.File.GetLastWriteTime(fname);
-                                var callSet = model.DuplicateSet(srcSet, "PCALL", true);
+                                var callSet = model.DuplicateSet<PhoneCallSetModel>(srcSet, "PCALL", true);
                                 callSet.Name = set.Name;
                                 callSet.Scope = true;
                                 callSet.GsFileDateTime = System.IO.File.GetLastWriteTime(fname);
@@ -221,7 +221,7 @@ namespace RPM2_ViewModel
                                 YAMLPersSerializer inter = new YAMLPersSerializer();
                                 var srcSet = inter.GlobalSetYAMLDeSerialization(fname) as IndividualCallSetModel;
                                 srcSet.GsFileDateTime = System.IO.File.GetLastWriteTime(fname);
-                                var icallSet = model.DuplicateSet(srcSet, "ICALL", true);
+                                var icallSet = model.DuplicateSet<IndividualCallSetModel>(srcSet, "ICALL", true);
                                 icallSet.Name = set.Name;
                                 icallSet.Scope = true;
                                 icallSet.GsFileDateTime = System.IO.File.GetLastWriteTime(fname);
@@ -266,7 +266,7 @@ namespace RPM2_ViewModel
                                 srcSet.GsFileDateTime = System.IO.File.GetLastWriteTime(fname);
                                 // The cast assumes DuplicateSet with the "P25C" tag returns a
                                 // P25ConvSetModel; any other result throws.
-                                var newSet = (P25ConvSetModel)model.DuplicateSet(srcSet, "P25C", true);
+                                var newSet = (P25ConvSetModel)model.DuplicateSet<P25ConvSetModel>(srcSet, "P25C", true);
                                 newSet.Name = set.Name;
                                 newSet.Scope = true;
                                 newSet.GsFileDateTime = System.IO.File.GetLastWriteTime(fname);
@@ -350,9 +350,9 @@ namespace RPM2_ViewModel
                                     var list = viewModel.GlobalSetsViewModelObj.CurrentPersonalityModel.GetSets<P25GroupSetModel>();
                                     foreach (var t in list)
                                     {
-                                        viewModel.GlobalSetsViewModelObj.CurrentPersonalityModel.RemoveElementModelErrors(t);
+                                        viewModel.GlobalSetsViewModelObj.CurrentPersonalityModel.RemoveElementModelErrors<P25GroupSetModel>(t);
 
-                                        viewModel.GlobalSetsViewModelObj.CurrentPersonalityModel.RemoveSet(t);
+                                        viewModel.GlobalSetsViewModelObj.CurrentPersonalityModel.RemoveSet<P25GroupSetModel>(t);
                                     }
                                 }
                                 //Check for missing Talkgroups
@@ -446,7 +446,7 @@ namespace RPM2_ViewModel
                                 // The model is attached to the source before duplication, so the
                                 // copy is made in the context of the configuration it joins.
                                 srcSet.CurrentPersonalityModel = model;
-                                var sett = (P25GroupSetModel)model.DuplicateSet(srcSet, "P25G", true);
+                                var sett = (P25GroupSetModel)model.DuplicateSet<P25GroupSetModel>(srcSet, "P25G", true);
                                 sett.Name = set.Name;
                                 sett.Scope = true;
                                 sett.GsFileDateTime = System.IO.File.GetLastWriteTime(fname);
@@ -506,9 +506,9 @@ namespace RPM2_ViewModel
                                     List<TrunkSetModel> list = viewModel.GlobalSetsViewModelObj.CurrentPersonalityModel.GetSets<TrunkSetModel>();
                                     foreach (TrunkSetModel t in list)
                                     {
-                                        viewModel.GlobalSetsViewModelObj.CurrentPersonalityModel.RemoveElementModelErrors(t);
+                                        viewModel.GlobalSetsViewModelObj.CurrentPersonalityModel.RemoveElementModelErrors<TrunkSetModel>(t);
 
-                                        viewModel.GlobalSetsViewModelObj.CurrentPersonalityModel.RemoveSet(t);
+                                        viewModel.GlobalSetsViewModelObj.CurrentPersonalityModel.RemoveSet<TrunkSetModel>(t);
                                     }
                                 }
 
@@ -564,7 +564,7 @@ namespace RPM2_ViewModel
                                 YAMLPersSerializer inter = new YAMLPersSerializer();
                                 var srcSet = inter.GlobalSetYAMLDeSerialization(fname) as EdacsIpGroupSetModel;
                                 srcSet.GsFileDateTime = System.IO.File.GetLastWriteTime(fname);
-                                var ipSet = model.DuplicateSet(srcSet, "EIPS", true);
+                                var ipSet = model.DuplicateSet<EdacsIpGroupSetModel>(srcSet, "EIPS", true);
                                 ipSet.Name = set.Name;
                                 ipSet.Scope = true;
                                 ipSet.GsFileDateTime = System.IO.File.GetLastWriteTime(fname);
@@ -592,7 +592,7 @@ namespace RPM2_ViewModel
                                 YAMLPersSerializer inter = new YAMLPersSerializer();
                                 var srcSet = inter.GlobalSetYAMLDeSerialization(fname) as DefaultChannelIdenSetModel;
                                 srcSet.GsFileDateTime = System.IO.File.GetLastWriteTime(fname);
-                                var newSet = model.DuplicateSet(srcSet, "IDEN", true);
+                                var newSet = model.DuplicateSet<DefaultChannelIdenSetModel>(srcSet, "IDEN", true);
                                 newSet.Name = set.Name;
                                 newSet.Scope = true;
                                 newSet.GsFileDateTime = System.IO.File.GetLastWriteTime(fname);

@@ -6,7 +6,6 @@ using System.Windows.Threading;
 using System.ComponentModel.Composition;
 using Caliburn.Micro;
 using RPM2_Model;
-using Rpm2_UnityTranslatorWrapper;
 using RPM2_Utilities;
 
 namespace RPM2_ViewModel

@@ -1,4 +1,3 @@
-using AacProxy;
 using Caliburn.Micro;
 using RPM2_Model;
 using RPM2_Utilities;
@@ -12,7 +11,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Timer = System.Timers.Timer;
 using System.Windows.Threading;
-using Rpm2_YamlSerializer;
 
 namespace RPM2_ViewModel
 {

@@ -1,16 +1,11 @@
 using Caliburn.Micro;
-using Rpm2_Rop;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_ViewModel.ImportSets;
-using RPM2_ViewModel.Enumerations;
-using RPM2_YamlSerializer.Standard;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows;
-using ViewModelBase = RPM2_ViewModel.BaseViewModel.AppViewModelBase;
 
 namespace RPM2_ViewModel
 {

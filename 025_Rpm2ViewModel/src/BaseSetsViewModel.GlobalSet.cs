@@ -1,8 +1,5 @@
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_ViewModel.AACView;
-using RPM2_ViewModel.PhoneView;
-using RPM2_YamlSerializer;
 using System;
 using System.Diagnostics;
 using System.IO;

@@ -7,23 +7,16 @@ using Caliburn.Micro;
 using System.Windows;
 using RPM2_Utilities;
 using System.Windows.Controls;
-using RPM2_Utilities.BackgroundWorker_Utilities;
 using RPM2_ViewModel;
 using System.Collections.Concurrent;
 using System.Yaml.Serialization;
-using AacClientComponent;
 using System.Windows.Threading;
-using RPM2_Model.Utilities;
-using RPM2_Model.Scan;
-using Rpm2_UnityTranslatorWrapper;
 
 namespace RPM2_ViewModel
 {
     public partial class BaseSetsViewModel : ViewModelBase
     {
         #region "Member Variables"
-        public List<ViewModelFunctionalityEnum> TFSFunctionality { get; set; }
-        public List<ViewModelFunctionalityEnum> BaseSetFunctionality { get; set; }
         /// <summary>
         /// Excluded from YAML serialization, like the other fields marked Never.
         /// </summary>
@@ -139,33 +132,6 @@ namespace RPM2_ViewModel
 
         private ProgressBarViewModel _updateProgBar;
 
-        /// <summary>
-        /// Read-only for bindings. The value changes only through HandleViews, which also raises
-        /// the change notification.
-        /// </summary>
-        public bool ShowNoTrunkPage
-        {
-            get
-            {
-                return _showNoTrunkPage;
-            }
-        }
-
-        public bool ShowTrunkSetGridPage
-        {
-            get
-            {
-                return _showTrunkSetGridPage;
-            }
-        }
-
-        public bool ShowTrunkDetailedPage
-        {
-            get
-            {
-                return _showTrunkDetailedPage;
-            }
-        } 
 
         #endregion
 

@@ -1,5 +1,5 @@
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 
 using Caliburn.Micro;
 using System.ComponentModel.Composition;

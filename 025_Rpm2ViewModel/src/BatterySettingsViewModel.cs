@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using Caliburn.Micro;
-using RPM2_Model.HAL;
-using RPM2_Model.SysParam;
 using System.Yaml.Serialization;
 
 namespace RPM2_ViewModel

@@ -11,7 +11,7 @@ using Caliburn.Micro;
 using System.Reflection;
 using RPM2_Model;
 using System.ComponentModel;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System.Runtime.ExceptionServices;
 using System.Yaml.Serialization;
 

@@ -6,7 +6,6 @@ using RPM2_Model;
 using RPM2_Utilities;
 using System.Yaml.Serialization;
 using RPM2_ViewModel;
-using RPM2_ViewModel.Information.MetaData;
 using AACComponent;
 namespace RPM2_ViewModel
 {

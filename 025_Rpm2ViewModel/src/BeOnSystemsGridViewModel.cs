@@ -184,7 +184,7 @@ namespace RPM2_ViewModel
         }
 
 
-		public override void OnActivate()
+		protected override void OnActivate()
 		{
 			base.OnActivate();
 		}

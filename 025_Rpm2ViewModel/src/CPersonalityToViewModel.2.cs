@@ -1,8 +1,5 @@
 using RPM2_Model;
-using RPM2_Unity.RPM2_PersonalityDataWrapper;
 using RPM2_Utilities;
-using RPM2_ViewModel.Attributes;
-using RPM2_ViewModel.Forms;
 using System;
 
 namespace RPM2_ViewModel

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Xml.Serialization;
-using RPM2_ViewModel.Models.Personality.Options;
 
 using Jalvelin.PersonalityComparer;
 using RPM2_Model;
@@ -16,7 +15,6 @@ using ModelOpt = RPM2_Model.OptionsBase;
 using ModelSs = RPM2_Model.SelfCheckOptionsModel;
 using ModelMod = RPM2_Model.VRMobileOptionsModel;
 using ModelEvent = RPM2_Model.EventLoggingModel;
-using ModelBatt = RPM2_Model.BatteryChargeModel;
 using ModelVideo = RPM2_Model.VideoSettingsModel;
 using RPM2_Utilities;
 using AACComponent;
@@ -48,7 +46,7 @@ namespace RPM2_ViewModel
               // bindings to it stay valid.
               if (_personalityViewModel.SelfcheckOpts == null)
               {
-                _personalityViewModel.SelfcheckOpts = new RPM2_ViewModel.Models.Personality.Options.SelfCheckOptionsViewModel();
+                _personalityViewModel.SelfcheckOpts = new SelfCheckOptionsViewModel();
               }
 
               // Each flag is one stored byte, and any nonzero byte reads as true.
@@ -94,7 +92,7 @@ namespace RPM2_ViewModel
             bool bAntennaConnection;
             bool bFRSMConnection;
             bool bIsSelfCheckEnabled;
-            RPM2_Rc.Models.Personality.Options.SelfCheckOptionsViewModel _uiSelfCheckOptDataObj = new RPM2_Rc.Models.Personality.Options.SelfCheckOptionsViewModel(_personalityModel, selfCheckOptModel);
+            SelfCheckOptionsViewModel _uiSelfCheckOptDataObj = new SelfCheckOptionsViewModel(_personalityModel, selfCheckOptModel);
 
             unsafe
             {
@@ -193,7 +191,7 @@ namespace RPM2_ViewModel
 
           if (VRMOptModel != null)
           {
-            RPM2_Rc.Models.Personality.Options.VRMobileOptionsViewModel _uiVRMOptDataObj = new RPM2_Rc.Models.Personality.Options.VRMobileOptionsViewModel(_personalityModel, VRMOptModel);
+            VRMobileOptionsViewModel _uiVRMOptDataObj = new VRMobileOptionsViewModel(_personalityModel, VRMOptModel);
             unsafe
             {
               // An existing native structure is reused. Otherwise a zeroed one of the native size
@@ -260,7 +258,7 @@ namespace RPM2_ViewModel
 
           if (eventLoggingModel != null)
           {
-            RPM2_Rc.Models.Personality.Options.EventLoggingViewModel _uiEventOptDataObj = new RPM2_Rc.Models.Personality.Options.EventLoggingViewModel(_personalityModel, eventLoggingModel);
+            EventLoggingViewModel _uiEventOptDataObj = new EventLoggingViewModel(_personalityModel, eventLoggingModel);
 
             unsafe
             {
@@ -387,7 +385,7 @@ namespace RPM2_ViewModel
 
           if (videoModel != null)
           {
-            RPM2_ViewModel.Models.Personality.Options.VideoSettingsViewModel videoOptDataObj = new Models.Personality.Options.VideoSettingsViewModel(_personalityModel, videoModel);
+            VideoSettingsViewModel videoOptDataObj = new VideoSettingsViewModel(_personalityModel, videoModel);
 
             unsafe
             {
@@ -622,7 +620,7 @@ namespace RPM2_ViewModel
         // match ignores case and the first match is returned.
         foreach (var var in _personalityViewModel.sytemsMainView.SystemsList)
         {
-          if (Compare(((Personality.Systems.BaseSystem)(var)).Name.ToLower(), sysName.ToLower()))
+          if (Compare(((BaseSystem)(var)).Name.ToLower(), sysName.ToLower()))
           {
             return var;
           }
@@ -848,7 +846,7 @@ namespace RPM2_ViewModel
             EDACSSystem anTrunkSys = (EDACSSystem)sysObject;
             if (anTrunkSys.GroupSet != null)
             {
-              foreach (var var in anTrunkSys.GroupSet.EDACSGroups)
+              foreach (EDACSGroup var in ((EDACSGroupSet)anTrunkSys.GroupSet).EDACSGroups)
               {
                 if (Compare(var.ChannelName.ToLower(), chnName.ToLower()))
                 {
@@ -887,7 +885,7 @@ namespace RPM2_ViewModel
             EDACSIPSystem egTrunkSys = (EDACSIPSystem)sysObject;
             if (egTrunkSys.GroupSet != null)
             {
-              foreach (var var in egTrunkSys.GroupSet.EdacsIpGroups)
+              foreach (EdacsIpGroup var in ((EdacsIpGroupSet)egTrunkSys.GroupSet).EdacsIpGroups)
               {
                 if (Compare(var.ChannelName.ToLower(), chnName.ToLower()))
                 {

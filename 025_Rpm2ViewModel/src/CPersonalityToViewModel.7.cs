@@ -1,24 +1,6 @@
-using ModelComparer;
 using RPM2_Model;
-using RPM2_ViewModel.Helpers;
-using RPM2_ViewModel.Personality;
-using RPM2_ViewModel.Personality.Grids;
-using RPM2_ViewModel.Personality.Grids.KnobGrids;
-using RPM2_ViewModel.Personality.Grids.KnobGrids.SupProRequired;
-using RPM2_ViewModel.Personality.Main;
-using RPM2_ViewModel.Personality.Main.RadioSettings;
-using RPM2_ViewModel.Personality.Main.RadioSettings.Sets;
-using RPM2_ViewModel.Personality.Main.RadioSettings.Sets.ConventionalFreqSets;
-using RPM2_ViewModel.Personality.Main.RadioSettings.Sets.IDENFreqSets;
-using RPM2_ViewModel.Personality.Main.RadioSettings.Sets.P25ConvSets;
-using RPM2_ViewModel.Personality.Main.RadioSettings.Sets.P25FreqSets;
-using RPM2_ViewModel.Personality.Main.RadioSettings.Sets.P25WANSet;
-using RPM2_ViewModel.Personality.Main.RadioSettings.Sets.SuperSets;
-using RPM2_ViewModel.Personality.Main.RadioSettings.Sets.TrunkFreqSets;
-using RPM2_ViewModel.Personality.Options;
-using RPM2_ViewModel.Personality.Options.NonProgrammableKnobOption;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
@@ -564,7 +546,7 @@ namespace RPM2_ViewModel
 
             if (_personalityViewModel.baseSetViewModel.TrunkSets != null)
             {
-                foreach (TrunkSet trunkset in _personalityViewModel.baseSetViewModel.TrunkSets)
+                foreach (TrunkSetViewModel trunkset in _personalityViewModel.baseSetViewModel.TrunkSets)
                 {
                     if (Compare(trunkset.Name.ToLower(), trunkSetName.ToLower()))
                     {

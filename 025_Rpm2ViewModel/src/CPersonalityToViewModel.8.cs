@@ -2,8 +2,6 @@ using RPM2_Model;
 using System;
 using System.Windows;
 using Microsoft.VisualBasic;
-using MasterPersonality;
-using Rpm2_Utilities;
 
 namespace RPM2_ViewModel
 {

@@ -1,7 +1,6 @@
 using Caliburn.Micro;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Model;
-using RPM2_Model.DenovaTemplate;
 using RPM2_Utilities;
 using System;
 using System.Collections.Generic;
@@ -114,7 +113,7 @@ namespace RPM2_ViewModel
                     // linked, the stored channel name is used instead.
                     if (edacsSystem.SelectedConvPrioritySystemData != null && edacsSystem.SelectedConvPriorityChannelData != null)
                     {
-                        RPM2_Model.ChannelModel Channel = string.IsNullOrWhiteSpace(edacsSystem.SelectedConvPriorityChannelName) ? null :
+                        RPM2_Model.ConvChannelModel Channel = string.IsNullOrWhiteSpace(edacsSystem.SelectedConvPriorityChannelName) ? null :
                             GetChannelFromName((RPM2_Model.SystemModel)edacsSystem.SelectedConvPrioritySystemData, ((RPM2_Model.DataElementModel)edacsSystem.SelectedConvPriorityChannelData).Name.ToString()) as RPM2_Model.ConvChannelModel;
                         edacsSystem.SelectedConvPriorityChannelData = Channel;
                     }

@@ -9,11 +9,9 @@ using Caliburn.Micro;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
-using Rpm2_VoiceAnnunciationUtilities;
+using static RPM2_Utilities.Translator;
 using System.Collections.ObjectModel;
 using System.Runtime.ExceptionServices;
-using Utilities;
 
 namespace RPM2_ViewModel
 {
@@ -178,6 +176,15 @@ namespace RPM2_ViewModel
         }
 
         /// <summary>
+        /// Marks the message in error when the characters of all messages up to and including it
+        /// pass the 1500 the radio holds (the same inclusive limit the editor applies).
+        /// </summary>
+        public void ValidateMessageCharacters(int characterCount)
+        {
+            SetFieldDataError("Message", characterCount > 1500 ? Translate.Translate("CharCountExceed").ToString() : null);
+        }
+
+        /// <summary>
         /// This property is used to get Message property with the string value 
         /// </summary>
         public string Message
@@ -185,6 +192,14 @@ namespace RPM2_ViewModel
             get
             {
                 return CurrentCannedMessageModel.Message;
+            }
+            set
+            {
+                CurrentCannedMessageModel.Message = value;
+                if (_validationflag)
+                    NotifyOfPropertyChange("Message");
+                else
+                    RaisePropertyChanged("Message");
             }
         }
 
@@ -197,6 +212,14 @@ namespace RPM2_ViewModel
             {
                 return CurrentCannedMessageModel.FormMessage1;
             }
+            set
+            {
+                CurrentCannedMessageModel.FormMessage1 = value;
+                if (_validationflag)
+                    NotifyOfPropertyChange("FormMessage1");
+                else
+                    RaisePropertyChanged("FormMessage1");
+            }
         }
         
         /// <summary>
@@ -207,6 +230,14 @@ namespace RPM2_ViewModel
             get
             {
                 return CurrentCannedMessageModel.FormMessage2;
+            }
+            set
+            {
+                CurrentCannedMessageModel.FormMessage2 = value;
+                if (_validationflag)
+                    NotifyOfPropertyChange("FormMessage2");
+                else
+                    RaisePropertyChanged("FormMessage2");
             }
         }
 
@@ -220,6 +251,14 @@ namespace RPM2_ViewModel
             {
                 return CurrentCannedMessageModel.FormMessage3;
             }
+            set
+            {
+                CurrentCannedMessageModel.FormMessage3 = value;
+                if (_validationflag)
+                    NotifyOfPropertyChange("FormMessage3");
+                else
+                    RaisePropertyChanged("FormMessage3");
+            }
         }
 
         /// <summary>
@@ -230,6 +269,14 @@ namespace RPM2_ViewModel
             get
             {
                 return CurrentCannedMessageModel.FormMessage4;
+            }
+            set
+            {
+                CurrentCannedMessageModel.FormMessage4 = value;
+                if (_validationflag)
+                    NotifyOfPropertyChange("FormMessage4");
+                else
+                    RaisePropertyChanged("FormMessage4");
             }
         }
         /// <summary>

@@ -12,7 +12,6 @@ using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Windows;
 using System.ComponentModel.Composition;
-using Rpm2InitializationMgrNs;
 using VoiceAnnunciationUtilities;
 
 namespace RPM2_ViewModel

@@ -62,7 +62,7 @@ namespace RPM2_ViewModel
                     if ((alertModel != null))
                     {
                         this.CurrentPersonalityModel = alertModel.CurrentPersonalityModel;
-                        this._curToneModel = (this.CurrentPersonalityModel.AddCollections(alertModel, alertModel.ConfiguredAudioAlerts) as RPM2_Model.ConfiguredAlertToneModel);
+                        this._curToneModel = (this.CurrentPersonalityModel.AddCollections<ConfiguredAlertToneModel>(alertModel, alertModel.ConfiguredAudioAlerts) as RPM2_Model.ConfiguredAlertToneModel);
                         this._curToneModel.CurrentPersonalityModel = this.CurrentPersonalityModel;
                         this.CurrentElement = this._curToneModel;
                     }

@@ -8,12 +8,9 @@ using System.Runtime.InteropServices;
 using System.Windows;
 using Caliburn.Micro;
 using Jalvelin.PersonalityComparer.ModelComparer;
-using RPM_Constants;
-using RPM2.RadioOperations;
 using RPM2_Model;
-using RPM2_UnityTranslatorWrapper;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System.Yaml.Serialization;
 using System.Runtime.ExceptionServices;
 using VoiceAnnunciationUtilities;
@@ -766,7 +763,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsValueUnChanged<string>(CurrentConvChannelModel.Order, value))
+				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsGlobalSetModified(CurrentConvChannelModel.Order, value))
 				{
 					// An empty or null channel number is stored as "0", never as an empty string.
 					if (value == null || value == String.Empty)
@@ -806,7 +803,7 @@ namespace RPM2_ViewModel
 				// The name is always stored upper-cased, and null becomes "". The gate compares
 				// against ChannelName while the getter reads Name. ConvFreqSetEvent is published
 				// only once an event aggregator has been injected.
-				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsValueUnChanged<string>(CurrentConvChannelModel.ChannelName, value))
+				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsGlobalSetModified(CurrentConvChannelModel.ChannelName, value))
 				{
 					if (value == null)
 						CurrentConvChannelModel.Name = "";
@@ -832,7 +829,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsValueUnChanged<string>(CurrentConvChannelModel.LongName, value))
+				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsGlobalSetModified(CurrentConvChannelModel.LongName, value))
 				{
 					// Any edit clears the long-name error flag directly, without raising
 					// IsLongNameError.
@@ -984,7 +981,7 @@ namespace RPM2_ViewModel
 			{
 				string oldTxFreq = CurrentConvChannelModel.RxFreq;
 
-				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsValueUnChanged<string>(CurrentConvChannelModel.RxFreq, value))
+				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsGlobalSetModified(CurrentConvChannelModel.RxFreq, value))
 				{
 					CurrentConvChannelModel.RxFreq = value;
 
@@ -1198,7 +1195,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsValueUnChanged<string>(CurrentConvChannelModel.TxCG, value))
+				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsGlobalSetModified(CurrentConvChannelModel.TxCG, value))
 				{
 					CurrentConvChannelModel.TxCG = value;
 					RaisePropertyChanged("TxCG");
@@ -1230,7 +1227,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsValueUnChanged<string>(CurrentConvChannelModel.RxCG, value))
+				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsGlobalSetModified(CurrentConvChannelModel.RxCG, value))
 				{
 					CurrentConvChannelModel.RxCG = value;
 					RaisePropertyChanged("RxCG");
@@ -1337,7 +1334,7 @@ namespace RPM2_ViewModel
 			// with no signalling mode.
 			set
 			{
-				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsValueUnChanged<bool>(this._none, value))
+				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsGlobalSetModified(this._none, value))
 				{
 					this._none = value;
 					if (value)
@@ -1384,7 +1381,7 @@ namespace RPM2_ViewModel
 			// active falls back to None, code 0, unlike the None setter, which falls back to MDC.
 			set
 			{
-				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsValueUnChanged<bool>(this._toneEncode, value))
+				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsGlobalSetModified(this._toneEncode, value))
 				{
 					this._toneEncode = value;
 					if (value)
@@ -1638,7 +1635,7 @@ namespace RPM2_ViewModel
 			// active falls back to None, code 0.
 			set
 			{
-				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsValueUnChanged<bool>(this._mDC, value))
+				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsGlobalSetModified(this._mDC, value))
 				{
 					this._mDC = value;
 					if (value)
@@ -1860,7 +1857,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsValueUnChanged<bool>(CurrentConvChannelModel.IsChkGStarCG, value))
+				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsGlobalSetModified(CurrentConvChannelModel.IsChkGStarCG, value))
 				{
 					CurrentConvChannelModel.IsChkGStarCG = value;
 					RaisePropertyChanged("IsChkGStarCG");
@@ -1876,7 +1873,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsValueUnChanged<bool>(CurrentConvChannelModel.IsChkGStarSTE, value))
+				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsGlobalSetModified(CurrentConvChannelModel.IsChkGStarSTE, value))
 				{
 					CurrentConvChannelModel.IsChkGStarSTE = value;
 				}
@@ -1915,7 +1912,7 @@ namespace RPM2_ViewModel
 			// None/MDC/ToneEncode getters above still see the model's old code.
 			set
 			{
-				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsValueUnChanged<bool>(this._gStar, value))
+				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsGlobalSetModified(this._gStar, value))
 				{
 					if (value)
 					{
@@ -1953,7 +1950,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsValueUnChanged<bool>(CurrentConvChannelModel.IsChkT99Decode, value))
+				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsGlobalSetModified(CurrentConvChannelModel.IsChkT99Decode, value))
 				{
 					CurrentConvChannelModel.IsChkT99Decode = value;
 					RaisePropertyChanged("IsChkT99Decode");
@@ -1969,7 +1966,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsValueUnChanged<bool>(CurrentConvChannelModel.CCT, value))
+				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsGlobalSetModified(CurrentConvChannelModel.CCT, value))
 				{
 					CurrentConvChannelModel.CCT = value;
 					RaisePropertyChanged("CCT");
@@ -2010,7 +2007,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsValueUnChanged<bool>(CurrentConvChannelModel.Scan, value))
+				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsGlobalSetModified(CurrentConvChannelModel.Scan, value))
 				{
 					CurrentConvChannelModel.Scan = value;
 					RaisePropertyChanged("Scan");
@@ -2051,7 +2048,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsValueUnChanged<bool>(CurrentConvChannelModel.BackLight, value))
+				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsGlobalSetModified(CurrentConvChannelModel.BackLight, value))
 				{
 					CurrentConvChannelModel.BackLight = value;
 					RaisePropertyChanged("BackLight");
@@ -2095,7 +2092,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsValueUnChanged<bool>(CurrentConvChannelModel.FixPower, value))
+				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsGlobalSetModified(CurrentConvChannelModel.FixPower, value))
 				{
 					CurrentConvChannelModel.FixPower = value;
 					RaisePropertyChanged("FixPower");
@@ -2138,7 +2135,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsValueUnChanged<bool>(CurrentConvChannelModel.AlterTone, value))
+				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsGlobalSetModified(CurrentConvChannelModel.AlterTone, value))
 				{
 					CurrentConvChannelModel.AlterTone = value;
 					RaisePropertyChanged("AlterTone");
@@ -2180,7 +2177,7 @@ namespace RPM2_ViewModel
 			// "STE" for views that re-read through other paths.
 			set
 			{
-				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsValueUnChanged<bool>(CurrentConvChannelModel.STE, value))
+				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsGlobalSetModified(CurrentConvChannelModel.STE, value))
 				{
 					CurrentConvChannelModel.STE = value;
 					RaisePropertyChanged("STE");
@@ -2219,7 +2216,7 @@ namespace RPM2_ViewModel
 			// leaves the override as it is.
 			set
 			{
-				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsValueUnChanged<bool>(CurrentConvChannelModel.TxBusy, value))
+				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsGlobalSetModified(CurrentConvChannelModel.TxBusy, value))
 				{
 					CurrentConvChannelModel.TxBusy = value;
 					if (CurrentConvChannelModel.TxBusy == false && UnSupportedRadioType == true)
@@ -2324,7 +2321,7 @@ namespace RPM2_ViewModel
 			set
 			{
 				bool isVoiceEnable = true;
-				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsValueUnChanged<bool>(CurrentConvChannelModel.Data, value))
+				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsGlobalSetModified(CurrentConvChannelModel.Data, value))
 				{
 					CurrentConvChannelModel.Data = value;
 					if (value)
@@ -2462,7 +2459,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsValueUnChanged<string>(CurrentConvChannelModel.BandWidth, value))
+				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsGlobalSetModified(CurrentConvChannelModel.BandWidth, value))
 				{
 					CurrentConvChannelModel.BandWidth = value;
 					if (FireRaisePropertyChange)
@@ -2485,7 +2482,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsValueUnChanged<string>(CurrentConvChannelModel.VoiceMode, value))
+				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsGlobalSetModified(CurrentConvChannelModel.VoiceMode, value))
 				{
 					CurrentConvChannelModel.VoiceMode = value;
 					NotifyOfPropertyChange("IsAddressEnable");
@@ -2532,7 +2529,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsValueUnChanged<string>(CurrentConvChannelModel.Power, value))
+				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsGlobalSetModified(CurrentConvChannelModel.Power, value))
 				{
 					CurrentConvChannelModel.Power = value;
 					if (FireRaisePropertyChange)
@@ -2570,7 +2567,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsValueUnChanged<string>(CurrentConvChannelModel.PTTPolarity, value))
+				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsGlobalSetModified(CurrentConvChannelModel.PTTPolarity, value))
 				{
 					CurrentConvChannelModel.PTTPolarity = value;
 					RaisePropertyChanged("PTTPolarity");
@@ -2833,7 +2830,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsValueUnChanged<bool>(CurrentConvChannelModel.Npspac, value))
+				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsGlobalSetModified(CurrentConvChannelModel.Npspac, value))
 				{
 					CurrentConvChannelModel.Npspac = value;
 					RaisePropertyChanged("Npspac");
@@ -2987,7 +2984,7 @@ namespace RPM2_ViewModel
 			set
 			{
 				if (!FireRaisePropertyChange ||
-					ParentObject == null || (ParentObject as ConvSetViewModel).IsValueUnChanged<VoiceDataProgramInfo>(CurrentConvChannelModel.SelectedVA, value))
+					ParentObject == null || (ParentObject as ConvSetViewModel).IsGlobalSetModified(CurrentConvChannelModel.SelectedVA, value))
 				{
 					CurrentConvChannelModel.SelectedVA = value;
 					if (FireRaisePropertyChange)
@@ -3092,7 +3089,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsValueUnChanged<string>(CurrentConvChannelModel.SelectedIntelligentLighting, value))
+				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsGlobalSetModified(CurrentConvChannelModel.SelectedIntelligentLighting, value))
 				{
 					CurrentConvChannelModel.SelectedIntelligentLighting = value;
 
@@ -3199,7 +3196,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsValueUnChanged<bool>(CurrentConvChannelModel.EnableMandown, value))
+				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsGlobalSetModified(CurrentConvChannelModel.EnableMandown, value))
 				{
 					CurrentConvChannelModel.EnableMandown = value;
 					RaisePropertyChanged("EnableMandown");
@@ -3260,7 +3257,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsValueUnChanged<bool>(CurrentConvChannelModel.AllowTalkaround, value))
+				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsGlobalSetModified(CurrentConvChannelModel.AllowTalkaround, value))
 				{
 					CurrentConvChannelModel.AllowTalkaround = value;
 					RaisePropertyChanged("AllowTalkaround");
@@ -3347,7 +3344,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsValueUnChanged<bool>(CurrentConvChannelModel.HazardMode, value))
+				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsGlobalSetModified(CurrentConvChannelModel.HazardMode, value))
 				{
 					CurrentConvChannelModel.HazardMode = value;
 					RaisePropertyChanged("EnableHazardMode");

@@ -153,6 +153,15 @@ namespace RPM2_ViewModel
             }
         }
 
+        public virtual void Handle(ConvFreqSetEvent modEvent)
+        {
+            // As for P25 channels: a reference comparison, clearing the selection.
+            if ((object)modEvent.ConvChannel == this.SelectedChannel)
+            {
+                this.SelectedChannel = null;
+            }
+        }
+
         public virtual void Handle(P25ConvSystem set)
         {
             // _validationflag is raised around the re-assignments so the setters use

@@ -8,13 +8,9 @@ using Caliburn.Micro;
 using System.Yaml.Serialization;
 using System.ComponentModel.Composition;
 using System.Linq;
-using Rpm2.UnityTranslatorWrapper;
-using RPM2_Utilities.ViewModelItems;
-using RPM2_Utilities.RPM2_Controls;
 using System.Collections.Concurrent;
 using System.Threading;
 using System.Threading.Tasks;
-using RPM2_ViewModel.AdvancedSetting.Tone;
 
 namespace RPM2_ViewModel
 {   

@@ -12,7 +12,7 @@ using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Model;
 using Caliburn.Micro;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 
 namespace RPM2_ViewModel
 {
@@ -332,7 +332,7 @@ namespace RPM2_ViewModel
 			});
 			// Each selection is set to null and then back to its old value so that the setters run
 			// their notifications again after a channel was removed. Because _validationflag is
-			// false here, the setters only act when rln reports that the value changed.
+			// false here, the setters only act when IsGlobalSetModified reports that the value changed.
 			_validationflag = false;
 			CurrentConvSetModel.ValidateVoteScan();
 			Object selectedPriority1ChannelData = SelectedPriority1ChannelData;
@@ -401,7 +401,7 @@ namespace RPM2_ViewModel
 				{
 					ConvChannelModel convChannelModel = (ConvChannelModel)(object)enumerator.Current;
 					ConvChannelViewModel convChannelViewModel = new ConvChannelViewModel(convChannelModel);
-					convChannelViewModel.ParentObject = (ViewModelBase)(object)this;
+					convChannelViewModel.ParentObject = this;
 					ConvChannels.Add((object)convChannelViewModel);
 					((ChildDataElementModel)convChannelModel).ParentModel = (DataElementModel)(object)CurrentConvSetModel;
 					((DataElementModel)convChannelModel).CurrentPersonalityModel = CurrentPersonalityModel;
@@ -1029,7 +1029,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (rlk(CurrentConvSetModel.DataCCT, value))
+				if (IsGlobalSetModified(CurrentConvSetModel.DataCCT, value))
 				{
 					CurrentConvSetModel.DataCCT = value;
 					if (_validationFlag)
@@ -1123,7 +1123,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (rll(CurrentConvSetModel.VoteScan, value))
+				if (IsGlobalSetModified(CurrentConvSetModel.VoteScan, value))
 				{
 					CurrentConvSetModel.VoteScan = value;
 					RaisePropertyChanged("VoteScan");
@@ -1204,7 +1204,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (rlk(CurrentConvSetModel.VotingThershold, value))
+				if (IsGlobalSetModified(CurrentConvSetModel.VotingThershold, value))
 				{
 					// An empty entry is stored as "0" and never as an empty string.
 					if (String.IsNullOrEmpty(value))
@@ -1234,7 +1234,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (rlk(CurrentConvSetModel.RSSIDelayTime, value))
+				if (IsGlobalSetModified(CurrentConvSetModel.RSSIDelayTime, value))
 				{
 					if (String.IsNullOrEmpty(value))
 					{
@@ -1265,7 +1265,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (rll(CurrentConvSetModel.ShowStrongest, value))
+				if (IsGlobalSetModified(CurrentConvSetModel.ShowStrongest, value))
 				{
 					CurrentConvSetModel.ShowStrongest = value;
 					RaisePropertyChanged("ShowStrongestVotedChan");
@@ -1557,7 +1557,7 @@ namespace RPM2_ViewModel
 					ConvChannelViewModel convChannelViewModel = new ConvChannelViewModel((ConvChannelModel)(object)val);
 					convChannelViewModel.BaseSet = BaseSet;
 					convChannelViewModel.CurrentPersonalityModel = CurrentPersonalityModel;
-					convChannelViewModel.ParentObject = (ViewModelBase)(object)this;
+					convChannelViewModel.ParentObject = this;
 					_convChannels.Add((object)convChannelViewModel);
 					_eventAggregator.Publish((object)new EventConvEmerOptions(false));
 					// Order is the channel's 1-based position padded to four digits. The 5th
@@ -2137,7 +2137,7 @@ namespace RPM2_ViewModel
 					{
 						Object current = enumerator.Current;
 						ConvChannelViewModel convChannelViewModel = (ConvChannelViewModel)current;
-						convChannelViewModel.ParentObject = (ViewModelBase)(object)this;
+						convChannelViewModel.ParentObject = this;
 						int num = _convChannels.IndexOf(current) + 1;
 						// Order is the 1-based list index padded to four digits.
 						if (num > 0 || num < _convChannels.Count)
@@ -2762,7 +2762,7 @@ namespace RPM2_ViewModel
 			set
 			{
 				// The value is written when validation forces it or when it has changed.
-				if (_validationflag || rln(SelectedPriority1ChannelData, value))
+				if (_validationflag || IsGlobalSetModified(SelectedPriority1ChannelData, value))
 				{
 					CurrentConvSetModel.SelectedPriority1Channel = (ChildDataElementModel)(object)value;
 					if (FireRaisePropertyChange)
@@ -2786,7 +2786,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (_validationflag || rln(SelectedPriority2ChannelData, value))
+				if (_validationflag || IsGlobalSetModified(SelectedPriority2ChannelData, value))
 				{
 					CurrentConvSetModel.SelectedPriority2Channel = (ChildDataElementModel)(object)value;
 					if (FireRaisePropertyChange)
@@ -2810,7 +2810,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (_validationflag || rln(SelectedAlternatePTTChannelData, value))
+				if (_validationflag || IsGlobalSetModified(SelectedAlternatePTTChannelData, value))
 				{
 					CurrentConvSetModel.SelectedAlternatePTTChannel = (ChildDataElementModel)(object)value;
 					if (FireRaisePropertyChange)

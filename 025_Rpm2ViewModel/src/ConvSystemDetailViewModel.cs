@@ -4,7 +4,6 @@ using System;
 using Caliburn.Micro;
 using System.ComponentModel.Composition;
 using System.Yaml.Serialization;
-using RPM2_Utilities.RPM2_Controls;
 
 namespace RPM2_ViewModel
 {

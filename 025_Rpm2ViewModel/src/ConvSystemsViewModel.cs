@@ -4,8 +4,7 @@ using System.Windows;
 using System.Collections.Generic;
 using Caliburn.Micro;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
-using RPM2_ViewModel.Navigation;
+using static RPM2_Utilities.Translator;
 using System.Collections.ObjectModel;
 using RPM2_Model;
 using System.Windows.Documents;
@@ -15,12 +14,10 @@ using System.Threading.Tasks;
 using System.Runtime.InteropServices;
 using System.Yaml.Serialization;
 
-using Rpm2_UnityTranslatorWrapper;
 using System.Linq;
 using System.Windows.Threading;
 using Microsoft.VisualBasic;
 using Jalvelin.PersonalityComparer.ModelComparer;
-using Radio;
 
 
 namespace RPM2_ViewModel
@@ -90,7 +87,7 @@ namespace RPM2_ViewModel
             }
         }
 
-        public override void OnActivate()
+        protected override void OnActivate()
         {
             base.OnActivate();
         }

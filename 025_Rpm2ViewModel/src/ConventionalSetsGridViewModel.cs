@@ -6,7 +6,6 @@ using System.Yaml.Serialization;
 using Caliburn.Micro;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_UnityTranslatorWrapper;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -739,6 +738,15 @@ namespace RPM2_ViewModel
         ConvSetViewModel selectedConvSet;
         ObservableCollection<Object> modelColl;
         BaseSetsViewModel _baseSetsViewmodel;
+
+        /// <summary>
+        /// The sets view model of the personality (as the other set grids).
+        /// </summary>
+        public BaseSetsViewModel BaseSet
+        {
+            get { return _baseSetsViewmodel; }
+            set { _baseSetsViewmodel = value; }
+        }
 
         #endregion
 

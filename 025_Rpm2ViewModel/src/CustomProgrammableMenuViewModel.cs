@@ -1,6 +1,6 @@
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -10,7 +10,6 @@ using Caliburn.Micro;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Model;
 using RPM2_Utilities;
-using Rpm2_Utilities;
 using System.Yaml.Serialization;
 using System.Runtime.ExceptionServices;
 
@@ -185,6 +184,26 @@ namespace RPM2_ViewModel
 				SelectedChannel = SelectedChannel;
 				_eventAggregator.Publish(new CustomScanChannelEventAggregator(this, false));
 
+			}
+		}
+
+		public virtual void Handle(ConvSystem set) { RefreshSelectedSystem(set); }
+
+		public virtual void Handle(P25ConvSystem set) { RefreshSelectedSystem(set); }
+
+		public virtual void Handle(P25TrunkSystem set) { RefreshSelectedSystem(set); }
+
+		/// <summary>
+		/// A changed system that is the selected one is re-set, keeping the channel, as for the other change events.
+		/// </summary>
+		private void RefreshSelectedSystem(object system)
+		{
+			if (SelectedSystem != null && SelectedSystem.Equals(system))
+			{
+				SelectedSystem = SelectedSystem;
+				SelectedChannel = SelectedChannel;
+				NotifyOfPropertyChange("ChannelList");
+				_eventAggregator.Publish(new CustomScanChannelEventAggregator(this, false));
 			}
 		}
 

@@ -1,4 +1,3 @@
-using AAC;
 
 using Caliburn.Micro;
 

@@ -9,8 +9,7 @@ using System.Reflection;
 using RPM2_Model;
 using RPM2_Utilities;
 using Caliburn.Micro;
-using RPM2_Utilities.Translator;
-using RPM2_Utilities.Converters;
+using static RPM2_Utilities.Translator;
 
 
 namespace RPM2_ViewModel

@@ -378,7 +378,7 @@ namespace RPM2_ViewModel
 
             foreach (var x in SelectedIDENSet.IdenChannels)
             {
-                (((IdenElementViewModel)x).ViewModelDeactivate(true));
+                ((IdenElementViewModel)x).ViewModelDeactivate(true);
                 unSubscribe = true;
             }
 

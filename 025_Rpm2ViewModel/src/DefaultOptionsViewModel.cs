@@ -6,7 +6,7 @@ using System.Windows.Controls;
 using System.Security;
 using System.ComponentModel.Composition;
 using RPM2_Model;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using Caliburn.Micro;
 using System.Resources;
 using RPM2_Utilities;

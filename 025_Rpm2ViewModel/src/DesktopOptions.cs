@@ -10,7 +10,6 @@ using System.Windows.Markup;
 using RPM2_Utilities;
 using System.Windows.Controls;
 using RPM2_Model;
-using Rpm2_UnityTranslatorWrapper;
 using System.Dynamic;
 using System.Resources;
 using System.Windows.Resources;
@@ -248,7 +247,7 @@ namespace RPM2_ViewModel
 
 			if (SelectedSystem != null)
 			{
-				BaseSystem sysToBeDeleted = systemDeleteEvent.System;					
+				BaseSystem sysToBeDeleted = (BaseSystem)systemDeleteEvent.System;					
 				if ((BaseSystem)SelectedSystem == sysToBeDeleted)
 				{
 					// The selection is dropped only once the system has really left SystemList. A

@@ -1,6 +1,5 @@
 using Caliburn.Micro;
 using RPM2_Model;
-using RPM2_ViewModel.Commands;
 using RPM2_Utilities;
 using System;
 using System.Linq;

@@ -37,7 +37,7 @@ namespace RPM2_ViewModel
         /// <param name="options"></param>
         /// <param name="option"></param>
         /// <param name="windowManager"></param>
-        public DiagnosticOptionsViewModel(PersonalityModel options, OptionsBase option, IDockAwareWindowManagers windowManager)
+        public DiagnosticOptionsViewModel(PersonalityModel options, OptionsBase option, IDockAwareWindowManagers windowManager = null)
             : base(options, option, windowManager)
         {
             // A failure while loading the option disposes the base before rethrowing, so a

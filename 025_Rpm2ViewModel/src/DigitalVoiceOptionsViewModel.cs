@@ -1,7 +1,7 @@
 using Caliburn.Micro;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -255,7 +255,7 @@ namespace RPM2_ViewModel
                             DigitalVoiceOptionARC4Key digitalVoiceOptionARC4Key = enumerator.Current;
                             // The model child is removed before the row is disposed, while the row
                             // still gives access to CurrentDigitalVoiceARC4KeysModel.
-                            CurrentPersonalityModel.RemoveOptionChildElement((OptionsBase)CurrentDigitalVoiceOptionsModel, (ChildDataElementModel)digitalVoiceOptionARC4Key.CurrentDigitalVoiceARC4KeysModel, CurrentDigitalVoiceOptionsModel.ARC4Keys);
+                            CurrentPersonalityModel.RemoveOptionChildElement<DigitalVoiceARC4KeysModel>((OptionsBase)CurrentDigitalVoiceOptionsModel, (ChildDataElementModel)digitalVoiceOptionARC4Key.CurrentDigitalVoiceARC4KeysModel, CurrentDigitalVoiceOptionsModel.ARC4Keys);
                             if (digitalVoiceOptionARC4Key != null)
                             {
                                 digitalVoiceOptionARC4Key.Dispose();

@@ -310,7 +310,7 @@ namespace RPM2_ViewModel
                 // With no parent set the change is applied directly; otherwise the parent set
                 // decides whether the change goes through, and a refusal leaves the model and
                 // notifications untouched.
-                if (ParentObject == null || ((EDACSGroupSet)ParentObject).CheckAndUpdateForGroupsValue(CurrentEdacsGroupModel.Order, value))
+                if (ParentObject == null || ((EDACSGroupSet)ParentObject).IsGlobalSetModified(CurrentEdacsGroupModel.Order, value))
                 {
                     if (value == null || value == "")
                     {
@@ -341,7 +341,7 @@ namespace RPM2_ViewModel
             {
                 // The parent check compares against ChannelName while the getter and the write use
                 // Name, so the value passed as the old one can differ from what the getter shows.
-                if (ParentObject == null || ((EDACSGroupSet)ParentObject).CheckAndUpdateForGroupsValue(CurrentEdacsGroupModel.ChannelName, value))
+                if (ParentObject == null || ((EDACSGroupSet)ParentObject).IsGlobalSetModified(CurrentEdacsGroupModel.ChannelName, value))
                 {
                     // Names are stored upper-case, and a null name is stored as an empty string so
                     // the getter never returns null from this path.
@@ -441,7 +441,7 @@ namespace RPM2_ViewModel
             {
                 // After the model is updated, the arrow-enable flags and the duplicate-warning
                 // indicator are refreshed because all three are computed from GroupId.
-                if (ParentObject == null || ((EDACSGroupSet)ParentObject).CheckAndUpdateForGroupsValue(CurrentEdacsGroupModel.GroupId, value))
+                if (ParentObject == null || ((EDACSGroupSet)ParentObject).IsGlobalSetModified(CurrentEdacsGroupModel.GroupId, value))
                 {
                     CurrentEdacsGroupModel.GroupId = value;
                     RaisePropertyChanged("IsEnableIncrementGrpId");
@@ -694,7 +694,7 @@ namespace RPM2_ViewModel
             set
             {
                 bool status = true;
-                if (ParentObject == null || ((EDACSGroupSet)ParentObject).CheckAndUpdateForGroupsValue(CurrentEdacsGroupModel.SelectedVoiceMode, value))
+                if (ParentObject == null || ((EDACSGroupSet)ParentObject).IsGlobalSetModified(CurrentEdacsGroupModel.SelectedVoiceMode, value))
                 {
                     CurrentEdacsGroupModel.SelectedVoiceMode = value;
                     if (_validationflag)
@@ -743,7 +743,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if (ParentObject == null || ((EDACSGroupSet)ParentObject).CheckAndUpdateForGroupsValue(CurrentEdacsGroupModel.SelectedVGEKey, value))
+                if (ParentObject == null || ((EDACSGroupSet)ParentObject).IsGlobalSetModified(CurrentEdacsGroupModel.SelectedVGEKey, value))
                 {
                     CurrentEdacsGroupModel.SelectedVGEKey = value;
                     if (_validationflag)
@@ -772,7 +772,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if (ParentObject == null || ((EDACSGroupSet)ParentObject).CheckAndUpdateForGroupsValue(CurrentEdacsGroupModel.KeyNumber, value))
+                if (ParentObject == null || ((EDACSGroupSet)ParentObject).IsGlobalSetModified(CurrentEdacsGroupModel.KeyNumber, value))
                 {
                     CurrentEdacsGroupModel.KeyNumber = value;
                     if (_validationflag)
@@ -801,7 +801,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if (ParentObject == null || ((EDACSGroupSet)ParentObject).CheckAndUpdateForGroupsValue(CurrentEdacsGroupModel.Transmit, value))
+                if (ParentObject == null || ((EDACSGroupSet)ParentObject).IsGlobalSetModified(CurrentEdacsGroupModel.Transmit, value))
                 {
                     CurrentEdacsGroupModel.Transmit = value;
                     RaisePropertyChanged("Transmit");
@@ -823,7 +823,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if (ParentObject == null || ((EDACSGroupSet)ParentObject).CheckAndUpdateForGroupsValue(CurrentEdacsGroupModel.Receive, value))
+                if (ParentObject == null || ((EDACSGroupSet)ParentObject).IsGlobalSetModified(CurrentEdacsGroupModel.Receive, value))
                 {
                     CurrentEdacsGroupModel.Receive = value;
                     RaisePropertyChanged("Receive");
@@ -845,7 +845,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if (ParentObject == null || ((EDACSGroupSet)ParentObject).CheckAndUpdateForGroupsValue(CurrentEdacsGroupModel.Calls, value))
+                if (ParentObject == null || ((EDACSGroupSet)ParentObject).IsGlobalSetModified(CurrentEdacsGroupModel.Calls, value))
                 {
                     CurrentEdacsGroupModel.Calls = value;
                     RaisePropertyChanged("Calls");
@@ -867,7 +867,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if (ParentObject == null || ((EDACSGroupSet)ParentObject).CheckAndUpdateForGroupsValue(CurrentEdacsGroupModel.ScanListMember, value))
+                if (ParentObject == null || ((EDACSGroupSet)ParentObject).IsGlobalSetModified(CurrentEdacsGroupModel.ScanListMember, value))
                 {
                     CurrentEdacsGroupModel.ScanListMember = value;
                     // Clearing scan membership while minimized scan data is on tells the parent
@@ -900,7 +900,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if (ParentObject == null || ((EDACSGroupSet)ParentObject).CheckAndUpdateForGroupsValue(CurrentEdacsGroupModel.Scan, value))
+                if (ParentObject == null || ((EDACSGroupSet)ParentObject).IsGlobalSetModified(CurrentEdacsGroupModel.Scan, value))
                 {
                     CurrentEdacsGroupModel.Scan = value;
                     RaisePropertyChanged("Scan");
@@ -922,7 +922,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if (ParentObject == null || ((EDACSGroupSet)ParentObject).CheckAndUpdateForGroupsValue(CurrentEdacsGroupModel.BackLight, value))
+                if (ParentObject == null || ((EDACSGroupSet)ParentObject).IsGlobalSetModified(CurrentEdacsGroupModel.BackLight, value))
                 {
                     CurrentEdacsGroupModel.BackLight = value;
                     RaisePropertyChanged("BackLight");
@@ -944,7 +944,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if (ParentObject == null || ((EDACSGroupSet)ParentObject).CheckAndUpdateForGroupsValue(CurrentEdacsGroupModel.AlertTones, value))
+                if (ParentObject == null || ((EDACSGroupSet)ParentObject).IsGlobalSetModified(CurrentEdacsGroupModel.AlertTones, value))
                 {
                     CurrentEdacsGroupModel.AlertTones = value;
                     RaisePropertyChanged("AlertTones");
@@ -1114,7 +1114,7 @@ namespace RPM2_ViewModel
             {
                 // When FireRaisePropertyChange is off, the parent check is skipped and the value
                 // is always written.
-                if (!FireRaisePropertyChange || ParentObject == null || ((EDACSGroupSet)ParentObject).CheckAndUpdateForGroupsValue(CurrentEdacsGroupModel.SelectedVA, value))
+                if (!FireRaisePropertyChange || ParentObject == null || ((EDACSGroupSet)ParentObject).IsGlobalSetModified(CurrentEdacsGroupModel.SelectedVA, value))
                 {
                     CurrentEdacsGroupModel.SelectedVA = value;
                     if (_validationflag)
@@ -1277,7 +1277,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if (ParentObject == null || ((EDACSGroupSet)ParentObject).CheckAndUpdateForGroupsValue(CurrentEdacsGroupModel.SelectedIntelligentLighting, value))
+                if (ParentObject == null || ((EDACSGroupSet)ParentObject).IsGlobalSetModified(CurrentEdacsGroupModel.SelectedIntelligentLighting, value))
                 {
                     CurrentEdacsGroupModel.SelectedIntelligentLighting = value;
                     if (_validationflag)
@@ -1430,7 +1430,7 @@ namespace RPM2_ViewModel
             {
                 currEdacsGroupSetModel = (EDACSGroupSet)_errorPanelFields.ErrObject;
             }
-            if (currEdacsGroupSetModel != null && !currEdacsGroupSetModel.CheckAndUpdateForGroupsValue(field, value))
+            if (currEdacsGroupSetModel != null && !currEdacsGroupSetModel.IsGlobalSetModified(field, value))
             {
                 return false;
             }

@@ -7,7 +7,7 @@ using System.Text;
 using System.Windows;
 using Caliburn.Micro;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using RPM2_Model;
 using System.Threading;
 using System.Reflection;
@@ -23,6 +23,15 @@ namespace RPM2_ViewModel
     {
         readonly IDockAwareWindowManagers _windowManager;
         private BaseSetsViewModel _baseSetsViewmodel;
+
+        /// <summary>
+        /// The sets view model of the personality (as the other set grids).
+        /// </summary>
+        public BaseSetsViewModel BaseSet
+        {
+            get { return _baseSetsViewmodel; }
+            set { _baseSetsViewmodel = value; }
+        }
         private ObservableCollection<Object> modelColl = new ObservableCollection<Object>();
         private ObservableCollection<Object> _selectedSets;
         private EDACSGroupSet _selectedSet;

@@ -5,13 +5,11 @@ using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Runtime.ExceptionServices;
 using RPM2_Model;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using RPM2_Utilities;
 using System.Yaml.Serialization;
 using System.Linq;
-using RPM2_ViewModel.Events;
 using Caliburn.Micro;
-using RPM2_Utilities.Events;
 using System.Windows;
 
 namespace RPM2_ViewModel

@@ -1,5 +1,4 @@
 using RPM2_Utilities;
-using AACProxyEx;
 using Caliburn.Micro;
 using RPM2_Model;
 using System;
@@ -70,7 +69,7 @@ namespace RPM2_ViewModel
         /// Handles the OnActivate event of the EDACSIP systems grid view model.
         ///</summary>
         ///<returns> void </returns>
-        public override void OnActivate()
+        protected override void OnActivate()
         {
             base.OnActivate();
         }

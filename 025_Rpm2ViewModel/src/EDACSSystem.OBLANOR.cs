@@ -13,9 +13,8 @@ namespace RPM2_ViewModel
     using System.ComponentModel;
     using System.Linq;
     using RPM2_Utilities;
-    using RPM2_Utilities.Translator;
+    using static RPM2_Utilities.Translator;
     using RPM2_Model;
-    using AAC_ViewModel.Utilities;
     using Caliburn.Micro;
 
     [DefaultMember("Item")]
@@ -2359,7 +2358,7 @@ namespace RPM2_ViewModel
 
                     if (ImportViewModel.ImportInitiated == true)
                     {
-                        OTARModel obj = CurrentPersonalityModel.Keystore;
+                        P25OTAROptionsModel obj = CurrentPersonalityModel.Keystore;
 
                         // During an import, an index above the P25 maximum is replaced: a real
                         // name gives -1, and an empty name or "None" gives 0. Outside an import,
@@ -3836,7 +3835,7 @@ namespace RPM2_ViewModel
                 List<EDACSIPSystemModel> edacsIPSys = CurrentPersonalityModel.GetSystems<EDACSIPSystemModel>();
                 foreach (var item in edacsIPSys)
                 {
-                    if (CurrentEDACSSystemModel != item)
+                    if ((object)CurrentEDACSSystemModel != item)
                     {
                         if (CurrentTrunkSystemModel.SystemsScanned == null)
                         {
@@ -3856,7 +3855,7 @@ namespace RPM2_ViewModel
                 List<ConvSystemModel> convSys = CurrentPersonalityModel.GetSystems<ConvSystemModel>();
                 foreach (var item in convSys)
                 {
-                    if (CurrentEDACSSystemModel != item)
+                    if ((object)CurrentEDACSSystemModel != item)
                     {
                         if (CurrentTrunkSystemModel.SystemsScanned == null)
                         {

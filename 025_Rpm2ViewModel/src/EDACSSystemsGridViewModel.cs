@@ -15,7 +15,6 @@ using Caliburn.Micro;
 
 using RPM2_Model;
 using RPM2_Utilities;
-using Rpm2_VoiceAnnunciationUtilities;
 
 using System.Windows;
 using System.Windows.Threading;
@@ -122,7 +121,7 @@ namespace RPM2_ViewModel
         #endregion
 
         #region Process messages
-        public override void OnActivate()
+        protected override void OnActivate()
         {
 
 

@@ -8,7 +8,6 @@ using System.Yaml.Serialization;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Model;
 using RPM2_RadioOperations;
-using RPM2_UnityTranslatorWrapper;
 using RPM2_Utilities;
 using Caliburn.Micro;
 
@@ -141,7 +140,7 @@ namespace RPM2_ViewModel
                 return;
             }
            
-            m = CurrentPersonalityModel.AddCollections(personalityModel, personalityModel.EDataConfigs) as EDataConfigurationGridModel;
+            m = CurrentPersonalityModel.AddCollections<EDataConfigurationGridModel>(personalityModel, personalityModel.EDataConfigs) as EDataConfigurationGridModel;
             _currentEDataConfigurationGridModel = m;
             // The grid model's link to the personality model is cleared after it is added to the
             // collection.

@@ -352,7 +352,7 @@ namespace RPM2_ViewModel
                         foreach (EDataConfiguration eDataConfigData in _selectedEDataConfigs)
                         {
                             EDataConfigs.Remove(eDataConfigData);
-                            CurrentPersonalityModel.RemoveOptionChildElement(CurrentEDataConfigurationModel, eDataConfigData.CurrentEDataConfigurationGridModel, CurrentEDataConfigurationModel.EDataConfigs);
+                            CurrentPersonalityModel.RemoveOptionChildElement<EDataConfigurationGridModel>(CurrentEDataConfigurationModel, eDataConfigData.CurrentEDataConfigurationGridModel, CurrentEDataConfigurationModel.EDataConfigs);
                             eDataConfigData.Dispose();
                         }
 
@@ -394,7 +394,7 @@ namespace RPM2_ViewModel
                     foreach (EDataConfiguration eDataConfigData in _selectedEDataConfigs)
                     {
                         EDataConfigs.Remove(eDataConfigData);/*HWCheck*/
-                        CurrentPersonalityModel.RemoveOptionChildElement(CurrentEDataConfigurationModel, eDataConfigData.CurrentEDataConfigurationGridModel, CurrentEDataConfigurationModel.EDataConfigs);/*HWCheck*/
+                        CurrentPersonalityModel.RemoveOptionChildElement<EDataConfigurationGridModel>(CurrentEDataConfigurationModel, eDataConfigData.CurrentEDataConfigurationGridModel, CurrentEDataConfigurationModel.EDataConfigs);/*HWCheck*/
                         eDataConfigData.Dispose();/*HWCheck*/
                         NotifyOfPropertyChange("IsEDataConfigsCountReached");/*HWCheck*/
                         EDataConfigsCount = _eDataConfigs.Count;/*HWCheck*/

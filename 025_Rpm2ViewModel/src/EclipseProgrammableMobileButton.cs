@@ -2,7 +2,6 @@ using Caliburn.Micro;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Model;
 using RPM2_Utilities;
-using Rpm2_UnityTranslatorWrapper;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -133,12 +132,12 @@ namespace RPM2_ViewModel
             bool flag = false;
             try
             {
-                RPM2_Model.EclipseProgrammableMobileButtonModel progOptions = CurrentPersonalityModel.CreateOption<RPM2_Model.EclipseProgrammableMobileButtonModel>(RPM2_Model.ViewModelEnum.EclipseProgrammableMobileButton); 
+                RPM2_Model.EclipseProgrammableMobileButtonModel progOptions = CurrentPersonalityModel.CreateOption<RPM2_Model.EclipseProgrammableMobileButtonModel>(ViewModelEnum.EclipseProgrammableMobileButton); 
                 // If CreateOption returns null, _currentEclipseProgrammableMobModel stays null.
                 // Every property that reads CurrentEclipseProgrammableMobModel would then throw.
                 if (progOptions != null)
                 {
-                    RPM2_Model.EclipseProgrammableMobileModel eclipseProg = CurrentPersonalityModel.AddCollections(progOptions, (progOptions as RPM2_Model.EclipseProgrammableMobileButtonModel).EclipseProgButtonsList) as RPM2_Model.EclipseProgrammableMobileModel;
+                    RPM2_Model.EclipseProgrammableMobileModel eclipseProg = CurrentPersonalityModel.AddCollections<EclipseProgrammableMobileModel>(progOptions, (progOptions as RPM2_Model.EclipseProgrammableMobileButtonModel).EclipseProgButtonsList) as RPM2_Model.EclipseProgrammableMobileModel;
                     _currentEclipseProgrammableMobModel = eclipseProg;
                     CurrentElement = eclipseProg;
                 }

@@ -1,7 +1,7 @@
 using Caliburn.Micro;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel.Composition;
@@ -94,19 +94,19 @@ namespace RPM2_ViewModel
 						// item, is left as it was.
 						foreach (var datamodel in EDACSGroupSetData.CurrentEdacsGroupSetModel.ListOfChannelOrGroup)
 						{
-							if (EDACSGroupSetData.SelectedEmergencyHomeGroupData != null && EDACSGroupSetData.SelectedEmergencyHomeGroupData.Order.Equals(datamodel.Order))
+							if (EDACSGroupSetData.SelectedEmergencyHomeGroupData != null && ((ChildDataElementModel)EDACSGroupSetData.SelectedEmergencyHomeGroupData).Order.Equals(datamodel.Order))
 							{
 								EDACSGroupSetData.SelectedEmergencyHomeGroupData = datamodel;
 							}
-							if (EDACSGroupSetData.SelectedPriority1GroupData != null && EDACSGroupSetData.SelectedPriority1GroupData.Order.Equals(datamodel.Order))
+							if (EDACSGroupSetData.SelectedPriority1GroupData != null && ((ChildDataElementModel)EDACSGroupSetData.SelectedPriority1GroupData).Order.Equals(datamodel.Order))
 							{
 								EDACSGroupSetData.SelectedPriority1GroupData = datamodel;
 							}
-							if (EDACSGroupSetData.SelectedPriority2GroupData != null && EDACSGroupSetData.SelectedPriority2GroupData.Order.Equals(datamodel.Order))
+							if (EDACSGroupSetData.SelectedPriority2GroupData != null && ((ChildDataElementModel)EDACSGroupSetData.SelectedPriority2GroupData).Order.Equals(datamodel.Order))
 							{
 								EDACSGroupSetData.SelectedPriority2GroupData = datamodel;
 							}
-							if (EDACSGroupSetData.SelectedPriorityTalkGroupData != null && EDACSGroupSetData.SelectedPriorityTalkGroupData.Order.Equals(datamodel.Order))
+							if (EDACSGroupSetData.SelectedPriorityTalkGroupData != null && ((ChildDataElementModel)EDACSGroupSetData.SelectedPriorityTalkGroupData).Order.Equals(datamodel.Order))
 							{
 								EDACSGroupSetData.SelectedPriorityTalkGroupData = datamodel;
 							}
@@ -225,7 +225,7 @@ namespace RPM2_ViewModel
 
 		public void ResetOrder()
 		{
-			this.EDACSGroupSetData.ResetOrder(true);
+			this.EDACSGroupSetData.ResetOrder();
 		}
 
 		[YamlSerialize(YamlSerializeMethod.Never)]

@@ -374,9 +374,9 @@ namespace RPM2_ViewModel
 
             set
             {
-                // Every setter asks the parent set first through rlk, rll or rlm and changes
+                // Every setter asks the parent set first through IsGlobalSetModified and changes
                 // nothing when it returns false; with no parent the change always goes through.
-                if (ParentObject == null || ((EdacsIpGroupSet)ParentObject).rlk(CurrentEdacsIPGroupModel.Order, value))
+                if (ParentObject == null || ((EdacsIpGroupSet)ParentObject).IsGlobalSetModified(CurrentEdacsIPGroupModel.Order, value))
                 {
                     // The "0" stored for a null or empty value is overwritten by the very next
                     // line, so the model ends up holding that null or empty value.
@@ -401,7 +401,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if (ParentObject == null || ((EdacsIpGroupSet)ParentObject).rlk(CurrentEdacsIPGroupModel.ChannelName, value))
+                if (ParentObject == null || ((EdacsIpGroupSet)ParentObject).IsGlobalSetModified(CurrentEdacsIPGroupModel.ChannelName, value))
                 {
                     if (!string.IsNullOrEmpty(value))
                     {
@@ -459,7 +459,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if (ParentObject == null || ((EdacsIpGroupSet)ParentObject).rlk(CurrentEdacsIPGroupModel.GroupId, value))
+                if (ParentObject == null || ((EdacsIpGroupSet)ParentObject).IsGlobalSetModified(CurrentEdacsIPGroupModel.GroupId, value))
                 {
                     CurrentEdacsIPGroupModel.GroupId = value;
                     RaisePropertyChanged(nameof(IsEnableIncrementGrpId));
@@ -482,7 +482,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if (ParentObject == null || ((EdacsIpGroupSet)ParentObject).rlk(CurrentEdacsIPGroupModel.ChannelName, value))
+                if (ParentObject == null || ((EdacsIpGroupSet)ParentObject).IsGlobalSetModified(CurrentEdacsIPGroupModel.ChannelName, value))
                 {
                     // A blank or whitespace value publishes the set event before it is stored as
                     // empty; other values are upper-cased and trimmed.
@@ -610,7 +610,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if (ParentObject == null || ((EdacsIpGroupSet)ParentObject).rlk(CurrentEdacsIPGroupModel.SelectedKeyBank, value))
+                if (ParentObject == null || ((EdacsIpGroupSet)ParentObject).IsGlobalSetModified(CurrentEdacsIPGroupModel.SelectedKeyBank, value))
                 {
                     // Both branches store the value; the comparison throws when the stored bank is
                     // set and the value is null.
@@ -676,7 +676,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if (ParentObject == null || ((EdacsIpGroupSet)ParentObject).rlk(CurrentEdacsIPGroupModel.SelectedVoiceMode, value))
+                if (ParentObject == null || ((EdacsIpGroupSet)ParentObject).IsGlobalSetModified(CurrentEdacsIPGroupModel.SelectedVoiceMode, value))
                 {
                     // Switching to "Unencrypted" or "Analog" resets the key bank to KeyBank[0],
                     // the "Disable" entry that InitControlValues adds first.
@@ -855,8 +855,8 @@ namespace RPM2_ViewModel
             set
             {
                 // Only a parent that is exactly EdacsIpGroupSet gets to approve the change through
-                // rll; any other error object lets it through.
-                if (!this._errorPanelFields.ErrObject.GetType().ToString().Equals("RPM2_ViewModel.EdacsIpGroupSet") || ((EdacsIpGroupSet)this._errorPanelFields.ErrObject).rll(_useGroupIdZero, value))
+                // IsGlobalSetModified; any other error object lets it through.
+                if (!this._errorPanelFields.ErrObject.GetType().ToString().Equals("RPM2_ViewModel.EdacsIpGroupSet") || ((EdacsIpGroupSet)this._errorPanelFields.ErrObject).IsGlobalSetModified(_useGroupIdZero, value))
                 {
                     _useGroupIdZero = value;
                     // Turning the flag on forces the ID to "0"; turning it off assigns GroupId to
@@ -998,9 +998,9 @@ namespace RPM2_ViewModel
             }
             set
             {
-                // While FireRaisePropertyChange is false the parent's rlm check is skipped and the
+                // While FireRaisePropertyChange is false the parent's IsGlobalSetModified check is skipped and the
                 // value is always stored.
-                if (!FireRaisePropertyChange || ParentObject == null || ((EdacsIpGroupSet)ParentObject).rlm(CurrentEdacsIPGroupModel.SelectedVA, value))
+                if (!FireRaisePropertyChange || ParentObject == null || ((EdacsIpGroupSet)ParentObject).IsGlobalSetModified(CurrentEdacsIPGroupModel.SelectedVA, value))
                 {
                     CurrentEdacsIPGroupModel.SelectedVA = value as VoiceAnnunciationUtilities.VoiceDataProgramInfo;
                     if (_validationflag)
@@ -1024,7 +1024,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if (ParentObject == null || ((EdacsIpGroupSet)ParentObject).rll(CurrentEdacsIPGroupModel.Transmit, value))
+                if (ParentObject == null || ((EdacsIpGroupSet)ParentObject).IsGlobalSetModified(CurrentEdacsIPGroupModel.Transmit, value))
                 {
                     CurrentEdacsIPGroupModel.Transmit = value;
                     RaisePropertyChanged();
@@ -1039,7 +1039,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if (ParentObject == null || ((EdacsIpGroupSet)ParentObject).rll(CurrentEdacsIPGroupModel.Receive, value))
+                if (ParentObject == null || ((EdacsIpGroupSet)ParentObject).IsGlobalSetModified(CurrentEdacsIPGroupModel.Receive, value))
                 {
                     CurrentEdacsIPGroupModel.Receive = value;
                     RaisePropertyChanged();
@@ -1054,7 +1054,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if (ParentObject == null || ((EdacsIpGroupSet)ParentObject).rll(CurrentEdacsIPGroupModel.Calls, value))
+                if (ParentObject == null || ((EdacsIpGroupSet)ParentObject).IsGlobalSetModified(CurrentEdacsIPGroupModel.Calls, value))
                 {
                     CurrentEdacsIPGroupModel.Calls = value;
                     RaisePropertyChanged();
@@ -1069,7 +1069,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if (ParentObject == null || ((EdacsIpGroupSet)ParentObject).rll(CurrentEdacsIPGroupModel.ScanListMember, value))
+                if (ParentObject == null || ((EdacsIpGroupSet)ParentObject).IsGlobalSetModified(CurrentEdacsIPGroupModel.ScanListMember, value))
                 {
                     CurrentEdacsIPGroupModel.ScanListMember = value;
                     if (!value)
@@ -1093,7 +1093,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if (ParentObject == null || ((EdacsIpGroupSet)ParentObject).rll(CurrentEdacsIPGroupModel.Scan, value))
+                if (ParentObject == null || ((EdacsIpGroupSet)ParentObject).IsGlobalSetModified(CurrentEdacsIPGroupModel.Scan, value))
                 {
                     CurrentEdacsIPGroupModel.Scan = value;
                     RaisePropertyChanged();
@@ -1108,7 +1108,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if (ParentObject == null || ((EdacsIpGroupSet)ParentObject).rll(CurrentEdacsIPGroupModel.BackLight, value))
+                if (ParentObject == null || ((EdacsIpGroupSet)ParentObject).IsGlobalSetModified(CurrentEdacsIPGroupModel.BackLight, value))
                 {
                     CurrentEdacsIPGroupModel.BackLight = value;
                     RaisePropertyChanged();
@@ -1163,7 +1163,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if (ParentObject == null || ((EdacsIpGroupSet)ParentObject).rll(CurrentEdacsIPGroupModel.AlertTones, value))
+                if (ParentObject == null || ((EdacsIpGroupSet)ParentObject).IsGlobalSetModified(CurrentEdacsIPGroupModel.AlertTones, value))
                 {
                     CurrentEdacsIPGroupModel.AlertTones = value;
                     RaisePropertyChanged();
@@ -1228,7 +1228,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if (ParentObject == null || ((EdacsIpGroupSet)ParentObject).rlk(CurrentEdacsIPGroupModel.SelectedIntelligentLighting, value))
+                if (ParentObject == null || ((EdacsIpGroupSet)ParentObject).IsGlobalSetModified(CurrentEdacsIPGroupModel.SelectedIntelligentLighting, value))
                 {
                     CurrentEdacsIPGroupModel.SelectedIntelligentLighting = value;
                     if (_validationflag)

@@ -11,7 +11,7 @@ using System.Windows;
 using RPM2_Model;
 using RPM2_Utilities;
 using CommonFunctionalities = RPM2_Utilities.CommonFunctionalities;
-using Translate = RPM2_Utilities.Translator.Translate;
+using static RPM2_Utilities.Translator;
 using Logger = RPM2_Utilities.Logger;
 using ProgressBar = RPM2_Utilities.ProgressBar;
 using System.Yaml.Serialization;

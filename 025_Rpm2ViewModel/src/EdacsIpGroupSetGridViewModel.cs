@@ -32,6 +32,15 @@ namespace RPM2_ViewModel
         private ObservableCollection<Object> _selectedSets;
         private ObservableCollection<Object> modelColl = new ObservableCollection<Object>();
         private BaseSetsViewModel _baseSetsViewmodel;
+
+        /// <summary>
+        /// The sets view model of the personality (as the other set grids).
+        /// </summary>
+        public BaseSetsViewModel BaseSet
+        {
+            get { return _baseSetsViewmodel; }
+            set { _baseSetsViewmodel = value; }
+        }
         private EdacsIpGroupSet _selectedSet;
         private bool _showLimittedGridView;//for table mode
         #endregion

@@ -1,8 +1,7 @@
 using Jalvelin.PersonalityComparer;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
-using RPM2_YamlSerializer;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -791,7 +791,7 @@ namespace RPM2_ViewModel
 
         #region Overridden Methods
 
-        protected override void RaisePropertyChanged(string A_0)
+        protected override void RaisePropertyChanged([System.Runtime.CompilerServices.CallerMemberName] string A_0 = null)
         {
             base.RaisePropertyChanged(A_0);
         }
@@ -803,6 +803,15 @@ namespace RPM2_ViewModel
         public String Error
         {
             get  {  return this._Error;  }
+        }
+
+        /// <summary>
+        /// The error stored for the field, or null when it has none; derived screens add their own rules.
+        /// </summary>
+        public virtual string GetFieldDataError(string fieldName)
+        {
+            string error;
+            return fieldName != null && _errors.TryGetValue(fieldName, out error) ? error : null;
         }
 
         String IDataErrorInfo.this[String fieldName] { get { return GetFieldDataError(fieldName); } }

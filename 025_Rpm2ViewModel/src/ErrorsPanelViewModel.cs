@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using RPM2_Utilities;
 using Caliburn.Micro;
-using RPM2_Utilities.Commands;
 using System.Windows;
 using System.Yaml.Serialization;
 using System.Windows.Threading;
@@ -12,7 +11,6 @@ using System.Threading;
 using System.ComponentModel.Composition;
 using RPM2_Model;
 using System.Text.RegularExpressions;
-using RPM2_UnityTranslatorWrapper;
 
 namespace RPM2_ViewModel
 {

@@ -1,7 +1,6 @@
 using System;
 using Caliburn.Micro;
 using RPM2_Model;
-using RPM2_Model.Writer;
 using RPM2_Utilities;
 
 namespace RPM2_ViewModel
@@ -16,7 +15,7 @@ namespace RPM2_ViewModel
 
         #region C'Tors and Dtors
 
-        public EventLoggingViewModel(PersonalityModel options, OptionsBase option, IDockAwareWindowManagers windowManager)
+        public EventLoggingViewModel(PersonalityModel options, OptionsBase option, IDockAwareWindowManagers windowManager = null)
             : base(options, option, windowManager)
         {
             // Binds this view model to the event logging option of the given personality, creating

@@ -2,7 +2,6 @@ using System;
 using System.Xml.Serialization;
 using RPM2_Utilities;
 using RPM2_Model;
-using Action = RPM2_Utilities.Action;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
@@ -10,7 +9,6 @@ using System.Windows;
 using Caliburn.Micro;
 using System.Collections.ObjectModel;
 using System.Collections.Generic;
-using Rpm2_UnityTranslatorWrapper.Controller;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using System.Yaml.Serialization;
 

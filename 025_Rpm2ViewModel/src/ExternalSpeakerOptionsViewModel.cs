@@ -1,7 +1,7 @@
 using Caliburn.Micro;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
@@ -39,7 +39,7 @@ namespace RPM2_ViewModel
         }
 
 
-        public ExternalSpeakerOptionsViewModel(PersonalityModel options, RPM2_Model.OptionsBase option, IDockAwareWindowManagers windowManager)
+        public ExternalSpeakerOptionsViewModel(PersonalityModel options, RPM2_Model.OptionsBase option, IDockAwareWindowManagers windowManager = null)
             :
             base(options, option, windowManager)
         {

@@ -3,15 +3,14 @@ using System.Reflection;
 using System.Runtime.ExceptionServices;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Enums;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System.ComponentModel.Composition;
 using System.Xml.Serialization;
 
 using Microsoft.VisualBasic;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using System.Yaml.Serialization;
-using BusinessEngineRules;
+using BusinessEngineRules_Helper;
 using Caliburn.Micro;
 
 namespace RPM2_ViewModel
@@ -41,7 +40,7 @@ namespace RPM2_ViewModel
                     return;
                 }
 
-                _currentFeatureSpecificStatusModel = CurrentPersonalityModel.AddCollections(statusMessageOption, statusMessageOption.FeatureSpecificStatus) as FeatureSpecificStatusModel;
+                _currentFeatureSpecificStatusModel = CurrentPersonalityModel.AddCollections<FeatureSpecificStatusModel>(statusMessageOption, statusMessageOption.FeatureSpecificStatus) as FeatureSpecificStatusModel;
                 _currentFeatureSpecificStatusModel.CurrentPersonalityModel = statusMessageOption.CurrentPersonalityModel;
                 CurrentElement = _currentFeatureSpecificStatusModel;
                 // Defaults are applied after the model is linked to the personality and made the
@@ -72,7 +71,7 @@ namespace RPM2_ViewModel
                     return;
                 }
 
-                _currentFeatureSpecificStatusModel = CurrentPersonalityModel.AddCollections(statusMessageOption, statusMessageOption.FeatureSpecificStatus) as FeatureSpecificStatusModel;
+                _currentFeatureSpecificStatusModel = CurrentPersonalityModel.AddCollections<FeatureSpecificStatusModel>(statusMessageOption, statusMessageOption.FeatureSpecificStatus) as FeatureSpecificStatusModel;
                 _currentFeatureSpecificStatusModel.CurrentPersonalityModel = statusMessageOption.CurrentPersonalityModel;
                 CurrentElement = _currentFeatureSpecificStatusModel;
                 success = true;
@@ -116,7 +115,7 @@ namespace RPM2_ViewModel
                     return;
                 }
 
-                _currentFeatureSpecificStatusModel = CurrentPersonalityModel.AddCollections(statusMessageOption, statusMessageOption.FeatureSpecificStatus) as FeatureSpecificStatusModel;
+                _currentFeatureSpecificStatusModel = CurrentPersonalityModel.AddCollections<FeatureSpecificStatusModel>(statusMessageOption, statusMessageOption.FeatureSpecificStatus) as FeatureSpecificStatusModel;
                 _currentFeatureSpecificStatusModel.CurrentPersonalityModel = statusMessageOption.CurrentPersonalityModel;
                 CurrentElement = _currentFeatureSpecificStatusModel;
                 success = true;

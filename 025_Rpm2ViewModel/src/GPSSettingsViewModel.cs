@@ -7,7 +7,7 @@ using RPM2_Utilities;
 using RPM2_Model;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using Caliburn.Micro;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System.Windows;
 
 namespace RPM2_ViewModel

@@ -7,7 +7,7 @@ using System.Linq;
 using System.Yaml.Serialization;
 using RPM2_Utilities;
 using RPM2_Model;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 
 namespace RPM2_ViewModel
 {

@@ -1,12 +1,11 @@
 using Caliburn.Micro;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Collections.ObjectModel;
 using System.Runtime.ExceptionServices;
 using VoiceAnnunciationUtilities;
-using RPM2_Utilities.Interfaces;
 
 namespace RPM2_ViewModel
 {

@@ -4,9 +4,8 @@ using Caliburn.Micro;
 using System.ComponentModel.Composition;
 using RPM2_Utilities;
 using System.Windows;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using RPM2_Model;
-using RPM2_YamlSerializer;
 using RPM2_RadioOperations;
 namespace RPM2_ViewModel
 {

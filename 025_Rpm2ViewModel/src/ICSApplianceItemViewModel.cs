@@ -5,8 +5,6 @@ using RPM2_Model;
 using RPM2_Utilities;
 using System.Yaml.Serialization;
 using ManagedRadioConn;
-using UnityTranslationManager;
-using VoiceAnnunciationManager;
 using System.Security.Cryptography;
 
 namespace RPM2_ViewModel
@@ -35,7 +33,7 @@ namespace RPM2_ViewModel
                     // A null result from the "as" cast makes the next line throw, which goes to
                     // the catch and disposes the base.
                     _currentICSApplianceItemModel =
-                        CurrentPersonalityModel.AddCollections(incidentCommandOptions, incidentCommandOptions.ICSApplianceCollection) as ICSApplianceItemModel;
+                        CurrentPersonalityModel.AddCollections<ICSApplianceItemModel>(incidentCommandOptions, incidentCommandOptions.ICSApplianceCollection) as ICSApplianceItemModel;
 
                     _currentICSApplianceItemModel.CurrentPersonalityModel = incidentCommandOptions.CurrentPersonalityModel;
 
@@ -82,7 +80,7 @@ namespace RPM2_ViewModel
                 if (incidentCommandOptions != null)
                 {
                     _currentICSApplianceItemModel =
-                        CurrentPersonalityModel.AddCollections(incidentCommandOptions, incidentCommandOptions.ICSApplianceCollection) as ICSApplianceItemModel;
+                        CurrentPersonalityModel.AddCollections<ICSApplianceItemModel>(incidentCommandOptions, incidentCommandOptions.ICSApplianceCollection) as ICSApplianceItemModel;
 
                     _currentICSApplianceItemModel.CurrentPersonalityModel = incidentCommandOptions.CurrentPersonalityModel;
 

@@ -5,8 +5,6 @@ using RPM2_Model;
 using RPM2_Utilities;
 using System.Yaml.Serialization;
 using ManagedRadioConn;
-using UnityTranslationManager;
-using VoiceAnnunciationManager;
 using System.Security.Cryptography;
 
 namespace RPM2_ViewModel
@@ -34,7 +32,7 @@ namespace RPM2_ViewModel
                     // If the "as" cast yields null, the next line throws and the catch disposes
                     // the base.
                     _currentICSSeatItemModel =
-                        CurrentPersonalityModel.AddCollections(incidentCommandOptions, incidentCommandOptions.ICSSeatCollection) as ICSSeatItemModel;
+                        CurrentPersonalityModel.AddCollections<ICSSeatItemModel>(incidentCommandOptions, incidentCommandOptions.ICSSeatCollection) as ICSSeatItemModel;
 
                     _currentICSSeatItemModel.CurrentPersonalityModel = incidentCommandOptions.CurrentPersonalityModel;
 
@@ -78,7 +76,7 @@ namespace RPM2_ViewModel
                 if (incidentCommandOptions != null)
                 {
                     _currentICSSeatItemModel =
-                        CurrentPersonalityModel.AddCollections(incidentCommandOptions, incidentCommandOptions.ICSSeatCollection) as ICSSeatItemModel;
+                        CurrentPersonalityModel.AddCollections<ICSSeatItemModel>(incidentCommandOptions, incidentCommandOptions.ICSSeatCollection) as ICSSeatItemModel;
 
                     _currentICSSeatItemModel.CurrentPersonalityModel = incidentCommandOptions.CurrentPersonalityModel;
 

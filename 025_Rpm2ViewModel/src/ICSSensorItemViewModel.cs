@@ -6,8 +6,6 @@ using RPM2_Model;
 using RPM2_Utilities;
 using System.Yaml.Serialization;
 using ManagedRadioConn;
-using UnityTranslationManager;
-using VoiceAnnunciationManager;
 using System.Security.Cryptography;
 
 namespace RPM2_ViewModel
@@ -38,7 +36,7 @@ namespace RPM2_ViewModel
                     // The result is cast with "as", so if AddCollections returns some other type
                     // the field becomes null and the next line throws.
                     _currentICSSensorItemModel =
-                        CurrentPersonalityModel.AddCollections(incidentCommandOptions, incidentCommandOptions.ICSSensorItemCollection) as ICSSensorItemModel;
+                        CurrentPersonalityModel.AddCollections<ICSSensorItemModel>(incidentCommandOptions, incidentCommandOptions.ICSSensorItemCollection) as ICSSensorItemModel;
 
                     // The new item must share the options model's personality model before
                     // CurrentElement is set.
@@ -75,7 +73,7 @@ namespace RPM2_ViewModel
                 if (options != null)
                 {
                     _currentICSSensorItemModel =
-                        CurrentPersonalityModel.AddCollections(incidentCommandOptions, incidentCommandOptions.ICSSensorItemCollection) as ICSSensorItemModel;
+                        CurrentPersonalityModel.AddCollections<ICSSensorItemModel>(incidentCommandOptions, incidentCommandOptions.ICSSensorItemCollection) as ICSSensorItemModel;
 
                     _currentICSSensorItemModel.CurrentPersonalityModel = incidentCommandOptions.CurrentPersonalityModel;
 
@@ -122,7 +120,7 @@ namespace RPM2_ViewModel
                 if (incidentCommandOptions != null)
                 {
                     _currentICSSensorItemModel =
-                        CurrentPersonalityModel.AddCollections(incidentCommandOptions, incidentCommandOptions.ICSSensorItemCollection) as ICSSensorItemModel;
+                        CurrentPersonalityModel.AddCollections<ICSSensorItemModel>(incidentCommandOptions, incidentCommandOptions.ICSSensorItemCollection) as ICSSensorItemModel;
 
                     _currentICSSensorItemModel.CurrentPersonalityModel = incidentCommandOptions.CurrentPersonalityModel;
 

@@ -1,9 +1,8 @@
 using Caliburn.Micro;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using Microsoft.VisualBasic.CompilerServices;
-using Rpm2_UnityTranslatorWrapper;
 using RPM2_Model;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using RPM2_Utilities;
 using System;
 using System.ComponentModel;
@@ -275,7 +274,7 @@ namespace RPM2_ViewModel
                 // The parent set checks the old and new order against the other entries first; if
                 // it rejects the value, nothing is stored and no change is raised. An element
                 // without a parent accepts any value.
-                if ((object)this.ParentObject == null || (this.ParentObject as IdenSetViewModel).ValidateDuplicatesOfIdenOrders(this.CurrentIdenChannelModel.Order, value))
+                if ((object)this.ParentObject == null || (this.ParentObject as IdenSetViewModel).IsGlobalSetModified(this.CurrentIdenChannelModel.Order, value))
                 {
                     // An empty or null order is stored as "0", which becomes "00" after padding,
                     // instead of being left blank.
@@ -316,7 +315,7 @@ namespace RPM2_ViewModel
             if (string.IsNullOrEmpty(value))
             {
                 string stripedValue = "Order";
-                this.SetDataErrorForAllRadio(stripedValue, "Valid Range: 1 - 16", stripedValue, "DefaultChannelIDENGrid", hasError);
+                this.SetDataErrorForAllRadio(stripedValue, "Valid Range: 1 - 16", stripedValue, "DefaultChannelIDENGrid", ref hasError);
             }
             else
             {
@@ -328,7 +327,7 @@ namespace RPM2_ViewModel
                     if (intVal < 1 || intVal > 16)
                     {
                         string orderString = "Order";
-                        this.SetDataErrorForAllRadio(orderString, "Valid Range: 1 - 16", orderString, "DefaultChannelIDENGrid", hasError);
+                        this.SetDataErrorForAllRadio(orderString, "Valid Range: 1 - 16", orderString, "DefaultChannelIDENGrid", ref hasError);
                     }
                 }
             }
@@ -379,7 +378,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if ((object)ParentObject == null || (ParentObject as IdenSetViewModel).ValidateDuplicatesOfIdenOrders(this.CurrentIdenChannelModel.BaseFrequency, value))
+                if ((object)ParentObject == null || (ParentObject as IdenSetViewModel).IsGlobalSetModified(this.CurrentIdenChannelModel.BaseFrequency, value))
                 {
                     var strVal = this.CurrentIdenChannelModel.BaseFrequency;
                     // The cached numeric base frequency is cleared on every accepted assignment,
@@ -424,7 +423,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if ((object)ParentObject == null || (ParentObject as IdenSetViewModel).ValidateDuplicatesOfIdenOrders(this.CurrentIdenChannelModel.TxOffset, value))
+                if ((object)ParentObject == null || (ParentObject as IdenSetViewModel).IsGlobalSetModified(this.CurrentIdenChannelModel.TxOffset, value))
                 {
                     this.RemoveDataError("TxOffset");
                     // A null offset becomes "0.00000" before conversion, so a cleared offset is
@@ -461,7 +460,7 @@ namespace RPM2_ViewModel
                 val = val + "00";
                 // The duplicate check compares against the value after the "00" suffix is added,
                 // because that is the form that is stored.
-                if ((object)ParentObject == null || (ParentObject as IdenSetViewModel).ValidateDuplicatesOfIdenOrders(this.CurrentIdenChannelModel.BandWidth, val))
+                if ((object)ParentObject == null || (ParentObject as IdenSetViewModel).IsGlobalSetModified(this.CurrentIdenChannelModel.BandWidth, val))
                 {
                     this.CurrentIdenChannelModel.BandWidth = val;
                     RaisePropertyChanged("BandWidth");
@@ -478,7 +477,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if ((object)ParentObject == null || (ParentObject as IdenSetViewModel).ValidateDuplicatesOfIdenOrders(this.CurrentIdenChannelModel.SelectedChannelSpacing, value))
+                if ((object)ParentObject == null || (ParentObject as IdenSetViewModel).IsGlobalSetModified(this.CurrentIdenChannelModel.SelectedChannelSpacing, value))
                 {
                     // Only "10" is rewritten, to one decimal place, so it matches the "10.0" entry
                     // in the spacing list.
@@ -544,7 +543,7 @@ namespace RPM2_ViewModel
                 {
                     value = "TDMA 2 Slot";
                 }
-                if ((object)ParentObject == null || (ParentObject as IdenSetViewModel).ValidateDuplicatesOfIdenOrders(this.CurrentIdenChannelModel.SelectedType, value))
+                if ((object)ParentObject == null || (ParentObject as IdenSetViewModel).IsGlobalSetModified(this.CurrentIdenChannelModel.SelectedType, value))
                 {
                     this.CurrentIdenChannelModel.SelectedType = value;
                     if (this.FireRaisePropertyChange)

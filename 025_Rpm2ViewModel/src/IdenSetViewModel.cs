@@ -9,7 +9,7 @@ using System.Yaml.Serialization;
 
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using Caliburn.Micro;
 
 using Jalvelin.PersonalityComparer.ModelComparer;
@@ -125,6 +125,14 @@ namespace RPM2_ViewModel
         private void ReleaseResources()
         {
             UnSubscribeEvents();
+        }
+
+        public virtual void Handle(NameHolder message)
+        {
+            if (_nameHolder.Equals(message))
+            {
+                _nameHolder = message;
+            }
         }
 
         public virtual void Handle(IdenElementViewModel message)

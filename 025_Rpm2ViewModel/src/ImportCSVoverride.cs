@@ -1,7 +1,6 @@
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
-using RPM2_YamlSerializer;
+using static RPM2_Utilities.Translator;
 using Caliburn.Micro;
 using System.ComponentModel.Composition;              
 
@@ -11,7 +10,6 @@ using System.Reflection;
 using System.Text;
 using System.Windows;
 using System.Runtime.InteropServices;
-using Microsoft.VisualC;
 
 namespace RPM2_ViewModel
 {

@@ -2,8 +2,7 @@ using Caliburn.Micro;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.RadioOperationsWrapper;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -553,7 +552,7 @@ namespace RPM2_ViewModel
             {
                 // A new order is taken only when there is no parent call set, or when the parent
                 // accepts the value as unique among its siblings.
-                if (ParentObject == null || ((IndividualCallSet)ParentObject).IsUniquenessOK(CurrentICallModel.Order, value))
+                if (ParentObject == null || ((IndividualCallSet)ParentObject).IsGlobalSetModified(CurrentICallModel.Order, value))
                 {
                     _Order = value;
                     CurrentICallModel.Order = value;
@@ -577,7 +576,7 @@ namespace RPM2_ViewModel
             {
                 // The uniqueness check is made with the raw value, before the value is upper-cased
                 // and trimmed.
-                if (ParentObject == null || ((IndividualCallSet)ParentObject).IsUniquenessOK(CurrentICallModel.CallName, value))
+                if (ParentObject == null || ((IndividualCallSet)ParentObject).IsGlobalSetModified(CurrentICallModel.CallName, value))
                 {
                     if (value != "" && value != null)
                     {
@@ -603,7 +602,7 @@ namespace RPM2_ViewModel
             set
             {
                 if (ParentObject == null ||
-                    ((IndividualCallSet)ParentObject).IsUniquenessOK(CurrentICallModel.LongName, value))
+                    ((IndividualCallSet)ParentObject).IsGlobalSetModified(CurrentICallModel.LongName, value))
                 {
                     if (value != null)
                     {
@@ -655,7 +654,7 @@ namespace RPM2_ViewModel
             set
             {
                 bool trueflag = true;
-                if (ParentObject == null || ((IndividualCallSet)ParentObject).IsFieldUniquenessOK(CurrentICallModel.Allcall, value))
+                if (ParentObject == null || ((IndividualCallSet)ParentObject).IsGlobalSetModified(CurrentICallModel.Allcall, value))
                 {
                     _allCall = value;
                     CurrentICallModel.Allcall = value;                    
@@ -685,7 +684,7 @@ namespace RPM2_ViewModel
 
             set
             {
-                if (ParentObject == null || ((IndividualCallSet)ParentObject).IsFieldUniquenessOK(CurrentICallModel.Digital, value))
+                if (ParentObject == null || ((IndividualCallSet)ParentObject).IsGlobalSetModified(CurrentICallModel.Digital, value))
                 {
                     _digital = value;
                     CurrentICallModel.Digital = value;
@@ -717,7 +716,7 @@ namespace RPM2_ViewModel
                 // against the model value through the parent call set.
                 if (CheckChangedBeforeSetting(_unitId, value))
                 {
-                    if (ParentObject == null || ((IndividualCallSet)ParentObject).IsFieldUniquenessOK(CurrentICallModel.UnitId, value))
+                    if (ParentObject == null || ((IndividualCallSet)ParentObject).IsGlobalSetModified(CurrentICallModel.UnitId, value))
                     {                        
                         _unitId = value;
                         CurrentICallModel.UnitId = value;
@@ -752,7 +751,7 @@ namespace RPM2_ViewModel
                 // it carries no individual unit ID.
                 if ((!bRule.ValidateUnitId(ErrunitId, 0, (int)16777211)) && (!Allcall))
                 {
-                    SetDataError("UnitId", string.Format(Translate.Translate("UnitIdToolTip").ToString()), "Unit Id", "IndividualCallDetailedPageView",hasError);
+                    SetDataError("UnitId", string.Format(Translate.Translate("UnitIdToolTip").ToString()), "Unit Id", "IndividualCallDetailedPageView", ref hasError);
                 }
             }
             else
@@ -760,7 +759,7 @@ namespace RPM2_ViewModel
                 // This branch applies the same range rule as the one above.
                 if ((!bRule.ValidateUnitId(ErrunitId, 0, (int)16777211)) && (!Allcall))
                 {
-                    SetDataError("UnitId", string.Format(Translate.Translate("UnitIdToolTip").ToString()), "Unit Id", "IndividualCallDetailedPageView", hasError);
+                    SetDataError("UnitId", string.Format(Translate.Translate("UnitIdToolTip").ToString()), "Unit Id", "IndividualCallDetailedPageView", ref hasError);
                 }
             }
         }
@@ -776,7 +775,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if (ParentObject == null || ((IndividualCallSet)ParentObject).IsFieldUniquenessOK(CurrentICallModel.P25Encrypted, value))
+                if (ParentObject == null || ((IndividualCallSet)ParentObject).IsGlobalSetModified(CurrentICallModel.P25Encrypted, value))
                 {
                     _p25Encrypted = value;
                     CurrentICallModel.P25Encrypted = value;
@@ -842,7 +841,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if (ParentObject == null || ((IndividualCallSet)ParentObject).IsUniquenessOK(CurrentICallModel.Display, value))
+                if (ParentObject == null || ((IndividualCallSet)ParentObject).IsGlobalSetModified(CurrentICallModel.Display, value))
                 {
                     _display = value;
                     CurrentICallModel.Display = value;
@@ -895,7 +894,7 @@ namespace RPM2_ViewModel
             
             set
             {
-                if (ParentObject == null || ((IndividualCallSet)ParentObject).IsFieldUniquenessOK(CurrentICallModel.SelectedP25Wan, value))
+                if (ParentObject == null || ((IndividualCallSet)ParentObject).IsGlobalSetModified(CurrentICallModel.SelectedP25Wan, value))
                 {
                     CurrentICallModel.SelectedP25Wan = value;
                     RaisePropertyChanged("SelectedP25Wan");
@@ -1266,7 +1265,7 @@ namespace RPM2_ViewModel
         {
             IndividualCallSet callSet = GetErrorPanelCallSet();
             // With no parent call set, every value is accepted.
-            if (callSet != null && !callSet.IsFieldUniquenessOK(field, value))
+            if (callSet != null && !callSet.IsGlobalSetModified(field, value))
             {
                 return false;
             }
@@ -1279,7 +1278,7 @@ namespace RPM2_ViewModel
         private bool CheckChangedBeforeSetting(int field, int value)
         {
             IndividualCallSet callSet = GetErrorPanelCallSet();
-            if (callSet != null && !callSet.IsFieldUniquenessOK(field, value))
+            if (callSet != null && !callSet.IsGlobalSetModified(field, value))
             {
                 return false;
             }
@@ -1292,7 +1291,7 @@ namespace RPM2_ViewModel
         private bool CheckChangedBeforeSetting(string field, string value)
         {
             IndividualCallSet callSet = GetErrorPanelCallSet();
-            if (callSet != null && !callSet.IsUniquenessOK(field, value))
+            if (callSet != null && !callSet.IsGlobalSetModified(field, value))
             {
                 return false;
             }

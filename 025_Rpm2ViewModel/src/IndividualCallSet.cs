@@ -203,6 +203,34 @@ namespace RPM2_ViewModel
 		}
 
 		[YamlSerialize(YamlSerializeMethod.Never)]
+		/// <summary>
+		/// Answers a call's unit ID check as AliasList does for aliases: another call of this set
+		/// with the same nonzero unit ID makes the ID invalid.
+		/// </summary>
+		public void IsUnitIdPresent(object sender, ValidateSubGroupOfMGEventArgs args)
+		{
+			args.Valid = true;
+			if (_individualCalls != null)
+			{
+				foreach (IndividualCall call in _individualCalls)
+				{
+					if (call != sender && call.UnitId == args.UnitId && args.UnitId != 0)
+					{
+						args.Valid = false;
+						break;
+					}
+				}
+			}
+		}
+
+		public virtual void Handle(NameHolder message)
+		{
+		    if (_nameHolder.Equals(message))
+		    {
+		        _nameHolder = message;
+		    }
+		}
+
 		public virtual void Handle(IndividualCall message)
 		{
 			try

@@ -7,9 +7,8 @@ using System.Yaml.Serialization;
 using Caliburn.Micro;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using Cmn = RPM2_Utilities.CommonFunctionalities;
-using RPM2_YamlSerializer;
 namespace RPM2_ViewModel
 {
     /// <summary>

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 using System.Data.Odbc;
 using System.Xml.Serialization;
 using System.Yaml.Serialization;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.InteropServices;
 using System.Runtime.ExceptionServices;
@@ -56,7 +56,7 @@ namespace RPM2_ViewModel
         /// <param name="option"></param>
         /// <param name="windowManager"></param>
         /// 
-        public KeypadOptionsViewModel(PersonalityModel options, OptionsBase option, IDockAwareWindowManagers windowManager)
+        public KeypadOptionsViewModel(PersonalityModel options, OptionsBase option, IDockAwareWindowManagers windowManager = null)
             : base(options, option, windowManager)
         {
             // If the personality cannot supply the keypad option, the view model disposes itself

@@ -10,10 +10,8 @@ using Caliburn.Micro;
 using Jalvelin.PersonalityComparer;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.EventAggregator;
-using RPM2_Utilities.Translator;
-using RPM2_YamlSerializer;
-using Rpm2Translate = RPM2_Utilities.Translator.Translate;
+using static RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 
 namespace RPM2_ViewModel
 {
@@ -323,8 +321,8 @@ namespace RPM2_ViewModel
         /// </summary>
         private void InitRegxStrings()
         {
-            _networkSelLTEString = Rpm2Translate.Translate("MCPTTLTE").ToString();
-            _networkSelWiFiString = Rpm2Translate.Translate("MCPTTWiFi").ToString();
+            _networkSelLTEString = Translate.Translate("MCPTTLTE").ToString();
+            _networkSelWiFiString = Translate.Translate("MCPTTWiFi").ToString();
         }
 
         /// <summary>
@@ -338,7 +336,7 @@ namespace RPM2_ViewModel
             if (pSetData != null)
             {
                 pSetData.Add(Name);
-                pSetData.Add(Rpm2Translate.Translate("MCPTT_System").ToString());
+                pSetData.Add(Translate.Translate("MCPTT_System").ToString());
                 // check for empty string
                 if (string.IsNullOrEmpty(LongName))
                 {

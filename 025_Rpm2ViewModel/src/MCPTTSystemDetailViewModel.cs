@@ -4,7 +4,6 @@ using System.Yaml.Serialization;
 using Caliburn.Micro;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.EventAggregator;
 
 namespace RPM2_ViewModel
 {

@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 using Caliburn.Micro;
 using RPM2_Utilities;
 using RPM2_Model;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System.Windows;
 using System.Threading;
 using System.ComponentModel.Composition;
@@ -92,7 +92,7 @@ namespace RPM2_ViewModel
             }
         }
 
-        public override void OnActivate()
+        protected override void OnActivate()
         {
             base.OnActivate();
         }

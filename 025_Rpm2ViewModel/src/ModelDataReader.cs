@@ -1,7 +1,7 @@
 using Jalvelin.AAC;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -19,7 +19,7 @@ namespace RPM2_ViewModel
         public ModelDataReader()
         {
             // Initialize the Translator
-            Translate.Translate = new ResxTranslationProvider();
+            Translator.Translate = new ResxTranslationProvider();
         }
 
         public virtual Object GetModelData(string filePath)

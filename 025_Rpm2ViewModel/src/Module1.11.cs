@@ -17,10 +17,6 @@ using random_access_iterator_tag = std.random_access_iterator_tag;
 using _General_ptr_iterator_tag = std._General_ptr_iterator_tag;
 using _Iterator_base0 = std._Iterator_base0;
 using KeyEventsIndexData = CVoiceAnnunciation.KeyEventsIndexData;
-using CFrequencyRange_ECLIPSE_SUB_BAND_ECLIPSE_700_HI_TYPE = BusinessEngineRules.CFrequencyRange_ECLIPSE_SUB_BAND_ECLIPSE_700_HI_TYPE;
-using CFrequencyRange_ECLIPSE_SUB_BAND_ECLIPSE_800_HI_TYPE = BusinessEngineRules.CFrequencyRange_ECLIPSE_SUB_BAND_ECLIPSE_800_HI_TYPE;
-using CFrequencyRange_ECLIPSE_SUB_BAND_ECLIPSE_900_TYPE = BusinessEngineRules.CFrequencyRange_ECLIPSE_SUB_BAND_ECLIPSE_900_TYPE;
-using CFrequencyRange_Daytona_SUB_BAND_ECLIPSE_UHF = BusinessEngineRules.CFrequencyRange_Daytona_SUB_BAND_ECLIPSE_UHF;
 
 internal sealed partial class Module1
 {

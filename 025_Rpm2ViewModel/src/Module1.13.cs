@@ -1,6 +1,4 @@
 using ATL;
-using ATL.ATLImplementationDetails;
-using c;
 using RPM2_ViewModel;
 using std;
 using System;

@@ -2,8 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using System.Windows;
 
-namespace Rpm2_ViewModel
-{
     partial class Module1
     {
         internal static unsafe byte iwg(CSupervisoryOpts* supervisoryOptions) => *(byte*)((IntPtr)supervisoryOptions + 16);
@@ -953,4 +951,3 @@ namespace Rpm2_ViewModel
             *(byte*)((IntPtr)type99Options + 5) = reset;
         }
     }
-}

@@ -1,7 +1,5 @@
 using System.Runtime.InteropServices;
 
-namespace Rpm2_ViewModel
-{
     internal partial class Module1
     {
         /// <summary>
@@ -1160,4 +1158,3 @@ namespace Rpm2_ViewModel
             return b;
         }
     }
-}

@@ -1,3 +1,4 @@
+using RPM2_ViewModel;
 internal partial class Module1 {
   /// <summary>
   /// Every ConvChannel accessor reads or writes one fixed byte offset from b, with no null or

@@ -1,3 +1,4 @@
+using RPM2_ViewModel;
 using System.Runtime.InteropServices;
 
 internal partial class Module1

@@ -82,12 +82,12 @@ internal partial class Module1
 		return (void*)opts;
 	}
 
-	internal static unsafe CMmsMsg.msgType GetMmsMsgType(CMmsMsg* msg)
+	internal static unsafe RPM2_ViewModel.MsgType GetMmsMsgType(CMmsMsg* msg)
 	{
-		return (CMmsMsg.msgType)(*(int*)((byte*)msg + 4));
+		return (RPM2_ViewModel.MsgType)(*(int*)((byte*)msg + 4));
 	}
 
-	internal static unsafe void SetMmsMsgType(CMmsMsg* msg, CMmsMsg.msgType type)
+	internal static unsafe void SetMmsMsgType(CMmsMsg* msg, RPM2_ViewModel.MsgType type)
 	{
 		*(int*)((byte*)msg + 4) = (int)type;
 	}

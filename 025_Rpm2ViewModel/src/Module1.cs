@@ -1,3 +1,4 @@
+using RPM2_ViewModel;
 using System;
 
 internal partial class Module1
@@ -402,11 +403,6 @@ internal partial class Module1
 	internal unsafe static uint CheckAllocationCount(uint _Count)
 	{
 		return _Count;
-	}
-
-	internal unsafe static void* AllocateBytes(uint _Bytes)
-	{
-		return @new(_Bytes);
 	}
 
 	internal unsafe static uint CheckStringLength(uint _Len)

@@ -1,6 +1,6 @@
 using Caliburn.Micro;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System.Reflection;
 using System.Yaml.Serialization;
 

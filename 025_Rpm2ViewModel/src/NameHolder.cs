@@ -1,8 +1,6 @@
 using System.Xml.Serialization;
-using RPM2_ViewModel.ValidationsHelper;
 using Microsoft.VisualBasic;
-using RPM2_Model.Enums;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System.Windows.Markup;
 using System.Yaml.Serialization;
 using RPM2_Model;

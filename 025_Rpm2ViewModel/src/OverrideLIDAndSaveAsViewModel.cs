@@ -11,7 +11,7 @@ namespace RPM2_ViewModel
     using System.Yaml.Serialization;
     using AACComponent;
     using RPM2_Utilities;
-    using RPM2_Utilities.Translator;
+    using static RPM2_Utilities.Translator;
     using RPM2_Model;
 
     /// <summary>
@@ -300,7 +300,7 @@ namespace RPM2_ViewModel
         /// Method responsible for performing activating operations.
         /// </summary>
         /// <exception cref="ModelException">No errors for this operation</exception>
-        public override void OnActivate()
+        protected override void OnActivate()
         {
             base.OnActivate();
         }

@@ -7,10 +7,8 @@ using System.Runtime.InteropServices;
 using System.Windows;
 using System.Collections.ObjectModel;
 using RPM2_Model;
-using Rpm2_YamlSerializer;
 using RPM2_Utilities;
-using Rpm2.Utilities.RadioOperations;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 
 namespace RPM2_ViewModel
 {

@@ -2,9 +2,8 @@ using System;
 using System.ComponentModel.Composition;
 using System.Windows;
 using RPM2_Model;
-using Rpm2_YamlSerializer;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 
 namespace RPM2_ViewModel
 {

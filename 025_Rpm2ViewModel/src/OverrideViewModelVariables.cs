@@ -5,7 +5,6 @@ using System.Collections.ObjectModel;
 using System.Runtime.InteropServices;
 using System.Yaml.Serialization;
 using RPM2_Model;
-using Rpm2_YamlSerializer;
 using RPM2_Utilities;
 
 

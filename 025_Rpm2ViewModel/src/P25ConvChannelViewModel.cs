@@ -2,7 +2,7 @@ using Caliburn.Micro;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -151,6 +151,34 @@ namespace RPM2_ViewModel
         private bool _txFreqHasError;
         private bool _rxFreqHasError;
         private P25ConvChannelModel _currentP25ConvChannelModel;
+
+        /// <summary>
+        /// Wraps a channel model, as ConvChannelViewModel does: the model is stored first because
+        /// InitDefaultValues and the getters read it; on failure the object is disposed and the
+        /// exception passed on.
+        /// </summary>
+        public P25ConvChannelViewModel(P25ConvChannelModel model)
+            : base((DataElementModel)model)
+        {
+            try
+            {
+                _currentP25ConvChannelModel = model;
+                _vACollections = VoiceAnnunciationUtility.AudioFiles;
+                m_IsNpspacEnabledInPreference = CommonFunctionalities.UseNPSPAC;
+                m_isnewrange = CommonFunctionalities.IsRangeNew;
+                GeneralOptionsModel generalOptions = CurrentPersonalityModel.GetOption<GeneralOptionsModel>(ViewModelEnum.GeneralOptions);
+                if (generalOptions != null)
+                {
+                    m_IsNpspacEnabledInOptions = generalOptions.OverrideDefaultNPSPAC;
+                }
+                InitDefaultValues();
+            }
+            catch (Exception)
+            {
+                base.Dispose(true);
+                throw;
+            }
+        }
 
         /// <summary>
         /// Copy constructor. It copies every field by reference assignment, so the lists and
@@ -576,7 +604,7 @@ namespace RPM2_ViewModel
             set
             {
                 if (ParentObject == null || (ParentObject as P25ConvSetViewModel).
-                                        P25ConvChannelStringChanged(_currentP25ConvChannelModel.Name, value))
+                                        IsGlobalSetModified(_currentP25ConvChannelModel.Name, value))
                 {
                     if (value != "" && value != null)
                     {
@@ -615,7 +643,7 @@ namespace RPM2_ViewModel
             set
             {
                 if (ParentObject == null || (ParentObject as P25ConvSetViewModel).
-                    P25ConvChannelStringChanged(_currentP25ConvChannelModel.LongName, value))
+                    IsGlobalSetModified(_currentP25ConvChannelModel.LongName, value))
                 {
                     this._isLongNameError = false;
                     _currentP25ConvChannelModel.LongName = value;
@@ -667,7 +695,7 @@ namespace RPM2_ViewModel
             set
             {
                 if (ParentObject == null || (ParentObject as P25ConvSetViewModel).
-                    P25ConvChannelStringChanged(_currentP25ConvChannelModel.RxFreq, value))
+                    IsGlobalSetModified(_currentP25ConvChannelModel.RxFreq, value))
                 {
                     _currentP25ConvChannelModel.RxFreq = value;
                     _rxFreq = _currentP25ConvChannelModel.RxFreq;
@@ -760,7 +788,7 @@ namespace RPM2_ViewModel
                     }
                 }
                 if (ParentObject == null || (ParentObject as P25ConvSetViewModel).
-                    P25ConvChannelIntChanged(_currentP25ConvChannelModel.BandWidth, bandWidthValue))
+                    IsGlobalSetModified(_currentP25ConvChannelModel.BandWidth, bandWidthValue))
                 {
                     if (value == true)
                     {
@@ -834,7 +862,7 @@ namespace RPM2_ViewModel
                     }
                 }
                 if (ParentObject == null || (ParentObject as P25ConvSetViewModel).
-                    P25ConvChannelIntChanged(_currentP25ConvChannelModel.BandWidth, bandWidthValue))
+                    IsGlobalSetModified(_currentP25ConvChannelModel.BandWidth, bandWidthValue))
                 {
                     if (value == true)
                     {
@@ -908,7 +936,7 @@ namespace RPM2_ViewModel
                         bandWidthValue = (_selectedBandWidth.Name == "Narrow") ? 1 : 2;
                     }
                 }
-                if (ParentObject == null || (ParentObject as P25ConvSetViewModel).P25ConvChannelIntChanged(_currentP25ConvChannelModel.BandWidth, bandWidthValue))
+                if (ParentObject == null || (ParentObject as P25ConvSetViewModel).IsGlobalSetModified(_currentP25ConvChannelModel.BandWidth, bandWidthValue))
                 {
                     if (value == true)
                     {
@@ -1137,7 +1165,7 @@ namespace RPM2_ViewModel
                 // The parent compares against the stored P25 flag, so the analog value is inverted
                 // before it is passed.
                 if (ParentObject == null || (ParentObject as P25ConvSetViewModel).
-                    P25ConvChannelBoolChanged(_currentP25ConvChannelModel.VoiceMode, !value))
+                    IsGlobalSetModified(_currentP25ConvChannelModel.VoiceMode, !value))
                 {
                     if (value == true)
                     {
@@ -1301,7 +1329,7 @@ namespace RPM2_ViewModel
             set
             {
                 if (ParentObject == null || (ParentObject as P25ConvSetViewModel).
-                     P25ConvChannelBoolChanged(_currentP25ConvChannelModel.VoiceMode, value))
+                     IsGlobalSetModified(_currentP25ConvChannelModel.VoiceMode, value))
                 {
                     if (value == true)
                     {
@@ -1440,7 +1468,7 @@ namespace RPM2_ViewModel
                     valueBool = true;
                 }
                 if (ParentObject == null || (ParentObject as P25ConvSetViewModel).
-                                            P25ConvChannelBoolChanged(_currentP25ConvChannelModel.VoiceMode, valueBool))
+                                            IsGlobalSetModified(_currentP25ConvChannelModel.VoiceMode, valueBool))
                 {
                     // DES-CFB is turned off first. It is turned on again further down only when
                     // the radio supports DES and the bandwidth is not Narrow.
@@ -1617,7 +1645,7 @@ namespace RPM2_ViewModel
                     bw = (value.Name == "Narrow") ? 1 : 2;
                 }
                 if (ParentObject == null || (ParentObject as P25ConvSetViewModel).
-                    P25ConvChannelIntChanged(_currentP25ConvChannelModel.BandWidth, bw))
+                    IsGlobalSetModified(_currentP25ConvChannelModel.BandWidth, bw))
                 {
                     if (value != null)
                     {
@@ -1789,7 +1817,7 @@ namespace RPM2_ViewModel
                 // A null value skips the parent check. In that case the field is cleared and the
                 // model talk group is left as it was.
                 if (ParentObject == null || value == null || (ParentObject as P25ConvSetViewModel).
-                    P25ConvChannelTalkGroupChanged(_currentP25ConvChannelModel.TalkGroup, value.CurrentP25GroupModel))
+                    IsGlobalSetModified(_currentP25ConvChannelModel.TalkGroup, value.CurrentP25GroupModel))
                 {
                     // A group with an empty ChannelName counts as no selection.
                     P25Group selectedGroup = (value != null && string.IsNullOrEmpty(value.ChannelName)) ? null : value;
@@ -1837,7 +1865,7 @@ namespace RPM2_ViewModel
             set
             {
                 if (ParentObject == null || (ParentObject as P25ConvSetViewModel).
-                    P25ConvChannelTalkGroupChanged(_currentP25ConvChannelModel.TalkGroup, value))
+                    IsGlobalSetModified(_currentP25ConvChannelModel.TalkGroup, value))
                 {
                     P25GroupModel tempGroup;
                     // A group model with an empty Name is stored as no talk group. A match by
@@ -1908,7 +1936,7 @@ namespace RPM2_ViewModel
             set
             {
                 if (ParentObject == null || (ParentObject as P25ConvSetViewModel).
-                    P25ConvChannelStringChanged(_currentP25ConvChannelModel.TxCG, value))
+                    IsGlobalSetModified(_currentP25ConvChannelModel.TxCG, value))
                 {
                     _currentP25ConvChannelModel.TxCG = value;
                     RaisePropertyChanged("TxCG");
@@ -1927,7 +1955,7 @@ namespace RPM2_ViewModel
             set
             {
                 if (ParentObject == null || (ParentObject as P25ConvSetViewModel).
-                    P25ConvChannelStringChanged(_currentP25ConvChannelModel.RxCG, value))
+                    IsGlobalSetModified(_currentP25ConvChannelModel.RxCG, value))
                 {
                     _currentP25ConvChannelModel.RxCG = value;
                     _isRxCGError = false;
@@ -2009,7 +2037,7 @@ namespace RPM2_ViewModel
             set
             {
                 if (ParentObject == null || (ParentObject as P25ConvSetViewModel).
-                    P25ConvChannelStringChanged(_currentP25ConvChannelModel.Power, value))
+                    IsGlobalSetModified(_currentP25ConvChannelModel.Power, value))
                 {
                     _currentP25ConvChannelModel.Power = value;
                     if (FireRaisePropertyChange)
@@ -2049,7 +2077,7 @@ namespace RPM2_ViewModel
             set
             {
                 if (ParentObject == null || (ParentObject as P25ConvSetViewModel).
-                    P25ConvChannelStringChanged(_currentP25ConvChannelModel.SqMode, value))
+                    IsGlobalSetModified(_currentP25ConvChannelModel.SqMode, value))
                 {
                     _currentP25ConvChannelModel.SqMode = value;
                     if (FireRaisePropertyChange)
@@ -2132,7 +2160,7 @@ namespace RPM2_ViewModel
                 if (value != null)
                 {
                     if (ParentObject == null || (ParentObject as P25ConvSetViewModel).
-                        P25ConvChannelStringChanged(_currentP25ConvChannelModel.TxNacHex, value))
+                        IsGlobalSetModified(_currentP25ConvChannelModel.TxNacHex, value))
                     {
                         // Takes a display string apart to get the hex digits back. For "0x1A/26",
                         // splitting at "/" gives "0x1A", and splitting that at "x" gives "0" and
@@ -2214,7 +2242,7 @@ namespace RPM2_ViewModel
                 if (value != null)
                 {
                     if (ParentObject == null || (ParentObject as P25ConvSetViewModel).
-                        P25ConvChannelStringChanged(_currentP25ConvChannelModel.RxNacHex, value))
+                        IsGlobalSetModified(_currentP25ConvChannelModel.RxNacHex, value))
                     {
                         if (value.Contains("/"))
                         {
@@ -2244,7 +2272,7 @@ namespace RPM2_ViewModel
             set
             {
                 if (ParentObject == null || (ParentObject as P25ConvSetViewModel).
-                    P25ConvChannelBoolChanged(_currentP25ConvChannelModel.RxDefaultNAC, value))
+                    IsGlobalSetModified(_currentP25ConvChannelModel.RxDefaultNAC, value))
                 {
                     _currentP25ConvChannelModel.RxDefaultNAC = value;
                     _rxDefaultNAC = value;
@@ -2308,7 +2336,7 @@ namespace RPM2_ViewModel
             set
             {
                 if (ParentObject == null || (ParentObject as P25ConvSetViewModel).
-                    P25ConvChannelBoolChanged(_none, value))
+                    IsGlobalSetModified(_none, value))
                 {
                     // Choosing None clears every other signalling flag and the MDC STE option
                     // directly in the fields, without going through their setters.
@@ -2358,7 +2386,7 @@ namespace RPM2_ViewModel
             set
             {
                 if (ParentObject == null || (ParentObject as P25ConvSetViewModel).
-                    P25ConvChannelBoolChanged(_mDC, value))
+                    IsGlobalSetModified(_mDC, value))
                 {
                     // Choosing MDC clears the other signalling choices through their setters, so
                     // each one also goes through its parent check.
@@ -2411,7 +2439,7 @@ namespace RPM2_ViewModel
             set
             {
                 if (ParentObject == null || (ParentObject as P25ConvSetViewModel).
-                    P25ConvChannelBoolChanged(_gStar, value))
+                    IsGlobalSetModified(_gStar, value))
                 {
                     // Clearing GStar changes nothing in the model. Another choice has to overwrite
                     // the signalling code.
@@ -2480,7 +2508,7 @@ namespace RPM2_ViewModel
             set
             {
                 if (ParentObject == null || (ParentObject as P25ConvSetViewModel).
-                    P25ConvChannelBoolChanged(_currentP25ConvChannelModel.IsChkMDCSTE, value))
+                    IsGlobalSetModified(_currentP25ConvChannelModel.IsChkMDCSTE, value))
                 {
                     _currentP25ConvChannelModel.IsChkMDCSTE = value;
                     RaisePropertyChanged("IsChkMDCSTE");
@@ -2513,7 +2541,7 @@ namespace RPM2_ViewModel
             {
                 if (value)
                 {
-                    if (ParentObject != null && !(ParentObject as P25ConvSetViewModel).P25ConvChannelIntChanged(_currentP25ConvChannelModel.Signalling, 4))
+                    if (ParentObject != null && !(ParentObject as P25ConvSetViewModel).IsGlobalSetModified(_currentP25ConvChannelModel.Signalling, 4))
                     {
                         return;
                     }
@@ -2563,7 +2591,7 @@ namespace RPM2_ViewModel
             {
                 if (value)
                 {
-                    if (ParentObject != null && !(ParentObject as P25ConvSetViewModel).P25ConvChannelIntChanged(_currentP25ConvChannelModel.Signalling, 3))
+                    if (ParentObject != null && !(ParentObject as P25ConvSetViewModel).IsGlobalSetModified(_currentP25ConvChannelModel.Signalling, 3))
                     {
                         return;
                     }
@@ -2729,7 +2757,7 @@ namespace RPM2_ViewModel
             set
             {
                 if (ParentObject == null || (ParentObject as P25ConvSetViewModel).
-                    P25ConvChannelStringChanged(_currentP25ConvChannelModel.Key, value))
+                    IsGlobalSetModified(_currentP25ConvChannelModel.Key, value))
                 {
                     _currentP25ConvChannelModel.Key = value;
                     RaisePropertyChanged("Key");
@@ -2763,7 +2791,7 @@ namespace RPM2_ViewModel
             set
             {
                 if (ParentObject == null || (ParentObject as P25ConvSetViewModel).
-                    P25ConvChannelBoolChanged(_currentP25ConvChannelModel.CCT, value))
+                    IsGlobalSetModified(_currentP25ConvChannelModel.CCT, value))
                 {
                     _currentP25ConvChannelModel.CCT = value;
                     RaisePropertyChanged("CCT");
@@ -2803,7 +2831,7 @@ namespace RPM2_ViewModel
             set
             {
                 if (ParentObject == null || (ParentObject as P25ConvSetViewModel).
-                    P25ConvChannelBoolChanged(_currentP25ConvChannelModel.STE, value))
+                    IsGlobalSetModified(_currentP25ConvChannelModel.STE, value))
                 {
                     _currentP25ConvChannelModel.STE = value;
                     RaisePropertyChanged("STE");
@@ -2858,7 +2886,7 @@ namespace RPM2_ViewModel
             set
             {
                 if (ParentObject == null || (ParentObject as P25ConvSetViewModel).
-                    P25ConvChannelBoolChanged(_currentP25ConvChannelModel.Data, value))
+                    IsGlobalSetModified(_currentP25ConvChannelModel.Data, value))
                 {
                     _currentP25ConvChannelModel.Data = value;
                     RaisePropertyChanged("Data");
@@ -2910,7 +2938,7 @@ namespace RPM2_ViewModel
             set
             {
                 if (ParentObject == null || (ParentObject as P25ConvSetViewModel).
-                    P25ConvChannelBoolChanged(_currentP25ConvChannelModel.Sa, value))
+                    IsGlobalSetModified(_currentP25ConvChannelModel.Sa, value))
                 {
                     _currentP25ConvChannelModel.Sa = value;
                     RaisePropertyChanged("Sa");
@@ -2981,7 +3009,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if (ParentObject == null || (ParentObject as P25ConvSetViewModel).P25ConvChannelBoolChanged(_currentP25ConvChannelModel.Scan, value))
+                if (ParentObject == null || (ParentObject as P25ConvSetViewModel).IsGlobalSetModified(_currentP25ConvChannelModel.Scan, value))
                 {
                     _currentP25ConvChannelModel.Scan = value;
                     RaisePropertyChanged("Scan");
@@ -2998,7 +3026,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if (ParentObject == null || (ParentObject as P25ConvSetViewModel).P25ConvChannelBoolChanged(_currentP25ConvChannelModel.TxBusy, value))
+                if (ParentObject == null || (ParentObject as P25ConvSetViewModel).IsGlobalSetModified(_currentP25ConvChannelModel.TxBusy, value))
                 {
                     _currentP25ConvChannelModel.TxBusy = value;
                     // On XL-type radios or the global page, clearing Tx Busy also clears Tx Busy
@@ -3021,7 +3049,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if (ParentObject == null || (ParentObject as P25ConvSetViewModel).P25ConvChannelBoolChanged(_currentP25ConvChannelModel.UnitReg, value))
+                if (ParentObject == null || (ParentObject as P25ConvSetViewModel).IsGlobalSetModified(_currentP25ConvChannelModel.UnitReg, value))
                 {
                     _currentP25ConvChannelModel.UnitReg = value;
                     // Unit registration and channel steering exclude each other. Turning one on
@@ -3095,7 +3123,7 @@ namespace RPM2_ViewModel
             set
             {
                 if (ParentObject == null || (ParentObject as P25ConvSetViewModel).
-                    P25ConvChannelStringChanged(_currentP25ConvChannelModel.DataRegType, value))
+                    IsGlobalSetModified(_currentP25ConvChannelModel.DataRegType, value))
                 {
                     _currentP25ConvChannelModel.DataRegType = value;
                     if (FireRaisePropertyChange)
@@ -3153,7 +3181,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if (ParentObject == null || (ParentObject as P25ConvSetViewModel).P25ConvChannelBoolChanged(_currentP25ConvChannelModel.AlertTone, value))
+                if (ParentObject == null || (ParentObject as P25ConvSetViewModel).IsGlobalSetModified(_currentP25ConvChannelModel.AlertTone, value))
                 {
                     _currentP25ConvChannelModel.AlertTone = value;
                     RaisePropertyChanged("AlertTone");
@@ -3170,7 +3198,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if (ParentObject == null || (ParentObject as P25ConvSetViewModel).P25ConvChannelBoolChanged(_currentP25ConvChannelModel.BackLight, value))
+                if (ParentObject == null || (ParentObject as P25ConvSetViewModel).IsGlobalSetModified(_currentP25ConvChannelModel.BackLight, value))
                 {
                     _currentP25ConvChannelModel.BackLight = value;
                     RaisePropertyChanged("BackLight");
@@ -3187,7 +3215,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if (ParentObject == null || (ParentObject as P25ConvSetViewModel).P25ConvChannelBoolChanged(_currentP25ConvChannelModel.FixPower, value))
+                if (ParentObject == null || (ParentObject as P25ConvSetViewModel).IsGlobalSetModified(_currentP25ConvChannelModel.FixPower, value))
                 {
                     _currentP25ConvChannelModel.FixPower = value;
                     RaisePropertyChanged("FixPower");
@@ -3203,7 +3231,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if (ParentObject == null || (ParentObject as P25ConvSetViewModel).P25ConvChannelBoolChanged(_currentP25ConvChannelModel.IsChkGStarCG, value))
+                if (ParentObject == null || (ParentObject as P25ConvSetViewModel).IsGlobalSetModified(_currentP25ConvChannelModel.IsChkGStarCG, value))
                 {
                     _currentP25ConvChannelModel.IsChkGStarCG = value;
                     RaisePropertyChanged("IsChkGStarCG");
@@ -3219,7 +3247,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if (ParentObject == null || (ParentObject as P25ConvSetViewModel).P25ConvChannelBoolChanged(_currentP25ConvChannelModel.IsChkGStarSTE, value))
+                if (ParentObject == null || (ParentObject as P25ConvSetViewModel).IsGlobalSetModified(_currentP25ConvChannelModel.IsChkGStarSTE, value))
                 {
                     _currentP25ConvChannelModel.IsChkGStarSTE = value;
                     RaisePropertyChanged("IsChkGStarSTE");
@@ -3441,7 +3469,7 @@ namespace RPM2_ViewModel
             set
             {
                 if (ParentObject == null || (ParentObject as P25ConvSetViewModel).
-                    P25ConvChannelBoolChanged(_currentP25ConvChannelModel.Npspac, value))
+                    IsGlobalSetModified(_currentP25ConvChannelModel.Npspac, value))
                 {
                     _currentP25ConvChannelModel.Npspac = value;
                     RaisePropertyChanged("Npspac");
@@ -3711,7 +3739,7 @@ namespace RPM2_ViewModel
             {
                 // When FireRaisePropertyChange is false, the parent check is skipped.
                 if (!FireRaisePropertyChange || ParentObject == null || (ParentObject as P25ConvSetViewModel).
-                    P25ConvChannelSelectedVAChanged(_currentP25ConvChannelModel.SelectedVA, value))
+                    IsGlobalSetModified(_currentP25ConvChannelModel.SelectedVA, value))
                 {
                     this._currentP25ConvChannelModel.SelectedVA = value;
                     _selectedVA = value;
@@ -3839,7 +3867,7 @@ namespace RPM2_ViewModel
             set
             {
                 if (ParentObject == null || (ParentObject as P25ConvSetViewModel).
-                    P25ConvChannelStringChanged(_currentP25ConvChannelModel.SelectedIntelligentLighting, value))
+                    IsGlobalSetModified(_currentP25ConvChannelModel.SelectedIntelligentLighting, value))
                 {
                     _currentP25ConvChannelModel.SelectedIntelligentLighting = value;
                     if (FireRaisePropertyChange)
@@ -4006,7 +4034,7 @@ namespace RPM2_ViewModel
             set
             {
                 if (ParentObject == null || (ParentObject as P25ConvSetViewModel).
-                    P25ConvChannelBoolChanged(_currentP25ConvChannelModel.EnableMandown, value))
+                    IsGlobalSetModified(_currentP25ConvChannelModel.EnableMandown, value))
                 {
                     _currentP25ConvChannelModel.EnableMandown = value;
                     RaisePropertyChanged("EnableMandown");
@@ -4122,7 +4150,7 @@ namespace RPM2_ViewModel
             set
             {
                 if (ParentObject == null || (ParentObject as P25ConvSetViewModel).
-                    P25ConvChannelBoolChanged(_currentP25ConvChannelModel.AllowTalkaround, value))
+                    IsGlobalSetModified(_currentP25ConvChannelModel.AllowTalkaround, value))
                 {
                     _currentP25ConvChannelModel.AllowTalkaround = value;
                     RaisePropertyChanged("AllowTalkaround");
@@ -4153,7 +4181,7 @@ namespace RPM2_ViewModel
             set
             {
                 if (ParentObject == null || (ParentObject as P25ConvSetViewModel).
-                    P25ConvChannelBoolChanged(_currentP25ConvChannelModel.TxBusyOverride, value))
+                    IsGlobalSetModified(_currentP25ConvChannelModel.TxBusyOverride, value))
                 {
                     _currentP25ConvChannelModel.TxBusyOverride = value;
                     RaisePropertyChanged("TxBusyOverride");
@@ -4404,7 +4432,7 @@ namespace RPM2_ViewModel
             set
             {
                 if (ParentObject == null || (ParentObject as P25ConvSetViewModel).
-                    P25ConvChannelBoolChanged(_currentP25ConvChannelModel.LinearSimulcast, value))
+                    IsGlobalSetModified(_currentP25ConvChannelModel.LinearSimulcast, value))
                 {
                     _currentP25ConvChannelModel.LinearSimulcast = value;
                     RaisePropertyChanged("LinearSimulcast");
@@ -4435,7 +4463,7 @@ namespace RPM2_ViewModel
             set
             {
                 if (ParentObject == null || (ParentObject as P25ConvSetViewModel).
-                    P25ConvChannelBoolChanged(_currentP25ConvChannelModel.HazardMode, value))
+                    IsGlobalSetModified(_currentP25ConvChannelModel.HazardMode, value))
                 {
                     _currentP25ConvChannelModel.HazardMode = value;
                     RaisePropertyChanged("EnableHazardMode");
@@ -4486,7 +4514,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if (this.ParentObject == null || (this.ParentObject as P25ConvSetViewModel).P25ConvChannelBoolChanged(this._currentP25ConvChannelModel.ExcludeAnalogRcv, value))
+                if (this.ParentObject == null || (this.ParentObject as P25ConvSetViewModel).IsGlobalSetModified(this._currentP25ConvChannelModel.ExcludeAnalogRcv, value))
                 {
                     this._currentP25ConvChannelModel.ExcludeAnalogRcv = value;
                     RaisePropertyChanged("ExcludeAnalogRcv");
@@ -4516,7 +4544,7 @@ namespace RPM2_ViewModel
             {
                 if (!this.VmAnalog)//p25 frequency
                 {
-                    if (ParentObject == null || (ParentObject as P25ConvSetViewModel).P25ConvChannelBoolChanged(this._currentP25ConvChannelModel.ExcludeAnalogRcv, value))
+                    if (ParentObject == null || (ParentObject as P25ConvSetViewModel).IsGlobalSetModified(this._currentP25ConvChannelModel.ExcludeAnalogRcv, value))
                     {
                         // The parent is passed the Mixed value against the stored exclude flag,
                         // and the stored value is its inverse.
@@ -4545,7 +4573,7 @@ namespace RPM2_ViewModel
             {
                 if (!this.VmAnalog) //p25 frequency
                 {
-                    if (ParentObject == null || (ParentObject as P25ConvSetViewModel).P25ConvChannelBoolChanged(this._currentP25ConvChannelModel.ExcludeAnalogRcv, value))
+                    if (ParentObject == null || (ParentObject as P25ConvSetViewModel).IsGlobalSetModified(this._currentP25ConvChannelModel.ExcludeAnalogRcv, value))
                     {
                         this._currentP25ConvChannelModel.ExcludeAnalogRcv = value;
                         RaisePropertyChanged("RxVoiceModeP25");

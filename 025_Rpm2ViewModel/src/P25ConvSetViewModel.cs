@@ -613,13 +613,13 @@ namespace RPM2_ViewModel
 		public virtual void Handle(MandownStatusEventAggregator isclicked)
 		{
 			// Applies the man-down state to every channel until the first change that
-			// ModelValidate rejects; the channels after that are left unchanged.
+			// IsGlobalSetModified rejects; the channels after that are left unchanged.
 			foreach (ChildDataElementModel childDataElementModel in _currentP25ConvSetModel.ListOfChannelOrGroup)
 			{
 				P25ConvChannelModel p25ConvChannelModel = childDataElementModel as P25ConvChannelModel;
 				if (p25ConvChannelModel != null)
 				{
-					if (!ModelValidate(p25ConvChannelModel.EnableMandown, isclicked.IsClicked))
+					if (!IsGlobalSetModified(p25ConvChannelModel.EnableMandown, isclicked.IsClicked))
 					{
 						break;
 					}
@@ -2932,8 +2932,8 @@ namespace RPM2_ViewModel
 					TalkGIvalYes = true;
 				}
 
-				// ModelValidate decides whether the value is applied at all.
-				if (ModelValidate(_selectedP25GroupSet, value))
+				// IsGlobalSetModified decides whether the value is applied at all.
+				if (IsGlobalSetModified(_selectedP25GroupSet, value))
 				{
 					Object temp = _selectedP25GroupSet;
 					_selectedP25GroupSet = value;
@@ -3051,7 +3051,7 @@ namespace RPM2_ViewModel
 					TalkGIvalYes = true;
 				}
 
-				if (ModelValidate(CurrentP25ConvSetModel.P25GroupSet, p25grpSelected))
+				if (IsGlobalSetModified(CurrentP25ConvSetModel.P25GroupSet, p25grpSelected))
 				{
 					Object temp = CurrentP25ConvSetModel.P25GroupSet;
 
@@ -3284,8 +3284,8 @@ namespace RPM2_ViewModel
 
 			set
 			{
-				// The value is stored in the model only when ModelValidate allows it.
-				if (ModelValidate(CurrentP25ConvSetModel.Priority1Channel, (value as ChildDataElementModel)))
+				// The value is stored in the model only when IsGlobalSetModified allows it.
+				if (IsGlobalSetModified(CurrentP25ConvSetModel.Priority1Channel, (value as ChildDataElementModel)))
 				{
 					CurrentP25ConvSetModel.Priority1Channel = value as ChildDataElementModel;
 					if (value != null)
@@ -3374,7 +3374,7 @@ namespace RPM2_ViewModel
 
 			set
 			{
-				if (ModelValidate(CurrentP25ConvSetModel.Priority2Channel, (value as ChildDataElementModel)))
+				if (IsGlobalSetModified(CurrentP25ConvSetModel.Priority2Channel, (value as ChildDataElementModel)))
 				{
 					CurrentP25ConvSetModel.Priority2Channel = value as ChildDataElementModel;
 					if (value != null)
@@ -3418,7 +3418,7 @@ namespace RPM2_ViewModel
 			{
 				// This setter also writes the channel's model into the set model, so the view and
 				// the model priority stay in step.
-				if (ModelValidate(_selectedPriority1Channel, value))
+				if (IsGlobalSetModified(_selectedPriority1Channel, value))
 				{
 					_selectedPriority1Channel = value;
 					if (value != null)
@@ -3463,7 +3463,7 @@ namespace RPM2_ViewModel
 
 			set
 			{
-				if (ModelValidate(_selectedPriority2Channel, value))
+				if (IsGlobalSetModified(_selectedPriority2Channel, value))
 				{
 					_selectedPriority2Channel = value;
 					if (value != null)
@@ -3579,7 +3579,7 @@ namespace RPM2_ViewModel
 			[param: MarshalAs(UnmanagedType.U1)]
 			set
 			{
-				if (ModelValidate(CurrentP25ConvSetModel.VoteScan, value))
+				if (IsGlobalSetModified(CurrentP25ConvSetModel.VoteScan, value))
 				{
 					CurrentP25ConvSetModel.VoteScan = value;
 					RaisePropertyChanged("VoteScan");
@@ -3614,7 +3614,7 @@ namespace RPM2_ViewModel
 
 			set
 			{
-				if (ModelValidate(CurrentP25ConvSetModel.VotingThershold, value))
+				if (IsGlobalSetModified(CurrentP25ConvSetModel.VotingThershold, value))
 				{
 					// An empty value is stored as "0".
 					if (string.IsNullOrEmpty(value))
@@ -3647,7 +3647,7 @@ namespace RPM2_ViewModel
 			[param: MarshalAs(UnmanagedType.U1)]
 			set
 			{
-				if (ModelValidate(CurrentP25ConvSetModel.ShowStrongestVotedChan, value))
+				if (IsGlobalSetModified(CurrentP25ConvSetModel.ShowStrongestVotedChan, value))
 				{
 					CurrentP25ConvSetModel.ShowStrongestVotedChan = value;
 					RaisePropertyChanged("ShowStrongestVotedChan");
@@ -3669,7 +3669,7 @@ namespace RPM2_ViewModel
 
 			set
 			{
-				if (ModelValidate(CurrentP25ConvSetModel.RSSIDelayTime, value))
+				if (IsGlobalSetModified(CurrentP25ConvSetModel.RSSIDelayTime, value))
 				{
 					if (string.IsNullOrEmpty(value))
 					{

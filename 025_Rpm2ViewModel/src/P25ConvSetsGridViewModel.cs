@@ -18,9 +18,7 @@ namespace RPM2_ViewModel
     using System.Collections.Specialized;
     using System.Reflection;
     using System.Runtime.InteropServices;
-    using PersonalityComparer;
     using System.Dynamic;
-    using Rpm2_UnityTranslatorWrapper;
 
     /// <summary>
     /// Performs the P25Conv Sets Grid view model activities.

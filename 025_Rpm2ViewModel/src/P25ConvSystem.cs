@@ -10,7 +10,6 @@ using System.Yaml.Serialization;
 
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Constants;
 
 namespace RPM2_ViewModel
 {

@@ -1,5 +1,4 @@
 using RPM2_Model;
-using RPM2_Utilities.Constants;
 using System;
 using System.Collections.Generic;
 

@@ -11,9 +11,7 @@ using System.Yaml.Serialization;
 
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Constants;
-using RPM2_Yaml_Serialization;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 
 
 namespace RPM2_ViewModel

@@ -5,7 +5,6 @@ using Caliburn.Micro;
 
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Constants;
 
 namespace RPM2_ViewModel
 {

@@ -8,8 +8,7 @@ using System.Xml.Serialization;
 using RPM2_Model;
 using RPM2_ViewModel;
 using RPM2_Utilities;
-using RPM2_Utilities.Validators;
-using Translate = RPM2_Utilities.Translator.Translate;
+using static RPM2_Utilities.Translator;
 using System.ComponentModel;
 using System.Windows;
 using CaliburnMicro = Caliburn.Micro;
@@ -1841,7 +1840,7 @@ namespace RPM2_ViewModel
             // All SetModelProp overloads let the change through when there is no parent set, for
             // example for a group not yet attached. A non-null parent must be a P25GroupSet, or
             // the cast throws.
-            if (ParentObject != null && !((P25GroupSet)ParentObject).SetModelProp(field, value))
+            if (ParentObject != null && !((P25GroupSet)ParentObject).IsGlobalSetModified(field, value))
                 return false;
             return true;
         }
@@ -1851,7 +1850,7 @@ namespace RPM2_ViewModel
         /// </summary>
         private bool SetModelProp(bool field, bool value)
         {
-            if (ParentObject != null && !((P25GroupSet)ParentObject).SetModelProp(field, value))
+            if (ParentObject != null && !((P25GroupSet)ParentObject).IsGlobalSetModified(field, value))
                 return false;
             return true;
         }
@@ -1861,7 +1860,7 @@ namespace RPM2_ViewModel
         /// </summary>
         private bool SetModelProp(int field, int value)
         {
-            if (ParentObject != null && !((P25GroupSet)ParentObject).SetModelProp(field, value))
+            if (ParentObject != null && !((P25GroupSet)ParentObject).IsGlobalSetModified(field, value))
                 return false;
             return true;
         }
@@ -1871,7 +1870,7 @@ namespace RPM2_ViewModel
         /// </summary>
         private bool SetModelProp(VoiceDataProgramInfo field, VoiceDataProgramInfo value)
         {
-            if (ParentObject != null && !((P25GroupSet)ParentObject).SetModelProp(field, value))
+            if (ParentObject != null && !((P25GroupSet)ParentObject).IsGlobalSetModified(field, value))
                 return false;
             return true;
         }
@@ -1881,7 +1880,7 @@ namespace RPM2_ViewModel
         /// </summary>
         private bool SetModelProp(RPM2_Utilities.ChannelStrapping field, RPM2_Utilities.ChannelStrapping value)
         {
-            if (ParentObject != null && !((P25GroupSet)ParentObject).SetModelProp(field, value))
+            if (ParentObject != null && !((P25GroupSet)ParentObject).IsGlobalSetModified(field, value))
                 return false;
             return true;
         }
@@ -1891,7 +1890,7 @@ namespace RPM2_ViewModel
         /// </summary>
         private bool SetModelProp(TrunkSetModel field, TrunkSetModel value)
         {
-            if (ParentObject != null && !((P25GroupSet)ParentObject).SetModelProp(field, value))
+            if (ParentObject != null && !((P25GroupSet)ParentObject).IsGlobalSetModified(field, value))
                 return false;
             return true;
         }
@@ -1901,7 +1900,7 @@ namespace RPM2_ViewModel
         /// </summary>
         private bool SetModelProp(TrunkChannelModel field, TrunkChannelModel value)
         {
-            if (ParentObject != null && !((P25GroupSet)ParentObject).SetModelProp(field, value))
+            if (ParentObject != null && !((P25GroupSet)ParentObject).IsGlobalSetModified(field, value))
                 return false;
             return true;
         }

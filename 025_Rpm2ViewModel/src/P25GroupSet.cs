@@ -14,7 +14,7 @@ using Caliburn.Micro;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 namespace RPM2_ViewModel
 {
 	//
@@ -405,6 +405,14 @@ namespace RPM2_ViewModel
 		/// </summary>
 		/// <param name="modEvent">P25GroupSetEvent instance.</param>
 		//
+		public virtual void Handle(NameHolder message)
+		{
+		    if (_nameHolder.Equals(message))
+		    {
+		        _nameHolder = message;
+		    }
+		}
+
 		public virtual void Handle(P25GrpSetEvent modEvent)
 	    {
 			Logger.TraceEnterMethod(Logger.ScreenType.PersonalityRelated, "P25GroupSet", "Handle(P25GrpSetEvent^ modEvent)");
@@ -1915,7 +1923,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (SetPropertyChanged<int>(CurrentP25GroupSetModel.AnnounceGroupID, value))
+				if (IsGlobalSetModified(CurrentP25GroupSetModel.AnnounceGroupID, value))
 				{
 					CurrentP25GroupSetModel.AnnounceGroupID = value;
 					RaisePropertyChanged("AnnounceGroupID");
@@ -1990,7 +1998,7 @@ namespace RPM2_ViewModel
                 // The comparison runs against the model value before the "/" form is stripped.
                 // Setting the display string back therefore still counts as a change, and the bare
                 // hex is written again.
-                if (SetPropertyChanged<string>(CurrentP25GroupSetModel.SystemIDHexBase, value))
+                if (IsGlobalSetModified(CurrentP25GroupSetModel.SystemIDHexBase, value))
 				{
                     // An empty entry is stored as "0", so the model never holds an empty system
                     // ID.
@@ -2026,10 +2034,10 @@ namespace RPM2_ViewModel
 
             set
             {
-				// SetField stores the value. A group that is not in this set, or has no name,
+				// The value is stored once IsGlobalSetModified accepts the change. A group that is not in this set, or has no name,
 				// still becomes the view selection, but the model's emergency home group is
 				// cleared.
-				if(SetField<P25Group>(ref _selectedEmergencyHomeGroup,value))
+				if(IsGlobalSetModified(_selectedEmergencyHomeGroup, value))
 				{
 				  	_selectedEmergencyHomeGroup = value;
 					if (value != null)
@@ -2069,7 +2077,7 @@ namespace RPM2_ViewModel
             }
             set
 			{
-				if(SetField<P25Group>(ref _selectedPriority1Group,value))
+				if(IsGlobalSetModified(_selectedPriority1Group, value))
 				{
 				  	_selectedPriority1Group = value;
 					if (value != null)
@@ -2152,7 +2160,7 @@ namespace RPM2_ViewModel
                 // An empty name is stored as null, so "" and null count as the same, unset state.
                 if (value == "")
                     value = null;
-                if (SetPropertyChanged<string>(CurrentP25GroupSetModel.SelectedPriority1GroupName, value))
+                if (IsGlobalSetModified(CurrentP25GroupSetModel.SelectedPriority1GroupName, value))
                 {
                     _selectedPriority1GroupName = value;
                     CurrentP25GroupSetModel.SelectedPriority1GroupName = value;
@@ -2210,7 +2218,7 @@ namespace RPM2_ViewModel
             }
             set
 			{
-				if(SetField<P25Group>(ref _selectedPriority2Group,value))
+				if(IsGlobalSetModified(_selectedPriority2Group, value))
 				{
 				  	_selectedPriority2Group = value;
 					if (value != null)
@@ -2285,7 +2293,7 @@ namespace RPM2_ViewModel
                     value = null;
                 // With no stored priority 2 group, every value is taken. Otherwise the value is
                 // compared with the stored group's Name.
-                if (CurrentP25GroupSetModel.SelectedPriority2Group == null || SetPropertyChanged<string>(CurrentP25GroupSetModel.SelectedPriority2Group.Name, value))
+                if (CurrentP25GroupSetModel.SelectedPriority2Group == null || IsGlobalSetModified(CurrentP25GroupSetModel.SelectedPriority2Group.Name, value))
                 {
                     // While a personality is opening, only the text is stored. The group is
                     // resolved later, so no scan flags change during load.
@@ -2345,7 +2353,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-				if(SetField<P25Group>(ref _selectedPriorityTalkGroup,value))
+				if(IsGlobalSetModified(_selectedPriorityTalkGroup, value))
 				{
 				  	_selectedPriorityTalkGroup = value;
 					if (value != null)
@@ -2381,7 +2389,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-				if(SetField<P25Group>(ref _selectedDynamicGroup,value))
+				if(IsGlobalSetModified(_selectedDynamicGroup, value))
 				{
 				  	_selectedDynamicGroup = value;
 					if (value != null)
@@ -2415,7 +2423,7 @@ namespace RPM2_ViewModel
             }
             set
 			{				
-				if(SetField<P25Group>(ref _selectedMultiGroup,value))
+				if(IsGlobalSetModified(_selectedMultiGroup, value))
 				{
 				  	_selectedMultiGroup = value;
 					if (value != null)
@@ -2792,7 +2800,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (SetPropertyChanged<bool>(CurrentP25GroupSetModel.IsConvEmerHomeSys, value))
+				if (IsGlobalSetModified(CurrentP25GroupSetModel.IsConvEmerHomeSys, value))
 				{
 					CurrentP25GroupSetModel.IsConvEmerHomeSys = value;
 					ValidateConvEmerHomeChannel();
@@ -3146,7 +3154,7 @@ namespace RPM2_ViewModel
 			{
 				// While _validationflag is set, the value is written even if it is unchanged. The
 				// refresh passes rely on this to force a rebind.
-				if (_validationflag || SetPropertyChanged<Object>(SelectedEmergencyHomeGroupData, value))
+				if (_validationflag || IsGlobalSetModified(SelectedEmergencyHomeGroupData, value))
 				{
 					CurrentP25GroupSetModel.SelectedEmergencyHomeGroup = (ChildDataElementModel)value;
 					if (FireRaisePropertyChange)
@@ -3172,7 +3180,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (_validationflag || SetPropertyChanged<Object>(SelectedPriority1GroupData, value))
+				if (_validationflag || IsGlobalSetModified(SelectedPriority1GroupData, value))
 				{
 					CurrentP25GroupSetModel.SelectedPriority1Group = (ChildDataElementModel)value;
 					if (FireRaisePropertyChange)
@@ -3196,7 +3204,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (_validationflag || SetPropertyChanged<Object>(SelectedPriority2GroupData, value))
+				if (_validationflag || IsGlobalSetModified(SelectedPriority2GroupData, value))
 				{
 					CurrentP25GroupSetModel.SelectedPriority2Group = (ChildDataElementModel)value;
 					if (FireRaisePropertyChange)
@@ -3220,7 +3228,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (_validationflag || SetPropertyChanged<Object>(SelectedDynamicGroupData, value))
+				if (_validationflag || IsGlobalSetModified(SelectedDynamicGroupData, value))
 				{
 					CurrentP25GroupSetModel.SelectedDynamicGroup = (ChildDataElementModel)value;
 					if (FireRaisePropertyChange)
@@ -3244,7 +3252,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (_validationflag || SetPropertyChanged<Object>(SelectedPriorityTalkGroupData, value))
+				if (_validationflag || IsGlobalSetModified(SelectedPriorityTalkGroupData, value))
 				{
 					CurrentP25GroupSetModel.SelectedPriorityTalkGroup = (ChildDataElementModel)value;
 					if (FireRaisePropertyChange)
@@ -3268,7 +3276,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (_validationflag || SetPropertyChanged<Object>(SelectedMultiGroupData, value))
+				if (_validationflag || IsGlobalSetModified(SelectedMultiGroupData, value))
 				{
 					CurrentP25GroupSetModel.SelectedMultiGroup = (ChildDataElementModel)value;
 					// Changing the multi group always refreshes the sub group options before

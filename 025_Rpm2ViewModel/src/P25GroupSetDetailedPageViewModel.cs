@@ -5,7 +5,7 @@ using Caliburn.Micro;
 using RPM2_Utilities;
 using RPM2_Model;
 using System.ComponentModel.Composition;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System.Threading;
 using System.Threading.Tasks;
 using System.IO;

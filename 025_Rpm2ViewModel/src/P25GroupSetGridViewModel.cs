@@ -14,7 +14,7 @@ using System.Windows;
 using Caliburn.Micro;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System.Yaml.Serialization;
 using System.Windows.Threading;
 

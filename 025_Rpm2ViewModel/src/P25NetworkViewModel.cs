@@ -2,7 +2,7 @@ using Caliburn.Micro;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -360,7 +360,7 @@ namespace RPM2_ViewModel
                 // A name is stored only when there is no parent list or the parent reports it as
                 // unique. A rejected name is dropped without any notice.
                 if (ParentObject == null ||
-                     ((P25NetworksViewModel)ParentObject).RaiseIsNameUnique(CurrentP25NetworkModel.Name, value))
+                     ((P25NetworksViewModel)ParentObject).IsGlobalListModified(CurrentP25NetworkModel.Name, value))
                 {
                     if (_currentP25NetworkModel != null)
                         _currentP25NetworkModel.Name = value;
@@ -591,7 +591,7 @@ namespace RPM2_ViewModel
                 // The ID change goes through the parent's uniqueness check, like Name. Only a "/"
                 // value is stripped back to hex; a lone "0x" prefix is kept.
                 if (ParentObject == null ||
-                    ((P25NetworksViewModel)ParentObject).RaiseIsNameUnique(CurrentP25NetworkModel.SystemIDHexBase, value))
+                    ((P25NetworksViewModel)ParentObject).IsGlobalListModified(CurrentP25NetworkModel.SystemIDHexBase, value))
                 {
                     if (value.Contains("/"))
                     {
@@ -693,7 +693,7 @@ namespace RPM2_ViewModel
             {
 
                 if (ParentObject == null ||
-                    ((P25NetworksViewModel)ParentObject).RaiseIsNameUnique(CurrentP25NetworkModel.WacnHexBase, value))
+                    ((P25NetworksViewModel)ParentObject).IsGlobalListModified(CurrentP25NetworkModel.WacnHexBase, value))
                 {
                     if (value.Contains("/"))
                     {

@@ -1,9 +1,8 @@
 using Caliburn.Micro;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Model;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using RPM2_Utilities;
-using RPM2_YamlSerializer;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

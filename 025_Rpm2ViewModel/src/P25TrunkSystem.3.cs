@@ -6,11 +6,7 @@ using Caliburn.Micro;
 using System.ComponentModel;
 using RPM2_Utilities;
 using System.Windows;
-using Rpm2_YamlSerializer;
 using System.Yaml.Serialization;
-using RPM2_ViewModel.UIInterfaces;
-using RPM2_ViewModel.Validation;
-using RPM2_VoiceAnnunciationUtilities;
 
 namespace RPM2_ViewModel
 {

@@ -14,13 +14,10 @@ using System.IO.Ports;
 using System.Net.NetworkInformation;
 using Microsoft.VisualBasic;
 using System.Data.Linq;
-using Personalities;
-using RPM2_UnitySerializationWrapper;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 //Added for YAML Implementation
 using System.Yaml.Serialization;
 using Caliburn.Micro;
-using RPM2_Utilities.MetaData;
 using Jalvelin.PersonalityComparer.ModelComparer;
 
 namespace RPM2_ViewModel

@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 using System.Yaml.Serialization;
 using Caliburn.Micro;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using RPM2_Model;
 
 
@@ -594,8 +594,8 @@ namespace RPM2_ViewModel
                 var tempel = (TrunkSetViewModel)set;
                 foreach (TrunkChannelViewModel tel in tempel.TrunkChannels)
                 {
-                    this.PersonalityDistributor._currentPersViewModel.RemoveFrmUniqueFrequencyCollection(Convert.ToDouble(tel.TxFreq), ",Trunk Set," + tempel.Name + "," + tel.Order + ",Tx Frequency");
-                    this.PersonalityDistributor._currentPersViewModel.RemoveFrmUniqueFrequencyCollection(Convert.ToDouble(tel.RxFreq), ",Trunk Set," + tempel.Name + "," + tel.Order + ",Rx Frequency");
+                    PersonalityDistributor._currentPersViewModel.RemoveFrmUniqueFrequencyCollection(Convert.ToDouble(tel.TxFreq), ",Trunk Set," + tempel.Name + "," + tel.Order + ",Tx Frequency");
+                    PersonalityDistributor._currentPersViewModel.RemoveFrmUniqueFrequencyCollection(Convert.ToDouble(tel.RxFreq), ",Trunk Set," + tempel.Name + "," + tel.Order + ",Rx Frequency");
                     // Only global sets were subscribed to channel frequency changes when added, so
                     // only they are unsubscribed here.
                     if (tempel.IsGlobelSet)
@@ -608,7 +608,7 @@ namespace RPM2_ViewModel
                 var tempel = (IdenSetViewModel)set;
                 foreach (IdenElementViewModel tel in tempel.IdenChannels)
                 {
-                    this.PersonalityDistributor._currentPersViewModel.RemoveFrmUniqueFrequencyCollection(Convert.ToDouble(tel.BaseFrequency), ",Iden Set," + tempel.Name + "," + tel.Order + ",Base Frequency");
+                    PersonalityDistributor._currentPersViewModel.RemoveFrmUniqueFrequencyCollection(Convert.ToDouble(tel.BaseFrequency), ",Iden Set," + tempel.Name + "," + tel.Order + ",Base Frequency");
                     if (tempel.IsGlobelSet)
                         tel.FrequencyChanged -= tempel.FrequencyChanged;
                 }
@@ -648,8 +648,8 @@ namespace RPM2_ViewModel
                     tempel.NoOfSystemRef++;
                     foreach (TrunkChannelViewModel tel in tempel.TrunkChannels)
                     {
-                        this.PersonalityDistributor._currentPersViewModel.AddToUniqueFrequencyCollection(Convert.ToDouble(tel.TxFreq), ",Trunk Set," + tempel.Name + "," + tel.Order + ",Tx Frequency");
-                        this.PersonalityDistributor._currentPersViewModel.AddToUniqueFrequencyCollection(Convert.ToDouble(tel.RxFreq), ",Trunk Set," + tempel.Name + "," + tel.Order + ",Rx Frequency");
+                        PersonalityDistributor._currentPersViewModel.AddToUniqueFrequencyCollection(Convert.ToDouble(tel.TxFreq), ",Trunk Set," + tempel.Name + "," + tel.Order + ",Tx Frequency");
+                        PersonalityDistributor._currentPersViewModel.AddToUniqueFrequencyCollection(Convert.ToDouble(tel.RxFreq), ",Trunk Set," + tempel.Name + "," + tel.Order + ",Rx Frequency");
                         // Global sets follow frequency edits on each channel so the shared list
                         // stays current. The matching removal happens in
                         // RemoveSetInfoFromUniqueFreqColl.
@@ -663,7 +663,7 @@ namespace RPM2_ViewModel
                     tempel.NoOfSystemRef++;
                     foreach (IdenElementViewModel tel in tempel.IdenChannels)
                     {
-                        this.PersonalityDistributor._currentPersViewModel.AddToUniqueFrequencyCollection(Convert.ToDouble(tel.BaseFrequency), ",Iden Set," + tempel.Name + "," + tel.Order + ",Base Frequency");
+                        PersonalityDistributor._currentPersViewModel.AddToUniqueFrequencyCollection(Convert.ToDouble(tel.BaseFrequency), ",Iden Set," + tempel.Name + "," + tel.Order + ",Base Frequency");
                         if (tempel.IsGlobelSet)
                             tel.FrequencyChanged += tempel.FrequencyChanged;
                     }

@@ -1,9 +1,7 @@
 namespace RPM2_ViewModel
 {
     using Caliburn.Micro;
-    using Jalvelin.PersonalityComparer.ModelComparer.Interface;
     using RPM2_Model;
-    using RPM2_UnityTranslatorWrapper;
     using RPM2_Utilities;
     using System;
     using System.Collections.Generic;
@@ -12,10 +10,6 @@ namespace RPM2_ViewModel
     using System.Linq;
     using System.Yaml.Serialization;
     using System.Collections.Specialized;
-    using SerialDevice;
-    using Jalvelin.PersonalityComparer.ModelComparer.Utils;
-    using unityPersonalityPCFactory;
-    using RPM2_YamlSerializer;
 
     public partial class P25TrunkSystem : TrunkSystem, IHandle<ConvSystem>, IHandle<P25ConvSystem>, IHandle<TrunkSetViewModel>, IHandle<P25GroupSet>, IHandle<IdenSetViewModel>, IHandle<IndividualCallSet>, IHandle<PhoneCallSet>, IHandle<P25NetworkViewModel>, IHandle<AddedRadioBandSplitDefinitionsViewModel>, IHandle<VACFileChangeMode>, IHandle<P25NetworksEventAggregator>, IHandle<P25SystemAndWanChangedEventAggregator>, IHandle<EDataConfiguration>, IHandle<EDataConfigurationsViewModel>,
          IHandle<PreferredSysTableEvent>,

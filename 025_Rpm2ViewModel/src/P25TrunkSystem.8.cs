@@ -73,9 +73,9 @@ namespace RPM2_ViewModel
             _dataErrors[nameof(P25ConventionalFallbackTrunkSet)].Add(nameof(P25ConventionalFallbackTrunkSetData));
             _dataErrors[nameof(P25ConventionalFallbackTrunkSet)].Add(nameof(P25ConventionalFallbackTrunkSetName));
 
-            _dataErrors[nameof(HomeWAN)] = new List<string>();
-            _dataErrors[nameof(HomeWAN)].Add(nameof(SelectedHomeWAN));
-            _dataErrors[nameof(HomeWAN)].Add(nameof(HomeIdP25WanName));
+            _dataErrors["HomeWAN"] = new List<string>();
+            _dataErrors["HomeWAN"].Add(nameof(SelectedHomeWAN));
+            _dataErrors["HomeWAN"].Add(nameof(HomeIdP25WanName));
 
             // Here the key is also one of its own fields, so an error set directly on SelectedWAN
             // is reported under it as well.
@@ -83,9 +83,9 @@ namespace RPM2_ViewModel
             _dataErrors[nameof(SelectedWAN)].Add(nameof(SelectedWAN));
             _dataErrors[nameof(SelectedWAN)].Add(nameof(P25WanName));
 
-            _dataErrors[nameof(IdenSet)] = new List<string>();
-            _dataErrors[nameof(IdenSet)].Add(nameof(IdenSetData));
-            _dataErrors[nameof(IdenSet)].Add(nameof(IdenSetName));
+            _dataErrors["IdenSet"] = new List<string>();
+            _dataErrors["IdenSet"].Add(nameof(IdenSetData));
+            _dataErrors["IdenSet"].Add(nameof(IdenSetName));
 
             // All four address octets list RadioTxtLink, so an error on the link marks every
             // octet.

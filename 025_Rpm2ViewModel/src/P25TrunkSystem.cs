@@ -1,14 +1,10 @@
 namespace RPM2_ViewModel
 {
     using Caliburn.Micro;
-    using ClientComponent;
-    using FENNETO.RadioAdmin.Logging;
-    using FENNETO.RadioAdmin.ServiceContracts;
     using Microsoft.VisualBasic;
     using RPM2_Model;
     using RPM2_Utilities;
-    using RPM2_Utilities.Translator;
-    using RPM2_YamlSerializer;
+    using static RPM2_Utilities.Translator;
     using System;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;

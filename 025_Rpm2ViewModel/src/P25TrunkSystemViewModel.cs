@@ -7,7 +7,7 @@ using System.Linq;
 using Caliburn.Micro;
 using RPM2_Model;
 using RPM2_Utilities;
-using Translator = RPM2_Utilities.Translator.Translate;
+using static RPM2_Utilities.Translator;
 
 namespace RPM2_ViewModel
 {
@@ -551,7 +551,7 @@ namespace RPM2_ViewModel
                 CurrentP25TrunkSystemModel.RoamingFixedProScan = value;
                 if (CurrentP25TrunkSystemModel.RoamingFixedProScan)
                 {
-                    CurrentP25TrunkSystemModel.SelectedProscan = Translator.Translate("rdBtnFixedProScan").ToString();
+                    CurrentP25TrunkSystemModel.SelectedProscan = Translate.Translate("rdBtnFixedProScan").ToString();
 
                     // Only one of these three settings can be in effect at any given time.
                     RoamingDynamicProScan = false;
@@ -601,7 +601,7 @@ namespace RPM2_ViewModel
 
                 if (CurrentP25TrunkSystemModel.RoamingDynamicProScan)
                 {
-                    CurrentP25TrunkSystemModel.SelectedProscan = Translator.Translate("rdBtnDynamicProScan").ToString();
+                    CurrentP25TrunkSystemModel.SelectedProscan = Translate.Translate("rdBtnDynamicProScan").ToString();
 
                     // Only one of these three settings can be in effect at any given time.
                     RoamingFixedProScan = false;

@@ -7,7 +7,7 @@ using System.Yaml.Serialization;
 using Caliburn.Micro;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System.Globalization;
 using System.Text;
 using System.Linq;
@@ -240,7 +240,7 @@ namespace RPM2_ViewModel
                 ShowLimittedGridView = true;
             }
         }
-        public override void OnActivate()
+        protected override void OnActivate()
         {
             base.OnActivate();
         }

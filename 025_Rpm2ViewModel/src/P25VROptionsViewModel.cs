@@ -3,7 +3,7 @@
 using Caliburn.Micro;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -162,7 +162,7 @@ namespace RPM2_ViewModel
                     {
                         // AddCollections adds the new child to the model's P25VRList, so the model
                         // and this view list grow together.
-                        OptionsBase P25VRModel = CurrentPersonalityModel.AddCollections(CurrentP25VROptionsModel, CurrentP25VROptionsModel.P25VRList) as OptionsBase;
+                        OptionsBase P25VRModel = CurrentPersonalityModel.AddCollections<P25VROptionModel>(CurrentP25VROptionsModel, CurrentP25VROptionsModel.P25VRList) as OptionsBase;
                         P25VROptionViewModel P25VR1 = new P25VROptionViewModel(P25VRModel as P25VROptionModel);
                         if ((_P25VRList != null))
                         {
@@ -370,7 +370,7 @@ namespace RPM2_ViewModel
                     // survived, order is 1 and all sixteen rows are recreated.
                     for (int i = order; i <= 16; i++)
                     {
-                        OptionsBase P25VRModel = CurrentPersonalityModel.AddCollections(CurrentP25VROptionsModel, CurrentP25VROptionsModel.P25VRList) as OptionsBase;
+                        OptionsBase P25VRModel = CurrentPersonalityModel.AddCollections<P25VROptionModel>(CurrentP25VROptionsModel, CurrentP25VROptionsModel.P25VRList) as OptionsBase;
                         P25VROptionViewModel P25VR = new P25VROptionViewModel(P25VRModel as P25VROptionModel);
                         if ((_P25VRList != null))
                         {

@@ -1,5 +1,3 @@
-using AACUtility_ViewModel;
-using Rpm2_Utilities.YamlSerializer;
 using System;
 using System.ComponentModel;
 using System.Linq;

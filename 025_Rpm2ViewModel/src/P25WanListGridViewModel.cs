@@ -4,12 +4,12 @@ using System.IO;
 using Caliburn.Micro;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 
 namespace RPM2_ViewModel
 {
     using RPM2_Utilities;
-    using RPM2_Utilities.Translator;
+    using static RPM2_Utilities.Translator;
     using System;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;

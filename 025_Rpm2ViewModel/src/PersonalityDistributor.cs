@@ -1,8 +1,6 @@
 using RPM2_Utilities;
 using System;
 using System.ComponentModel.Composition;
-using RPM2_Utilities.ScreenNames;
-using RPM2_Model.ModelRunTimeData;
 using System.Yaml.Serialization;
 using ProtoErrorsList = System.Collections.Generic.List<System.Tuple<string, string, string>>; //ErrorDetailsList - Tuple contains (Error, Level, artefactPath)
 namespace RPM2_ViewModel

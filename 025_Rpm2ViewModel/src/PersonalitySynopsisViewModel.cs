@@ -1,3 +1,4 @@
+using RPM2_ModelHelper;
 using System;
 using System.Globalization;
 using System.Windows;
@@ -5,19 +6,15 @@ using System.ComponentModel.Composition;
 using Caliburn.Micro;
 using Microsoft.VisualBasic;
 using RPM2_ViewModel;
-using RPM2_ViewModel.ViewModels;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.ViewModels;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using RPM2_RadioOperations;
 using System.Yaml.Serialization;
 using System.Collections.ObjectModel;
 using System.Collections.Generic;
 using System.Windows.Threading;
 using System.ComponentModel;
-using Jalvelin.PersonalityComparer.Domain;
-using ManagedRadioServices.Rpm2.Dispatcher;
 
 
 namespace RPM2_ViewModel

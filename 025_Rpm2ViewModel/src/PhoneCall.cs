@@ -24,7 +24,7 @@ namespace RPM2_ViewModel
 		/// <summary>
 		/// NameHolder object.
 		/// </summary>
-		private Jalvelin.PersonalityComparer.ModelComparer.NameHolder _nameHolder;
+		private NameHolder _nameHolder;
 		/// <summary>
 		/// Order Field.
 		/// </summary>
@@ -375,7 +375,7 @@ namespace RPM2_ViewModel
 				// Every setter follows this pattern: with no parent set the value is always
 				// accepted, otherwise the parent set decides whether the old value may be
 				// replaced, and a refusal leaves both the view-model and the model untouched.
-				if (ParentObject == null || ((PhoneCallSet)ParentObject).UpdateChildValueInCurrentSet(CurrentPCallModel.Order, value))
+				if (ParentObject == null || ((PhoneCallSet)ParentObject).IsGlobalSetModified(CurrentPCallModel.Order, value))
 				{
 					_Order = value;
 					CurrentPCallModel.Order = value;
@@ -432,7 +432,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (ParentObject == null || ((PhoneCallSet)ParentObject).UpdateChildValueInCurrentSet(CurrentPCallModel.CallName, value))
+				if (ParentObject == null || ((PhoneCallSet)ParentObject).IsGlobalSetModified(CurrentPCallModel.CallName, value))
 				{
 					if (value != null)
 					{
@@ -474,7 +474,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (ParentObject == null || ((PhoneCallSet)ParentObject).UpdateChildValueInCurrentSet(CurrentPCallModel.LongName, value))
+				if (ParentObject == null || ((PhoneCallSet)ParentObject).IsGlobalSetModified(CurrentPCallModel.LongName, value))
 				{
 					if (value != null)
 					{
@@ -511,7 +511,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (ParentObject == null || ((PhoneCallSet)ParentObject).UpdateChildValueInCurrentSet(CurrentPCallModel.Number, value))
+				if (ParentObject == null || ((PhoneCallSet)ParentObject).IsGlobalSetModified(CurrentPCallModel.Number, value))
 				{
 					if (value != null)
 					{
@@ -563,7 +563,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				if (ParentObject == null || ((PhoneCallSet)ParentObject).UpdateChildValueInCurrentSet(CurrentPCallModel.CallDisplay, value))
+				if (ParentObject == null || ((PhoneCallSet)ParentObject).IsGlobalSetModified(CurrentPCallModel.CallDisplay, value))
 				{
 					_callDisplay = value;
 					CurrentPCallModel.CallDisplay = value;
@@ -669,7 +669,7 @@ namespace RPM2_ViewModel
 			set
 			{
 				
-				if (ParentObject == null || ((PhoneCallSet)ParentObject).UpdateChildValueInCurrentSet(CurrentPCallModel.CallDigital, value))
+				if (ParentObject == null || ((PhoneCallSet)ParentObject).IsGlobalSetModified(CurrentPCallModel.CallDigital, value))
 				{
 					_callDigital = value;
 					CurrentPCallModel.CallDigital = value;
@@ -704,7 +704,7 @@ namespace RPM2_ViewModel
 			set
 			{
 				
-				if (ParentObject == null || ((PhoneCallSet)ParentObject).UpdateChildValueInCurrentSet(CurrentPCallModel.IsCallEncrypted, value))
+				if (ParentObject == null || ((PhoneCallSet)ParentObject).IsGlobalSetModified(CurrentPCallModel.IsCallEncrypted, value))
 				{
 					_isCallEncrypted = value;
 					CurrentPCallModel.IsCallEncrypted = value;

@@ -12,7 +12,7 @@ using Caliburn.Micro;
 using RPM2_Model;
 
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 
 namespace RPM2_ViewModel
 {

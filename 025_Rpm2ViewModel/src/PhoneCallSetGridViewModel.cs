@@ -3,13 +3,11 @@ using System.Collections.ObjectModel;
 using System.Windows;
 using System;
 using System.Collections.Generic;
-using MICHelper;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System.Windows.Threading;
 using System.Linq;
 using RPM2_Utilities;
 using Caliburn.Micro;
-using Rpm2_VoiceAnnunciationUtilities;
 using System.ComponentModel.Composition;
 using System.Yaml.Serialization;
 using System.Reflection;
@@ -18,7 +16,6 @@ using System.Threading.Tasks;
 using System.Collections.Specialized;
 using System.Runtime.ExceptionServices;
 using System.Windows.Controls;
-using Rpm2_RadioOperations;
 
 
 namespace RPM2_ViewModel

@@ -983,7 +983,7 @@ namespace RPM2_ViewModel
                         {
                             if (Validationflag == true)
                             {
-                                this._selectedChannelDataTemp = (RPM2_Model.EDACSGroupModel)((RPM2_ViewModel.EDACSGroup)value).CurrentEdacsGroupModel;
+                                this._selectedChannelDataTemp = (RPM2_Model.EdacsGroupModel)((RPM2_ViewModel.EDACSGroup)value).CurrentEdacsGroupModel;
                             }
                             else
                                 CurrentPortableRadioKnobModel.SelectedChannel = (RPM2_Model.ChildDataElementModel)((RPM2_ViewModel.EDACSGroup)value).CurrentEdacsGroupModel;
@@ -1040,7 +1040,7 @@ namespace RPM2_ViewModel
                     if ((value.GetType().ToString() == "RPM2_Model.ConvChannelModel") ||
                         (value.GetType().ToString() == "RPM2_Model.P25ConvChannelModel") ||
                         (value.GetType().ToString() == "RPM2_Model.P25GroupModel") ||
-                       (value.GetType().ToString() == "RPM2_Model.EDACSGroupModel") ||
+                       (value.GetType().ToString() == "RPM2_Model.EdacsGroupModel") ||
                         (value.GetType().ToString() == "RPM2_Model.EdacsGroupModel") ||
                         (value.GetType().ToString() == "RPM2_Model.EdacsIpGroupModel"))
                     {

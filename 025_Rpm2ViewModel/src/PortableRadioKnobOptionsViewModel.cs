@@ -1,7 +1,5 @@
 using Caliburn.Micro;
 using Jalvelin.PersonalityComparer.ModelComparer;
-using Rpm2_UnityTranslatorWrapper;
-using Rpm2_YamlSerializer;
 using RPM2_Model;
 using RPM2_Utilities;
 using System;

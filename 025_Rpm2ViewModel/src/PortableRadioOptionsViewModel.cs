@@ -42,7 +42,7 @@ namespace RPM2_ViewModel
             _vehicularChargerList.Add("Ramp Up");
             _isMICGainEnabled = true;
         }
-        public PortableRadioOptionsViewModel(PersonalityModel options, OptionsBase option, IDockAwareWindowManagers windowManager)
+        public PortableRadioOptionsViewModel(PersonalityModel options, OptionsBase option, IDockAwareWindowManagers windowManager = null)
             : base(options, option, windowManager)
         {
             try

@@ -10,9 +10,7 @@ using RPM2_Model;
 using RPM2_Utilities;
 using VoiceAnnunciationUtilities;
 using Jalvelin.PersonalityComparer.ModelComparer;
-using RPM2_Utilities.COMMIFProxy;
-using RPM2_Utilities.Translator;
-using Jalvelin.PersonalityComparer.ModelComparer.Comparer;
+using static RPM2_Utilities.Translator;
 using System.Diagnostics;
 
 

@@ -11,7 +11,7 @@ using System.Yaml.Serialization;
 using Caliburn.Micro;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using BaseSystem = RPM2_ViewModel.BaseSystem;
 using ZonesKnob = RPM2_ViewModel.ZonesKnob;
 

@@ -5,7 +5,6 @@ using System.Reflection;
 using RPM2_Model;
 using RPM2_Utilities;
 using Caliburn.Micro;
-using Rpm2_UnityTranslatorWrapper;
 using System.Windows;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
@@ -15,7 +14,6 @@ using System.Runtime.CompilerServices;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using System.Yaml.Serialization;
 using System.Xml.Serialization;
-using ST = Jalvelin.PersonalityComparer.ModelComparer.StringTable;
 
 namespace RPM2_ViewModel
 {
@@ -62,7 +60,7 @@ namespace RPM2_ViewModel
         /// <param name="options">PersonalityModel.</param>
         /// <param name="option">OptionBase.</param>
         /// <param name="windowManager">IDockAwareWindowManagers.</param>
-        public ProScanOptionsViewModel(PersonalityModel options, OptionsBase option, IDockAwareWindowManagers windowManager)
+        public ProScanOptionsViewModel(PersonalityModel options, OptionsBase option, IDockAwareWindowManagers windowManager = null)
             : base(options, option, windowManager)
         {
             // The view model edits the ProScanModelOptions instance that the personality model

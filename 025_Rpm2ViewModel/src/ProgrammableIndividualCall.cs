@@ -1,9 +1,7 @@
 using Caliburn.Micro;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
-using RPM2_ViewModel.helpers;
-using RPM2_ViewModel.PersonalityItemViewModels.Programmable_Individual_Call;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -456,7 +454,7 @@ namespace RPM2_ViewModel
             if (IsXGRadioType == true && !bRule.ValidateUnitId(ErrunitId, 0, 16777211) && Allcall == false && ErrunitId >= 0)
             {
                 args = new Object[] { };
-                SetDataError("UnitId", string.Format(Translate.Translate("UnitIdToolTip").ToString(), args), "Unit Id", "IndividualCallDetailedPageView", hasError);
+                SetDataError("UnitId", string.Format(Translate.Translate("UnitIdToolTip").ToString(), args), "Unit Id", "IndividualCallDetailedPageView", ref hasError);
             }
         }
 

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 using System.Data.Odbc;
 using System.Xml.Serialization;
 using System.Yaml.Serialization;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System.Diagnostics.CodeAnalysis;
 using System.Collections.ObjectModel;
 using System.Runtime.InteropServices;
@@ -149,7 +149,7 @@ namespace RPM2_ViewModel
                     // The message is the translated SiteAliasErrMsg. Whether the error is flagged
                     // also depends on IsSupportedRadioType, which is passed through to
                     // SetDataErrorForRadios.
-                    SetDataErrorForRadios(errorName, string.Format(Translate.Translate("SiteAliasErrMsg").ToString()),errorField,errorName, IsSupportedRadioType, hasError);
+                    SetDataErrorForRadios(errorName, string.Format(Translate.Translate("SiteAliasErrMsg").ToString()),errorField,errorName, IsSupportedRadioType, ref hasError);
                 }
             }
         }

@@ -1,8 +1,6 @@
-using AAClientComponent;
 using Caliburn.Micro;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_UnityTranslatorWrapper;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -10,8 +8,6 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Security.Permissions;
 using System.Windows;
-using VoiceAnnunUtility;
-using RPM2_YamlSerializer;
 using System.Yaml.Serialization;
 using System.ComponentModel.Composition;
 using System.Runtime.CompilerServices;

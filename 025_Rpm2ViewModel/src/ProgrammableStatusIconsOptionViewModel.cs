@@ -6,7 +6,7 @@ using RPM2_Model;
 using RPM2_Utilities;
 using System.Yaml.Serialization;
 using System.Reflection;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 
 namespace RPM2_ViewModel
 {

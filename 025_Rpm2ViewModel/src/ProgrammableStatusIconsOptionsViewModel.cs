@@ -13,7 +13,7 @@ namespace RPM2_ViewModel
     using System.Windows.Controls;
     using System.Windows.Input;
     using System.Collections.ObjectModel;
-    using RPM2_Utilities.Translator;
+    using static RPM2_Utilities.Translator;
     using System.Windows;
 
     /// <summary>

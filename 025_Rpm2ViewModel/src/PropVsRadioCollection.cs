@@ -1,3 +1,4 @@
+using RPM2_ModelHelper;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Yaml.Serialization;

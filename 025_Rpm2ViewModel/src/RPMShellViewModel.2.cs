@@ -10,15 +10,9 @@ using Microsoft.Win32;
 using Microsoft.VisualBasic.FileIO;
 using RPM2_Model;
 using RPM2_RadioOperations;
-using RPM2_UnityTranslatorWrapper;
 using RPM2_Utilities;
-using RPM2_Utilities.ValidationSolution;
-using RPM2_VoiceAnnunciationUtilities;
-using RPM2_YamlSerializer;
 using Application = System.Windows.Application;
-using ApplicationPreferences = RPM2_Model.ApplicationPreferences;
 using AACComponent;
-using AacProxy;
 
 using Caliburn.Micro;
 
@@ -541,7 +535,7 @@ namespace RPM2_ViewModel
         /// Created by MEF. The event log must exist before anything here can call Log.
         /// </summary>
         [ImportingConstructor]
-        public RPMShellViewModel(IDockAwareWindowManagers windowManager, IRPMEventAggregator eventAggregator)
+        public unsafe RPMShellViewModel(IDockAwareWindowManagers windowManager, IRPMEventAggregator eventAggregator)
         {
             #region create eventlog
             RPM2_Utilities.Logger.CreateEventLog();

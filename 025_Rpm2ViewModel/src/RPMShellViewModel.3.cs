@@ -1,10 +1,7 @@
 using Caliburn.Micro;
-using Jalvelin.Cyranix.DevEx;
-using Jalvelin.Cyranix.DevEx.Controllers;
 using RPM2_Model;
 using RPM2_Utilities;
 using RPM2_Utilities.Properties;
-using RPM2_YamlSerializer;
 using System;
 using System.ComponentModel.Composition;
 using System.IO;
@@ -13,7 +10,6 @@ using System.Runtime.InteropServices;
 using System.Windows;
 using System.Collections.Generic;
 using static RPM2_Utilities.CommonFunctionalities;
-using RPM2_Utilities.Properties.Events;
 using System.Collections.ObjectModel;
 
 namespace RPM2_ViewModel

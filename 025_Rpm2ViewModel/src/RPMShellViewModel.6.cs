@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using Caliburn.Micro;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using RPM2_Model;
@@ -505,6 +505,8 @@ namespace RPM2_ViewModel
         #endregion 
 
         #region events
+        private RoutedEventHandler rwe;
+
         public event RoutedEventHandler FileSaved
         {
             // Add and remove are synchronized on the instance, so handlers added from different

@@ -10,22 +10,13 @@ using System.Xml.Linq;
 using Microsoft.Win32;
 using Caliburn.Micro;
 using RPM2_Utilities.CsvHelper;
-using RPM2_UnityTranslatorWrapper;
-using RPM2_YamlSerializer;
 using RPM2_RadioOperations;
 using System.Collections;
 
 using RPM2_Model;
 using System.ComponentModel.Composition;
 using RPM2_Utilities;
-using RPM2_RadioOperations.Enums;
-using Jalvelin.Schemas.Sib.RF.Personality;
-using Jalvelin.Comparer.PersonalityComparer;
 using System.Text;
-using Jalvelin.Comparer.ModelComparer;
-using RPM2_YamlSerializer.Schema;
-using Jalvelin.Radio.Comm.Enums;
-using AACWrap;
 
 namespace RPM2_ViewModel
 {
@@ -104,6 +95,11 @@ namespace RPM2_ViewModel
         public static event RoutedEventHandler DisableSaveAndSaveAs;
         public static event EventHandler AACLicenseAunthicate;
         public event EventHandler UpdateRecentUPData;
+
+        // Raise the events above, if anyone listens.
+        protected static void raise_DisableSaveAndSaveAs(object sender, RoutedEventArgs e) => DisableSaveAndSaveAs?.Invoke(sender, e);
+        protected static void raise_DisableOverrideLidAndSaveAs(object sender, RoutedEventArgs e) => DisableOverrideLidAndSaveAs?.Invoke(sender, e);
+        protected void raise_UpdateRecentUPData(object sender, EventArgs e) => UpdateRecentUPData?.Invoke(sender, e);
 
         /// <summary>
         /// This is a static event raised with a null sender and null args, so handlers cannot use

@@ -1,7 +1,7 @@
 using Caliburn.Micro;
 using RPM2_Utilities;
 using RPM2_Utilities.Properties;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -425,7 +425,13 @@ namespace RPM2_ViewModel
 			}
 		}
 
-		public static void Log(RPMLogType logType, string methodName, Exception ex, string displayErrorMessage)
+		/// <summary>Logs an error without showing a message.</summary>
+		public static void Log(string methodName, Exception ex)
+		{
+			Log(RPMLogType.Error, methodName, ex, string.Empty);
+		}
+
+		public static void Log(RPMLogType logType, string methodName, Exception ex, string displayErrorMessage = "")
 		{
 			try
 			{

@@ -1,7 +1,6 @@
 using Caliburn.Micro ;
 using RPM2_Utilities ;
 using RPM2_Utilities.Properties ;
-using RPM2_YamlSerializer ;
 using System ;
 using System.Collections.Generic ;
 using System.Collections.ObjectModel ;
@@ -115,7 +114,7 @@ namespace RPM2_ViewModel
 			catch (Exception ex)
 			{
 				Exception exception = ex;
-				this.Log(RPMLogType.Error, this.GetType().FullName, exception, Resources.ExceptionCommonMsg);
+				Log(RPMLogType.Error, this.GetType().FullName, exception, Resources.ExceptionCommonMsg);
 				throw;
 			}
 		}
@@ -136,7 +135,7 @@ namespace RPM2_ViewModel
 			catch (Exception exception1)
 			{
 				Exception exception = exception1;
-				this.Log(RPMLogType.Error, this.GetType().FullName, exception, Resources.ExceptionCommonMsg);
+				Log(RPMLogType.Error, this.GetType().FullName, exception, Resources.ExceptionCommonMsg);
 				throw;
 			}
 		}
@@ -152,7 +151,7 @@ namespace RPM2_ViewModel
 			catch (Exception exception1)
 			{
 				Exception exception = exception1;
-				this.Log(RPMLogType.Error, this.GetType().FullName, exception, Resources.ExceptionCommonMsg);
+				Log(RPMLogType.Error, this.GetType().FullName, exception, Resources.ExceptionCommonMsg);
 			}
 		}
 
@@ -177,7 +176,7 @@ namespace RPM2_ViewModel
 			catch (Exception exception1)
 			{
 				Exception exception = exception1;
-				this.Log(RPMLogType.Error, this.GetType().FullName, exception, String.Empty);
+				Log(RPMLogType.Error, this.GetType().FullName, exception, String.Empty);
 			}
 		}
 
@@ -375,7 +374,7 @@ namespace RPM2_ViewModel
 			catch (Exception ex)
 			{
 				Exception exception1 = ex;
-				this.Log(RPMLogType.Error, this.GetType().FullName, exception1, Resources.ExceptionCommonMsg);
+				Log(RPMLogType.Error, this.GetType().FullName, exception1, Resources.ExceptionCommonMsg);
 				throw;
 			}
 			return flag;
@@ -461,7 +460,7 @@ namespace RPM2_ViewModel
 			catch (Exception exception1)
 			{
 				Exception exception = exception1;
-				this.Log(RPMLogType.Error, this.GetType().FullName, exception, String.Empty);
+				Log(RPMLogType.Error, this.GetType().FullName, exception, String.Empty);
 			}
 		}
 
@@ -699,7 +698,7 @@ namespace RPM2_ViewModel
 			catch (Exception ex)
 			{
 				Exception exception = ex;
-				this.Log(RPMLogType.Error, this.GetType().FullName, exception, Resources.ExceptionCommonMsg);
+				Log(RPMLogType.Error, this.GetType().FullName, exception, Resources.ExceptionCommonMsg);
 				throw;
 			}
 		}
@@ -728,7 +727,7 @@ namespace RPM2_ViewModel
 			catch (Exception exception1)
 			{
 				Exception exception = exception1;
-				this.Log(RPMLogType.Error, this.GetType().FullName, exception, String.Empty);
+				Log(RPMLogType.Error, this.GetType().FullName, exception, String.Empty);
 			}
 		}
 
@@ -756,7 +755,7 @@ namespace RPM2_ViewModel
 			catch (Exception exception1)
 			{
 				Exception exception = exception1;
-				this.Log(RPMLogType.Error, this.GetType().FullName, exception, String.Empty);
+				Log(RPMLogType.Error, this.GetType().FullName, exception, String.Empty);
 			}
 		}
 
@@ -843,7 +842,7 @@ namespace RPM2_ViewModel
 			catch (Exception exception1)
 			{
 				Exception exception = exception1;
-				this.Log(RPMLogType.Error, this.GetType().FullName, exception, String.Empty);
+				Log(RPMLogType.Error, this.GetType().FullName, exception, String.Empty);
 			}
 			return null;
 		}

@@ -6,7 +6,7 @@ using RPM2_Model;
 using System.Linq;
 using System.Collections.Generic;
 using System.Yaml.Serialization;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System.Windows.Threading;
 using RPM2_RadioOperations;
 
@@ -21,6 +21,8 @@ namespace RPM2_ViewModel
     [YamlSerialize(YamlSerializeMethod.Never)]
     public class RadioCollectionEventAggregator
     {
+        /// <summary>Names of the codes above.</summary>
+        public static class RadioCollectionChanges { public const int CollectionSelectedItemsChanged = 1; }
         public RadioCollectionEventAggregator(int changes)
         {
             _changes = changes;

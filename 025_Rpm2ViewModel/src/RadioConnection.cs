@@ -2,7 +2,6 @@ namespace RPM2_ViewModel
 {
     using RPM2_Model;
     using RPM2_RadioOperations;
-    using RPM2_UnityTranslatorWrapper;
     using RPM2_Utilities;
     using System;
     using System.Collections.ObjectModel;

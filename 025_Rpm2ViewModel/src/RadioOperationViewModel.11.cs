@@ -14,6 +14,8 @@ namespace RPM2_ViewModel
 {   
     public partial class RadioOperationViewModel : ViewModelBase, IDisposable
     {
+        private EventHandler rvn;
+
         public event EventHandler UpdateRadioUserProfileList
         {
             // The accessors are marked Synchronized, so adding or removing a handler locks on this

@@ -1,7 +1,7 @@
-using TorteMex.TALMENEX.RPM.XG100P.RadioComms.XGProgrammingEngine;
+using static TorteMex.TALMENEX.RPM.XG100P.RadioComms.XGProgrammingEngine;
 using RPM2_RadioOperations;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using RPM2_Utilities;
 using System;
 using System.Collections.Generic;
@@ -131,7 +131,7 @@ namespace RPM2_ViewModel
                         // Only real USB radios are passed on. Virtual radios, which are recognised
                         // by their connection name, and connections of any other type are skipped.
                         // If none are left, an empty list is still passed to the manager.
-                        if (!item.ConnectionName.Contains("Virtual Radio") && item.ConnectionType == RadioConnectionType.USB)
+                        if (!item.ConnectionName.Contains("Virtual Radio") && item.ConnectionType == RadioConnType.USB)
                             temp.Add(item.con);
                     }
                     ConnectionManager.GetConnectionManager().ReadRadioEventLog(temp, saveDir);

@@ -1,6 +1,5 @@
-using RPM2_UnityTranslatorWrapper;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using VoiceAnnunciationUtilities;
 using System;
 using System.Collections.Generic;
@@ -9,7 +8,6 @@ using System.IO;
 using System.Text;
 using System.Windows;
 using System.Collections.ObjectModel;
-using RPM2_ManagedRadioConn;
 
 namespace RPM2_ViewModel
 {

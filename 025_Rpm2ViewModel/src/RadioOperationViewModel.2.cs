@@ -10,7 +10,7 @@ using System.Windows;
 using RPM2_Model;
 using RPM2_RadioOperations;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using VoiceAnnunciation;
 using MessageBox = System.Windows.MessageBox;
 using Timer = System.Timers.Timer;
@@ -255,9 +255,9 @@ namespace RPM2_ViewModel
 
 
         /// <summary>
-        /// Unsubscribes the events when the view model is disposed
+        /// Unsubscribes the events when the view model is disposed (called by Dispose)
         /// </summary>
-        public void Dispose()
+        private void ReleaseResources()
         {
             try
             {

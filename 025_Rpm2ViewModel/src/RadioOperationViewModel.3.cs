@@ -2,7 +2,6 @@ namespace RPM2_ViewModel
 {
 	using Caliburn.Micro;
 	using TorteMex.TALMENEX.RPM.XG100P.RadioComms;
-	using TorteMex.TALMENEX.RPM.XG100P.ViewModels;
 	using Microsoft.VisualBasic;
 	using RPM2_Model;
 	using RPM2_RadioOperations;

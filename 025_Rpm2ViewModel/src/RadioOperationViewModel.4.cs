@@ -7,13 +7,15 @@ using System.Windows;
 using Caliburn.Micro;
 using RPM2_RadioOperations;
 using RPM2_Utilities;
-using RPM2_YamlSerializer;
 using RPMShellViewModel = RPM2_ViewModel.RPMShellViewModel;
 
 namespace RPM2_ViewModel
 {
     public partial class RadioOperationViewModel : ViewModelBase, IDisposable
     {
+        /// <summary>The method's name as the trace log shows it, e.g. "ReadConnections()".</summary>
+        private static string GetMethodInfo(MethodBase method) => method == null ? string.Empty : method.Name + "()";
+
         #region Friendlyname
         public void UpdateFriendlyName()
         {
@@ -201,7 +203,7 @@ namespace RPM2_ViewModel
         {
             try
             {
-                if (operation == RadioOperation.ReadOperationPrepared)
+                if (operation == RPM2_RadioOperations.RadioOperation.ReadOperationPrepared)
                 {
                     if (radioType == RadioConnType.USB || radioType == RadioConnType.WIFI)
                     {
@@ -211,13 +213,13 @@ namespace RPM2_ViewModel
                         // keeps Add from throwing on a duplicate key.
                         if (radioName != null && !_usbRadioInUseStatus.TryGetValue(radioName, out _currentRadioOperation))
                         {
-                            _currentRadioOperation = RadioOperation.ReadOperationPrepared;
-                            _usbRadioInUseStatus.Add(radioName, RadioOperation.ReadOperationPrepared);
+                            _currentRadioOperation = RPM2_RadioOperations.RadioOperation.ReadOperationPrepared;
+                            _usbRadioInUseStatus.Add(radioName, RPM2_RadioOperations.RadioOperation.ReadOperationPrepared);
                         }
                     }
                     else
                     {
-                        _currentRadioOperation = RadioOperation.ReadOperationPrepared;
+                        _currentRadioOperation = RPM2_RadioOperations.RadioOperation.ReadOperationPrepared;
                     }
                     if (radioName != null && radioName.Length > 0)
                     {
@@ -228,7 +230,7 @@ namespace RPM2_ViewModel
 
                     raise_RadioOperationChanged(CurrentRadioOperation, true);
                 }
-                else if (operation == RadioOperation.ReadOpearationCompleted)
+                else if (operation == RPM2_RadioOperations.RadioOperation.ReadOpearationCompleted)
                 {
                     if (radioName != null && radioName.Length > 0)
                     {
@@ -244,13 +246,13 @@ namespace RPM2_ViewModel
                         // leaves the field at whatever TryGetValue returned.
                         if (radioName != null && _usbRadioInUseStatus.TryGetValue(radioName, out _currentRadioOperation))
                         {
-                            _currentRadioOperation = RadioOperation.ReadOpearationCompleted;
+                            _currentRadioOperation = RPM2_RadioOperations.RadioOperation.ReadOpearationCompleted;
                             _usbRadioInUseStatus.Remove(radioName);
                         }
                     }
                     else
                     {
-                        _currentRadioOperation = RadioOperation.ReadOpearationCompleted;
+                        _currentRadioOperation = RPM2_RadioOperations.RadioOperation.ReadOpearationCompleted;
                     }
 
                     if (_isAutomaticConnectionUpdate)
@@ -304,7 +306,7 @@ namespace RPM2_ViewModel
                     // After a USB radio is activated the connection list is rebuilt from scratch,
                     // so the selection is captured first and mapped back onto the new objects by
                     // connection name.
-                    if (operation == RadioOperation.ActivateRadioDONE && SelectedRadioType == RadioConnType.USB)
+                    if (operation == RPM2_RadioOperations.RadioOperation.ActivateRadioDONE && SelectedRadioType == RadioConnType.USB)
                     {
                         _previousSelectedConnections = this.SelectedConnections;
                         ReadConnections(radioType);

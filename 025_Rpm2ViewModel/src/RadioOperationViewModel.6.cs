@@ -8,14 +8,13 @@ using System.Text;
 using RPM2_Model;
 using RPM2_Utilities;
 using RPM2_RadioOperations;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using System.Windows.Documents;
 using TorteMex.TALMENEX.RPM.XG100P.RadioComms;
 using System.Windows;
 using System.Threading;
 using System.ComponentModel;
-using RPM2_YamlSerializer;
 using Microsoft.Win32;
 using System.Xml;
 

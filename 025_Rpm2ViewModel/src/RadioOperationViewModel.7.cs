@@ -16,7 +16,6 @@ using ManagedRadioConn;
 using System.ComponentModel.Design;
 using System.Windows.Controls;
 using VoiceAnnunciationUtilities;
-using AAC.Wrapper;
 using Windows_Interop = System.Windows.Interop;
 using static RPM2_RadioOperations.Connection;
 

@@ -4,11 +4,10 @@ using System.Collections.ObjectModel;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Windows;
-using Rpm2_VoiceAnnunciationUtilities;
 using RPM2_Model;
 using RPM2_RadioOperations;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using Conn = RPM2_RadioOperations.ConnectionManager;
 using Caliburn.Micro;
 

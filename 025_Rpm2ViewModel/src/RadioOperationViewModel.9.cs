@@ -5,7 +5,7 @@ using RPM2_Utilities;
 using RPM2_Model;
 using System.ComponentModel;
 using System.Windows;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 
 namespace RPM2_ViewModel
 {

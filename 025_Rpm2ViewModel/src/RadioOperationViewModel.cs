@@ -1,13 +1,12 @@
 #undef _CY_FULL_BUILD
 
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Runtime.InteropServices;
-using RPM2_YamlSerializer;
 using System.Windows.Threading;
 using RPM2_Model;
 using RPM2_RadioOperations;

@@ -1,15 +1,11 @@
 using Caliburn.Micro;
 using System.Windows.Interop;
 using RPM2_Model;
-using HWIUNITYTRANSLATORWRAPPERLib;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System.Windows;
-using Rpm2_UnityTranslatorWrapper;
-using Rpm2_RadioOperations;
 using System.Security.Policy;
 using System.IO.Ports;
-using Rpm2_VoiceAnnunciationUtilities;
 using System.Timers;
 using System.Yaml.Serialization;
 

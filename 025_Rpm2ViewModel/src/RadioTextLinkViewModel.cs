@@ -3,7 +3,6 @@ using System;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_UnityTranslatorWrapper;
 using RPM2_RadioOperations;
 using System.ComponentModel.Composition;
 using System.ComponentModel;

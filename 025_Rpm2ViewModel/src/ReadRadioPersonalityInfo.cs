@@ -1,4 +1,4 @@
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System;
 
 namespace RPM2_ViewModel

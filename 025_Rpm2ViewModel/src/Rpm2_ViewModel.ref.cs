@@ -11,10 +11,7 @@ namespace RPM2_ViewModel
     using Microsoft.VisualBasic;
     using RPM2_Model;
     using RPM2_RadioOperations;
-    using Rpm2_UnityTranslatorWrapper;
     using RPM2_Utilities;
-    using Rpm2_YamlSerializer;
-    using AudioType = RPM2_Model.AudioType;
     using MessageBoxResult = System.Windows.MessageBoxResult;
     
     public partial class RadioOperationViewModel : ViewModelBase, IDisposable

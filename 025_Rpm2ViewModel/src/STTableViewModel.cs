@@ -1,10 +1,8 @@
 using RPM2_Model;
-using RPM2_UnityTranslatorWrapper;
 using RPM2_Utilities;
 using RPM2_Utilities.Properties;
 using System;
 using System.Linq;
-using PersonalityComparer;
 using System.Runtime.ExceptionServices;
 
 namespace RPM2_ViewModel

@@ -1,5 +1,5 @@
 using Caliburn.Micro;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System.Collections.ObjectModel;
 using System.ComponentModel.Composition;
 using System.Windows;

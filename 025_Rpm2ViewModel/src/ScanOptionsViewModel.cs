@@ -11,7 +11,7 @@ using RPM2_Utilities;
 using Caliburn.Micro;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using System.Runtime.CompilerServices;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System.Runtime.InteropServices;
 
 namespace RPM2_ViewModel
@@ -55,7 +55,7 @@ namespace RPM2_ViewModel
         /// <summary>
         /// Initializes a new instance of the ScanOptionsViewModel class.
         /// </summary>
-        public ScanOptionsViewModel(PersonalityModel options, OptionsBase option, IDockAwareWindowManagers windowManager)
+        public ScanOptionsViewModel(PersonalityModel options, OptionsBase option, IDockAwareWindowManagers windowManager = null)
             : base(options, option, windowManager)
         {
             // This stays false until the try block finishes. If CreateOption or anything else

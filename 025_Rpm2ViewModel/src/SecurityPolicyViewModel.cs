@@ -8,7 +8,7 @@ namespace RPM2_ViewModel
     using Caliburn.Micro;
     using RPM2_Model;
     using RPM2_Utilities;
-    using RPM2_Utilities.Translator;
+    using static RPM2_Utilities.Translator;
 
     /// <summary>
     /// Defines the <see cref="SecurityPolicyViewModel" />
@@ -35,7 +35,7 @@ namespace RPM2_ViewModel
         /// <param name="options">The options<see cref="PersonalityModel"/></param>
         /// <param name="option">The option<see cref="OptionsBase"/></param>
         /// <param name="windowManager">The windowManager<see cref="IDockAwareWindowManagers"/></param>
-        public SecurityPolicyViewModel(PersonalityModel options, OptionsBase option, IDockAwareWindowManagers windowManager)
+        public SecurityPolicyViewModel(PersonalityModel options, OptionsBase option, IDockAwareWindowManagers windowManager = null)
             : base(options, option, windowManager)
         {
             bool IsExceptionRaised = false;

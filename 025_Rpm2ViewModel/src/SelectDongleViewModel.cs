@@ -4,7 +4,7 @@ using System.Windows.Threading;
 using System.Yaml.Serialization;
 using Caliburn.Micro;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System.Windows;
 
 namespace RPM2_ViewModel

@@ -1,7 +1,6 @@
 using Caliburn.Micro;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Interfaces;
 using System;
 using System.Collections.ObjectModel;
 using System.Runtime.ExceptionServices;
@@ -47,7 +46,7 @@ namespace RPM2_ViewModel
         /// <param name="option">OptionsBase object</param>
         /// <param name="windowManager">IDockAwareWindowManagers object</param>
         #region SelfCheckOptionsViewModel(PersonalityModel options, OptionsBase option, IDockAwareWindowManagers windowManager)
-        public SelfCheckOptionsViewModel(PersonalityModel options, OptionsBase option, IDockAwareWindowManagers windowManager)
+        public SelfCheckOptionsViewModel(PersonalityModel options, OptionsBase option, IDockAwareWindowManagers windowManager = null)
             : base(options, option, windowManager)
         {
             // Assign a new instance of SelfCheckOptionsModel

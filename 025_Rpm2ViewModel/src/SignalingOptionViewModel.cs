@@ -7,7 +7,6 @@ using System.Globalization;
 using System.Linq;
 using System.Yaml.Serialization;
 using System.Reflection;
-using ST = Jalvelin.PersonalityComparer.ModelComparer.StringTable;
 namespace RPM2_ViewModel
 {
     /// <summary>

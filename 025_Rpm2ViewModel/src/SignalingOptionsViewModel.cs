@@ -1,19 +1,13 @@
 using RPM2_Model;
-using RPM2_Radio_Operations.Common;
 using RPM2_Utilities;
 using System;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Windows;
 using Jalvelin.PersonalityComparer.ModelComparer;
-using Rpm2_Utilities;
 using System.Collections.Generic;
-using Rpm2_VoiceAnnunciationUtilities;
 using System.Yaml.Serialization;
 using Caliburn.Micro;
-using Rpm2_UnityTranslatorWrapper;
-using Microsoft.VisualC;
-using Rpm2_Model;
 
 
 namespace RPM2_ViewModel
@@ -869,7 +863,7 @@ namespace RPM2_ViewModel
                     // just built. It does not touch Signals itself. The real removal from the view
                     // list happens further down.
                     tempSignals.Remove(deleted);
-                    CurrentPersonalityModel.RemoveOptionChildElement(_currentSignalingOptionsModel as OptionsBase,
+                    CurrentPersonalityModel.RemoveOptionChildElement<SignallingOptionModel>(_currentSignalingOptionsModel as OptionsBase,
                             deleted.CurrentSignalingOptionModel, _currentSignalingOptionsModel.Signals);
                     if (deleted != null)
                     {

@@ -7,10 +7,9 @@ using System.Windows;
 using System.Yaml.Serialization;
 using RPM2_Utilities;
 using RPM2_Model;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using System.Windows.Threading;
-using Rpm2_RadioOperations;
 using System.Media;
 
 namespace RPM2_ViewModel
@@ -129,7 +128,7 @@ public class SirenAndLightsOptions : ErrorModelBase
         SirenAndLightsOptionsModel sirenandlghtoptionmodel = CurrentPersonalityModel.CreateOption<SirenAndLightsOptionsModel>(ViewModelEnum.SirenAndLightsOptions);
         if (sirenandlghtoptionmodel != null)
         {
-            sirenandlghtmodel = CurrentPersonalityModel.AddCollections(sirenandlghtoptionmodel, sirenandlghtoptionmodel.SirenAndLightList) as SirenAndLightsModel;
+            sirenandlghtmodel = CurrentPersonalityModel.AddCollections<SirenAndLightsModel>(sirenandlghtoptionmodel, sirenandlghtoptionmodel.SirenAndLightList) as SirenAndLightsModel;
             _currentSirenAndLightsModel = sirenandlghtmodel;
             // Detaches the new entry from the personality so that later edits go only to this
             // clone.

@@ -9,7 +9,7 @@ using System.Windows;
 using System.Yaml.Serialization;
 using RPM2_Utilities;
 using RPM2_Model;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 
 namespace RPM2_ViewModel
 {
@@ -84,7 +84,7 @@ public class SirenAndLightsOptionsViewModel : ErrorModelBase, IHandle<SirenAndLi
             {
                 for (int i = 0; i < 10; i++)
                 {
-                    CurrentPersonalityModel.AddCollections(_currentSirenAndLightsOptionsModel, _currentSirenAndLightsOptionsModel.SirenAndLightList);
+                    CurrentPersonalityModel.AddCollections<SirenAndLightsModel>(_currentSirenAndLightsOptionsModel, _currentSirenAndLightsOptionsModel.SirenAndLightList);
                 }
             }
             for (int i = 0; i < 10; i++)

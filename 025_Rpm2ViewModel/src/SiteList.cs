@@ -1066,7 +1066,7 @@ namespace RPM2_ViewModel
                     }
 
                     _tempSelectedWanList = value;
-                    if (IsValueChanged(_currentSiteListModel.SelectedWanList, value))
+                    if (IsGlobalListModified(_currentSiteListModel.SelectedWanList, value))
                     {
 
                         if (_currentSiteListModel.ListItem != null)

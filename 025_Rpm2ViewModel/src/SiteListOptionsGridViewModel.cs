@@ -14,9 +14,8 @@ using System.Xml.Linq;
 using System.Yaml.Serialization;
 using Caliburn.Micro;
 using RPM2_Model;
-using RPM2_UnityTranslatorWrapper;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using Jalvelin.PersonalityComparer.ModelComparer;
 
 namespace RPM2_ViewModel

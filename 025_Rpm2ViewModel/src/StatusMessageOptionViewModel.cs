@@ -3,14 +3,13 @@ using System.Reflection;
 using System.Runtime.ExceptionServices;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Enums;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System.ComponentModel.Composition;
 using System.Xml.Serialization;
 using Microsoft.VisualBasic;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using System.Yaml.Serialization;
-using BusinessEngineRules;
+using BusinessEngineRules_Helper;
 using AACComponent;
 
 
@@ -223,7 +222,7 @@ namespace RPM2_ViewModel
                     return;
                 }
 
-                var statusMessageItem = CurrentPersonalityModel.AddCollections(statusMessageOption, statusMessageOption.Status) as StatusMessageItemModel;
+                var statusMessageItem = CurrentPersonalityModel.AddCollections<StatusMessageItemModel>(statusMessageOption, statusMessageOption.Status) as StatusMessageItemModel;
                 _currentStatusMessageItemModel = statusMessageItem;
                 // The personality link is cleared on the new item right after it is added.
                 statusMessageItem.CurrentPersonalityModel = null;
@@ -380,7 +379,7 @@ namespace RPM2_ViewModel
 
             if (!this.bRule.ValidateUnitId(ErrunitId, 1, 247 ))
             {
-                SetDataError("Id", String.Format(Translate.Translate("StatusIdToolTip").ToString()), "Status ID", "StatusGrid", hasError);
+                SetDataError("Id", String.Format(Translate.Translate("StatusIdToolTip").ToString()), "Status ID", "StatusGrid", ref hasError);
                 value = false;
             }
             return value;
@@ -418,7 +417,7 @@ namespace RPM2_ViewModel
 
             if (!this.bRule.ValidateUnitId(ErrunitId, 1, 247))
             {
-                SetDataError("Id", String.Format(Translate.Translate("StatusIdToolTip").ToString()), "Message ID", "MessageGrid", hasError);
+                SetDataError("Id", String.Format(Translate.Translate("StatusIdToolTip").ToString()), "Message ID", "MessageGrid", ref hasError);
             }
            
         }

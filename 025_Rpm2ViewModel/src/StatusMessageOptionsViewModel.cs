@@ -1,8 +1,6 @@
 using Caliburn.Micro;
-using Rpm2_VoiceAnnunciationUtilities;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_ViewModel.Compare;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -140,7 +138,7 @@ namespace RPM2_ViewModel
             {
                 for (FeatureSpecificStatusEnum fssEnum = FeatureSpecificStatusEnum._1001PleaseCallHome; fssEnum <= FeatureSpecificStatusEnum._1019; fssEnum++)
                 {
-                    FeatureSpecificStatusViewModel fssViewModel = new FeatureSpecificStatusViewModel(fssEnum, CurrentPersonalityModel, (OptionsBase)CurrentElement, _windowManager);
+                    FeatureSpecificStatusViewModel fssViewModel = new FeatureSpecificStatusViewModel(fssEnum, CurrentPersonalityModel, (OptionsBase)CurrentElement, rkl);
                     _featureSpecificStatus.Add(fssViewModel);
                 }
             }
@@ -1080,7 +1078,7 @@ namespace RPM2_ViewModel
         /// </summary>
         public FeatureSpecificStatusViewModel AddFeatureSpecificItem(string statusname, string statusvalue)
         {
-            FeatureSpecificStatusViewModel featureSpecificStatus = new FeatureSpecificStatusViewModel(CurrentPersonalityModel, (OptionsBase)CurrentElement, _windowManager);
+            FeatureSpecificStatusViewModel featureSpecificStatus = new FeatureSpecificStatusViewModel(CurrentPersonalityModel, (OptionsBase)CurrentElement, rkl);
             featureSpecificStatus.StatusName = statusname;
             featureSpecificStatus.StatusValue = statusvalue;
             featureSpecificStatus.IsStatusEnabled = true;

@@ -4,7 +4,7 @@ using RPM2_Utilities;
 using Caliburn.Micro;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System.Yaml.Serialization;
 namespace RPM2_ViewModel
 {
@@ -28,7 +28,7 @@ namespace RPM2_ViewModel
         public StealthModeOptionsModel _CurrentStealthModeOptionsModel;
         
 
-        public StealthModeOptionsViewModel(PersonalityModel options, OptionsBase option, IDockAwareWindowManagers windowManager)
+        public StealthModeOptionsViewModel(PersonalityModel options, OptionsBase option, IDockAwareWindowManagers windowManager = null)
             : base(options, option, windowManager)
         {
             _CurrentStealthModeOptionsModel = options.CreateOption<StealthModeOptionsModel>(ViewModelEnum.StealthMode);            

@@ -1,9 +1,6 @@
 using Caliburn.Micro;
-using QPS_ViewModel;
 using RPM2_Model;
 using RPM2_Utilities;
-using RadioProgramViewer;
-using RelayCommand = QPS_ViewModel.RelayCommand;
 using System;
 using Microsoft.VisualBasic;
 using System.Data.Linq;
@@ -11,12 +8,8 @@ using System.ComponentModel.Composition;
 using System.Windows.Controls.Primitives;
 using Microsoft.Win32;
 using RPM2_Model;
-using RPM2_UnitTranslator;
-using RadioHelpers;
 using System.Windows;
-using Comparer;
 using System.Data.OleDb;
-using static QpcHelp.Abstraction;
 using System.Windows.Automation;
 using System.Yaml.Serialization;
 

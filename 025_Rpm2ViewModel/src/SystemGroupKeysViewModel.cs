@@ -9,10 +9,7 @@ using Convert = System.Convert;
 using Exception = System.Exception;
 using RPM2_Model;
 using Jalvelin.PersonalityComparer.ModelComparer;
-using Rpm2_UnityTranslatorWrapper;
 using Caliburn.Micro;
-using Rpm2_VoiceAnnunciationUtilities;
-using RPM2_Model.ChangeTracking;
 
 namespace RPM2_ViewModel
 

@@ -10,12 +10,7 @@ using System.Yaml.Serialization;
 using Jalvelin.PersonalityComparer;
 using System.Xml.Serialization;
 using System.Yaml;
-using RPM2_ViewModel.UnityTranslatorWrapper;
-using YamlSerializer;
 using System.Windows.Threading;
-using JsonUtilities;
-using RPM2_Model.ControlPointController;
-using RpmExceptions;
 namespace RPM2_ViewModel
 {
     /// <summary>
@@ -119,6 +114,24 @@ namespace RPM2_ViewModel
         protected override void OnActivate()
         {
             base.OnActivate();
+        }
+
+        /// <summary>
+        /// Fills the list with the systems whose scan list can take the selected ones (the types
+        /// ConvertStringFromSystemType names); true when there is at least one to offer.
+        /// </summary>
+        public bool LoadSystemList()
+        {
+            _systemListToShow.Clear();
+            foreach (BaseSystem bs in _systemsList)
+            {
+                string type = ConvertStringFromSystemType(bs.Type);
+                if (type != "")
+                {
+                    _systemListToShow.Add(new SystemScanData { SystemName = bs.Name, SysType = type });
+                }
+            }
+            return _systemListToShow.Count > 0;
         }
 
         /// <summary>

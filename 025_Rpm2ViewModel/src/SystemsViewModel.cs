@@ -16,7 +16,7 @@ using System.Yaml.Serialization;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using Microsoft.VisualBasic;
 
 namespace RPM2_ViewModel
@@ -109,7 +109,7 @@ namespace RPM2_ViewModel
         }
         #endregion Constructor
 
-        public override void OnActivate()
+        protected override void OnActivate()
         {
             base.OnActivate();
         }
@@ -1335,7 +1335,7 @@ namespace RPM2_ViewModel
                 {
                     SystemModel csm = this.CurrentPersonalityModel.DuplicateSystem<ConvSystemModel>(sys.CurrentSystemModel, "CONV", ImportViewModel.ImportInitiated);
                     csm.SystemEventAggregator = CurrentPersonalityModel.PersonalityEventAggregator;
-                    csm.VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)RPM2_Utilities.VoiceAnnunciationUtility.Instance;
+                    csm.VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)VoiceAnnunciationUtility.Instance;
 
                     ConvSystem csys = new ConvSystem(csm);
                     csys.Order = GenerateOrder();
@@ -1348,7 +1348,7 @@ namespace RPM2_ViewModel
                 {
                     SystemModel csm = this.CurrentPersonalityModel.DuplicateSystem<BeOnSystemModel>(sys.CurrentSystemModel, "BEON", ImportViewModel.ImportInitiated);
                     csm.SystemEventAggregator = CurrentPersonalityModel.PersonalityEventAggregator;
-                    csm.VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)RPM2_Utilities.VoiceAnnunciationUtility.Instance;
+                    csm.VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)VoiceAnnunciationUtility.Instance;
 
                     BeOnSystem csys = new BeOnSystem(csm);
                     csys.Type = SystemType.BeOn;
@@ -1360,7 +1360,7 @@ namespace RPM2_ViewModel
                 {
                     SystemModel csm = this.CurrentPersonalityModel.DuplicateSystem<MCPTTSystemModel>(sys.CurrentSystemModel, "MCPTT", ImportViewModel.ImportInitiated);
                     csm.SystemEventAggregator = CurrentPersonalityModel.PersonalityEventAggregator;
-                    csm.VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)RPM2_Utilities.VoiceAnnunciationUtility.Instance;
+                    csm.VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)VoiceAnnunciationUtility.Instance;
 
                     MCPTTSystem csys = new MCPTTSystem(csm);
                     csys.Type = SystemType.MCPTT;
@@ -1372,7 +1372,7 @@ namespace RPM2_ViewModel
                 {
                     SystemModel csm = this.CurrentPersonalityModel.DuplicateSystem<P25ConvSystemModel>(sys.CurrentSystemModel, "P25C", ImportViewModel.ImportInitiated);
                     csm.SystemEventAggregator = CurrentPersonalityModel.PersonalityEventAggregator;
-                    csm.VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)RPM2_Utilities.VoiceAnnunciationUtility.Instance;
+                    csm.VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)VoiceAnnunciationUtility.Instance;
 
                     P25ConvSystem csys = new P25ConvSystem(csm);
                     csys.Order = GenerateOrder();
@@ -1383,7 +1383,7 @@ namespace RPM2_ViewModel
                 {
                     SystemModel csm = this.CurrentPersonalityModel.DuplicateSystem<P25TrunkSystemModel>(sys.CurrentSystemModel, "P25T", ImportViewModel.ImportInitiated);
                     csm.SystemEventAggregator = CurrentPersonalityModel.PersonalityEventAggregator;
-                    csm.VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)RPM2_Utilities.VoiceAnnunciationUtility.Instance;
+                    csm.VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)VoiceAnnunciationUtility.Instance;
 
                     P25TrunkSystem p25TSys = new P25TrunkSystem(csm);
                     p25TSys.Order = GenerateOrder();
@@ -1421,7 +1421,7 @@ namespace RPM2_ViewModel
                 {
                     SystemModel csm = this.CurrentPersonalityModel.DuplicateSystem<EDACSSystemModel>(sys.CurrentSystemModel, "EDSY", ImportViewModel.ImportInitiated);
                     csm.SystemEventAggregator = CurrentPersonalityModel.PersonalityEventAggregator;
-                    csm.VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)RPM2_Utilities.VoiceAnnunciationUtility.Instance;
+                    csm.VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)VoiceAnnunciationUtility.Instance;
 
                     EDACSSystem edacsSys = new EDACSSystem(csm);
                     edacsSys.Order = GenerateOrder();
@@ -1432,7 +1432,7 @@ namespace RPM2_ViewModel
                 {
                     SystemModel csm = this.CurrentPersonalityModel.DuplicateSystem<EDACSIPSystemModel>(sys.CurrentSystemModel, "EDIP", ImportViewModel.ImportInitiated);
                     csm.SystemEventAggregator = CurrentPersonalityModel.PersonalityEventAggregator;
-                    csm.VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)RPM2_Utilities.VoiceAnnunciationUtility.Instance;
+                    csm.VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)VoiceAnnunciationUtility.Instance;
 
                     EDACSIPSystem edacsSys = new EDACSIPSystem(csm);
                     edacsSys.Order = GenerateOrder();

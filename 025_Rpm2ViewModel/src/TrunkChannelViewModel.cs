@@ -394,7 +394,7 @@ namespace RPM2_ViewModel
             return (uint)fr->dblMaxRxFreq / 1000000.0 >= rxFreq && (uint)fr->dblMinRxFreq / 1000000.0 <= rxFreq;
         }
 
-        [ImportExportAttributes("Transmit Frequency (MHz)", true, "")]
+        [RPM2_Utilities.ImportExportAttributes("Transmit Frequency (MHz)", true, "")]
         public string TxFreq
         {
             get
@@ -403,7 +403,7 @@ namespace RPM2_ViewModel
             }
         }
 
-        [ImportExportAttributes("Receive Frequency (MHz)", true, "")]
+        [RPM2_Utilities.ImportExportAttributes("Receive Frequency (MHz)", true, "")]
         public string RxFreq
         {
             get
@@ -412,7 +412,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                // The receive frequency changes only when a model exists and the parent's rlk
+                // The receive frequency changes only when a model exists and the parent's IsGlobalSetModified
                 // check accepts the new value. With no parent, every value is accepted.
                 if (this.CurrentTrunkChannelModel != null && CompareChildValues(this.CurrentTrunkChannelModel.RxFreq, value))
                 {
@@ -473,7 +473,7 @@ namespace RPM2_ViewModel
             }
         }
 
-        [ImportExportAttributes("NPSPAC", false, "")]
+        [RPM2_Utilities.ImportExportAttributes("NPSPAC", false, "")]
         public bool Npspac
         {
             [return: MarshalAs(UnmanagedType.U1)]
@@ -485,7 +485,7 @@ namespace RPM2_ViewModel
             [param: MarshalAs(UnmanagedType.U1)]
             set
             {
-                // Npspac updates the model only after the parent's rll check passes. When there is
+                // Npspac updates the model only after the parent's IsGlobalSetModified check passes. When there is
                 // no parent, the change is always accepted.
                 if (this.CurrentTrunkChannelModel != null && CompareChildValues(this.CurrentTrunkChannelModel.NPSPAC, value))
                 {
@@ -593,7 +593,7 @@ namespace RPM2_ViewModel
             set
             {
                 // A null model skips the parent comparison and still raises the notification. A
-                // model that is present changes only when the parent's rlk check passes.
+                // model that is present changes only when the parent's IsGlobalSetModified check passes.
                 if (this.CurrentTrunkChannelModel == null || CompareChildValues(((RPM2_Model.DataElementModel)this.CurrentTrunkChannelModel).Order, value))
                 {
                     // An empty or null value writes "0" into _Order only. The model's Order still
@@ -773,7 +773,7 @@ namespace RPM2_ViewModel
         {
             // With no parent, every change is accepted. Otherwise the parent must be a
             // TrunkSetViewModel, or the cast throws.
-            return this.ParentObject == null || ((TrunkSetViewModel)this.ParentObject).rlk(field, value);
+            return this.ParentObject == null || ((TrunkSetViewModel)this.ParentObject).IsGlobalSetModified(field, value);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -781,7 +781,7 @@ namespace RPM2_ViewModel
         {
             // This is the bool form of the parent check and follows the same rules: no parent
             // means every change is accepted, and any other parent must be a TrunkSetViewModel.
-            return this.ParentObject == null || ((TrunkSetViewModel)this.ParentObject).rll(field, value);
+            return this.ParentObject == null || ((TrunkSetViewModel)this.ParentObject).IsGlobalSetModified(field, value);
         }
     }
 }

@@ -5,7 +5,7 @@ using System.Windows;
 using Caliburn.Micro;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using System.Threading;

@@ -2,7 +2,7 @@ using Caliburn.Micro;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -473,6 +473,14 @@ namespace RPM2_ViewModel
         /// </summary>
         /// <param name="message"></param>
         [YamlSerialize(YamlSerializeMethod.Never)]
+        public virtual void Handle(NameHolder message)
+        {
+            if (_nameHolder.Equals(message))
+            {
+                _nameHolder = message;
+            }
+        }
+
         public virtual void Handle(TrunkChannelViewModel message)
         {
             Logger.TraceEnterMethod(Logger.ScreenType.ProtectedModeCode, "TrunkSetViewModel", "Handle(TrunkChannelViewModel^ chn)");
@@ -832,7 +840,7 @@ namespace RPM2_ViewModel
             {
                 // The model, the native block and notifications are touched only when the value
                 // actually differs, so assigning the same string again has no side effects.
-                if (IsValueChanged(CurrentTrunkSetModel.CcLimit, value))
+                if (IsGlobalSetModified(CurrentTrunkSetModel.CcLimit, value))
                 {
                     _ccLimit = value;
                     CurrentTrunkSetModel.CcLimit = value;
@@ -875,7 +883,7 @@ namespace RPM2_ViewModel
 
             set
             {
-                if (IsValueChanged(CurrentTrunkSetModel.BaudRate, value))
+                if (IsGlobalSetModified(CurrentTrunkSetModel.BaudRate, value))
                 {
                     _selectedBaudRate = value;
                     CurrentTrunkSetModel.BaudRate = value;
@@ -914,7 +922,7 @@ namespace RPM2_ViewModel
 
             set
             {
-                if (IsValueChanged(CurrentTrunkSetModel.BandWidth, value))
+                if (IsGlobalSetModified(CurrentTrunkSetModel.BandWidth, value))
                 {
                     _bandWidth = value;
                     CurrentTrunkSetModel.BandWidth = value;

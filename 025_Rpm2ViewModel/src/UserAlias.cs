@@ -9,7 +9,7 @@ using Jalvelin.PersonalityComparer.ModelComparer;
 using Logger = RPM2_Utilities.Logger;
 using ScreenType = RPM2_Utilities.Logger.ScreenType;
 using RPM2_Model;
-using Translate = RPM2_Utilities.Translator.Translate;
+using static RPM2_Utilities.Translator;
 using RPM2_Utilities;
 using System.Windows;
 using System.Yaml.Serialization;

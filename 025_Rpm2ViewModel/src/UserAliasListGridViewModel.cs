@@ -1,7 +1,6 @@
 using Caliburn.Micro;
-using Rpm2_RadioOperations;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using RPM2_Model;
 using System;
 using System.Collections.Generic;

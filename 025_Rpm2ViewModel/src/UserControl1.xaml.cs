@@ -9,7 +9,7 @@ internal partial class Module1
     /// These native entry points use the thiscall convention, so the first pointer is passed as the
     /// object being assigned to. Each returns that same target pointer.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [DllImport("Rpm2_ViewModelNative.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe be* AssignString(be* target, be* source);
 
@@ -17,7 +17,7 @@ internal partial class Module1
     /// Copies only the common system base of two objects, which covers the bytes below offset 152.
     /// Every type-specific Assign helper calls this first and then copies its own fields after it.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [DllImport("Rpm2_ViewModelNative.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe CSystem* AssignSystem(CSystem* target, CSystem* source);
 
@@ -25,7 +25,7 @@ internal partial class Module1
     /// This overload assigns from a raw char pointer. The target keeps its own copy, so the caller
     /// keeps ownership of the source buffer.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [DllImport("Rpm2_ViewModelNative.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe be* AssignString(be* target, sbyte* source);
 
@@ -33,7 +33,7 @@ internal partial class Module1
     /// This overload takes a single sbyte value, not a pointer, so the target ends up holding a
     /// one-character string.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [DllImport("Rpm2_ViewModelNative.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe be* AssignString(be* target, sbyte source);
 
@@ -41,7 +41,7 @@ internal partial class Module1
     /// This overload takes a wide character pointer. The string object on the left receives its own
     /// copy of the text.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [DllImport("Rpm2_ViewModelNative.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe be* AssignString(be* target, char* source);
 

@@ -7,7 +7,7 @@ using System.Xml.Serialization;
 using Caliburn.Micro;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using RPM2_ViewModel;
 
 namespace RPM2_ViewModel
@@ -189,6 +189,12 @@ namespace RPM2_ViewModel
             }
             this.NotifyOfPropertyChange(propertyName);
         }
+
+        // Re-raise the brightness values so their validation shows, as DisplaySettingsOptionsViewModel does.
+        public void ValidateFBT() => NotifyOfPropertyChange("FBT");
+        public void ValidateTBT() => NotifyOfPropertyChange("TBT");
+        public void ValidateFrontBrightness() => NotifyProperty("FrontBrightness");
+        public void ValidateTopBrightness() => NotifyProperty("TopBrightness");
 
         public string Error {
             get

@@ -6,9 +6,6 @@ using System.Reflection;
 using System.Windows;
 using RPM2_ViewModel;
 using System.Windows.Input;
-using RPM2_Utilities.ErrorHandling;
-using RPM2_Utilities.ScreenNames;
-using RPM2_Utilities.CLDHDescriptionProvider;
 using System.Runtime.CompilerServices;
 
 namespace RPM2_ViewModel

@@ -7,7 +7,7 @@ using System.Windows.Controls;
 using VoiceAnnunciationUtilities;
 using System.IO;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using Microsoft.VisualBasic.FileIO;
 using System.Security.AccessControl;
 using System.Security.Principal;
@@ -457,7 +457,7 @@ namespace RPM2_ViewModel
                                             if (File.Exists(encodedFile))
                                             {
                                                 File.Delete(encodedFile);
-                                                RPM2_ViewModel.Module1.Sleep(450);
+                                                Module1.Sleep(450);
                                             }
                                             encodedFile = coder.Encode(sourceWAVFile);
                                         }

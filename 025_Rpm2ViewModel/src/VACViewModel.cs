@@ -6,7 +6,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using VoiceAnnunciationUtilities;
 
 namespace RPM2_ViewModel
@@ -302,6 +302,23 @@ namespace RPM2_ViewModel
                 Logger.Error(Logger.ScreenType.VaLogs, "VAConfigurationViewModel", logParams);
                 throw;
             }
+        }
+
+        /// <summary>
+        /// The CRC entry of a configuration file: the checksum of "Index#Name;" for each clip,
+        /// as CommonUtils.ValidateCRCValueFromAudioConfig recomputes it.
+        /// </summary>
+        private string GenerateCRC(ObservableCollection<VoiceDataProgramInfo> audioFiles)
+        {
+            string key = string.Empty;
+            if (audioFiles != null)
+            {
+                foreach (VoiceDataProgramInfo audioFile in audioFiles)
+                {
+                    key += audioFile.Index + "#" + audioFile.Name + ";";
+                }
+            }
+            return CommonUtils.GenerateCRC(key);
         }
 
         

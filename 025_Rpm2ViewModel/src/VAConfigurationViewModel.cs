@@ -11,14 +11,9 @@ using System.Windows;
 using RPM2_Model;
 using RPM2_Utilities;
 using Microsoft.VisualBasic.FileIO;
-using Rpm2_RadioOperations;
 using Caliburn.Micro;
-using RPM2_ViewModel.Models;
 using System.IO.Ports;
-using Rpm2_UnityTranslatorWrapper;
-using MixerModel;
 using VoiceAnnunciationUtilities;
-using Rpm2_VoiceAnnunciationUtilities;
 
 namespace RPM2_ViewModel
 {
@@ -1050,6 +1045,23 @@ namespace RPM2_ViewModel
                 throw;
             }
             return isClose;
+        }
+
+        /// <summary>
+        /// The CRC entry of a configuration file: the checksum of "Index#Name;" for each clip,
+        /// as CommonUtils.ValidateCRCValueFromAudioConfig recomputes it.
+        /// </summary>
+        private string GenerateCRC(ObservableCollection<VoiceDataProgramInfo> audioFiles)
+        {
+            string key = string.Empty;
+            if (audioFiles != null)
+            {
+                foreach (VoiceDataProgramInfo audioFile in audioFiles)
+                {
+                    key += audioFile.Index + "#" + audioFile.Name + ";";
+                }
+            }
+            return CommonUtils.GenerateCRC(key);
         }
 
         /// <summary>

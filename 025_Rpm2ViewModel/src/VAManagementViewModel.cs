@@ -8,7 +8,6 @@ using System.Text;
 using System.Windows;
 using System.Windows.Threading;
 using RPM2_RadioOperations;
-using RPM2_UnityTranslatorWrapper;
 using RPM2_Utilities;
 using VoiceAnnunciation;
 using VoiceAnnunciationUtilities;
@@ -85,7 +84,7 @@ namespace RPM2_ViewModel
             // keep working.
             if (_radioAudioInfoList == null)
             {
-                _radioAudioInfoList = new ObservableCollection<RadioAudioInfo>();
+                _radioAudioInfoList = new ObservableCollection<RadioAudioInfomation>();
             }
             RadioAudioInfoList.Clear();
             if (_conList != null)
@@ -399,7 +398,7 @@ namespace RPM2_ViewModel
                 MessageBoxResult result = MessageBoxResult.No;
                 bool promptData = true;
                 DeleteConfirmWindowViewModel confirmDialog = null;
-                foreach (RadioAudioInfo config in RadioAudioInfoList)
+                foreach (RadioAudioInfomation config in RadioAudioInfoList)
                 {
                     if (isChecked && !config.ExistsInConfig)
                     {
@@ -503,7 +502,7 @@ namespace RPM2_ViewModel
         /// without extension of a config entry. If the config file is absent, the flags are left as
         /// they were. The extracted config folder is deleted either way.
         /// </summary>
-        private void CheckExistsinConfigFile(ref ObservableCollection<RadioAudioInfo> AudioFiles)
+        private void CheckExistsinConfigFile(ref ObservableCollection<RadioAudioInfomation> AudioFiles)
         {
             string tmpFileList = null;
             try
@@ -523,7 +522,7 @@ namespace RPM2_ViewModel
                         }
                     }
                     tmpFileList = "";
-                    foreach (RadioAudioInfo rData in AudioFiles)
+                    foreach (RadioAudioInfomation rData in AudioFiles)
                     {
                         if (rData.AudioFileName.ToUpper().Contains(".VAC"))
                         {
@@ -982,7 +981,7 @@ namespace RPM2_ViewModel
         public void ManageAudioFileAllChecked()
         {
             _isTempFlagAudioAll = true;
-            foreach (RadioAudioInfo audioFile in RadioAudioInfoList)
+            foreach (RadioAudioInfomation audioFile in RadioAudioInfoList)
             {
                 if (audioFile.IsChecked == false)
                 {
@@ -995,7 +994,7 @@ namespace RPM2_ViewModel
         public void ManageAudioFileAllUnChecked()
         {
             _isTempFlagAudioAll = true;
-            foreach (RadioAudioInfo audioFile in RadioAudioInfoList)
+            foreach (RadioAudioInfomation audioFile in RadioAudioInfoList)
             {
                 if (audioFile.IsChecked == true)
                 {
@@ -1129,7 +1128,7 @@ namespace RPM2_ViewModel
                 MessageBoxResult result = MessageBoxResult.No;
                 bool promptData = true;
                 DeleteConfirmWindowViewModel confirmDialog = null;                
-                foreach (RadioAudioInfo config in RadioAudioInfoList)
+                foreach (RadioAudioInfomation config in RadioAudioInfoList)
                 {
                     if (!config.IsChecked)
                     {
@@ -1343,8 +1342,8 @@ namespace RPM2_ViewModel
             }
         }
 
-        ObservableCollection<RadioAudioInfo> _radioAudioInfoList;
-        public ObservableCollection<RadioAudioInfo> RadioAudioInfoList
+        ObservableCollection<RadioAudioInfomation> _radioAudioInfoList;
+        public ObservableCollection<RadioAudioInfomation> RadioAudioInfoList
         {
             get
             {

@@ -1,11 +1,10 @@
 using System;
 using Caliburn.Micro;
 using System.Reflection;
-using Microsoft.VisualC;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 
 namespace RPM2_ViewModel
 {
@@ -14,7 +13,7 @@ namespace RPM2_ViewModel
 	{
 		private RPM2_Model.VRMobileOptionsModel _currentVRMobileOptionsModel;
 
-		public VRMobileOptionsViewModel(RPM2_Model.PersonalityModel options, RPM2_Model.OptionsBase option, IDockAwareWindowManagers windowManager)
+		public VRMobileOptionsViewModel(RPM2_Model.PersonalityModel options, RPM2_Model.OptionsBase option, IDockAwareWindowManagers windowManager = null)
 			: base(options, option, windowManager)
 		{
 			// The model comes from the supplied setup, so changes made here land on that stored

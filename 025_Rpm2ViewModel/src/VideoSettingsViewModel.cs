@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using Caliburn.Micro;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Classes;
 using VoiceAnnunciationUtilities;
 
 namespace RPM2_ViewModel
@@ -19,7 +18,7 @@ namespace RPM2_ViewModel
 
         #region C'Tors and Dtors
 
-        public VideoSettingsViewModel(PersonalityModel options, OptionsBase option, IDockAwareWindowManagers windowManager)
+        public VideoSettingsViewModel(PersonalityModel options, OptionsBase option, IDockAwareWindowManagers windowManager = null)
             : base(options, option, windowManager)
         {
             // Loads the video option from the given personality, then takes the current prompt

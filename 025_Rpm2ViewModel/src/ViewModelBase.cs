@@ -1,4 +1,4 @@
-using BusinessEngineRules;
+using BusinessEngineRules_Helper;
 using Caliburn.Micro;
 using RPM2_Model;
 using RPM2_Utilities;
@@ -476,9 +476,29 @@ namespace RPM2_ViewModel
         /// Routes through Notify, so a derived class raising a change through this method also
         /// marks the personality as edited.
         /// </summary>
-        protected virtual void RaisePropertyChanged(string propertyName)
+        /// <summary>
+        /// Releases what a view model holds; the view models that hold something override it.
+        /// </summary>
+        public virtual void Dispose()
+        {
+        }
+
+        protected virtual void RaisePropertyChanged([System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
         {
             Notify(propertyName);
+        }
+
+        /// <summary>The same, naming the property by a lambda (() => Property).</summary>
+        protected void RaisePropertyChanged<T>(System.Linq.Expressions.Expression<Func<T>> property)
+        {
+            RaisePropertyChanged(((System.Linq.Expressions.MemberExpression)property.Body).Member.Name);
+        }
+
+        /// <summary>The same, naming the property by a one-parameter lambda (p => Property).</summary>
+        protected void RaisePropertyChanged(System.Linq.Expressions.Expression<Func<object, object>> property)
+        {
+            var body = property.Body is System.Linq.Expressions.UnaryExpression u ? u.Operand : property.Body;
+            RaisePropertyChanged(((System.Linq.Expressions.MemberExpression)body).Member.Name);
         }
 
         /// <summary>

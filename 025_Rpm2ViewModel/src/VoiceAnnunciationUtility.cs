@@ -4,7 +4,6 @@ using System.IO;
 using VAUtil = VoiceAnnunciationUtilities;
 using RPM2_Utilities;
 using System.Collections.ObjectModel;
-using RPM2_ViewModel.Models.CommonAppProperties;
 using System.Yaml.Serialization;
 
 namespace RPM2_ViewModel
@@ -40,6 +39,49 @@ namespace RPM2_ViewModel
                     instance = new VoiceAnnunciationUtility();
                 }
                 return instance;
+            }
+        }
+
+        /// <summary>True when the configuration file's CRC matches its list of clips.</summary>
+        public static bool ValidateCRCValueFromAudioConfig(string configFile)
+        {
+            return VAUtil.CommonUtils.ValidateCRCValueFromAudioConfig(configFile);
+        }
+
+        /// <summary>
+        /// Fills AudioFiles with the clips the configuration file at FilePath lists in its
+        /// AUDIOFILES_START section (index#name); no file gives an empty list.
+        /// </summary>
+        public static void LoadAudioFiles()
+        {
+            var files = new ObservableCollection<VAUtil.VoiceDataProgramInfo>();
+            Dictionary<String, String> clips;
+            if (!string.IsNullOrEmpty(FilePath) && File.Exists(FilePath) && Read(FilePath).TryGetValue("AUDIOFILES_START", out clips))
+            {
+                foreach (KeyValuePair<String, String> clip in clips)
+                {
+                    files.Add(new VAUtil.VoiceDataProgramInfo { Index = Convert.ToInt32(clip.Key), Name = clip.Value, FilePath = Path.GetDirectoryName(FilePath) });
+                }
+            }
+            AudioFiles = files;
+        }
+
+        /// <summary>The CRC the configuration file stores (CRC_START section), or "" when it has none.</summary>
+        public static string GetCRCKey(string configFile)
+        {
+            Dictionary<String, String> crc;
+            if (!string.IsNullOrEmpty(configFile) && File.Exists(configFile) && Read(configFile).TryGetValue("CRC_START", out crc) && crc.ContainsKey("CRC"))
+            {
+                return crc["CRC"];
+            }
+            return string.Empty;
+        }
+
+        private static Dictionary<String, Dictionary<String, String>> Read(string configFile)
+        {
+            using (StreamReader reader = new StreamReader(configFile))
+            {
+                return load(reader);
             }
         }
 

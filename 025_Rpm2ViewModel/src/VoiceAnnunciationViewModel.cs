@@ -10,7 +10,7 @@ using System.Yaml.Serialization;
 using Caliburn.Micro;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using VoiceAnnunciationUtilities;
 #endregion
 
@@ -21,6 +21,7 @@ namespace RPM2_ViewModel
     /// </summary>
     public class VoiceAnnunciationViewModel : ErrorModelBase, IHandle<VACModifiedEvent>
     {
+        private IDockAwareWindowManagers _windowManager;
         private bool _validationflag = false;
         private bool _enableVoiceAnnunciation = false;
         private bool _enableVerbosePlayback = false;

@@ -137,7 +137,7 @@ namespace RPM2_ViewModel
         }
         #region Override Methods
 
-        public override void SetDefaultErrorFields()
+        public virtual void SetDefaultErrorFields()
         {
             _errorPanelFields.Element = "Wireless LAN Configuration";
             _errorPanelFields.Name = "Wireless LAN Configuration";

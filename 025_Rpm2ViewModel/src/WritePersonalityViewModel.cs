@@ -8,9 +8,8 @@ using System.Yaml.Serialization;
 using Caliburn.Micro;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using Cmn = RPM2_Utilities.CommonFunctionalities;
-using RPM2_YamlSerializer;
 using RPM2_RadioOperations;
 
 namespace RPM2_ViewModel

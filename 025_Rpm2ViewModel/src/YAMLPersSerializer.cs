@@ -10,8 +10,6 @@ using Caliburn.Micro;
 using System.Linq;
 using System.Diagnostics;
 using System.Text;
-using RPM2_Utilities.ScreenNames;
-using RPM2_Model.ModelRunTimeData;
 using ProtoErrorsList = System.Collections.Generic.List<System.Tuple<string, string, string>>; //ErrorDetailsList - Tuple contains (Error, Level, artefactPath)
 
 
@@ -74,6 +72,51 @@ namespace RPM2_ViewModel
         public double FindMilliSeconds(DateTime startTime, DateTime endTime)
         {
             TimeSpan span = endTime - startTime; return span.TotalMilliseconds;
+        }
+
+        /// <summary>
+        /// Saves the personality: the YAML of the distributor's current personality view model,
+        /// which the caller points at this personality, goes into CreateYaml.persData the way
+        /// GlobalSetYAMLSerialization stores a set. The third line of the file carries the errors
+        /// flag (read by PMHelper.PersonalityHassErrors), the fourth the program version (read by
+        /// IsVersionCompatible). An IOException reaches the caller, which keeps the tab open.
+        /// </summary>
+        public bool YAMLSerialization(PersonalityModel model, String _persFileName, bool haserr)
+        {
+            try
+            {
+                YamlSerializer _yamlSerializer = new YamlSerializer();
+                DateTime _startTime = DateTime.Now;
+
+                string resultString = _yamlSerializer.Serialize(PersonalityDistributor._currentPersViewModel);
+                byte[] compressData = new BinaryStringConvertions().StringToBinary(resultString);
+                var gZipUtility = new GZipUtility();
+                MemoryStream ms = gZipUtility.CompressBytesToGzip(compressData);
+                var noHeaderBytes = gZipUtility.RemoveGZipHeader(ms);
+                CreateYaml _createYamlFile = new CreateYaml();
+                _createYamlFile.persData = Convert.ToBase64String(noHeaderBytes.ToArray());
+                YamlSerializer.haserr = haserr;
+
+                Version version = (System.Reflection.Assembly.GetEntryAssembly() ?? System.Reflection.Assembly.GetExecutingAssembly()).GetName().Version;
+                string header = "%YAML 1.2\r\n---\r\n# HasErrors: " + haserr + "\r\n# Version: " + version.Major + "." + version.Minor + "\r\n";
+                File.WriteAllText(_persFileName, header + _yamlSerializer.Serialize(_createYamlFile), Encoding.Unicode);
+                FileAccessRights.LockFile(_persFileName);
+
+                Console.WriteLine(((int)FindMilliSeconds(_startTime, DateTime.Now)) + " milli seconds time taken for serialize a " + (UInt32)(resultString.Length << 1) + " Bytes");
+                return true;
+            }
+            catch (IOException)
+            {
+                throw;
+            }
+            catch (Exception exception)
+            {
+                Console.WriteLine("Caught Exception in YAML serialization!!! " + exception.Message);
+                ProgressBar.StopProgressbar();
+                RPMMessageBox.Show("Invalid file format", "Radio Personality Manager 2", MessageBoxButton.OK);
+                Logger.Log(RPMLogType.ErrorType, GetType().FullName, "Error in YAMLSerialization\n" + exception.Message + "\nStack Trace : \n" + exception.StackTrace);
+                return false;
+            }
         }
 
         public bool GlobalSetYAMLSerialization(object _pFile, String _globalSetFileName, bool haserr)

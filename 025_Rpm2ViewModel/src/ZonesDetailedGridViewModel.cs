@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 using Caliburn.Micro;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System.Yaml.Serialization;
 
 namespace RPM2_ViewModel

@@ -13,7 +13,7 @@ using Caliburn.Micro;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Model;
 using RPM2_Utilities;
-using RPM2_Utilities.Translator;
+using static RPM2_Utilities.Translator;
 using System.Yaml.Serialization;
 
 namespace RPM2_ViewModel
@@ -192,7 +192,7 @@ namespace RPM2_ViewModel
                         foreach (Zone zone in _selectedZones)
                         {
                             qZone = zone as Zone;
-                            CurrentPersonalityModel.RemoveZone(qZone.CurrentZoneModel);
+                            CurrentPersonalityModel.RemoveZone<ZoneModel>(qZone.CurrentZoneModel);
                             ZonesList.Remove(qZone);
                             if (qZone != null)
                             {
@@ -531,7 +531,7 @@ namespace RPM2_ViewModel
 
                 foreach (var item in importZonesModel)
                 {
-                    ((PersonalityModel)data).RemoveZone(item, true);
+                    ((PersonalityModel)data).RemoveZone<ZoneModel>(item, true);
                 }
 
                 _selectedZones.Clear();
@@ -631,7 +631,7 @@ namespace RPM2_ViewModel
                                 }
                             }
                             if (!overwrite)
-                                CurrentPersonalityModel.DuplicateKnob(qExistingZone, knob, ImportViewModel.ImportInitiated);
+                                CurrentPersonalityModel.DuplicateKnob<ZoneKnobModel>(qExistingZone, knob, ImportViewModel.ImportInitiated);
                         }
 
                         continue;

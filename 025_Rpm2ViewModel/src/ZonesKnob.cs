@@ -1,7 +1,5 @@
 using Caliburn.Micro;
-using ErrorExportDisplay.ErrorExporter;
 using RPM2_Model;
-using RPM2_UnityTranslator;
 using RPM2_Utilities;
 using System;
 using System.Collections.Generic;
@@ -11,7 +9,6 @@ using System.ComponentModel.Composition;
 using System.Runtime.ExceptionServices;
 using System.Yaml.Serialization;
 
-using Utils;
 
 using Jalvelin.PersonalityComparer.ModelComparer;
 

@@ -31,7 +31,7 @@ public struct CRadioFreqRange
 }
 
 /// <summary>The native personality; read only through accessors.</summary>
-public struct CPersonality { }
+public partial struct CPersonality { }
 
 /// <summary>The native alert options; read only through accessors.</summary>
 public struct CAlertOpts { }

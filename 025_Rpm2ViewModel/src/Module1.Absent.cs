@@ -1,0 +1,206 @@
+using System;
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// Helpers of the absent native personality library (MFC/ATL/CRT and personality routines) that the
+/// decompiled native code calls but whose code is not in the project. Nothing on a user's path reaches
+/// them; each one reports that the native library is absent.
+/// </summary>
+internal partial class Module1
+{
+    private static NotSupportedException Absent() => new NotSupportedException("The native personality library is not available.");
+
+    // State of the C++ module's start-up and shutdown (the CRT's managed start-up code in Module1.13).
+    internal static bool gcy, gdf, gdc, gcw, gdd;
+    internal static int gda, gcu, gcz, gdr, gds;
+    internal static Progress gde, gdb, gcs, gcv;
+    internal static uint __scrt_native_dllmain_reason = uint.MaxValue;
+    internal static __scrt_native_startup_state __scrt_current_native_startup_state;
+
+    /// <summary>Hz per MHz: the band-split tables hold frequencies in Hz.</summary>
+    internal const double bhp = 1000000.0;
+
+    internal static void pwc() { }
+
+    internal static unsafe CArchive* ksc(CArchive* b, int value) => throw Absent();
+
+    /// <summary>Destroys the elements of an array, last first.</summary>
+    internal static unsafe void __ehvec_dtor(void* ptr, uint size, uint count, delegate*<void*, void> destructor)
+    {
+        for (uint i = count; i > 0; i--)
+            destructor((byte*)ptr + (i - 1) * size);
+    }
+
+    internal static bool IsFreqIn700Bandsplit(uint freqHz, bool tx) => throw Absent();
+
+    internal static bool IsFreqIn800Bandsplit(uint freqHz, ushort radioId, bool tx) => throw Absent();
+
+    internal static void InitAliasList(CAliasList aliasList, bool keep)
+    {
+        if (!keep)
+            aliasList.m_AliasList.Clear();
+    }
+
+    internal static void UnlockSingleLock(CSingleLock singleLock)
+    {
+        if (singleLock.m_bAcquired != 0)
+            singleLock.m_bAcquired = 0;
+    }
+
+    internal static unsafe void __ExceptionPtrCopy(std.exception_ptr* a0, std.exception_ptr* a1) => throw Absent();
+    internal static unsafe void __ExceptionPtrDestroy(std.exception_ptr* a0) => throw Absent();
+    internal static unsafe void _app_exit_callback() => throw Absent();
+    internal static unsafe void _atexit_m(delegate*<void> a0) => throw Absent();
+    internal static unsafe void _cexit() => throw Absent();
+    internal static unsafe void _exit_callback() => throw Absent();
+    internal static unsafe ATL.IAtlStringMgr* AfxGetStringManager() => throw Absent();
+    internal static unsafe void AfxThrowInvalidArgException() => throw Absent();
+    internal static unsafe void AfxThrowMemoryException() => throw Absent();
+    internal static unsafe void AfxThrowOleException(int a0) => throw Absent();
+    internal static unsafe void AfxWriteStringLength(CArchive* a0, uint a1, int a2) => throw Absent();
+    internal static unsafe void ArchiveRead(CArchive a0, ref int a1) => throw Absent();
+    internal static unsafe void ArchiveRead(CArchive a0, ref byte a1) => throw Absent();
+    internal static unsafe void ArchiveReadString(CArchive a0, ref string a1) => throw Absent();
+    internal static unsafe void ArchiveWrite(CArchive a0, int a1) => throw Absent();
+    internal static unsafe void ArchiveWrite(CArchive a0, byte a1) => throw Absent();
+    internal static unsafe void ArchiveWriteString(CArchive a0, string a1) => throw Absent();
+    internal static unsafe void DeleteCriticalSection(_RTL_CRITICAL_SECTION* a0) => throw Absent();
+    internal static unsafe int DeleteFileW(char* a0) => throw Absent();
+    internal static unsafe uint GetLastError() => throw Absent();
+    internal static unsafe void hdk(CSystem* a0) => throw Absent();
+    internal static unsafe void* HeapAlloc(int a0, int a1, uint a2) => throw Absent();
+    internal static unsafe void HeapFree(int a0, int a1, void* a2) => throw Absent();
+    internal static unsafe uint HeapSize(int a0, int a1, void* a2) => throw Absent();
+    internal static unsafe void hfv(CTrunkSystem* a0) => throw Absent();
+    internal static unsafe void hms(CGmcSystem* a0) => throw Absent();
+    internal static unsafe int isdigit(int a0) => throw Absent();
+    internal static unsafe void jbq(CKmcConvScanOpts* a0) => throw Absent();
+    internal static unsafe void jkk(CS825Keys* a0) => throw Absent();
+    internal static unsafe void khh() => throw Absent();
+    internal static unsafe CArchive* kjv(CArchive* a0, ATL.be* a1) => throw Absent();
+    internal static unsafe CArchive* kjw(CArchive* a0, ATL.be* a1) => throw Absent();
+    internal static unsafe void kma(ATL.ji* a0, uint a1) => throw Absent();
+    internal static unsafe void kmb(ATL.jj* a0, uint a1) => throw Absent();
+    internal static unsafe void kmi(std.fp* a0, CCustomScanList.CustomIndexData* a1, CCustomScanList.CustomIndexData* a2, std.forward_iterator_tag a3) => throw Absent();
+    internal static unsafe void kml(std.ft* a0, CMixedSystemZone.SystemGroupIndexData* a1, CMixedSystemZone.SystemGroupIndexData* a2, std.forward_iterator_tag a3) => throw Absent();
+    internal static unsafe void kmy(CCustomScanList.CustomIndexData.SystemGroupIndexData* a0, CCustomScanList.CustomIndexData.SystemGroupIndexData* a1, CCustomScanList.CustomIndexData.SystemGroupIndexData* a2, std.il* a3) => throw Absent();
+    internal static unsafe uint kry(uint a0, uint a1) => throw Absent();
+    internal static unsafe void lgd(std.ms* a0, CVoiceAnnunciation.KeyEventsIndexData* a1, CVoiceAnnunciation.KeyEventsIndexData* a2, std.forward_iterator_tag a3) => throw Absent();
+    internal static unsafe void lgf() => throw Absent();
+    internal static unsafe CVoiceAnnunciation.KeyEventsIndexData* lgu(CVoiceAnnunciation.KeyEventsIndexData* a0, CVoiceAnnunciation.KeyEventsIndexData* a1, CVoiceAnnunciation.KeyEventsIndexData* a2, std.mu* a3) => throw Absent();
+    internal static unsafe void pkq(te* a0, sw* a1) => throw Absent();
+    internal static unsafe sw* pmd(std.sx* a0, sk* a1) => throw Absent();
+    internal static unsafe void pme(std.sl* a0, ti* a1, bool a2, tk* a3, sw* a4) => throw Absent();
+    internal static unsafe void pmw(th* a0) => throw Absent();
+    internal static unsafe void pwj() => throw Absent();
+    internal static unsafe bool qos() => throw Absent();
+    internal static unsafe bool qot() => throw Absent();
+    internal static unsafe void qow() => throw Absent();
+    internal static unsafe void qpk(LanguageSupport* a0) => throw Absent();
+    internal static unsafe void qpn() => throw Absent();
+    internal static unsafe void qqa(object a0) => throw Absent();
+    internal static unsafe object qqb() => throw Absent();
+    internal static unsafe void qqc() => throw Absent();
+    internal static unsafe void* qqp(ATL.cf* a0) => throw Absent();
+    internal static unsafe void qqq(ATL.be* a0, ATL.be* a1) => throw Absent();
+    internal static unsafe void qqr(ATL.be* a0) => throw Absent();
+    internal static unsafe void qqs(ATL.be* a0) => throw Absent();
+    internal static unsafe void qrd(CArchive* a0, void* a1, uint a2) => throw Absent();
+    internal static unsafe CIdenDataSet* qrg(CIdenDataSet* a0, bool a1) => throw Absent();
+    internal static unsafe void qrh(CSiteList* a0, bool a1) => throw Absent();
+    internal static unsafe void qri(CStringList* a0) => throw Absent();
+    internal static unsafe void qrl(CT99* a0, CT99* a1) => throw Absent();
+    internal static unsafe void* qrm(CObArray* a0) => throw Absent();
+    internal static unsafe void qrw(CSystem* a0, CSystem* a1) => throw Absent();
+    internal static unsafe void qry(CStringArray* a0, int a1, ATL.be* a2) => throw Absent();
+    internal static unsafe void qrz(CStringArray* a0, int a1, int a2) => throw Absent();
+    internal static unsafe void qsc(CSet* a0, CSet* a1) => throw Absent();
+    internal static unsafe void qse(CSet* a0, RPM2_ViewModel.SetType a1) => throw Absent();
+    internal static unsafe void qsg(CSet* a0, int a1) => throw Absent();
+    internal static unsafe int qsh(ATL.cf* a0) => throw Absent();
+    internal static unsafe __POSITION* qsk(CObList* a0, int a1) => throw Absent();
+    internal static unsafe int qsl(ATL.be* a0, void* a1) => throw Absent();
+    internal static unsafe void qsm(CObArray* a0, int a1, CObject* a2) => throw Absent();
+    internal static unsafe void qsn(CObArray* a0, int a1, int a2) => throw Absent();
+    internal static unsafe void qso(CObList* a0, CObject* a1) => throw Absent();
+    internal static unsafe int quf(CPersonality* a0) => throw Absent();
+    internal static unsafe void* qvy(CVideoSettingOpts* a0) => throw Absent();
+    internal static unsafe CRuntimeClass* qvz() => throw Absent();
+    internal static unsafe void* qwa(CEventLoggingOpts* a0) => throw Absent();
+    internal static unsafe CRuntimeClass* qwb() => throw Absent();
+    internal static unsafe CRuntimeClass* qwm() => throw Absent();
+    internal static unsafe void* qwn(CVRMobileModeOpts* a0) => throw Absent();
+    internal static unsafe CRuntimeClass* qwo() => throw Absent();
+    internal static unsafe void* qwp(CSelfcheckModeOpts* a0) => throw Absent();
+    internal static unsafe CRuntimeClass* qwq() => throw Absent();
+    internal static unsafe void* qwr(CHazardModeOpts* a0) => throw Absent();
+    internal static unsafe CRuntimeClass* qws() => throw Absent();
+    internal static unsafe CRuntimeClass* qwu() => throw Absent();
+    internal static unsafe CRuntimeClass* qxi() => throw Absent();
+    internal static unsafe CRuntimeClass* qxu() => throw Absent();
+    internal static unsafe CRuntimeClass* qyk() => throw Absent();
+    internal static unsafe CRuntimeClass* qyo() => throw Absent();
+    internal static unsafe CRuntimeClass* qyw() => throw Absent();
+    internal static unsafe void* qzh(CTimerOpts* a0) => throw Absent();
+    internal static unsafe CRuntimeClass* qzi() => throw Absent();
+    internal static unsafe void* qzq(CSupervisoryOpts* a0) => throw Absent();
+    internal static unsafe CRuntimeClass* qzr() => throw Absent();
+    internal static unsafe void qzw(CStatus* a0, CObArray* a1) => throw Absent();
+    internal static unsafe CFeatureStatus* qzx(CFeatureStatus* a0) => throw Absent();
+    internal static unsafe void* raa(CStatus* a0) => throw Absent();
+    internal static unsafe CRuntimeClass* rae() => throw Absent();
+    internal static unsafe void RaiseException(uint a0, uint a1, uint a2, void* a3) => throw Absent();
+    internal static unsafe void* rbd(CPowerUpOpts* a0) => throw Absent();
+    internal static unsafe CRuntimeClass* rbe() => throw Absent();
+    internal static unsafe CMrkOpts* rbm(CMrkOpts* a0) => throw Absent();
+    internal static unsafe CRuntimeClass* rbn() => throw Absent();
+    internal static unsafe CRuntimeClass* rbt() => throw Absent();
+    internal static unsafe CKeypadCtrlOpts* rcc(CKeypadCtrlOpts* a0) => throw Absent();
+    internal static unsafe CRuntimeClass* rcd() => throw Absent();
+    internal static unsafe CDTMFOpts* rcj(CDTMFOpts* a0) => throw Absent();
+    internal static unsafe CRuntimeClass* rck() => throw Absent();
+    internal static unsafe CDiagnosticOpts* rcp(CDiagnosticOpts* a0) => throw Absent();
+    internal static unsafe CRuntimeClass* rcq() => throw Absent();
+    internal static unsafe CIgnitionOpts* rcr(CIgnitionOpts* a0) => throw Absent();
+    internal static unsafe CRuntimeClass* rcw() => throw Absent();
+    internal static unsafe void* rdp(CAlertOpts* a0) => throw Absent();
+    internal static unsafe CRuntimeClass* rdr() => throw Absent();
+    internal static unsafe CRuntimeClass* rdt() => throw Absent();
+    internal static unsafe CRuntimeClass* rdz() => throw Absent();
+    internal static unsafe CRuntimeClass* reb() => throw Absent();
+    internal static unsafe CRuntimeClass* red() => throw Absent();
+    internal static unsafe CRuntimeClass* rei() => throw Absent();
+    internal static unsafe CRuntimeClass* rek() => throw Absent();
+    internal static unsafe CRuntimeClass* rem() => throw Absent();
+    internal static unsafe CPubAddOpts* ren(CPubAddOpts* a0) => throw Absent();
+    internal static unsafe CExtSpkrOpts* reo(CExtSpkrOpts* a0) => throw Absent();
+    internal static unsafe CRuntimeClass* rer() => throw Absent();
+    internal static unsafe CRuntimeClass* res() => throw Absent();
+    internal static unsafe CRuntimeClass* reu() => throw Absent();
+    internal static unsafe void* rev(CGenRadioOpts* a0) => throw Absent();
+    internal static unsafe void* rew(CAudioSettings* a0) => throw Absent();
+    internal static unsafe CRuntimeClass* rey() => throw Absent();
+    internal static unsafe CRuntimeClass* rfl() => throw Absent();
+    internal static unsafe void* rfq(CMandown* a0) => throw Absent();
+    internal static unsafe CRuntimeClass* rfr() => throw Absent();
+    internal static unsafe void* rfs(CCustomMenuoptions* a0) => throw Absent();
+    internal static unsafe CRuntimeClass* rft() => throw Absent();
+    internal static unsafe void* rfu(CAccessoryDevice* a0) => throw Absent();
+    internal static unsafe CRuntimeClass* rfv() => throw Absent();
+    internal static unsafe CRuntimeClass* rgd() => throw Absent();
+    internal static unsafe void rgv(CPersonality* a0, CSet* a1, RPM2_ViewModel.SetType a2) => throw Absent();
+    internal static unsafe void rgw(CSet* a0, CObject* a1) => throw Absent();
+    internal static unsafe CRuntimeClass* rgz() => throw Absent();
+    internal static unsafe void* rhb(CPersonality* a0, int a1, RPM2_ViewModel.SetType a2) => throw Absent();
+    internal static unsafe void* rhe(CSet* a0, int a1) => throw Absent();
+    internal static unsafe CDefaultIdenElem* rhf(CDefaultIdenElem* a0) => throw Absent();
+    internal static unsafe void rhs(CPersonality* a0, CObject* a1) => throw Absent();
+    internal static unsafe void* rhz(CPersonality* a0, CRuntimeClass* a1) => throw Absent();
+    internal static unsafe char rip(ATL.cf* a0, int a1) => throw Absent();
+    internal static unsafe CRuntimeClass* rir() => throw Absent();
+    internal static unsafe int rke(_RTL_CRITICAL_SECTION* a0, uint a1, uint a2) => throw Absent();
+    internal static unsafe void rki(CStringArray* a0, int a1, int a2) => throw Absent();
+    internal static unsafe void* SysAllocStringByteLen(int a0, uint a1) => throw Absent();
+    internal static unsafe uint SysStringByteLen(uint a0) => throw Absent();
+    internal static unsafe int VariantCopy(tagVARIANT* a0, tagVARIANT* a1) => throw Absent();
+}
