@@ -24,7 +24,7 @@ namespace RPM2_Utilities
             _resourceManager = Properties.Resources.ResourceManager;
         }
 
-        public object Translate(string key)
+        public string Translate(string key)
         {
             return _resourceManager.GetString(key);
         }
