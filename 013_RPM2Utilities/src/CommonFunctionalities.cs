@@ -282,6 +282,15 @@ namespace RPM2_Utilities
             return Guid.NewGuid().ToString("N");
         }
 
+        /// <summary>
+        /// Called as a set grid starts adding or duplicating sets of the given type; it records
+        /// that entry in the trace log.
+        /// </summary>
+        public void AddNewSetsFunVerification(RPMDataType dataType)
+        {
+            Logger.TraceEnterMethod(Logger.ScreenType.Sets, "CommonFunctionalities", "AddNewSetsFunVerification()", dataType);
+        }
+
         public static bool IsUserProfileSupported(DateTime firmwareDate, string firmwareBuild)
         {
             RPM2Version requiredFirmware = RPM2Version.GetVersion(UPFirmwareFirstVersion);

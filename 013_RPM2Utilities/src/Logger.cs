@@ -244,6 +244,9 @@ namespace RPM2_Utilities
             XmlData = 212,
         }
 
+        // The levels PerformLog sorts by (they stand for NLog's levels here); ERROR is the name the view models log with.
+        public enum LogLevel { Trace, Debug, Info, Warn, Error, Fatal, ERROR = Error }
+
         #region Private Constants
 
         private const String MethodStartLogMessage = "Method Start";
@@ -328,6 +331,18 @@ namespace RPM2_Utilities
               FatelLogMessage, className, args);
         }
 
+
+        // Level-first form the view models call: Logger.Log(Logger.LogLevel.ERROR, screen, className, args...).
+        public static void Log(LogLevel level, ScreenType enumScreenType, string className, params object[] args)
+        {
+            PerformLog(enumScreenType, level, new[] { "Trace", DebugLogMessage, InfoLogMessage, WarnLogMessage, ErrorLogMessage, FatelLogMessage }[(int)level], className, args);
+        }
+
+        // Error logged with the class name first and no screen type.
+        public static void Error(string className, params object[] args)
+        {
+            Error(ScreenType.Others, className, args);
+        }
 
         public static void Log(RPMLogType logtype, string methodName, string errorMessage)
         {

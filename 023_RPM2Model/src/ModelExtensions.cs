@@ -10,6 +10,7 @@ namespace RPM2_Model
     {
         public static string Translate(this string key) => Translator.Translate.Translate(key)?.ToString();
         public static string ConvertvaluetolocalCulture(this string value) => Translator.Translate.ConvertvaluetolocalCulture(value)?.ToString();
+        public static string ConvertvaluetolocalCulture(this uint value) => Translator.Translate.ConvertvaluetolocalCulture(value)?.ToString();
         public static bool IsXLPortable(this int radioId) => CommonFunctionalities.IsXLPortable(radioId);
         public static bool IsXLType(this int radioId) => CommonFunctionalities.IsXLType(radioId);
         public static bool IsXGPortableType(this int radioId) => CommonFunctionalities.IsXGPortableType(radioId);

@@ -491,12 +491,12 @@ namespace RPM2_Model
             return zone.KnobList.Where(a => a.GetType().IsAssignableFrom(typeof(T))).Cast<T>().ToList();
         }
 
-        public ChildDataElementModel AddKnob<classType>(ZoneModel zone) where classType : DataElementModel, new()
+        public classType AddKnob<classType>(ZoneModel zone) where classType : DataElementModel, new()
         {
             return AddKnob<classType>(zone, true);
         }
 
-        public ChildDataElementModel AddKnob<classType>(ZoneModel zone, bool runBusinessRule = true) where classType : DataElementModel, new()
+        public classType AddKnob<classType>(ZoneModel zone, bool runBusinessRule = true) where classType : DataElementModel, new()
         {
             var list = new ObservableCollection<DataElementModel>(zone.KnobList.Cast<DataElementModel>());
             var zoneKnob = CreateElementModel<classType>(list, this) as ChildDataElementModel;
@@ -506,7 +506,7 @@ namespace RPM2_Model
             {
                 zoneKnob.RunBusinessRule();
             }
-            return zoneKnob;
+            return zoneKnob as classType;
         }
 
         /// <summary>
@@ -660,25 +660,25 @@ namespace RPM2_Model
             return count;
         }
 
-        public SystemModel AddSystem<classType>(string systemDefaultName = "") where classType : DataElementModel, new()
+        public classType AddSystem<classType>(string systemDefaultName = "") where classType : DataElementModel, new()
         {
             return AddSystem<classType>(systemDefaultName, true);
         }
-        public SystemModel AddSystem<classType>(string systemDefaultName = "", bool runBusinessRule = true) where classType : DataElementModel, new()
+        public classType AddSystem<classType>(string systemDefaultName = "", bool runBusinessRule = true) where classType : DataElementModel, new()
         {
             var newSystem = CreateElementModel<classType>(_systemsList, this, systemDefaultName) as SystemModel;
             if (runBusinessRule)
             {
                 newSystem.RunBusinessRule();
             }
-            return newSystem;
+            return newSystem as classType;
         }
 
         /// <summary>
         /// Duplicates a system. MCPTT and BeOn systems have no programmable options, so they skip
         /// the rebuild of the four option blocks.
         /// </summary>
-        public SystemModel DuplicateSystem<classType>(DataElementModel source, string systemDefaultName = "", bool isImport = false) where classType : DataElementModel
+        public classType DuplicateSystem<classType>(DataElementModel source, string systemDefaultName = "", bool isImport = false) where classType : DataElementModel
         {
             var newSystem = DuplicateElementModel<classType>(_systemsList, source, this, false, systemDefaultName) as SystemModel;
             newSystem.AssignReferenceOnID();
@@ -749,7 +749,7 @@ namespace RPM2_Model
                 CopyErrors(source, newSystem);
             }
             newSystem.IsDuplicating = false;
-            return newSystem;
+            return newSystem as classType;
         }
 
         /// <summary>
@@ -989,11 +989,11 @@ namespace RPM2_Model
             return set.ListOfChannelOrGroup.Where(a => a.GetType().IsAssignableFrom(typeof(T))).Cast<T>().ToList();
         }
 
-        public ChildDataElementModel AddChannel<classType>(SetModel set) where classType : DataElementModel, new()
+        public classType AddChannel<classType>(SetModel set) where classType : DataElementModel, new()
         {
             return AddChannel<classType>(set, true);
         }
-        public ChildDataElementModel AddChannel<classType>(SetModel set, bool runBusinessRule = true) where classType : DataElementModel, new()
+        public classType AddChannel<classType>(SetModel set, bool runBusinessRule = true) where classType : DataElementModel, new()
         {
             var list = new ObservableCollection<DataElementModel>(set.ListOfChannelOrGroup.Cast<DataElementModel>());
             var channel = CreateElementModel<classType>(list, this) as ChildDataElementModel;
@@ -1003,7 +1003,7 @@ namespace RPM2_Model
             {
                 channel.RunBusinessRule();
             }
-            return channel;
+            return channel as classType;
         }
 
         public ChildDataElementModel DuplicateChannel<classType>(SetModel set, ChildDataElementModel source, bool isImport = false) where classType : DataElementModel, new()
@@ -1627,14 +1627,14 @@ namespace RPM2_Model
             return list;
         }
 
-        public ChildDataElementModel AddListItem<classType>(ListChildModel list) where classType : ChildDataElementModel, new()
+        public classType AddListItem<classType>(ListChildModel list) where classType : ChildDataElementModel, new()
         {
             return AddListItem<classType>(list, true, "");
         }
-        public ChildDataElementModel AddListItem<classType>(ListChildModel list, bool runBusinessRule = true, string ListItemDefaultName = "") where classType : ChildDataElementModel, new()
+        public classType AddListItem<classType>(ListChildModel list, bool runBusinessRule = true, string ListItemDefaultName = "") where classType : ChildDataElementModel, new()
         {
             var subList = new ObservableCollection<DataElementModel>(list.ListItem.Cast<DataElementModel>());
-            var childElement = CreateElementModel<classType>(subList, this, ListItemDefaultName) as ChildDataElementModel;
+            var childElement = CreateElementModel<classType>(subList, this, ListItemDefaultName) as classType;
             childElement.ParentModel = list;
             list.ListItem.Add(childElement);
             if (runBusinessRule)
@@ -1811,10 +1811,10 @@ namespace RPM2_Model
             return unlicensednetworklist;
         }
 
-        public ChildDataElementModel AddUnLicensedNetwork<classType>(P25NetworksModel list, bool runBusinessRule = true, string ListItemDefaultName = "") where classType : ChildDataElementModel, new()
+        public classType AddUnLicensedNetwork<classType>(P25NetworksModel list, bool runBusinessRule = true, string ListItemDefaultName = "") where classType : ChildDataElementModel, new()
         {
             var subList = new ObservableCollection<DataElementModel>(list.UnlicensedNetworks.Cast<DataElementModel>());
-            var childElement = CreateElementModel<classType>(subList, this, ListItemDefaultName) as ChildDataElementModel;
+            var childElement = CreateElementModel<classType>(subList, this, ListItemDefaultName) as classType;
             childElement.ParentModel = list;
             list.UnlicensedNetworks.Add(childElement);
             if (runBusinessRule)

@@ -520,6 +520,32 @@ namespace RPM2_ViewModel
             ValidateLic(oldLicenseList, newLiceneseList);
         }
 
+        /// <summary>
+        /// Builds one grid row from a license, as the PC license info window does: a license still
+        /// to be authenticated or locked out shows "N/A" for expiry and limits.
+        /// </summary>
+        private AACLicenses AddNewLicenseToGrid(IAacLicense license)
+        {
+            AACLicenses row = new AACLicenses { Name = license.Name, Id = license.Id, Type = license.Type, IncorrectPasswordAttempts = Convert.ToString(license.IncorrectPasswordAttempts) };
+            row.Authenticated = license.IsLockedOut ? "Locked Out" : (!license.IsAuthenticationRequired ? "N/A" : (license.IsAuthenticated ? "Yes" : "No"));
+            if ((license.IsAuthenticationRequired && !license.IsAuthenticated) || license.IsLockedOut)
+            {
+                row.ExpirationDate = row.Write = row.Load = "N/A";
+            }
+            else
+            {
+                DateTime? expiration = license.Expiration;
+                row.ExpirationDate = !expiration.HasValue ? "N/A" : (DateTime.Now.Subtract(expiration.Value).Days > 0 ? "Expired" : expiration.Value.ToShortDateString());
+                DateTime date;
+                row.WarningImage = DateTime.TryParse(row.ExpirationDate, out date) && date.Subtract(DateTime.Now).Days < 14;
+                row.ImageToolTip = row.WarningImage ? "Soon to expire" : null;
+                string type = license.Type.ToUpperInvariant();
+                row.Write = (type == "PC" || type == "MASTER") ? "Unrestricted" : (license.IsSecondaryDistribution ? "N/A" : (!license.IsWritePersonalityRestricted ? "Unrestricted" : license.WritePersonalityLimit.ToString()));
+            }
+            row.SecurityKeys = license.SecurityKeys.Count == 0 ? "None" : (license.AreSecurityKeysLockedOut ? "Locked Out" : ((license.IsAuthenticationRequired && !license.IsAuthenticated) ? "Dongle Not Authenticated" : (license.AreSecurityKeysAuthenticated ? "Authenticated" : "Authenticate")));
+            return row;
+        }
+
         private void ShowDiag(AACAuthenticationViewModel vm, object obj, Dictionary<string, object> sett)
         {
             _windowManager.ShowDialog(vm, null, sett);

@@ -31,6 +31,44 @@ namespace RPM2_ViewModel
 
         #endregion Attributes
 
+        /// <summary>
+        /// The catalogue of radio types and their band splits (RadiosBandSplitsList, AllBandSplit,
+        /// RadioIDsRadioTypes) was filled from the native band split definitions, which are absent,
+        /// so it starts empty.
+        /// </summary>
+        public AddRadioTypesAndBandSplitsViewModel()
+        {
+            _radioTypesBandSplits = new ObservableCollection<RadioBandSplitDefinitionViewModel>();
+            _allBandSplit = new ObservableCollection<String>();
+            _radioIDsRadioTypes = new Dictionary<string, string>();
+        }
+
+        public AddRadioTypesAndBandSplitsViewModel(IRPMEventAggregator eventAggregator, ObservableCollection<RadioBandSplitDefinitionViewModel> selectedRadiosBandSplits) : this()
+        {
+            _eventAggregator = eventAggregator;
+            _selectedRadiosBandSplitsCollection = selectedRadiosBandSplits;
+        }
+
+        /// <summary>The radio types with their band splits offered by the dialog.</summary>
+        public ObservableCollection<RadioBandSplitDefinitionViewModel> GetRadioTypesAndBandSplitsViewModel()
+        {
+            return RadiosBandSplitsList;
+        }
+
+        /// <summary>The id of the last listed radio named radioname (selected radios, then the catalogue); 0 when none.</summary>
+        public int GetRadioId(string radioname)
+        {
+            int id = 0;
+            foreach (RadioBandSplitDefinitionViewModel radio in System.Linq.Enumerable.Concat(RadiosBandSplitsList, SelectedRadiosBandSplitsCollection ?? new ObservableCollection<RadioBandSplitDefinitionViewModel>()))
+            {
+                if (radio.RadioName == radioname)
+                {
+                    id = radio.RadioID;
+                }
+            }
+            return id;
+        }
+
         #region property
 
         public ObservableCollection<RadioBandSplitDefinitionViewModel> RadiosBandSplitsList

@@ -95,6 +95,18 @@ namespace RPM2_ViewModel
         }
 
         /// <summary>
+        /// Opens the add radio dialog over the default options screen's radio list, as the
+        /// personality synopsis does for a personality; true when the dialog was accepted.
+        /// </summary>
+        public bool AddRadioButtonClick()
+        {
+            DefaultSelectedRadioTypesBandSplits = DefaultOptionsViewModelObject.DefaultSelectedRadioTypesBandSplits;
+            AddRadioTypesAndBandSplitsViewModel viewModel = new AddRadioTypesAndBandSplitsViewModel(this._eventAggregator, DefaultSelectedRadioTypesBandSplits);
+            viewModel.IsEnableAddRadioButton = true;
+            return _windowManager.ShowDialog(viewModel, null, new System.Collections.Generic.Dictionary<string, object> { { "ShowInTaskbar", false } }) == true;
+        }
+
+        /// <summary>
         /// Takes the selected radio list from the default options screen into the shared static
         /// collection and copies the band split counts computed by the add dialog back onto that
         /// screen.

@@ -327,7 +327,7 @@ namespace RPM2_ViewModel
                     // only a real change goes on.
                     if ((ImportViewModel.ImportInitiated && value == CurrentSetModel.Name) || value != CurrentSetModel.Name)
                     {
-                        if (HandleProperty(CurrentSetModel.Name, value))
+                        if (IsGlobalSetModified(CurrentSetModel.Name, value))
                         {
                             if (!this.IsGlobalSetPage)
                             {
@@ -498,6 +498,15 @@ namespace RPM2_ViewModel
         /// Virtual method to validate Frequency Ranges in Band Split Set in XL-200P.  
         /// </summary>
         public virtual void ValidateXL200PBandSplitRange() { }
+
+        /// <summary>
+        /// Band split text a trunk or P25 conventional set stores. No XL-200P rule for the text is
+        /// known here, so it is kept as given.
+        /// </summary>
+        public string ValidateImportXL200PBandSplit(string value)
+        {
+            return value;
+        }
 
         /// <summary>
         /// ConvertFrequencyWithoutDecimal

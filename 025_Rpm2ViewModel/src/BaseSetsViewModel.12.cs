@@ -129,7 +129,7 @@ namespace RPM2_ViewModel
                     Directory.CreateDirectory(CommonFunctionalities.DefaultGlobalSetDir);
                 }
                 string[] fileNames = CommonFunctionalities.GetGlobalSetFileNames(CommonFunctionalities.DefaultGlobalSetDir, instances);
-                _p25GroupSets.Clear();
+                _TrunkSets.Clear();
                 for (int i = 0; i < fileNames.Length; i++)
                 {
                     // The file name without its extension, in upper case, becomes the set name.

@@ -533,6 +533,42 @@ namespace RPM2_ViewModel
         }
 
         /// <summary>
+        /// Copies every set in SelectedSets, of any type, as the set grids do for their own type.
+        /// The last copy is kept in RenamingSet for the rename path of NameChangeValidation.
+        /// </summary>
+        public string AsyncDuplicateSets()
+        {
+            modelColl = new ObservableCollection<object>();
+            foreach (BaseSetViewModel set in new List<object>(SelectedSets))
+            {
+                string prefix = set.Type == SetType.Trunk ? "TRUNK" : set.Type == SetType.Conv ? "CONV" : set.Type == SetType.P25Conv ? "P25C"
+                    : set.Type == SetType.P25Gset ? "P25G" : set.Type == SetType.EDACSGroupSet ? "EDSG" : set.Type == SetType.EDACSIpGroupSet ? "EIPGS"
+                    : set.Type == SetType.IndividualCall ? "ICALL" : set.Type == SetType.PhoneCall ? "PHONE" : "IDEN";
+                SetModel model = CurrentPersonalityModel.DuplicateSet<ChildDataElementModel>(set.CurrentSetModel, prefix, ImportViewModel.ImportInitiated);
+                // Every set view model has a constructor taking its SetModel.
+                BaseSetViewModel copy = (BaseSetViewModel)Activator.CreateInstance(set.GetType(), model);
+                copy.IsNameUnique += viewModel_IsNameUnique;
+                copy.TypeOfSet = set.TypeOfSet;
+                copy.BaseSet = this;
+                if (IsGlobalPage)
+                    copy.IsEdited = true;
+                Application.Current.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, new Action<object>(AddSet), copy);
+                RenamingSet = copy;
+                // Copies of global sets made on a personality page are made global at the end.
+                if (set.Scope && !IsGlobalPage)
+                    modelColl.Add(copy);
+            }
+            return null;
+        }
+
+        public void AsyncDuplicateEnd(Task<string> value)
+        {
+            ProgressBar.StopProgressBarInUIThread();
+            if (modelColl.Count > 0)
+                MakeGlobalOfDuplicate(modelColl);
+        }
+
+        /// <summary>
         /// type is a set-name prefix. Each known prefix checks for clashes only against the sets
         /// that share its naming space. An unknown prefix is returned as it is, with no suffix.
         /// </summary>

@@ -493,7 +493,7 @@ namespace RPM2_ViewModel
                                 // refused. The error box is shown once for each such set, and the
                                 // loop moves to the next one. A null P25GroupSetData does not
                                 // block.
-                                if (p25ConvSet.P25GroupSetData != null && !p25ConvSet.P25GroupSetData.Scope)
+                                if (p25ConvSet.P25GroupSetData != null && !((SetModel)p25ConvSet.P25GroupSetData).Scope)
                                 {
                                     RPMMessageBox.Show(((object)Translate.Translate("MakeGlobalErr")).ToString(), "Global Set", MessageBoxButton.OK);
                                     continue;

@@ -37,7 +37,7 @@ namespace RPM2_ViewModel
                                 trunkSet.Scope = true;
                                 // Trunk, conventional and P25 conventional sets store the selected
                                 // radio type of their personality. Other set types store "All".
-                                trunkSet.RadioTypeForGS = trunkSet.CurrentPersonalityModel.PersonalitySynopsisModel.SelectedRadioType;
+                                trunkSet.RadioTypeForGS = (string)trunkSet.CurrentPersonalityModel.PersonalitySynopsisModel.SelectedRadioType;
                                 // The date and time are joined with two spaces. Both use the
                                 // current culture's short formats, so the text differs between
                                 // locales.
@@ -84,7 +84,7 @@ namespace RPM2_ViewModel
                                 ConvSetViewModel convSet = (ConvSetViewModel)obj;
                                 string path = CommonFunctionalities.DefaultGlobalSetDir + "\\" + convSet.Name + ".cvx";
                                 convSet.Scope = true;
-                                convSet.RadioTypeForGS = convSet.CurrentPersonalityModel.PersonalitySynopsisModel.SelectedRadioType;
+                                convSet.RadioTypeForGS = (string)convSet.CurrentPersonalityModel.PersonalitySynopsisModel.SelectedRadioType;
                                 convSet.CreatedDate = (DateTime.Now).ToShortDateString() + "  " + (DateTime.Now).ToShortTimeString();
                                 convSet.ModifiedDate = (DateTime.Now).ToShortDateString() + "  " + (DateTime.Now).ToShortTimeString();
                                 convSet.TxMaxFreq = convSet.TxMaxFreq;
@@ -234,7 +234,7 @@ namespace RPM2_ViewModel
                                 P25ConvSetViewModel p25convSet = (P25ConvSetViewModel)obj;
                                 string path = CommonFunctionalities.DefaultGlobalSetDir + "\\" + p25convSet.Name + ".pcx";
                                 p25convSet.Scope = true;
-                                p25convSet.RadioTypeForGS = p25convSet.CurrentPersonalityModel.PersonalitySynopsisModel.SelectedRadioType;
+                                p25convSet.RadioTypeForGS = (string)p25convSet.CurrentPersonalityModel.PersonalitySynopsisModel.SelectedRadioType;
                                 p25convSet.CreatedDate = (DateTime.Now).ToShortDateString() + "  " + (DateTime.Now).ToShortTimeString();
                                 p25convSet.ModifiedDate = (DateTime.Now).ToShortDateString() + "  " + (DateTime.Now).ToShortTimeString();
                                 p25convSet.TxMaxFreq = p25convSet.TxMaxFreq;

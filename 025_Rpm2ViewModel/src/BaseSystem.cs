@@ -2363,6 +2363,28 @@ namespace RPM2_ViewModel
             }
         }
 
+        /// <summary>
+        /// Builds EskList ("None" plus each licensed security key, first value per name) and hides
+        /// the system when its selected key and value are not among the licensed keys.
+        /// </summary>
+        public void LoadSecurityKeys()
+        {
+            _eskList = new Dictionary<String, Int32> { { Translator.Translate.Translate("None").ToString(), 0 } };
+            bool keyFound = false;
+            if (AACUtility.Instance.SecurityKeys != null)
+            {
+                foreach (AACSecurityKey key in AACUtility.Instance.SecurityKeys)
+                {
+                    if (!_eskList.ContainsKey(key.Name))
+                        _eskList.Add(key.Name, key.Value);
+                    keyFound |= key.Name == SelectedEsk && key.Value == SelectedEskValue;
+                }
+            }
+            _isHidden = !string.IsNullOrEmpty(SelectedEsk) && SelectedEskValue > 0 && !keyFound;
+            IsHidden = _isHidden;
+            this.NotifyOfPropertyChange("EskList");
+        }
+
         public virtual bool IsRadioTypeSupported()
         {
             return true;
@@ -2488,6 +2510,33 @@ namespace RPM2_ViewModel
         private void ErrCountChanged(object sender, EventArgs e)
         {
             NotifyOfPropertyChange("InComplete");
+        }
+
+        /// <summary>
+        /// Builds the choice lists: the mobile and portable radio option labels and the portable
+        /// power levels in rising order.
+        /// </summary>
+        private void InitControlValues()
+        {
+            _mobileRadioOptionList = ToneEncodeOption.EnumToList<MobileRadio>().Select(o => CommonFunctionalities.GetDescriptionFromEnumValue(o)).ToList();
+            _portableRadioOptionList = ToneEncodeOption.EnumToList<Portableradio>().Select(o => CommonFunctionalities.GetDescriptionFromEnumValue(o)).ToList();
+            _powerLevelsList = new List<String> { "RF Safe", "Very Low", "Low", "Medium", "High" };
+        }
+
+        /// <summary>
+        /// The lowest mobile power depends on the radio, so each mobile pair and the power level
+        /// are stored again: the model's setters validate them.
+        /// </summary>
+        private void ValidatePowerlevel()
+        {
+            if (CurrentSystemModel == null)
+                return;
+            CurrentSystemModel.Mobile_VHFLow = CurrentSystemModel.Mobile_VHFLow;
+            CurrentSystemModel.Mobile_UHFLow = CurrentSystemModel.Mobile_UHFLow;
+            CurrentSystemModel.Mobile_700Low = CurrentSystemModel.Mobile_700Low;
+            CurrentSystemModel.Mobile_800Low = CurrentSystemModel.Mobile_800Low;
+            CurrentSystemModel.Mobile_900Low = CurrentSystemModel.Mobile_900Low;
+            CurrentSystemModel.PowerLevel = CurrentSystemModel.PowerLevel;
         }
 
         /// <summary>

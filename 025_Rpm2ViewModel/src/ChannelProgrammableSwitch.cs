@@ -831,7 +831,7 @@ namespace RPM2_ViewModel
         // validate
         RemoveDataError("Opcode");
         _opcode = "SYSTEM/CHANNEL BANK";
-        ValidateOpcode();
+        CurrentChannelProgrammableSwitchModel.ValidateOpcode();
         NotifyOfPropertyChange("Opcode");
       }
       catch (Exception)

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using RPM2_Model;
@@ -195,6 +196,39 @@ namespace RPM2_ViewModel
         public override void ViewModelDeactivate()
         {
             base.ViewModelDeactivate();
+        }
+
+        /// <summary>
+        /// Saves the keypads of every control head to a .cch file the user picks.
+        /// </summary>
+        public void SaveButtonClick()
+        {
+            string path = CommonFunctionalities.SaveDlg(string.Empty, true, string.Empty, "CCH");
+            if (!string.IsNullOrEmpty(path))
+            {
+                File.WriteAllText(path, new YamlSerializer().Serialize(CurrentControlUnitKeypadOptionsModel));
+            }
+        }
+
+        /// <summary>
+        /// Takes the keypads of every control head from a .cch file the user picks.
+        /// </summary>
+        public void OpenButtonClick()
+        {
+            foreach (string path in CommonFunctionalities.OpenDlgFileName(true, "CCH File|*.cch", "*.CCH").Keys)
+            {
+                ControlUnitKeypadOptionsModel opened = (ControlUnitKeypadOptionsModel)new YamlSerializer().DeserializeFromFile(path, typeof(ControlUnitKeypadOptionsModel))[0];
+                CurrentControlUnitKeypadOptionsModel.CH721SystemKeys = opened.CH721SystemKeys;
+                CurrentControlUnitKeypadOptionsModel.CH721ScanKeys = opened.CH721ScanKeys;
+                CurrentControlUnitKeypadOptionsModel.XG25MSystemKeys = opened.XG25MSystemKeys;
+                CurrentControlUnitKeypadOptionsModel.HHC731SystemKeys = opened.HHC731SystemKeys;
+                CurrentControlUnitKeypadOptionsModel.AssignReferenceOnID();
+                SetDefaultValues();
+                NotifyOfPropertyChange("CH721SystemKeys");
+                NotifyOfPropertyChange("CH721ScanKeys");
+                NotifyOfPropertyChange("XG25MSystemKeys");
+                NotifyOfPropertyChange("HHC731SystemKeys");
+            }
         }
 
         private void SetDefaultValues()

@@ -961,6 +961,29 @@ namespace RPM2_ViewModel
 			{
 				return CurrentConvChannelModel.TxFreq;
 			}
+			set
+			{
+				string oldTxFreq = CurrentConvChannelModel.TxFreq;
+
+				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsGlobalSetModified(CurrentConvChannelModel.TxFreq, value))
+				{
+					CurrentConvChannelModel.TxFreq = value;
+
+					double num2 = 0, num = 0;
+					Double.TryParse(oldTxFreq, out num2);
+					Double.TryParse(value, out num);
+					raise_FrequencyChanged(this, new FrequencyChangedEventArgs(num2, num, "Tx Frequency"));
+
+					RaisePropertyChanged("TxFreq");
+					RaisePropertyChanged("RxFreq");
+					RaisePropertyChanged("IsBandWidthListEnable");
+					RaisePropertyChanged("IsTxFreqHasError");
+					RaisePropertyChanged("IsNpspacEnable");
+					RaisePropertyChanged("ToolTipForTxFreq");
+					RaisePropertyChanged("ShowBandWidthListToolTip");
+					RaisePropertyChanged("ShowNpspacToolTip");
+				}
+			}
 		}
 		public unsafe string FormErrorMessageForRx(string value, CRadioFreqRange* fr)
 		{
@@ -2173,8 +2196,11 @@ namespace RPM2_ViewModel
 		[DefaultValue(false)]
 		public bool STE
 		{
-			// STE has no getter. Bindings can only write it, and the TxCG and RxCG setters raise
-			// "STE" for views that re-read through other paths.
+			// The TxCG and RxCG setters raise "STE" as well.
+			get
+			{
+				return CurrentConvChannelModel.STE;
+			}
 			set
 			{
 				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsGlobalSetModified(CurrentConvChannelModel.STE, value))
@@ -2853,7 +2879,7 @@ namespace RPM2_ViewModel
 			}
 		}
 		[YamlSerializeAttribute(YamlSerializeMethod.Never)]
-		public bool IsNpspacEnable
+		public unsafe bool IsNpspacEnable
 		{
 			get
 			{
@@ -2864,7 +2890,7 @@ namespace RPM2_ViewModel
 				// On the global set page NPSPAC is always disabled. Elsewhere bRule decides from
 				// the preference flag, the options override flag, both frequencies as doubles and
 				// the range flag.
-				return bRule.setupNpspacControl((uint)SetControlsID.ChannelNPSPAC, 0, IsNpspacEnabledInPreference, m_IsNpspacEnabledInOptions, bRule.ConvertToDouble(this.TxFreq), bRule.ConvertToDouble(this.RxFreq), false, false, this.m_isnewrange);
+				return bRule.setupNpspacControl((uint)SetControlsID.ChannelNPSPAC, null, IsNpspacEnabledInPreference, m_IsNpspacEnabledInOptions, bRule.ConvertToDouble(this.TxFreq), bRule.ConvertToDouble(this.RxFreq), false, false, this.m_isnewrange);
 			}
 		}
 		[YamlSerializeAttribute(YamlSerializeMethod.Never)]

@@ -533,7 +533,7 @@ namespace RPM2_ViewModel
 					}
 				}
 				SubscribeEvents();
-				VoteScanValidate();
+				CurrentConvSetModel.ValidateVoteScan();
 				int count = _convChannels.Count;
 				ItemsCount = count.ToString((string)null, (IFormatProvider)(object)CultureInfo.InvariantCulture);
 			}

@@ -157,6 +157,37 @@ namespace RPM2_ViewModel
             DuplicateConv(false);
         }
 
+        public void DuplicateConv(bool bImportOperation)
+        {
+            object[] prefixStr = new object[1];
+            prefixStr[0] = "DuplicateConv()";
+            Logger.TraceEnterMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", prefixStr);
+            if (CommonFunctionalities.PersTimeLoggingEnable && !ImportViewModel.ImportInitiated)
+            {
+                DateTime dateandTime = DateTime.Now;
+                Logger.Log(RPMLogType.GeneralLog, "Conv set duplicate start time : ", dateandTime.ToString("HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture));
+            }
+            if (HighLightedConvSets != null && HighLightedConvSets.Count > 0)
+            {
+                // An import that overwrites counts only the incoming sets; otherwise the existing
+                // sets count too. Global pages are not limited.
+                int setCount = HighLightedConvSets.Count;
+                if (!bImportOperation || !ImportViewModel._overwrite)
+                {
+                    setCount += CurrentPersonalityModel.GetSets<ConvSetModel>().Count;
+                }
+                if (!IsPageGlobal && setCount > CommonFunctionalities.MaxSystemCount)
+                {
+                    RPMMessageBox.Show(Translator.Translate.Translate("TryToEcdCSetLmt").ToString(), "Radio Personality Manager 2", MessageBoxButton.OK);
+                    Logger.TraceExitMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", prefixStr);
+                    return;
+                }
+                Task.Factory.StartNew<string>(AsyncDuplicateSets).ContinueWith(AsyncDuplicateEnd, CancellationToken.None, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext());
+                ProgressBar.ShowProgressBarInUIThread(bImportOperation ? "Importing Conventional Frequency Set(s)" : "Duplicating Selected Conventional Frequency Set(s)");
+            }
+            Logger.TraceExitMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", prefixStr);
+        }
+
 
         public void DeleteConv()
         {

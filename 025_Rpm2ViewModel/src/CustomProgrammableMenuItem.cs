@@ -124,6 +124,12 @@ namespace RPM2_ViewModel
         }
         #endregion Destructor
 
+        /// <summary>The error panel name of a screen: its ViewModelEnum description.</summary>
+        private static string FindName(ViewModelEnum screen)
+        {
+            return CommonFunctionalities.GetDescriptionFromEnumValue(screen);
+        }
+
         public virtual void SetDefaultErrorFields()
         {
             this._errorPanelFields.Element = FindName(ViewModelEnum.CustomProgrammableMenu);

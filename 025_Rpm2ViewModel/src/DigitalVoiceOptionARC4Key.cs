@@ -380,6 +380,12 @@ namespace RPM2_ViewModel
             Logger.TraceExitMethod(Logger.ScreenType.None, "DigitalVoiceOptionARC4Key", objArray2);
         }
 
+        /// <summary>Marks this key's number or ID as missing or repeated in another row.</summary>
+        public void RaiseMissingErrorForkeynum() { SetFieldDataError("ARC4KeyNumber", RPM2_Utilities.Translator.Translate.Translate("ARC4KeyNumberMissingMsg").ToString()); }
+        public void RaiseDupErrorForkeynum() { SetFieldDataError("ARC4KeyNumber", RPM2_Utilities.Translator.Translate.Translate("ARC4KeyNumberDupmsg").ToString()); }
+        public void RaiseMissingErrorForkeyid() { SetFieldDataError("ARC4KeyID", RPM2_Utilities.Translator.Translate.Translate("ARC4KeyIDMissingMsg").ToString()); }
+        public void RaiseDupErrorForkeyid() { SetFieldDataError("ARC4KeyID", RPM2_Utilities.Translator.Translate.Translate("ARC4KeyIDDupmsg").ToString()); }
+
         [return: MarshalAs(UnmanagedType.U1)]
         public bool RaiseForKeynum(string value)
         {

@@ -1144,6 +1144,12 @@ namespace RPM2_ViewModel
             }
         }
 
+        /// <summary>
+        /// Set when a change of the emergency home group was declined, so the view puts its combo
+        /// back; the view clears it again.
+        /// </summary>
+        public bool IsEmerHomeGroupSelectionCanceled { get; set; }
+
         public EDACSGroup SelectedEmergencyHomeGroup		//Issue no:- 292, Question - 868
         {
             get

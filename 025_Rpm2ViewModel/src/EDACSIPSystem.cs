@@ -268,7 +268,7 @@ namespace RPM2_ViewModel
             this.NotifyOfPropertyChange( () => KeyBankEnabled );
             this.NotifyOfPropertyChange( () => IsKeystoreEnabled );
             this.NotifyOfPropertyChange( () => IsXLRadio );
-            this.NotifyOfPropertyChange( () => RoamingEnhancedCC );
+            this.NotifyOfPropertyChange( "RoamingEnhancedCC" );
             this.NotifyOfPropertyChange( () => SystemsScannedandProtected );
             this.NotifyOfPropertyChange( () => IsScanPrioritySystem );
             this.NotifyOfPropertyChange( () => UnSupportedRadioType );
@@ -276,8 +276,8 @@ namespace RPM2_ViewModel
             // The string path form is used so that bindings to the Count of the selected scanned
             // dictionary refresh as well.
             this.NotifyOfPropertyChange( "SelectedSystemsScannedandProtected.Count" );
-            this.NotifyOfPropertyChange( () => AddButtonEnable );
-            this.NotifyOfPropertyChange( () => EnableRadioAndMiscInfoIcon );
+            this.NotifyOfPropertyChange( "AddButtonEnable" );
+            this.NotifyOfPropertyChange( "EnableRadioAndMiscInfoIcon" );
             this.NotifyOfPropertyChange( () => EnablePowerLevelBtnToolTip );
             this.NotifyOfPropertyChange( () => ShowMandownToolTip );
         }
@@ -514,7 +514,7 @@ namespace RPM2_ViewModel
 
             // These four notifications run on every delete message, even when nothing was cleared,
             // so that displayed names stay in step with the main systems list.
-            this.NotifyOfPropertyChange( () => SelectedSystem );
+            this.NotifyOfPropertyChange( "SelectedSystem" );
             this.NotifyOfPropertyChange( () => SelectedConvPriorityChannel );
             this.NotifyOfPropertyChange( () => SelectedEdacsIpScanPrioritySystem );
             this.NotifyOfPropertyChange( () => SelectedEdacsIpScanPrioritySystemName );
@@ -531,6 +531,25 @@ namespace RPM2_ViewModel
             {
                 ValidateEdacsPriorityScanSys( true );
             }
+        }
+
+        /// <summary>
+        /// As BeOnSystem.Validatep25Trunk: outside validate mode, each EDACS IP system whose
+        /// priority scan error differs from this system's error state is told through
+        /// PublishEdacsIpError; the priority scan selection is then re-announced.
+        /// </summary>
+        private void ValidateEdacsPriorityScanSys( bool validate )
+        {
+            if( !validate && PersonalityDistributor._currentPersViewModel != null && PersonalityDistributor._currentPersViewModel.sytemsMainView != null )
+            {
+                foreach( EDACSIPSystem sys in PersonalityDistributor._currentPersViewModel.sytemsMainView.EDACSIPSystemsList.OfType<EDACSIPSystem>().ToList() )
+                {
+                    if( sys.HaveFieldDataError( "SelectedEdacsIPScanPrioritySystem" ) != HasDataError() )
+                        sys.PublishEdacsIpError( this );
+                }
+            }
+            this.NotifyOfPropertyChange( "SelectedEdacsIpScanPrioritySystem" );
+            this.NotifyOfPropertyChange( "SelectedEdacsIpScanPrioritySystemName" );
         }
         /// <summary>
         /// This method is used to Set the values for the error panel for all EDACSIPSystems
@@ -686,6 +705,30 @@ namespace RPM2_ViewModel
                 }
                 // SystemsNotBeingScanned rebuilds itself on read, so this notification is what
                 // removes the moved systems from the left-hand list.
+                RaisePropertyChanged( "SystemsNotBeingScanned" );
+                RaisePropertyChanged( "SystemsScannedandProtected" );
+            }
+        }
+
+        /// <summary>
+        /// The reverse of AddToScanList: the systems selected in the scanned list (the view selects
+        /// only unprotected ones) leave the model's scanned list and the protected map.
+        /// </summary>
+        public void RemoveFromScanList()
+        {
+            if( SelectedSystemsScannedandProtected != null && SelectedSystemsScannedandProtected.Count > 0 )
+            {
+                foreach( string name in SelectedSystemsScannedandProtected.Keys.ToList() )
+                {
+                    CurrentTrunkSystemModel.SystemsScanned.Remove( name );
+                    SystemsScannedandProtected.Remove( name );
+                }
+                // As in AddToScanList, the conventional priority checks depend on the scanned set.
+                if( SelectedConvPrioritySystemData != null )
+                {
+                    SelectedConvPrioritySystemData = SelectedConvPrioritySystemData;
+                    SelectedConvPriorityChannelData = SelectedConvPriorityChannelData;
+                }
                 RaisePropertyChanged( "SystemsNotBeingScanned" );
                 RaisePropertyChanged( "SystemsScannedandProtected" );
             }

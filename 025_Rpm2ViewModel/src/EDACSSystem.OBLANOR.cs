@@ -561,6 +561,29 @@ namespace RPM2_ViewModel
             }
         }
 
+        /// <summary>
+        /// The reverse of AddToScanList: the systems selected in the scanned list leave the
+        /// model's scanned list and the protected map.
+        /// </summary>
+        public void RemoveFromScanList()
+        {
+            if ((this.SelectedSystemsScannedandProtected != null) && (this.SelectedSystemsScannedandProtected.Count > 0))
+            {
+                foreach (string name in this.SelectedSystemsScannedandProtected.Keys.ToList())
+                {
+                    this.CurrentTrunkSystemModel.SystemsScanned.Remove(name);
+                    this.SystemsScannedandProtected.Remove(name);
+                }
+                if (this.SelectedConvPrioritySystemData != null)
+                {
+                    this.SelectedConvPrioritySystemData = this.SelectedConvPrioritySystemData;
+                    this.SelectedConvPriorityChannelData = this.SelectedConvPriorityChannelData;
+                }
+                RaisePropertyChanged("SystemsNotBeingScanned");
+                RaisePropertyChanged("SystemsScannedandProtected");
+            }
+        }
+
         public void SetTextlinkHostIpAddr()
         {
             // Walks the four address parts in order, 0 to 3. Each case parses one part.

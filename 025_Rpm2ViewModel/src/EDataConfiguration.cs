@@ -217,6 +217,19 @@ namespace RPM2_ViewModel
             }
         }
                 
+        /// <summary>Marks this name as used by another configuration (raise), or clears that mark.</summary>
+        public void CheckAndRemoveName(bool raise)
+        {
+            if (raise)
+            {
+                SetFieldDataError("Name", RPM2_Utilities.Translator.Translate.Translate("EntUniqNam").ToString());
+            }
+            else
+            {
+                RemoveDataError("Name");
+            }
+        }
+
         [YamlSerialize(YamlSerializeMethod.Never)]
         public bool InComplete
         {

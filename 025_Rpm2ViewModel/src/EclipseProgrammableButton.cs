@@ -402,6 +402,18 @@ namespace RPM2_ViewModel
         }
 
         /// <summary>
+        /// Stores the timeout; like the model's delay check, a number outside 0 to 10 seconds is
+        /// marked with DelayTimeoutRange.
+        /// </summary>
+        private void ValidateTimeout(string value)
+        {
+            double timeout;
+            this._timeout = value;
+            SetFieldDataError("Timeout", (!string.IsNullOrEmpty(value) && (!double.TryParse(value, out timeout) || timeout < 0 || timeout > 10)) ? RPM2_Utilities.Translator.Translate.Translate("DelayTimeoutRange").ToString() : null);
+            NotifyOfPropertyChange("Timeout");
+        }
+
+        /// <summary>
         /// Gets and Sets the Timeout.property
         ///</summary>
         public string Timeout

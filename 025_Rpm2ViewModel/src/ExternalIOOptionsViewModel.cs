@@ -2236,6 +2236,16 @@ namespace RPM2_ViewModel
         //END <---- US4628 External Output 1 Config - Output Mask
 
 
+        /// <summary>
+        /// Fills the key code map (code to label) behind ExtOutputList and the model's aux pair
+        /// check (codes 72 and 18). That table is defined nowhere in the code, so the map stays
+        /// null: the combo boxes are empty and the model skips the check.
+        /// </summary>
+        private void FillComboBoxesData()
+        {
+            _keyCodeComboKey = null;
+        }
+
         //Get only function for the ComboBox KeyCodeComboKey 
         [YamlSerialize(YamlSerializeMethod.Assign)]
         public Dictionary<byte, string> KeyCodeComboKey

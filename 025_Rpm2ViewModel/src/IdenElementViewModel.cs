@@ -315,7 +315,7 @@ namespace RPM2_ViewModel
             if (string.IsNullOrEmpty(value))
             {
                 string stripedValue = "Order";
-                this.SetDataErrorForAllRadio(stripedValue, "Valid Range: 1 - 16", stripedValue, "DefaultChannelIDENGrid", ref hasError);
+                this.SetDataErrorForAllRadio(stripedValue, "Valid Range: 1 - 16", stripedValue, "DefaultChannelIDENGrid", ref *hasError);
             }
             else
             {
@@ -327,10 +327,24 @@ namespace RPM2_ViewModel
                     if (intVal < 1 || intVal > 16)
                     {
                         string orderString = "Order";
-                        this.SetDataErrorForAllRadio(orderString, "Valid Range: 1 - 16", orderString, "DefaultChannelIDENGrid", ref hasError);
+                        this.SetDataErrorForAllRadio(orderString, "Valid Range: 1 - 16", orderString, "DefaultChannelIDENGrid", ref *hasError);
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Another entry took this entry's order, or the clash went away: the model's order check
+        /// sets or clears the duplicate-order error on every entry of the set.
+        /// </summary>
+        public void RaiseErrorForOrder()
+        {
+            this.CurrentIdenChannelModel.OrderValidation();
+        }
+
+        public void CheckAndOrder()
+        {
+            this.CurrentIdenChannelModel.OrderValidation();
         }
 
         bool RaiseForOrder(string value)

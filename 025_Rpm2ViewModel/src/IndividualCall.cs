@@ -751,7 +751,7 @@ namespace RPM2_ViewModel
                 // it carries no individual unit ID.
                 if ((!bRule.ValidateUnitId(ErrunitId, 0, (int)16777211)) && (!Allcall))
                 {
-                    SetDataError("UnitId", string.Format(Translate.Translate("UnitIdToolTip").ToString()), "Unit Id", "IndividualCallDetailedPageView", ref hasError);
+                    SetDataError("UnitId", string.Format(Translate.Translate("UnitIdToolTip").ToString()), "Unit Id", "IndividualCallDetailedPageView", ref *hasError);
                 }
             }
             else
@@ -759,7 +759,7 @@ namespace RPM2_ViewModel
                 // This branch applies the same range rule as the one above.
                 if ((!bRule.ValidateUnitId(ErrunitId, 0, (int)16777211)) && (!Allcall))
                 {
-                    SetDataError("UnitId", string.Format(Translate.Translate("UnitIdToolTip").ToString()), "Unit Id", "IndividualCallDetailedPageView", ref hasError);
+                    SetDataError("UnitId", string.Format(Translate.Translate("UnitIdToolTip").ToString()), "Unit Id", "IndividualCallDetailedPageView", ref *hasError);
                 }
             }
         }
@@ -1042,6 +1042,16 @@ namespace RPM2_ViewModel
 
 
 
+
+        public void RaiseErrorForUnitID()
+        {
+            ((IIndividualCall)CurrentICallModel).RaiseErrorForUnitID(true, ErrorHandlingForRadios.ALL_Radio);
+        }
+
+        public void CheckAndRemoveUnitID()
+        {
+            ((IIndividualCall)CurrentICallModel).RaiseErrorForUnitID(false, ErrorHandlingForRadios.ALL_Radio);
+        }
 
         public RPM2_Model.IndividualCallModel CurrentICallModel
         {

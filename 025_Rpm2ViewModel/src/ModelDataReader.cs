@@ -65,6 +65,17 @@ namespace RPM2_ViewModel
             return personalityModel;
         }
 
+        /// <summary>
+        /// Opens a .prsx file through PMHelper, like the .prs path above, and returns its
+        /// personality model. A file that cannot be opened throws.
+        /// </summary>
+        private object GetPersonalityViewModel(string filePath)
+        {
+            var helper = new PMHelper();
+            helper.Load(filePath);
+            return helper.GetPersonalityModel();
+        }
+
         private IAacLicenseManager licenseManager;
         #region :Common Objects:
 

@@ -529,7 +529,7 @@ namespace RPM2_ViewModel
             this.IsEnableIndividualRSI = false;
             if (otarOption != null)
             {
-                ObservableCollection<KeystoreEntryModel> models = otarOption.KeystoreList;
+                ObservableCollection<ChildDataElementModel> models = otarOption.KeystoreList;
 
                 if (models != null && models.Count > 0)
                 {
@@ -3424,6 +3424,21 @@ namespace RPM2_ViewModel
                 Logger.Error(Logger.ScreenType.Error, "OverrideLIDAndSaveAsViewModel", logParam);
                 throw;
             }
+        }
+
+        /// <summary>
+        /// Rebuilds the licence names from the licences now in force, as the general options
+        /// screen does; LockToLicenses indexes the licences by a name's position.
+        /// </summary>
+        private void LockToLicense()
+        {
+            _licensesList = new ObservableCollection<IAacLicense>(Jalvelin.AAC.AacClientComponent.aacLicenseMgrFactory.CreateLicenseManager().GetWriteOnlyLicenses());
+            _locktolicenselist = new ObservableCollection<string>();
+            foreach (IAacLicense license in _licensesList)
+            {
+                _locktolicenselist.Add(license.Name);
+            }
+            this.RaisePropertyChanged("LockToLicenseList");
         }
 
         /// <summary>

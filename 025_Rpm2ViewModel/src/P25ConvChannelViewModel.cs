@@ -668,8 +668,8 @@ namespace RPM2_ViewModel
         }
 
         /// <summary>
-        /// Read-only here. The stored value changes only through code that writes the model
-        /// directly. SetTxFreq updates only the local mirror field.
+        /// Like RxFreq, a change also reports the old and new value through FrequencyChanged.
+        /// SetTxFreq updates only the local mirror field.
         /// </summary>
         [DefaultValue("")]
         public string TxFreq
@@ -677,6 +677,28 @@ namespace RPM2_ViewModel
             get
             {
                 return _currentP25ConvChannelModel.TxFreq;
+            }
+            set
+            {
+                if (ParentObject == null || (ParentObject as P25ConvSetViewModel).
+                    IsGlobalSetModified(_currentP25ConvChannelModel.TxFreq, value))
+                {
+                    double oldVal = 0.0, newVal = 0.0;
+                    double.TryParse(_currentP25ConvChannelModel.TxFreq, out oldVal);
+                    double.TryParse(value, out newVal);
+                    _currentP25ConvChannelModel.TxFreq = value;
+                    _txFreq = _currentP25ConvChannelModel.TxFreq;
+                    raise_FrequencyChanged(this, new FrequencyChangedEventArgs(oldVal, newVal, "Tx Frequency"));
+                    RaisePropertyChanged("TxFreq");
+                    RaisePropertyChanged("RxFreq");
+                    RaisePropertyChanged("IsUnitRegEnable");
+                    RaisePropertyChanged("IsWideBandWidthEnable");
+                    RaisePropertyChanged("IsNarrowBandWidthEnable");
+                    RaisePropertyChanged("IsCF4MBandWidthEnable");
+                    RaisePropertyChanged("IsNpspacEnable");
+                    RaisePropertyChanged("ShowNpspacToolTip");
+                    VmAnalog = _vmAnalog;
+                }
             }
         }
 
@@ -2822,12 +2844,13 @@ namespace RPM2_ViewModel
 
             }
         }
-        /// <summary>
-        /// Write-only property. The stored value is read through the model.
-        /// </summary>
         [DefaultValue(false)]
         public bool STE
         {
+            get
+            {
+                return _currentP25ConvChannelModel.STE;
+            }
             set
             {
                 if (ParentObject == null || (ParentObject as P25ConvSetViewModel).
@@ -3479,7 +3502,7 @@ namespace RPM2_ViewModel
         private bool m_IsNpspacEnabledInPreference;
         private bool m_IsNpspacEnabledInOptions;
         [DefaultValue(false)]
-        public bool IsNpspacEnable
+        public unsafe bool IsNpspacEnable
         {
             get
             {
@@ -3493,7 +3516,7 @@ namespace RPM2_ViewModel
                 }
                 else
                 {
-                    return bRule.setupNpspacControl((uint)RPM2_Model.ChServiceLibrary.RadioSubClassTypes.UMTS_STANDARD_BAND, 0, IsNpspacEnabledInPreference, m_IsNpspacEnabledInOptions, bRule.ConvertToDouble(TxFreq), bRule.ConvertToDouble(RxFreq), false, false, m_isnewrange);
+                    return bRule.setupNpspacControl((uint)RPM2_Model.ChServiceLibrary.RadioSubClassTypes.UMTS_STANDARD_BAND, null, IsNpspacEnabledInPreference, m_IsNpspacEnabledInOptions, bRule.ConvertToDouble(TxFreq), bRule.ConvertToDouble(RxFreq), false, false, m_isnewrange);
                 }
             }
         }

@@ -1923,6 +1923,15 @@ namespace RPM2_ViewModel
 
         #endregion Interface Support Methods
 
+        /// <summary>
+        /// Encryption on/off and its type decide which key numbers are valid, so the model's key
+        /// number check runs again.
+        /// </summary>
+        private void ValidateEncryptType()
+        {
+            this.CurrentP25GroupModel.ValidateKeyNumber();
+        }
+
         #region Event Handlers    
         /// <summary>
         /// Revalidates the Group Id and encryption type on P25 trunked system validation

@@ -417,6 +417,31 @@ namespace RPM2_ViewModel
         }
 
         /// <summary>
+        /// Duplicates the selected p25 grp sets; an import runs through here too.
+        /// </summary>
+        public void DuplicateP25GroupSet(bool bImportOperation)
+        {
+            Logger.TraceEnterMethod(Logger.ScreenType.Cps, CLASSNAME, FUNCTION_NAME_DUPLICATE_P25_GROUPSET);
+            if (SelectedSets != null && SelectedSets.Count > 0)
+            {
+                // An import that overwrites counts only the incoming sets; otherwise the existing
+                // sets count too. Global pages are not limited.
+                int setCount = SelectedSets.Count;
+                if (!bImportOperation || !ImportViewModel._overwrite)
+                    setCount += CurrentPersonalityModel.GetSets<P25GroupSetModel>().Count;
+                if (!IsPageGlobal && setCount > CommonFunctionalities.MaxSystemCount)
+                {
+                    RPMMessageBox.Show(Translate.Translate("TryToEcdP25GSetLmt").ToString(), "Radio Personality Manager 2", MessageBoxButton.OK);
+                    Logger.TraceExitMethod(Logger.ScreenType.Cps, CLASSNAME, FUNCTION_NAME_DUPLICATE_P25_GROUPSET);
+                    return;
+                }
+                Task.Factory.StartNew<string>(AsyncDuplicateSets).ContinueWith(AsyncDuplicateEnd, CancellationToken.None, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext());
+                ProgressBar.ShowProgressBarInUIThread(bImportOperation ? "Importing P25 Group Set(s)" : "Duplicating Selected P25 Group Set(s)");
+            }
+            Logger.TraceExitMethod(Logger.ScreenType.Cps, CLASSNAME, FUNCTION_NAME_DUPLICATE_P25_GROUPSET);
+        }
+
+        /// <summary>
         /// Hyperlink gets clicked.
         /// </summary>
         /// <param name="clicked">The clicked.</param>

@@ -516,6 +516,22 @@ namespace RPM2_ViewModel
         }
 
         /// <summary>
+        /// The system IDs (hex, as SystemIDHexBase holds them) of the networks the licences let the
+        /// user create on this network's WACN.
+        /// </summary>
+        [YamlSerialize(YamlSerializeMethod.Never)]
+        public List<string> SYSIDList
+        {
+            get
+            {
+                uint wacn = 0;
+                uint.TryParse(_currentP25NetworkModel.WacnHexBase, NumberStyles.HexNumber, CultureInfo.CurrentUICulture, out wacn);
+                return Jalvelin.AAC.AacClientComponent.aacLicenseMgrFactory.CreateLicenseManager().GetCreatableNetworks()
+                    .Where(n => n.Network.WacnValue == wacn).Select(n => n.Network.SystemIdValue.ToString("X")).ToList();
+            }
+        }
+
+        /// <summary>
         /// Gets the system id hex.
         /// </summary>
         /// <value>

@@ -2157,7 +2157,7 @@ namespace RPM2_ViewModel
             }
             catch (Exception ex)
             {
-                Logger.Error(("P25NetworksViewModel"),
+                Logger.Error(Logger.ScreenType.MainScreen, "P25NetworksViewModel",
                     "NameChangeValidation(System::String ^ value, bool iseditedList, System::String^ previousName)",
                     ex.Source);
             }

@@ -31,6 +31,16 @@ namespace RPM2_ViewModel
         {
         }
 
+        /// <summary>
+        /// Shows the given option, else the personality's keystore option (made on first use).
+        /// </summary>
+        public P25OTAROptionsViewModel(PersonalityModel options, OptionsBase option, IDockAwareWindowManagers windowManager)
+            : base(options, option ?? options.Keystore, windowManager)
+        {
+            _currentP25OTAROptionsModel = (P25OTAROptionsModel)CurrentElement;
+            _keystoreList = new ObservableCollection<P25KeystoreViewModel>();
+        }
+
         public override void ViewModelDeactivate()
         {
             base.ViewModelDeactivate();

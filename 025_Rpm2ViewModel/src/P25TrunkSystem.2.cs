@@ -51,7 +51,7 @@ namespace RPM2_ViewModel
             NotifyOfPropertyChange(() => IsAutoRegistrationEnabled);
             NotifyOfPropertyChange(() => IsHomeP25WANEditable);
             NotifyOfPropertyChange(() => IsLoginRequired); // #626
-            NotifyOfPropertyChange(() => EnableRadioAndMiscInfoIcon); // #605
+            NotifyOfPropertyChange("EnableRadioAndMiscInfoIcon"); // #605
             // Passed as a string path because the count of a nested collection cannot be given as
             // a lambda.
             NotifyOfPropertyChange("SelectedSystemsScannedandProtected.Count");

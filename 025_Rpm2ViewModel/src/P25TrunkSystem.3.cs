@@ -822,6 +822,11 @@ namespace RPM2_ViewModel
             {
                 return _SelectedConvPrioritySystem;
             }
+            set
+            {
+                _SelectedConvPrioritySystem = value;
+                RaisePropertyChanged("SelectedConvPrioritySystem");
+            }
         }
 
         [YamlSerialize(YamlSerializeMethod.Assigned)]

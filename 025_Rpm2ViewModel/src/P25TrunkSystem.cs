@@ -578,6 +578,23 @@ namespace RPM2_ViewModel
                 NotifyOfPropertyChange("SystemsScannedandProtected");
             }
         }
+        /// <summary>
+        /// The reverse of AddToScanList: the systems selected in the scanned list leave the
+        /// model's scanned list and the protected map.
+        /// </summary>
+        public void RemoveFromScanList()
+        {
+            if (SelectedSystemsScannedandProtected != null && SelectedSystemsScannedandProtected.Count > 0)
+            {
+                foreach (string name in SelectedSystemsScannedandProtected.Keys.ToList())
+                {
+                    CurrentTrunkSystemModel.SystemsScanned.Remove(name);
+                    SystemsScannedandProtected.Remove(name);
+                }
+                NotifyOfPropertyChange("SystemsNotBeingScanned");
+                NotifyOfPropertyChange("SystemsScannedandProtected");
+            }
+        }
         public void SetTextlinkHostIpAddr()
         {
             // Each of the four address parts is converted to a number in the local culture, so a
@@ -724,6 +741,45 @@ namespace RPM2_ViewModel
                     this.ValidateBeonsys(true);
                 }      
             }         
+        }
+
+        /// <summary>
+        /// As BeOnSystem.Validatep25Trunk: outside validate mode, each BeOn system whose trunk
+        /// system error differs from this system's error state is told through PublishBeonError;
+        /// the BeOn selection is then re-announced.
+        /// </summary>
+        public void ValidateBeonsys(bool validate)
+        {
+            if (!validate && PersonalityDistributor._currentPersViewModel != null && PersonalityDistributor._currentPersViewModel.sytemsMainView != null)
+            {
+                foreach (BeOnSystem sys in PersonalityDistributor._currentPersViewModel.sytemsMainView.BeOnSystemsList.OfType<BeOnSystem>().ToList())
+                {
+                    if (sys.HaveFieldDataError("SelectedTrunkSystem") != HasDataError())
+                        sys.PublishBeonError(this);
+                }
+            }
+            NotifyOfPropertyChange("SelectedBeOnSystem");
+            NotifyOfPropertyChange("SelectedBeOnSystemName");
+        }
+
+        /// <summary>
+        /// Re-runs the model's check of the selected encrypted-data configuration after that
+        /// configuration changed, and re-announces it.
+        /// </summary>
+        private void ValidateEdataConfig(EDataConfiguration eDataConfig)
+        {
+            CurrentP25TrunkSystemModel.ValidateEDataConfig();
+            NotifyOfPropertyChange("SelectedEDataConfig");
+            NotifyOfPropertyChange("EDataConfigName");
+        }
+
+        /// <summary>
+        /// Notifies the change of the Home ID P25Wan (as BeOnSystem).
+        /// </summary>
+        private void ValidateHomeIdP25Wan(P25NetworkViewModel value)
+        {
+            NotifyOfPropertyChange("HomeIdP25WanName");
+            NotifyOfPropertyChange("HomeIdP25Wan");
         }
     }
 }

@@ -828,6 +828,17 @@ namespace RPM2_ViewModel
         }
 
         /// <summary>
+        /// The model sets the band spacing error on all three spacing boxes together, so all three
+        /// are re-announced.
+        /// </summary>
+        private void ValidateBandSpace()
+        {
+            NotifyOfPropertyChange("BandSpaceTwoPointFive");
+            NotifyOfPropertyChange("BandSpaceFivePointZero");
+            NotifyOfPropertyChange("BandSpaceSixPointFive");
+        }
+
+        /// <summary>
         /// Selects the 2.5 kHz band hunt spacing.
         /// </summary>
         [DefaultValue(false)]

@@ -162,7 +162,7 @@ namespace RPM2_ViewModel
                     {
                         // AddCollections adds the new child to the model's P25VRList, so the model
                         // and this view list grow together.
-                        OptionsBase P25VRModel = CurrentPersonalityModel.AddCollections<P25VROptionModel>(CurrentP25VROptionsModel, CurrentP25VROptionsModel.P25VRList) as OptionsBase;
+                        ChildDataElementModel P25VRModel = CurrentPersonalityModel.AddCollections<P25VROptionModel>(CurrentP25VROptionsModel, CurrentP25VROptionsModel.P25VRList);
                         P25VROptionViewModel P25VR1 = new P25VROptionViewModel(P25VRModel as P25VROptionModel);
                         if ((_P25VRList != null))
                         {
@@ -370,7 +370,7 @@ namespace RPM2_ViewModel
                     // survived, order is 1 and all sixteen rows are recreated.
                     for (int i = order; i <= 16; i++)
                     {
-                        OptionsBase P25VRModel = CurrentPersonalityModel.AddCollections<P25VROptionModel>(CurrentP25VROptionsModel, CurrentP25VROptionsModel.P25VRList) as OptionsBase;
+                        ChildDataElementModel P25VRModel = CurrentPersonalityModel.AddCollections<P25VROptionModel>(CurrentP25VROptionsModel, CurrentP25VROptionsModel.P25VRList);
                         P25VROptionViewModel P25VR = new P25VROptionViewModel(P25VRModel as P25VROptionModel);
                         if ((_P25VRList != null))
                         {

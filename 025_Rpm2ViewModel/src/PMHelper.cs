@@ -1454,6 +1454,38 @@ namespace RPM2_ViewModel
       }
 
       /// <summary>
+      /// Adds the names of the loaded personality's systems of type T to strSysList
+      /// </summary>
+      /// <returns>true when the personality has such systems</returns>
+      private bool GetSystemNames<T>(ref List<string> strSysList) where T : SystemModel
+      {
+         if (this._personalityModel == null)
+         {
+            throw new Exception("Personality is not Loaded Properly. No Systems available.");
+         }
+
+         List<T> systems = this._personalityModel.GetSystems<T>();
+         foreach (T system in systems)
+         {
+            strSysList.Add(system.Name);
+         }
+
+         return systems.Count > 0;
+      }
+
+      private bool GetEdacsSystemDetails(ref List<string> strSysList) => this.GetSystemNames<EDACSSystemModel>(ref strSysList);
+
+      private bool GetConventionalSystemDetails(ref List<string> strSysList) => this.GetSystemNames<ConvSystemModel>(ref strSysList);
+
+      private bool GetP25ConventionalSystemDetails(ref List<string> strSysList) => this.GetSystemNames<P25ConvSystemModel>(ref strSysList);
+
+      private bool GetEdacsIpSystemDetails(ref List<string> strSysList) => this.GetSystemNames<EDACSIPSystemModel>(ref strSysList);
+
+      private bool GetTrunkSystemDetails(ref List<string> strSysList) => this.GetSystemNames<P25TrunkSystemModel>(ref strSysList);
+
+      private bool GetBeOnSystemDetails(ref List<string> strSysList) => this.GetSystemNames<BeOnSystemModel>(ref strSysList);
+
+      /// <summary>
       /// Validate the Personality Path given
       /// </summary>
       /// <returns>True - If validation success, False - otherwise</returns>

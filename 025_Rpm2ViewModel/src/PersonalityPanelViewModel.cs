@@ -64,7 +64,7 @@ namespace RPM2_ViewModel
             set { _personalityViewModel = value; }
         }
 
-        public object PersSynopsis => _personalityViewModel?.perSynop;
+        public PersonalitySynopsisViewModel PersSynopsis => _personalityViewModel?.perSynop;
 
         public HandleErrorsPanelList ErrorList => _errorList;
 

@@ -427,6 +427,16 @@ namespace RPM2_ViewModel
         /// else updatesEffectiveBandSplit _activeRadioTypeBandSplit properties
         /// </summary>
         /// <param name="bPublish"></param>
+        /// <summary>
+        /// Band split of rigid or portable radios mixed with other radios. How those radios
+        /// narrowed the band is not known here, so the plain overlap of all radios is used.
+        /// </summary>
+        private void CalculateEffectiveBandSplitwUnity(double lowestTXLow, double highestTXHigh, ObservableCollection<RadioBandSplitDefinitionViewModel> portable, ObservableCollection<RadioBandSplitDefinitionViewModel> rigid)
+        {
+            EffectiveBandSplit.Add(((int)(lowestTXLow / 1e8) == 0 ? "0" : "") + lowestTXLow / 1e6 + ".00000" + " - " + (highestTXHigh / 1e6) + ".00000");
+            AddedRadioBandSplitDefinition.EffectiveBandSplit = new RadioFrequency((uint)lowestTXLow, (uint)highestTXHigh, (uint)lowestTXLow, (uint)highestTXHigh);
+        }
+
         public void CalculateEffectiveBandSplit(bool bPublish)
         {
             // Frequencies are handled in Hz, as the 1e6 divisions to MHz below show.
@@ -1009,6 +1019,16 @@ namespace RPM2_ViewModel
         }
         #endregion
         #region HANDLERS
+
+        /// <summary>
+        /// The personality's size and enhanced size as the radio stores them, or null when size
+        /// calculation is off. Both need the conversion to the radio's format, which is absent, so
+        /// they are left empty.
+        /// </summary>
+        public List<string> GetPersonalitySize()
+        {
+            return CommonFunctionalities.CalculatePersonalitySize ? new List<string> { string.Empty, string.Empty } : null;
+        }
 
         public virtual void Handle(CalculatePersonalitySizeEA calculatePersonalitySize)
         {

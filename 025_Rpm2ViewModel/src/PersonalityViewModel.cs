@@ -620,7 +620,7 @@ namespace RPM2_ViewModel
         /// </summary>
         public virtual void Handle(SystemDeleteEventAggregator systemDeleteEvent)
         {
-            if (systemDeleteEvent.System.Type == SystemType.P25Trunk)
+            if (((BaseSystem)systemDeleteEvent.System).Type == SystemType.P25Trunk)
             {
                 RefereshAAC();
             }

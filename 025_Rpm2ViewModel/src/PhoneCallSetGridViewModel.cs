@@ -16,6 +16,7 @@ using System.Threading.Tasks;
 using System.Collections.Specialized;
 using System.Runtime.ExceptionServices;
 using System.Windows.Controls;
+using ProgressBar = RPM2_Utilities.ProgressBar;
 
 
 namespace RPM2_ViewModel
@@ -235,6 +236,36 @@ namespace RPM2_ViewModel
             DuplicatePhoneCallSet(false);
             Logger.TraceExitMethod(Logger.ScreenType.ViewModel, "P25ConvSystemsGridViewModel", "DuplicateTrunk()");
 
+        }
+
+        public void DuplicatePhoneCallSet(bool bImportOperation)
+        {
+            if (CommonFunctionalities.PersTimeLoggingEnable && !ImportViewModel.ImportInitiated)
+            {
+                DateTime strtTime = DateTime.Now;
+                Logger.Log(RPMLogType.TIME, "Phonecall set duplicate start time : ", strtTime.ToString("HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture));
+            }
+            Logger.TraceEnterMethod(Logger.ScreenType.ViewModel, "PhoneCallSetGridViewModel", "DuplicatePhoneCallSet()");
+            if (SelectedSets != null && SelectedSets.Count > 0)
+            {
+                // An import that overwrites counts only the incoming sets; otherwise the existing
+                // sets count too. The cap is 15 and global pages are not limited.
+                int setCount = SelectedSets.Count;
+                if (!bImportOperation || !ImportViewModel._overwrite)
+                {
+                    setCount += CurrentPersonalityModel.GetSets<PhoneCallSetModel>().Count;
+                }
+                if (!IsPageGlobal && setCount > 15)
+                {
+                    RPMMessageBox.Show(Translate.Translate("TryToEcdPhoneCallSetLmt").ToString(), "Radio Personality Manager 2", MessageBoxButton.OK);
+                    Logger.TraceExitMethod(Logger.ScreenType.ViewModel, "PhoneCallSetGridViewModel", "DuplicatePhoneCallSet()");
+                    return;
+                }
+                Task.Factory.StartNew<string>(AsyncDuplicateSets).ContinueWith(AsyncDuplicateEnd, CancellationToken.None, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext());
+                ProgressBar.ShowProgressBarInUIThread(bImportOperation ? "Importing Phone Call Set(s)" : "Duplicating Selected Phone Call Set(s)");
+            }
+            RaisePropertyChanged("HasSets");
+            Logger.TraceExitMethod(Logger.ScreenType.ViewModel, "PhoneCallSetGridViewModel", "DuplicatePhoneCallSet()");
         }
 
         public void HyperLinkClick(Object clicked)

@@ -296,6 +296,17 @@ namespace RPM2_ViewModel
             NotifyOfPropertyChange(() => SwitchCVATooltip);
         }
 
+        /// <summary>Raises the change of each named property in turn.</summary>
+        private void RaisePropertyChanged(string first, string second, params string[] rest)
+        {
+            RaisePropertyChanged(first);
+            RaisePropertyChanged(second);
+            foreach (string name in rest)
+            {
+                RaisePropertyChanged(name);
+            }
+        }
+
         public void RaisePropertyChangesKeypadKeys()
         {
             RaisePropertyChanged("Key2", "Key3", "Key4", "Key5", "Key6", "Key7", "Key8", "Key9", "Key10", "Key11", "Key12", "Key13", "Key14", "Key15", "Key16", "Key17", "Key18", "Key19", "Key20");

@@ -454,7 +454,7 @@ namespace RPM2_ViewModel
             if (IsXGRadioType == true && !bRule.ValidateUnitId(ErrunitId, 0, 16777211) && Allcall == false && ErrunitId >= 0)
             {
                 args = new Object[] { };
-                SetDataError("UnitId", string.Format(Translate.Translate("UnitIdToolTip").ToString(), args), "Unit Id", "IndividualCallDetailedPageView", ref hasError);
+                SetDataError("UnitId", string.Format(Translate.Translate("UnitIdToolTip").ToString(), args), "Unit Id", "IndividualCallDetailedPageView", ref *hasError);
             }
         }
 

@@ -149,7 +149,7 @@ namespace RPM2_ViewModel
                     // The message is the translated SiteAliasErrMsg. Whether the error is flagged
                     // also depends on IsSupportedRadioType, which is passed through to
                     // SetDataErrorForRadios.
-                    SetDataErrorForRadios(errorName, string.Format(Translate.Translate("SiteAliasErrMsg").ToString()),errorField,errorName, IsSupportedRadioType, ref hasError);
+                    SetDataErrorForRadios(errorName, string.Format(Translate.Translate("SiteAliasErrMsg").ToString()),errorField,errorName, IsSupportedRadioType, ref *hasError);
                 }
             }
         }

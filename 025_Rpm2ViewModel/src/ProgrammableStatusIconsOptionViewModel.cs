@@ -174,6 +174,20 @@ namespace RPM2_ViewModel
             {
                 return CurrentProgrammableStatusIconsOptionModel.StatusName;
             }
+            set
+            {
+                // Stored and notified as StatusNameForMobile is, without its name mapping.
+                CurrentProgrammableStatusIconsOptionModel.StatusName = value;
+                if (_validationflag == true)
+                {
+                    NotifyOfPropertyChange("StatusName");
+                }
+                else
+                {
+                    RaisePropertyChanged("StatusName");
+                }
+                NotifyOfPropertyChange("InComplete");
+            }
         }
 
         public string StatusNameForMobile
@@ -379,6 +393,14 @@ namespace RPM2_ViewModel
                 return statusTypeList;
             }
         }
+
+        /// <summary>
+        /// Marks this icon's name as shown by another icon of the top (RaiseErrorForStatusName) or
+        /// front (RaiseErrorForStatusName1) display, or clears that mark.
+        /// </summary>
+        public void RaiseErrorForStatusName() { SetFieldDataError("StatusName", RPM2_Utilities.Translator.Translate.Translate("IdDupIconmsg").ToString()); }
+        public void RaiseErrorForStatusName1() { SetFieldDataError("StatusName", RPM2_Utilities.Translator.Translate.Translate("IdDupIconmsg").ToString()); }
+        public void CheckAndRemoveStatusName() { RemoveDataError("StatusName"); }
 
         #region Validate Events
 

@@ -509,7 +509,7 @@ namespace RPM2_ViewModel
         /// <summary>
         /// Does nothing unless the radio operation screen is already active.
         /// </summary>
-        public void ActivateRadioOperationsScreen(RadioOperationType screeenType, bool isGetVAInfoReqired)
+        public void ActivateRadioOperationsScreen(RadioOperationType screeenType, bool isGetVAInfoReqired = false)
         {
             Exception ex = null;
             try

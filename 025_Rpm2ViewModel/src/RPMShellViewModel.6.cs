@@ -601,7 +601,7 @@ namespace RPM2_ViewModel
                             && PersonalityDistributor._currentPersViewModel.programmableSwitchesOpts.VolumeSwitches.Count > 0)
                         {
                             // Only the first volume switch has its opcode checked.
-                            PersonalityDistributor._currentPersViewModel.programmableSwitchesOpts.VolumeSwitches[0].ValidateOpcode();
+                            PersonalityDistributor._currentPersViewModel.programmableSwitchesOpts.VolumeSwitches[0].CurrentVolumeProgrammableSwitchModel.ValidateOpcode();
                         }
                     }
                 }

@@ -505,7 +505,7 @@ namespace RPM2_ViewModel
         /// <summary>
         /// This method opens the Workspace Panel to write user profile to radio
         /// </summary>
-        public void OpenedRadioTabforUserProfile(bool isWriteSelected)
+        public void OpenedRadioTabforUserProfile(bool isWriteSelected = false)
         {
             IEnumerator itemEnum = null;
             bool alreadyExists = false;

@@ -243,6 +243,51 @@ namespace RPM2_ViewModel
         }
 
         /// <summary>
+        /// Reads the connected radios again: the USB list unless sender is WIFI, the WIFI list
+        /// unless sender is USB. ConnectionList then shows the USB or the WIFI list as IsUSB says.
+        /// After a radio is removed, the radios still connected stay selected.
+        /// </summary>
+        public void ReadConnections(object sender, bool isRadioRemoved = false)
+        {
+            RPM2_Utilities.RadioConnType type = (RPM2_Utilities.RadioConnType)sender;
+            _previousSelectedConnections = _selectedConnections;
+            if (type != RPM2_Utilities.RadioConnType.WIFI)
+                _connectionUSBList = ReadConnectionList(RPM2_Utilities.RadioConnType.USB);
+            if (type != RPM2_Utilities.RadioConnType.USB)
+                _connectionWIFIList = ReadConnectionList(RPM2_Utilities.RadioConnType.WIFI);
+            _connectionList = IsUSB ? _connectionUSBList : _connectionWIFIList;
+            NotifyOfPropertyChange("ConnectionList");
+            NotifyOfPropertyChange("ConnectionCount");
+            if (isRadioRemoved)
+                UpdateSelectedConnections();
+        }
+
+        /// <summary>
+        /// The radios of one connection type, virtual radios left out.
+        /// </summary>
+        private ObservableCollection<RadioConnection> ReadConnectionList(RPM2_Utilities.RadioConnType type)
+        {
+            ObservableCollection<RadioConnection> list = new ObservableCollection<RadioConnection>();
+            foreach (Connection con in ConnectionManager.GetConnectionManager().GetRadioBindedCollection(type))
+            {
+                if (con == null || con.RadioName == RPM2_Utilities.Radios.VIRTUAL_RADIO)
+                    continue;
+                RadioConnection radio = new RadioConnection(type);
+                radio.con = con;
+                radio.ConnectionType = type;
+                radio.ESN = con.RadioSerialNumber;
+                radio.ConnectionName = con.RadioSerialNumber;
+                radio.FriendlyName = con.FriendlyName;
+                radio.RadioName = con.RadioName;
+                radio.RadioType = RPM2_Utilities.CommonFunctionalities.GetXLTypeFromEnum(con.RadioName);
+                radio.FirmwareVersion = con.FirmwareVersion;
+                radio.IsBusy = con.IsBusy;
+                list.Add(radio);
+            }
+            return list;
+        }
+
+        /// <summary>
         /// Method to Update Wifi radio is busy status
         /// </summary>
         /// <param name="radioSerialNumber"></param>

@@ -627,7 +627,7 @@ namespace RPM2_ViewModel
         /// <param name="operationType">Operation Type</param>
         /// <param name="isGetVAInfoReqired">Whether the VA information has to be retrieved</param>
         /// </summary>
-        public void Init(RadioOperationType operationType, bool isGetVAInfoReqired)
+        public void Init(RadioOperationType operationType, bool isGetVAInfoReqired = false)
         {
             try
             {

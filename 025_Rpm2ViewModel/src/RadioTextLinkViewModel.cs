@@ -141,6 +141,39 @@ namespace RPM2_ViewModel
 
         #region Private Methods
         /// <summary>
+        /// As the P25 trunk system model checks them: a numeric octet must lie in 0..255, and the
+        /// UDP port must be given and lie in 0..65535.
+        /// </summary>
+        private void ValidateRadioTxtLinkIPAddr0() { ValidateRadioTxtLinkIPAddr(0); }
+        private void ValidateRadioTxtLinkIPAddr1() { ValidateRadioTxtLinkIPAddr(1); }
+        private void ValidateRadioTxtLinkIPAddr2() { ValidateRadioTxtLinkIPAddr(2); }
+        private void ValidateRadioTxtLinkIPAddr3() { ValidateRadioTxtLinkIPAddr(3); }
+
+        private void ValidateRadioTxtLinkIPAddr(int index)
+        {
+            string value = _radioTxtLinkIPAddr[index];
+            double ipAdd = 0;
+            if (!string.IsNullOrEmpty(value) && bRule.ValidateOnlyNumerics(value))
+            {
+                ipAdd = Convert.ToDouble(RPM2_Utilities.Translator.Translate.ConvertvaluetolocalCulture(value));
+            }
+            SetFieldDataError("RadioTxtLinkIPAddr" + index, (ipAdd < 0 || ipAdd > 255) ? RPM2_Utilities.Translator.Translate.Translate("AddressValidRange").ToString() : null);
+            NotifyOfPropertyChange("RadioTxtLinkIPAddr" + index);
+        }
+
+        private void ValidateRadioTxtLinkUDPPort()
+        {
+            _radioTxtLinkUDPPort = (_radioTxtLinkUDPPort ?? "").Trim();
+            int port = 0;
+            if (bRule.ValidateOnlyNumerics(_radioTxtLinkUDPPort) && _radioTxtLinkUDPPort != "")
+            {
+                port = Convert.ToInt32(RPM2_Utilities.Translator.Translate.ConvertvaluetolocalCulture(_radioTxtLinkUDPPort));
+            }
+            SetFieldDataError("RadioTxtLinkUDPPort", (_radioTxtLinkUDPPort == "" || port < 0 || port > 65535) ? RPM2_Utilities.Translator.Translate.Translate("RadioTextUDP").ToString() : null);
+            NotifyOfPropertyChange("RadioTxtLinkUDPPort");
+        }
+
+        /// <summary>
         /// _ipAddr Value is Set
         /// </summary> 
         private void SetTextlinkHostIpAddr()

@@ -99,7 +99,7 @@ namespace RPM2_ViewModel
         {
             SignallingOptionModel _SigOption;
 
-            SignalingOptionsModel _sigOptions = CurrentPersonalityModel.CreateOption<SignalingOptionsModel>(ViewModelEnum.SignallingOptionViewModel);
+            SignalingOptionsModel _sigOptions = CurrentPersonalityModel.CreateOption<SignalingOptionsModel>(RPM2_Utilities.ViewModelEnum.SignallingOptionViewModel);
             // If CreateOption returns null, no model is attached. The Name, Display and
             // SystemIDHexBase assignments below then dereference a null
             // CurrentSignalingOptionModel.

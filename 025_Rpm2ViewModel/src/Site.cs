@@ -496,7 +496,7 @@ using Jalvelin.PersonalityComparer.ModelComparer;
             set
             {
                 // During an import the error-panel refresh is turned off for the change and turned
-                // back on only in the accepted branch below. A change that rmb rejects leaves it
+                // back on only in the accepted branch below. A change that IsGlobalSetModified rejects leaves it
                 // off.
                 if (ImportViewModel.ImportInitiated)
                 {
@@ -512,9 +512,9 @@ using Jalvelin.PersonalityComparer.ModelComparer;
                 {
                     value = CurrentSiteModel.Name;
                 }
-                // Without a parent list the name is always accepted. Otherwise rmb gets the old
+                // Without a parent list the name is always accepted. Otherwise IsGlobalSetModified gets the old
                 // and new name, and the model is updated only when it returns true.
-                if (ParentObject == null || ((SiteList)ParentObject).rmb(CurrentSiteModel.Name, value))
+                if (ParentObject == null || ((SiteList)ParentObject).IsGlobalSetModified(CurrentSiteModel.Name, value))
                 {
                     if (!string.IsNullOrWhiteSpace(value))
                     {
@@ -694,9 +694,9 @@ using Jalvelin.PersonalityComparer.ModelComparer;
             }
             set
             {
-                // With no parent list the write always goes through. Otherwise the parent's rmb
+                // With no parent list the write always goes through. Otherwise the parent's IsGlobalSetModified
                 // decides whether it is applied.
-                if (ParentObject == null || ((SiteList)ParentObject).rmb(CurrentSiteModel.SiteIdHexBase, value))
+                if (ParentObject == null || ((SiteList)ParentObject).IsGlobalSetModified(CurrentSiteModel.SiteIdHexBase, value))
                 {
                     _currentSiteModel.SiteIdHexBase = value;
                     if (_validationflag)
@@ -764,7 +764,7 @@ using Jalvelin.PersonalityComparer.ModelComparer;
             }
             set
             {
-                if (ParentObject == null || ((SiteList)ParentObject).rmb(CurrentSiteModel.RFSSIDHexBase, value))
+                if (ParentObject == null || ((SiteList)ParentObject).IsGlobalSetModified(CurrentSiteModel.RFSSIDHexBase, value))
                 {
                     _currentSiteModel.RFSSIDHexBase = value;
                     if (_validationflag)
@@ -892,9 +892,9 @@ using Jalvelin.PersonalityComparer.ModelComparer;
 
             set
             {
-                // The parent's rmc compares the old and new network and can veto the change.
+                // The parent's IsGlobalSetModified compares the old and new network and can veto the change.
                 // Without a parent list the change always applies.
-                if (ParentObject == null || ((SiteList)ParentObject).rmc(CurrentSiteModel.SelectedP25Wan,  value))
+                if (ParentObject == null || ((SiteList)ParentObject).IsGlobalSetModified(CurrentSiteModel.SelectedP25Wan,  value))
                 {
                     CurrentSiteModel.SelectedP25Wan = value;
                     RefreshAAC();

@@ -379,7 +379,7 @@ namespace RPM2_ViewModel
 
             if (!this.bRule.ValidateUnitId(ErrunitId, 1, 247 ))
             {
-                SetDataError("Id", String.Format(Translate.Translate("StatusIdToolTip").ToString()), "Status ID", "StatusGrid", ref hasError);
+                SetDataError("Id", String.Format(Translate.Translate("StatusIdToolTip").ToString()), "Status ID", "StatusGrid", ref *hasError);
                 value = false;
             }
             return value;
@@ -409,6 +409,15 @@ namespace RPM2_ViewModel
         }
 
         /// <summary>
+        /// Marks this row's ID as used by another row of its table, or clears that mark once the
+        /// other row has moved to another ID.
+        /// </summary>
+        public void RaiseErrorForStatusID() { SetFieldDataError("Id", RPM2_Utilities.Translator.Translate.Translate("IdDupmsg").ToString()); }
+        public void CheckAndRemoveStatusID() { RemoveDataError("Id"); }
+        public void RaiseErrorForMessageID() { SetFieldDataError("Id", RPM2_Utilities.Translator.Translate.Translate("IdDupmsg").ToString()); }
+        public void CheckAndRemoveMessageID() { RemoveDataError("Id"); }
+
+        /// <summary>
         /// Same 1 to 247 check as for status IDs, but it records the error for the message grid and
         /// returns nothing.
         /// </summary>
@@ -417,7 +426,7 @@ namespace RPM2_ViewModel
 
             if (!this.bRule.ValidateUnitId(ErrunitId, 1, 247))
             {
-                SetDataError("Id", String.Format(Translate.Translate("StatusIdToolTip").ToString()), "Message ID", "MessageGrid", ref hasError);
+                SetDataError("Id", String.Format(Translate.Translate("StatusIdToolTip").ToString()), "Message ID", "MessageGrid", ref *hasError);
             }
            
         }

@@ -158,6 +158,15 @@ namespace RPM2_ViewModel
 
         #region Destructor
 
+        /// <summary>Unhooks the export helper's page request handler the constructors attach.</summary>
+        private void DereferenceEvents()
+        {
+            if (exportToCsvFile != null)
+            {
+                exportToCsvFile.GetActivePageEvent -= OnGetActivePageEvent;
+            }
+        }
+
         /// <summary>
         /// Disposes and removes every status and message item from the front, then publishes the
         /// zero counts to the bindings.

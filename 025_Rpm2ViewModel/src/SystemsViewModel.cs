@@ -196,6 +196,14 @@ namespace RPM2_ViewModel
         {
         }
 
+        /// <summary>
+        /// Runs the model's check that flags a personality without any system.
+        /// </summary>
+        public void ValidateNoSystem()
+        {
+            this.CurrentPersonalityModel.SystemsModel.ValidateSystem();
+        }
+
         #region Functions
         public object CreateSystem(object A_0)
         {

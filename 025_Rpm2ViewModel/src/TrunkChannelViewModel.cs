@@ -401,6 +401,23 @@ namespace RPM2_ViewModel
             {
                 return this.CurrentTrunkChannelModel.TxFreq;
             }
+            set
+            {
+                if (this.CurrentTrunkChannelModel != null && CompareChildValues(this.CurrentTrunkChannelModel.TxFreq, value))
+                {
+                    string text = this.CurrentTrunkChannelModel.TxFreq;
+                    this.CurrentTrunkChannelModel.TxFreq = value;
+                    double oldVal = 0.0;
+                    double newVal = 0.0;
+                    double.TryParse(text, out oldVal);
+                    double.TryParse(value, out newVal);
+                    this.raise_FrequencyChanged(this, new FrequencyChangedEventArgs(oldVal, newVal, "Tx Frequency"));
+                    base.NotifyOfPropertyChange("TxFreq");
+                    base.NotifyOfPropertyChange("RxFreq");
+                    base.NotifyOfPropertyChange("IsNpspacEnable");
+                    base.RaisePropertyChanged("ShowNpspacToolTip");
+                }
+            }
         }
 
         [RPM2_Utilities.ImportExportAttributes("Receive Frequency (MHz)", true, "")]
@@ -496,7 +513,7 @@ namespace RPM2_ViewModel
         }
 
         [YamlSerialize(YamlSerializeMethod.Never)]
-        public bool IsNpspacEnable
+        public unsafe bool IsNpspacEnable
         {
             [return: MarshalAs(UnmanagedType.U1)]
             get
@@ -504,7 +521,7 @@ namespace RPM2_ViewModel
                 // The NPSPAC box is never enabled on the global set page. Elsewhere, the decision
                 // is left to setupNpspacControl, using the preference flag, the options flag, both
                 // frequencies parsed as doubles and the new-range flag.
-                return (PersonalityDistributor.CurrentPersonalitySynopsisVM == null || !PersonalityDistributor.CurrentPersonalitySynopsisVM.IsGlobalSetPage) && this.bRule.setupNpspacControl(2541u, 0, this.IsNpspacEnabledInPreference, this.m_IsNpspacEnabledInOptions, this.bRule.ConvertToDouble(this.TxFreq), this.bRule.ConvertToDouble(this.RxFreq), false, true, this.m_isnewrange);
+                return (PersonalityDistributor.CurrentPersonalitySynopsisVM == null || !PersonalityDistributor.CurrentPersonalitySynopsisVM.IsGlobalSetPage) && this.bRule.setupNpspacControl(2541u, null, this.IsNpspacEnabledInPreference, this.m_IsNpspacEnabledInOptions, this.bRule.ConvertToDouble(this.TxFreq), this.bRule.ConvertToDouble(this.RxFreq), false, true, this.m_isnewrange);
             }
         }
 
@@ -554,19 +571,19 @@ namespace RPM2_ViewModel
                 // applies is shown, and an empty string means NPSPAC is available.
                 if (PersonalityDistributor.CurrentPersonalitySynopsisVM != null && PersonalityDistributor.CurrentPersonalitySynopsisVM.IsGlobalSetPage)
                 {
-                    return ((object)RPM2_Utilities.Translator.Translate.Translate("NPSPACGlobalerr", new string[0])).ToString();
+                    return ((object)RPM2_Utilities.Translator.Translate.Translate("NPSPACGlobalerr")).ToString();
                 }
                 if (!this.m_IsNpspacEnabledInPreference)
                 {
-                    return ((object)RPM2_Utilities.Translator.Translate.Translate("NPSPACerr", new string[0])).ToString();
+                    return ((object)RPM2_Utilities.Translator.Translate.Translate("NPSPACerr")).ToString();
                 }
                 if (!this.m_IsNpspacEnabledInOptions)
                 {
-                    return ((object)RPM2_Utilities.Translator.Translate.Translate("NPSPACOptionsErr", new string[0])).ToString();
+                    return ((object)RPM2_Utilities.Translator.Translate.Translate("NPSPACOptionsErr")).ToString();
                 }
                 if (!this.IsNpspacEnable)
                 {
-                    return ((object)RPM2_Utilities.Translator.Translate.Translate("BSpliterr", new string[0])).ToString();
+                    return ((object)RPM2_Utilities.Translator.Translate.Translate("BSpliterr")).ToString();
                 }
                 return "";
             }
@@ -577,7 +594,7 @@ namespace RPM2_ViewModel
         {
             get
             {
-                return string.Format(((object)RPM2_Utilities.Translator.Translate.Translate("RxFreqErrMsg", new string[0])).ToString());
+                return string.Format(((object)RPM2_Utilities.Translator.Translate.Translate("RxFreqErrMsg")).ToString());
             }
         }
 

@@ -1093,6 +1093,22 @@ namespace RPM2_ViewModel
             
         }
 
+        /// <summary>
+        /// Whether the set's band split allows choosing the bandwidth / baud rate. Like
+        /// ValidatePropEnable, no band split is known to refuse them.
+        /// </summary>
+        [YamlSerialize(YamlSerializeMethod.Never)]
+        public bool IsBandWidthSupportFreqValidation
+        {
+            get { return true; }
+        }
+
+        [YamlSerialize(YamlSerializeMethod.Never)]
+        public bool IsBaudRateSupportFrequValidation
+        {
+            get { return true; }
+        }
+
 
         [YamlSerialize(YamlSerializeMethod.Never)]
         public bool IsBandWidthListEnabled

@@ -352,7 +352,7 @@ namespace RPM2_ViewModel
                     }
 
                     // Test for valid radio index
-                    if (ParentObject != null && !(ParentObject as AliasList).isValidData(CurrentUserAliasModel.Name, value))
+                    if (ParentObject != null && !(ParentObject as AliasList).IsGlobalListModified(CurrentUserAliasModel.Name, value))
                     {
                         return;
                     }
@@ -406,7 +406,7 @@ namespace RPM2_ViewModel
             {
                 // With no parent, every value is accepted. Otherwise the parent checks the old ID
                 // against the new one before anything is stored.
-                if (ParentObject == null || ((AliasList)ParentObject).isValidData(CurrentUserAliasModel.UnitId, value))
+                if (ParentObject == null || ((AliasList)ParentObject).IsGlobalListModified(CurrentUserAliasModel.UnitId, value))
                 {
                     _unitId = value;
                     CurrentUserAliasModel.UnitId = value;
@@ -440,7 +440,7 @@ namespace RPM2_ViewModel
             set
             {
                 // The parent gets the value as entered, before upper-casing.
-                if (ParentObject == null || ((AliasList)ParentObject).isValidData(CurrentUserAliasModel.LongName, value))
+                if (ParentObject == null || ((AliasList)ParentObject).IsGlobalListModified(CurrentUserAliasModel.LongName, value))
                 {
                     if (value != null)
                     {

@@ -664,6 +664,23 @@ namespace RPM2_ViewModel
         }
 
         /// <summary>
+        /// Lists the clips the configuration file at FilePath names in its AUDIOFILES_START
+        /// section (index#name), with the audio data folder as their folder. A file not yet
+        /// written lists none.
+        /// </summary>
+        private void LoadConfigData()
+        {
+            Dictionary<string, string> clips;
+            if (File.Exists(FilePath) && new FileParser(FilePath).Sections.TryGetValue("AUDIOFILES_START", out clips))
+            {
+                foreach (KeyValuePair<string, string> clip in clips)
+                {
+                    _audioFiles.Add(new VoiceDataProgramInfo { Index = Convert.ToInt32(clip.Key), Name = clip.Value, FilePath = strAudioDataDirPath });
+                }
+            }
+        }
+
+        /// <summary>
         /// This method updates the config file with the details of the audio files. 
         /// </summary>
         /// <param name="ilbcFileName"></param>

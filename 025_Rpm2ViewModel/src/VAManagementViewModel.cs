@@ -300,6 +300,49 @@ namespace RPM2_ViewModel
                 throw;
             }
         }
+        /// <summary>
+        /// Lists the clips on the radio (configuration files left out, sorted as the radio
+        /// operations screen lists them) and notes its configuration file name.
+        /// </summary>
+        private void DelegateMethod(Connection con)
+        {
+            RadioAudioInfoList.Clear();
+            VACFileinRadio = con.AudioFileName;
+            if (con.AudioFiles != null)
+            {
+                Array.Sort(con.AudioFiles);
+                foreach (string audio in con.AudioFiles.Where(a => !a.ToUpper().Contains(".VAC")))
+                {
+                    RadioAudioInfoList.Add(new RadioAudioInfomation { AudioFileName = audio });
+                }
+            }
+            ToggleProgramButtonState();
+        }
+
+        /// <summary>A failed radio action drops the temp folder and gives the view back.</summary>
+        void VAM_RadioActionFailed(object sender, object radioType)
+        {
+            if (!string.IsNullOrEmpty(_tempFolder))
+            {
+                CommonUtils.DeleteFolderWithFiles(_tempFolder);
+            }
+            EnableView = true;
+        }
+
+        /// <summary>
+        /// Turns the config file extracted from the radio into a VAC file at the same path: its
+        /// index map lists the clips, whose data are the audio files extracted beside it.
+        /// </summary>
+        private void PrepareAudioConfigFile(string configFile, Dictionary<string, string> fileList)
+        {
+            string dir = Path.GetDirectoryName(configFile);
+            ObservableCollection<VoiceDataProgramInfo> audioFiles = new ObservableCollection<VoiceDataProgramInfo>();
+            foreach (KeyValuePair<string, string> file in fileList)
+            {
+                audioFiles.Add(new VoiceDataProgramInfo { Index = Convert.ToInt32(file.Key), Name = file.Value, IlbcSourceFilePath = dir });
+            }
+            new VACViewModel(Path.GetFileName(configFile), configFile).GenerateConfigFile(Path.GetFileName(configFile), configFile, audioFiles, dir, false);
+        }
         #endregion Event Subscriber
 
         #region

@@ -302,5 +302,19 @@ namespace RPM2_ViewModel
         private ViewModelUtilities()
         {
         }
+
+        /// <summary>
+        /// Band-split check of the XL-200 radios, called on their default and chosen band splits.
+        /// No XL-200 band limits stand anywhere in the code, so the band split is kept as it is.
+        /// </summary>
+        public static void ValidateXL200BandSplit(RPM2_ModelHelper.RadioFrequency bandSplit)
+        {
+        }
+
+        /// <summary>The same check on a band-split text of an imported row; the text is kept.</summary>
+        public static string ValidateXL200BandSplitInImport(string bandSplit)
+        {
+            return bandSplit;
+        }
     }
 }

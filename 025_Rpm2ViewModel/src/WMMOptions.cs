@@ -557,6 +557,16 @@ namespace RPM2_ViewModel
         }
 
         /// <summary>
+        /// Each runs a field written directly by SetDefaultValuesForWMMOptions through its setter,
+        /// which checks it against its list and stores it in the model and the default entry.
+        /// </summary>
+        private void ValidateAcm() { Acm = _acm; }
+        private void ValidateAifsn() { Aifsn = _aifsn; }
+        private void ValidateCWMax() { CwMax = _cwMax; }
+        private void ValidateCWMin() { CwMin = _cwMin; }
+        private void ValidateTxOpLimit() { TxOpLimit = _txOpLimit; }
+
+        /// <summary>
         /// Returns the first item under the parent WLAN configuration whose AcOption equals this
         /// instance's AcOption and which is flagged as default. Returns null when there is no
         /// parent, no items, or no match. The acOption argument is not used in the comparison.

@@ -176,6 +176,31 @@ namespace RPM2_ViewModel
         #region Custom Methods
 
         /// <summary>
+        /// Fills the key and knob choices (byte code to label) from the portable system key and
+        /// knob enums, whose labels include the defaults used here (OPT1, SYS UP, EMER, GRP, ZONEN).
+        /// </summary>
+        private void FillComboBoxesData()
+        {
+            _XG25MKeyComboBoxItems = ComboBoxItems(typeof(PortableSystemKeys));
+            _XG25MKnobComboBoxItems = ComboBoxItems(typeof(PortableSystemKnobKeys));
+        }
+
+        /// <summary>
+        /// Each enum member with a label, by code; the unlabelled alias names are skipped.
+        /// </summary>
+        private static Dictionary<byte, String> ComboBoxItems(Type keys)
+        {
+            Dictionary<byte, String> items = new Dictionary<byte, String>();
+            foreach (FieldInfo field in keys.GetFields(BindingFlags.Public | BindingFlags.Static))
+            {
+                var label = (System.ComponentModel.DescriptionAttribute)Attribute.GetCustomAttribute(field, typeof(System.ComponentModel.DescriptionAttribute));
+                if (label != null)
+                    items[Convert.ToByte(field.GetRawConstantValue())] = label.Description;
+            }
+            return items;
+        }
+
+        /// <summary>
         /// Reset ComboBoxes to their default values
         /// </summary>
         public void ResetComboBoxesToDefault()

@@ -449,7 +449,7 @@ namespace RPM2_ViewModel
                 {
                     foreach (ZonesKnob knob in SelectedKnobs)
                     {
-                        if (knob.SelectedSystem != null && knob.SelectedSystem.IsHidden)
+                        if (knob.SelectedSystem != null && (knob.SelectedSystem as BaseSystem).IsHidden)
                         {
                             return true;
                         }

@@ -5,9 +5,9 @@ using System.Text;
 namespace VoiceAnnunciationUtilities
 {
     /// <summary>
-    /// INI-style file: "[SECTION]" lines open a section, "key=value" lines fill it. Sections and
-    /// keys keep file order (the VA configuration CRC is computed over entries in that order).
-    /// A value may itself contain '=' (base64 padding), so a line splits at its first '='.
+    /// INI-style file: "[SECTION]" lines open a section, "key#value" lines fill it (the layout
+    /// VoiceAnnunciationUtility reads). Sections and keys keep file order (the VA configuration
+    /// CRC is computed over entries in that order). A line splits at its first '#'.
     /// </summary>
     public class FileParser
     {
@@ -31,15 +31,15 @@ namespace VoiceAnnunciationUtilities
                         Sections.Add(name, current = new Dictionary<string, string>());
                     }
                 }
-                else if (current != null && line.IndexOf('=') > 0)
+                else if (current != null && line.IndexOf('#') > 0)
                 {
-                    int eq = line.IndexOf('=');
+                    int eq = line.IndexOf('#');
                     current[line.Substring(0, eq)] = line.Substring(eq + 1);
                 }
             }
         }
 
-        /// <summary>Writes every section as "[NAME]" followed by its "key=value" lines.</summary>
+        /// <summary>Writes every section as "[NAME]" followed by its "key#value" lines.</summary>
         public void Save(string path)
         {
             StringBuilder sb = new StringBuilder();
@@ -48,7 +48,7 @@ namespace VoiceAnnunciationUtilities
                 sb.Append('[').Append(section.Key).Append("]\r\n");
                 foreach (KeyValuePair<string, string> entry in section.Value)
                 {
-                    sb.Append(entry.Key).Append('=').Append(entry.Value).Append("\r\n");
+                    sb.Append(entry.Key).Append('#').Append(entry.Value).Append("\r\n");
                 }
             }
             File.WriteAllText(path, sb.ToString(), Encoding.ASCII);

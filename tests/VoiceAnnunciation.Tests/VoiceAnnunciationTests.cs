@@ -54,7 +54,7 @@ namespace VoiceAnnunciation.Tests
         public void ParserReadsSectionsAndValuesContainingEquals()
         {
             string path = Temp(".VAC");
-            File.WriteAllText(path, "[HEADER_START]\r\nMajorVersion=1\r\n[AUDIOFILESDATA_START]\r\nA.ILBC=[ILBC_START]AAE=[ILBC_END]\r\n");
+            File.WriteAllText(path, "[HEADER_START]\r\nMajorVersion#1\r\n[AUDIOFILESDATA_START]\r\nA.ILBC#[ILBC_START]AAE=[ILBC_END]\r\n");
             FileParser parser = new FileParser(path);
             Assert.AreEqual("1", parser.Sections["HEADER_START"]["MajorVersion"]);
             Assert.AreEqual("[ILBC_START]AAE=[ILBC_END]", parser.Sections["AUDIOFILESDATA_START"]["A.ILBC"]);

@@ -8,6 +8,10 @@ namespace RPM2_RadioOperations
     {
         Removed,
         Added,
-        Refreshed
+        Refreshed,
+        // Names the view models use for these members.
+        Add = Added,
+        Remove = Removed,
+        RefreshRequired = Refreshed
     }
 }

@@ -23,6 +23,12 @@ namespace RPM2_Utilities.CsvHelper {
             _reader = new StreamReader(new MemoryStream(encoding.GetBytes(csvContent ?? string.Empty)), encoding);
         }
 
+        /// <summary>Reads the stream from its start; the stream stays open for its owner.</summary>
+        public CsvReader(Stream stream) {
+            stream.Position = 0;
+            _reader = new StreamReader(stream, Encoding.UTF8, true, 1024, true);
+        }
+
         /// <summary>The fields of the record last read; a new list for every record.</summary>
         public List<string> Fields { get; private set; }
 
@@ -68,6 +74,9 @@ namespace RPM2_Utilities.CsvHelper {
             }
             return table;
         }
+
+        /// <summary>Releases the reader, as Dispose does.</summary>
+        public void CleanSystem() { Dispose(); }
 
         public void Dispose() {
             if (_reader != null) _reader.Dispose();

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using RPM2_Utilities;
 
 namespace BusinessEngineRules_Helper
 {
@@ -195,6 +196,40 @@ namespace BusinessEngineRules_Helper
                         RPM2_Utilities.Translator.Translate.Translate("XG_75M").ToString() + ", \n" +
                         RPM2_Utilities.Translator.Translate.Translate("ID_XG100M_CH721").ToString() + ", \n" +
                         RPM2_Utilities.Translator.Translate.Translate("ID_XG100M_CH100").ToString();
+        }
+
+        /// <summary>
+        /// Whether a conventional channel control is offered for the personality's radio. Control
+        /// ids in the view models' SetControlsID order: 0 talkball backlight and 1 fixed power (XG
+        /// portables), 2 call-select alternating tone (all XG), 3 external data (XG and Unity
+        /// mobiles), 4 bandwidth list (wide only from 806 MHz, by the channel's tx), 5 power list
+        /// (not on XG mobiles), 6 voice mode (XG portables and mobiles).
+        /// </summary>
+        public bool EnableConventionalSetControls(uint controlId, double txFreq, double rxFreq)
+        {
+            Radios radio = (Radios)bxs(null);
+            switch (controlId)
+            {
+                case 0:
+                case 1: return CommonFunctionalities.IsXGPortableType(radio);
+                case 2: return CommonFunctionalities.IsXGType(radio);
+                case 3: return CommonFunctionalities.IsXGMobileType(radio) || CommonFunctionalities.IsUnityMobile(radio);
+                case 4: return txFreq >= 806;
+                case 5: return !CommonFunctionalities.IsXGMobileType(radio);
+                case 6: return CommonFunctionalities.IsXGPortableType(radio) || CommonFunctionalities.IsXGMobileType(radio);
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Whether a P25 conventional channel may use the bandwidth ("Wide", "Narrow", "CF4M"). P25
+        /// voice mode uses C4FM only; analog offers Narrow, and Wide only from 806 MHz (tx).
+        /// </summary>
+        public bool IsEnableBandWidthRadios(string bandWidth, string txFreq, bool isP25)
+        {
+            if (isP25)
+                return bandWidth != "Wide" && bandWidth != "Narrow";
+            return bandWidth == "Narrow" || (bandWidth == "Wide" && ConvertToDouble(txFreq) >= 806);
         }
 
         /// <summary>

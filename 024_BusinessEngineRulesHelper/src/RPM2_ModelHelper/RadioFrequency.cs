@@ -13,7 +13,7 @@ namespace RPM2_ModelHelper
     /// constructors expect values scaled so that dividing by 1,000,000 gives the whole-number part
     /// shown by DisplayBandSplit.
     /// </summary>
-    public class RadioFrequency
+    public class RadioFrequency : IRadioFrequency
     {
         /// <summary>
         /// This is public, static and writable, and nothing in this class reads it; the members
@@ -130,10 +130,15 @@ namespace RPM2_ModelHelper
             get { return m_rxhigh; }
             set { m_rxhigh = value; }
         }
-        public double TxLowDbl { get { return m_txlow / 1_000000; } }
-        public double TxHighDbl { get { return m_txhigh / 1_000000; } }
-        public double RxLowDbl { get { return m_rxlow / 1_000000; } }
-        public double RxHighDbl { get { return m_rxhigh / 1_000000; } }
+        // The interface holds the edges as ulong; they are stored here as uint.
+        ulong IRadioFrequency.TxLow { get { return m_txlow; } set { m_txlow = (uint)value; } }
+        ulong IRadioFrequency.TxHigh { get { return m_txhigh; } set { m_txhigh = (uint)value; } }
+        ulong IRadioFrequency.RxLow { get { return m_rxlow; } set { m_rxlow = (uint)value; } }
+        ulong IRadioFrequency.RxHigh { get { return m_rxhigh; } set { m_rxhigh = (uint)value; } }
+        public double TxLowDbl { get { return m_txlow / 1_000000.0; } }
+        public double TxHighDbl { get { return m_txhigh / 1_000000.0; } }
+        public double RxLowDbl { get { return m_rxlow / 1_000000.0; } }
+        public double RxHighDbl { get { return m_rxhigh / 1_000000.0; } }
         public bool IsEnabled { [return: MarshalAs(UnmanagedType.U1)] get { return _isEnabled; } [param: MarshalAs(UnmanagedType.U1)] set { _isEnabled = value; } }
         public string DisplayBandSplit
         {

@@ -152,7 +152,7 @@ namespace RPM2_View.Views.Sets
             var vmodel = ViewModelLocator.LocateForView(this) as ConvFrequencyDetailedPageViewModel;
             if (vmodel != null)
             {
-                foreach (var item in vmodel.SelectedConvSet.ConvChannels)
+                foreach (ConvChannelViewModel item in vmodel.SelectedConvSet.ConvChannels)
                 {
                     item.IsNpspacEnabledInPreference = status;
                 }
@@ -170,7 +170,7 @@ namespace RPM2_View.Views.Sets
             var vmodel = ViewModelLocator.LocateForView(this) as ConvFrequencyDetailedPageViewModel;
             if (vmodel != null)
             {
-                foreach (var item in vmodel.SelectedConvSet.ConvChannels)
+                foreach (ConvChannelViewModel item in vmodel.SelectedConvSet.ConvChannels)
                 {
                     item.IsRangeNew = isNewRange;
                 }

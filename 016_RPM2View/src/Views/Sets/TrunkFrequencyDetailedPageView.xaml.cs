@@ -237,7 +237,7 @@ namespace RPM2_View.Views.Sets
 
             if (trunkFreqDetailedPageVM != null)
             {
-                foreach (var item in trunkFreqDetailedPageVM.SelectedTrunkSet.TrunkChannels)
+                foreach (TrunkChannelViewModel item in trunkFreqDetailedPageVM.SelectedTrunkSet.TrunkChannels)
                 {
                     item.IsNpspacEnabledInPreference = status;
                 }
@@ -251,7 +251,7 @@ namespace RPM2_View.Views.Sets
             Logger.TraceEnterMethod(Logger.ScreenType.MainView, "TrunkFrequencyDetailedPageView", "SetNPSPACStatus(bool status)");
             if (trunkFreqDetailedPageVM != null)
             {
-                foreach (var item in trunkFreqDetailedPageVM.SelectedTrunkSet.TrunkChannels)
+                foreach (TrunkChannelViewModel item in trunkFreqDetailedPageVM.SelectedTrunkSet.TrunkChannels)
                 {
                     item.IsRangeNew = isNewRange;
                 }

@@ -133,7 +133,7 @@ namespace RPM2_View.Views.Systems
                         // The view model's list entry is cleared, found by IndexOf on the active
                         // row. If the row is not in the list, IndexOf returns -1 and the indexer
                         // throws.
-                        p25TrunkSystemsGridVM.P25TrunkSystemsList[p25TrunkSystemsGridVM.P25TrunkSystemsList.IndexOf(p25TrunkSys)].ClearHomeP25WANAACFields();
+                        ((RPM2_ViewModel.P25TrunkSystem)p25TrunkSystemsGridVM.P25TrunkSystemsList[p25TrunkSystemsGridVM.P25TrunkSystemsList.IndexOf(p25TrunkSys)]).ClearHomeP25WANAACFields();
 
                     }
                 }
@@ -144,7 +144,7 @@ namespace RPM2_View.Views.Systems
                     if (P25TrunkSys != null)
                     {
 
-                        p25TrunkSystemsGridVM.P25TrunkSystemsList[p25TrunkSystemsGridVM.P25TrunkSystemsList.IndexOf(P25TrunkSys)].ClearHomeP25WANAACFields();
+                        ((RPM2_ViewModel.P25TrunkSystem)p25TrunkSystemsGridVM.P25TrunkSystemsList[p25TrunkSystemsGridVM.P25TrunkSystemsList.IndexOf(P25TrunkSys)]).ClearHomeP25WANAACFields();
 
                     }
 
@@ -166,13 +166,13 @@ namespace RPM2_View.Views.Systems
                     // throws instead of being skipped.
                     RPM2_ViewModel.P25TrunkSystem p25TrunkSys = (RPM2_ViewModel.P25TrunkSystem)P25TrnkSystemGrid.xamDataGrid1.ActiveDataItem;
 
-                    p25TrunkSystemsGridVM.P25TrunkSystemsList[p25TrunkSystemsGridVM.P25TrunkSystemsList.IndexOf(p25TrunkSys)].ClearP25WANAACFields();
+                    ((RPM2_ViewModel.P25TrunkSystem)p25TrunkSystemsGridVM.P25TrunkSystemsList[p25TrunkSystemsGridVM.P25TrunkSystemsList.IndexOf(p25TrunkSys)]).ClearP25WANAACFields();
 
                 }
                 else if (P25TrnkSystemDetailedGrid.xamDataGrid1.ActiveDataItem != null)
                 {
                     RPM2_ViewModel.P25TrunkSystem P25TrunkSys = (RPM2_ViewModel.P25TrunkSystem)P25TrnkSystemDetailedGrid.xamDataGrid1.ActiveDataItem;
-                    p25TrunkSystemsGridVM.P25TrunkSystemsList[p25TrunkSystemsGridVM.P25TrunkSystemsList.IndexOf(P25TrunkSys)].ClearP25WANAACFields();
+                    ((RPM2_ViewModel.P25TrunkSystem)p25TrunkSystemsGridVM.P25TrunkSystemsList[p25TrunkSystemsGridVM.P25TrunkSystemsList.IndexOf(P25TrunkSys)]).ClearP25WANAACFields();
                 }
             }
         }
