@@ -7,7 +7,6 @@ using System.Diagnostics;
 using System.IO;
 using RPM2_Model;
 using System.Timers;
-using HardwareController;
 using RPM2_Utilities;
 
 namespace RPM2_CLI
@@ -23,8 +22,7 @@ namespace RPM2_CLI
             {
                 if (string.IsNullOrEmpty(fullPathWithFileName))
                 {
-                    string dir = Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments);
-                    dir += "\\RPM2\\Log";
+                    string dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments), "RPM2", "Log");
                     if (!Directory.Exists(dir))
                     {
                         Directory.CreateDirectory(dir);
@@ -62,8 +60,7 @@ namespace RPM2_CLI
                     // Any failure above, including an empty or null value that
                     // Directory.CreateDirectory rejects, falls back to the default log. Errors
                     // while creating the default folder are not caught here.
-                    string dir = Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments);
-                    dir += "\\RPM2\\Log";
+                    string dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments), "RPM2", "Log");
                     if (!Directory.Exists(dir))
                     {
                         Directory.CreateDirectory(dir);

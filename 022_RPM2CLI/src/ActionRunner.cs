@@ -1,0 +1,302 @@
+using RPM2_Model;
+using RPM2_RadioOperations;
+using RPM2_Utilities;
+using RPM2_Utilities.CsvHelper;
+using RPM2_ViewModel;
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using System.Xml;
+using DeviceAction = RPM2_CLI.CommandLineArguments.DeviceAction;
+
+namespace RPM2_CLI
+{
+    /// <summary>
+    /// Runs the one action of a checked command line (behind the licence check): console mode on,
+    /// the radio found, the action handed to the ConnectionManager and its StatusEnded awaited,
+    /// the History line written and the outcome turned into a CliErrorCodes value.
+    /// </summary>
+    class ActionRunner
+    {
+        internal static int FindTimeoutMs = 30000;
+        internal static int OperationTimeoutMs = 3600000;
+
+        private readonly CommandLineArguments a;
+        private readonly ManualResetEventSlim ended = new ManualResetEventSlim();
+        private RadioTaskProgress.ProgressStatusEnum endState;
+        private string endMessage = string.Empty;
+        private bool acceptInfoEnd;
+        private RadioConnType type;
+        private Connection con;
+
+        public ActionRunner(CommandLineArguments arguments)
+        {
+            a = arguments;
+        }
+
+        public int Run()
+        {
+            DateTime start = DateTime.Now;
+            int code;
+            string status;
+            try
+            {
+                code = Execute(out status);
+            }
+            catch (Exception e)
+            {
+                e = e.GetBaseException();
+                code = Program.ErrorCodeFor(e);
+                status = e.Message;
+            }
+            string result = CliErrorCodes.GetErrorCodeStringForValue(code);
+            Console.WriteLine(string.IsNullOrEmpty(status) ? result : result + ": " + status);
+            if (a.OutputEntered)
+                new History(a.OutputFilePath).AddNew(a.ESN, a.Action, code == CliErrorCodes.SUCCESS, start, DateTime.Now, a.InputArguments.Trim(),
+                    a.Verbose && !string.IsNullOrEmpty(status) ? result + " - " + status.Replace(Environment.NewLine, " ") : result);
+            return code;
+        }
+
+        private int Execute(out string status)
+        {
+            status = string.Empty;
+            if (a.Action == DeviceAction.SendAscii)
+                return SendAscii(out status);
+
+            PersonalityDistributor.IsFromCLI = true;
+            ConnectionManager.IsConsole = true;
+            ConnectionManager.StatusEnded += OnStatusEnded;
+            try
+            {
+                ConnectionManager cm = ConnectionManager.GetConnectionManager();
+                int found = string.IsNullOrEmpty(a.ESN) ? FindCOMRadio(cm) : FindUSBRadio(cm);
+                if (found != CliErrorCodes.SUCCESS)
+                {
+                    status = endMessage;
+                    return found;
+                }
+                Connection[] cons = { con };
+                switch (a.Action)
+                {
+                    case DeviceAction.GetRadioInfo:
+                        Console.WriteLine($"ESN: {con.RadioSerialNumber}{Environment.NewLine}Type: {con.RadioName}{Environment.NewLine}Firmware: {con.FirmwareVersion} {con.FirmwareBuild}".TrimEnd());
+                        return CliErrorCodes.SUCCESS;
+                    case DeviceAction.SetCOMPort:
+                        return CliErrorCodes.SUCCESS;
+                    case DeviceAction.GetPersonalityList:
+                        var lines = (con.MissionPlanList ?? new List<string>()).Select(p => p + "," + (p == con.ActiveMissionPlan)).ToArray();
+                        if (string.IsNullOrWhiteSpace(a.GetPersListSavePath))
+                            Array.ForEach(lines, Console.WriteLine);
+                        else
+                            File.WriteAllLines(a.GetPersListSavePath, lines);
+                        return CliErrorCodes.SUCCESS;
+                    case DeviceAction.ReadPersonality:
+                        return ReadPersonality(cm, out status);
+                    case DeviceAction.WritePersonality:
+                    case DeviceAction.WritePersonalityWithOverrides:
+                    case DeviceAction.WriteAndActivatePersonality:
+                    case DeviceAction.WriteAndActivatePersonalityWithOverrides:
+                        return WritePersonality(cm, out status);
+                    case DeviceAction.ActivatePersonality:
+                    case DeviceAction.RemovePersonality:
+                        bool activate = a.Action == DeviceAction.ActivatePersonality;
+                        return Await(() => cm.ActivateorRemoveFiles(type, cons, new[] { activate ? a.ActivatePersName : a.RemovePersName }, activate), out status);
+                    case DeviceAction.LoadCode:
+                        // The CLI says HHC where the COM engine knows the CH731 HHC main app.
+                        string codeType = a.CodeType == "HHC" ? LoadCodeType.HHC731MainApp.ToString() : a.CodeType;
+                        return Await(() => cm.LoadCode(type, cons, new[] { a.LoadCodeFile }, string.IsNullOrEmpty(codeType) ? null : new[] { codeType }), out status);
+                    case DeviceAction.CH100Firmware:
+                        return Await(() => cm.LoadCode(type, cons, new[] { a.LoadCH100File }, new[] { LoadCodeType.CH100Firmware.ToString() }), out status);
+                    case DeviceAction.LoadEncryptionModule:
+                        string[] modules = a.EncryptionModuleFiles;
+                        return Await(() => cm.LoadCode(type, cons, modules, type == RadioConnType.COM ? modules.Select(m => LoadCodeType.XGEncryption.ToString()).ToArray() : null), out status);
+                    case DeviceAction.WriteFeatureDataFile:
+                        return Await(() => cm.FeatureData(type, cons, new[] { a.WriteFeatureDataFile }), out status);
+                    case DeviceAction.ReadFeatureDataFile:
+                        Directory.CreateDirectory(a.ReadFeatureDataFilePath);
+                        cm.FeatureDataPath = a.ReadFeatureDataFilePath;
+                        return Await(() => cm.ReadFeatureData(type, cons), out status);
+                }
+                return CliErrorCodes.INVALID_ARGUMENT;
+            }
+            finally
+            {
+                ConnectionManager.StatusEnded -= OnStatusEnded;
+            }
+        }
+
+        /// <summary>USB: the radio with the ESN, from a get-info limited to that ESN.</summary>
+        private int FindUSBRadio(ConnectionManager cm)
+        {
+            type = RadioConnType.USB;
+            ConnectionManager.RadioNamesFromConsole = new[] { a.ESN };
+            var verified = new ManualResetEventSlim();
+            Action<string> onVerified = esn => { if (string.Equals(esn, a.ESN, StringComparison.OrdinalIgnoreCase)) verified.Set(); };
+            cm.ConnectionToSpecificEsnVerified += onVerified;
+            try
+            {
+                cm.GetRadioInfo(type, a.ESN);
+                if (!verified.Wait(FindTimeoutMs))
+                {
+                    endMessage = $"No USB radio with ESN {a.ESN} answered.";
+                    return cm.GetRadioCollection(type).Count > 0 ? CliErrorCodes.SPECIFIED_ESN_INVALID : CliErrorCodes.DEVICE_NOT_READY;
+                }
+            }
+            finally
+            {
+                cm.ConnectionToSpecificEsnVerified -= onVerified;
+            }
+            con = cm.GetRadioCollection(type).FirstOrDefault(c => string.Equals(c.RadioSerialNumber, a.ESN, StringComparison.OrdinalIgnoreCase));
+            return con != null ? CliErrorCodes.SUCCESS : CliErrorCodes.DEVICE_NOT_READY;
+        }
+
+        /// <summary>COM: "/c 1" is COM1; the port must exist and the radio on it answer a poll.</summary>
+        private int FindCOMRadio(ConnectionManager cm)
+        {
+            type = RadioConnType.COM;
+            string port = a.COMPort.StartsWith("COM") ? a.COMPort : "COM" + a.COMPort;
+            cm.AddCOMPorts();
+            con = cm.GetRadioCollection(type).FirstOrDefault(c => string.Equals(((COMConnection)c).COMDevicePath, port, StringComparison.OrdinalIgnoreCase));
+            if (con == null)
+            {
+                endMessage = $"{port} not found.";
+                return CliErrorCodes.INVALID_INPUT_DEVICE;
+            }
+            acceptInfoEnd = true;
+            string status;
+            int polled = Await(() => cm.PollCOMPort(new[] { con }), out status);
+            acceptInfoEnd = false;
+            endMessage = status;
+            return polled == CliErrorCodes.SUCCESS ? polled : CliErrorCodes.DEVICE_NOT_READY;
+        }
+
+        /// <summary>The personality read arrives through the radio layer's extract events and is saved as .prsx under /path.</summary>
+        private int ReadPersonality(ConnectionManager cm, out string status)
+        {
+            string name = string.IsNullOrEmpty(a.ReadPersName) ? con.ActiveMissionPlan : a.ReadPersName;
+            string dir = a.Path;
+            Directory.CreateDirectory(dir);
+            string target = Path.Combine(dir, (string.IsNullOrEmpty(name) ? con.RadioSerialNumber : name) + ".prsx");
+            RadioExtractDelegate onUsb = (XmlDocument doc, string sender, bool sound, Radios radio, ref bool ok, ref string error) =>
+                ok = new PMHelper().GetPersFromMissionPlanXML(doc.OuterXml, target, ref error);
+            ReadCOMDelegate onCom = (string eeFile, int portNo, string persName, bool sound, Radios radio, ref bool ok, ref string error, string esn) =>
+                ok = new PMHelper().GetCPersonalityFromEEFL(target, eeFile, portNo.ToString(), radio, esn);
+            cm.UsbRadio.RadioExtracted += onUsb;
+            COMRadioOperations.ReadCOMradio += onCom;
+            try
+            {
+                int code = Await(() =>
+                {
+                    if (type == RadioConnType.COM)
+                        cm.ReadRadio(((COMConnection)con).COMDevicePath, new[] { name });
+                    else
+                        cm.ReadUSBandWifi(type, con.RadioSerialNumber, new[] { name });
+                }, out status);
+                if (code == CliErrorCodes.SUCCESS)
+                    status = target;
+                return code;
+            }
+            finally
+            {
+                cm.UsbRadio.RadioExtracted -= onUsb;
+                COMRadioOperations.ReadCOMradio -= onCom;
+            }
+        }
+
+        /// <summary>/w, /wa, /wo, /wao: the .prsx loaded through PMHelper (with the radio's overrides row), written, then activated for /wa and /wao.</summary>
+        private int WritePersonality(ConnectionManager cm, out string status)
+        {
+            string file = a.WritePersFile;
+            if (!File.Exists(file))
+                throw new FileNotFoundException("Personality file not found.", file);
+            using (var pm = new PMHelper())
+            using (new RadioOpertations())
+            {
+                try
+                {
+                    pm.Load(file);
+                }
+                catch (Exception e) when (!(e is IOException) && !(e is UnauthorizedAccessException))
+                {
+                    throw new InvalidDataException(e.Message, e);
+                }
+                PersonalityModel model = pm.GetPersonalityModel();
+                if (a.Action == DeviceAction.WritePersonalityWithOverrides || a.Action == DeviceAction.WriteAndActivatePersonalityWithOverrides)
+                    LoadOverrides(model, con.RadioSerialNumber);
+                int code = Await(() => cm.WriteRadio(type, new[] { con }, new string[0], new[] { model.Name }, new ObservableCollection<object> { model }), out status);
+                if (code != CliErrorCodes.SUCCESS || (a.Action != DeviceAction.WriteAndActivatePersonality && a.Action != DeviceAction.WriteAndActivatePersonalityWithOverrides))
+                    return code;
+                return Await(() => cm.ActivateorRemoveFiles(type, new[] { con }, new[] { a.ActivatePersName }, true), out status);
+            }
+        }
+
+        /// <summary>The overrides CSV row whose first column (COM/ESN) is this radio's ESN, checked and held as the GUI's CSV import holds it.</summary>
+        private void LoadOverrides(PersonalityModel model, string esn)
+        {
+            string file = a.WritePersOverridesFile;
+            if (!File.Exists(file))
+                throw new FileNotFoundException("Overrides file not found.", file);
+            using (var reader = new CsvReader(file, Encoding.Default))
+            {
+                while (reader.ReadNextRecord())
+                {
+                    List<string> row = reader.Fields;
+                    if (row.Count == 0 || !string.Equals(row[0], esn, StringComparison.OrdinalIgnoreCase))
+                        continue;
+                    row[0] = esn.ToUpper();
+                    var overrides = new ImportCSVoverride(model) { ESN = row[0], IsEnteredOverride = false, CurrentPersonalityModel = model };
+                    overrides.FillSystemsData();
+                    if (!overrides.ImportFromCSV(row))
+                        throw new InvalidDataException("Invalid override data for " + row[0] + ".");
+                    model.CsvWithESNList = new Dictionary<string, IOverridePersonality> { { row[0], overrides } };
+                    return;
+                }
+            }
+            throw new InvalidDataException("No overrides for " + esn + " in " + file + ".");
+        }
+
+        /// <summary>/ascii: the ECH command through xgremotecmd; the results go to the console or the output file.</summary>
+        private int SendAscii(out string status)
+        {
+            string[] results;
+            bool ok = xgremotecmd.RemoteCommandRunner.RunCommands(new[] { a.ESN, a.AsciiString }, false, out results, fromRpm2CLI: true);
+            status = string.Empty;
+            if (!ok)
+                return CliErrorCodes.DEVICE_NOT_READY;
+            if (string.IsNullOrEmpty(a.AsciiOutputFile))
+                Array.ForEach(results, Console.WriteLine);
+            else
+                File.WriteAllLines(a.AsciiOutputFile, results);
+            return CliErrorCodes.SUCCESS;
+        }
+
+        /// <summary>Starts one operation and waits for its StatusEnded.</summary>
+        private int Await(System.Action start, out string status)
+        {
+            ended.Reset();
+            start();
+            if (!ended.Wait(OperationTimeoutMs))
+            {
+                status = "The radio did not finish the operation.";
+                return CliErrorCodes.DEVICE_NOT_READY;
+            }
+            status = endMessage;
+            return endState == RadioTaskProgress.ProgressStatusEnum.Successful ? CliErrorCodes.SUCCESS : CliErrorCodes.UNKNOWN_ERROR_OCCURRED;
+        }
+
+        private void OnStatusEnded(RadioTaskAsyncExProgress args, IProgress<RadioTaskAsyncExProgress> progress, RadioTaskProgress.ProgressStatusEnum procState,
+            RadioConnType radioType, string radioName, string completionMessage)
+        {
+            // A late end of the get-info that found the radio is not the action's end.
+            if (procState == RadioTaskProgress.ProgressStatusEnum.InProgress || (!acceptInfoEnd && args.CurrentAction == ActionType.GetInfo))
+                return;
+            endState = procState;
+            endMessage = completionMessage;
+            ended.Set();
+        }
+    }
+}
