@@ -2537,7 +2537,8 @@ namespace RPM2_Utilities
                 else
                 {
                     decompressedFilePath = RemoveExtensionOnly(dehashedFilePath) + ".xml";
-                    GZipController.GZipFile(CompressionMode.Decompress, dehashedFilePath, decompressedFilePath);
+                    // In process, as GZipUtility does it: the external gzip utility is not shipped.
+                    File.WriteAllBytes(decompressedFilePath, new GZipUtility().DecompressBytesToBytesOfGzip(new GZipUtility().RemoveGZipHeader(new MemoryStream(File.ReadAllBytes(dehashedFilePath)))));
                 }
             }
             catch (Exception ex)

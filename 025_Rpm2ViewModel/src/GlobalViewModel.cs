@@ -124,6 +124,9 @@ namespace RPM2_ViewModel
             CommonFunctionalities.ShowDeleteConfirmation = show;
         }
 
+        /// <summary>Opens the import wizard for the global screen shown.</summary>
+        public void ImportClick() { ImportViewModel.ShowImport(ActiveItem, _windowManager, "ViewGlobalImportExport"); }
+
         /// <summary>
         /// Reads every global set and list file of the shared folder into this document, and starts
         /// watching the folder if nothing watches it yet.

@@ -214,6 +214,9 @@ namespace RPM2_ViewModel
             export.HandleExportToCSVFile(screenType);
         }
 
+        /// <summary>Opens the import wizard for the screen shown.</summary>
+        public void ImportClick() { ImportViewModel.ShowImport(ActiveItem, _windowManager, "ViewMainImport"); }
+
         /// <summary>Errors the model raises while it loads go to this personality's error list.</summary>
         public void AddErrorToList(object sender, ErrorPanelArgs e)
         {

@@ -225,6 +225,12 @@ namespace RPM2_RadioOperations
                 bool status = true;
                 string error = string.Empty;
                 RadioExtracted?.Invoke(plan, engine.XGConnection.RadioSerialNumber, readSuccessSound, engine.XGConnection.RadioName, ref status, ref error);
+                if (!status)
+                {
+                    ConnectionManager.StatusEnd(engine.XGConnection.Currentprogress, engine.XGConnection.Report, RadioTaskProgress.ProgressStatusEnum.Failed,
+                        string.IsNullOrEmpty(error) ? "Maximum Read Count Limit Reached" : error, engine.XGConnection.RadioSerialNumber, true);
+                    break;
+                }
             }
         }
 
