@@ -127,6 +127,17 @@ namespace RPM2_ViewModel
         /// <summary>Opens the import wizard for the global screen shown.</summary>
         public void ImportClick() { ImportViewModel.ShowImport(ActiveItem, _windowManager, "ViewGlobalImportExport"); }
 
+        /// <summary>Exports the global screen shown to a CSV file, as the personality panel does.</summary>
+        public void ExportClick()
+        {
+            ViewModelEnum screenType;
+            if (ActiveItem == null || !Enum.TryParse(ActiveItem.GetType().Name, out screenType))
+                screenType = ViewModelEnum.PersonalityPanelViewModel;
+            var export = new ExportToCSVFile();
+            export.GetActivePageEvent += (sender, e) => e.ActiveScreenViewModel = ActiveItem as IViewModelBase;
+            export.HandleExportToCSVFile(screenType);
+        }
+
         /// <summary>
         /// Reads every global set and list file of the shared folder into this document, and starts
         /// watching the folder if nothing watches it yet.
