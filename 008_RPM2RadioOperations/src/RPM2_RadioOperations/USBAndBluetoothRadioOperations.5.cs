@@ -241,6 +241,12 @@ namespace RPM2_RadioOperations
             {
                 bool status = true;
                 RadioUPExtracted?.Invoke(plans[i], engine.XGConnection.RadioSerialNumber, readSuccessSound, engine.XGConnection.RadioName, ref status, i < upNames.Count ? upNames[i] : string.Empty);
+                if (!status)
+                {
+                    ConnectionManager.StatusEnd(engine.XGConnection.Currentprogress, engine.XGConnection.Report, RadioTaskProgress.ProgressStatusEnum.Failed,
+                        Translator.Translate.Translate("UPExtractFailed").ToString(), engine.XGConnection.RadioSerialNumber, true);
+                    break;
+                }
             }
         }
         #endregion
