@@ -108,7 +108,7 @@ namespace RPM2_ViewModel
         /// index map (index -> audio file name) lists the clips, whose data are the audio files
         /// extracted beside it.
         /// </summary>
-        void PrepareAudioConfigFile(string configFile, Dictionary<string, string> fileList)
+        internal static void PrepareAudioConfigFile(string configFile, Dictionary<string, string> fileList)
         {
             string dir = Path.GetDirectoryName(configFile);
             ObservableCollection<VoiceDataProgramInfo> audioFiles = new ObservableCollection<VoiceDataProgramInfo>();

@@ -335,13 +335,7 @@ namespace RPM2_ViewModel
         /// </summary>
         private void PrepareAudioConfigFile(string configFile, Dictionary<string, string> fileList)
         {
-            string dir = Path.GetDirectoryName(configFile);
-            ObservableCollection<VoiceDataProgramInfo> audioFiles = new ObservableCollection<VoiceDataProgramInfo>();
-            foreach (KeyValuePair<string, string> file in fileList)
-            {
-                audioFiles.Add(new VoiceDataProgramInfo { Index = Convert.ToInt32(file.Key), Name = file.Value, IlbcSourceFilePath = dir });
-            }
-            new VACViewModel(Path.GetFileName(configFile), configFile).GenerateConfigFile(Path.GetFileName(configFile), configFile, audioFiles, dir, false);
+            RadioOperationViewModel.PrepareAudioConfigFile(configFile, fileList);
         }
         #endregion Event Subscriber
 
