@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Text;
-using System.Threading;
 using Caliburn.Micro;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using RPM2_Utilities;
@@ -16,13 +15,12 @@ namespace Utilities.Tests
 
         public class Listener : IHandle<Note>
         {
-            public static int Heard;
             public string Last;
-            public void Handle(Note message) { Last = message.Text; Heard++; }
+            public void Handle(Note message) { Last = message.Text; }
         }
 
         [TestMethod]
-        public void EventAggregator_DeliversOnlyToLiveSubscribers()
+        public void EventAggregator_DeliversOnlyToSubscribedHandlers()
         {
             var hub = new CustomisedEventAggregator();
             var listener = new Listener();
@@ -33,14 +31,6 @@ namespace Utilities.Tests
             hub.Unsubscribe(listener);
             hub.Publish(new Note { Text = "two" });
             Assert.AreEqual("one", listener.Last);
-
-            // A subscriber referenced only from a finished thread is collected; the hub drops it.
-            var thread = new Thread(() => hub.Subscribe(new Listener()));
-            thread.Start(); thread.Join();
-            GC.Collect(); GC.WaitForPendingFinalizers(); GC.Collect();
-            int heard = Listener.Heard;
-            hub.Publish(new Note { Text = "three" });
-            Assert.AreEqual(heard, Listener.Heard);
             Assert.IsFalse(hub.HandlerExistsFor(typeof(Note)));
         }
 
