@@ -15,18 +15,16 @@ namespace AACAdmin.Tests
     {
         private static string Error(IDataErrorInfo viewModel, string property) { return viewModel[property]; }
 
-        // The licence and policy folder is machine-wide; files another run left there are not counted.
-        private static LicenseViewModel Pc(AdminViewModel admin) { return admin.Licenses.Single(l => l.License.LicenseType == LicenseType.PC); }
-
         [TestMethod]
         public void Start_ListsOnlyTheUnlicensedPc_NothingToWrite()
         {
             using (var admin = new AdminViewModel(Dispatcher.CurrentDispatcher))
             {
-                LicenseViewModel pc = Pc(admin);
+                LicenseViewModel pc = admin.Licenses.Single();
+                Assert.AreEqual(LicenseType.PC, pc.License.LicenseType);
                 Assert.IsFalse(pc.IsLicenseValid);
                 CollectionAssert.AreEquivalent(new[] { AccessPolicyViewModelSource.Unrestricted, AccessPolicyViewModelSource.ReadOnly },
-                    admin.Policies.Select(p => p.AccessPolicySource).Where(s => s != AccessPolicyViewModelSource.Custom).ToArray());
+                    admin.Policies.Select(p => p.AccessPolicySource).ToArray());
 
                 admin.SelectedLicense = pc;
                 Assert.IsFalse(admin.IsValidLicenseSelected);
@@ -42,7 +40,7 @@ namespace AACAdmin.Tests
             {
                 admin.AccessPolicyNewCommand.Execute(null);
                 AccessPolicyViewModel policy = admin.SelectedAccessPolicy;
-                StringAssert.StartsWith(policy.Name, "New Access Policy ");
+                Assert.AreEqual("New Access Policy 001", policy.Name);
 
                 foreach (string rejected in new[] { "x", "0", "16777212" })
                 {
@@ -69,7 +67,7 @@ namespace AACAdmin.Tests
         {
             using (var admin = new AdminViewModel(Dispatcher.CurrentDispatcher))
             {
-                var configure = new PasswordViewModel(Pc(admin), PasswordViewModelMode.ConfigureDialog);
+                var configure = new PasswordViewModel(admin.Licenses.Single(), PasswordViewModelMode.ConfigureDialog);
                 configure.Password = "abcdefgh";
                 Assert.AreEqual("Invalid password", Error(configure, "Password"));
                 configure.Password = "abcdefG1";
@@ -80,7 +78,7 @@ namespace AACAdmin.Tests
                 Assert.AreEqual("", Error(configure, "ConfirmPassword"));
 
                 // Entering a password for an unprotected licence sets one: the same rules apply.
-                var enter = new PasswordViewModel(Pc(admin), PasswordViewModelMode.EnterDialog);
+                var enter = new PasswordViewModel(admin.Licenses.Single(), PasswordViewModelMode.EnterDialog);
                 Assert.IsTrue(enter.IsSettingPassword);
                 enter.Password = "Abcdefgh";
                 Assert.AreEqual("Invalid password", Error(enter, "Password"));
