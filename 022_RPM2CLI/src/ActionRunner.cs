@@ -69,6 +69,7 @@ namespace RPM2_CLI
 
             PersonalityDistributor.IsFromCLI = true;
             ConnectionManager.IsConsole = true;
+            SetTranslator();
             ConnectionManager.StatusEnded += OnStatusEnded;
             try
             {
@@ -127,6 +128,26 @@ namespace RPM2_CLI
             {
                 ConnectionManager.StatusEnded -= OnStatusEnded;
             }
+        }
+
+        /// <summary>
+        /// The radio layer's messages come from 013's translator, which only the GUI's start sets. The translator is
+        /// a WPF value converter: where WPF is absent (Mono) it cannot load and the messages stay untranslated.
+        /// </summary>
+        private static void SetTranslator()
+        {
+            try
+            {
+                CreateTranslator();
+            }
+            catch (Exception e) when (e is FileNotFoundException || e is TypeLoadException || e is MissingMethodException)
+            {
+            }
+        }
+
+        private static void CreateTranslator()
+        {
+            Translator.Translate = new ResxTranslationProvider();
         }
 
         /// <summary>USB: the radio with the ESN, from a get-info limited to that ESN.</summary>

@@ -59,5 +59,23 @@ namespace CLI.Tests
             }
             finally { Directory.Delete(dir, true); }
         }
+
+        [TestMethod]
+        public void ComReadBehindLicence_NoSuchPort_InvalidInputDeviceAndLogged()
+        {
+            // COM discovery reports through the translator, a WPF value converter: this runs where WPF exists.
+            if (Type.GetType("System.Windows.Data.IValueConverter, PresentationFramework, Version=4.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35") == null)
+                Assert.Inconclusive("WPF is absent (Mono).");
+            string dir = Path.Combine(Path.GetTempPath(), "cli-" + Guid.NewGuid().ToString("N"));
+            string log = Path.Combine(dir, "log.csv");
+            var arguments = new CommandLineArguments();
+            new Parser(arguments).Parse($"RPM2_CLI /c 1 /r /path {dir} /o {log}", TokenizationOptions.All);
+            try
+            {
+                Assert.AreEqual(CliErrorCodes.INVALID_INPUT_DEVICE, new ActionRunner(arguments).Run());
+                StringAssert.StartsWith(File.ReadAllText(log), ",ReadPersonality,False,");
+            }
+            finally { Directory.Delete(dir, true); }
+        }
     }
 }

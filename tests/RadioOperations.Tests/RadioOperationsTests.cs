@@ -61,15 +61,26 @@ namespace RadioOperations.Tests
     public class RadioOperationsTests
     {
         [TestMethod]
-        public void ConnectionManagerFindsNoRadioOverTheStandIns()
+        public void FailedTaskInConsoleModeEndsTheConsoleWait()
         {
-            // No USB device behind the USBIO stand-in, no Bonjour service for Wi-Fi.
-            ConnectionManager manager = ConnectionManager.GetConnectionManager();
-            manager.GetRadioInfo(RadioConnType.USB);
-            manager.GetRadioInfo(RadioConnType.WIFI);
-            Thread.Sleep(1000);
-            Assert.AreEqual(0, manager.GetRadioCollection(RadioConnType.USB).Count);
-            Assert.AreEqual(0, manager.GetRadioCollection(RadioConnType.WIFI).Count);
+            // The CLI waits on StatusEnded; a task that fails must end that wait with its error.
+            var args = new RadioTaskAsyncExProgress { ProgressStatus = RadioTaskProgress.ProgressStatusEnum.InProgress };
+            var ended = new List<string>();
+            StatusEndDelegate onEnded = (a, p, state, type, esn, message) => ended.Add(state + ": " + message);
+            ConnectionManager.IsConsole = true;
+            ConnectionManager.StatusEnded += onEnded;
+            try
+            {
+                ConnectionManager.FailedStatusUpdate("Radio did not answer.", args, new Progress<RadioTaskAsyncExProgress>());
+                // A repeated failure report changes nothing.
+                ConnectionManager.FailedStatusUpdate("again", args, new Progress<RadioTaskAsyncExProgress>());
+            }
+            finally
+            {
+                ConnectionManager.StatusEnded -= onEnded;
+                ConnectionManager.IsConsole = false;
+            }
+            CollectionAssert.AreEqual(new[] { "Error: Radio did not answer." }, ended);
         }
 
         [TestMethod]

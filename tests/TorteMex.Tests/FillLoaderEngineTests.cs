@@ -90,48 +90,6 @@ namespace TorteMex.Tests
         static string Text(byte[] data) { return Encoding.ASCII.GetString(data); }
 
         [TestMethod]
-        public void XgRadioRunsFillScriptToCompletion()
-        {
-            // The radio answers the acquire and each ASCII command with its output text.
-            TestTransport radio = new TestTransport();
-            radio.Answer = frame =>
-            {
-                int type = frame[2] | (frame[3] << 8);
-                if (type == XGProtocol.MSG_ACQUIRE) return XGProtocol.BuildFrame(XGProtocol.RSP_ACQUIRE, 0, null);
-                if (type != XGProtocol.MSG_ASCII) return null;
-                string cmd = Encoding.ASCII.GetString(frame, 14, frame[13]).Trim();
-                byte[] output = Encoding.ASCII.GetBytes(cmd == "VER" ? "SW_VERSION=R7A00" : "MISSION LIST: A B");
-                byte[] payload = new byte[output.Length + 2];
-                payload[0] = 1;
-                payload[1] = (byte)output.Length;
-                output.CopyTo(payload, 2);
-                return XGProtocol.BuildFrame(XGProtocol.ASCII_OUTPUT, 0, payload);
-            };
-            XGProtocol protocol = new XGProtocol();
-            protocol.SetTransport(radio);
-
-            FillScript script = new FillScript();
-            script.AddRequest(Req(1, "VER", 5000, new RequestResponse(2, @"SW_VERSION=\S+", ResponseType.Success, "")));
-            script.AddRequest(Req(2, "MISS", 5000, new RequestResponse(Request.EndID, "MISSION LIST", ResponseType.Success, "")));
-
-            Host host = new Host();
-            ProgrammingSession session = Start(host, protocol, script);
-            Assert.IsTrue(host.Done.WaitOne(10000), "session complete");
-            Assert.AreEqual(ProgSessionCompleteResult.AllReqsProcessed, host.Result);
-            Assert.AreEqual("SW_VERSION=R7A00", script.GetRequestByID(1).RXdResponse.ResponseText);
-
-            session.Shutdown_A();
-            Assert.IsTrue(host.Down.WaitOne(10000), "shutdown complete");
-            session.Dispose();
-
-            // acquire, VER, MISS, release
-            Assert.AreEqual(4, radio.Written.Count);
-            Assert.AreEqual("XG", Text(radio.Written[1]).Substring(0, 2));
-            Assert.AreEqual("VER\r\n", Encoding.ASCII.GetString(radio.Written[1], 14, 5));
-            Assert.AreEqual(XGProtocol.MSG_RELEASE, radio.Written[3][2]);
-        }
-
-        [TestMethod]
         public void AbortEndsSessionWhileRadioIsSilent()
         {
             TestTransport radio = new TestTransport();

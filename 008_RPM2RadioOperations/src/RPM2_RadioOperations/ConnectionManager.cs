@@ -2585,6 +2585,9 @@ namespace RPM2_RadioOperations
                 readCount = 0;
                 selectedFilesForRead = null;
                 progress.Report(progressArgs);
+                // In console mode the failure ends the wait on StatusEnded, as StatusEnd does for a finished task.
+                if (IsConsole)
+                    StatusEnded?.Invoke(progressArgs, progress, progressArgs.ProgressStatus, progressArgs.CurrentRadioType, progressArgs.currentCon?.RadioSerialNumber, errorMsg);
                 if (progressArgs.currentCon != null)
                 {
                     progressArgs.currentCon.Currentprogress = null;//For retaining connection Tab
