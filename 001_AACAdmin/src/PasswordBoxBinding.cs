@@ -13,6 +13,12 @@ namespace AACAdmin
             "Password", typeof(string), typeof(PasswordBoxBinding),
             new FrameworkPropertyMetadata(string.Empty, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnPasswordChanged));
 
+        static PasswordBoxBinding()
+        {
+            // Typed text is handed on whatever the first bound value was (the change callback runs only on a change).
+            EventManager.RegisterClassHandler(typeof(PasswordBox), PasswordBox.PasswordChangedEvent, new RoutedEventHandler(PasswordBox_PasswordChanged));
+        }
+
         public static string GetPassword(DependencyObject d) { return (string)d.GetValue(PasswordProperty); }
 
         public static void SetPassword(DependencyObject d, string value) { d.SetValue(PasswordProperty, value); }
@@ -24,18 +30,19 @@ namespace AACAdmin
             {
                 return;
             }
-            box.PasswordChanged -= PasswordBox_PasswordChanged;
             if (box.Password != (string)e.NewValue)
             {
                 box.Password = (string)e.NewValue ?? string.Empty;
             }
-            box.PasswordChanged += PasswordBox_PasswordChanged;
         }
 
         private static void PasswordBox_PasswordChanged(object sender, RoutedEventArgs e)
         {
             PasswordBox box = (PasswordBox)sender;
-            SetPassword(box, box.Password);
+            if (box.ReadLocalValue(PasswordProperty) != DependencyProperty.UnsetValue)
+            {
+                SetPassword(box, box.Password);
+            }
         }
     }
 }

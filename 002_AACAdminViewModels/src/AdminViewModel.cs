@@ -1808,7 +1808,7 @@ namespace AACAdmin.ViewModels
                     // subscriber must show its dialog modally for the outcome to be seen here.
                     if (SelectedLicense.IsSecurityKeysAdminAuthenticated)
                     {
-                        selectedLicense.EraseSecurityKeys();
+                        isErased = selectedLicense.EraseSecurityKeys();
                     }
                     if (isErased == true)
                     {

@@ -38,6 +38,7 @@ namespace AAC.Tests
         {
             string other = Path.GetTempFileName();
             string pcPath = LicenseManager.GetPCLicenseFilePath();
+            byte[] found = File.Exists(pcPath) ? File.ReadAllBytes(pcPath) : null;
             try
             {
                 File.WriteAllText(other, "<License><Application><Name>AacMaster</Name></Application></License>");
@@ -54,7 +55,11 @@ namespace AAC.Tests
             finally
             {
                 File.Delete(other);
-                File.Delete(pcPath);
+                // The machine's own PC licence, if there was one, is put back.
+                if (found != null)
+                    File.WriteAllBytes(pcPath, found);
+                else
+                    File.Delete(pcPath);
             }
         }
 

@@ -86,11 +86,23 @@ namespace AACAdmin.Tests
         }
 
         [TestMethod]
-        public void SmartCard_WithoutTheCardRuntime_FailsInitialisationAndClosesCleanly()
+        public void SecurityKeysPasswords_CreateIsEnabledExactlyWhenBothPairsAreValid()
         {
-            var card = new SecurityDevice.SmartCard();
-            Assert.ThrowsException<DllNotFoundException>(() => card.InitializeDevice("password", false));
-            card.Close();
+            using (var admin = new AdminViewModel(Dispatcher.CurrentDispatcher))
+            using (var passwords = new SecurityKeysPasswordsViewModel(Dispatcher.CurrentDispatcher, admin.Licenses.Single()))
+            {
+                Assert.IsFalse(passwords.ArePasswordsValid);
+                passwords.AdminPassword = "abcdefG1";
+                passwords.AdminPasswordConfirm = "abcdefG1";
+                passwords.UserPassword = "userPas2";
+                Assert.IsFalse(passwords.ArePasswordsValid, "user confirmation missing");
+                passwords.UserPasswordConfirm = "userPas3";
+                Assert.IsFalse(passwords.ArePasswordsValid, "user passwords differ");
+                passwords.UserPasswordConfirm = "userPas2";
+                Assert.IsTrue(passwords.ArePasswordsValid);
+                passwords.AdminPassword = "abcdefgh";
+                Assert.IsFalse(passwords.ArePasswordsValid, "admin password breaks the rules");
+            }
         }
     }
 }

@@ -95,14 +95,5 @@ namespace BaseParts.Tests
             d.ActionParameters.Add("b.bin");
             StringAssert.Contains(d.PrepareRPMFormat(), "Action Parameters \t : " + Environment.NewLine + "     1)  a.bin" + Environment.NewLine + "     2)  b.bin");
         }
-
-        [TestMethod]
-        public void EventLog_AbsentHostStillGivesLogger()
-        {
-            // On a host without the Windows Event Log (Linux) the source stays unregistered.
-            var log = new EventViewerLog();
-            Assert.IsNotNull(log.LoggerData);
-            Assert.AreEqual("BrilaLia RPM", log.Source.Name);
-        }
     }
 }

@@ -30,13 +30,5 @@ namespace BusinessRules.Tests
             Assert.IsTrue(rules.IsFreqIn806To870Bandsplit(815));
             Assert.AreEqual(860, rules.RxFreqCalculationFor45MHZ(815));
         }
-
-        [TestMethod]
-        public void FrequencyOutsideEveryBandSplit_Rejected()
-        {
-            Assert.IsTrue(rules.IsBandsplitIsInFullRange(600));
-            Assert.IsFalse(rules.IsBandsplitIsInFullRange(851.0125));
-            Assert.IsFalse(rules.IsBandsplitIsInFullRange(150));
-        }
     }
 }

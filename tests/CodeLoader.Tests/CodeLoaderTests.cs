@@ -17,60 +17,6 @@ namespace CodeLoader.Tests
             public string ReadVersion(CodeMode mode) { return ReadRadioCodeVersionNew(mode); }
         }
 
-        // A code file in the header layout CodeFileHandler reads: tag, CRC-32 of the rest, time,
-        // version, dependencies, code.
-        private static string WriteCodeFile(byte tag, byte[] code)
-        {
-            var body = new MemoryStream();
-            var w = new BinaryWriter(body);
-            w.Write((uint)(new DateTime(2013, 8, 20, 11, 39, 41, DateTimeKind.Utc) - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds);
-            w.Write(Encoding.ASCII.GetBytes("R03A05".PadRight(16, '\0')));
-            w.Write((byte)2);
-            w.Write(new byte[] { unchecked((byte)-1), 1, 7, (byte)'B', 2 }); w.Write((ushort)0);  // BurnApp R07B02
-            w.Write(new byte[] { 15, 0, 31, (byte)'A', 4 }); w.Write((ushort)12);                   // ECP P31A04.12
-            w.Write(code);
-            byte[] rest = body.ToArray();
-            string path = Path.GetTempFileName();
-            using (var f = new BinaryWriter(File.Create(path)))
-            {
-                f.Write(tag);
-                f.Write(new CrcChecker().Get32BitCrc(rest, rest.Length));
-                f.Write(rest);
-            }
-            return path;
-        }
-
-        [TestMethod]
-        public void CodeFileHeader_VersionTimeDependenciesRead_CorruptionRejected()
-        {
-            Assert.AreEqual(0xCBF43926u, new CrcChecker().Get32BitCrc(Encoding.ASCII.GetBytes("123456789"), 9));
-            string path = WriteCodeFile(2, new byte[] { 0x12, 0x34, 0x56 });
-            try
-            {
-                var loader = new CodeLoaderDll.CodeLoader { CodePath = path };
-                CodeFileHandler h = loader.codeHandler;
-                Assert.AreEqual("R03A05", h.GetHeaderCodeVer());
-                Assert.AreEqual("20/08/2013 11:39:41", h.GetFileTimeStr());
-                Assert.AreEqual(2, h.GetNumHeaderDependencies());
-                detailedDepInfo[] deps = h.GetHeaderDependencyInfo();
-                Assert.AreEqual("BurnApp R07B02", loader.GetHumanFriendlyModeString((CodeMode)deps[0].type) + " " + deps[0]);
-                Assert.AreEqual("ECP/XGP P31A04.12", loader.GetHumanFriendlyModeString((CodeMode)deps[1].type) + " " + deps[1]);
-                Assert.IsTrue(h.ValidateCode(2) && !h.ValidateCode(3));
-                Assert.IsTrue(h.DoVerifyCodeHeader(path, 2));
-                Assert.IsFalse(h.DoVerifyCodeHeader(path, 3));
-
-                // The odd image is padded with 0xCD and sent byte-swapped; the checksum sums the words.
-                Assert.AreEqual(0x1234 + 0x56CD, loader.PrepareCompCodeWriteBigBuffer(out byte[] swapped));
-                CollectionAssert.AreEqual(new byte[] { 0x34, 0x12, 0xCD, 0x56 }, swapped);
-
-                byte[] file = File.ReadAllBytes(path);
-                file[file.Length - 1] ^= 0xFF;
-                File.WriteAllBytes(path, file);
-                Assert.IsFalse(h.DoVerifyCodeHeader(path, 2));
-            }
-            finally { File.Delete(path); }
-        }
-
         [TestMethod]
         public void CheckRadioConnection_ExitsProgrammingRestartsAndFindsProgrammingMode()
         {

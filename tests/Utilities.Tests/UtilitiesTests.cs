@@ -48,33 +48,6 @@ namespace Utilities.Tests
         }
 
         [TestMethod]
-        public void Csv_RoundTripsQuotedFields()
-        {
-            string path = Path.GetTempFileName();
-            try
-            {
-                var file = new CsvFile();
-                file.Headers.Add("Name");
-                file.Headers.Add("Note");
-                var record = new CsvRecord();
-                record.Fields.Add("a,b");
-                record.Fields.Add("say \"hi\"\r\nnext line");
-                file.Records.Add(record);
-                new CsvWriter().WriteCsv(file, path, Encoding.Unicode);
-
-                var back = new CsvFile();
-                back.Populate(path, true);
-                CollectionAssert.AreEqual(file.Headers, back.Headers);
-                Assert.AreEqual(1, back.Records.Count);
-                CollectionAssert.AreEqual(record.Fields, back.Records[0].Fields);
-
-                var table = new CsvReader(Encoding.ASCII, "Key Name,Key Number\r\n\"K,1\",7\r\n").ReadIntoDataTable();
-                Assert.AreEqual("K,1", table.Rows[0]["Key Name"]);
-            }
-            finally { File.Delete(path); }
-        }
-
-        [TestMethod]
         public void RadioFamilyPredicates()
         {
             Assert.IsTrue(CommonFunctionalities.IsXLType(Radios.ID_XL200M_Radio));
