@@ -209,6 +209,13 @@ namespace RPM2_View.Views.Main
                 model.RemoveSelectedStatusTasks(lstRadioOpStatus.SelectedValue as RadioTaskProgress);
             }
         }
+
+        // The remove buttons hand their kind of task to the view model.
+        private void RemoveSuccessClick(object sender, RoutedEventArgs e) { model?.RemoveStatus(RadioTaskProgress.ProgressStatusEnum.Done); }
+
+        private void RemoveFailureClick(object sender, RoutedEventArgs e) { model?.RemoveStatus(RadioTaskProgress.ProgressStatusEnum.Error); }
+
+        private void RemoveAllClick(object sender, RoutedEventArgs e) { model?.RemoveStatus(RadioTaskProgress.ProgressStatusEnum.All); }
         #endregion
 
         #region BlinkStatus
