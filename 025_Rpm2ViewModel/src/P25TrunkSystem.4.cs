@@ -567,6 +567,11 @@ namespace RPM2_ViewModel
             {
                 return CurrentP25TrunkSystemModel.ProVoiceEncType;
             }
+            set
+            {
+                CurrentP25TrunkSystemModel.ProVoiceEncType = value;
+                RaisePropertyChanged("ProVoiceEncType");
+            }
         }
 
 
