@@ -115,6 +115,11 @@ namespace RPM2_ViewModel
             {
                 return CurrentP25ConvSystemModel.UnitID;
             }
+            set
+            {
+                CurrentP25ConvSystemModel.UnitID = value;
+                RaisePropertyChanged("UnitID");
+            }
         }
 
         [DefaultValue("")]
