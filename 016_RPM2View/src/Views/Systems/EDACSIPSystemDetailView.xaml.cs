@@ -30,6 +30,23 @@ namespace RPM2_View.Views.Systems
             InitializeComponent();
             this.Loaded += EDACSIPSystemDetailView_Loaded;
             listSystesmBeingScanned.SelectionChanged += listSystesmBeingScanned_SelectionChanged;
+            listSystesmNotBeingScanned.SelectionChanged += listSystesmNotBeingScanned_SelectionChanged;
+        }
+
+        /// <summary>
+        /// The view model's systems to add follow the selection of the not-scanned list (a multiple
+        /// selection cannot be bound).
+        /// </summary>
+        void listSystesmNotBeingScanned_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (null != _currentScreenViewModel)
+            {
+                _currentScreenViewModel.EDACSIPSystemData.SelectedSystemsNotBeingScanned.Clear();
+                foreach (object item in listSystesmNotBeingScanned.SelectedItems)
+                {
+                    _currentScreenViewModel.EDACSIPSystemData.SelectedSystemsNotBeingScanned.Add(item);
+                }
+            }
         }
 
         #region EventHandler

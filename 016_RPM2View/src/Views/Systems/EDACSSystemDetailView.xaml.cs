@@ -35,6 +35,23 @@ namespace RPM2_View.Views.Systems
             // the view model so that we can disable the add button based on the selection in the original list and
             // the list on the right (select group).
             this.listSystesmBeingScanned.SelectionChanged += listSystesmBeingScanned_SelectionChanged;
+            listSystesmNotBeingScanned.SelectionChanged += listSystesmNotBeingScanned_SelectionChanged;
+        }
+
+        /// <summary>
+        /// The view model's systems to add follow the selection of the not-scanned list (a multiple
+        /// selection cannot be bound).
+        /// </summary>
+        void listSystesmNotBeingScanned_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (null != _currentScreenViewModel)
+            {
+                _currentScreenViewModel.EDACSSystemData.SelectedSystemsNotBeingScanned.Clear();
+                foreach (object item in listSystesmNotBeingScanned.SelectedItems)
+                {
+                    _currentScreenViewModel.EDACSSystemData.SelectedSystemsNotBeingScanned.Add(item);
+                }
+            }
         }
 
         void listSystesmBeingScanned_SelectionChanged(object sender, SelectionChangedEventArgs e)

@@ -29,6 +29,7 @@ namespace RPM2_View.Views.Systems
         public P25TrunkSystemDetailsView()
         {
             InitializeComponent();
+            listSystesmNotBeingScanned.SelectionChanged += listSystesmNotBeingScanned_SelectionChanged;
 
             // The preferred system table is shown read-only for ordering: browse, reorder and its
             // first column are hidden.
@@ -144,6 +145,22 @@ namespace RPM2_View.Views.Systems
                     SevenMHighTxt.IsEnabled = false;
                     EightMLowTxt.IsEnabled = false;
                     EightMhighTxt.IsEnabled = false;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The view model's systems to add follow the selection of the not-scanned list (a multiple
+        /// selection cannot be bound).
+        /// </summary>
+        void listSystesmNotBeingScanned_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (null != _viewModel)
+            {
+                _viewModel.P25TrunkSystemData.SelectedSystemsNotBeingScanned.Clear();
+                foreach (object item in listSystesmNotBeingScanned.SelectedItems)
+                {
+                    _viewModel.P25TrunkSystemData.SelectedSystemsNotBeingScanned.Add(item);
                 }
             }
         }
