@@ -127,6 +127,12 @@ namespace RPM2_ViewModel
         /// <summary>Opens the import wizard for the global screen shown.</summary>
         public void ImportClick() { ImportViewModel.ShowImport(ActiveItem, _windowManager, "ViewGlobalImportExport"); }
 
+        /// <summary>The header's Make Global, Make Local, Use Global and Delete run the like-named action of the screen shown.</summary>
+        public void MakeGlobalClick() { PersonalityPanelViewModel.RunScreenAction(ActiveItem, "MakeGlobal"); }
+        public void MakeLocalClick() { PersonalityPanelViewModel.RunScreenAction(ActiveItem, "MakeLocal"); }
+        public void UseGlobalClick() { PersonalityPanelViewModel.RunScreenAction(ActiveItem, "UseGlobal"); }
+        public void DeleteClick() { PersonalityPanelViewModel.RunScreenAction(ActiveItem, "Delete"); }
+
         /// <summary>Exports the global screen shown to a CSV file, as the personality panel does.</summary>
         public void ExportClick()
         {

@@ -3,6 +3,7 @@ using RPM2_Model;
 using RPM2_Utilities;
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows;
 
 namespace RPM2_ViewModel
@@ -216,6 +217,22 @@ namespace RPM2_ViewModel
 
         /// <summary>Opens the import wizard for the screen shown.</summary>
         public void ImportClick() { ImportViewModel.ShowImport(ActiveItem, _windowManager, "ViewMainImport"); }
+
+        /// <summary>The header's Make Global, Make Local, Use Global and Delete run the like-named action of the screen shown.</summary>
+        public void MakeGlobalClick() { RunScreenAction(ActiveItem, "MakeGlobal"); }
+        public void MakeLocalClick() { RunScreenAction(ActiveItem, "MakeLocal"); }
+        public void UseGlobalClick() { RunScreenAction(ActiveItem, "UseGlobal"); }
+        public void DeleteClick() { RunScreenAction(ActiveItem, "Delete"); }
+
+        /// <summary>
+        /// Runs the screen's public parameterless action whose name starts with the one given (MakeGlobal,
+        /// MakeGlobalList; DeleteConv, DeleteSystems...); a screen without one passes the button over.
+        /// </summary>
+        internal static void RunScreenAction(object screen, string action)
+        {
+            System.Reflection.MethodInfo method = screen?.GetType().GetMethods().FirstOrDefault(m => m.Name.StartsWith(action) && m.ReturnType == typeof(void) && m.GetParameters().Length == 0);
+            method?.Invoke(screen, null);
+        }
 
         /// <summary>Errors the model raises while it loads go to this personality's error list.</summary>
         public void AddErrorToList(object sender, ErrorPanelArgs e)

@@ -730,6 +730,17 @@ namespace RPM2_View.CustomControl
                 }
             }
             lblselectedItems.Text = (sender as XamDataGrid).SelectedItems.Records.Count.ToString();
+            // The items of the selected records go back to the collection bound to SelectedItems,
+            // which the view model's duplicate, delete and make-global read.
+            IList selectedList = SelectedItems as IList;
+            if (selectedList != null && !selectedList.IsReadOnly)
+            {
+                selectedList.Clear();
+                foreach (DataRecord record in (sender as XamDataGrid).SelectedItems.Records.OfType<DataRecord>())
+                {
+                    selectedList.Add(record.DataItem);
+                }
+            }
 
             var filteredRecords = (sender as XamDataGrid).RecordManager.GetFilteredInDataRecords();
             if (filteredRecords != null)
@@ -1138,7 +1149,13 @@ namespace RPM2_View.CustomControl
                 return xamDataGrid1.AutoFit;
             }
         }
-        public static readonly DependencyProperty DataSourceProperty = DependencyProperty.Register("DataSource", typeof(System.Collections.IEnumerable), typeof(RPMDataGrid));
+        public static readonly DependencyProperty DataSourceProperty = DependencyProperty.Register("DataSource", typeof(System.Collections.IEnumerable), typeof(RPMDataGrid), new PropertyMetadata(null, DataSource_PropertyChanged));
+
+        /// <summary>The inner grid shows the records of the control's DataSource.</summary>
+        private static void DataSource_PropertyChanged(DependencyObject dobj, DependencyPropertyChangedEventArgs e)
+        {
+            (dobj as RPMDataGrid).xamDataGrid1.DataSource = e.NewValue as IEnumerable;
+        }
         public IEnumerable DataSource
         {
             get { return (IEnumerable)GetValue(DataSourceProperty); }
