@@ -17,6 +17,7 @@ namespace RPM2_ViewModel
         private string _level3DisplayName = string.Empty;
         private ViewModelEnum _activeScreenType;
         private Dictionary<ViewModelEnum, System.Action> _pages;
+        private GlobalSetsViewModel _globalSetsPage;
 
         public event EventHandler<EventArgs> Level1Changed;
         public event EventHandler<EventArgs> Level2Changed;
@@ -75,7 +76,26 @@ namespace RPM2_ViewModel
         /// <summary>The folder is read when a section of the tab is first shown.</summary>
         private void LoadOnce() { if (!_isGlobalSetsLoaded) LoadGlobalSets(); }
 
-        public void Set() { LoadOnce(); Show(GlobalSetsViewModelObj, ViewModelEnum.SetsByConvChannelUserPlans, Level1Changed); }
+        /// <summary>The "Global Sets" page: every set file of the shared folder in one grid (GlobalSetsViewModel).</summary>
+        public void Set() { LoadOnce(); Show(GlobalSetsPage, ViewModelEnum.SetsByConvChannelUserPlans, Level1Changed); }
+
+        /// <summary>
+        /// Made on the first visit of the sets page. Its constructor points the distributor at a personality
+        /// of its own; the one current before is put back, and Show points it at the global one.
+        /// </summary>
+        private GlobalSetsViewModel GlobalSetsPage
+        {
+            get
+            {
+                if (_globalSetsPage == null)
+                {
+                    PersonalityViewModel persViewModel = PersonalityDistributor._currentPersViewModel;
+                    _globalSetsPage = new GlobalSetsViewModel();
+                    PersonalityDistributor._currentPersViewModel = persViewModel;
+                }
+                return _globalSetsPage;
+            }
+        }
         /// <summary>The lists have no page of their own; "Global Options" opens the first, the P25 WAN lists.</summary>
         public void Option() { LoadOnce(); Show(WANGridViewModel, ViewModelEnum.GlobalOptionsUserPlan, Level1Changed); }
 

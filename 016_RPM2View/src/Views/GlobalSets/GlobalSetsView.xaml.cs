@@ -38,6 +38,19 @@ namespace RPM2_View.Views.GlobalSets
             GlobalSetsGrid.RPMGenericGrid.FieldLayouts[0].Fields[0].Visibility = Visibility.Collapsed;
             GlobalSetsGrid.SetMultipleSort(3);
             Loaded += GlobalSetsView_Loaded;
+            // A pick in the set-type combos adds a global set of the type the item's Tag names.
+            MoreComboBoX += (sender, e) =>
+            {
+                ComboBoxItem item = e.AddedItems.Count > 0 ? e.AddedItems[0] as ComboBoxItem : null;
+                if (item != null && item.Tag != null)
+                    (DataContext as GlobalSetsViewModel)?.AddGlobalSet((RPMDataType)Enum.Parse(typeof(RPMDataType), item.Tag.ToString()));
+            };
+        }
+
+        /// <summary>Create opens the set-type combo beside it, whose pick adds the set.</summary>
+        private void CreateSet_Click(object sender, RoutedEventArgs e)
+        {
+            (sender == CreateNoSet ? SetViewCombo : SetViewCombo1).IsDropDownOpen = true;
         }
         #endregion
 

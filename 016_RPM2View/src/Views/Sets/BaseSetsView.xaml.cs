@@ -34,6 +34,16 @@ namespace RPM2_View.Views.Sets
             BaseSetGrid.HyperLinkColumnIndex = new int[] { 1 };
             BaseSetGrid.RPMGenericGrid.FieldLayouts[0].Fields[0].Visibility = System.Windows.Visibility.Collapsed;
             this.Loaded += BaseSetsView_Loaded;
+            // The grid's delete and duplicate work on the selected sets of every type ("SETS"); a pick
+            // in the add combos adds a set of the type the item's Tag names.
+            BaseSetGrid.btnDeleteClickHandler += (sender, e) => (DataContext as BaseSetsViewModel)?.OnRemove("SETS");
+            BaseSetGrid.btnDuplicateClickHandler += (sender, e) => (DataContext as BaseSetsViewModel)?.OnDuplicate("SETS");
+            MoreComboBoX += (sender, e) =>
+            {
+                ComboBoxItem item = e.AddedItems.Count > 0 ? e.AddedItems[0] as ComboBoxItem : null;
+                if (item != null && item.Tag != null)
+                    (DataContext as BaseSetsViewModel)?.OnAdd((RPMDataType)Enum.Parse(typeof(RPMDataType), item.Tag.ToString()));
+            };
         }
 
         void BaseSetsView_Loaded(object sender, RoutedEventArgs e)

@@ -41,6 +41,13 @@ namespace RPM2_View.Views.Systems
             this.SystemGrid.RPMGenericGrid.FieldLayouts[0].Fields[0].Visibility = Visibility.Hidden;
             this.SystemsDetailedGrid.RPMGenericGrid.FieldLayouts[0].Fields[0].Visibility = Visibility.Hidden;
             this.Loaded += new RoutedEventHandler(this.SystemsView_Loaded);
+            // A pick in the add combos creates a system of the kind the item's Tag names.
+            this.MoreComboBoX += (sender, e) =>
+            {
+                ComboBoxItem item = e.AddedItems.Count > 0 ? e.AddedItems[0] as ComboBoxItem : null;
+                if (item != null && item.Tag != null)
+                    (this.DataContext as SystemsViewModel)?.CreateSystems(item.Tag);
+            };
 
             this.SystemGrid.EditHandler += new EventHandler<Infragistics.Windows.DataPresenter.Events.EditModeEndingEventArgs>(this.SystemGrid_EditHandler);
             this.SystemsDetailedGrid.EditHandler += new EventHandler<Infragistics.Windows.DataPresenter.Events.EditModeEndingEventArgs>(this.SystemGrid_EditHandler);
