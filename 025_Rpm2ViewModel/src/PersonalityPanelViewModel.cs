@@ -226,12 +226,15 @@ namespace RPM2_ViewModel
 
         /// <summary>
         /// Runs the screen's public parameterless action whose name starts with the one given (MakeGlobal,
-        /// MakeGlobalList; DeleteConv, DeleteSystems...); a screen without one passes the button over.
+        /// MakeGlobalList; DeleteConv, DeleteSystems...); a screen with none, or with more than one (a
+        /// page's DeleteChannel and DeleteChannels), passes the button over.
         /// </summary>
         internal static void RunScreenAction(object screen, string action)
         {
-            System.Reflection.MethodInfo method = screen?.GetType().GetMethods().FirstOrDefault(m => m.Name.StartsWith(action) && m.ReturnType == typeof(void) && m.GetParameters().Length == 0);
-            method?.Invoke(screen, null);
+            System.Reflection.MethodInfo[] methods = screen == null ? new System.Reflection.MethodInfo[0]
+                : screen.GetType().GetMethods().Where(m => m.Name.StartsWith(action) && m.ReturnType == typeof(void) && m.GetParameters().Length == 0).ToArray();
+            if (methods.Length == 1)
+                methods[0].Invoke(screen, null);
         }
 
         /// <summary>Errors the model raises while it loads go to this personality's error list.</summary>
