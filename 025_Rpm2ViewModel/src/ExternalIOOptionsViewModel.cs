@@ -993,6 +993,60 @@ namespace RPM2_ViewModel
 
                 return _modetwo;
             }
+            set
+            {
+                // Works as Mode does for line 1, with ActiveTwo, line 2 and output 2's choices.
+                _modetwo = value;
+                if (CurrentExternalIOOptionsModel.ModeTwo != value)
+                {
+                    CurrentExternalIOOptionsModel.ModeTwo = _modetwo;
+                }
+
+                _isModeEnabled2 = IsOutputTwoEnabled && _modetwo != OptionsStringResources.DISABLED && _modetwo != OptionsStringResources.EXT_TX_INDICATOR
+                    && _modetwo != OptionsStringResources.ENCRYPTION_ENABLED && _modetwo != OptionsStringResources.ENCRYPTION_RECEIVED;
+                IsCustompatterntwoEnabled = IsOutputTwoEnabled && value == OptionsStringResources.CUSTOM && !IsEVRSCapableEnabled;
+                NotifyOfPropertyChange(() => IsCustompatterntwoEnabled);
+
+                // Each preset writes its fixed 16-step line under LOW, or the inverted line under
+                // HIGH, and checks the boxes of the active steps.
+                string lowLine = null;
+                if (_modetwo == OptionsStringResources.THE_8SEC_PULSE)
+                {
+                    lowLine = "________________";
+                }
+                else if (_modetwo == OptionsStringResources.THE_1SEC_PULSE)
+                {
+                    lowLine = "__--------------";
+                }
+                else if (_modetwo == OptionsStringResources.THE_3SEC_PULSE)
+                {
+                    lowLine = "_-_-_-----------";
+                }
+                else if (_modetwo == OptionsStringResources.CUSTOM || (_modetwo == OptionsStringResources.DISABLED && _outputtwo != OptionsStringResources.DISABLED && _outputtwo != OptionsStringResources.EXTERNALMUTE
+                    && _outputtwo != OptionsStringResources.EXT_TX_INDICATOR && _outputtwo != OptionsStringResources.ENCRYPTION_ENABLED && _outputtwo != OptionsStringResources.ENCRYPTION_RECEIVED))
+                {
+                    lowLine = "----------------";
+                }
+                if (lowLine != null)
+                {
+                    for (int i = 0; i < 16; i++)
+                    {
+                        _publicAddresstwo[i] = lowLine[i] == '_';
+                    }
+                    CurrentExternalIOOptionsModel.OutputControlLine2 = _activetwo == OptionsStringResources.LOW ? lowLine : lowLine.Replace('_', '+').Replace('-', '_').Replace('+', '-');
+                    NotifyOfPropertyChange(() => PublicAddresstwo);
+                    NotifyOfPropertyChange(() => OutputControlLine2);
+                }
+
+                RaisePropertyChanged(() => ModeTwo);
+                NotifyOfPropertyChange(() => IsExternalMute2);
+                NotifyOfPropertyChange(() => IsOutputTwoEnabled);
+                NotifyOfPropertyChange(() => IsModeEnabled2);
+                NotifyOfPropertyChange(() => IsActivetwoEnabled);
+                RaisePropertyChanged(() => Output);
+                RaisePropertyChanged(() => OutputTwo);
+                RaisePropertyChanged(() => OutputThree);
+            }
         }
 
         public string ModeThree
