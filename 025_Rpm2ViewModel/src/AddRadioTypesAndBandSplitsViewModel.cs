@@ -32,21 +32,85 @@ namespace RPM2_ViewModel
         #endregion Attributes
 
         /// <summary>
-        /// The catalogue of radio types and their band splits (RadiosBandSplitsList, AllBandSplit,
-        /// RadioIDsRadioTypes) was filled from the native band split definitions, which are absent,
-        /// so it starts empty.
+        /// The radio types of the catalogue: the models of the Radios enum (ID_None left out).
+        /// The native band split definitions are absent, so the catalogue is built here (its
+        /// content was chosen, see the README).
+        /// </summary>
+        private static readonly Radios[] CatalogueRadios =
+        {
+            Radios.ID_M5300_Radio, Radios.ID_M7300_Radio, Radios.ID_P5300_SCAN_Radio, Radios.ID_P5300_SYS_Radio,
+            Radios.ID_P5400_SCAN, Radios.ID_P5400_SYS_Radio, Radios.ID_P5500_SCAN_Radio, Radios.ID_P5500_SYS_Radio,
+            Radios.ID_P7300_SCAN_Radio, Radios.ID_P7300_SYS_Radio, Radios.ID_XG25M_Radio, Radios.ID_XG25_SCAN_Radio,
+            Radios.ID_XG25_SYS_Radio, Radios.ID_XG75_SCAN_Radio, Radios.ID_XG75_SYS_Radio, Radios.ID_XG75PE_SYS_Radio,
+            Radios.ID_XG75PE_SCAN_Radio, Radios.ID_XG75M_Radio, Radios.ID_XG15_SYS_Radio, Radios.ID_XG100P_Radio,
+            Radios.ID_XG100M_CH721_Radio, Radios.ID_XG100M_CH100_Radio, Radios.ID_XL200_Radio, Radios.ID_XL200M_Radio,
+            Radios.ID_XLCH200_Radio, Radios.ID_JAGUAR_BOARD_Radio, Radios.ID_JAGUAR_700_Radio,
+            Radios.ID_JAGUAR_700_SCAN_Radio, Radios.ID_JAGUAR_725M_Radio, Radios.ID_JAGUAR_725M_TU_Radio,
+            Radios.ID_P5100_SELECT_Radio, Radios.ID_P5100_SCAN_Radio, Radios.ID_P5100_SYSTEM, Radios.ID_P5200_SYS_Radio,
+            Radios.ID_P5200_SCAN_Radio, Radios.ID_P5200_SELECT_Radio, Radios.ID_P7100_Radio, Radios.ID_P7100_SCAN_Radio,
+            Radios.ID_M7100_Radio, Radios.ID_P7100_SELECT_Radio, Radios.ID_P7200_Radio, Radios.ID_P7200_SCAN_Radio,
+            Radios.ID_M7200_Radio, Radios.ID_P7200_SELECT_Radio, Radios.ID_RADIO02_Radio
+        };
+
+        /// <summary>
+        /// Fills the catalogue: each radio type (named as the rest of the code names it, with its id)
+        /// offers the band split the code writes for its default radio, 136-941 MHz transmit and
+        /// receive (RPMShellView, ApplicationPreferencesView).
         /// </summary>
         public AddRadioTypesAndBandSplitsViewModel()
         {
             _radioTypesBandSplits = new ObservableCollection<RadioBandSplitDefinitionViewModel>();
             _allBandSplit = new ObservableCollection<String>();
             _radioIDsRadioTypes = new Dictionary<string, string>();
+            foreach (Radios radioType in CatalogueRadios)
+            {
+                string radioName = CommonFunctionalities.GetXLTypeFromEnum(radioType);
+                if (_radioIDsRadioTypes.ContainsValue(radioName))
+                {
+                    continue;
+                }
+                RadioBandSplitDefinitionViewModel radio = new RadioBandSplitDefinitionViewModel(radioName);
+                radio.RadioID = (int)radioType;
+                RadioFrequency bandSplit = new RadioFrequency(136000000, 941000000, 136000000, 941000000) { IsEnabled = true };
+                radio.RadioFrequencyList.Add(bandSplit);
+                _radioTypesBandSplits.Add(radio);
+                _radioIDsRadioTypes[radio.RadioID.ToString()] = radioName;
+                if (!_allBandSplit.Contains(bandSplit.DisplayBandSplit))
+                {
+                    _allBandSplit.Add(bandSplit.DisplayBandSplit);
+                }
+            }
+            _noOfBandSplit = _radioTypesBandSplits.Count;
         }
 
+        /// <summary>
+        /// A band split that the selected radios already hold is disabled in the catalogue and
+        /// counted in DisablebandSplitCount.
+        /// </summary>
         public AddRadioTypesAndBandSplitsViewModel(IRPMEventAggregator eventAggregator, ObservableCollection<RadioBandSplitDefinitionViewModel> selectedRadiosBandSplits) : this()
         {
             _eventAggregator = eventAggregator;
             _selectedRadiosBandSplitsCollection = selectedRadiosBandSplits;
+            foreach (RadioBandSplitDefinitionViewModel radio in _radioTypesBandSplits)
+            {
+                foreach (RadioFrequency bandSplit in radio.RadioFrequencyList)
+                {
+                    foreach (RadioBandSplitDefinitionViewModel selected in selectedRadiosBandSplits ?? new ObservableCollection<RadioBandSplitDefinitionViewModel>())
+                    {
+                        foreach (RadioFrequency selectedSplit in selected.RadioFrequencyList)
+                        {
+                            if (selected.RadioName == radio.RadioName && bandSplit.IsEnabled && selectedSplit != null
+                                && selectedSplit.TxLow == bandSplit.TxLow && selectedSplit.TxHigh == bandSplit.TxHigh
+                                && selectedSplit.RxLow == bandSplit.RxLow && selectedSplit.RxHigh == bandSplit.RxHigh)
+                            {
+                                bandSplit.IsEnabled = false;
+                                _disableBandSplitCount++;
+                            }
+                        }
+                    }
+                }
+                radio.IsEnabled = System.Linq.Enumerable.Any(radio.RadioFrequencyList, f => f.IsEnabled);
+            }
         }
 
         /// <summary>The radio types with their band splits offered by the dialog.</summary>
