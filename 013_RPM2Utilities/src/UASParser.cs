@@ -34,6 +34,7 @@ namespace RPM2_Utilities
         public UASParser(string excelFileName)
         {
             ExcelFile = excelFileName;
+            DefaultUserAliasList = ALIAS_DEFAULT_NAME;
             try
             {
                 // Excel starts in the constructor, so an unreadable file throws before any header
