@@ -4,7 +4,8 @@ using RPM2_Utilities;
 
 namespace BusinessEngineRules_Helper
 {
-    // The constructors and the rules the models and view models call that the class above lacks.
+    // The constructors and the rules the models and view models call that neither this class nor
+    // 025's first-commit copy (moved in BusinessRules.025.cs) holds, written from their callers.
     public unsafe partial class BusinessRules
     {
         public BusinessRules()
@@ -148,54 +149,38 @@ namespace BusinessEngineRules_Helper
             return "";
         }
 
-        public string XGMobile200MTooltip()
+        /// <summary>
+        /// Stands for 025's PersonalityDistributor.CurrentPersonalitySynopsisVM, which this part cannot
+        /// name, in the members moved from 025's copy: the synopsis these rules were built with.
+        /// </summary>
+        private CurrentSynopsis CurrentPersonalitySynopsisVM
         {
-            return RPM2_Utilities.Translator.Translate.Translate("Enfor").ToString() + "\n" +
-                        RPM2_Utilities.Translator.Translate.Translate("XG_25M").ToString() + ", " +
-                        RPM2_Utilities.Translator.Translate.Translate("XG_75M").ToString() + ", " +
-                        RPM2_Utilities.Translator.Translate.Translate("ID_XL_185M_200M").ToString();
+            get { return PersSynopsis == null ? null : new CurrentSynopsis(PersSynopsis); }
         }
 
-        public string TooltipForKeypadHook()
+        private sealed class CurrentSynopsis
         {
-            return RPM2_Utilities.Translator.Translate.Translate("Enfor").ToString() + "\n" +
-                        RPM2_Utilities.Translator.Translate.Translate("XG_25M").ToString() + ", " +
-                        RPM2_Utilities.Translator.Translate.Translate("XG_75M").ToString() + ", \n" +
-                        RPM2_Utilities.Translator.Translate.Translate("ID_XL_185M_200M").ToString() + ", \n" +
-                        RPM2_Utilities.Translator.Translate.Translate("ID_XG100M_CH100").ToString() + ", \n" +
-                        RPM2_Utilities.Translator.Translate.Translate("ID_XG100M_CH721").ToString();
-        }
+            private readonly RPM2_Utilities.IPersonalitySynopsis _synopsis;
 
-        public string XL185RadioTooltip()
-        {
-            return RPM2_Utilities.Translator.Translate.Translate("Enfor").ToString() + "\n" +
-                        RPM2_Utilities.Translator.Translate.Translate("ID_XL_Radio").ToString();
-        }
+            public CurrentSynopsis(RPM2_Utilities.IPersonalitySynopsis synopsis)
+            {
+                _synopsis = synopsis;
+            }
 
-        public string XLMRadioTooltip()
-        {
-            return RPM2_Utilities.Translator.Translate.Translate("Enfor").ToString() + "\n" +
-                        RPM2_Utilities.Translator.Translate.Translate("ID_XL_185M_200M").ToString();
-        }
+            public RPM2_Utilities.IAddedRadioBandSplitDefinitionsViewModel AddedRadioBandSplitDefinitionForModel
+            {
+                get { return _synopsis.AddedRadioBandSplitDefinitionForModel; }
+            }
 
-        public string XLPortableRadioTooltip()
-        {
-            return RPM2_Utilities.Translator.Translate.Translate("Enfor").ToString() + "\n" +
-                        RPM2_Utilities.Translator.Translate.Translate("ID_XL_RadioHideXL200M").ToString();
-        }
-
-        public string AllRadiosExceptRadio02Tooltip()
-        {
-            return RPM2_Utilities.Translator.Translate.Translate("Enfor").ToString() + "\n" +
-                        RPM2_Utilities.Translator.Translate.Translate("ID_Only_XL_Radio").ToString() + ", \n" +
-                        RPM2_Utilities.Translator.Translate.Translate("XG_15P").ToString() + ", " +
-                        RPM2_Utilities.Translator.Translate.Translate("XG_25P").ToString() + ", \n" +
-                        RPM2_Utilities.Translator.Translate.Translate("XG_75P").ToString() + ", " +
-                        RPM2_Utilities.Translator.Translate.Translate("XG_75PE").ToString() + ", \n" +
-                        RPM2_Utilities.Translator.Translate.Translate("XG_25M").ToString() + ", " +
-                        RPM2_Utilities.Translator.Translate.Translate("XG_75M").ToString() + ", \n" +
-                        RPM2_Utilities.Translator.Translate.Translate("ID_XG100M_CH721").ToString() + ", \n" +
-                        RPM2_Utilities.Translator.Translate.Translate("ID_XG100M_CH100").ToString();
+            // The view model's IsGlobalSetPage, read by name (the interface does not hold it).
+            public bool IsGlobalSetPage
+            {
+                get
+                {
+                    System.Reflection.PropertyInfo property = _synopsis.GetType().GetProperty("IsGlobalSetPage");
+                    return property != null && (bool)property.GetValue(_synopsis);
+                }
+            }
         }
 
         /// <summary>
@@ -204,6 +189,9 @@ namespace BusinessEngineRules_Helper
         /// portables), 2 call-select alternating tone (all XG), 3 external data (XG and Unity
         /// mobiles), 4 bandwidth list (wide only from 806 MHz, by the channel's tx), 5 power list
         /// (not on XG mobiles), 6 voice mode (XG portables and mobiles).
+        /// Written from its caller, 025's ConvChannelViewModel (IsBackLightEnable, IsFixPowerEnable,
+        /// IsAlterToneEnable, IsExternalDataEnable, IsBandWidthListEnable, IsPowerListEnable and the
+        /// voice-mode list properties), with the control ids of 025's SetControlsID.
         /// </summary>
         public bool EnableConventionalSetControls(uint controlId, double txFreq, double rxFreq)
         {
@@ -224,6 +212,8 @@ namespace BusinessEngineRules_Helper
         /// <summary>
         /// Whether a P25 conventional channel may use the bandwidth ("Wide", "Narrow", "CF4M"). P25
         /// voice mode uses C4FM only; analog offers Narrow, and Wide only from 806 MHz (tx).
+        /// Written from its caller, 025's P25ConvChannelViewModel (IsWideBandWidthEnable,
+        /// IsNarrowBandWidthEnable, IsCF4MBandWidthEnable).
         /// </summary>
         public bool IsEnableBandWidthRadios(string bandWidth, string txFreq, bool isP25)
         {
@@ -232,29 +222,5 @@ namespace BusinessEngineRules_Helper
             return bandWidth == "Narrow" || (bandWidth == "Wide" && ConvertToDouble(txFreq) >= 806);
         }
 
-        /// <summary>
-        /// NPSPAC is offered only when the preference and the options allow it and the pair lies in
-        /// the effective band split. Trunked: tx 806-825 or rx 851-870 MHz; conventional also
-        /// tx 851-870 MHz. pPers is not read.
-        /// </summary>
-        public bool setupNpspacControl(uint dwControl, CPersonality* pPers, bool isNpspacPreference, bool isNpspacOptions, double txFreq, double rxFreq, bool global, bool trk, bool israngenew)
-        {
-            // Without a band split the limits stay 0, so any positive frequency fails.
-            double txMax = 0, rxMin = 0, rxMax = 0, txMin = 0;
-            if (PersSynopsis != null && PersSynopsis.AddedRadioBandSplitDefinitionForModel != null && PersSynopsis.AddedRadioBandSplitDefinitionForModel.EffectiveBandSplitForModel != null)
-            {
-                txMax = PersSynopsis.AddedRadioBandSplitDefinitionForModel.EffectiveBandSplitForModel.TxHighDbl;
-                txMin = PersSynopsis.AddedRadioBandSplitDefinitionForModel.EffectiveBandSplitForModel.TxLowDbl;
-                rxMax = PersSynopsis.AddedRadioBandSplitDefinitionForModel.EffectiveBandSplitForModel.RxHighDbl;
-                rxMin = PersSynopsis.AddedRadioBandSplitDefinitionForModel.EffectiveBandSplitForModel.RxLowDbl;
-            }
-            bool bValidFreqRange = txFreq >= txMin && txFreq <= txMax && rxFreq >= rxMin && rxFreq <= rxMax;
-
-            if (!(isNpspacPreference && isNpspacOptions && bValidFreqRange))
-                return false;
-            if (trk)
-                return (txFreq >= 806 && txFreq <= 825) || (rxFreq >= 851 && rxFreq <= 870);
-            return (txFreq >= 806 && txFreq <= 825) || (txFreq >= 851 && txFreq <= 870) || (rxFreq >= 851 && rxFreq <= 870);
-        }
     }
 }
