@@ -38,7 +38,7 @@ namespace TorteMex.FillLoaderEngine
         AllReqsProcessedSomeWarnings = 5,
         Aborted = 6,
         Disabled = 7,
-        NotDone = AllReqsProcessed,
+        NotDone = 11,
         Failed = GeneralError,
         PROGSESSION_COMPLETE_SUCCESS = AllReqsProcessed,
         PROGSESSION_COMPLETE_TIMEOUT = Timeout,

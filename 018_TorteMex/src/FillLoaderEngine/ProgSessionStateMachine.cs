@@ -60,8 +60,10 @@ namespace TorteMex.FillLoaderEngine
             al_Submit = h.SubmitCurrentRequest;
             al_Activate = h.ActivateEngine;
             al_Deactivate = h.DeactivateEngine;
-            al_Advance = h.ReportAdvance;
-            al_Complete = h.ReportCompletion;
+            al_Advance = new SM_FN(h.ReportAdvance);
+            al_Advance += h.MarkSessionNotDone;
+            al_Complete = new SM_FN(h.MarkAllReqsProcessed);
+            al_Complete += h.ReportCompletion;
             al_CommsLost = h.ReportSessionCommsLost;
             // The abort entry point of the script is taken at once; a reply to the request in
             // flight no longer counts.

@@ -554,8 +554,8 @@ namespace TorteMex.FillLoaderEngine
 
         public bool IsSessionStateFatal()
         {
-            // Only NotDone (the same value as AllReqsProcessed) and AllReqsProcessedSomeWarnings
-            // count as non-fatal. Every other result returns true.
+            // Only NotDone and AllReqsProcessedSomeWarnings count as non-fatal. Every other
+            // result, AllReqsProcessed included, returns true.
             if ((sessionState == ProgSessionCompleteResult.NotDone) ||
                 (sessionState == ProgSessionCompleteResult.AllReqsProcessedSomeWarnings))
             {
@@ -722,6 +722,29 @@ namespace TorteMex.FillLoaderEngine
             currentFillEngine.Initialize_A(statusDisplay);
         }
 
+
+        /// <summary>
+        /// A request answered with success leaves the session NotDone, so that IsSessionStateFatal
+        /// lets the script go on to its next request.
+        /// </summary>
+        public void MarkSessionNotDone()
+        {
+            if (sessionState == ProgSessionCompleteResult.AllReqsProcessed)
+            {
+                sessionState = ProgSessionCompleteResult.NotDone;
+            }
+        }
+
+        /// <summary>
+        /// A session still NotDone at its end with no notifications has processed every request.
+        /// </summary>
+        public void MarkAllReqsProcessed()
+        {
+            if ((sessionState == ProgSessionCompleteResult.NotDone) && (numberUserNotifications == 0))
+            {
+                sessionState = ProgSessionCompleteResult.AllReqsProcessed;
+            }
+        }
 
         public void ReportCompletion()
         {
