@@ -431,24 +431,24 @@ namespace RPM2_ViewModel
 
                         _personalityViewModel.mandownopts.MandownWarningDelay = BYTEToString(warnDelay);
 
-                        // Sensitivity codes 1, 3 and 5 select list entries 1, 2 and 3 (low, med,
-                        // high; entry 0 is OFF). Any other code, including 0, selects entry 2. For
-                        // example, a stored 5 selects entry 3 and a stored 0 selects entry 2.
+                        // Sensitivity codes 1, 3 and 5 select list entries 0, 1 and 2 (low, med,
+                        // high). Any other code, including 0, selects entry 1. For example, a
+                        // stored 5 selects entry 2 and a stored 0 selects entry 1.
                         index = 0;
                         byte level = cAccessoryDevice->sens;
                         switch (level)
                         {
                             case 01:
-                                index = 1;
+                                index = 0;
                                 break;// Low
                             case 03:
-                                index = 2;
+                                index = 1;
                                 break;//med
                             case 05:
-                                index = 3;
+                                index = 2;
                                 break;//high
                             default:
-                                index = 2;
+                                index = 1;
                                 break;
                         }
                         _personalityViewModel.mandownopts.MandownSensitivityLevel = _personalityViewModel.mandownopts.MandownSensitivityLevelList[index];

@@ -14,9 +14,11 @@ namespace RPM2_ViewModel
     /// </summary>
     public class MandownOptionsViewModel : ErrorModelBase
     {
-        // Order matters: the radio conversion reads and writes these by position and by name.
+        // Order matters: the radio conversion reads and writes these by position and by name
+        // (sensitivity entries 0, 1 and 2 are low, med and high; OFF, which the page and the write
+        // path name, comes after them).
         private readonly List<string> _usecaseList = new List<string> { "MOTION", "TILT", "BOTH" };
-        private readonly List<string> _mandownSensitivityLevelList = new List<string> { "OFF", "LOW", "MED", "HIGH" };
+        private readonly List<string> _mandownSensitivityLevelList = new List<string> { "LOW", "MED", "HIGH", "OFF" };
         public MandownOptionsModel _CurrentMandownOptionsModel;
 
         public MandownOptionsViewModel(PersonalityModel options, OptionsBase option, IDockAwareWindowManagers windowManager)
