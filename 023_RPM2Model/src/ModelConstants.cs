@@ -126,25 +126,28 @@ namespace RPM2_Model
     }
 
     /// <summary>
-    /// XG-75Pe portable switch positions. The models compare the three switches by number, so a
-    /// position has one number in all three enums and positions of one switch only have their own.
+    /// XG-75Pe portable switch positions. The models compare the three switches by member name, so
+    /// a position they share gives the same name in all three: where it has two names, Enum.ToString
+    /// gives the one its binary search over the sorted values lands on, and the numbers are chosen
+    /// so that it lands on the same one in each enum (shared positions 2 to 10 in steps of 2, the
+    /// positions of one switch only on the numbers between).
     /// </summary>
     public enum XG75PEPortableSystemSwitchAKeys
     {
-        None = 0, NONE = None, Blank = None, Channel = 1, Scan = 2, SCAN = Scan, NoisCan = 3, NOISECAN = NoisCan,
-        Private = 4, PRIVATE = Private, TalkAround = 5, TALKAROUND = TalkAround, BANKA = 6, TalkPermit = 9, EncryptToggle = 12
+        None = 0, NONE = None, Blank = None, Channel = 2, Scan = 4, SCAN = Scan, NoisCan = 6, NOISECAN = NoisCan,
+        Private = 8, PRIVATE = Private, TalkAround = 10, TALKAROUND = TalkAround, BANKA = 1, TalkPermit = 3, EncryptToggle = 5
     }
 
     public enum XG75PEPortableSystemSwitchBKeys
     {
-        None = 0, NONE = None, Blank = None, Channel = 1, Scan = 2, SCAN = Scan, NoisCan = 3, NOISECAN = NoisCan,
-        Private = 4, PRIVATE = Private, TalkAround = 5, TALKAROUND = TalkAround, BANKB = 7, PrimSecTalkPermit = 10
+        None = 0, NONE = None, Blank = None, Channel = 2, Scan = 4, SCAN = Scan, NoisCan = 6, NOISECAN = NoisCan,
+        Private = 8, PRIVATE = Private, TalkAround = 10, TALKAROUND = TalkAround, BANKB = 1, PrimSecTalkPermit = 5
     }
 
     public enum XG75PEPortableSystemSwitchCKeys
     {
-        None = 0, NONE = None, Blank = None, Channel = 1, Scan = 2, SCAN = Scan, NoisCan = 3, NOISECAN = NoisCan,
-        Private = 4, PRIVATE = Private, TalkAround = 5, TALKAROUND = TalkAround, BANKC = 8, CriticalData = 11, ProgrammableMultiFunction = 13
+        None = 0, NONE = None, Blank = None, Channel = 2, Scan = 4, SCAN = Scan, NoisCan = 6, NOISECAN = NoisCan,
+        Private = 8, PRIVATE = Private, TalkAround = 10, TALKAROUND = TalkAround, BANKC = 1, CriticalData = 3, ProgrammableMultiFunction = 5
     }
 
     /// <summary>

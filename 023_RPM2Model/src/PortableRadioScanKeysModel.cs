@@ -403,25 +403,25 @@ namespace RPM2_Model
                         _xG75PESwitchC = XG75PEPortableSystemSwitchCKeys.None;
                     }
 
-                    // The three switches use three different enum types; a position they share has
-                    // the same number in all three (its names are aliases), so they are compared by
-                    // number. Two switches conflict when they hold the same position. None is left out so that unassigned switches
+                    // The three switches use three different enum types, so they are compared by
+                    // member name rather than by value. Two switches conflict when they hold
+                    // members with the same name. None is left out so that unassigned switches
                     // never clash with each other. If all three share a name, all three pairs fire
                     // and each switch is flagged twice; the last SetDataError for a key wins.
                     if (_xG75PESwitchA != XG75PEPortableSystemSwitchAKeys.None && _xG75PESwitchB != XG75PEPortableSystemSwitchBKeys.None
-                     && (int)_xG75PESwitchA == (int)_xG75PESwitchB)
+                     && Convert.ToString(_xG75PESwitchA) == Convert.ToString(_xG75PESwitchB))
                     {
                         SetDataError("XG75PESwitchA", Convert.ToString(_xG75PESwitchA) + Translator.Translate.Translate("XG75pePositionsOfABC").ToString(), "cmbScanXG75PEA", err, false, "", "");
                         SetDataError("XG75PESwitchB", Convert.ToString(_xG75PESwitchB) + Translator.Translate.Translate("XG75pePositionsOfABC").ToString(), "cmbScanXG75PEB", err, false, "", "");
                     }
                     if (_xG75PESwitchA != XG75PEPortableSystemSwitchAKeys.None && _xG75PESwitchC != XG75PEPortableSystemSwitchCKeys.None
-                     && (int)_xG75PESwitchA == (int)_xG75PESwitchC)
+                     && Convert.ToString(_xG75PESwitchA) == Convert.ToString(_xG75PESwitchC))
                     {
                         SetDataError("XG75PESwitchA", Convert.ToString(_xG75PESwitchA) + Translator.Translate.Translate("XG75pePositionsOfABC").ToString(), "cmbScanXG75PEA", err, false, "", "");
                         SetDataError("XG75PESwitchC", Convert.ToString(_xG75PESwitchC) + Translator.Translate.Translate("XG75pePositionsOfABC").ToString(), "cmbScanXG75PEC", err, false, "", "");
                     }
                     if (_xG75PESwitchC != XG75PEPortableSystemSwitchCKeys.None && _xG75PESwitchB != XG75PEPortableSystemSwitchBKeys.None
-                     && (int)_xG75PESwitchB == (int)_xG75PESwitchC)
+                     && Convert.ToString(_xG75PESwitchB) == Convert.ToString(_xG75PESwitchC))
                     {
                         SetDataError("XG75PESwitchB", Convert.ToString(_xG75PESwitchB) + Translator.Translate.Translate("XG75pePositionsOfABC").ToString(), "cmbScanXG75PEB", err, false, "", "");
                         SetDataError("XG75PESwitchC", Convert.ToString(_xG75PESwitchC) + Translator.Translate.Translate("XG75pePositionsOfABC").ToString(), "cmbScanXG75PEC", err, false, "", "");

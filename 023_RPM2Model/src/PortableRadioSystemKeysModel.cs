@@ -845,21 +845,21 @@ namespace RPM2_Model
                     }
 
                     //Check for the SwitchA Duplicates with Switch B
-                    if (this._xG75PESwitchA != XG75PEPortableSystemSwitchAKeys.Blank && this._xG75PESwitchB != XG75PEPortableSystemSwitchBKeys.Blank && (int)this._xG75PESwitchA == (int)this._xG75PESwitchB)
+                    if (this._xG75PESwitchA != XG75PEPortableSystemSwitchAKeys.Blank && this._xG75PESwitchB != XG75PEPortableSystemSwitchBKeys.Blank && Convert.ToString(this._xG75PESwitchA) == Convert.ToString(this._xG75PESwitchB))
                     {
                         this.SetDataError("XG75PESwitchA", Convert.ToString(this._xG75PESwitchA) + Translate.Translate("XG75pePositionsOfABC").ToString(), "cmbXG75PEA", errorOccurredInXG75);
                         this.SetDataError("XG75PESwitchB", Convert.ToString(this._xG75PESwitchB) + Translate.Translate("XG75pePositionsOfABC").ToString(), "cmbXG75PEB", errorOccurredInXG75);
                     }
 
                     //Check for the SwitchA Duplicates with Switch C
-                    if (this._xG75PESwitchA != XG75PEPortableSystemSwitchAKeys.Blank && this._xG75PESwitchC != XG75PEPortableSystemSwitchCKeys.Blank && (int)this._xG75PESwitchA == (int)this._xG75PESwitchC)
+                    if (this._xG75PESwitchA != XG75PEPortableSystemSwitchAKeys.Blank && this._xG75PESwitchC != XG75PEPortableSystemSwitchCKeys.Blank && Convert.ToString(this._xG75PESwitchA) == Convert.ToString(this._xG75PESwitchC))
                     {
                         this.SetDataError("XG75PESwitchA", Convert.ToString(this._xG75PESwitchA) + Translate.Translate("XG75pePositionsOfABC").ToString(), "cmbXG75PEA", errorOccurredInXG75);
                         this.SetDataError("XG75PESwitchC", Convert.ToString(this._xG75PESwitchC) + Translate.Translate("XG75pePositionsOfABC").ToString(), "cmbXG75PEC", errorOccurredInXG75);
                     }
 
                     //Check for the SwitchC Duplicates with Switch B
-                    if (this._xG75PESwitchC != XG75PEPortableSystemSwitchCKeys.Blank && this._xG75PESwitchB != XG75PEPortableSystemSwitchBKeys.Blank && (int)this._xG75PESwitchB == (int)this._xG75PESwitchC)
+                    if (this._xG75PESwitchC != XG75PEPortableSystemSwitchCKeys.Blank && this._xG75PESwitchB != XG75PEPortableSystemSwitchBKeys.Blank && Convert.ToString(this._xG75PESwitchB) == Convert.ToString(this._xG75PESwitchC))
                     {
                         this.SetDataError("XG75PESwitchB", Convert.ToString(this._xG75PESwitchB) + Translate.Translate("XG75pePositionsOfABC").ToString(), "cmbXG75PEB", errorOccurredInXG75);
                         this.SetDataError("XG75PESwitchC", Convert.ToString(this._xG75PESwitchC) + Translate.Translate("XG75pePositionsOfABC").ToString(), "cmbXG75PEC", errorOccurredInXG75);
