@@ -71,10 +71,6 @@ namespace RPM2_ViewModel
         }
 
         /// <summary>
-        /// Calculate effective scanned frequency band when user add's a new band split.
-        /// this is used in the Default options screen
-        /// </summary>
-        /// <summary>
         /// Band split of a mix of the two named radio groups with other radios. How the groups
         /// narrowed the band is not known here, so the plain overlap of all radios is shown.
         /// </summary>
@@ -83,6 +79,10 @@ namespace RPM2_ViewModel
             EffectiveBandSplit.Add(((int)(bandStart / 1e8) == 0 ? "0" : "") + bandStart / 1e6 + ".00000" + " - " + bandEnd / 1e6 + ".00000");
         }
 
+        /// <summary>
+        /// Calculate effective scanned frequency band when user add's a new band split.
+        /// this is used in the Default options screen
+        /// </summary>
         public void CalculateEffectiveBandSplit()
         {
             // Any failure while reading or converting a radio's frequencies is logged and shown to

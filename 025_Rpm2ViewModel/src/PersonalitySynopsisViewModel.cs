@@ -422,12 +422,6 @@ namespace RPM2_ViewModel
 
         #region Band Split Calculations
         /// <summary>
-        /// Calculate the BandSplit by iterating through list of RadioSet and prepares collection of BandSplits.
-        /// if bPublish - Publishes BandSplit value on event aggregator
-        /// else updatesEffectiveBandSplit _activeRadioTypeBandSplit properties
-        /// </summary>
-        /// <param name="bPublish"></param>
-        /// <summary>
         /// Band split of rigid or portable radios mixed with other radios. How those radios
         /// narrowed the band is not known here, so the plain overlap of all radios is used.
         /// </summary>
@@ -437,6 +431,12 @@ namespace RPM2_ViewModel
             AddedRadioBandSplitDefinition.EffectiveBandSplit = new RadioFrequency((uint)lowestTXLow, (uint)highestTXHigh, (uint)lowestTXLow, (uint)highestTXHigh);
         }
 
+        /// <summary>
+        /// Calculate the BandSplit by iterating through list of RadioSet and prepares collection of BandSplits.
+        /// if bPublish - Publishes BandSplit value on event aggregator
+        /// else updatesEffectiveBandSplit _activeRadioTypeBandSplit properties
+        /// </summary>
+        /// <param name="bPublish"></param>
         public void CalculateEffectiveBandSplit(bool bPublish)
         {
             // Frequencies are handled in Hz, as the 1e6 divisions to MHz below show.

@@ -473,16 +473,16 @@ namespace RPM2_ViewModel
         }
 
         /// <summary>
-        /// Routes through Notify, so a derived class raising a change through this method also
-        /// marks the personality as edited.
-        /// </summary>
-        /// <summary>
         /// Releases what a view model holds; the view models that hold something override it.
         /// </summary>
         public virtual void Dispose()
         {
         }
 
+        /// <summary>
+        /// Routes through Notify, so a derived class raising a change through this method also
+        /// marks the personality as edited.
+        /// </summary>
         protected virtual void RaisePropertyChanged([System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
         {
             Notify(propertyName);
