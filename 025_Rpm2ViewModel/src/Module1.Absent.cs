@@ -4,7 +4,8 @@ using System.Runtime.InteropServices;
 /// <summary>
 /// Helpers of the absent native personality library (MFC/ATL/CRT and personality routines) that the
 /// decompiled native code calls but whose code is not in the project. Nothing on a user's path reaches
-/// them; each one reports that the native library is absent.
+/// them; each one reports that the native library is absent, except the few that need no native code
+/// (isdigit, GetLastError, DeleteFileW, the 700/800 MHz band-split checks), which work.
 /// </summary>
 internal partial class Module1
 {
@@ -31,9 +32,17 @@ internal partial class Module1
             destructor((byte*)ptr + (i - 1) * size);
     }
 
-    internal static bool IsFreqIn700Bandsplit(uint freqHz, bool tx) => throw Absent();
+    /// <summary>
+    /// The 700 MHz band split by the code's own limits (024 BusinessRules.IsFreqIn763To806Bandsplit):
+    /// 763 MHz up to, not including, 806 MHz, for transmit and receive alike.
+    /// </summary>
+    internal static bool IsFreqIn700Bandsplit(uint freqHz, bool tx) => freqHz >= 763 * bhp && freqHz < 806 * bhp;
 
-    internal static bool IsFreqIn800Bandsplit(uint freqHz, ushort radioId, bool tx) => throw Absent();
+    /// <summary>
+    /// The 800 MHz band split by the code's own limits (024 BusinessRules.IsFreqIn806To870Bandsplit):
+    /// 806 to 870 MHz inclusive, for every radio and for transmit and receive alike.
+    /// </summary>
+    internal static bool IsFreqIn800Bandsplit(uint freqHz, ushort radioId, bool tx) => freqHz >= 806 * bhp && freqHz <= 870 * bhp;
 
     internal static void InitAliasList(CAliasList aliasList, bool keep)
     {
@@ -65,15 +74,33 @@ internal partial class Module1
     internal static unsafe void ArchiveWrite(CArchive a0, byte a1) => throw Absent();
     internal static unsafe void ArchiveWriteString(CArchive a0, string a1) => throw Absent();
     internal static unsafe void DeleteCriticalSection(_RTL_CRITICAL_SECTION* a0) => throw Absent();
-    internal static unsafe int DeleteFileW(char* a0) => throw Absent();
-    internal static unsafe uint GetLastError() => throw Absent();
+    /// <summary>Deletes the file named by the zero-ended text; nonzero when it was deleted.</summary>
+    internal static unsafe int DeleteFileW(char* a0)
+    {
+        string path = new string(a0);
+        if (!System.IO.File.Exists(path))
+            return 0;
+        try
+        {
+            System.IO.File.Delete(path);
+            return 1;
+        }
+        catch (Exception)
+        {
+            return 0;
+        }
+    }
+
+    /// <summary>The last Win32 error of the calling thread.</summary>
+    internal static unsafe uint GetLastError() => (uint)Marshal.GetLastWin32Error();
     internal static unsafe void hdk(CSystem* a0) => throw Absent();
     internal static unsafe void* HeapAlloc(int a0, int a1, uint a2) => throw Absent();
     internal static unsafe void HeapFree(int a0, int a1, void* a2) => throw Absent();
     internal static unsafe uint HeapSize(int a0, int a1, void* a2) => throw Absent();
     internal static unsafe void hfv(CTrunkSystem* a0) => throw Absent();
     internal static unsafe void hms(CGmcSystem* a0) => throw Absent();
-    internal static unsafe int isdigit(int a0) => throw Absent();
+    /// <summary>Nonzero when the character is a decimal digit, '0' to '9'.</summary>
+    internal static unsafe int isdigit(int a0) => (a0 >= '0' && a0 <= '9') ? 1 : 0;
     internal static unsafe void jbq(CKmcConvScanOpts* a0) => throw Absent();
     internal static unsafe void jkk(CS825Keys* a0) => throw Absent();
     internal static unsafe void khh() => throw Absent();
