@@ -32,7 +32,8 @@ namespace RPM2_ViewModel
         #endregion Attributes
 
         /// <summary>
-        /// The radio types of the catalogue: the models of the Radios enum (ID_None left out).
+        /// The radio types of the catalogue: the models of the Radios enum (ID_None left out; the
+        /// models the code names alike, such as the XL portables, are listed once).
         /// The native band split definitions are absent, so the catalogue is built here (its
         /// content was chosen, see the README).
         /// </summary>
@@ -44,7 +45,8 @@ namespace RPM2_ViewModel
             Radios.ID_XG25_SYS_Radio, Radios.ID_XG75_SCAN_Radio, Radios.ID_XG75_SYS_Radio, Radios.ID_XG75PE_SYS_Radio,
             Radios.ID_XG75PE_SCAN_Radio, Radios.ID_XG75M_Radio, Radios.ID_XG15_SYS_Radio, Radios.ID_XG100P_Radio,
             Radios.ID_XG100M_CH721_Radio, Radios.ID_XG100M_CH100_Radio, Radios.ID_XL200_Radio, Radios.ID_XL200M_Radio,
-            Radios.ID_XLCH200_Radio, Radios.ID_JAGUAR_BOARD_Radio, Radios.ID_JAGUAR_700_Radio,
+            Radios.ID_XL200M_Radio_OLD, Radios.ID_XLCH200_Radio, Radios.ID_XL185P_Radio, Radios.ID_XL200P_NoRFDSP_Radio,
+            Radios.ID_XL200M_NoRFDSP_Radio, Radios.ID_XL200CH_NoRFDSP_Radio, Radios.ID_JAGUAR_BOARD_Radio, Radios.ID_JAGUAR_700_Radio,
             Radios.ID_JAGUAR_700_SCAN_Radio, Radios.ID_JAGUAR_725M_Radio, Radios.ID_JAGUAR_725M_TU_Radio,
             Radios.ID_P5100_SELECT_Radio, Radios.ID_P5100_SCAN_Radio, Radios.ID_P5100_SYSTEM, Radios.ID_P5200_SYS_Radio,
             Radios.ID_P5200_SCAN_Radio, Radios.ID_P5200_SELECT_Radio, Radios.ID_P7100_Radio, Radios.ID_P7100_SCAN_Radio,
@@ -62,6 +64,8 @@ namespace RPM2_ViewModel
             _radioTypesBandSplits = new ObservableCollection<RadioBandSplitDefinitionViewModel>();
             _allBandSplit = new ObservableCollection<String>();
             _radioIDsRadioTypes = new Dictionary<string, string>();
+            // RadioID's setter also records the id as the active radio's; the catalogue keeps that as it was.
+            int activeRadioId = CommonFunctionalities.RadioID;
             foreach (Radios radioType in CatalogueRadios)
             {
                 string radioName = CommonFunctionalities.GetXLTypeFromEnum(radioType);
@@ -80,6 +84,7 @@ namespace RPM2_ViewModel
                     _allBandSplit.Add(bandSplit.DisplayBandSplit);
                 }
             }
+            CommonFunctionalities.RadioID = activeRadioId;
             _noOfBandSplit = _radioTypesBandSplits.Count;
         }
 
