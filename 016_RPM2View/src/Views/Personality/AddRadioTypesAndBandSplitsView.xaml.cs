@@ -70,6 +70,14 @@ namespace RPM2_View.Views.Personality
         }
 
         /// <summary>
+        /// Add and OK hand the radio type and band split selected in the two lists to AddRadios.
+        /// </summary>
+        public void AddClick(object sender, RoutedEventArgs e)
+        {
+            ((AddRadioTypesAndBandSplitsViewModel)ViewModelLocator.LocateForView(this)).AddRadios(RadioTypesList.SelectedItem, BandSplitsList.SelectedItem);
+        }
+
+        /// <summary>
         /// Handles RadioType List box Selection changed event
         /// </summary>
         /// <param name="sender"></param>
