@@ -39,6 +39,9 @@ namespace RPM2_ViewModel
         {
             _personalityViewModel = personalityViewModel;
             _currentPersonalityModel = personality;
+            // The personality's licence fields live in the shared AAC utility, as PersonalityChange sets it.
+            if (_currentPersonalityModel != null)
+                _currentPersonalityModel.AACUtility = AACUtility.Instance;
             _eventAggregator = eventAggregator;
             _windowManager = windowManager;
             _errorList = errorList;

@@ -34,6 +34,13 @@ namespace RPM2_ViewModel
                     RPMMessageBox.Show(Translator.Translate.Translate("OpenedPersMaxLimit").ToString());
                     return;
                 }
+                // An older .prs personality is converted by the personality manager helper; it has
+                // no version line.
+                if (string.Compare(Path.GetExtension(openpath), ".prs", true) == 0)
+                {
+                    OpenPRSPersonality(openpath);
+                    return;
+                }
                 if (!IsVersionCompatible(openpath))
                     return;
                 PersonalityPanelViewModel panel = LoadPersonality(openpath, Path.GetFileNameWithoutExtension(openpath));
@@ -50,6 +57,38 @@ namespace RPM2_ViewModel
             {
                 Log(RPMLogType.Error, GetType().FullName, ex, Resources.ExceptionCommonMsg);
                 throw;
+            }
+        }
+
+        /// <summary>
+        /// A .prs file converted by PMHelper.ConvertPRStoPRSX (which reports its own errors) is shown
+        /// as an edited tab; its path ends in .prs, so Save asks for a new .prsx file.
+        /// </summary>
+        private void OpenPRSPersonality(string openpath)
+        {
+            isOpeningPRSFile = true;
+            try
+            {
+                PMHelper helper = new PMHelper();
+                if (!helper.ConvertPRStoPRSX(openpath, false))
+                    return;
+                PersonalityModel converted = helper.GetPersonalityModel();
+                PersonalityViewModel convertedVM = helper.GetPersonalityViewModel();
+                HandleErrorsPanelList errorList = convertedVM._errHandle;
+                _errPanelVM.SetHandleErrorsPanelList(errorList);
+                PersonalityPanelViewModel panel = new PersonalityPanelViewModel(convertedVM, converted, errorList._eventAggregator, _windowManager, errorList, converted.Name, new PropVsRadioCollection(), _errPanelVM);
+                ((RPMEventAggregator)panel._eventAggregator).CurrentPersonalityViewModel = convertedVM;
+                PersonalityDistributor._currentPersViewModel = convertedVM;
+                PersonalityDistributor._currentPersModel = converted;
+                panel.SavePath = openpath;
+                panel.IsPersonalityEdited = true;
+                CommonFunctionalities.CurrentPersFilePath = openpath;
+                isCopyOpen = false;
+                ShowPersonality(panel);
+            }
+            finally
+            {
+                isOpeningPRSFile = false;
             }
         }
 

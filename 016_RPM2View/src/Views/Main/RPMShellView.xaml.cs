@@ -479,7 +479,10 @@ namespace RPM2_View.Views.Main
             }
 
 
+            // The selected tab becomes the shell's active document before the menus are set for it.
+            DockManagers.PersSelectionChange += DockManagers_PersonalityChange;
             DockManagers.PersSelectionChange += DockManagers_PersSelectionChange;
+            DockManagers.CloseDockPanel += DockManagers_CloseDockPanel;
 
             //intialise the languages dropdownlist,based on translation file languages
             Languages = CollectionViewSource.GetDefaultView(TranslationManager.Instance.Languages);
@@ -632,9 +635,10 @@ namespace RPM2_View.Views.Main
             if (!AACUtility.Instance.CheckForStartUpLicense())
             {
                 RPMMessageBox.Show(Translator.Translate.Translate("RPM2LicenseErrorAndPath").ToString());
-                // Shutdown is asynchronous, so the rest of this handler still runs after it is
-                // called.
+                // Shutdown is asynchronous, so the handler returns here: nothing of the shell runs
+                // without the licence.
                 Application.Current.Shutdown();
+                return;
             }
 
             WindowState = Settings.Default.State;
@@ -658,6 +662,9 @@ namespace RPM2_View.Views.Main
                     model.FileSaved += model_FileSaved;
                     model.UpdateRecentUPData += model_UpdateRecentUPData;
                     model.RPMRadioOperationChanged += RPMShellViewModel_RPMRadioOperationChanged;
+                    // The Home, Global and Read documents and the docked panes, once the licence
+                    // check has passed.
+                    model.OpenDocument();
                 }
 
                 // The first argument is the executable, so index 1 is a file path passed on the
@@ -1111,6 +1118,29 @@ namespace RPM2_View.Views.Main
                 return;
             }
             BrowsePersonliaty(true);
+        }
+
+        /// <summary>
+        /// The view model of the selected tab (the sender) becomes the shell's active document.
+        /// </summary>
+        private void DockManagers_PersonalityChange(object sender, RoutedEventArgs e)
+        {
+            if (model != null)
+            {
+                model.PersonalityChange(sender);
+            }
+        }
+
+        /// <summary>
+        /// A document tab is closing: the shell saves or keeps it (PersonalityClose sets ClosePers,
+        /// which the DockManager reads as CloseDock).
+        /// </summary>
+        private void DockManagers_CloseDockPanel(object sender, RoutedEventArgs e)
+        {
+            if (model != null)
+            {
+                model.PersonalityClose(DockManagers.SelectedObject);
+            }
         }
 
         private void DockManagers_PersSelectionChange(object sender, RoutedEventArgs e)
