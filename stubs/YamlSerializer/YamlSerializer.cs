@@ -1,7 +1,9 @@
 // Stands in for "YamlSerializer for .NET" (System.Yaml.Serialization), which is not served: the
 // YamlSerializer class the view models call, handing the YAML work on to YamlDotNet. Each object is tagged
-// with its type name (!Namespace.Type) so text reads back without the caller naming the type; the
-// YamlSerialize attributes choose the members.
+// with its type name (!Namespace.Type) so text reads back without the caller naming the type; an object
+// met again in the graph is written once (anchor) and referred to (alias); the YamlSerialize attributes
+// choose the members, and members that are not data (Caliburn.Micro's base-class members, delegates,
+// window managers) are not written.
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
@@ -113,9 +115,10 @@ namespace System.Yaml.Serialization
             }
         }
 
-        /// <summary>The members written and read: public read/write properties and fields, less those marked
-        /// Never; Content members also when read-only. An enum value is written under the first member declared
-        /// with it (aliases share values, and ToString() may give any of them).</summary>
+        /// <summary>The members written and read: public read/write properties and fields that are data
+        /// (IsData), less those marked Never; Content members, and unmarked collection properties, also when
+        /// read-only. An enum value is written under the first member declared with it (aliases share values,
+        /// and ToString() may give any of them).</summary>
         sealed class MemberInspector : YamlDotNet.Serialization.TypeInspectors.TypeInspectorSkeleton
         {
             readonly ITypeInspector inner;
@@ -145,16 +148,27 @@ namespace System.Yaml.Serialization
                         var p = m as PropertyInfo; var f = m as FieldInfo;
                         if ((p == null && f == null) || (p != null && (p.GetIndexParameters().Length > 0 || p.GetGetMethod() == null))) continue;
                         if (!seen.Add(m.Name)) continue;
+                        if (!IsData(t, p?.PropertyType ?? f.FieldType)) continue;
                         var attr = (YamlSerializeAttribute)Attribute.GetCustomAttributes(m, typeof(YamlSerializeAttribute), true).FirstOrDefault();
                         var mode = attr?.SerializeMethod ?? YamlSerializeMethod.Assign;
                         if (mode == YamlSerializeMethod.Never) continue;
-                        bool content = mode == YamlSerializeMethod.Content;
+                        // An unmarked read-only collection property is written by content and filled in place.
+                        bool content = mode == YamlSerializeMethod.Content
+                            || (attr == null && p != null && p.GetSetMethod() == null && !p.PropertyType.IsArray
+                                && (typeof(IList).IsAssignableFrom(p.PropertyType) || typeof(IDictionary).IsAssignableFrom(p.PropertyType)));
                         MethodInfo setter = p?.GetSetMethod(attr != null);
                         if (!content && (p != null ? setter == null : f.IsInitOnly)) continue;
                         yield return new Member(m, p?.PropertyType ?? f.FieldType, content);
                     }
             }
         }
+
+        /// <summary>Members that are not data of the object: those declared by Caliburn.Micro's base
+        /// classes (Screen.Parent, DisplayName, ...), delegates, and window managers.</summary>
+        static bool IsData(Type declaringType, Type memberType) =>
+            declaringType.Namespace != "Caliburn.Micro"
+            && !typeof(Delegate).IsAssignableFrom(memberType)
+            && !(memberType.FullName == "Caliburn.Micro.IWindowManager" || memberType.GetInterfaces().Any(i => i.FullName == "Caliburn.Micro.IWindowManager"));
 
         sealed class Member : IPropertyDescriptor
         {
