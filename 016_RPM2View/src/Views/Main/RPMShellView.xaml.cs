@@ -665,6 +665,7 @@ namespace RPM2_View.Views.Main
                     // The Home, Global and Read documents and the docked panes, once the licence
                     // check has passed.
                     model.OpenDocument();
+                    documentsOpened = true;
                 }
 
                 // The first argument is the executable, so index 1 is a file path passed on the
@@ -1121,11 +1122,17 @@ namespace RPM2_View.Views.Main
         }
 
         /// <summary>
+        /// Set once OpenDocument has built the panes; the tabs it selects while doing so are not
+        /// documents of the shell yet (its error panel and radio screen do not exist until it ends).
+        /// </summary>
+        private bool documentsOpened;
+
+        /// <summary>
         /// The view model of the selected tab (the sender) becomes the shell's active document.
         /// </summary>
         private void DockManagers_PersonalityChange(object sender, RoutedEventArgs e)
         {
-            if (model != null)
+            if (model != null && documentsOpened)
             {
                 model.PersonalityChange(sender);
             }
