@@ -483,6 +483,7 @@ namespace RPM2_View.Views.Main
             DockManagers.PersSelectionChange += DockManagers_PersonalityChange;
             DockManagers.PersSelectionChange += DockManagers_PersSelectionChange;
             DockManagers.CloseDockPanel += DockManagers_CloseDockPanel;
+            DockManagers.CloseAllButThisClick += DockManagers_CloseAllButThisClick;
 
             //intialise the languages dropdownlist,based on translation file languages
             Languages = CollectionViewSource.GetDefaultView(TranslationManager.Instance.Languages);
@@ -1147,6 +1148,17 @@ namespace RPM2_View.Views.Main
             if (model != null)
             {
                 model.PersonalityClose(DockManagers.SelectedObject);
+            }
+        }
+
+        /// <summary>
+        /// "Close All But This" of a tab's menu: the shell saves or keeps the other documents.
+        /// </summary>
+        private void DockManagers_CloseAllButThisClick(object sender, RoutedEventArgs e)
+        {
+            if (model != null)
+            {
+                model.MenuItemClick("CloseAllButThis");
             }
         }
 
