@@ -479,7 +479,11 @@ namespace RPM2_View.Views.Main
             }
 
 
+            // The selected tab becomes the shell's active document before the menus are set for it.
+            DockManagers.PersSelectionChange += DockManagers_PersonalityChange;
             DockManagers.PersSelectionChange += DockManagers_PersSelectionChange;
+            DockManagers.CloseDockPanel += DockManagers_CloseDockPanel;
+            DockManagers.CloseAllButThisClick += DockManagers_CloseAllButThisClick;
 
             //intialise the languages dropdownlist,based on translation file languages
             Languages = CollectionViewSource.GetDefaultView(TranslationManager.Instance.Languages);
@@ -632,9 +636,10 @@ namespace RPM2_View.Views.Main
             if (!AACUtility.Instance.CheckForStartUpLicense())
             {
                 RPMMessageBox.Show(Translator.Translate.Translate("RPM2LicenseErrorAndPath").ToString());
-                // Shutdown is asynchronous, so the rest of this handler still runs after it is
-                // called.
+                // Shutdown is asynchronous, so the handler returns here: nothing of the shell runs
+                // without the licence.
                 Application.Current.Shutdown();
+                return;
             }
 
             WindowState = Settings.Default.State;
@@ -658,6 +663,10 @@ namespace RPM2_View.Views.Main
                     model.FileSaved += model_FileSaved;
                     model.UpdateRecentUPData += model_UpdateRecentUPData;
                     model.RPMRadioOperationChanged += RPMShellViewModel_RPMRadioOperationChanged;
+                    // The Home, Global and Read documents and the docked panes, once the licence
+                    // check has passed.
+                    model.OpenDocument();
+                    documentsOpened = true;
                 }
 
                 // The first argument is the executable, so index 1 is a file path passed on the
@@ -1111,6 +1120,46 @@ namespace RPM2_View.Views.Main
                 return;
             }
             BrowsePersonliaty(true);
+        }
+
+        /// <summary>
+        /// Set once OpenDocument has built the panes; the tabs it selects while doing so are not
+        /// documents of the shell yet (its error panel and radio screen do not exist until it ends).
+        /// </summary>
+        private bool documentsOpened;
+
+        /// <summary>
+        /// The view model of the selected tab (the sender) becomes the shell's active document.
+        /// </summary>
+        private void DockManagers_PersonalityChange(object sender, RoutedEventArgs e)
+        {
+            if (model != null && documentsOpened)
+            {
+                model.PersonalityChange(sender);
+            }
+        }
+
+        /// <summary>
+        /// A document tab is closing: the shell saves or keeps it (PersonalityClose sets ClosePers,
+        /// which the DockManager reads as CloseDock).
+        /// </summary>
+        private void DockManagers_CloseDockPanel(object sender, RoutedEventArgs e)
+        {
+            if (model != null)
+            {
+                model.PersonalityClose(DockManagers.SelectedObject);
+            }
+        }
+
+        /// <summary>
+        /// "Close All But This" of a tab's menu: the shell saves or keeps the other documents.
+        /// </summary>
+        private void DockManagers_CloseAllButThisClick(object sender, RoutedEventArgs e)
+        {
+            if (model != null)
+            {
+                model.MenuItemClick("CloseAllButThis");
+            }
         }
 
         private void DockManagers_PersSelectionChange(object sender, RoutedEventArgs e)
