@@ -42,6 +42,24 @@ namespace RPM2_View.Views.Main
         /// <param name="e">SelectedItemsChangedEventArgs</param>
         void AACLicenseDataGrid_SelectedItemsChanged(object sender, SelectedItemsChangedEventArgs e)
         {
+            // The view model's selected licenses follow the rows selected in the grid (whole rows or
+            // cells of them), since the grid's selection cannot be bound; Authenticate acts on them.
+            if (vm == null)
+            {
+                vm = ViewModelLocator.LocateForView(this) as AACLicensesViewModel;
+            }
+            if (vm != null)
+            {
+                vm.SelectedLicenseList.Clear();
+                foreach (DataRecord record in AACLicenseDataGrid.SelectedItems.Records.OfType<DataRecord>()
+                    .Concat(AACLicenseDataGrid.SelectedItems.Cells.Select(c => c.Record)).Distinct())
+                {
+                    if (record != null && record.DataItem is AACLicenses)
+                    {
+                        vm.SelectedLicenseList.Add((AACLicenses)record.DataItem);
+                    }
+                }
+            }
             ValidateAuthenticateButton();
         }
 
