@@ -731,16 +731,20 @@ namespace RPM2_View.CustomControl
             }
             lblselectedItems.Text = (sender as XamDataGrid).SelectedItems.Records.Count.ToString();
             // The items of the selected records go back to the collection bound to SelectedItems,
-            // which the view model's duplicate, delete and make-global read.
-            IList selectedList = SelectedItems as IList;
-            if (selectedList != null && !selectedList.IsReadOnly)
+            // which the view model's duplicate, delete and make-global read. The copy is queued, so
+            // a view-model loop over that collection that removes rows finishes before it changes.
+            Dispatcher.BeginInvoke(new Action(() =>
             {
-                selectedList.Clear();
-                foreach (DataRecord record in (sender as XamDataGrid).SelectedItems.Records.OfType<DataRecord>())
+                IList selectedList = SelectedItems as IList;
+                if (selectedList != null && !selectedList.IsReadOnly)
                 {
-                    selectedList.Add(record.DataItem);
+                    selectedList.Clear();
+                    foreach (DataRecord record in xamDataGrid1.SelectedItems.Records.OfType<DataRecord>())
+                    {
+                        selectedList.Add(record.DataItem);
+                    }
                 }
-            }
+            }));
 
             var filteredRecords = (sender as XamDataGrid).RecordManager.GetFilteredInDataRecords();
             if (filteredRecords != null)
