@@ -1102,6 +1102,34 @@ namespace RPM2_View.Views.Options
             IsCharacterCountCheck = false;
         }
 
+        /// <summary>
+        ///     Event to raise the button count of the form line given in the button's Tag
+        /// </summary>
+        /// <param name="sender">Up button of a form line</param>
+        /// <param name="e">Routed event args</param>
+        private void FormButtonUp_Click(object sender, RoutedEventArgs e)
+        {
+            if (vm == null)
+            {
+                vm = (RadioTextLinkMessagesViewModel)ViewModelLocator.LocateForView(this);
+            }
+            vm.DoIncrement(Convert.ToInt32(((Button)sender).Tag));
+        }
+
+        /// <summary>
+        ///     Event to lower the button count of the form line given in the button's Tag
+        /// </summary>
+        /// <param name="sender">Down button of a form line</param>
+        /// <param name="e">Routed event args</param>
+        private void FormButtonDown_Click(object sender, RoutedEventArgs e)
+        {
+            if (vm == null)
+            {
+                vm = (RadioTextLinkMessagesViewModel)ViewModelLocator.LocateForView(this);
+            }
+            vm.DoDecrement(Convert.ToInt32(((Button)sender).Tag));
+        }
+
         //Update on Preview Mouse wheel
         private void xamDataGrid_PreviewMouseWheel(object sender, MouseWheelEventArgs e)
         {
