@@ -26,6 +26,8 @@ namespace RPM2_View.Views.Options
             RPM2_Utilities.RPMFocusManager.SetFocus();
             vmPowerUpOptions = (PowerUpOptionsViewModel)ViewModelLocator.LocateForView(this);
             vmPowerUpOptions.AttemptingDeactivation += Closing;
+            // The PIN box shows the stored PIN; a PasswordBox cannot be bound, so it is filled here.
+            pwdPowerUpPin.Password = vmPowerUpOptions.PowerUpPin ?? string.Empty;
         }
         /// <summary>
         /// Errors are logged rather than rethrown so the screen can still close.
@@ -52,6 +54,21 @@ namespace RPM2_View.Views.Options
                 RPM2_Utilities.Logger.Error(RPM2_Utilities.Logger.ScreenType.PopUp, "Power Up Options View", ex.Message.ToString(), ex.StackTrace.ToString());
             }
         }
+        /// <summary>
+        /// The typed PIN goes to the view model, which writes it to the power-up options model.
+        /// </summary>
+        private void pwdPowerUpPin_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            if (vmPowerUpOptions == null)
+            {
+                vmPowerUpOptions = ViewModelLocator.LocateForView(this) as PowerUpOptionsViewModel;
+            }
+            if (vmPowerUpOptions != null && vmPowerUpOptions.PowerUpPin != pwdPowerUpPin.Password)
+            {
+                vmPowerUpOptions.PowerUpPin = pwdPowerUpPin.Password;
+            }
+        }
+
         /// <summary>
         /// Numeric-only filter for the PIN and count fields: digits from either key row, NumLock,
         /// Delete, Backspace, Left, Right, F1 and Tab pass; anything else is swallowed.
