@@ -65,6 +65,18 @@ namespace RPM2_View.Views.Options
             }
         }
 
+        /// <summary>
+        /// Create adds an APN entry made by the user (not the seeded default one).
+        /// </summary>
+        private void CreateAPNConfig_Click(object sender, RoutedEventArgs e)
+        {
+            if (config == null)
+            {
+                config = Caliburn.Micro.ViewModelLocator.LocateForView(this) as NetworkConfigurationViewModel;
+            }
+            config?.OnAddAPNData(true);
+        }
+
         private void NetworkConfigurationView_Loaded(object sender, RoutedEventArgs e)
         {
             RPMFocusManager.SetFocus();
