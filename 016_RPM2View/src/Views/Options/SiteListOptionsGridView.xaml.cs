@@ -79,6 +79,9 @@ namespace RPM2_View.Views.Options
                     // SelectedValue in step with the chosen item. Only the create-list combo box
                     // is affected.
                     cmb.SelectedValue = cmb.SelectedItem;
+                    // A global list chosen here is added to the personality.
+                    if (vm != null && e.AddedItems.Count > 0)
+                        vm.AddGlobalSiteList(e);
                 }
             }
         }
