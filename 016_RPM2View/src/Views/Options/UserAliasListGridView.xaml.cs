@@ -72,6 +72,17 @@ namespace RPM2_View.Views.Options
             }
         }
 
+        /// <summary>
+        /// A global user alias list chosen in the create box is added to the personality.
+        /// </summary>
+        private void cmbCreateUserAliasList_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (vm == null)
+                vm = ViewModelLocator.LocateForView(this) as UserAliasListGridViewModel;
+            if (vm != null && e.AddedItems.Count > 0)
+                vm.AddGlobalUserAliasList(e);
+        }
+
         private void Closing(object sender, Caliburn.Micro.DeactivationEventArgs closing)
         {
             try
