@@ -92,7 +92,8 @@ namespace NetRadio.Tests
                 RadioClient c = StartSession(new FakeRadio((t, p) =>
                     t == 0x01 ? new[] { Frame(0xFFFE, info) } : new byte[0][]));
                 BlockingCollection<byte[]> got = new BlockingCollection<byte[]>();
-                RadioClient.GetRadioInfoResponseHandler h = (id, type, payload, rc) => got.Add(payload);
+                // The session start's empty payload can still reach a handler set just after the start.
+                RadioClient.GetRadioInfoResponseHandler h = (id, type, payload, rc) => { if (payload.Length > 0) got.Add(payload); };
                 c.SetGetRadioInfoHandler(ref h);
                 Assert.IsTrue(c.GetRadioInfo());
                 Assert.IsTrue(got.TryTake(out byte[] p, 10000));
