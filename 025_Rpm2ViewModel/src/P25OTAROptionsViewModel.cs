@@ -29,6 +29,11 @@ namespace RPM2_ViewModel
         public P25OTAROptionsViewModel()
 
         {
+            _currentP25OTAROptionsModel = CurrentPersonalityModel.CreateOption<P25OTAROptionsModel>(ViewModelEnum.P25KeystoreOption);
+            _currentP25OTAROptionsModel.CurrentPersonalityModel = null;
+            CurrentElement = _currentP25OTAROptionsModel;
+            _keystoreList = new ObservableCollection<P25KeystoreViewModel>();
+            PersonalityDistributor._currentPersViewModel.p25OtarOpts = this;
         }
 
         /// <summary>

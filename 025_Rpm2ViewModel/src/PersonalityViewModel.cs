@@ -274,7 +274,6 @@ namespace RPM2_ViewModel
         public StealthModeOptionsViewModel stealthModeOpts;
 
         [CompareNodeItem("OPTIONS", false, "P25 OTAR / Keystores", 4)]
-        [YamlSerializeAttribute(YamlSerializeMethod.Never)]
         public P25OTAROptionsViewModel p25OtarOpts;
 
         [CompareNodeItem("OPTIONS", false, "P25 Vehicular Repeater", 4)]
@@ -1044,7 +1043,6 @@ namespace RPM2_ViewModel
         #region Win Services Property
 
         [CompareNodeItem("SYSTEMS", true, "", 2, "Name", true)]
-        [YamlSerializeAttribute(YamlSerializeMethod.Never)]
         public SystemsViewModel SystemsViewModelObj
         {
             get

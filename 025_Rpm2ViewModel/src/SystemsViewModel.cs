@@ -107,6 +107,16 @@ namespace RPM2_ViewModel
                 throw;
             }
         }
+
+        /// <summary>
+        /// Built by the reader of a saved personality: takes the current personality and its window
+        /// manager, and registers itself as that personality's systems view, as ZonesGridViewModel() does.
+        /// </summary>
+        public SystemsViewModel()
+            : this(PersonalityDistributor._currentPersModel, PersonalityDistributor._currentPersViewModel.perSynop.WindowManager)
+        {
+            PersonalityDistributor._currentPersViewModel.sytemsMainView = this;
+        }
         #endregion Constructor
 
         protected override void OnActivate()

@@ -3,7 +3,7 @@
 // with its type name (!Namespace.Type) so text reads back without the caller naming the type; an object
 // met again in the graph is written once (anchor) and referred to (alias); the YamlSerialize attributes
 // choose the members, and members that are not data (Caliburn.Micro's base-class members, delegates,
-// window managers) are not written.
+// window managers) are not written, nor are members whose value is null (reading leaves them as constructed).
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
@@ -23,7 +23,7 @@ namespace System.Yaml.Serialization
         public string Serialize(object obj)
         {
             var sw = new StringWriter();
-            new SerializerBuilder().WithMaximumRecursion(1000).WithTypeResolver(new YamlDotNet.Serialization.TypeResolvers.DynamicTypeResolver())
+            new SerializerBuilder().WithMaximumRecursion(1000).ConfigureDefaultValuesHandling(DefaultValuesHandling.OmitNull).WithTypeResolver(new YamlDotNet.Serialization.TypeResolvers.DynamicTypeResolver())
                 .WithTypeInspector(inner => new MemberInspector(inner))
                 .WithEventEmitter(next => new TagEmitter(next), w => w.OnBottom())
                 .Build().Serialize(sw, obj);
