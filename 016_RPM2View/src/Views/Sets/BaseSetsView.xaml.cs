@@ -34,6 +34,7 @@ namespace RPM2_View.Views.Sets
             BaseSetGrid.HyperLinkColumnIndex = new int[] { 1 };
             BaseSetGrid.RPMGenericGrid.FieldLayouts[0].Fields[0].Visibility = System.Windows.Visibility.Collapsed;
             this.Loaded += BaseSetsView_Loaded;
+            BaseSetGrid.HyperlinkClick += SetGrid_HyperlinkClick;
             // The grid's delete and duplicate work on the selected sets of every type ("SETS"); a pick
             // in the add combos adds a set of the type the item's Tag names.
             BaseSetGrid.btnDeleteClickHandler += (sender, e) => (DataContext as BaseSetsViewModel)?.OnRemove("SETS");
@@ -44,6 +45,15 @@ namespace RPM2_View.Views.Sets
                 if (item != null && item.Tag != null)
                     (DataContext as BaseSetsViewModel)?.OnAdd((RPMDataType)Enum.Parse(typeof(RPMDataType), item.Tag.ToString()));
             };
+        }
+
+        /// <summary>
+        /// A double-click on a set's link opens that set: the grid has put the row's set in
+        /// its HyperLinkSelectedObject.
+        /// </summary>
+        private void SetGrid_HyperlinkClick(object sender, MouseButtonEventArgs e)
+        {
+            (ViewModelLocator.LocateForView(this) as BaseSetsViewModel)?.HyperLinkClick(BaseSetGrid.HyperLinkSelectedObject);
         }
 
         void BaseSetsView_Loaded(object sender, RoutedEventArgs e)

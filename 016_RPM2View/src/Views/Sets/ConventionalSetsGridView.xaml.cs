@@ -5,6 +5,7 @@ using System.Linq; using System.Windows; using System.Windows.Controls; using Sy
 System.Windows.Media; using Application = System.Windows.Application;
 using MessageBox = System.Windows.Forms.MessageBox;
 using System.Threading.Tasks; using System.Threading; using System.Windows.Threading;
+using RPM2_View.CustomControl;
 namespace RPM2_View.Views.Sets { public partial class ConventionalSetsGridView : UserControl { private
 ConventionalSetsGridViewModel vm;
 // ShowLimittedGridView as a DependencyProperty
@@ -46,6 +47,8 @@ public static readonly DependencyProperty ShowLimittedGridViewProperty =
         ConvFrqGridDetailed.BrowseButtonVisibility = Visibility.Collapsed;
         ConvFrqGridDetailed.UpdateOrderButtonVisibility = Visibility.Collapsed;
         ConvFrqGridDetailed.MoreComboEditorVisibility = Visibility.Collapsed;
+        ConvFrqGridLimitted.HyperlinkClick += SetGrid_HyperlinkClick;
+        ConvFrqGridDetailed.HyperlinkClick += SetGrid_HyperlinkClick;
         Logger.TraceExitMethod(Logger.ScreenType.ZONE, nameof(ConventionalSetsGridView), new object[] {
         nameof(ConventionalSetsGridView) + "()" }); Loaded += ConventionalSetsGridView_Loaded; }
 
@@ -70,6 +73,17 @@ public static readonly DependencyProperty ShowLimittedGridViewProperty =
                 (Keyboard.Modifiers == ModifierKeys.Shift && e.Key == Key.Oem5))
                 e.Handled = true;
         }
+    }
+
+    /// <summary>
+    /// A double-click on a set's link opens that set: the grid around the clicked cell has put
+    /// the row's set in its HyperLinkSelectedObject.
+    /// </summary>
+    private void SetGrid_HyperlinkClick(object sender, MouseButtonEventArgs e)
+    {
+        RPMDataGrid grid = Infragistics.Windows.Utilities.GetAncestorFromType(sender as DependencyObject, typeof(RPMDataGrid), false) as RPMDataGrid;
+        if (grid != null)
+            (ViewModelLocator.LocateForView(this) as ConventionalSetsGridViewModel)?.HyperLinkClick(grid.HyperLinkSelectedObject);
     }
 
     /// <summary>

@@ -24,6 +24,16 @@ namespace RPM2_View.Views.Sets
             DefaultChanLimitted.UpdateOrderButtonVisibility = Visibility.Collapsed;
             DefaultChanLimitted.MoreComboEditorVisibility = Visibility.Collapsed;
             Loaded += DefaultChannelIDENSetGridView_Loaded;
+            DefaultChanLimitted.HyperlinkClick += SetGrid_HyperlinkClick;
+        }
+
+        /// <summary>
+        /// A double-click on a set's link opens that set: the grid has put the row's set in
+        /// its HyperLinkSelectedObject.
+        /// </summary>
+        private void SetGrid_HyperlinkClick(object sender, MouseButtonEventArgs e)
+        {
+            (Caliburn.Micro.ViewModelLocator.LocateForView(this) as DefaultChannelIDENSetGridViewModel)?.HyperLinkClick(DefaultChanLimitted.HyperLinkSelectedObject);
         }
 
         private void EightCharControl1_KeyDown(object sender, KeyEventArgs e)

@@ -8,6 +8,7 @@ using System.Windows.Input;
 using System.Windows.Threading;
 using RPM2_ViewModel;
 using Caliburn.Micro;
+using RPM2_View.CustomControl;
 using System.Windows.Controls.Primitives;
 using RPM2_Utilities;
 using Infragistics.Windows.DataPresenter;
@@ -45,7 +46,20 @@ namespace RPM2_View.Views.Sets
             EDACSGroupSetGridDetailed.HyperLinkColumnIndex = new int[] { 1 };
             EDACSGroupSetGridDetailed.FreezColumnIndex = new int[] { 0 , 1 , 2 , 3 };
             this.Loaded += EDACSGroupSetGridView_Loaded;
+            EDACSGroupSetGridLimitted.HyperlinkClick += SetGrid_HyperlinkClick;
+            EDACSGroupSetGridDetailed.HyperlinkClick += SetGrid_HyperlinkClick;
             Logger.TraceExitMethod(Logger.ScreenType.RPM2, "EDACSGroupSetGridView", "EDACSGroupSetGridView()");
+        }
+
+        /// <summary>
+        /// A double-click on a set's link opens that set: the grid around the clicked cell has put
+        /// the row's set in its HyperLinkSelectedObject.
+        /// </summary>
+        private void SetGrid_HyperlinkClick(object sender, MouseButtonEventArgs e)
+        {
+            RPMDataGrid grid = Infragistics.Windows.Utilities.GetAncestorFromType(sender as DependencyObject, typeof(RPMDataGrid), false) as RPMDataGrid;
+            if (grid != null)
+                (ViewModelLocator.LocateForView(this) as EDACSGroupSetGridViewModel)?.HyperLinkClick(grid.HyperLinkSelectedObject);
         }
 
         /// <summary>

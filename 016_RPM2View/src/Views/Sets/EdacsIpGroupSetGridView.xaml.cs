@@ -8,6 +8,7 @@ using System.Windows.Input;
 using System.Windows.Threading;
 using RPM2_ViewModel;
 using Caliburn.Micro;
+using RPM2_View.CustomControl;
 using System.Windows.Controls.Primitives;
 using RPM2_Utilities;
 using Infragistics.Windows.DataPresenter;
@@ -43,9 +44,22 @@ namespace RPM2_View.Views.Sets
             EdacsIpGroupSetGridDetailed.HyperLinkColumnIndex = new int[] { 1 };
             EdacsIpGroupSetGridDetailed.FreezColumnIndex = new int[] { 0, 1, 2, 3 };
             Loaded += EdacsIpGroupSetGridView_Loaded;
+            EdacsIpGroupSetGridLimitted.HyperlinkClick += SetGrid_HyperlinkClick;
+            EdacsIpGroupSetGridDetailed.HyperlinkClick += SetGrid_HyperlinkClick;
         }
 
 
+
+        /// <summary>
+        /// A double-click on a set's link opens that set: the grid around the clicked cell has put
+        /// the row's set in its HyperLinkSelectedObject.
+        /// </summary>
+        private void SetGrid_HyperlinkClick(object sender, MouseButtonEventArgs e)
+        {
+            RPMDataGrid grid = Infragistics.Windows.Utilities.GetAncestorFromType(sender as DependencyObject, typeof(RPMDataGrid), false) as RPMDataGrid;
+            if (grid != null)
+                (ViewModelLocator.LocateForView(this) as EdacsIpGroupSetGridViewModel)?.HyperLinkClick(grid.HyperLinkSelectedObject);
+        }
 
         /// <summary>
         /// The view model is located on Loaded rather than in the constructor, and the deactivation

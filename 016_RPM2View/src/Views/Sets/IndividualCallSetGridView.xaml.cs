@@ -24,6 +24,16 @@ namespace RPM2_View.Views.Sets
             IndividualCallSetGridLimitted.HyperLinkColumnIndex = new int[] { 1 };
             Logger.TraceExitMethod(Logger.ScreenType.Screen, "IndividualCallSetGridView", "IndividualCallSetGridView()");
             Loaded += IndividualCallSetGridView_Loaded;
+            IndividualCallSetGridLimitted.HyperlinkClick += SetGrid_HyperlinkClick;
+        }
+
+        /// <summary>
+        /// A double-click on a set's link opens that set: the grid has put the row's set in
+        /// its HyperLinkSelectedObject.
+        /// </summary>
+        private void SetGrid_HyperlinkClick(object sender, MouseButtonEventArgs e)
+        {
+            (ViewModelLocator.LocateForView(this) as IndividualCallSetGridViewModel)?.HyperLinkClick(IndividualCallSetGridLimitted.HyperLinkSelectedObject);
         }
 
         //WorkItem19672:To prevent user from entering characters that are not applicable for phone number

@@ -44,6 +44,19 @@ namespace RPM2_View.Views.Sets
             P25ConvFrqGridDetailed.MoreComboEditorVisibility = Visibility.Collapsed;
             Logger.TraceExitMethod(Logger.ScreenType.P25CONVSETSGRIDVIEW, "P25ConvSetsGridView", new object[] { "P25ConvSetsGridView()" });
             this.Loaded += new RoutedEventHandler(P25ConvSetsGridView_Loaded);
+            P25ConvFrqGridLimitted.HyperlinkClick += SetGrid_HyperlinkClick;
+            P25ConvFrqGridDetailed.HyperlinkClick += SetGrid_HyperlinkClick;
+        }
+
+        /// <summary>
+        /// A double-click on a set's link opens that set: the grid around the clicked cell has put
+        /// the row's set in its HyperLinkSelectedObject.
+        /// </summary>
+        private void SetGrid_HyperlinkClick(object sender, MouseButtonEventArgs e)
+        {
+            RPMDataGrid grid = Infragistics.Windows.Utilities.GetAncestorFromType(sender as DependencyObject, typeof(RPMDataGrid), false) as RPMDataGrid;
+            if (grid != null)
+                (ViewModelLocator.LocateForView(this) as P25ConvSetsGridViewModel)?.HyperLinkClick(grid.HyperLinkSelectedObject);
         }
 
         void P25ConvSetsGridView_Loaded(object sender, RoutedEventArgs e)

@@ -40,8 +40,21 @@ namespace RPM2_View.Views.Sets
             P25GroupSetGridDetailed.FreezColumnIndex = new int[] { 0, 1, 2, 3 };
             Logger.TraceExitMethod(Logger.ScreenType.UI, "P25GroupSetGridView", new object[] { "P25GroupSetGridView()" });
             this.Loaded += new RoutedEventHandler(P25GroupSetGridView_Loaded);
+            P25GroupSetGridLimitted.HyperlinkClick += SetGrid_HyperlinkClick;
+            P25GroupSetGridDetailed.HyperlinkClick += SetGrid_HyperlinkClick;
         }
         #endregion
+
+        /// <summary>
+        /// A double-click on a set's link opens that set: the grid around the clicked cell has put
+        /// the row's set in its HyperLinkSelectedObject.
+        /// </summary>
+        private void SetGrid_HyperlinkClick(object sender, MouseButtonEventArgs e)
+        {
+            RPMDataGrid grid = Infragistics.Windows.Utilities.GetAncestorFromType(sender as DependencyObject, typeof(RPMDataGrid), false) as RPMDataGrid;
+            if (grid != null)
+                (ViewModelLocator.LocateForView(this) as P25GroupSetGridViewModel)?.HyperLinkClick(grid.HyperLinkSelectedObject);
+        }
 
         #region P25GroupSetGridView_Loaded
         private void P25GroupSetGridView_Loaded(object sender, RoutedEventArgs e)

@@ -22,7 +22,17 @@ namespace RPM2_View.Views.Sets
             PhoneCallSetGridLimitted.FieldCollection[0].Visibility = Visibility.Collapsed;
             PhoneCallSetGridLimitted.HyperLinkColumnIndex = new int[] { 1 };
             Loaded += new RoutedEventHandler(PhoneCallSetGridView_Loaded);
+            PhoneCallSetGridLimitted.HyperlinkClick += SetGrid_HyperlinkClick;
         }
+        /// <summary>
+        /// A double-click on a set's link opens that set: the grid has put the row's set in
+        /// its HyperLinkSelectedObject.
+        /// </summary>
+        private void SetGrid_HyperlinkClick(object sender, MouseButtonEventArgs e)
+        {
+            (ViewModelLocator.LocateForView(this) as PhoneCallSetGridViewModel)?.HyperLinkClick(PhoneCallSetGridLimitted.HyperLinkSelectedObject);
+        }
+
         /// <summary>
         /// The style in Resources wires this handler to every TextBox in the view.
         /// </summary>

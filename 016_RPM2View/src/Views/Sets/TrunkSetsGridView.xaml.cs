@@ -9,6 +9,7 @@ using Infragistics.Windows.Controls;
 using System.Windows.Threading;
 using RPM2_ViewModel;
 using Caliburn.Micro;
+using RPM2_View.CustomControl;
 
 namespace RPM2_View.Views.Sets
 {
@@ -40,10 +41,23 @@ namespace RPM2_View.Views.Sets
             this.TrunkFrqGridDetailed.UpdateOrderButtonVisibility = System.Windows.Visibility.Collapsed;
             this.TrunkFrqGridLimitted.UpdateOrderButtonVisibility = System.Windows.Visibility.Collapsed;
             this.TrunkFrqGridDetailed.BtnExport.Visibility = Visibility.Hidden;
+            TrunkFrqGridLimitted.HyperlinkClick += SetGrid_HyperlinkClick;
+            TrunkFrqGridDetailed.HyperlinkClick += SetGrid_HyperlinkClick;
             Loaded += TrunkSetsGridView_Loaded;
             Logger.TraceExitMethod(Logger.ScreenType.Sets, "TrunkSetsGridView", "TrunkSetsGridView()");
 
         }
+        /// <summary>
+        /// A double-click on a set's link opens that set: the grid around the clicked cell has put
+        /// the row's set in its HyperLinkSelectedObject.
+        /// </summary>
+        private void SetGrid_HyperlinkClick(object sender, MouseButtonEventArgs e)
+        {
+            RPMDataGrid grid = Infragistics.Windows.Utilities.GetAncestorFromType(sender as DependencyObject, typeof(RPMDataGrid), false) as RPMDataGrid;
+            if (grid != null)
+                (ViewModelLocator.LocateForView(this) as TrunkSetsGridViewModel)?.HyperLinkClick(grid.HyperLinkSelectedObject);
+        }
+
         /// <summary>
         /// On TrunkSetsGridView_Loaded getting the instance of TrunkSetsGridViewModel
         /// and then register the closing event in it.
