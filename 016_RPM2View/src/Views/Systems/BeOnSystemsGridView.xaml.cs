@@ -30,6 +30,16 @@ namespace RPM2_View.Views.Systems
             BeOnSystemGridDetailed.FreezColumnIndex = new int[] { 0, 1, 2, 3 };
             BeOnSystemGridDetailed.MoreComboEditor.Visibility = System.Windows.Visibility.Collapsed;           
             this.Loaded += new RoutedEventHandler(BeOnSystemsGridView_Loaded);            
+            BeOnSystemGridDetailed.HyperlinkClick += SystemGrid_HyperlinkClick;
+        }
+
+        /// <summary>
+        /// A double-click on a system's link opens that system: the grid has put the row's system in
+        /// its HyperLinkSelectedObject.
+        /// </summary>
+        private void SystemGrid_HyperlinkClick(object sender, MouseButtonEventArgs e)
+        {
+            (ViewModelLocator.LocateForView(this) as BeOnSystemsGridViewModel)?.HyperLinkClick(BeOnSystemGridDetailed.HyperLinkSelectedObject);
         }
 
         void BeOnSystemsGridView_Loaded(object sender, RoutedEventArgs e)

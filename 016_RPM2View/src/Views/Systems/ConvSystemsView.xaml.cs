@@ -1,6 +1,7 @@
 namespace RPM2_View.Views.Systems
 {
     using Caliburn.Micro;
+    using RPM2_View.CustomControl;
     using Infragistics.Windows.DataPresenter;
     using System;
     using System.Windows;
@@ -29,11 +30,24 @@ namespace RPM2_View.Views.Systems
             // horizontally.
             this.ConvFreqSystemGridDetailed.FreezColumnIndex = new int[] { 0, 1, 2, 3 };
             this.Loaded += new RoutedEventHandler(this.ConvSystemsView_Loaded);
+            ConvFreqSystemGrid.HyperlinkClick += SystemGrid_HyperlinkClick;
+            ConvFreqSystemGridDetailed.HyperlinkClick += SystemGrid_HyperlinkClick;
         }
 
         #endregion Constructors and Destructor
 
         #region Methods
+
+        /// <summary>
+        /// A double-click on a system's link opens that system: the grid around the clicked cell has put
+        /// the row's system in its HyperLinkSelectedObject.
+        /// </summary>
+        private void SystemGrid_HyperlinkClick(object sender, MouseButtonEventArgs e)
+        {
+            RPMDataGrid grid = Infragistics.Windows.Utilities.GetAncestorFromType(sender as DependencyObject, typeof(RPMDataGrid), false) as RPMDataGrid;
+            if (grid != null)
+                (ViewModelLocator.LocateForView(this) as RPM2_ViewModel.ConvSystemsViewModel)?.HyperLinkClick(grid.HyperLinkSelectedObject);
+        }
 
         /// <summary>
         /// Conventional Systems Loaded Method

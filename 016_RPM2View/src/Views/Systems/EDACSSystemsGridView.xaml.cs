@@ -40,12 +40,25 @@ namespace RPM2_View.Views.Systems
             EDACSSystemDetailedGrid.FreezColumnIndex = new int[] { 0, 1, 2, 3, 4 };
             EDACSSystemLimitedGrid.FieldCollection[0].Visibility = Visibility.Collapsed;
             Loaded += EDACSSystemsGridView_Loaded;
+            EDACSSystemLimitedGrid.HyperlinkClick += SystemGrid_HyperlinkClick;
+            EDACSSystemDetailedGrid.HyperlinkClick += SystemGrid_HyperlinkClick;
         }
 
         /// <summary>
         /// Loaded can fire more than once for the same control, so every step here has to be safe
         /// to repeat.
         /// </summary>
+        /// <summary>
+        /// A double-click on a system's link opens that system: the grid around the clicked cell has put
+        /// the row's system in its HyperLinkSelectedObject.
+        /// </summary>
+        private void SystemGrid_HyperlinkClick(object sender, MouseButtonEventArgs e)
+        {
+            RPMDataGrid grid = Infragistics.Windows.Utilities.GetAncestorFromType(sender as DependencyObject, typeof(RPMDataGrid), false) as RPMDataGrid;
+            if (grid != null)
+                (ViewModelLocator.LocateForView(this) as EDACSSystemsGridViewModel)?.HyperLinkClick(grid.HyperLinkSelectedObject);
+        }
+
         private void EDACSSystemsGridView_Loaded(object sender, RoutedEventArgs e)
         {
             viewModel = ViewModelLocator.LocateForView(this) as EDACSSystemsGridViewModel;

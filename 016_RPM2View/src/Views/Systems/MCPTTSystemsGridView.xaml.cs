@@ -23,8 +23,19 @@ namespace RPM2_View.Views.Systems
             MCPTTSystemGridDetailed.FreezColumnIndex = new int[] { 0, 1, 2, 3 };
             MCPTTSystemGridDetailed.MoreComboEditor.Visibility = System.Windows.Visibility.Collapsed;
              this.Loaded += new RoutedEventHandler(MCPTTSystemDetailView_Loaded);
+             MCPTTSystemGridDetailed.HyperlinkClick += SystemGrid_HyperlinkClick;
         }
         #endregion
+
+        /// <summary>
+        /// A double-click on a system's link opens that system: the grid has put the row's system in
+        /// its HyperLinkSelectedObject.
+        /// </summary>
+        private void SystemGrid_HyperlinkClick(object sender, MouseButtonEventArgs e)
+        {
+            (ViewModelLocator.LocateForView(this) as MCPTTSystemsGridViewModel)?.HyperLinkClick(MCPTTSystemGridDetailed.HyperLinkSelectedObject);
+        }
+
         #region Load
         private void MCPTTSystemDetailView_Loaded(object sender, RoutedEventArgs e)
         {

@@ -6,6 +6,7 @@ using System.Windows.Input;
 using System.Windows.Data;
 using RPM2_ViewModel;
 using Caliburn.Micro;
+using RPM2_View.CustomControl;
 using System.Collections.Generic;
 using Infragistics.Windows.DataPresenter;
 using RPM2_Utilities;
@@ -38,8 +39,21 @@ namespace RPM2_View.Views.Systems
             this.P25ConvSystemDetailedGrid.FreezColumnIndex = new int[] { 0, 1, 2, 3, 4 };
             //Load Event
             this.Loaded += P25ConvSystemsGridView_Loaded;
+            P25ConvSystemGrid.HyperlinkClick += SystemGrid_HyperlinkClick;
+            P25ConvSystemDetailedGrid.HyperlinkClick += SystemGrid_HyperlinkClick;
         }
         #endregion
+        /// <summary>
+        /// A double-click on a system's link opens that system: the grid around the clicked cell has put
+        /// the row's system in its HyperLinkSelectedObject.
+        /// </summary>
+        private void SystemGrid_HyperlinkClick(object sender, MouseButtonEventArgs e)
+        {
+            RPMDataGrid grid = Infragistics.Windows.Utilities.GetAncestorFromType(sender as DependencyObject, typeof(RPMDataGrid), false) as RPMDataGrid;
+            if (grid != null)
+                (ViewModelLocator.LocateForView(this) as P25ConvSystemsGridViewModel)?.HyperLinkClick(grid.HyperLinkSelectedObject);
+        }
+
         #region View Load event
         /// <summary>
         /// Show Selected P25 Conv Systems View

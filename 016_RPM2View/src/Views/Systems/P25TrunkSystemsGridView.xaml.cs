@@ -6,6 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
 using Caliburn.Micro;
+using RPM2_View.CustomControl;
 using RPM2_Utilities;
 using RPM2_View.Converters;
 
@@ -43,7 +44,20 @@ namespace RPM2_View.Views.Systems
             P25TrnkSystemDetailedGrid.MoreComboEditorVisibility = Visibility.Collapsed;
 
             Loaded += P25TrunkSystemsGridView_Loaded;
+            P25TrnkSystemGrid.HyperlinkClick += SystemGrid_HyperlinkClick;
+            P25TrnkSystemDetailedGrid.HyperlinkClick += SystemGrid_HyperlinkClick;
         }
+        /// <summary>
+        /// A double-click on a system's link opens that system: the grid around the clicked cell has put
+        /// the row's system in its HyperLinkSelectedObject.
+        /// </summary>
+        private void SystemGrid_HyperlinkClick(object sender, MouseButtonEventArgs e)
+        {
+            RPMDataGrid grid = Infragistics.Windows.Utilities.GetAncestorFromType(sender as DependencyObject, typeof(RPMDataGrid), false) as RPMDataGrid;
+            if (grid != null)
+                (ViewModelLocator.LocateForView(this) as RPM2_ViewModel.P25TrunkSystemsGridViewModel)?.HyperLinkClick(grid.HyperLinkSelectedObject);
+        }
+
         /// <summary>
         /// Hooks the view model and binds the visibility of the power level columns.
         /// </summary>

@@ -3,6 +3,7 @@ using Infragistics.Windows.DataPresenter.Events;
 using Infragistics.Windows.Editors;
 using RPM2_Utilities;
 using RPM2_ViewModel;
+using RPM2_View.CustomControl;
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -41,6 +42,8 @@ namespace RPM2_View.Views.Systems
             this.SystemGrid.RPMGenericGrid.FieldLayouts[0].Fields[0].Visibility = Visibility.Hidden;
             this.SystemsDetailedGrid.RPMGenericGrid.FieldLayouts[0].Fields[0].Visibility = Visibility.Hidden;
             this.Loaded += new RoutedEventHandler(this.SystemsView_Loaded);
+            SystemGrid.HyperlinkClick += SystemGrid_HyperlinkClick;
+            SystemsDetailedGrid.HyperlinkClick += SystemGrid_HyperlinkClick;
             // A pick in the add combos creates a system of the kind the item's Tag names.
             this.MoreComboBoX += (sender, e) =>
             {
@@ -51,6 +54,17 @@ namespace RPM2_View.Views.Systems
 
             this.SystemGrid.EditHandler += new EventHandler<Infragistics.Windows.DataPresenter.Events.EditModeEndingEventArgs>(this.SystemGrid_EditHandler);
             this.SystemsDetailedGrid.EditHandler += new EventHandler<Infragistics.Windows.DataPresenter.Events.EditModeEndingEventArgs>(this.SystemGrid_EditHandler);
+        }
+
+        /// <summary>
+        /// A double-click on a system's link opens that system: the grid around the clicked cell has put
+        /// the row's system in its HyperLinkSelectedObject.
+        /// </summary>
+        private void SystemGrid_HyperlinkClick(object sender, MouseButtonEventArgs e)
+        {
+            RPMDataGrid grid = Infragistics.Windows.Utilities.GetAncestorFromType(sender as DependencyObject, typeof(RPMDataGrid), false) as RPMDataGrid;
+            if (grid != null)
+                (Caliburn.Micro.ViewModelLocator.LocateForView(this) as SystemsViewModel)?.HyperLinkClick(grid.HyperLinkSelectedObject);
         }
 
         /// <summary>
