@@ -5,6 +5,7 @@ using RPM2_ViewModel;
 using Caliburn.Micro;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 using RPM2_Utilities;
 using static RPM2_View.Properties.Settings;
 using RPM2_View.Properties;
@@ -38,6 +39,7 @@ namespace RPM2_View.Views.GlobalSets
             GlobalSetsGrid.RPMGenericGrid.FieldLayouts[0].Fields[0].Visibility = Visibility.Collapsed;
             GlobalSetsGrid.SetMultipleSort(3);
             Loaded += GlobalSetsView_Loaded;
+            GlobalSetsGrid.HyperlinkClick += GlobalSetsGrid_HyperlinkClick;
             // A pick in the set-type combos adds a global set of the type the item's Tag names.
             MoreComboBoX += (sender, e) =>
             {
@@ -45,6 +47,15 @@ namespace RPM2_View.Views.GlobalSets
                 if (item != null && item.Tag != null)
                     (DataContext as GlobalSetsViewModel)?.AddGlobalSet((RPMDataType)Enum.Parse(typeof(RPMDataType), item.Tag.ToString()));
             };
+        }
+
+        /// <summary>
+        /// A double-click on a set's link opens that set: the grid has put the row's set in
+        /// its HyperLinkSelectedObject.
+        /// </summary>
+        private void GlobalSetsGrid_HyperlinkClick(object sender, MouseButtonEventArgs e)
+        {
+            (ViewModelLocator.LocateForView(this) as GlobalSetsViewModel)?.HyperLinkClick(GlobalSetsGrid.HyperLinkSelectedObject);
         }
 
         /// <summary>Create opens the set-type combo beside it, whose pick adds the set.</summary>

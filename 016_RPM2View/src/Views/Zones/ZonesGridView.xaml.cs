@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 using Caliburn.Micro;
 using RPM2_Utilities;
 using RPM2_ViewModel;
@@ -29,8 +30,18 @@ namespace RPM2_View.Views.Zones
             ZonesGrid.RPMGenericGrid.FieldLayouts[0].Fields[0].Visibility = Visibility.Collapsed;
             ZonesGrid.HyperLinkColumnIndex = new int[] { 2 };
             Loaded += ZonesGridView_Loaded;
+            ZonesGrid.HyperlinkClick += ZonesGrid_HyperlinkClick;
             Logger.TraceExitMethod(Logger.ScreenType.Zones, "ZonesGridView", new object[] { "ZonesGridView" });
         }
+        /// <summary>
+        /// A double-click on a zone's link opens that zone: the grid has put the row's zone in
+        /// its HyperLinkSelectedObject.
+        /// </summary>
+        private void ZonesGrid_HyperlinkClick(object sender, MouseButtonEventArgs e)
+        {
+            (ViewModelLocator.LocateForView(this) as ZonesGridViewModel)?.HyperLinkClick(ZonesGrid.HyperLinkSelectedObject);
+        }
+
         /// <summary>
         ///  This method is bound to the Loaded event of the view & implements corresponding callbacks
         /// when the view is loaded.
