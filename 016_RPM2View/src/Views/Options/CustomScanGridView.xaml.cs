@@ -5,6 +5,7 @@ using RPM2_View.CustomControl;
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 using Infragistics.Windows.Helpers;
 using System.Windows.Interactivity;
 using System.Windows.Threading;
@@ -26,6 +27,16 @@ namespace RPM2_View.Views.Options
             this.CustomScanGrid.HyperLinkColumnIndex = new int[] { 2 };
            
             this.Loaded += new RoutedEventHandler(CustomScanGridView_Loaded);
+            CustomScanGrid.HyperlinkClick += CustomScanGrid_HyperlinkClick;
+        }
+
+        /// <summary>
+        /// A double-click on a list's link opens that list: the grid has put the row's list in
+        /// its HyperLinkSelectedObject.
+        /// </summary>
+        private void CustomScanGrid_HyperlinkClick(object sender, MouseButtonEventArgs e)
+        {
+            (ViewModelLocator.LocateForView(this) as CustomScanGridViewModel)?.HyperLinkClick(CustomScanGrid.HyperLinkSelectedObject);
         }
 
         private void CustomScanGridView_Loaded(object sender, RoutedEventArgs e)

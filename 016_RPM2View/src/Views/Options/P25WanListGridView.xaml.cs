@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 using Caliburn.Micro;
 
 namespace RPM2_View.Views.Options
@@ -36,6 +37,16 @@ namespace RPM2_View.Views.Options
             grdP25WANList.BtnExport.Visibility = grdP25WANList.BtnDuplicate.Visibility = Visibility.Collapsed;
 
             this.Loaded += P25WanListGridView_Loaded;
+            grdP25WANList.HyperlinkClick += grdP25WANList_HyperlinkClick;
+        }
+
+        /// <summary>
+        /// A double-click on a list's link opens that list: the grid has put the row's list in
+        /// its HyperLinkSelectedObject.
+        /// </summary>
+        private void grdP25WANList_HyperlinkClick(object sender, MouseButtonEventArgs e)
+        {
+            (ViewModelLocator.LocateForView(this) as P25WanListGridViewModel)?.HyperLinkClick(grdP25WANList.HyperLinkSelectedObject);
         }
 
         void Closing(object sender, DeactivationEventArgs closing)

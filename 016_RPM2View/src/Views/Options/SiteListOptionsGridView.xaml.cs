@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 using System.Windows.Data;
 using Caliburn.Micro;
 using RPM2_Utilities;
@@ -23,6 +24,16 @@ namespace RPM2_View.Views.Options
             // because it is not meant for display.
             SiteList.HyperLinkColumnIndex = new int[] { 1 };
             SiteList.FieldCollection[0].Visibility = System.Windows.Visibility.Hidden;
+            SiteList.HyperlinkClick += SiteList_HyperlinkClick;
+        }
+
+        /// <summary>
+        /// A double-click on a list's link opens that list: the grid has put the row's list in
+        /// its HyperLinkSelectedObject.
+        /// </summary>
+        private void SiteList_HyperlinkClick(object sender, MouseButtonEventArgs e)
+        {
+            (ViewModelLocator.LocateForView(this) as RPM2_ViewModel.SiteListOptionsGridViewModel)?.HyperLinkClick(SiteList.HyperLinkSelectedObject);
         }
 
         private void SiteListOptionsGridView_Loaded(object sender, RoutedEventArgs e)

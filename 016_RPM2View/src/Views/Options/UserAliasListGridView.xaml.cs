@@ -4,6 +4,7 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 using System.Windows.Data;
 using static RPM2_Utilities.Logger;
 
@@ -33,10 +34,20 @@ namespace RPM2_View.Views.Options
             {
                 UserAliasList.FieldCollection[0].Visibility = Visibility.Hidden;
             }
+            UserAliasList.HyperlinkClick += UserAliasList_HyperlinkClick;
         }
         #endregion
 
         #region Events
+
+        /// <summary>
+        /// A double-click on a list's link opens that list: the grid has put the row's list in
+        /// its HyperLinkSelectedObject.
+        /// </summary>
+        private void UserAliasList_HyperlinkClick(object sender, MouseButtonEventArgs e)
+        {
+            (ViewModelLocator.LocateForView(this) as UserAliasListGridViewModel)?.HyperLinkClick(UserAliasList.HyperLinkSelectedObject);
+        }
 
         private void UserAliasListGridView_Loaded(object sender, RoutedEventArgs e)
         {
