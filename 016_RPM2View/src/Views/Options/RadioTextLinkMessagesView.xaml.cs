@@ -4,6 +4,7 @@ using Infragistics.Windows.DataPresenter.Events;
 using RPM2_ViewModel;
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows;
@@ -90,8 +91,39 @@ namespace RPM2_View.Views.Options
             this.Loaded += RadioTextLinkMessagesView_Loaded;
         }
 
+        /// <summary>
+        /// The grid's selection cannot be bound, so the messages of its selected rows (whole rows or
+        /// cells of them) are copied to the view model's list that Delete, Move Up and Move Down
+        /// read. The copy is queued, so a removal looping over that list finishes before the list
+        /// changes, and it runs before the button states queued at ApplicationIdle read the list.
+        /// </summary>
+        private void CopySelectedMessages(XamDataGrid grid, Func<RadioTextLinkMessagesViewModel, ObservableCollection<CannedMessage>> selectedMessages)
+        {
+            Dispatcher.BeginInvoke(new Action(() =>
+            {
+                if (vm == null)
+                {
+                    vm = ViewModelLocator.LocateForView(this) as RadioTextLinkMessagesViewModel;
+                }
+                if (vm != null)
+                {
+                    ObservableCollection<CannedMessage> selected = selectedMessages(vm);
+                    selected.Clear();
+                    foreach (DataRecord record in grid.SelectedItems.Records.OfType<DataRecord>()
+                        .Concat(grid.SelectedItems.Cells.Select(c => c.Record)).Distinct())
+                    {
+                        if (record != null && record.DataItem is CannedMessage message)
+                        {
+                            selected.Add(message);
+                        }
+                    }
+                }
+            }));
+        }
+
         private void ReplyMessagesDataGrid_SelectedItemsChanged(object sender, SelectedItemsChangedEventArgs e)
         {
+            CopySelectedMessages(ReplyMessagesDataGrid, model => model.SelectedReplyMessages);
             // The enable-state update is queued at ApplicationIdle so it reads ActiveRecord and
             // the view model's selected list after the grid has finished updating its selection.
             Dispatcher.CurrentDispatcher.BeginInvoke(
@@ -143,6 +175,7 @@ namespace RPM2_View.Views.Options
 
         private void FormMessagesDataGrid_SelectedItemsChanged(object sender, SelectedItemsChangedEventArgs e)
         {
+            CopySelectedMessages(FormMessagesDataGrid, model => model.SelectedFormMessages);
             // Queued at ApplicationIdle so ActiveRecord and the selected list are settled before
             // the buttons are updated.
             Dispatcher.CurrentDispatcher.BeginInvoke(
@@ -386,6 +419,7 @@ namespace RPM2_View.Views.Options
 
         private void CannedMessagesDataGrid_SelectedItemsChanged(object sender, SelectedItemsChangedEventArgs e)
         {
+            CopySelectedMessages(CannedMessagesDataGrid, model => model.SelectedCannedMessages);
             // Queued at ApplicationIdle so ActiveRecord and the selected list are settled before
             // the buttons are updated.
             Dispatcher.CurrentDispatcher.BeginInvoke(
