@@ -48,8 +48,8 @@ namespace RPM2_View.Views.Systems
             P25TrnkSystemDetailedGrid.HyperlinkClick += SystemGrid_HyperlinkClick;
         }
         /// <summary>
-        /// A double-click on a system's link opens that system: the grid around the clicked cell has put
-        /// the row's system in its HyperLinkSelectedObject.
+        /// A double-click on a system's link opens that system: the grid around the clicked cell
+        /// has put the row's system in its HyperLinkSelectedObject.
         /// </summary>
         private void SystemGrid_HyperlinkClick(object sender, MouseButtonEventArgs e)
         {
