@@ -33,6 +33,7 @@ namespace RPM2_ViewModel
             _currentP25OTAROptionsModel.CurrentPersonalityModel = null;
             CurrentElement = _currentP25OTAROptionsModel;
             _keystoreList = new ObservableCollection<P25KeystoreViewModel>();
+            _selectedKeystores = new ObservableCollection<P25KeystoreViewModel>();
             PersonalityDistributor._currentPersViewModel.p25OtarOpts = this;
         }
 
@@ -44,6 +45,7 @@ namespace RPM2_ViewModel
         {
             _currentP25OTAROptionsModel = (P25OTAROptionsModel)CurrentElement;
             _keystoreList = new ObservableCollection<P25KeystoreViewModel>();
+            _selectedKeystores = new ObservableCollection<P25KeystoreViewModel>();
         }
 
         public override void ViewModelDeactivate()
