@@ -189,13 +189,13 @@ namespace RPM2_ViewModel
         }
 
         /// <summary>
-        /// This constructor skips the base model setup and leaves every collection null. Calling
-        /// HandleViews or any member that reads the collections on such an instance throws
-        /// NullReferenceException.
+        /// Built by the reader of a saved personality: takes the current personality and its window
+        /// manager, and registers itself as that personality's sets view, as SystemsViewModel() does.
         /// </summary>
         public BaseSetsViewModel()
+            : this(PersonalityDistributor._currentPersModel, PersonalityDistributor._currentPersViewModel.perSynop.WindowManager)
         {
-
+            PersonalityDistributor._currentPersViewModel.baseSetViewModel = this;
         }
         #endregion
 

@@ -446,6 +446,18 @@ namespace RPM2_ViewModel
 			}
 		}
 
+		/// <summary>
+		/// Built by the reader of a saved personality: adds its channel model to the set being read
+		/// (named by the current personality's TempNameHolder, as P25Group() finds its set), and
+		/// clears the model's personality link as ConvSetViewModel() does.
+		/// </summary>
+		public ConvChannelViewModel()
+			: this((ConvChannelModel)PersonalityDistributor._currentPersModel.AddChannel<ConvChannelModel>(((ConvSetViewModel)PersonalityDistributor._currentPersViewModel.TempNameHolder.@object).CurrentConvSetModel, false))
+		{
+			ParentObject = (ConvSetViewModel)PersonalityDistributor._currentPersViewModel.TempNameHolder.@object;
+			_currentConvChannelModel.CurrentPersonalityModel = null;
+		}
+
 		//
 		// Destructor
 		//

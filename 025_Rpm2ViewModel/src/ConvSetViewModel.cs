@@ -2834,6 +2834,7 @@ namespace RPM2_ViewModel
 			}
 		}
 
+		[YamlSerializeAttribute(YamlSerializeMethod.Never)]
 		public ObservableCollection<ChildDataElementModel> ConvChannelModelList
 		{
 			get

@@ -175,6 +175,18 @@ namespace RPM2_ViewModel
             }
         }
 
+        /// <summary>
+        /// Built by the reader of a saved personality: adds its channel model to the set being read
+        /// (named by the current personality's TempNameHolder, as P25Group() finds its set), and
+        /// clears the model's personality link as TrunkSetViewModel() does.
+        /// </summary>
+        public TrunkChannelViewModel()
+            : this((RPM2_Model.TrunkChannelModel)PersonalityDistributor._currentPersModel.AddChannel<RPM2_Model.TrunkChannelModel>(((TrunkSetViewModel)PersonalityDistributor._currentPersViewModel.TempNameHolder.@object).CurrentTrunkSetModel, false))
+        {
+            ParentObject = (TrunkSetViewModel)PersonalityDistributor._currentPersViewModel.TempNameHolder.@object;
+            _currentTrunkChannelModel.CurrentPersonalityModel = null;
+        }
+
         public TrunkChannelViewModel(RPM2_Model.TrunkChannelModel set) : base(set)
         {
             bool flag = false;
