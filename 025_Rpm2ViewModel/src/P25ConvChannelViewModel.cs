@@ -181,6 +181,18 @@ namespace RPM2_ViewModel
         }
 
         /// <summary>
+        /// Built by the reader of a saved personality: adds its channel model to the set being read
+        /// (named by the current personality's TempNameHolder, as P25Group() finds its set), and
+        /// clears the model's personality link as P25ConvSetViewModel() does.
+        /// </summary>
+        public P25ConvChannelViewModel()
+            : this((P25ConvChannelModel)PersonalityDistributor._currentPersModel.AddChannel<P25ConvChannelModel>(((P25ConvSetViewModel)PersonalityDistributor._currentPersViewModel.TempNameHolder.@object).CurrentP25ConvSetModel, false))
+        {
+            ParentObject = (P25ConvSetViewModel)PersonalityDistributor._currentPersViewModel.TempNameHolder.@object;
+            _currentP25ConvChannelModel.CurrentPersonalityModel = null;
+        }
+
+        /// <summary>
         /// Copy constructor. It copies every field by reference assignment, so the lists and
         /// collections (_bandWidth, _p25ConventionalSignalling, _talkGroups, _voiceMode and so on)
         /// are shared with the source object, not duplicated. The error panel fields are rebuilt

@@ -2496,6 +2496,7 @@ namespace RPM2_ViewModel
 		/// <summary>
 		/// Gets/sets the channel model list of the P25ConvSetModel.
 		/// </summary>
+		[YamlSerialize(YamlSerializeMethod.Never)]
 		public ObservableCollection<ChildDataElementModel> P25ConvChannelModelList
 		{
 			get
