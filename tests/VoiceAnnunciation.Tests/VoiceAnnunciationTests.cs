@@ -9,9 +9,19 @@ namespace VoiceAnnunciation.Tests
     [TestClass]
     public class VoiceAnnunciationTests
     {
-        private static string Temp(string name) => Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + name);
+        private readonly List<string> made = new List<string>();
 
-        private static string Wav(short channels, int rate, short bits)
+        private string Temp(string name)
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + name);
+            made.Add(path);
+            return path;
+        }
+
+        [TestCleanup]
+        public void RemoveMadeFiles() { made.ForEach(File.Delete); }
+
+        private string Wav(short channels, int rate, short bits)
         {
             string path = Temp(".wav");
             using (BinaryWriter w = new BinaryWriter(File.Create(path)))
