@@ -582,6 +582,22 @@ namespace RPM2_ViewModel
             }
         }
 
+        /// <summary>
+        /// The element's reference number, saved with the view model: the element that the reader of a
+        /// saved personality rebuilds takes back the number it was saved with, so the links kept by
+        /// reference number (ConvSetRef, SelectedSystemRef, ...) find it again when the model's lists are
+        /// set after reading.
+        /// </summary>
+        public int RefID
+        {
+            get { return CurrentElement == null ? 0 : CurrentElement.RefID; }
+            set
+            {
+                if (CurrentElement != null)
+                    CurrentElement.RefID = value;
+            }
+        }
+
         [DefaultValue(false)]
         public bool IsGlobelSet
         {
