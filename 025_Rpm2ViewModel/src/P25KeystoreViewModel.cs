@@ -61,15 +61,16 @@ namespace RPM2_ViewModel
             bool flag = false;
             try
             {
-                // The blank constructor creates a fresh OTAR option set and edits its first
-                // keystore entry, which assumes the new list holds at least one entry. If no
-                // option set comes back, _currentKeystoreModel stays null and the following
-                // validation will fail on it, which disposes the base through the finally block.
+                // Built by the reader of a saved personality: adds a keystore entry to the OTAR
+                // option set being read (emptied by P25OTAROptionsViewModel()), as P25Group() adds
+                // its group to its set. If no option set comes back, or the list is full,
+                // _currentKeystoreModel stays null and the following line or validation fails on
+                // it, which disposes the base through the finally block.
                 P25OTAROptionsModel otarOpts = 
                                CurrentPersonalityModel.CreateOption<P25OTAROptionsModel>(ViewModelEnum.P25OTAR);
                 if (otarOpts != null)
                 {
-                    _currentKeystoreModel = otarOpts.KeystoreList[0] as KeystoreEntryModel;
+                    _currentKeystoreModel = otarOpts.NewKeystoreEntry();
                     _currentKeystoreModel.CurrentPersonalityModel = CurrentPersonalityModel;
                     CurrentElement = CurrentKeystoreModel;
                 }

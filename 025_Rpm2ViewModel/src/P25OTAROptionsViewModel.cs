@@ -4,6 +4,7 @@ using RPM2_Model;
 using RPM2_Utilities;
 using System.Runtime.ExceptionServices;
 using System.Windows;
+using System.Yaml.Serialization;
 
 namespace RPM2_ViewModel
 {
@@ -31,6 +32,8 @@ namespace RPM2_ViewModel
         {
             _currentP25OTAROptionsModel = CurrentPersonalityModel.CreateOption<P25OTAROptionsModel>(ViewModelEnum.P25KeystoreOption);
             _currentP25OTAROptionsModel.CurrentPersonalityModel = null;
+            // The keystore rows read next add the file's entries (P25KeystoreViewModel()).
+            _currentP25OTAROptionsModel.KeystoreList.Clear();
             CurrentElement = _currentP25OTAROptionsModel;
             _keystoreList = new ObservableCollection<P25KeystoreViewModel>();
             _selectedKeystores = new ObservableCollection<P25KeystoreViewModel>();
@@ -93,6 +96,7 @@ namespace RPM2_ViewModel
             }
         }
 
+        [YamlSerialize(YamlSerializeMethod.Never)]
         public ObservableCollection<P25KeystoreViewModel> SelectedKeystores
         {
             get
