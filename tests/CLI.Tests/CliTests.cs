@@ -73,7 +73,7 @@ namespace CLI.Tests
             try
             {
                 Assert.AreEqual(CliErrorCodes.INVALID_INPUT_DEVICE, new ActionRunner(arguments).Run());
-                StringAssert.StartsWith(File.ReadAllText(log), ",ReadPersonality,False,");
+                StringAssert.StartsWith(File.ReadAllText(log), "None,ReadPersonality,False,");
             }
             finally { Directory.Delete(dir, true); }
         }
