@@ -876,9 +876,6 @@ namespace RPM2_ViewModel
             if (customScan == null)
                 customScan = new CustomScanGridViewModel(persmodel, null, windowManager);
 
-            if (p25GroupSetDetailedPageViewModel == null)
-                p25GroupSetDetailedPageViewModel = new P25GroupSetDetailedPageViewModel(persmodel, windowManager);
-
             if (BaseListItems == null)
                 BaseListItems = new BaseList(persmodel, windowManager);
             _eventAggregator.Subscribe(BaseListItems);
@@ -887,6 +884,9 @@ namespace RPM2_ViewModel
                 baseSetViewModel = new BaseSetsViewModel(persmodel, windowManager);
             _eventAggregator.Subscribe(baseSetViewModel);
             baseSetViewModel._propertyVsRadioColl = new PropVsRadioCollection();
+
+            if (p25GroupSetDetailedPageViewModel == null)
+                p25GroupSetDetailedPageViewModel = new P25GroupSetDetailedPageViewModel(persmodel, windowManager) { BaseSet = baseSetViewModel };
 
             PersonalityDistributor._currentPersViewModel._perSynopsis = _perSynopsis; //keep us synced as we have 2 almost identiacle copies
 
