@@ -576,8 +576,6 @@ namespace RPM2_Utilities
         [Description("SystemGroupKeysOptions")] SystemGroupKeys = SystemGroupKeysOptions,
         [Description("SystemGroupKeysOptions")] SystemGroupKeysViewModel = SystemGroupKeysOptions,
         [Description("SystemScanOptions")] SystemScanOptionsViewModel = SystemScanOptions,
-        [Description("Systems")] SystemsView = Systems,
-        [Description("Systems")] SystemsViewModel = Systems,
         [Description("TimerOptions")] TIMER_OPTIONS = TimerOptions,
         [Description("TimerOptions")] TimerOption = TimerOptions,
         [Description("ToneEncode")] ToneEncodeOptions = ToneEncode,
@@ -1048,6 +1046,8 @@ namespace RPM2_Utilities
         [Description("Zones")] Zones = 602,
         [Description("Zones Grid View Model")] ZonesGridViewModel = 603,
         [Description("Zones List VM")] ZonesListVM = 604,
+        [Description("Systems View")] SystemsView = 605,
+        [Description("Systems View Model")] SystemsViewModel = 606,
     }
 
 

@@ -319,6 +319,7 @@ namespace RPM2_ViewModel
                 [ViewModelEnum.UnityIPSiteConnect] = l17,
                 [ViewModelEnum.AgencyAlias] = UserAliasList,
                 [ViewModelEnum.Zone] = Zone,
+                [ViewModelEnum.SystemsView] = Systems,
                 [ViewModelEnum.Personality] = pers1LevelClick,
                 [ViewModelEnum.BEONSYSDETAIL] = () => ShowDetail(Pvm.beOnSystemDetailViewModel ?? (Pvm.beOnSystemDetailViewModel = new BeOnSystemDetailViewModel(Model, _windowManager)), ViewModelEnum.Agency, "Systems", "BeON"),
                 [ViewModelEnum.Systems] = () => ShowDetail(Pvm.convSystemDetailViewModel ?? (Pvm.convSystemDetailViewModel = new ConvSystemDetailViewModel(Model, _windowManager)), ViewModelEnum.ConvRadioSystems, "Systems", "Conventional"),
