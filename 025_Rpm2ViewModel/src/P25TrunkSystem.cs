@@ -226,6 +226,8 @@ namespace RPM2_ViewModel
                 // instance and a rethrow.
                 this._currentP25TrunkSystemModel = system as P25TrunkSystemModel;
                 this._listofSystemNotScanned = new List<object>();
+                this._ConvPrioritySystem = new ObservableCollection<object>();
+                this._beOnSystem = new ObservableCollection<object>();
                 this._systemsNotBeingScanned = new ObservableCollection<object>();
                 this._selectedSystemsNotBeingScanned = new ObservableCollection<object>();
                 this._selectedSystemsBeingScanned = new ObservableCollection<string>();
@@ -342,6 +344,8 @@ namespace RPM2_ViewModel
                 // Unlike the model-based constructor, this path always calls RefereshAAC, and it
                 // does so before the scan and preferred table collections are created.
                 RefereshAAC();
+                this._ConvPrioritySystem = new ObservableCollection<object>();
+                this._beOnSystem = new ObservableCollection<object>();
                 this._systemsNotBeingScanned = new ObservableCollection<object>();
                 this._selectedSystemsNotBeingScanned = new ObservableCollection<object>();
                 this._selectedSystemsBeingScanned = new ObservableCollection<string>();
