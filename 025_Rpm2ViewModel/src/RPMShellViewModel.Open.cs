@@ -62,9 +62,10 @@ namespace RPM2_ViewModel
 
         /// <summary>
         /// A .prs file converted by PMHelper.ConvertPRStoPRSX (which reports its own errors) is shown
-        /// as an edited tab; its path ends in .prs, so Save asks for a new .prsx file.
+        /// as an edited tab; its path ends in .prs, so Save asks for a new .prsx file. As a copy it is
+        /// made as OpenCopyPeronality makes one: a unique name and no save path.
         /// </summary>
-        private void OpenPRSPersonality(string openpath)
+        private void OpenPRSPersonality(string openpath, bool isCopy = false)
         {
             isOpeningPRSFile = true;
             try
@@ -74,16 +75,18 @@ namespace RPM2_ViewModel
                     return;
                 PersonalityModel converted = helper.GetPersonalityModel();
                 PersonalityViewModel convertedVM = helper.GetPersonalityViewModel();
+                if (isCopy)
+                    converted.Name = convertedVM.Name = CommonFunctionalities.GetUniqueName(personalityCollection, converted.Name);
                 HandleErrorsPanelList errorList = convertedVM._errHandle;
                 _errPanelVM.SetHandleErrorsPanelList(errorList);
                 PersonalityPanelViewModel panel = new PersonalityPanelViewModel(convertedVM, converted, errorList._eventAggregator, _windowManager, errorList, converted.Name, new PropVsRadioCollection(), _errPanelVM);
                 ((RPMEventAggregator)panel._eventAggregator).CurrentPersonalityViewModel = convertedVM;
                 PersonalityDistributor._currentPersViewModel = convertedVM;
                 PersonalityDistributor._currentPersModel = converted;
-                panel.SavePath = openpath;
+                panel.SavePath = isCopy ? string.Empty : openpath;
                 panel.IsPersonalityEdited = true;
-                CommonFunctionalities.CurrentPersFilePath = openpath;
-                isCopyOpen = false;
+                CommonFunctionalities.CurrentPersFilePath = panel.SavePath;
+                isCopyOpen = isCopy;
                 ShowPersonality(panel);
             }
             finally
@@ -103,6 +106,11 @@ namespace RPM2_ViewModel
                 if (OpenedPersCount >= CommonFunctionalities.MaxPersCount)
                 {
                     RPMMessageBox.Show(Translator.Translate.Translate("OpenedPersMaxLimit").ToString());
+                    return;
+                }
+                if (string.Compare(Path.GetExtension(openpath), ".prs", true) == 0)
+                {
+                    OpenPRSPersonality(openpath, true);
                     return;
                 }
                 if (!IsVersionCompatible(openpath))
