@@ -1521,12 +1521,13 @@ namespace RPM2_Model
         {
             get { return _listList; }
             // The lists are added back in key order, so they load and ruled in a fixed order
-            // whatever the order in the file. Loading adds to ListsCollection without clearing it.
+            // whatever the order in the file. ListsCollection is filled again with them.
             set
             {
                 List<KeyValuePair<ModelListType, DataElementModel>> orderedList = new List<KeyValuePair<ModelListType, DataElementModel>>();
                 orderedList.AddRange(value.OrderBy(a => a.Key).Select(item => item).ToList());
                 _listList.Clear();
+                _listsCollection.Clear();
                 foreach (var item in orderedList)
                 {
                     _listList.Add(item.Key, item.Value);
@@ -1603,6 +1604,7 @@ namespace RPM2_Model
                     model.ListType = listType;
                     model.RefID = this.CreateRefID();
                     _listList.Add(listType, model);
+                    _listsCollection.Add(model);
                     model.SetDefaultValues();
                 }
                 return model;

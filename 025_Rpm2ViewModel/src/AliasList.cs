@@ -1228,6 +1228,10 @@ namespace RPM2_ViewModel
 			}
 		}
 
+		/// <summary>
+		/// The reader of a saved personality sets the list it read, aliases and all: that list takes
+		/// the place of the empty one AliasList() added to the personality's user alias lists.
+		/// </summary>
 		public UserAliasListModel CurrentUserAliasListModel
 		{
 			get
@@ -1236,6 +1240,13 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
+				UserAliasListGridModel gridModel = value == _currentUserAliasListModel ? null : CurrentPersonalityModel.GetList<UserAliasListGridModel>(ModelListType.USERALIASLIST);
+				int index = gridModel == null ? -1 : gridModel.ListCollection.IndexOf(_currentUserAliasListModel);
+				if (index >= 0)
+				{
+					gridModel.ListCollection[index] = value;
+					CurrentElement = value;
+				}
 				_currentUserAliasListModel = value;
 			}
 		}
