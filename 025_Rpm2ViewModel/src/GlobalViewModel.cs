@@ -64,6 +64,7 @@ namespace RPM2_ViewModel
             // "All" radios, so that the radio check of a new global set has a selection to work with.
             synopsis.SelectedRadios.Add("All");
             synopsis.IsGlobalSetPage = true;
+            _personalityModel.IsGlobalPage = true;
             _personalityViewModel = new PersonalityViewModel(synopsis, _errPanelVM1, _errorList, eventAggregator);
             eventAggregator.CurrentPersonalityViewModel = _personalityViewModel;
             PersonalityDistributor._currentPersModel = _personalityModel;
