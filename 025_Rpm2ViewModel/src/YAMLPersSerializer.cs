@@ -88,7 +88,17 @@ namespace RPM2_ViewModel
                 YamlSerializer _yamlSerializer = new YamlSerializer();
                 DateTime _startTime = DateTime.Now;
 
-                string resultString = _yamlSerializer.Serialize(PersonalityDistributor._currentPersViewModel);
+                // The set and zone pages add channels and knobs to the model through view models of
+                // their own: the grids' sets and zones written here take theirs from the model first
+                // (GetChannelsList), as the CSV export does.
+                PersonalityViewModel persViewModel = PersonalityDistributor._currentPersViewModel;
+                foreach (ViewModelBase set in persViewModel.baseSetViewModel.SetCollection)
+                    set.GetChannelsList();
+                if (persViewModel.zones != null)
+                    foreach (ViewModelBase zone in persViewModel.zones.ZonesList)
+                        zone.GetChannelsList();
+
+                string resultString = _yamlSerializer.Serialize(persViewModel);
                 byte[] compressData = new BinaryStringConvertions().StringToBinary(resultString);
                 var gZipUtility = new GZipUtility();
                 MemoryStream ms = gZipUtility.CompressBytesToGzip(compressData);
