@@ -1240,12 +1240,15 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				UserAliasListGridModel gridModel = value == _currentUserAliasListModel ? null : CurrentPersonalityModel.GetList<UserAliasListGridModel>(ModelListType.USERALIASLIST);
-				int index = gridModel == null ? -1 : gridModel.ListCollection.IndexOf(_currentUserAliasListModel);
-				if (index >= 0)
+				if (value != _currentUserAliasListModel)
 				{
-					gridModel.ListCollection[index] = value;
-					CurrentElement = value;
+					ObservableCollection<ListChildModel> lists = CurrentPersonalityModel.GetList<UserAliasListGridModel>(ModelListType.USERALIASLIST).ListCollection;
+					int index = lists.IndexOf(_currentUserAliasListModel);
+					if (index >= 0)
+					{
+						lists[index] = value;
+						CurrentElement = value;
+					}
 				}
 				_currentUserAliasListModel = value;
 			}

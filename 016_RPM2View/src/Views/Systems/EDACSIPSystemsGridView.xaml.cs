@@ -45,10 +45,6 @@ namespace RPM2_View.Views.Systems
         }
 
         /// <summary>
-        /// Loaded can fire more than once for the same control, so every step here has to be safe
-        /// to repeat.
-        /// </summary>
-        /// <summary>
         /// A double-click on a system's link opens that system: the grid around the clicked cell
         /// has put the row's system in its HyperLinkSelectedObject.
         /// </summary>
@@ -59,6 +55,10 @@ namespace RPM2_View.Views.Systems
                 (ViewModelLocator.LocateForView(this) as EDACSIPSystemsGridViewModel)?.HyperLinkClick(grid.HyperLinkSelectedObject);
         }
 
+        /// <summary>
+        /// Loaded can fire more than once for the same control, so every step here has to be safe
+        /// to repeat.
+        /// </summary>
         private void EDACSIPSystemsGridView_Loaded(object sender, RoutedEventArgs e)
         {
             viewModel = ViewModelLocator.LocateForView(this) as EDACSIPSystemsGridViewModel;
