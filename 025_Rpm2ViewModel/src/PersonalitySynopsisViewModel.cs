@@ -1951,6 +1951,19 @@ namespace RPM2_ViewModel
             set
             {
                 _selectedRadioModel = value;
+                // The active band split becomes the selected radio's (its name, the RadioID of its
+                // entry in SelectedRadiosBandSplits), so the radio's rules, the rail and Export read it.
+                if (value != null && SelectedRadiosBandSplits != null)
+                {
+                    foreach (RadioBandSplitDefinitionViewModel radioBandSplit in SelectedRadiosBandSplits)
+                    {
+                        if (radioBandSplit.RadioName.Equals(value.ToString()))
+                        {
+                            ActiveRadioTypeBandSplit = new RadioBandSplitDefinitionViewModel(value) { RadioID = radioBandSplit.RadioID, EffectiveBandSplit = _effectiveBandSplit };
+                            break;
+                        }
+                    }
+                }
                 NotifyOfPropertyChange("SelectedRadioType");
             }
         }

@@ -74,12 +74,12 @@ namespace RPM2_ViewModel
                 // whatever value is passed.
                 if (value == Convert.ToInt32(Radios.XL_185)
                     || value == Convert.ToInt32(Radios.XL_200P)
-                    || (m_radioName != null && m_radioName == (Radios.XL_PORTABLE_200P.GetType().GetField(Radios.XL_PORTABLE_200P.ToString()).GetCustomAttributes(typeof(DescriptionAttribute), false)[0] as DescriptionAttribute).Description))
+                    || (m_radioName != null && m_radioName == (Radios.XL_PORTABLE_200P.GetType().GetField(nameof(Radios.XL_PORTABLE_200P)).GetCustomAttributes(typeof(DescriptionAttribute), false)[0] as DescriptionAttribute).Description))
                 {
                     value = Convert.ToInt32(Radios.XL_PORTABLE_200P);
                 }
                 else if (value == Convert.ToInt32(Radios.XL_185P)
-                    || value == Convert.ToInt32(Radios.XL_200) || (m_radioName != null && m_radioName == (Radios.XL_200_185.GetType().GetField(Radios.XL_200_185.ToString()).GetCustomAttributes(typeof(DescriptionAttribute), false)[0] as DescriptionAttribute).Description))
+                    || value == Convert.ToInt32(Radios.XL_200) || (m_radioName != null && m_radioName == (Radios.XL_200_185.GetType().GetField(nameof(Radios.XL_200_185)).GetCustomAttributes(typeof(DescriptionAttribute), false)[0] as DescriptionAttribute).Description))
                 {
                     value = Convert.ToInt32(Radios.XL_200_185);
                 }
