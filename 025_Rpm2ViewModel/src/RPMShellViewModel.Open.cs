@@ -208,6 +208,7 @@ namespace RPM2_ViewModel
             PersonalityViewModel persVM = panel.PersonalityViewModelObj;
             PersonalityModel personality = panel.CurrentPersonalityModel;
             personality.AddErrorToList += panel.AddErrorToList;
+            personality.isErrorUIUpdateNeeded = false;
             YAMLPersSerializer._currentPersViewModel = persVM;
             persVM.OpenInProgress = true;
             PersonalityModel loaded;
@@ -220,6 +221,7 @@ namespace RPM2_ViewModel
                 persVM.OpenInProgress = false;
                 if (YAMLPersSerializer._currentPersViewModel != null)
                     YAMLPersSerializer._currentPersViewModel.OpenInProgress = false;
+                personality.isErrorUIUpdateNeeded = true;
                 personality.AddErrorToList -= panel.AddErrorToList;
             }
             if (loaded == null)
