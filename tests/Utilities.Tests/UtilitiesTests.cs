@@ -55,6 +55,9 @@ namespace Utilities.Tests
             Assert.IsFalse(CommonFunctionalities.IsXLType(Radios.ID_XG100P_Radio));
             Assert.IsTrue(CommonFunctionalities.IsUnityMobile(Radios.ID_XG100M_CH721_Radio));
             Assert.IsFalse(CommonFunctionalities.IsUnityMobile(Radios.ID_XL200M_Radio));
+            // The ids the band split gives an XL radio are known to the XL tests and the error rules.
+            Assert.IsTrue(CommonFunctionalities.IsXLPortable(Radios.XL_PORTABLE_200P) && CommonFunctionalities.IsXLType(Radios.XL_200_185));
+            Assert.IsTrue(ErrorHandleHelper.SupportedRadioTypes.ContainsKey(Radios.XL_PORTABLE_200P) && ErrorHandleHelper.SupportedRadioTypes.ContainsKey(Radios.XL_200_185));
         }
     }
 }
