@@ -32,30 +32,8 @@ namespace RPM2_ViewModel
         #endregion Attributes
 
         /// <summary>
-        /// The radio types of the catalogue: the models of the Radios enum (ID_None left out; the
-        /// models the code names alike, such as the XL portables, are listed once).
-        /// The native band split definitions are absent, so the catalogue is built here (its
-        /// content was chosen, see the README).
-        /// </summary>
-        private static readonly Radios[] CatalogueRadios =
-        {
-            Radios.ID_M5300_Radio, Radios.ID_M7300_Radio, Radios.ID_P5300_SCAN_Radio, Radios.ID_P5300_SYS_Radio,
-            Radios.ID_P5400_SCAN, Radios.ID_P5400_SYS_Radio, Radios.ID_P5500_SCAN_Radio, Radios.ID_P5500_SYS_Radio,
-            Radios.ID_P7300_SCAN_Radio, Radios.ID_P7300_SYS_Radio, Radios.ID_XG25M_Radio, Radios.ID_XG25_SCAN_Radio,
-            Radios.ID_XG25_SYS_Radio, Radios.ID_XG75_SCAN_Radio, Radios.ID_XG75_SYS_Radio, Radios.ID_XG75PE_SYS_Radio,
-            Radios.ID_XG75PE_SCAN_Radio, Radios.ID_XG75M_Radio, Radios.ID_XG15_SYS_Radio, Radios.ID_XG100P_Radio,
-            Radios.ID_XG100M_CH721_Radio, Radios.ID_XG100M_CH100_Radio, Radios.ID_XL200_Radio, Radios.ID_XL200M_Radio,
-            Radios.ID_XL200M_Radio_OLD, Radios.ID_XLCH200_Radio, Radios.ID_XL185P_Radio, Radios.ID_XL200P_NoRFDSP_Radio,
-            Radios.ID_XL200M_NoRFDSP_Radio, Radios.ID_XL200CH_NoRFDSP_Radio, Radios.ID_JAGUAR_BOARD_Radio, Radios.ID_JAGUAR_700_Radio,
-            Radios.ID_JAGUAR_700_SCAN_Radio, Radios.ID_JAGUAR_725M_Radio, Radios.ID_JAGUAR_725M_TU_Radio,
-            Radios.ID_P5100_SELECT_Radio, Radios.ID_P5100_SCAN_Radio, Radios.ID_P5100_SYSTEM, Radios.ID_P5200_SYS_Radio,
-            Radios.ID_P5200_SCAN_Radio, Radios.ID_P5200_SELECT_Radio, Radios.ID_P7100_Radio, Radios.ID_P7100_SCAN_Radio,
-            Radios.ID_M7100_Radio, Radios.ID_P7100_SELECT_Radio, Radios.ID_P7200_Radio, Radios.ID_P7200_SCAN_Radio,
-            Radios.ID_M7200_Radio, Radios.ID_P7200_SELECT_Radio, Radios.ID_RADIO02_Radio
-        };
-
-        /// <summary>
-        /// Fills the catalogue: each radio type (named as the rest of the code names it, with its id)
+        /// Fills the catalogue: each radio type the error rules know (ErrorHandleHelper.SupportedRadioTypes),
+        /// named as the rest of the code names it, with its id,
         /// offers the band split the code writes for its default radio, 136-941 MHz transmit and
         /// receive (RPMShellView, ApplicationPreferencesView).
         /// </summary>
@@ -66,7 +44,7 @@ namespace RPM2_ViewModel
             _radioIDsRadioTypes = new Dictionary<string, string>();
             // RadioID's setter also records the id as the active radio's; the catalogue keeps that as it was.
             int activeRadioId = CommonFunctionalities.RadioID;
-            foreach (Radios radioType in CatalogueRadios)
+            foreach (Radios radioType in ErrorHandleHelper.SupportedRadioTypes.Keys)
             {
                 string radioName = CommonFunctionalities.GetXLTypeFromEnum(radioType);
                 if (_radioIDsRadioTypes.ContainsValue(radioName))

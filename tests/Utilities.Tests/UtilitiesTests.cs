@@ -59,5 +59,21 @@ namespace Utilities.Tests
             Assert.IsTrue(CommonFunctionalities.IsXLPortable(Radios.XL_PORTABLE_200P) && CommonFunctionalities.IsXLType(Radios.XL_200_185));
             Assert.IsTrue(ErrorHandleHelper.SupportedRadioTypes.ContainsKey(Radios.XL_PORTABLE_200P) && ErrorHandleHelper.SupportedRadioTypes.ContainsKey(Radios.XL_200_185));
         }
+
+        /// <summary>A rule naming an XL or Unity family fires for exactly the radios 013's family tests accept.</summary>
+        [TestMethod]
+        public void FamilyFlagsHoldTheRadiosTheirTestsAccept()
+        {
+            var families = new (Func<Radios, bool> accepts, ErrorHandlingForRadios flag)[]
+            {
+                (CommonFunctionalities.IsXLType, ErrorHandlingForRadios.XlTypes),
+                (CommonFunctionalities.IsXLPortable, ErrorHandlingForRadios.eXLPortable),
+                (CommonFunctionalities.IsXLMobile, ErrorHandlingForRadios.XL_Mobile),
+                (CommonFunctionalities.IsUnityMobile, ErrorHandlingForRadios.XG100M),
+            };
+            foreach (var radio in ErrorHandleHelper.SupportedRadioTypes)
+                foreach (var family in families)
+                    Assert.AreEqual(family.accepts(radio.Key), (radio.Value & family.flag) == radio.Value, radio.Key + " in " + family.flag);
+        }
     }
 }
