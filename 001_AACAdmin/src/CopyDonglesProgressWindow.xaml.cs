@@ -24,7 +24,7 @@ namespace AACAdmin
             // disposed and the field cleared below.
             this.Close();
 
-            if (this.viewModel != null)
+            if (this.viewModel != null && this.viewModel.IsDone)
             {
                 viewModel.Dispose();
                 viewModel = null;
