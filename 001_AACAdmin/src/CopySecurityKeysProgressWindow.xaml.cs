@@ -10,6 +10,14 @@ namespace AACAdmin
     {
         private CopySecurityKeysProgressViewModel viewModel;
 
+        private bool closed;
+
+        protected override void OnClosed(System.EventArgs e)
+        {
+            base.OnClosed(e);
+            this.closed = true;
+        }
+
         public CopySecurityKeysProgressWindow(CopySecurityKeysProgressViewModel viewModel)
         {
             InitializeComponent();
@@ -26,7 +34,7 @@ namespace AACAdmin
             // disposed and the field cleared below.
             this.Close();
 
-            if (this.viewModel != null)
+            if (this.closed && this.viewModel != null)
             {
                 viewModel.Dispose();
                 viewModel = null;
