@@ -206,6 +206,14 @@ namespace AACAdmin.ViewModels
       {
          // BackgroundWorker throws InvalidOperationException if RunWorkerAsync is called while a
          // run is still in progress.
+         if (worker == null)
+         {
+            disposed = false;
+            worker = new BackgroundWorker();
+            worker.DoWork += worker_DoWork;
+            worker.RunWorkerCompleted += worker_RunWorkerCompleted;
+         }
+
          worker.RunWorkerAsync();
       }
 
@@ -669,8 +677,8 @@ namespace AACAdmin.ViewModels
             }
          }
 
-         // This disposes the worker and sets it to null, so each instance runs the background job
-         // only once. A later call to DoWork would dereference a null worker.
+         // This disposes the worker and sets it to null after each run. A later call to DoWork
+         // creates a new worker.
          Dispose(true);
       }
 
