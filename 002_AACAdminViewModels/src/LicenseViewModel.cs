@@ -1599,6 +1599,10 @@ namespace AACAdmin.ViewModels
                             SetError("NewSecurityKeyValue", string.Format(StringsResource.res_ValueShouldBeBetweenXAndY, MinSecurityKeyValue, MaxSecurityKeyValue));
                         }
                     }
+                    else
+                    {
+                        SetError("NewSecurityKeyValue", string.Format(StringsResource.res_ValueShouldBeBetweenXAndY, MinSecurityKeyValue, MaxSecurityKeyValue));
+                    }
                 }
                 RaisePropertyChanged("NewSecurityKeyValue");
                 RaisePropertyChanged("SecurityKeysAddButtonToolTip");
@@ -1652,6 +1656,10 @@ namespace AACAdmin.ViewModels
                             SetError("NewSecurityKeyReenterValue", string.Format(StringsResource.res_ValueShouldBeBetweenXAndY, MinSecurityKeyValue, MaxSecurityKeyValue));
                         }
                     }
+                    else
+                    {
+                        SetError("NewSecurityKeyReenterValue", string.Format(StringsResource.res_ValueShouldBeBetweenXAndY, MinSecurityKeyValue, MaxSecurityKeyValue));
+                    }
                 }
                 RaisePropertyChanged("NewSecurityKeyReenterValue");
                 RaisePropertyChanged("SecurityKeysAddButtonToolTip");
@@ -1684,7 +1692,7 @@ namespace AACAdmin.ViewModels
                     SecurityKeysAddButtonToolTip = StringsResource.res_MaxNbrOfSecurityKeysAlreadyAdded;
                 }
 
-                if (result && String.IsNullOrEmpty(_newSecurityKeyName) && String.IsNullOrEmpty(_newSecurityKeyValue) && String.IsNullOrEmpty(_newSecurityKeyReenterValue))
+                if (result && (String.IsNullOrEmpty(_newSecurityKeyName) || String.IsNullOrEmpty(_newSecurityKeyValue) || String.IsNullOrEmpty(_newSecurityKeyReenterValue)))
                 {
                     result = false;
                     SecurityKeysAddButtonToolTip = StringsResource.res_PleaseEnterSecurityKeyNameAndValues;
