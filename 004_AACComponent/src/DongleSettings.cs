@@ -435,7 +435,7 @@ namespace AACComponent
 
         /// <summary>
         /// dongleId, notes and name must not be null, or this throws NullReferenceException. The
-        /// collections add their own GetHashCode, not a hash of their contents.
+        /// collections add only their counts, so equal settings give equal hashes.
         /// </summary>
         public override int GetHashCode()
         {
@@ -453,12 +453,12 @@ namespace AACComponent
 
             if (accessPolicyAssignments != null)
             {
-                hash = hash * 29 + accessPolicyAssignments.GetHashCode();
+                hash = hash * 29 + accessPolicyAssignments.Count.GetHashCode();
             }
 
             if (securityKeys != null)
             {
-                hash = hash * 29 + securityKeys.GetHashCode();
+                hash = hash * 29 + securityKeys.Count.GetHashCode();
             }
 
             return hash;
