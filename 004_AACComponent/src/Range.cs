@@ -310,6 +310,7 @@ namespace AACComponent
                 uint.TryParse(reader.GetAttribute("min"), out _min);
                 uint.TryParse(reader.GetAttribute("max"), out _max);
             }
+            reader.Skip();
         }
 
         /// <summary>
