@@ -73,9 +73,8 @@ namespace AACComponent
         /// this object instance, otherwise false.</returns>
         public override bool Equals(object obj)
         {
-            // Any two read-only policies are equal, and a null argument throws because GetType is
-            // called on it.
-            return ((obj.GetType() == typeof(ReadOnlyAccessPolicy)));
+            // Any two read-only policies are equal; a null argument is never equal.
+            return ((obj != null && obj.GetType() == typeof(ReadOnlyAccessPolicy)));
         }
         #endregion
 
@@ -308,14 +307,18 @@ namespace AACComponent
             // Nothing is stored for this type; the reader is only moved past the content so the
             // caller resumes after this element.
             reader.MoveToContent();
-            if (reader.HasAttributes)
+            if (reader.HasAttributes && !reader.IsEmptyElement)
             {
                 // we are already read only - no need to read data - just read until the end to prevent error in the calling object
-                while (reader.NodeType != XmlNodeType.EndElement ||
-                       String.Compare(reader.Name, GetType().Name, StringComparison.Ordinal) != 0)
+                while (!reader.EOF && (reader.NodeType != XmlNodeType.EndElement ||
+                       String.Compare(reader.Name, GetType().Name, StringComparison.Ordinal) != 0))
                 {
                     reader.Read();
                 }
+            }
+            else
+            {
+                reader.Skip();
             }
         }
         #endregion
