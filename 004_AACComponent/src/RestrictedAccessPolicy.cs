@@ -165,17 +165,18 @@ namespace AACComponent
         {
             // Use standard hash code calculation
             int hashCode = 17;
-            // Name.GetHashCode throws if Name is null.
+            // Name and Id are left out, matching Equals.
             hashCode = (hashCode * 29) + Privilege.GetHashCode();
-            hashCode = (hashCode * 29) + Name.GetHashCode();
             hashCode = (hashCode * 29) + IsUnitIdEditOverrideAllowed.GetHashCode();
             hashCode = (hashCode * 29) + IsTalkGroupEditAllowed.GetHashCode();
             hashCode = (hashCode * 29) + IsIdenSetEditAllowed.GetHashCode();
             hashCode = (hashCode * 29) + IsTrunkedFrequencySetEditAllowed.GetHashCode();
             if (talkGroupIds != null)
             {
-                // Hashes the list references rather than their contents, so policies that are
-                // equal by content can still hash differently.
+                // Hashes the list references, not their contents: DongleSettings'
+                // AssignUniqueIdToAccessPolicies relies on this, as its Distinct must keep the
+                // equal copies a licence clone gives each pair, or their assignments would name a
+                // policy that is not written.
                 hashCode = (hashCode * 29) + talkGroupIds.GetHashCode();
             }
             if (unitIds != null)
@@ -408,22 +409,43 @@ namespace AACComponent
                 tmp.Privilege = (int)Privilege > (int)policy.Privilege ? policy.Privilege : Privilege;
 
                 // only restricted access policies can have a large number of these items -- do these only if the policies aren't restricted at this point
-                if (tmp.Privilege != AccessPolicyPrivilege.ReadOnly && tmp.IsTalkGroupEditAllowed && HasTalkGroupIdRestrictions && policy.HasTalkGroupIdRestrictions)
+                if (tmp.Privilege != AccessPolicyPrivilege.ReadOnly && IsTalkGroupEditAllowed && policy.IsTalkGroupEditAllowed && HasTalkGroupIdRestrictions && policy.HasTalkGroupIdRestrictions)
                 {
                     tmp.talkGroupIds = Range.MergeRanges(talkGroupIds, policy.TalkGroupIds);
                 }
+                else if (!IsTalkGroupEditAllowed && policy.IsTalkGroupEditAllowed && policy.HasTalkGroupIdRestrictions)
+                {
+                    tmp.talkGroupIds = CopyRanges(policy.TalkGroupIds);
+                }
+                else if (IsTalkGroupEditAllowed && !policy.IsTalkGroupEditAllowed && HasTalkGroupIdRestrictions)
+                {
+                    tmp.talkGroupIds = CopyRanges(talkGroupIds);
+                }
 
-                // Same rule for unit IDs: the ranges are combined only when both sides restrict
-                // them.
-                if (tmp.IsUnitIdEditOverrideAllowed && HasUnitIdRestrictions && policy.HasUnitIdRestrictions)
+                // Same rule for unit IDs: the ranges are combined only when both sides allow and
+                // restrict them.
+                if (IsUnitIdEditOverrideAllowed && policy.IsUnitIdEditOverrideAllowed && HasUnitIdRestrictions && policy.HasUnitIdRestrictions)
                 {
                     tmp.unitIds = Range.MergeRanges(unitIds, policy.UnitIds);
+                }
+                else if (!IsUnitIdEditOverrideAllowed && policy.IsUnitIdEditOverrideAllowed && policy.HasUnitIdRestrictions)
+                {
+                    tmp.unitIds = CopyRanges(policy.UnitIds);
+                }
+                else if (IsUnitIdEditOverrideAllowed && !policy.IsUnitIdEditOverrideAllowed && HasUnitIdRestrictions)
+                {
+                    tmp.unitIds = CopyRanges(unitIds);
                 }
 
                 mergedPolicy = tmp;
             }
 
             return mergedPolicy;
+        }
+
+        private static IList<IRange> CopyRanges(IList<IRange> ranges)
+        {
+            return ranges.Select(r => (IRange)r.Clone()).ToList();
         }
         #endregion
 
