@@ -50,9 +50,8 @@ namespace AACComponent
         /// </summary>
         public override int GetHashCode()
         {
-            // name.GetHashCode is case-sensitive while Equals ignores case, so keys differing only
-            // in letter case may hash differently.
-            var hashCode = unchecked(((17 * 29) + name.GetHashCode()) * 29 + value.GetHashCode());
+            // The name hash ignores case under the current culture, matching Equals.
+            var hashCode = unchecked(((17 * 29) + StringComparer.CurrentCultureIgnoreCase.GetHashCode(name)) * 29 + value.GetHashCode());
             return hashCode;
         }
 
