@@ -74,9 +74,8 @@ namespace AACComponent
         /// this object instance, otherwise false.</returns>
         public override bool Equals(object obj)
         {
-            // Any two unrestricted policies are equal, and a null argument throws because GetType
-            // is called on it.
-            return ((obj.GetType() == typeof(UnrestrictedAccessPolicy)));
+            // Any two unrestricted policies are equal, and a null argument is never equal.
+            return ((obj != null && obj.GetType() == typeof(UnrestrictedAccessPolicy)));
         }
         #endregion
 
@@ -310,12 +309,12 @@ namespace AACComponent
             // Nothing is stored for this type; the reader is only moved past the content so the
             // caller resumes after this element.
             reader.MoveToContent();
-            if (reader.HasAttributes)
+            if (reader.HasAttributes && !reader.IsEmptyElement)
             {
-                // Stops at the end tag named after this class, so the enclosing element has to be
-                // named UnrestrictedAccessPolicy for this loop to end.
-                while (reader.NodeType != XmlNodeType.EndElement ||
-                       String.Compare(reader.Name, GetType().Name, StringComparison.Ordinal) != 0)
+                // Stops at the end tag named after this class, or at the end of input if no such
+                // end tag follows.
+                while (!reader.EOF && (reader.NodeType != XmlNodeType.EndElement ||
+                       String.Compare(reader.Name, GetType().Name, StringComparison.Ordinal) != 0))
                 {
                     reader.Read();
                 }
