@@ -252,7 +252,7 @@ namespace CodeLoaderDll
         /// <summary>
         /// This only confirms that the radio answers. It raises the begun event, leaves programming
         /// mode, restarts with atz-1 and initializes communications, and returns false on failure.
-        /// Exceptions are swallowed, and the result stays true.
+        /// Exceptions are swallowed, and the result is then false.
         /// </summary>
         public bool CheckRadioConnection(CodeMode mode)
         {
@@ -302,7 +302,7 @@ namespace CodeLoaderDll
                     feedbackPipe.Write(NotInitializeRadio);
                 }
             }
-            catch (System.Exception) { }
+            catch (System.Exception) { rtnCode = false; }
             return rtnCode;
         }
 
@@ -325,7 +325,8 @@ namespace CodeLoaderDll
                 {
                     // One more try after running atz-1.
                     portHandler.SendCommandOneChar("atz-1");
-                    portHandler.WaitForKnownReturnString("BS", (int)5000, null);
+                    // The "BS" reply gets the same 60 s as after atz-1 in CheckRadioConnection.
+                    portHandler.WaitForKnownReturnString("BS", (int)60, null);
                     eidData = IssueRadioCommandGetCleanResponse("ati0", true);
                     if (!ValidateEidFormat(eidData))
                     {
@@ -459,7 +460,7 @@ namespace CodeLoaderDll
                     }
                     else
                     {
-                        if (!m_codePath.ToUpper().Contains("PORTABLE_BOOTAPP") && !m_codePath.Contains("PBOOTAPP"))
+                        if (!m_codePath.ToUpper().Contains("PORTABLE_BOOTAPP") && !m_codePath.ToUpper().Contains("PBOOTAPP"))
                         {
                             isValidFile = false;
                         }
@@ -883,7 +884,7 @@ namespace CodeLoaderDll
                     if (fdxStart != -1)
                     {
                         telemResp = csumResp.Substring(fdxStart);
-                        telemResp = telemResp.Substring(2, telemResp.IndexOf(")"));
+                        telemResp = telemResp.Substring(2, telemResp.IndexOf(")") - 2);
                     }
                     feedbackPipe.Write(String.Format("Checksum Validation failed -- PC: {0}, Radio: {1}\r\n", csum, telemResp));
                     BootToEcp(); //VerUpd changes
@@ -1121,8 +1122,16 @@ namespace CodeLoaderDll
             catch (Exception ex)
             {
                 // Any exception ends the load with a false result and a "Not Completed" log entry.
-                // No done event is raised and the port is not closed here.
+                // The port is closed and the done event is raised with false.
                 feedbackPipe.Write(String.Format("An exception occurred while attempting to load code to the radio. {0}", ex.Message));
+                if (portHandler != null)
+                {
+                    portHandler.ClosePort();
+                }
+                if (ProgrammingDoneEvent != null)
+                {
+                    ProgrammingDoneEvent(this, new ProgrammingDoneEventArgs(false));
+                }
 
                 if (statusFrm != null)
                 {
@@ -1180,7 +1189,11 @@ namespace CodeLoaderDll
             var loadApp = Process.Start(info);
             // The wait for the tool is limited to 45 s. An exit code of 0 means success, and any
             // other code is reported.
-            loadApp.WaitForExit(45000);
+            if (!loadApp.WaitForExit(45000))
+            {
+                loadApp.Kill();
+                loadApp.WaitForExit();
+            }
             bool opStatus = false;
             int rtn = loadApp.ExitCode;
             if (rtn == 0)
@@ -2106,7 +2119,7 @@ namespace CodeLoaderDll
             }
             if (String.IsNullOrEmpty(otpVer) == false)
             {
-                cdVerList.Add(String.Format("{0} : {1}\n", GetHumanFriendlyModeString(cdMode), otpVer));
+                cdVerList.Add(String.Format("{0} : {1}\n", GetHumanFriendlyModeString(CodeMode.CODE_MODE_OTP), otpVer));
             }
 
             // THEN, HEAL UP AND GO BACK WHERE YOU CAME FROM.
@@ -2309,7 +2322,7 @@ namespace CodeLoaderDll
 
             // If showmodeinfo gives no MCU version, the MCU line is taken from the load module
             // list read earlier.
-            if (String.IsNullOrEmpty(mcuVer) & isMobile)
+            if (String.IsNullOrEmpty(mcuVer) & isMobile && lmVer != null)
             {
                 mcuVer = extractVersionfor(lmVer, "MCU");
                 mcuVer = mcuVer.Trim();
