@@ -20,8 +20,15 @@ namespace CodeLoaderDll
         public UInt32 Get32BitCrc(byte[] dataBytes, int numBytes)
         {
             IntPtr hFw = System.Runtime.InteropServices.Marshal.AllocCoTaskMem(numBytes);
-            System.Runtime.InteropServices.Marshal.Copy(dataBytes, 0, hFw, numBytes);
-            return _crc.GetCRC32(hFw, numBytes);
+            try
+            {
+                System.Runtime.InteropServices.Marshal.Copy(dataBytes, 0, hFw, numBytes);
+                return _crc.GetCRC32(hFw, numBytes);
+            }
+            finally
+            {
+                System.Runtime.InteropServices.Marshal.FreeCoTaskMem(hFw);
+            }
         }
         
     }
