@@ -31,8 +31,9 @@ namespace CodeLoaderDll
 
         // data handling
         private StringBuilder receivedData;
-        private bool dataReceivedFlag;
-        private bool m_waiting = true;
+        private volatile bool dataReceivedFlag;
+        private volatile bool m_waiting = true;
+        private readonly object m_dataLock = new object();
 
         public EvtSerialPortHandler(string portName)
         {
@@ -103,7 +104,8 @@ namespace CodeLoaderDll
                 // Input is discarded before the rate changes, so bytes received at the old rate
                 // are not mixed into the next reply. Only IOException is caught, so an uncreated
                 // port throws.
-                m_serPort.DiscardInBuffer();
+                if (m_serPort.IsOpen)
+                    m_serPort.DiscardInBuffer();
                 m_serPort.BaudRate = fast ? FastBaudRate : DefaultBaudRate;
             }
             catch (System.IO.IOException e)
@@ -121,7 +123,8 @@ namespace CodeLoaderDll
             try
             {
                 // Same order as the bool overload: flush input first, then switch the rate.
-                m_serPort.DiscardInBuffer();
+                if (m_serPort.IsOpen)
+                    m_serPort.DiscardInBuffer();
                 m_serPort.BaudRate = baudRate;
             }
             catch (System.IO.IOException e)
@@ -182,7 +185,7 @@ namespace CodeLoaderDll
                     m_serPort.Write(cmd, 0, cmd.Length);
                 else
                 {
-                    cmd[12] = (byte)13;
+                    cmd[11] = (byte)13;
                     m_serPort.Write(cmd, 0, 12);
                 }
 
@@ -284,7 +287,12 @@ namespace CodeLoaderDll
 
                 // If fewer than two characters arrived, Substring throws and the catch returns
                 // false.
-                byte[] respBytes = System.Text.Encoding.ASCII.GetBytes(receivedData.ToString().Substring(0, 2));
+                string resp;
+                lock (m_dataLock)
+                {
+                    resp = receivedData.ToString();
+                }
+                byte[] respBytes = System.Text.Encoding.ASCII.GetBytes(resp.Substring(0, 2));
 
                 return (respBytes[1] == 0x06);
             }
@@ -355,7 +363,10 @@ namespace CodeLoaderDll
                     }
                 }
 
-                return receivedData.ToString();
+                lock (m_dataLock)
+                {
+                    return receivedData.ToString();
+                }
             }
             catch (Exception e)
             {
@@ -369,6 +380,7 @@ namespace CodeLoaderDll
         /// </summary>
         public bool SendCommandWaitForSpecificResponse(string cmd, string expectedResp)
         {
+            CheckRadioStatus();
             ClearPortVars();
             SendCommand(cmd);
             return WaitForKnownReturnString(expectedResp, MaxTimeToWaitForAllDataInSec, null);
@@ -386,7 +398,10 @@ namespace CodeLoaderDll
                 {
                     return;
                 }
-                receivedData = new StringBuilder();
+                lock (m_dataLock)
+                {
+                    receivedData = new StringBuilder();
+                }
                 m_waiting = true;
                 m_serPort.DiscardInBuffer();
             }
@@ -413,7 +428,10 @@ namespace CodeLoaderDll
                 // Give it some time to accumulate data.
                 Thread.Sleep(100);
 
-                curData = receivedData.ToString();
+                lock (m_dataLock)
+                {
+                    curData = receivedData.ToString();
+                }
                 isBuilder.Append(curData);
 
                 // Compare what we got to what we expected to get.
@@ -421,8 +439,11 @@ namespace CodeLoaderDll
                 {
                     // Clear off the end of the received data now that we don't need it.
                     // Should be ok because everything up to the expected string is meaningless.
-                    int expectedResponseIndex = receivedData.ToString().IndexOf(expectedResp);
-                    receivedData.Remove(0, expectedResponseIndex + expectedResp.Length);
+                    lock (m_dataLock)
+                    {
+                        int expectedResponseIndex = receivedData.ToString().IndexOf(expectedResp);
+                        receivedData.Remove(0, expectedResponseIndex + expectedResp.Length);
+                    }
 
                     return true;
                 }
@@ -466,7 +487,11 @@ namespace CodeLoaderDll
                 // Give it some time to accumulate data.
                 Thread.Sleep(100);
 
-                string curData = receivedData.ToString();
+                string curData;
+                lock (m_dataLock)
+                {
+                    curData = receivedData.ToString();
+                }
                 isBuilder.Append(curData);
 
                 // Compare what we got to what we expected to get.
@@ -474,8 +499,11 @@ namespace CodeLoaderDll
                 {
                     // Clear off the end of the received data now that we don't need it.
                     // Should be ok because everything up to the expected string is meaningless.
-                    int expectedResponseIndex = receivedData.ToString().IndexOf(expectedResp1);
-                    receivedData.Remove(0, expectedResponseIndex + expectedResp1.Length);
+                    lock (m_dataLock)
+                    {
+                        int expectedResponseIndex = receivedData.ToString().IndexOf(expectedResp1);
+                        receivedData.Remove(0, expectedResponseIndex + expectedResp1.Length);
+                    }
 
                     return true;
                 }
@@ -483,8 +511,11 @@ namespace CodeLoaderDll
                 {
                     // Clear off the end of the received data now that we don't need it.
                     // Should be ok because everything up to the expected string is meaningless.
-                    int expectedResponseIndex = receivedData.ToString().IndexOf(expectedResp2);
-                    receivedData.Remove(0, expectedResponseIndex + expectedResp2.Length);
+                    lock (m_dataLock)
+                    {
+                        int expectedResponseIndex = receivedData.ToString().IndexOf(expectedResp2);
+                        receivedData.Remove(0, expectedResponseIndex + expectedResp2.Length);
+                    }
 
                     return true;
                 }
@@ -551,8 +582,11 @@ namespace CodeLoaderDll
             if (m_serPort.IsOpen)
             {
                 string strIn = m_serPort.ReadExisting();
-                receivedData.Append(strIn);
-                dataReceivedFlag = true;
+                lock (m_dataLock)
+                {
+                    receivedData.Append(strIn);
+                    dataReceivedFlag = true;
+                }
             }
         }
 
