@@ -396,8 +396,8 @@ namespace CodeLoaderDll
             return Regex.Replace(strBuilder.ToString(), "\r|\n", "");
         }
         /// <summary>
-        /// Polls once a second until rtnStr appears or maxWaitTime seconds pass. Each ReadExisting
-        /// chunk is searched on its own, and nothing is kept between polls. The port is always
+        /// Polls once a second until rtnStr appears or maxWaitTime seconds pass. ReadExisting
+        /// chunks are kept between polls and searched together. The port is always
         /// closed, and any exception returns false.
         /// </summary>
         public bool WaitForReturnString(string rtnStr, int maxWaitTime)
@@ -418,6 +418,7 @@ namespace CodeLoaderDll
                     m_serPort.DiscardInBuffer();
                 }
 
+                StringBuilder received = new StringBuilder();
                 DateTime tStart = DateTime.Now;
                 while (waiting)
                 {
@@ -428,7 +429,8 @@ namespace CodeLoaderDll
                     }
                     if (m_serPort.BytesToRead != 0)
                     {
-                        if (m_serPort.ReadExisting().Contains(rtnStr))
+                        received.Append(m_serPort.ReadExisting());
+                        if (received.ToString().Contains(rtnStr))
                         {
                             waiting = false;
                             success = true;
