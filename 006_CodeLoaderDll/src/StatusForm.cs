@@ -51,8 +51,12 @@ namespace CodeLoaderDll
 
         public void OnStreamWriteEvent(object sender, StreamWriteEventArgs args)
         {
-            // Marshals to the UI thread until the user confirms an abort. After that, the update
-            // runs on the calling thread.
+            // Marshals to the UI thread until the user confirms an abort. After that, updates are
+            // dropped.
+            if (this.isAborted)
+            {
+                return;
+            }
             if (this.InvokeRequired && (!this.isAborted))
             {
                 TextWriteDelegate bleh = new TextWriteDelegate(this.UpdateStatusBox);
