@@ -1177,7 +1177,7 @@ namespace RPM2_RadioOperations
                 }
             }
 
-            if (AudioFilesList != null && AudioFilesList.Count() > 0)
+            if (!isFailureOccured && m_tempAudioFilePaths.Any(file => file.Substring(file.LastIndexOf(@"\") + 1).IndexOf(".VAC") >= 0) && AudioFilesList != null && AudioFilesList.Count() > 0)
             {
                 // This uses the list from the last audio info read. Every VAC listed there, except
                 // the one just written, is removed from the radio so only one configuration stays.
@@ -2082,7 +2082,7 @@ namespace RPM2_RadioOperations
                 ltpESN = myiq.SendCommandString("ati0");
             }
 
-            if (!string.IsNullOrEmpty(ltpESN) && ltpESN.Length >= 12)
+            if (!string.IsNullOrEmpty(ltpESN) && ltpESN.Length >= 16)
             {
                 // Twelve characters starting at index 4 of the "ati0" reply are returned as the
                 // ESN.
