@@ -210,6 +210,8 @@ namespace RPM2_RadioOperations
                 }
                 catch (Exception ex)
                 {
+                    ProgressBar.StopProgressbar();
+                    isCOMPortGetInfoInprogress = false;
                     ConnectionManager.DisplayExceptionMessage(Convert.ToString(Translate.Translate("DiscoverCOMFailed")), ex);
                 }
             }
@@ -263,12 +265,13 @@ namespace RPM2_RadioOperations
                 }
                 ProgressBar.StopProgressbar();
                 // Reached only when every port was handled without an exception. The catch block
-                // stops the progress bar but leaves the flag as it is.
+                // stops the progress bar and clears the flag as well.
                 isCOMPortGetInfoInprogress = false;
             }
             catch (Exception ex)
             {
                 ProgressBar.StopProgressbar();
+                isCOMPortGetInfoInprogress = false;
                 ConnectionManager.DisplayExceptionMessage(Convert.ToString(Translate.Translate("DiscoverCOMFailed")), ex);
             }
             Logger.TraceExitMethod(Logger.ScreenType.System, "COMRadioOperations", "FindCOMPorts()");
@@ -1279,8 +1282,10 @@ namespace RPM2_RadioOperations
                                     ConnectionManager.Taskcollection.Remove(((COMConnection)eventCOMConn).COMDevicePath);
                                 }
 
+                                ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, ((COMConnection)eventCOMConn).COMDevicePath, RadioConnType.None);//Lock is removed from Connection manager object
+
                                 // Raised after formatting so that views of the radio's contents
-                                // are refreshed. This branch does not release the manager lock.
+                                // are refreshed.
                                 if (RadioDataModified != null)
                                     RadioDataModified(sender, RadioConnType.COM);
 
@@ -1394,9 +1399,9 @@ namespace RPM2_RadioOperations
                                     ConnectionManager.Taskcollection.Remove(((COMConnection)eventCOMConn).COMDevicePath);
                                 }
                                 log = Convert.ToString(Translate.Translate("DiscoverAudioFilesFailed"));
-                                // The lock is released only for the discovery-type failures. The
+                                // The lock is released here for the discovery-type failures. The
                                 // other failure cases end in the shared block below, which cancels
-                                // the task but does not release the lock.
+                                // the task and releases the lock.
                                 ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, ((COMConnection)eventCOMConn).COMDevicePath, RadioConnType.COM);//Lock is removed from Connection manager object
 
                                 if (commonConnection != null)
@@ -1522,6 +1527,7 @@ namespace RPM2_RadioOperations
                             ConnectionManager.Taskcollection[((COMConnection)eventCOMConn).COMDevicePath].Taskcancel.Cancel();
                             ConnectionManager.Taskcollection.Remove(((COMConnection)eventCOMConn).COMDevicePath);
                         }
+                        ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, ((COMConnection)eventCOMConn).COMDevicePath, RadioConnType.None);//Lock is removed from Connection manager object
 
                         // VAProgramCompleted is raised on a failed program or remove only when the
                         // engine reports the radio model through CheckUnSupportedRadios.
