@@ -88,8 +88,8 @@ namespace RPM2_RadioOperations
             { isLTEPowerOn=value;}
         }
         /// <summary>
-        /// A timer is created with each connection so callers always get one back, but nothing here
-        /// starts, stops or disposes it.
+        /// A timer is created with each connection so callers always get one back; nothing here
+        /// starts or stops it, and it is disposed with the connection.
         /// </summary>
         public Timer CurrentTimer
         {
@@ -301,13 +301,19 @@ namespace RPM2_RadioOperations
         #endregion
         
         private bool m_isBusy=false;
+        private bool disposeStarted = false;
 
         /// <summary>
-        /// Only suppresses finalization and frees nothing; release work happens in Dispose(bool),
-        /// which a subclass may call this from.
+        /// Runs Dispose(bool) once and suppresses finalization; a subclass may call this from
+        /// Dispose(bool) without it running again.
         /// </summary>
         public void Dispose()
         {           
+            if (!disposeStarted)
+            {
+                disposeStarted = true;
+                Dispose(true);
+            }
             GC.SuppressFinalize(this);
         }
         /// <summary>
@@ -317,6 +323,10 @@ namespace RPM2_RadioOperations
         {
             if (!disposed)
             {
+                if (disposing && m_currentTimer != null)
+                {
+                    m_currentTimer.Dispose();
+                }
                 // Note disposing has been done.
                 disposed = true;             
             }

@@ -271,7 +271,10 @@ namespace RPM2_RadioOperations
                 if (existingRadioConn.Transport.GetType() == this.Transport.GetType())
                 {
                     UnitIds = existingRadioConn.UnitIds;
-                    existingRadioConn.Dispose();
+                    // The stored record can be this very connection (a later info read of the
+                    // same radio); it is then kept, not disposed.
+                    if (!ReferenceEquals(existingRadioConn, this))
+                        existingRadioConn.Dispose();
                 }
             }
         }
