@@ -601,7 +601,7 @@ namespace RPM2_RadioOperations
                     // COM connections are keyed by device path, so that path is checked against
                     // RadiosInProgress.
                     string val = ((COMConnection)con).COMDevicePath;
-                    if (RadiosInProgress.Count > 0 && con != null && !RadiosInProgress.ContainsKey(val))
+                    if (con != null && !RadiosInProgress.ContainsKey(val))
                     {
                         con.Dispose();
                         ListToDeleteConn.Add(((COMConnection)con).COMDevicePath);
@@ -2870,7 +2870,7 @@ namespace RPM2_RadioOperations
                 {
                     if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Error)
                     {
-                        foreach (RPM2_Utilities.RadioTaskProgress.ProcessCollection collection in ConnectionManager.currentArgs.ProcessCollections)
+                        foreach (RPM2_Utilities.RadioTaskProgress.ProcessCollection collection in args.ProcessCollections)
                         {
                             if (collection.processstatus == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.InProgress.ToString())
                             {
