@@ -213,8 +213,8 @@ namespace RPM2_RadioOperations
                                         }
                                         else
                                         {
-                                            eventName = action == ActionType.ActivatePersonality ? "Activate Personality" : "Remove Personality";//Event Viewer Category
-                                            eventLogString = action == ActionType.ActivatePersonality ? "Radio personality activated and parameters likely altered" : "Radio Personality removed and parameters likely altered";//EventViewer description
+                                            eventName = action == ActionType.ActivatePersonality ? "Activate Personality" : action == ActionType.SelectProfile ? "Select Profile" : "Remove Personality";//Event Viewer Category
+                                            eventLogString = action == ActionType.ActivatePersonality ? "Radio personality activated and parameters likely altered" : action == ActionType.SelectProfile ? "Radio profile selected and parameters likely altered" : "Radio Personality removed and parameters likely altered";//EventViewer description
                                         }
                                         if (connection != null)
                                         {
@@ -234,7 +234,7 @@ namespace RPM2_RadioOperations
                                     }
                                     else
                                     {
-                                        prsActiveRemoveStatus = action == ActionType.ActivatePersonality ? Translator.Translate.Translate("PersonalityActivatedSuccess").ToString() : Translator.Translate.Translate("PersonalityRemovedSuccess").ToString();
+                                        prsActiveRemoveStatus = action == ActionType.ActivatePersonality ? Translator.Translate.Translate("PersonalityActivatedSuccess").ToString() : action == ActionType.SelectProfile ? "Profile selected successfully." : Translator.Translate.Translate("PersonalityRemovedSuccess").ToString();
                                     }
                                     ConnectionManager.StatusEnd(programingEngine.XGConnection.Currentprogress, programingEngine.XGConnection.Report, RadioTaskProgress.ProgressStatusEnum.success, prsActiveRemoveStatus, programingEngine.XGConnection.RadioSerialNumber, true);
                                     // The rmvxg200p3 radio is re-read after activate, remove or
@@ -895,7 +895,7 @@ namespace RPM2_RadioOperations
                             {
                                 // The radio stays busy while any item is still in progress. An
                                 // empty or null collection counts as not busy.
-                                bool deviceBusy = tXGProgrammingEngine.XGConnection.Currentprogress.ProcessCollections?.Count > 0 ? tXGProgrammingEngine.XGConnection.Currentprogress.ProcessCollections.Any(x => x.processstatus == RadioTaskProgress.ProgressStatusEnum.inprogress.ToString()) : false;
+                                bool deviceBusy = tXGProgrammingEngine.XGConnection.Currentprogress?.ProcessCollections?.Count > 0 ? tXGProgrammingEngine.XGConnection.Currentprogress.ProcessCollections.Any(x => x.processstatus == RadioTaskProgress.ProgressStatusEnum.inprogress.ToString()) : false;
                                 ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(deviceBusy, tXGProgrammingEngine.XGConnection.RadioSerialNumber, RadioConnType.Blue);
                             }
 
