@@ -652,7 +652,10 @@ namespace RPM2_RadioOperations
                     // Example: with 3 connections, the third callback triggers the completion
                     // block.
                     inforetrivedcount++;
-                    if (inforetrivedcount == connectionList.Count && curRadio.Currentprogress.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.None)
+                    bool allInfoRetrieved = inforetrivedcount >= connectionList.Count;
+                    if (allInfoRetrieved)
+                        inforetrivedcount = 0;
+                    if (allInfoRetrieved && curRadio.Currentprogress.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.None)
                     {
                         inforetrivedcount = 0;
                         curRadio.Currentprogress.CurrentIndex = 1;
