@@ -302,10 +302,9 @@ namespace RPM2_RadioOperations
                     for (int i = 0; i < index.Length; i++)
                     {
                         System.Progress<RadioTaskAsyncExProgress> progress_report = new System.Progress<RadioTaskAsyncExProgress>();
-                        // Each pass adds the connection for index[0], never index[i], so
-                        // lstSelRadio holds index.Length copies of the first radio, one for each
-                        // progress reporter.
-                        lstSelRadio.Add(ConnectionManager.GetConnectionManager()[index[0], RadioConnType.WIFI_RADIO]);
+                        // Each pass adds the connection for index[i], so lstSelRadio holds one
+                        // radio for each progress reporter.
+                        lstSelRadio.Add(ConnectionManager.GetConnectionManager()[index[i], RadioConnType.WIFI_RADIO]);
                         // The in-progress flag is set only on the first read of a sequence
                         // (readCount of zero), and always for the first radio in the list.
                         if (readCount == 0 && lstSelRadio.Count > 0)
