@@ -432,14 +432,13 @@ namespace RPM2_RadioOperations
         //Start Network Radio discovery
         public static void StartRadioDiscovery()
         {
-            // discoveryStarted is set before the SSID check. With an empty SSID, discovery does
-            // not start, and later calls do nothing until StopRadioDiscovery clears the flag.
+            // discoveryStarted is set only after the SSID check passes. With an empty SSID,
+            // discovery does not start, and a later call tries again.
             if (!discoveryStarted && rdService != null)
             {
-                discoveryStarted = true;
-
                 if (ConnectionManager.GetConnectionManager().SSID.Length > 0 && rdService != null)
                 {
+                    discoveryStarted = true;
                     try
                     {
                         /***Reason for below if condition; Logic to start discovery with radios in Progress list is to ensure radio continium to show up in discovery ro radio will not come back if removed due to WiFI cable broken to device from RF card***/
@@ -582,7 +581,7 @@ namespace RPM2_RadioOperations
                             // disconnect
                             StopSession(radio);
                             //Reconnect
-                            StartSession(radio, ref error);
+                            return StartSession(radio, ref error);
                         }
                         else
                         {
