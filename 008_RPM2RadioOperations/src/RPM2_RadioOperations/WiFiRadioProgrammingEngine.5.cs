@@ -95,6 +95,7 @@ namespace RPM2_RadioOperations
                                 // leaves a failure text for TaskClearence. If SendFileCmd writes
                                 // its own text through ref, that text is used instead.
                                 message = "Firmware Send Failed";
+                                issucess = false;
                                 // The timeout 1500000 is used for both the transfer and the
                                 // install. If the transfer fails, no install is tried and no event
                                 // log entry is written, but the running progress entry is still
@@ -150,8 +151,8 @@ namespace RPM2_RadioOperations
                                     }
                                 }
                                 // Marks only the first entry still Running as done, one entry per
-                                // file tried. It reads issucess, which may still hold the previous
-                                // file's result when this file's transfer failed.
+                                // file tried. It reads issucess, which is false when this file's
+                                // transfer failed.
                                 if (ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.Wifi]?.Currentprogress != null)
                                 {
                                     foreach (RadioTaskProgress.ProcessCollection info in ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.Wifi].Currentprogress.ProcessCollections)
