@@ -193,7 +193,7 @@ namespace RPM2_RadioOperations
 
                     if (i == xmlList.Count)
                     {
-                        // The current read is marked complete in its progress slot, which is
+                        // A read that passed verification is marked complete in its progress slot, which is
                         // zero-based. A read count of 3 gives slot 2, and a count of 0 or less
                         // gives slot 0.
                         int index = 0;
@@ -204,7 +204,7 @@ namespace RPM2_RadioOperations
                         ProcessCollection processCollection = conn.Currentprogress.ProcessCollections[index];
 
 
-                        if (processCollection != null)
+                        if (processCollection != null && isSuccessCriteriaPassed)
                         {
                             processCollection.processstatus = ProgressStatusEnum.Completed.ToString();
                         }
@@ -399,7 +399,7 @@ namespace RPM2_RadioOperations
                                                 }
                                                 else
                                                 {
-                                                    ret = true;
+                                                    ret = false;
                                                     response = "Extracted " + status + " from radio failed";
                                                     if (conn != null)
                                                     {
