@@ -228,8 +228,8 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
         #region LTE Loadcode
 
         /// <summary>
-        /// The XML read fills these values only from children of the first firmware element, so
-        /// matching children under any other element are not read.
+        /// The XML read fills these values from children of the first ltesoftwareloadcode element,
+        /// or from children of the first firmware element when there is no such element.
         /// </summary>
         public int LTESoftwarePowerOnSendTimeout { get; set; }
 
@@ -319,10 +319,9 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                 //  get LTE  Loadcode  timeout settings
                 XmlNodeList ltesoftwareloadcodeTimeout = readDocument.GetElementsByTagName("ltesoftwareloadcode");
 
-                // This loops over the firmware children, not over the LTE list found just above,
-                // so the LTE cases match only when those elements sit inside the first firmware
-                // element.
-                foreach (XmlNode xn in firmwareNodes[0].ChildNodes)
+                // This loops over the children of the first LTE element found just above, or over
+                // the firmware children when the document has no LTE element.
+                foreach (XmlNode xn in (ltesoftwareloadcodeTimeout.Count > 0 ? ltesoftwareloadcodeTimeout[0] : firmwareNodes[0]).ChildNodes)
                 {
                     switch (xn.Name)
                     {
