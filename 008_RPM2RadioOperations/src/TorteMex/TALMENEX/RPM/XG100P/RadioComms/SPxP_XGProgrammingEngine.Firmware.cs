@@ -434,7 +434,8 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
         {
             lteCommandTimer.Stop();
             lteCommandTimer.Interval = interval;
-            lteCommandTimer.Elapsed += (sender, e) => lteCommandTimer_Elapsed(lteCommandTimer);
+            lteCommandTimer.Elapsed -= OnLteCommandTimerElapsed;
+            lteCommandTimer.Elapsed += OnLteCommandTimerElapsed;
             lteCommandTimer.Start();
         }
         /// <summary>
@@ -442,6 +443,11 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
         /// request. For other requests LteResult keeps its current value, but ReportFailure is
         /// called in every case.
         /// </summary>
+        private void OnLteCommandTimerElapsed(object sender, ElapsedEventArgs e)
+        {
+            lteCommandTimer_Elapsed(lteCommandTimer);
+        }
+
         private void lteCommandTimer_Elapsed(System.Timers.Timer t)
         {
             if (XGConnection.LteRequest == LTEPEMRequest.PEM_CCM_PRESENCE_CHECK_PowerON)
