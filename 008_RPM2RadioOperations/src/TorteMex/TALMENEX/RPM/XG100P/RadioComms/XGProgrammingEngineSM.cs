@@ -258,8 +258,8 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
             // neither success nor failure is reported for that operation.
             state_PP_ABORTING.AddTransition(new Transition((long)PP_StateInput.PP_ABORT, "ABORTING__ABORT", null, null, state_PP_IDLE, null, null));
             // This transition has no guard, so a completion that arrives after an abort always
-            // runs the success-and-info list and never the failure list.
-            state_PP_ABORTING.AddTransition(new Transition((long)PP_StateInput.PP_COMMUNICATION_COMPLETE, "ABORTING__COMMUNICATION_COMPLETE", null, al_PP_ReportSuccessAndAnyInfo, state_PP_IDLE, null, null));
+            // runs the failure list.
+            state_PP_ABORTING.AddTransition(new Transition((long)PP_StateInput.PP_COMMUNICATION_COMPLETE, "ABORTING__COMMUNICATION_COMPLETE", null, al_PP_ReportFailure, state_PP_IDLE, null, null));
             // A fatal error from any state reports failure and lands in IDLE, so the machine can
             // always accept a new operation afterwards.
             state_PP_ABORTING.AddTransition(new Transition((long)PP_StateInput.PP_FATAL_ERROR, "ABORTING__FATAL_ERROR", null, al_PP_ReportFailure, state_PP_IDLE, null, null));
