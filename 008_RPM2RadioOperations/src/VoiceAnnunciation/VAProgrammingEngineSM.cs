@@ -238,17 +238,17 @@ namespace VoiceAnnunciation
 				null
 			) );
 
-			// This transition has no guard, so the same success path runs whether or not the
-			// aborted transfer actually succeeded.
+			// This transition is guarded, so success is reported only if the aborted transfer
+			// actually succeeded; otherwise failure is reported.
 			state_VA_ABORTING.AddTransition( new Transition
 			(
 				(long)VA_StateInput.VA_COMMUNICATION_COMPLETE,
 				"ABORTING__COMMUNICATION_COMPLETE",
-				null,
+				m_stateMachineHost.WasCommunicationSuccessful,
 				al_VA_ReportSuccessAndAnyInfo,
 				state_VA_IDLE,
-				null,
-				null
+				al_VA_ReportFailure,
+				state_VA_IDLE
 			) );
 
 			state_VA_ABORTING.AddTransition(new Transition
