@@ -62,14 +62,13 @@ namespace XgRemoteIf
             {
                 xgConnStore = xgConn;
 
-                // The PortAlreadyOpen result set here never reaches the caller, because the next
-                // line overwrites err with the driver's Open result.
+                // An already open port is reported as PortAlreadyOpen and is not reopened.
                 if (port.Open == true)
                     err = XgDriverError.PortAlreadyOpen;
-
-                err = serialPort.Open(port);
-                // The handler is attached even when the driver's Open fails, and each call adds it
-                // again. With two subscriptions, every ReadyToSend command is forwarded twice.
+                else
+                    err = serialPort.Open(port);
+                // The handler is removed before it is attached, so it stays subscribed only once.
+                serialPort.ReadyToSend -= new XgReadyToSendCommandHandler(CmdCallback);
                 serialPort.ReadyToSend += new XgReadyToSendCommandHandler(CmdCallback);
             }
 
