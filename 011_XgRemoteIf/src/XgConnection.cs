@@ -129,21 +129,23 @@ namespace XgRemoteIf
             // Close all comms opened.
             if (port != null)
             {
+                // Order matters here. The stop flag has to be set before the thread is woken,
+                // so that it leaves its loop instead of sending again. Join then waits for it
+                // to finish, before the port is closed underneath it.
+                stopSending = true;
+                ((AutoResetEvent)sendWait[0]).Set();
+                sendThread.Join();
+
+                ((AutoResetEvent)blockWait[0]).Set();
+                port.NewRxDataEvent -= new XgDeviceRxData(NewRxData);
+                port.DeviceStatusEvent -= new XgDeviceStatusEvent(DeviceStatus);
                 if (port.IsOpen == true)
                 {
-                    // Order matters here. The stop flag has to be set before the thread is woken,
-                    // so that it leaves its loop instead of sending again. Join then waits for it
-                    // to finish, before the port is closed underneath it.
-                    stopSending = true;
-                    ((AutoResetEvent)sendWait[0]).Set();
-                    sendThread.Join();
-
-                    ((AutoResetEvent)blockWait[0]).Set();
                     port.Close();
-                    // Once port is null, SendCommand reports NoConnection and ToString and
-                    // ActivePort throw. A connection can't be reopened.
-                    port = null;
                 }
+                // Once port is null, SendCommand reports NoConnection and ToString and
+                // ActivePort throw. A connection can't be reopened.
+                port = null;
             }
         }
 
@@ -272,9 +274,13 @@ namespace XgRemoteIf
                 // no response arrived.
                 WaitHandle.WaitAll(blockWait);
 
-                // Written without the lock. The flag is cleared only after the blocked caller
-                // resumes.
-                blockingCmd = false;
+                // Cleared under the lock after the blocked caller resumes, and only when no
+                // newer transfer has taken over the flag.
+                lock (this)
+                {
+                    if (xfer == null)
+                        blockingCmd = false;
+                }
             }
 
             return err;
@@ -322,15 +328,29 @@ namespace XgRemoteIf
                             }
                         }
 
-                        // err carries over from the last send, so one failure logs again on every
-                        // later wake-up, until a send succeeds.
+                        // A failed send ends the current transfer, and err is reset once the
+                        // failure has been handled.
                         if (err != XgDriverError.No_Error)
                         {
                             if (conn.xfer != null)
                             {
                                 Console.WriteLine("SendThread: SendData Failed: " + conn.xfer.ToString());
 
+                                XgTransfer failedXfer;
+                                lock (conn)
+                                {
+                                    failedXfer = conn.xfer;
+                                    conn.xfer = null;
+                                }
+                                if (failedXfer != null)
+                                {
+                                    if (conn.blockingCmd)
+                                        ((AutoResetEvent)conn.blockWait[0]).Set();
+                                    else if (conn.CommandComplete != null)
+                                        conn.CommandComplete(failedXfer);
+                                }
                             }
+                            err = XgDriverError.No_Error;
                         }
                     }
                 }
