@@ -41,7 +41,8 @@ namespace XgRemoteIf
 
             // Handle changes to the ports available
             serialPorts.ChangeEvent += new XgDriverIf.XgPortListChanged(PortListChanged);
-            usbPorts.ChangeEvent += new XgDriverIf.XgPortListChanged(PortListChanged);
+            if (usbPorts != null)
+                usbPorts.ChangeEvent += new XgDriverIf.XgPortListChanged(PortListChanged);
         }
 
 
@@ -61,9 +62,9 @@ namespace XgRemoteIf
         protected virtual void Initialize()
         {
             
-            // Each failure is logged and rethrown as a plain Exception that carries only a
-            // message. The inner exception is dropped, and the factories after the failing one are
-            // never created.
+            // Each serial or loopback failure is logged and rethrown as a plain Exception that
+            // carries only a message. The inner exception is dropped, and the factories after the
+            // failing one are never created. A USB failure is logged and leaves USB disabled.
             try
             {
                 serialPorts = new XgSerialPortFactory();
@@ -77,8 +78,7 @@ namespace XgRemoteIf
             }
             try
             {
-                // A USB factory failure aborts construction of the whole factory, serial support
-                // included.
+                // A USB factory failure leaves usbPorts null, disabling USB only.
                 usbPorts = new XgUsbPortFactory();
             }
             catch (Exception e)
@@ -86,7 +86,7 @@ namespace XgRemoteIf
                 Console.WriteLine("XG Connection factory: Unable to initialize the USB Port Factory");
                 Console.WriteLine(" ERR: " + e.Message);
 
-                throw new Exception("USB driver not installed - USB Comms disabled");
+                Console.WriteLine("USB driver not installed - USB Comms disabled");
             }
 
             try
