@@ -14,7 +14,7 @@ namespace CommandLineParser {
     /// Accepts an optional sign, then either digits or a prefix b, c or x with an optional leading
     /// 0. For example, "-0x1F" gives -31 and "c17" gives 15.
     /// </summary>
-    private static Regex integralConstantExpression_ = new Regex( "^(?:(?<sign>[-+]{0,1})(?:(?:0{0,1}(?i:b|c|x))(?:(?<binary>(?<=(?i:b))[01]+(?=$))|(?<octal>(?<=(?i:c))[0-7]+(?=$))|(?<hexadecimal>(?<=(?i:x))[\\dA-Fa-f]+(?=$)))))|(?:(?<sign>[-+]{0,1})(?:(?<decimal>\\d+(?=$))))" , RegexOptions.Compiled );
+    private static Regex integralConstantExpression_ = new Regex( "^(?:(?<sign>[-+]{0,1})(?:(?:0{0,1}(?i:b|c|x))(?:(?<binary>(?<=(?i:b))[01]+(?=$))|(?<octal>(?<=(?i:c))[0-7]+(?=$))|(?<hexadecimal>(?<=(?i:x))[\\dA-Fa-f]+(?=$)))))|^(?:(?<sign>[-+]{0,1})(?:(?<decimal>\\d+(?=$))))" , RegexOptions.Compiled );
     /// <summary>
     /// An empty value also matches, so a blank argument sets a bool to true.
     /// </summary>
@@ -247,7 +247,7 @@ namespace CommandLineParser {
         throw new ArgumentException( String.Format( CultureInfo.InvariantCulture , "The argument \"info\" was specified such that info.PropertyType has a value of \"{0}\" which specifies a conversion that cannot be performed." , info.PropertyType ) );
       }
       // Only the setter is used, so a read-only property cannot be bound.
-      if ( !info.CanWrite ) {
+      if ( !info.CanWrite || info.GetSetMethod() == null ) {
         throw new ArgumentException( "The argument \"info\" was specified such that info.CanWrite has a value of \"False\"." );
       }
       instance_ = instance;
