@@ -11,7 +11,7 @@ namespace CommandLineParser {
     /// <summary>
     /// An alias is "?" or begins with a letter or digit, followed by letters, digits, '_' or '-'.
     /// </summary>
-    private static Regex vetAliasExpression_ = new Regex( "^\\?|(?i:[a-z0-9][a-z0-9_-]*)$" , RegexOptions.Compiled );
+    private static Regex vetAliasExpression_ = new Regex( "^(?:\\?|(?i:[a-z0-9][a-z0-9_-]*))$" , RegexOptions.Compiled );
     private ArrayList aliases_;
     private ArgumentArity arity_;
     private string description_;
