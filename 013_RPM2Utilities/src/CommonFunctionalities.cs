@@ -261,8 +261,8 @@ namespace RPM2_Utilities
             }
 
 
-            if ((IsXLPortable(radioType) && (image.Width != 320 && image.Height != 200))
-                || (IsXLMobile(radioType) && (image.Width != 220 && image.Height != 480))
+            if ((IsXLPortable(radioType) && (image.Width != 320 || image.Height != 200))
+                || (IsXLMobile(radioType) && (image.Width != 220 || image.Height != 480))
                 || (!IsXLType(radioType)))
             {
                 return false;
