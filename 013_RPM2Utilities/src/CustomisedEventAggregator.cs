@@ -224,13 +224,19 @@ namespace RPM2_Utilities
 
             public bool Handle(Type messageType, object message)
             {
-                var target = reference.Target;
+                var weak = reference;
+                var target = weak == null ? null : weak.Target;
                 if (target == null)
                 {
                     return false;
                 }
 
-                foreach (var keyValuePair in supportedHandlers)
+                KeyValuePair<Type, MethodInfo>[] entries;
+                lock (supportedHandlers)
+                {
+                    entries = supportedHandlers.ToArray();
+                }
+                foreach (var keyValuePair in entries)
                 {
                     // Assignability means a message also reaches Handle methods for its base types
                     // and interfaces. One message can therefore invoke several methods on the same
@@ -276,7 +282,10 @@ namespace RPM2_Utilities
 
             public void Dispose()
             {
-                supportedHandlers.Clear();
+                lock (supportedHandlers)
+                {
+                    supportedHandlers.Clear();
+                }
                 // After this, IsDead reports true.
                 reference.Target = null;
                 reference = null;
