@@ -219,13 +219,13 @@ namespace RPM2_Utilities
         [Description("ClockSettings")] ClockSettings,
 
         /// <summary>
-        /// The Description texts of this member and the next are crossed: NetworkConfiguration
-        /// reads "BatterySettings" and BatterySettings reads "NetworkConfiguration", so anything
-        /// looked up by Description resolves to the other member.
+        /// The Description texts of this member and the next match their own names:
+        /// NetworkConfiguration reads "NetworkConfiguration" and BatterySettings reads
+        /// "BatterySettings".
         /// </summary>
-        [Description("BatterySettings")] NetworkConfiguration,
+        [Description("NetworkConfiguration")] NetworkConfiguration,
 
-        [Description("NetworkConfiguration")] BatterySettings,
+        [Description("BatterySettings")] BatterySettings,
 
         [Description("DataOptions")] DataOptions,
 
@@ -524,8 +524,8 @@ namespace RPM2_Utilities
         [Description("MCPTT")] MCPTT_SYSTEM_VIEW = MCPTTSystems,
         [Description("MCPTT")] MCPTTSystem = MCPTTSystems,
         [Description("MobileProgrammableButtons")] MobileProgrammableButtonsOptions = MobileProgrammableButtons,
-        [Description("BatterySettings")] Network_Configuration = NetworkConfiguration,
-        [Description("BatterySettings")] NetworkConfigurationViewModel = NetworkConfiguration,
+        [Description("NetworkConfiguration")] Network_Configuration = NetworkConfiguration,
+        [Description("NetworkConfiguration")] NetworkConfigurationViewModel = NetworkConfiguration,
         [Description("NetworkOptions")] NetworkOptionsView = NetworkOptions,
         [Description("NoUserAliasList")] NOUSERALIASLIST = NoUserAliasList,
         [Description("P25 Conventional")] P25ConvSystem = P25ConvSystems,
