@@ -53,11 +53,14 @@ namespace RPM2_Utilities
                         ExpanderCollection.Personality[_currentPersModel].Add(_strScreenName, new Dictionary<string, bool>());
                     }
 
-                    // Only the first stored value for an expander is kept; later sets to the same
-                    // key do not change it.
+                    // The first set adds the expander; later sets to the same key replace its value.
                     if(!ExpanderCollection.Personality[_currentPersModel][_strScreenName].ContainsKey(_strExpanderName))
                     {
                         ExpanderCollection.Personality[_currentPersModel][_strScreenName].Add(_strExpanderName, value);
+                    }
+                    else
+                    {
+                        ExpanderCollection.Personality[_currentPersModel][_strScreenName][_strExpanderName] = value;
                     }
                 }
             }
