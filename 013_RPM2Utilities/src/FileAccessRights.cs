@@ -137,7 +137,7 @@ namespace RPM2_Utilities
             }
           }
         }
-        else if (AccessControlType.Allow.Equals(rule.AccessControlType))
+        if (AccessControlType.Allow.Equals(rule.AccessControlType) && (this._principal.User.Equals(rule.IdentityReference) || (this._principal.Groups != null && this._principal.Groups.Contains(rule.IdentityReference))))
         {
           if (this.contains(System.Security.AccessControl.FileSystemRights.AppendData, rule))
           {
@@ -358,10 +358,10 @@ namespace RPM2_Utilities
         personalityFileStreamList = new ObservableDictionary<string, FileStream>();
       }
 
-      // Locking a path again removes the old entry without closing its stream, so that handle
-      // stays open until it is finalized.
+      // Locking a path again closes the old stream and removes its entry.
       if (personalityFileStreamList.ContainsKey(filepath))
       {
+        personalityFileStreamList[filepath].Close();
         personalityFileStreamList.Remove(filepath);
       }
 
