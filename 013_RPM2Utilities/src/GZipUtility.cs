@@ -33,14 +33,15 @@ namespace RPM2_Utilities
     {
       // leaveOpen is true so that disposing the GZipStream flushes the gzip footer without closing
       // memory.
-      using (MemoryStream memory = new MemoryStream())
+      MemoryStream memory = new MemoryStream();
       {
         using (GZipStream gzip = new GZipStream(memory, CompressionMode.Compress, true))
         {
           gzip.Write(raw, 0, raw.Length);
         }
-        // The returned stream has already been disposed by the outer using. Its Length and ToArray
-        // still work, but reading from it or seeking in it throws.
+        // The returned stream is left open and rewound to the start, so the caller can read, seek
+        // or copy from it and is responsible for disposing it.
+        memory.Position = 0;
         return memory;
       }
     }
