@@ -399,12 +399,14 @@ namespace RPM2_Utilities
             {
                 string deletemessage = "";
                 // check whether the existing event source is mapped to the expected log.
-                if (EventLog.LogNameFromSourceName(EVT_SOURCE, Environment.MachineName) != EVT_LOGNAME)
+                if (EventLog.SourceExists(EVT_SOURCE) && EventLog.LogNameFromSourceName(EVT_SOURCE, Environment.MachineName) != EVT_LOGNAME)
                 {
                     EventLog.DeleteEventSource(EVT_SOURCE);
                     deletemessage = "Wrongly mapped event source is deleted. \r\n ";
-                    EventLog.Delete(EVT_SOURCE);
-                    EventLog.DeleteEventSource(EVT_LOGNAME);
+                    if (EventLog.Exists(EVT_SOURCE))
+                        EventLog.Delete(EVT_SOURCE);
+                    if (EventLog.SourceExists(EVT_LOGNAME))
+                        EventLog.DeleteEventSource(EVT_LOGNAME);
                 }
                 // Create the event source if it does not exist. 
                 if (!EventLog.SourceExists(EVT_SOURCE))
