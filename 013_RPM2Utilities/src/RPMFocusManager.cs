@@ -392,7 +392,13 @@ namespace RPM2_Utilities
                 }
                 else
                 {
-                    objGridControl = viewControl.FindLogicalDescendentByName(gridName).FindLogicalDescendentByName("xamDataGrid1") as Infragistics.Windows.DataPresenter.XamDataGrid;
+                    DependencyObject gridHost = viewControl.FindLogicalDescendentByName(gridName);
+                    objGridControl = gridHost == null ? null : gridHost.FindLogicalDescendentByName("xamDataGrid1") as Infragistics.Windows.DataPresenter.XamDataGrid;
+                }
+
+                if (objGridControl == null)
+                {
+                    return;
                 }
 
                 bool sort = false;
