@@ -136,13 +136,13 @@ namespace RPM2_Utilities
                     csvRecord.Fields.Add(DefaultUserAliasList);
                     csvRecord.Fields.Add(string.Empty);
                     //Name
-                    csvRecord.Fields.Add(NamePosition != -1 && !string.IsNullOrEmpty(excelRange.Cells[row, NamePosition].Value) ? excelRange.Cells[row, NamePosition].Value : string.Empty);
+                    csvRecord.Fields.Add(NamePosition != -1 && !string.IsNullOrEmpty(Convert.ToString((object)excelRange.Cells[row, NamePosition].Value)) ? Convert.ToString((object)excelRange.Cells[row, NamePosition].Value) : string.Empty);
                     //Lng Name
-                    csvRecord.Fields.Add(LongNamePosition != -1 && !string.IsNullOrEmpty(excelRange.Cells[row, LongNamePosition].Value) ? excelRange.Cells[row, LongNamePosition].Value : string.Empty);
+                    csvRecord.Fields.Add(LongNamePosition != -1 && !string.IsNullOrEmpty(Convert.ToString((object)excelRange.Cells[row, LongNamePosition].Value)) ? Convert.ToString((object)excelRange.Cells[row, LongNamePosition].Value) : string.Empty);
                     //Unit ID
-                    if (UnitIDPosition != -1 && !string.IsNullOrEmpty(excelRange.Cells[row, UnitIDPosition].Value))
+                    if (UnitIDPosition != -1 && !string.IsNullOrEmpty(Convert.ToString((object)excelRange.Cells[row, UnitIDPosition].Value)))
                     {
-                        string unitID = excelRange.Cells[row, UnitIDPosition].Value;
+                        string unitID = Convert.ToString((object)excelRange.Cells[row, UnitIDPosition].Value);
                         // Only the text after the last colon is kept, e.g. "a:b:42" gives "42"; an
                         // id with no colon, or ending in a colon, gives an empty field.
                         if (unitID.LastIndexOf(":") > -1 && !string.IsNullOrEmpty(unitID.Substring(unitID.LastIndexOf(":") + 1)))
