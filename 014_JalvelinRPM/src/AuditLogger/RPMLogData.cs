@@ -159,10 +159,10 @@ namespace Jalvelin.RPM.AuditLogger
                 switch (formatName)
                 {
                     case "Title":
-                        // Title and the host name form the format string here, so a literal brace
-                        // in either must be doubled or AppendFormat throws FormatException.
+                        // Title and the host name are appended as literal text, so braces in
+                        // either print as given.
                         string strFormat = "[ " + InitiatedFromMachine + " ] " + Title;
-                        sbRPMLogFormat.AppendFormat(strFormat);
+                        sbRPMLogFormat.Append(strFormat);
                         sbRPMLogFormat.AppendLine();
                         break;
                     case "Timestamp (GMT)":
