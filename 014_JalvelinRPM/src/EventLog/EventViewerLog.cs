@@ -423,7 +423,7 @@ namespace Jalvelin.RPM.EventLog
             {
                 // A zero handle signals failure, and CheckFailed then throws Win32Exception.
                 handle_ = PInvoke.OpenEventLog(source_.Machine, source_.Name);
-                ExceptionCheck.ApiCall.CheckFailed((int)handle_);
+                ExceptionCheck.ApiCall.CheckFailed((IntPtr.Zero == handle_) ? 0 : 1);
 				
                 if (clearOnSuccess)
                 {
