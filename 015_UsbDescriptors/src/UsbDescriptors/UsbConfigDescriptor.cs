@@ -61,8 +61,8 @@ namespace UsbDescriptors
             {
                 // Ends on a zero length byte or on reaching the buffer or total length, so a
                 // malformed chain cannot loop forever.
-                while ((descType != (byte)UsbDescriptorType.USB_DESC_INTERFACE) &&
-                   (intIndex != index) &&
+                while (((descType != (byte)UsbDescriptorType.USB_DESC_INTERFACE) ||
+                   (intIndex != index)) &&
                    (offset != 0) &&
                    ((i + offset) < descLength) &&
                    ((i + offset) < TotalLength))
@@ -76,7 +76,8 @@ namespace UsbDescriptors
                         intIndex++;
                     }
                 }
-                if ((intIndex == index) && (descType == (byte)UsbDescriptorType.USB_DESC_INTERFACE))
+                if ((intIndex == index) && (descType == (byte)UsbDescriptorType.USB_DESC_INTERFACE) &&
+                   ((i + offset) <= descriptor.Length))
                 {
                     tempDesc = new Byte[offset];
                     Array.Copy(descriptor, i, tempDesc, 0, offset);
@@ -95,7 +96,8 @@ namespace UsbDescriptors
                         offset = ExtractByte(i);
                         descType = ExtractByte(i + 1);
 
-                        if (descType == (byte)UsbDescriptorType.USB_DESC_ENDPOINT)
+                        if ((descType == (byte)UsbDescriptorType.USB_DESC_ENDPOINT) &&
+                           ((i + offset) <= descriptor.Length))
                         {
                             tempDesc = new Byte[offset];
                             Array.Copy(descriptor, i, tempDesc, 0, offset);
