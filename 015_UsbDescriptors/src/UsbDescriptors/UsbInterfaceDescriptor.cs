@@ -75,7 +75,7 @@ namespace UsbDescriptors
                 endpoints = new UsbEndpointDescriptor[1];
                 endpoints[index] = endpoint;
             }
-            else if (endpoints.Length < NumberOfEndpoints)
+            else if ((endpoints != null) && (endpoints.Length < NumberOfEndpoints))
             {
                 index = endpoints.Length;
                 Array.Resize<UsbEndpointDescriptor>(ref endpoints, index+1);
