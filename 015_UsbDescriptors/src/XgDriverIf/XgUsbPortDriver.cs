@@ -111,9 +111,9 @@ namespace XgDriverIf
                         do
                         {
                             ifcDesc = cfgDesc.GetInterface(ifcIndex++);
-                            // An interface is dropped only when class, subclass and protocol all
-                            // differ, so a single matching field is enough to keep it.
-                            if ((ifcDesc != null) && (ifcDesc.Class != XG_USB_CLASS) && (ifcDesc.Subclass != XG_USB_SUBCLASS) && (ifcDesc.Protocol != XG_USB_PROTOCOL))
+                            // An interface is dropped when any of class, subclass or protocol
+                            // differs, so all three fields must match to keep it.
+                            if ((ifcDesc != null) && ((ifcDesc.Class != XG_USB_CLASS) || (ifcDesc.Subclass != XG_USB_SUBCLASS) || (ifcDesc.Protocol != XG_USB_PROTOCOL)))
                             {
                                 ifcDesc = null;
                             }
@@ -239,7 +239,7 @@ namespace XgDriverIf
             }
             if (usbPipeIn != null)
             {
-                if (usbPipeIn.OpenCount > 1)
+                if (usbPipeIn.OpenCount > 0)
                 {
                     usbPipeIn.AbortPipe(out err);
                     if (err != 0)
@@ -376,7 +376,13 @@ namespace XgDriverIf
         /// </summary>
         public void WriteComplete(Object obj)
         {
-            writeRsrc.Release();
+            try
+            {
+                writeRsrc.Release();
+            }
+            catch (SemaphoreFullException)
+            {
+            }
         }
 
         /// <summary>
