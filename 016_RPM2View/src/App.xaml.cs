@@ -45,7 +45,7 @@ namespace RPM2_View {
             // from ending.
             AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(CurrentDomain_UnhandledException);
             // This handler is added before the one declared in App.xaml is wired up, so it runs
-            // first. The later handler decides e.Handled.
+            // first. The later handler sets e.Handled only when DoHandle is true.
             Application.Current.DispatcherUnhandledException += new System.Windows.Threading.DispatcherUnhandledExceptionEventHandler(AppDispatcherUnhandledException);
 
             try {
@@ -127,10 +127,12 @@ namespace RPM2_View {
                 "{1}(If you click 'Yes' you will continue with your work, if you click 'No' the application will close)", e.Exception.Message + (e.Exception.InnerException != null ? Environment.NewLine + e.Exception.InnerException.Message : null), Environment.NewLine);
 
             Logger.Log(RPMLogType.Error, "AppDispatcherUnhandledException", msg);
-            // Any answer other than Yes shuts the application down. This handler never sets
-            // e.Handled.
+            // Any answer other than Yes shuts the application down. A Yes marks the exception
+            // handled.
             if (RPMMessageBox.Show(msg, RPM2_View.Properties.Resources.RPM2AppErr, MessageBoxButton.YesNo) != MessageBoxResult.Yes) {
                 Application.Current.Shutdown();
+            } else {
+                e.Handled = true;
             }
         }
 
@@ -139,8 +141,8 @@ namespace RPM2_View {
 
         /// <summary>
         /// This handler is declared in App.xaml and runs after AppDispatcherUnhandledException.
-        /// DoHandle is false unless it is set elsewhere, so by default the exception stays
-        /// unhandled and WPF ends the process. The stub flag makes sure the splash is ended only
+        /// DoHandle is false unless it is set elsewhere, so by default the answer given in
+        /// AppDispatcherUnhandledException decides whether WPF ends the process. The stub flag makes sure the splash is ended only
         /// once.
         /// </summary>
         private void Application_DispatcherUnhandledException(object sender,
@@ -153,7 +155,7 @@ namespace RPM2_View {
                     SplashWindowView.stub = true;
                     SplashWindowView.EndSplash();
                 }
-                e.Handled = false;
+                // e.Handled keeps the value set by AppDispatcherUnhandledException.
             }
         }
 
