@@ -181,7 +181,7 @@ namespace RPM2_View.CustomControl
         /// Is Global Sets boolean property
         /// </summary>
         public static readonly DependencyProperty IsGlobalSetsProperty =
-            DependencyProperty.Register("IsGlobalSets", typeof(bool), typeof(RPMDataGrid));
+            DependencyProperty.Register("IsGlobalSets", typeof(bool), typeof(GenericHeader));
 
         /// <summary>
         /// GenericHeader SetButtonVisibility Property
@@ -802,7 +802,7 @@ namespace RPM2_View.CustomControl
                 // Each item's Name property is read by reflection, so items of any type can be
                 // listed. The search text is upper-cased and matched with Contains, so an empty
                 // box keeps every item and the result is a lazy query over CurrentMenuList.
-                cm.ItemsSource = CurrentMenuList.Where(a => a.GetType().GetProperty("Name").GetValue(a).ToString().Contains(searchText));
+                cm.ItemsSource = CurrentMenuList.Where(a => a.GetType().GetProperty("Name").GetValue(a).ToString().ToUpper().Contains(searchText));
             }
         }
 
