@@ -63,9 +63,10 @@ namespace RPM2_View.CustomControl
                     if (e.NewValue.ToString().Contains("/"))
                     {
                         string str = e.NewValue.ToString().Split(new string[] { "/" }, StringSplitOptions.RemoveEmptyEntries)[0];
-                        // Throws IndexOutOfRangeException when the part before "/" has no "x" or
-                        // nothing after it.
-                        hexControl.txtHexBox.Text = str.Split(new string[] { "x" }, StringSplitOptions.RemoveEmptyEntries)[1];
+                        // The text after the first "x" or "X" goes into the box; without a prefix,
+                        // the whole part before "/" does.
+                        int xIndex = str.IndexOfAny(new char[] { 'x', 'X' });
+                        hexControl.txtHexBox.Text = xIndex >= 0 ? str.Substring(xIndex + 1) : str;
                     }
                     else
                         hexControl.txtHexBox.Text = e.NewValue.ToString();
