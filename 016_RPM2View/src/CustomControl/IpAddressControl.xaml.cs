@@ -51,6 +51,7 @@ namespace RPM2_View.CustomControl
                 if (!int.TryParse(txt.Text, out number))
                 {
                     e.Handled = true;
+                    isKeyDown = false;
                     return;
                 }
                 // A third digit fills the octet and moves focus to the next box. For example,
