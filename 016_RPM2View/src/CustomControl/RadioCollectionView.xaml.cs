@@ -101,7 +101,9 @@ namespace RPM2_View.CustomControl
                 {
                     if (RadioCollectionVM.SelectedConnections != null && RadioCollectionVM.SelectedConnections.Any())
                     {
-                        foreach (RadioConnection radioCollectionView in RadioCollectionVM.SelectedConnections)
+                        var selected = RadioCollectionVM.SelectedConnections.ToList();
+                        grdConnectionList.Records.ToList().ForEach(a => { a.IsSelected = false; });
+                        foreach (RadioConnection radioCollectionView in selected)
                         {
                             foreach (DataRecord row in grdConnectionList.Records)
                             {
