@@ -62,9 +62,10 @@ namespace RPM2_View.CustomControl
                 // pairs all match.
                 if (Settings.Default.DefaultRadioTypes[i].ToString().Equals(radioView.RadioType.ToString()) && Settings.Default.DefaultBandSplits[i].ToString().Equals(radioView.BandSplit.ToString()))
                 {
-                    Settings.Default.DefaultRadioTypes[i].Remove(i); // remove the identified row of radio type and band split from the settings properties
-                    Settings.Default.DefaultRadioID[i].Remove(i);    // remove the corresponding single dispatch TNIS acquired when adding the row
-                    Settings.Default.DefaultBandSplits[i].Remove(i);
+                    Settings.Default.DefaultRadioTypes.RemoveAt(i); // remove the identified row of radio type and band split from the settings properties
+                    Settings.Default.DefaultRadioID.RemoveAt(i);    // remove the corresponding single dispatch TNIS acquired when adding the row
+                    Settings.Default.DefaultBandSplits.RemoveAt(i);
+                    i--;
                 }
             }
             // Clears the binding before reloading, so the grid rebuilds from the settings lists.
