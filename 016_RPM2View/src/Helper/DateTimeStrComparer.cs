@@ -7,14 +7,19 @@ namespace RPM2_View.Helper
     {
         public int Compare(object x, object y)
         {
-            // When either string is not a date, the result is -1 for both argument orders, so the
-            // ordering there is not consistent.
+            // Strings that are not dates sort before dates and compare equal to each other.
             int res = -1;
 
             DateTime left, right;
-            if (DateTime.TryParse((string)x, out left) && DateTime.TryParse((string)y, out right))
+            bool leftOk = DateTime.TryParse((string)x, out left);
+            bool rightOk = DateTime.TryParse((string)y, out right);
+            if (leftOk && rightOk)
             {
                 res = DateTime.Compare(left, right);
+            }
+            else
+            {
+                res = leftOk.CompareTo(rightOk);
             }
 
             return res;
