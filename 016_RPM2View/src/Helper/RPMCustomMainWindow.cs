@@ -176,7 +176,7 @@ namespace RPM2_View.Helper
             this.PreviewMouseLeftButtonUp += OnMouseLeftButtonUp;
             this.LocationChanged += RPMCustomMainWindow_LocationChanged;
             // The same handler is subscribed twice, so it runs twice for each key press. The
-            // second run sees e.Handled already set by the first but does not check it.
+            // second run sees e.Handled already set by the first and returns at once.
             this.PreviewKeyDown += RPMCustomMainWindow_PreviewKeyDown;
             this.Loaded += RPMCustomMainWindow_Loaded;
             
@@ -278,13 +278,17 @@ namespace RPM2_View.Helper
         /// </summary>
         private void RPMCustomMainWindow_PreviewKeyDown(object sender, KeyEventArgs e)
         {
+            if (e.Handled)
+            {
+                return;
+            }
             /* Code added for save all in header menueBar and ToolBar */
             if (e.Key == Key.S)
             {
                 if (Keyboard.IsKeyDown(Key.LeftCtrl) || Keyboard.IsKeyDown(Key.RightCtrl))
                 {
-                    // Ctrl+Shift+S also satisfies the Ctrl+S test below. Both blocks run, so save
-                    // all and save can both fire for one key press when both items are enabled.
+                    // Ctrl+Shift+S also holds Ctrl, so the save block below skips the key while
+                    // Shift is down. Only save all can fire for this key press.
                     if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
                     {
                         // mainMenu3 and mainMenu1 are assigned only when
@@ -303,7 +307,7 @@ namespace RPM2_View.Helper
             /* End Code added for save all in header menueBar and ToolBar */
 
             /* Code added for save in header menueBar and ToolBar */
-            if (e.Key == Key.S)
+            if (e.Key == Key.S && !(Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift)))
             {
                 if (Keyboard.IsKeyDown(Key.LeftCtrl) || Keyboard.IsKeyDown(Key.RightCtrl))
                 {
@@ -328,8 +332,9 @@ namespace RPM2_View.Helper
                     if (fssmainMenu != null)
                     {
                         // Open goes only through the virtual MenuandToolBarItemClick hook. It does
-                        // not raise MenuItemClick and does not mark the key handled.
+                        // not raise MenuItemClick.
                         MenuandToolBarItemClick(fssmainMenu, e);
+                        e.Handled = true;
                     }
                 }
             }
@@ -1170,6 +1175,11 @@ namespace RPM2_View.Helper
             {
                 loc = snaploc.noloc;
                 Point mouse = GetCursorPosition();
+                PresentationSource source = PresentationSource.FromVisual(this);
+                if (source != null && source.CompositionTarget != null)
+                {
+                    mouse = source.CompositionTarget.TransformFromDevice.Transform(mouse);
+                }
 
                 // HTLEFT (10) is reused here as a pixel tolerance, not as a hit-test code. The
                 // left and top edges snap within 10 pixels, the right edge within 20, and the
