@@ -1,4 +1,4 @@
-// Stands in for Caliburn.Micro's SimpleContainer and IoC (3.x API): singleton and per-request
+// Stands in for Caliburn.Micro's SimpleContainer and IoC (3.x API): singleton, per-request and handler
 // registrations, resolved by service type and key; an implementation is built through its widest
 // constructor, each parameter resolved from the container. Touches no WPF type.
 using System;
@@ -27,6 +27,11 @@ namespace Caliburn.Micro
         public void RegisterPerRequest(Type service, string key, Type implementation)
         {
             entries.Add(new Entry { Service = service, Key = key, Create = () => BuildInstance(implementation) });
+        }
+
+        public void RegisterHandler(Type service, string key, Func<SimpleContainer, object> handler)
+        {
+            entries.Add(new Entry { Service = service, Key = key, Create = () => handler(this) });
         }
 
         public SimpleContainer Singleton<TService, TImplementation>(string key = null) where TImplementation : TService

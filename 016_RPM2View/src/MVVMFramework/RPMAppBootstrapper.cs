@@ -70,7 +70,7 @@ namespace RPM2_View.MVVMFramework
             // Make RPMShellViewModel the "root model" and enforce 
             // it as a single instance - singleton
             
-            container.PerRequest<IShell, RPMShellViewModel>();
+            container.RegisterHandler(typeof(IShell), null, c => c.GetInstance(typeof(RPMShellViewModel), null));
             // Requests for the concrete RPMShellViewModel type get one shared instance.
             container.RegisterSingleton(typeof(RPMShellViewModel), null, typeof(RPMShellViewModel));
         }
