@@ -9,8 +9,8 @@ using System.Windows.Controls;
 namespace RPM2_ViewModel_Helper.ViewModels.ErrorHandler {
     /// <summary>
     /// Writes grid records into one worksheet row by row. The counter is the next row to write and
-    /// goes back to 0 after each export, while the workbook and worksheet stay the same for the
-    /// life of the instance.
+    /// goes back to 0 after each export, and a new workbook and worksheet replace the old ones so
+    /// each export starts from an empty sheet.
     /// </summary>
     class xamDataGridExcelExporter {
         Workbook excelWorkbook;
@@ -35,6 +35,8 @@ namespace RPM2_ViewModel_Helper.ViewModels.ErrorHandler {
                 }
             }
             excelWorksheetCounter = 0;
+            excelWorkbook = new Workbook();
+            excelWorksheet = excelWorkbook.Worksheets.Add("XamDataGridWorkSheet1");
         }
 
         public void Export(XamDataGrid xamDataGrid, Stream FileStreamLocation) {
@@ -43,6 +45,8 @@ namespace RPM2_ViewModel_Helper.ViewModels.ErrorHandler {
             // caller still owns it.
             excelWorkbook.Save(FileStreamLocation);
             excelWorksheetCounter = 0;
+            excelWorkbook = new Workbook();
+            excelWorksheet = excelWorkbook.Worksheets.Add("XamDataGridWorkSheet1");
         }
 
         private void ExportXamDataGridRecords(RecordCollectionBase records) {
