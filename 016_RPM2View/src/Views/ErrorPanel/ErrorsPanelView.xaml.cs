@@ -118,8 +118,11 @@ namespace RPM2_View.Views.ErrorPanel
 
             // A null style and a null animation clear the highlight. Passing null to
             // BeginAnimation removes any running opacity animation.
-            errorPaneTab.Style = style;
-            errorPaneTab.BeginAnimation(UIElement.OpacityProperty, blinkAnimation);
+            if (errorPaneTab != null)
+            {
+                errorPaneTab.Style = style;
+                errorPaneTab.BeginAnimation(UIElement.OpacityProperty, blinkAnimation);
+            }
         }
 
         /// <summary>
