@@ -130,8 +130,8 @@ namespace RPM2_View.Views.Main
         private void SecurityKeysHandler(object sender, MouseButtonEventArgs e)
         {
             var clickedCell = sender as CellValuePresenter;
-            // A cell whose Value is null throws here, because the ?. covers only the presenter.
-            if (clickedCell?.Value.ToString() == "Authenticate")
+            // A cell whose Value is null is skipped, because the ?. covers both presenter and value.
+            if (clickedCell?.Value?.ToString() == "Authenticate")
             {
                 // If no row presenter is found above the clicked element, record index 0 is sent.
                 int nRecId = 0;
