@@ -399,18 +399,15 @@ namespace RPM2_View.Views.Main
         private void ApplicationPreferences_Load(object sender, RoutedEventArgs e)
         {
             // On load, a saved band split ending at 861 is replaced by the matching one ending at
-            // 941, in either of two text formats. Remove followed by Add moves the entry to the
-            // end of the list, which can break its index match with DefaultRadioID and
-            // DefaultRadioTypes.
+            // 941, in either of two text formats. The entry is replaced at its own index, so it
+            // keeps its index match with DefaultRadioID and DefaultRadioTypes.
             if (Settings.Default.DefaultBandSplits.Contains("136.00000 - 861.00000 - 136000000.00000 - 861000000.00000 - 136000000.00000 - 861000000.00000"))
             {
-                Settings.Default.DefaultBandSplits.Remove("136.00000 - 861.00000 - 136000000.00000 - 861000000.00000 - 136000000.00000 - 861000000.00000");
-                Settings.Default.DefaultBandSplits.Add("136.00000 - 941.00000 - 136000000.00000 - 941000000.00000 - 136000000.00000 - 941000000.00000");
+                Settings.Default.DefaultBandSplits[Settings.Default.DefaultBandSplits.IndexOf("136.00000 - 861.00000 - 136000000.00000 - 861000000.00000 - 136000000.00000 - 861000000.00000")] = "136.00000 - 941.00000 - 136000000.00000 - 941000000.00000 - 136000000.00000 - 941000000.00000";
             }
             else if (Settings.Default.DefaultBandSplits.Contains("136000000 - 861000000 - 136000000 - 861000000 - 136000000 - 861000000"))
             {
-                Settings.Default.DefaultBandSplits.Remove("136000000 - 861000000 - 136000000 - 861000000 - 136000000 - 861000000");
-                Settings.Default.DefaultBandSplits.Add("136000000 - 941000000 - 136000000 - 941000000 - 136000000 - 941000000");
+                Settings.Default.DefaultBandSplits[Settings.Default.DefaultBandSplits.IndexOf("136000000 - 861000000 - 136000000 - 861000000 - 136000000 - 861000000")] = "136000000 - 941000000 - 136000000 - 941000000 - 136000000 - 941000000";
             }
 
             ApplicationPreferencesViewModel appPreferences;
