@@ -138,7 +138,10 @@ namespace RPM2_View.Views.Main
                 DataGridCell cell = (DataGridCell)presenter.ItemContainerGenerator.ContainerFromIndex(2);
                 Button btn = (Button)GetVisualChild<System.Windows.Controls.Button>(cell);
                 // A disabled Default button marks the row that is currently the default.
-                btn.IsEnabled = false;
+                if (btn != null)
+                {
+                    btn.IsEnabled = false;
+                }
             }
         }
 
