@@ -52,6 +52,7 @@ namespace RPM2_View.Views.Main
             // Detaches the settings handler attached in Loaded. Loaded can run again after
             // Unloaded, and each run attaches it once more.
             Properties.Settings.Default.SettingChanging -= Default_SettingChanging;
+            RPMShellViewModel.UpdateGlobal -= RPMShellViewModel_UpdateGlobal;
         }
 
         void Default_SettingChanging(object sender, System.Configuration.SettingChangingEventArgs e)
@@ -75,9 +76,12 @@ namespace RPM2_View.Views.Main
             if (vm == null)
                 vm = (GlobalViewModel)ViewModelLocator.LocateForView(this);
 
-            // These handlers are attached on every Loaded and never detached in this class.
+            // Removed before adding so repeated Loaded events never attach these handlers twice.
+            vm.Level1Changed -= GlobalView_Level1Changed;
             vm.Level1Changed += GlobalView_Level1Changed;
+            vm.Level2Changed -= GlobalView_Level2Changed;
             vm.Level2Changed += GlobalView_Level2Changed;
+            vm.Level3Changed -= GlobalView_Level3Changed;
             vm.Level3Changed += GlobalView_Level3Changed;
 
             // Opens the Global Sets screen by default on first load only. It is skipped when a set
@@ -463,6 +467,7 @@ namespace RPM2_View.Views.Main
             {
                 if (parent.GetType() == typeof(RPMShellView))
                 {
+                    RPMShellViewModel.UpdateGlobal -= RPMShellViewModel_UpdateGlobal;
                     RPMShellViewModel.UpdateGlobal += new RoutedEventHandler(RPMShellViewModel_UpdateGlobal);
                     return;
                 }
