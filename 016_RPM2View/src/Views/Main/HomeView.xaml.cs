@@ -518,11 +518,11 @@ namespace RPM2_View.Views.Main
                 case RecentFilesManager.FileType.Personality:
                     foreach (string personalityPath in Settings.Default.RecentPersFiles)
                     {
-                        data = LoadPersonalityInfo(personalityPath);
-                        // The entry is built before this check, so empty or whitespace paths are
-                        // read but never added.
+                        // The entry is built only after this check, so empty or whitespace paths
+                        // are neither read nor added.
                         if (!string.IsNullOrEmpty(personalityPath) && !string.IsNullOrWhiteSpace(personalityPath))
                         {
+                            data = LoadPersonalityInfo(personalityPath);
                             RPMShellView.RecentFilesManager.AddFile(data, fileType);
                         }
                     }
@@ -538,13 +538,15 @@ namespace RPM2_View.Views.Main
             UserSettings.SaveSettingsFile();
             RPMShellView.RecentFilesManager.Load();
             // Fixing bug 98845, If MRU File version is 0, old recent files are moved to new recent file manager
-            if ((int)RPMShellView.RecentFilesManager.RecentFilesVersion < 1)
+            if (fileType == RecentFilesManager.FileType.Personality && (int)RPMShellView.RecentFilesManager.RecentFilesVersion < 1)
             {
-                foreach (MRUFileData item in RPMShellView.RecentFilesManager.GetRecentFiles(fileType))
+                // A copy walked oldest first: AddFile moves each entry to the top, so the list keeps
+                // its order.
+                foreach (MRUFileData item in RPMShellView.RecentFilesManager.GetRecentFiles(fileType).Reverse().ToList())
                 {
-                    data = LoadPersonalityInfo(item.FileName);
                     if (!string.IsNullOrEmpty(item.FileName) && !string.IsNullOrWhiteSpace(item.FileName))
                     {
+                        data = LoadPersonalityInfo(item.FileName);
                         RPMShellView.RecentFilesManager.AddFile(data, fileType);
                     }
                 }
@@ -605,8 +607,11 @@ namespace RPM2_View.Views.Main
                             // Keeps the text after the first colon and parses it as a boolean. For
                             // example, "Key:True" gives true. With no colon, IndexOf returns -1
                             // and the whole line is parsed.
-                            str = str.Substring(str.IndexOf(":") + 1);
-                            isIncompletePersonality = Convert.ToBoolean(str, CultureInfo.InvariantCulture);
+                            if (str != null)
+                            {
+                                str = str.Substring(str.IndexOf(":") + 1);
+                                bool.TryParse(str, out isIncompletePersonality);
+                            }
                         }
 
                         personalityData.InComplete = isIncompletePersonality;
