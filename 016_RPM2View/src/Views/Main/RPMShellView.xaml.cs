@@ -1012,9 +1012,9 @@ namespace RPM2_View.Views.Main
         }
         private void SetEnableSC5Files(bool status)
         {
+            CommonFunctionalities.EnableSC5Files = status;
             foreach (var panel in ((RPMShellViewModel)ViewModelLocator.LocateForView(this)).ListAllPersonalities)
             {
-                CommonFunctionalities.EnableSC5Files = status;
                 (panel.PersSynopsis as PersonalitySynopsisViewModel).IsSC5FilesEnabledInPreferences = status;
             }
         }
@@ -1223,7 +1223,7 @@ namespace RPM2_View.Views.Main
             // render, so the window exists when it exits.
             if (UserSettings.settingsResetAndClose)
             {
-                System.Windows.Forms.Application.Exit();
+                Application.Current.Shutdown();
                 return;
             }
 
