@@ -308,7 +308,7 @@ namespace RPM2_View.Views.Main
                                     }
                                 }
                             }
-                            else
+                            else if (!RadioOperationVM.SelectedPersToWrite.Cast<IPersonalityModel>().Any(p => p.Name == ((PersonalityPanelViewModel)listPersonalities2.Items[upCollectionCount]).PersonalityName))
                             {
                                 ListBoxItem listBolbItem = this.listPersonalities2.ItemContainerGenerator.ContainerFromIndex(upCollectionCount) as ListBoxItem;
                                 if (listBolbItem != null)
@@ -1360,7 +1360,7 @@ namespace RPM2_View.Views.Main
                            }
 
                            bool ischkSelectUP = false;
-                           foreach (var UPlbitem in listProgramUP.ItemsSource)
+                           foreach (var UPlbitem in listProgramUP.ItemsSource ?? Enumerable.Empty<object>())
                            {
                                if ((UPlbitem as UserProfileViewModel).IsChecked)
                                {
