@@ -80,9 +80,8 @@ namespace RPM2_View.Views.Main
                 if (listBoxItem == null) { listBoxItem = brdtooltip.FindName("listStatus") as ListBox; };
                 if (lstRadioOpStatus != null)
                 {
-                    // Uses the list's selected item, not the hovered row, as the task whose
-                    // details are shown.
-                    statusMsg = lstRadioOpStatus.SelectedValue as RadioTaskProgress;
+                    // Uses the hovered row's task as the one whose details are shown.
+                    statusMsg = brdtooltip.DataContext as RadioTaskProgress;
                 }
 
                 if (listBoxItem != null && statusMsg != null)
@@ -97,8 +96,8 @@ namespace RPM2_View.Views.Main
                 }
                 if (statusMsg != null)
                 {
-                    // The border is made visible only when a task is selected; otherwise it stays
-                    // collapsed.
+                    // The border is made visible only when the hovered row has a task; otherwise it
+                    // stays collapsed.
                     brdtooltip.Visibility = Visibility.Visible;
                 }
                 brdPrevStatusToolTip = brdtooltip;
