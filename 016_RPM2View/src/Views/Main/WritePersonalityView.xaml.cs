@@ -87,6 +87,7 @@ namespace RPM2_View.Views.Main
 
         void WritePersonalityView_Loaded(object sender, RoutedEventArgs e)
         {
+            xamDataGrid1.RecordsInViewChanged -= xamDataGrid1_RecordsInViewChanged;
             xamDataGrid1.RecordsInViewChanged += new EventHandler<RecordsInViewChangedEventArgs>(xamDataGrid1_RecordsInViewChanged);
 
             if (xamDataGrid1.Records.Count > 0)
@@ -101,7 +102,9 @@ namespace RPM2_View.Views.Main
                 ((WritePersonalityViewModel)ViewModelLocator.LocateForView(this)).PublishClear();
             }
             ((WritePersonalityViewModel)ViewModelLocator.LocateForView(this))._writeEnabled = true;
+            BtnImport.Click -= BtnImport_Click;
             BtnImport.Click += BtnImport_Click;
+            BtnViewSample.MouseDown -= BtnViewSample_MouseDown;
             BtnViewSample.MouseDown += BtnViewSample_MouseDown;
         }
 
@@ -327,6 +330,7 @@ namespace RPM2_View.Views.Main
                     Translate.Translate("RPM").ToString(), MessageBoxButton.OKCancel) == MessageBoxResult.OK)
                 {
                     isvalid = true;
+                    isrecordselcclear = false;
                     foreach (DataRecord dr in selrec)
                     {
                         cnt++;
