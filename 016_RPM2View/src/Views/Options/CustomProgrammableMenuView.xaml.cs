@@ -284,8 +284,8 @@ namespace RPM2_View.Views.Options
                     ChangeSubMenuEditable((DataRecord)childRecord[0].ChildRecords[3]); // List
 
                 // BroadCast (report Rpm2)
-                if (grdCustomUTILITY.Records.Count > 11 && vmCustomPMenu.CustomMenuItem[4].SubMenu[12].Display == FALSE)
-                    ChangeSubMenuEditable((DataRecord)childRecord[0].ChildRecords[0]);
+                if (grdCustomUTILITY.Records.Count > 12 && vmCustomPMenu.CustomMenuItem[4].SubMenu[12].Display == FALSE)
+                    ChangeSubMenuEditable((DataRecord)grdCustomUTILITY.Records[12]);
 
                 // BroadCast (report Ansi)
                 if (grdCustomUTILITY.Records.Count > 13 && vmCustomPMenu.CustomMenuItem[4].SubMenu[13].Display == FALSE)
@@ -740,7 +740,7 @@ namespace RPM2_View.Views.Options
             StackPanel panelObj = (StackPanel)expanderObj.Content;
             // A hidden section starts collapsed with an "Enable" button, and the Display column
             // (field 1) is locked in every grid inside it.
-            if (selectedDisplay.Display == FALSE)
+            if (selectedDisplay.Display == FALSE || selectedDisplay.Display == CustomMenuItemDisplay.Protected.ToString())
             {
                 someButton.Content = ENABLE;
                 expanderObj.IsExpanded = false;
