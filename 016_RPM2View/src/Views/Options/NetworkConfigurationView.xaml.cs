@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -11,6 +12,7 @@ namespace RPM2_View.Views.Options
     {
         private NetworkConfigurationViewModel config;
         private string oldText = string.Empty;
+        private readonly Dictionary<TextBox, string> oldTexts = new Dictionary<TextBox, string>();
 
         /// <summary>
         /// Hides the first column of both grids and WPA row duplication. This must follow
@@ -34,10 +36,15 @@ namespace RPM2_View.Views.Options
                 e.Handled = true;
                 return;
             }
-            // Escape restores the text captured when the view loaded.
+            // Escape restores the field's text captured at its first key press since the view loaded.
+            TextBox textBox = (TextBox)sender;
+            if (!oldTexts.ContainsKey(textBox))
+            {
+                oldTexts[textBox] = textBox.Text;
+            }
             if (e.Key == Key.Escape)
             {
-                ((TextBox)sender).Text = oldText;
+                textBox.Text = oldTexts[textBox];
             }
         }
 
@@ -80,13 +87,14 @@ namespace RPM2_View.Views.Options
         private void NetworkConfigurationView_Loaded(object sender, RoutedEventArgs e)
         {
             RPMFocusManager.SetFocus();
+            oldTexts.Clear();
             // The model is looked up on Loaded, not in the constructor. If none is found, nothing
             // is detached on close.
             config = (NetworkConfigurationViewModel)Caliburn.Micro.ViewModelLocator.LocateForView(this);
             if (config != null)
             {
                 config.AttemptingDeactivation += Closing;
-                // This is the value Escape restores.
+                // The saved service name.
                 oldText = config.ServiceName;
             }
         }
