@@ -66,7 +66,7 @@ namespace RPM2_View.Views.Options
 
                 // The combo box is filled only while it holds a single item and the global list
                 // has entries. The list is sorted by name using AlphaNumericSort.
-                if ((cmbCreateSiteList.Items.Count.Equals(1)) && this.vm.SelectedSiteList.GlobalSetsObj.GlobalSiteListForDisplay != null &&
+                if ((cmbCreateSiteList.Items.Count.Equals(1)) && this.vm.SelectedSiteList != null && this.vm.SelectedSiteList.GlobalSetsObj.GlobalSiteListForDisplay != null &&
                     this.vm.SelectedSiteList.GlobalSetsObj.GlobalSiteListForDisplay.Count > 0)
                 {
                     var sortItems = from x in this.vm.SelectedSiteList.GlobalSetsObj.GlobalSiteListForDisplay
