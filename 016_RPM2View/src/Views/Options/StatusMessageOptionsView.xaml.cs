@@ -62,13 +62,13 @@ namespace RPM2_View.Views.Options
                 // one removal on deactivation.
                 _currentScreenViewModel.AttemptingDeactivation += Closing;
             }
-            if (_currentScreenViewModel.SelectedStatus.Count > 0)
+            if (_currentScreenViewModel != null && _currentScreenViewModel.SelectedStatus.Count > 0)
             {
                 // Selections are cleared on every load so the grids start with nothing selected
                 // when the page is shown again.
                 _currentScreenViewModel.SelectedStatus.Clear();
             }
-            if (_currentScreenViewModel.SelectedMessage.Count > 0)
+            if (_currentScreenViewModel != null && _currentScreenViewModel.SelectedMessage.Count > 0)
             {
                 _currentScreenViewModel.SelectedMessage.Clear();
             }
