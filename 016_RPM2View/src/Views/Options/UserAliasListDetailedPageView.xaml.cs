@@ -74,7 +74,7 @@ namespace RPM2_View.Views.Options
 
                 // Sorts only when the combo box holds exactly one item and the global list is not
                 // empty. The LINQ query is lazy, so the ordering runs when the view enumerates it.
-                if (cmbCreateUserAliasList.Items.Count.Equals(1) && vm.SelectedUserAliasList.GlobalSetsObj.GlobalUserAliasForDisplay != null && vm.SelectedUserAliasList.GlobalSetsObj.GlobalUserAliasForDisplay.Count > 0)
+                if (cmbCreateUserAliasList.Items.Count.Equals(1) && vm.SelectedUserAliasList != null && vm.SelectedUserAliasList.GlobalSetsObj.GlobalUserAliasForDisplay != null && vm.SelectedUserAliasList.GlobalSetsObj.GlobalUserAliasForDisplay.Count > 0)
                 {
                     //Sorting in Alpha numeric
                     var sortedlist = from v in vm.SelectedUserAliasList.GlobalSetsObj.GlobalUserAliasForDisplay orderby Helper.AlphaNumericSort.Compare(((AliasList)v).Name) select v;
