@@ -45,7 +45,8 @@ namespace RPM2_View.Views.Options
             vmVideoSettingsOptions = Caliburn.Micro.ViewModelLocator.LocateForView(this) as RPM2_ViewModel.VideoSettingsViewModel;
 
             // Subscribed on every Loaded; each Closing run removes one subscription.
-            vmVideoSettingsOptions.AttemptingDeactivation += Closing;
+            if (vmVideoSettingsOptions != null)
+                vmVideoSettingsOptions.AttemptingDeactivation += Closing;
             RPM2_Utilities.RPMFocusManager.SetFocus();
         }
 
