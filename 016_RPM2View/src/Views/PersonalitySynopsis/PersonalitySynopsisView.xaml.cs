@@ -430,7 +430,10 @@ namespace RPM2_View.Views.PersonalitySynopsis
                 PersonalityPanelView personalityPanel = CommonFunctionalities.FindParent<PersonalityPanelView>(this);
 
                 // The parent panel's combo box is synced to the radio type chosen above.
-                personalityPanel.comboSelectedRadios.SelectedValue = vm.SelectedRadioType;
+                if (personalityPanel != null)
+                {
+                    personalityPanel.comboSelectedRadios.SelectedValue = vm.SelectedRadioType;
+                }
                 vm.NotifyPersonalityEdited();
             }
             catch (Exception)
