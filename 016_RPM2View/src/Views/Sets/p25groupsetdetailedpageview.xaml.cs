@@ -214,7 +214,7 @@ namespace RPM2_View.Views.Sets
 		{
             P25Group p25Group = null;
             P25GroupSetDetailedPageViewModel p25GroupSetDetailedPageViewModel;
-            p25GroupSetDetailedPageViewModel = (P25GroupSetDetailedPageViewModel)Caliburn.Micro.ViewModelLocator.LocateForView(this);
+            p25GroupSetDetailedPageViewModel = Caliburn.Micro.ViewModelLocator.LocateForView(this) as P25GroupSetDetailedPageViewModel;
 			// A combo whose DataContext is the page view model belongs to the set-level area,
 			// where the group is the selected group. Any other non-null DataContext is taken to be
 			// a grid DataRecord wrapping a P25Group.
