@@ -125,9 +125,9 @@ namespace RPM2_View.Views.Systems
                         {
                             if (_currentScreenViewModel == null)
                             {
-                                _currentScreenViewModel = (BeOnSystemDetailViewModel)ViewModelLocator.LocateForView(this) as BeOnSystemDetailViewModel;
+                                _currentScreenViewModel = ViewModelLocator.LocateForView(this) as BeOnSystemDetailViewModel;
                             }
-                            if (_currentScreenViewModel.BeOnSystemData != null)
+                            if (_currentScreenViewModel != null && _currentScreenViewModel.BeOnSystemData != null)
                             {
                                 // Property-change notification is paused so reselecting the item
                                 // does not look like a user edit.
@@ -136,7 +136,7 @@ namespace RPM2_View.Views.Systems
 
                             comboBox.SelectedItem = o;
 
-                            if (_currentScreenViewModel.BeOnSystemData != null)
+                            if (_currentScreenViewModel != null && _currentScreenViewModel.BeOnSystemData != null)
                             {
                                 // Re-enabled right after the assignment; an exception from the
                                 // setter would leave notifications off.
