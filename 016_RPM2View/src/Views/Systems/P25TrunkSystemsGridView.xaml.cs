@@ -216,6 +216,8 @@ namespace RPM2_View.Views.Systems
                     // it.
                     p25TrunkSystemsGridVM.ViewModelDeactivate();
                 }
+                if (!closing.WasClosed)
+                    return;
                 // Detaching the data source before removing the grid releases its hold on the
                 // list.
                 P25TrnkSystemGrid.DataSource = null;
