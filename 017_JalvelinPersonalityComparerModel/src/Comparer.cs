@@ -185,7 +185,7 @@ namespace Jalvelin.PersonalityComparer.ModelComparer
                 var value1 = GetValue(memberInfoData1, data1, _model1);
                 var value2 = GetValue(memberInfoData2, data2, _model2);
 
-                var railNodeItemData = CreateRailNodeItemData(data1, data2);
+                var railNodeItemData = new RailNodeItemData { Name = listNodeName };
                 List<RailNodeItemDataDifference> nodeItemDataDifferences = GetDifferences(value1, value2);
 
                 railNodeItemData.NeedIndex = needIndex;
@@ -374,6 +374,11 @@ namespace Jalvelin.PersonalityComparer.ModelComparer
             {
                 foreach(var item in collection)
                 {
+                    if (item == null)
+                    {
+                        return false;
+                    }
+
                     var itemType = item.GetType();
                     // Strings count as value items here because they are compared directly by
                     // their text.
@@ -557,15 +562,15 @@ namespace Jalvelin.PersonalityComparer.ModelComparer
                     // Index1 = -1 and an empty Name1, so items that exist only in the second model
                     // still appear. The rows are appended after all first-list rows, so the output
                     // follows first-list order and then the leftover second-list items.
-                    var diffCountIndexes = Enumerable.Range(0, count2).Except(indexToAvoid);
+                    var diffCountItems = set2.Where(v2 => !indexToAvoid.Contains(v2.Index));
 
-                    foreach (var diffCountIndex in diffCountIndexes)
+                    foreach (var diffCountItem in diffCountItems)
                     {
                         RailNodeNameIndex railNodeNameIndex = new RailNodeNameIndex();
                         railNodeNameIndex.Name1 = string.Empty;
                         railNodeNameIndex.Index1 = -1;
-                        railNodeNameIndex.Index2 = diffCountIndex;
-                        railNodeNameIndex.Name2 = set2[diffCountIndex].Name;
+                        railNodeNameIndex.Index2 = diffCountItem.Index;
+                        railNodeNameIndex.Name2 = diffCountItem.Name;
                         railNodeNameIndexes.Add(railNodeNameIndex);
                     }
                 }
@@ -876,14 +881,13 @@ namespace Jalvelin.PersonalityComparer.ModelComparer
 
                 if (memberInfo != null)
                 {
-                    // Index counts only items that expose the shuffle member, so it matches the
-                    // position in this list, not in the source collection. A null member value
-                    // becomes an empty name, and empty names pair with each other like any other
-                    // name.
+                    // Index is the item's position in the source collection, so it picks the
+                    // same item from the full list. A null member value becomes an empty name,
+                    // and empty names pair with each other like any other name.
                     var propertyNameItem = new PropertyNameItem { Name = GetValue(memberInfo, data, rootModel)?.ToString() ?? string.Empty, Index = index, PropertyType = data.GetType() };
                     props.Add(propertyNameItem);
-                    index++;
                 }
+                index++;
             }
 
             return props;
