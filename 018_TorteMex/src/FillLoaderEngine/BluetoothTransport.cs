@@ -78,7 +78,7 @@ namespace TorteMex.FillLoaderEngine
             m_serialPort.ReadTimeout = 250;
             m_serialPort.WriteTimeout = DEFAULT_WRITETIMEOUT;
             m_serialPort.WriteBufferSize = 4096;
-
+            CalculateTimeoutFactors();
         }
 
         public virtual void Open()
@@ -298,8 +298,12 @@ namespace TorteMex.FillLoaderEngine
 
             // Stop the idle timer while reading so a half-gathered message is not flushed to the
             // status client mid-read.
-            m_incomingIdleTimer.Change(Timeout.Infinite, m_incomingTimerDuration);
-            m_incomingTimerRunning = false;
+            lock (m_serialPortLockObject)
+            {
+                if (m_incomingIdleTimer != null)
+                    m_incomingIdleTimer.Change(Timeout.Infinite, m_incomingTimerDuration);
+                m_incomingTimerRunning = false;
+            }
 
             // Lock order is serial port, then receive buffer. The idle timer callback takes only
             // the receive buffer lock.
@@ -329,8 +333,14 @@ namespace TorteMex.FillLoaderEngine
 
             // Restart the idle countdown after the last read. If no more data arrives within the
             // gap, OnIncomingIdleTimerElapsed delivers everything gathered as one block.
-            m_incomingIdleTimer.Change(m_incomingTimerDuration, m_incomingTimerDuration);
-            m_incomingTimerRunning = true;
+            lock (m_serialPortLockObject)
+            {
+                if (m_incomingIdleTimer != null)
+                {
+                    m_incomingIdleTimer.Change(m_incomingTimerDuration, m_incomingTimerDuration);
+                    m_incomingTimerRunning = true;
+                }
+            }
         }
 
         protected virtual void OnIncomingIdleTimerElapsed(object state)
