@@ -381,7 +381,7 @@ namespace TorteMex.FillLoaderEngine
 				encoded = Convert.FromBase64CharArray(chars, 0, length);
 			}
 
-			IFillProtocol2 protocolV2 = (IFillProtocol2)fillProtocol;
+			IFillProtocol2 protocolV2 = fillProtocol as IFillProtocol2;
 			if (protocolV2 != null)
 				protocolV2.ProtocolSend(currentRequest.CommandType, encoded);
 		}
