@@ -191,6 +191,7 @@ namespace TorteMex.FillLoaderEngine
 			receiveTimeout = other.receiveTimeout;
 			commandText = other.commandText;
 			engineOverride = other.engineOverride;
+			numRetries = other.numRetries;
 			// The lists are new, but the precondition and response objects in them are shared with
 			// the source request, so changing one through either request changes both.
 			preconditionList = new List<RequestPrecondition>(other.preconditionList);
