@@ -55,8 +55,8 @@ namespace TorteMex.FillLoaderEngine
             {
                 // A zero length byte, or running past the stored bytes or TotalLength, stops the
                 // walk, so a truncated or malformed block cannot loop forever.
-                while ((DescType != (int)USBDescriptorType.USB_DESC_INTERFACE) &&
-                       (IntfCount != index) && (Length != 0) &&
+                while (((DescType != (int)USBDescriptorType.USB_DESC_INTERFACE) ||
+                       (IntfCount != index)) && (Length != 0) &&
                        (Position + Length < descLength) &&
                        (Position + Length < TotalLength))
                 {
