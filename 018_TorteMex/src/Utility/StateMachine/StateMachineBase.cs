@@ -139,6 +139,8 @@ namespace TorteMex.Utility.StateMachine
         protected void ExecuteStateInput(Int32 inputID, Object dataObject)
         {
             m_stateExecuteMutex.WaitOne();
+            try
+            {
             Transition currTransition = null;
             Int32 currProcessInput = inputID;
 
@@ -199,8 +201,11 @@ namespace TorteMex.Utility.StateMachine
 
                 currProcessInput = -1;
             } while (m_currentState != prevState);
-
-            m_stateExecuteMutex.ReleaseMutex();
+            }
+            finally
+            {
+                m_stateExecuteMutex.ReleaseMutex();
+            }
         }
 
         /// <summary>
@@ -243,8 +248,26 @@ namespace TorteMex.Utility.StateMachine
                         m_inputQueue.RemoveFirst();
                         // Re-reading the count picks up inputs added during this pass.
                         count = m_inputQueue.Count;
-                        ExecuteStateInput(input.ID, input.DataObject);
-                        m_queueMutex.ReleaseMutex();
+                        try
+                        {
+                            ExecuteStateInput(input.ID, input.DataObject);
+                        }
+                        catch (ThreadAbortException)
+                        {
+                            throw;
+                        }
+                        catch (ObjectDisposedException)
+                        {
+                            throw;
+                        }
+                        catch (Exception ex)
+                        {
+                            System.Diagnostics.Trace.TraceError(ex.ToString());
+                        }
+                        finally
+                        {
+                            m_queueMutex.ReleaseMutex();
+                        }
 
                     }
                 }
