@@ -195,14 +195,13 @@ namespace libNetRadioDiscovery
 
             if (RadiosInUse != null && RadiosInUse.Count > 0)
             {
-                // The match runs both ways on substrings, so an in-use entry "Radio1" also skips a
-                // found service named "Radio10", and so does an entry "Radio10" for a service
-                // "Radio1".
-                radioStoBeSkipped = RadiosInUse.Any(r => r.Contains(serviceName));
+                // The match is on the whole name, so an in-use entry "Radio1" skips only a found
+                // service named "Radio1".
+                radioStoBeSkipped = RadiosInUse.Any(r => r == serviceName);
 
                 if (!radioStoBeSkipped)
                 {
-                    radioStoBeSkipped = RadiosInUse.Any(r => serviceName.Contains(r));
+                    radioStoBeSkipped = RadiosInUse.Any(r => serviceName == r);
                 }
             }
 
