@@ -115,7 +115,7 @@ namespace RPM2_Model
         }
         /// <summary>
         /// Checks only XL-type radios, with an upper limit of 1005. Any non-empty value that is not
-        /// a number makes Convert.ToInt32 throw instead of setting an error.
+        /// a number also sets the range error.
         /// </summary>
         public void ValidateExternalVlanId()
         {
@@ -127,7 +127,8 @@ namespace RPM2_Model
 
                 if (CommonFunctionalities.IsXLType(Convert.ToString(CurrentPersonalityModel.PersonalitySynopsisModel.SelectedRadioType)) && !string.IsNullOrEmpty(_externalVlanId))
                 {
-                    if (Convert.ToInt32(_externalVlanId) > 1005)
+                    int vlanId;
+                    if (!int.TryParse(_externalVlanId, out vlanId) || vlanId > 1005)
                         SetDataError("ExternalVlanId", Translate.Translate("APNExtVLANRange").ToString(), "APNConfigGrid");
                 }
             }
