@@ -160,15 +160,15 @@ namespace RPM2_Model
                 }
                 return _keystoreIndex;
             }
-            // An index above 0 that is inside the keystore list attaches that entry and
-            // re-subscribes to it. An index below 0 detaches the current entry. Index 0, or an
-            // index past the end of the list, keeps whatever entry is attached, and
-            // ValidateKeystore then settles it.
+            // An index of 0 or above that is inside the keystore list attaches that entry and
+            // re-subscribes to it. An index below 0 detaches the current entry. An index past the
+            // end of the list keeps whatever entry is attached, and ValidateKeystore then settles
+            // it.
             set
             {
                 _keystoreIndex = value;
                 if (CurrentPersonalityModel != null && CurrentPersonalityModel.Keystore != null &&
-                    CurrentPersonalityModel.Keystore.KeystoreList.Count > value && value > 0)
+                    CurrentPersonalityModel.Keystore.KeystoreList.Count > value && value >= 0)
                 {
                     var data = (KeystoreEntryModel)CurrentPersonalityModel.Keystore.KeystoreList[value];
                     RegisterEvent(data, _keystoreEntry, ValidateKeystore);
@@ -658,7 +658,7 @@ namespace RPM2_Model
         }
 
         /// <summary>
-        /// A null port counts as 0 through Convert.ToInt32. The accepted range is the full UDP port
+        /// A null port counts as 0. The accepted range is the full UDP port
         /// range, 0 to 65535.
         /// </summary>
         public void ValidateLAS1Port()
@@ -666,7 +666,8 @@ namespace RPM2_Model
             if (CurrentPersonalityModel != null)
             {
                 RemoveError("LAS1Port");
-                if (Convert.ToInt32(_lAS1Port) < 0 || Convert.ToInt32(_lAS1Port) > 65535)
+                int las1Port = 0;
+                if ((_lAS1Port != null && !int.TryParse(_lAS1Port, out las1Port)) || las1Port < 0 || las1Port > 65535)
                 {
                     SetDataError("LAS1Port", Translate.Translate("RadioTextUDP").ToString(), "txtLas1Port");
                 }
@@ -710,7 +711,8 @@ namespace RPM2_Model
             if (CurrentPersonalityModel != null)
             {
                 RemoveError("LAS2Port");
-                if (Convert.ToInt32(_lAS2Port) < 0 || Convert.ToInt32(_lAS2Port) > 65535)
+                int las2Port = 0;
+                if ((_lAS2Port != null && !int.TryParse(_lAS2Port, out las2Port)) || las2Port < 0 || las2Port > 65535)
                 {
                     SetDataError("LAS2Port", Translate.Translate("RadioTextUDP").ToString(), "txtLas2Port");
                 }
@@ -787,12 +789,10 @@ namespace RPM2_Model
 
                 int minuteValue = string.IsNullOrEmpty(MinuteFrequency) ? 0 : Convert.ToInt32(MinuteFrequency);
                 int secondValue = string.IsNullOrEmpty(SecondFrequency) ? 0 : Convert.ToInt32(SecondFrequency);
-                int minximumTime = string.IsNullOrEmpty(MinuteMaxTimeInterval)
-                    ? 0
-                    : Convert.ToInt32(MinuteMaxTimeInterval);
-                int minimumSec = string.IsNullOrEmpty(SecondMinTimeInterval)
-                    ? 0
-                    : Convert.ToInt32(SecondMinTimeInterval);
+                int minximumTime;
+                TryParseInterval(MinuteMaxTimeInterval, out minximumTime);
+                int minimumSec;
+                TryParseInterval(SecondMinTimeInterval, out minimumSec);
 
                 // Only when the frequency is within the interval are the bounds checked: minutes
                 // up to 60 and seconds up to 59.
@@ -824,11 +824,14 @@ namespace RPM2_Model
                 RemoveError("MinuteMaxTimeInterval");
                 RemoveError("SecondMinTimeInterval");
 
-                int totalSeconds = (string.IsNullOrEmpty(_minuteMaxTimeInterval) ? 0 : Convert.ToInt32(_minuteMaxTimeInterval)) * 60 +
-                    (string.IsNullOrEmpty(_secondMinTimeInterval) ? 0 : Convert.ToInt32(_secondMinTimeInterval));
-                if (totalSeconds > 3600  || totalSeconds < 0 ||
-                    (string.IsNullOrEmpty(_secondMinTimeInterval) ? 0 : Convert.ToInt32(_secondMinTimeInterval)) > 59 || 
-                    (string.IsNullOrEmpty(_minuteMaxTimeInterval) ? 0 : Convert.ToInt32(_minuteMaxTimeInterval)) > 60)
+                int minutes;
+                int seconds;
+                bool minutesParsed = TryParseInterval(_minuteMaxTimeInterval, out minutes);
+                bool secondsParsed = TryParseInterval(_secondMinTimeInterval, out seconds);
+                int totalSeconds = minutes * 60 + seconds;
+                if (!minutesParsed || !secondsParsed || totalSeconds > 3600  || totalSeconds < 0 ||
+                    seconds > 59 || 
+                    minutes > 60)
                 {
                     SetDataError("MinuteMaxTimeInterval",Translate.Translate("GPSSetMinuteMaxTimeIntervalErrorMess").ToString(),"txtMinTimeinterval");
                     SetDataError("SecondMinTimeInterval", Translate.Translate("GPSSetSecondMinTimeIntervalErrorMess").ToString(),"txtSecTimeinterval");
@@ -838,6 +841,12 @@ namespace RPM2_Model
                 // interval just changed.
                 ValidateTimeFrequency();
             }
+        }
+
+        private static bool TryParseInterval(string text, out int result)
+        {
+            result = 0;
+            return string.IsNullOrEmpty(text) || int.TryParse(text, out result);
         }
 
         public void AssignRefIdOnP25Wan()
