@@ -316,40 +316,39 @@ namespace RPM2_Model
                 if (Opcode == "SYSTEM")
                 {
 
-                    Selected_index = ((ChannelProgrammableSwitchModel)((ProgrammableSwitchesModel)this.ParentModel).ChannelSwitches[0])._selectedIndex;
-                    // The ToString() comparison relies on ZoneModel not overriding ToString, which
-                    // makes it return the type name. If another type is stored here, the cast to
-                    // SystemModel throws InvalidCastException.
+                    Selected_index = GetSelectionForOpcode(((ProgrammableSwitchesModel)this.ParentModel).ChannelSwitches[0], "SYSTEM");
+                    // Each switch's selection is read for this opcode only, so a switch with another
+                    // opcode gives null, and a "SYSTEM" selection is always a SystemModel.
                     if (Selected_index != null && Selected_index.ToString() != "RPM2_Model.ZoneModel" && (SystemModel)Selected_index != null)
                         compareChannelOneIndex = ((SystemModel)Selected_index).Name;
 
-                    Selected_index = ((ChannelProgrammableSwitchModel)((ProgrammableSwitchesModel)this.ParentModel).ChannelSwitches[1])._selectedIndex;
+                    Selected_index = GetSelectionForOpcode(((ProgrammableSwitchesModel)this.ParentModel).ChannelSwitches[1], "SYSTEM");
                     if (Selected_index != null && Selected_index.ToString() != "RPM2_Model.ZoneModel" && (SystemModel)Selected_index != null)
                         compareChannelTwoIndex = ((SystemModel)Selected_index).Name;
 
-                    Selected_index = ((ChannelProgrammableSwitchModel)((ProgrammableSwitchesModel)this.ParentModel).ChannelSwitches[2])._selectedIndex;
+                    Selected_index = GetSelectionForOpcode(((ProgrammableSwitchesModel)this.ParentModel).ChannelSwitches[2], "SYSTEM");
                     if (Selected_index != null && Selected_index.ToString() != "RPM2_Model.ZoneModel" && (SystemModel)Selected_index != null)
                         compareChannelThreeIndex = ((SystemModel)Selected_index).Name;
 
-                    Selected_index = ((ChannelProgrammableSwitchModel)((ProgrammableSwitchesModel)this.ParentModel).ChannelSwitches[3])._selectedIndex;
+                    Selected_index = GetSelectionForOpcode(((ProgrammableSwitchesModel)this.ParentModel).ChannelSwitches[3], "SYSTEM");
                     if (Selected_index != null && Selected_index.ToString() != "RPM2_Model.ZoneModel" && (SystemModel)Selected_index != null)
                         compareChannelFourIndex = ((SystemModel)Selected_index).Name;
                 }
                 else if (Opcode == "ZONE")
                 {
-                    Selected_index = ((ChannelProgrammableSwitchModel)((ProgrammableSwitchesModel)this.ParentModel).ChannelSwitches[0])._selectedIndex;
+                    Selected_index = GetSelectionForOpcode(((ProgrammableSwitchesModel)this.ParentModel).ChannelSwitches[0], "ZONE");
                     if (Selected_index != null && Selected_index.ToString() == "RPM2_Model.ZoneModel" && (ZoneModel)Selected_index != null)
                         compareChannelOneIndex = ((ZoneModel)Selected_index).Name;
 
-                    Selected_index = ((ChannelProgrammableSwitchModel)((ProgrammableSwitchesModel)this.ParentModel).ChannelSwitches[1])._selectedIndex;
+                    Selected_index = GetSelectionForOpcode(((ProgrammableSwitchesModel)this.ParentModel).ChannelSwitches[1], "ZONE");
                     if (Selected_index != null && Selected_index.ToString() == "RPM2_Model.ZoneModel" && (ZoneModel)Selected_index != null)
                         compareChannelTwoIndex = ((ZoneModel)Selected_index).Name;
 
-                    Selected_index = ((ChannelProgrammableSwitchModel)((ProgrammableSwitchesModel)this.ParentModel).ChannelSwitches[2])._selectedIndex;
+                    Selected_index = GetSelectionForOpcode(((ProgrammableSwitchesModel)this.ParentModel).ChannelSwitches[2], "ZONE");
                     if (Selected_index != null && Selected_index.ToString() == "RPM2_Model.ZoneModel" && (ZoneModel)Selected_index != null)
                         compareChannelThreeIndex = ((ZoneModel)Selected_index).Name;
 
-                    Selected_index = ((ChannelProgrammableSwitchModel)((ProgrammableSwitchesModel)this.ParentModel).ChannelSwitches[3])._selectedIndex;
+                    Selected_index = GetSelectionForOpcode(((ProgrammableSwitchesModel)this.ParentModel).ChannelSwitches[3], "ZONE");
                     if (Selected_index != null && Selected_index.ToString() == "RPM2_Model.ZoneModel" && (ZoneModel)Selected_index != null)
                         compareChannelFourIndex = ((ZoneModel)Selected_index).Name;
                 }
@@ -470,6 +469,7 @@ namespace RPM2_Model
                 }
                 else
                 {
+                    _selectedIndex = SelectedIndex;
                     if (_selectedIndex != null)
                     {
                         if (_opcode == "SYSTEM")
@@ -710,6 +710,12 @@ namespace RPM2_Model
         public void AssignRefIdOnSelectedZone()
         {
             _selectedZoneRef = _selectedZone == null ? 0 : _selectedZone.RefID;
+        }
+
+        private static object GetSelectionForOpcode(object channelSwitch, string opcode)
+        {
+            var model = (ChannelProgrammableSwitchModel)channelSwitch;
+            return model._opcode == opcode ? model.SelectedIndex : null;
         }
         /// <summary>
         /// Runs the business rule.
