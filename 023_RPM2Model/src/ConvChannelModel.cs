@@ -927,7 +927,7 @@ namespace RPM2_Model
 					{
 						// A decimal entry is truncated, not rounded, to one place. Example:
 						// "100.57" becomes "100.5".
-						value = string.Format("{0:0.0}", (Math.Truncate(modelValue * 10) / 10));
+						value = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:0.0}", (Math.Truncate(modelValue * 10) / 10));
 					}
 
 					/*Check for valid range between 67.0 and max value
