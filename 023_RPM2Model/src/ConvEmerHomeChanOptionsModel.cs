@@ -561,9 +561,17 @@ namespace RPM2_Model
                 {
                     if (BRule.ValidateOnlyNumerics(_startDelay))
                     {
-                        // Int16 holds up to 32767; numeric text above that overflows in
-                        // Convert.ToInt16 before the range check runs.
-                        Int16 startDelayValue = Convert.ToInt16(_startDelay.ConvertvaluetolocalCulture());
+                        // Int16 holds up to 32767; numeric text above that is taken as the
+                        // maximum so the range check reports it.
+                        Int16 startDelayValue;
+                        try
+                        {
+                            startDelayValue = Convert.ToInt16(_startDelay.ConvertvaluetolocalCulture());
+                        }
+                        catch (OverflowException)
+                        {
+                            startDelayValue = Int16.MaxValue;
+                        }
                         double stepValue = 10;
                         if (startDelayValue < 0 || startDelayValue > 2550)
                         {
@@ -604,7 +612,15 @@ namespace RPM2_Model
                     {
                         if (BRule.ValidateOnlyNumerics(_emerRepeat))
                         {
-                            Int16 emerRepeatValue = Convert.ToInt16(_emerRepeat.ConvertvaluetolocalCulture());
+                            Int16 emerRepeatValue;
+                            try
+                            {
+                                emerRepeatValue = Convert.ToInt16(_emerRepeat.ConvertvaluetolocalCulture());
+                            }
+                            catch (OverflowException)
+                            {
+                                emerRepeatValue = Int16.MaxValue;
+                            }
                             // Valid counts run from 1 through 10; 0 fails.
                             if (emerRepeatValue < 1 || emerRepeatValue > 10)
                             {
@@ -810,7 +826,15 @@ namespace RPM2_Model
                 {
                     if (BRule.ValidateOnlyNumerics(_alphaNumericVehicleID))
                     {
-                        Int16 alphaNumericVehicleIDValue = Convert.ToInt16(_alphaNumericVehicleID.ConvertvaluetolocalCulture());
+                        Int16 alphaNumericVehicleIDValue;
+                        try
+                        {
+                            alphaNumericVehicleIDValue = Convert.ToInt16(_alphaNumericVehicleID.ConvertvaluetolocalCulture());
+                        }
+                        catch (OverflowException)
+                        {
+                            alphaNumericVehicleIDValue = Int16.MaxValue;
+                        }
                         if (alphaNumericVehicleIDValue < 1 || alphaNumericVehicleIDValue > 999)
                         {
                             SetDataError("AlphaNumericVehicleID", string.Format("AlphaNumericVehicleIDRange".Translate().ToString()), "txtAlphaNumericVehicleID");
