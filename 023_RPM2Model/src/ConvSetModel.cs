@@ -485,14 +485,14 @@ namespace RPM2_Model
                 // value is left without an error.
                 if (VoteScan && _votingThershold != null && _votingThershold != string.Empty)
                 {
-                    // Convert.ToInt16 throws on text that is not a number or lies outside
-                    // -32768..32767.
-                    int value = Convert.ToInt16(_votingThershold);
+                    // Text that is not a whole number is reported as an error.
+                    int value;
+                    bool parsed = int.TryParse(_votingThershold, out value);
                     // The valid range is 60 to 122 inclusive, and 0 is also accepted. For example,
                     // 59 is an error while 0 and 60 are not.
-                    if (value < 60 || value > 122)
+                    if (!parsed || value < 60 || value > 122)
                     {
-                        if (value != 0)
+                        if (!parsed || value != 0)
                         {
                             SetDataError(nameof(VotingThershold), string.Format(Translate.Translate("VotingThresholdErrMsg").ToString()), "txtVotingThershold");
                         }
@@ -511,10 +511,10 @@ namespace RPM2_Model
                 RemoveError(nameof(RSSIDelayTime));
                 if (VoteScan && _rSSIDelayTime != null && _rSSIDelayTime != string.Empty)
                 {
-                    int value = Convert.ToInt16(_rSSIDelayTime);
+                    int value;
                     // The delay must be 0 to 255 in steps of 5. For example, 250 passes, while 253
                     // and 260 fail.
-                    if (value < 0 || value > 255 || Convert.ToInt16(value) % 5 != 0)
+                    if (!int.TryParse(_rSSIDelayTime, out value) || value < 0 || value > 255 || Convert.ToInt16(value) % 5 != 0)
                     {
                         SetDataError(nameof(RSSIDelayTime), string.Format(Translate.Translate("RSSIDelayToolTip").ToString()), "txtRSSIDelayTime");
                     }
