@@ -597,10 +597,15 @@ namespace RPM2_Model
                 ObservableCollection<ChildDataElementModel> decodeTables = toneModel != null ? toneModel.Tables : null;
                 if (decodeTables != null && !string.IsNullOrEmpty(_toneSet))
                 {
-                    // The tone set is a 1-based table number, so "1" selects Tables[0]. int.Parse
-                    // throws on text that is not a number, and the index throws if it is out of
-                    // range.
-                    int decodeTone = int.Parse(_toneSet);
+                    // The tone set is a 1-based table number, so "1" selects Tables[0]. Text that
+                    // is not a number, or a number out of range, is reported as an error.
+                    int decodeTone;
+                    if (!int.TryParse(_toneSet, out decodeTone) || decodeTone < 1 || decodeTone > decodeTables.Count)
+                    {
+                        SetDataError(nameof(ToneSet), "Decode Tone Table is not valid", "DecodeToneTable");
+                        return;
+                    }
+
                     Ct99DecodeModel decodeTable = decodeTables[decodeTone - 1] as Ct99DecodeModel;
                     // Each enabled T99 mode needs certain tones to be nonzero, and which tones
                     // depends on the Jalvelin flag. Only the first failing mode is reported, because
@@ -671,8 +676,9 @@ namespace RPM2_Model
                     // When no digital voice options exist, the maximum is 0, so any key bank of 1
                     // or more is an error.
                     int maxKeyBank = digitalVoiceOption == null ? 0 : int.Parse(digitalVoiceOption.MaxKeyBank);
-                    // int.Parse throws if the key bank is empty or not a number.
-                    if (int.Parse(_keyBank) > maxKeyBank)
+                    // A key bank that is empty or not a number is also an error.
+                    int keyBank;
+                    if (!int.TryParse(_keyBank, out keyBank) || keyBank > maxKeyBank)
                     {
                         SetDataError(nameof(KeyBank), "Key Bank is larger than the Max Key Bank given in Digital Voice Options", "KeyBank");
                     }
