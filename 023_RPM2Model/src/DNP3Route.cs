@@ -284,10 +284,9 @@ namespace RPM2_Model
             {
                 if (!string.IsNullOrEmpty(value))
                 {
-                    // Split may yield fewer than four parts, which makes the indexed reads below
-                    // go out of range; extra parts past the fourth are kept in the array but never
-                    // shown or checked.
-                    _networkIPAddress = value.Split('.');
+                    // Missing parts are filled with empty text and parts past the fourth are
+                    // dropped, so the array always holds four octets.
+                    _networkIPAddress = value.Split('.').Concat(Enumerable.Repeat(string.Empty, 4)).Take(4).ToArray();
                     ValidateIPOctet(_networkIPAddress[0], 0);
                     // Each octet is validated twice, once directly and again by its property
                     // setter; both produce the same result.
