@@ -209,9 +209,9 @@ namespace RPM2_Model
                 {
 
                     // This conversion can only be reached after the numeric check passes, which
-                    // keeps invalid text away from Convert.ToInt32. A value larger than int can
-                    // still throw here.
-                    int intdeviation = Convert.ToInt32(Translate.ConvertvaluetolocalCulture(_dTMFstartDelay));
+                    // keeps invalid text away from Convert.ToInt32. A value larger than int is
+                    // treated as out of range.
+                    int intdeviation = ToIntOrOutOfRange(Translate.ConvertvaluetolocalCulture(_dTMFstartDelay));
                     if (intdeviation >= 0 && intdeviation <= 12750)
                     {
                         int unit = 50;
@@ -245,7 +245,7 @@ namespace RPM2_Model
                 if (!string.IsNullOrEmpty(_pauseDelay) && BRule.ValidateOnlyNumerics(_pauseDelay))
                 {
 
-                    int intdeviation = Convert.ToInt32(Translate.ConvertvaluetolocalCulture(_pauseDelay));
+                    int intdeviation = ToIntOrOutOfRange(Translate.ConvertvaluetolocalCulture(_pauseDelay));
                     if (intdeviation >= 0 && intdeviation <= 12750)
                     {
                         int unit = 50;
@@ -279,7 +279,7 @@ namespace RPM2_Model
                 if (!string.IsNullOrEmpty(_interdigitDelay) && BRule.ValidateOnlyNumerics(_interdigitDelay))
                 {
 
-                    int intdeviation = Convert.ToInt32(Translate.ConvertvaluetolocalCulture(_interdigitDelay));
+                    int intdeviation = ToIntOrOutOfRange(Translate.ConvertvaluetolocalCulture(_interdigitDelay));
                     if (intdeviation >= 0 && intdeviation <= 2550)
                     {
                         int unit = 10;
@@ -313,7 +313,7 @@ namespace RPM2_Model
                 if (!string.IsNullOrEmpty(_hangDelay) && BRule.ValidateOnlyNumerics(_hangDelay))
                 {
 
-                    int intdeviation = Convert.ToInt32(Translate.ConvertvaluetolocalCulture(_hangDelay));
+                    int intdeviation = ToIntOrOutOfRange(Translate.ConvertvaluetolocalCulture(_hangDelay));
                     if (intdeviation >= 0 && intdeviation <= 12750)
                     {
                         int unit = 50;
@@ -347,7 +347,7 @@ namespace RPM2_Model
                 if (!string.IsNullOrEmpty(_zeroNineToneLength) && BRule.ValidateOnlyNumerics(_zeroNineToneLength))
                 {
 
-                    int intdeviation = Convert.ToInt32(Translate.ConvertvaluetolocalCulture(_zeroNineToneLength));
+                    int intdeviation = ToIntOrOutOfRange(Translate.ConvertvaluetolocalCulture(_zeroNineToneLength));
                     if (intdeviation >= 0 && intdeviation <= 2550)
                     {
                         int unit = 10;
@@ -381,7 +381,7 @@ namespace RPM2_Model
                 if (!string.IsNullOrEmpty(_starYashToneLength) && BRule.ValidateOnlyNumerics(_starYashToneLength))
                 {
 
-                    int intdeviation = Convert.ToInt32(Translate.ConvertvaluetolocalCulture(_starYashToneLength));
+                    int intdeviation = ToIntOrOutOfRange(Translate.ConvertvaluetolocalCulture(_starYashToneLength));
                     if (intdeviation >= 0 && intdeviation <= 2550)
                     {
                         int unit = 10;
@@ -402,6 +402,18 @@ namespace RPM2_Model
                     var message = string.Format(Translate.Translate(AppConstants.DTMFStrings.StarToneLengthRangeErrMsg).ToString());
                     SetDataError("StarYashToneLength", message, "txtStarToneLength");
                 }
+            }
+        }
+
+        private static int ToIntOrOutOfRange(object value)
+        {
+            try
+            {
+                return Convert.ToInt32(value);
+            }
+            catch (OverflowException)
+            {
+                return int.MinValue;
             }
         }
 
