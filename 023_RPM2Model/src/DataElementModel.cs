@@ -78,10 +78,9 @@ namespace RPM2_Model
         {
             get
             {
-                // While a global synopsis is attached, a new BusinessRules is built on every read.
-                // Unlike the setter, it gets no band-split limits or radio ID, so any set by the
-                // setter are lost on the next read.
-                if (_globalPersonalitySynopsis != null)
+                // While a global synopsis is attached, the rules built by the setter, with their
+                // band-split limits and radio ID, are reused.
+                if (_bRule == null && _globalPersonalitySynopsis != null)
                 {
                     _bRule = new BusinessRules(_globalPersonalitySynopsis);
                 }
@@ -358,10 +357,9 @@ namespace RPM2_Model
             errorPanelFields.ESKSecuredError = false;
             errorPanelFields.AdditionalErrorString = GetAdditionalString();
 
-            // The named property must exist and carry a FieldAttribute. Otherwise GetProperty
-            // returns null or First throws, so the null check below never protects against a
-            // missing attribute.
-            var fieldAttribute = GetType().GetProperty(propertyName).GetCustomAttributes(true).First(a => (a is FieldAttribute)) as FieldAttribute;
+            // The named property must exist. A property without a FieldAttribute falls back to
+            // the property name.
+            var fieldAttribute = GetType().GetProperty(propertyName).GetCustomAttributes(true).FirstOrDefault(a => (a is FieldAttribute)) as FieldAttribute;
 
             errorPanelFields.Field = propertyName;
             if (fieldAttribute != null)
@@ -654,8 +652,8 @@ namespace RPM2_Model
         /// <param name="method"></param>
         internal virtual void UnRegisterEvent(DataElementModel model, Action method)
         {
-            // A fresh delegate never equals one already attached, so this removal detaches
-            // nothing. Handlers added by RegisterEvent are removed through UnRegisterAllEvents.
+            // A fresh delegate never equals one already attached, so a handler stored by
+            // RegisterEvent is detached through the collection.
             EventHandler eventHandler = delegate (object s, EventArgs e)
             {
                 method();
@@ -663,7 +661,15 @@ namespace RPM2_Model
 
             if (model != null)
             {
-                model.ElementChanged -= eventHandler;
+                EventHandler registeredHandler;
+                if (_registeredEventCollection.TryRemove(model, out registeredHandler))
+                {
+                    model.ElementChanged -= registeredHandler;
+                }
+                else
+                {
+                    model.ElementChanged -= eventHandler;
+                }
             }
         }
 
