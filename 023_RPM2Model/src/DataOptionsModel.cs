@@ -1155,6 +1155,7 @@ namespace RPM2_Model
                 // Turning tunneling on or off changes which serial tunneling fields are required,
                 // so all of them are checked again.
                 _isSerialTunneling = value;
+                ValidatePPPSLIP();
                 ValidateSerialTunneling();
                 ValidateSTPacketSize();
                 ValidateSTPacketTime();
