@@ -303,10 +303,10 @@ namespace RPM2_Model
 
                 el.ForEach(a =>
                 {
-                    // Convert.ToInt16 throws here on non-numeric or out-of-range Order text,
-                    // because this pass does not check with ValidateOnlyNumerics.
+                    // Non-numeric or out-of-range Order text is flagged as a range error.
+                    short ord;
                     a.DuplicateOrderSetError(el.Exists(b => a != b && a.Order == b.Order), string.IsNullOrEmpty(a.Order)
-                        || (Convert.ToInt16(a.Order) < 1 || Convert.ToInt16(a.Order) > 16), a.HasError);
+                        || !short.TryParse(a.Order, out ord) || (ord < 1 || ord > 16), a.HasError);
                 });
             }
         }
