@@ -167,7 +167,7 @@ namespace RPM2_Model
 
             // Each key is given its personality and parent before relinking, because its lookups
             // and RefreshSystemGroupKeys depend on them.
-            foreach (var systemGroup in _systemGroupList)
+            foreach (var systemGroup in SystemGroupList)
             {
                 systemGroup.CurrentPersonalityModel = CurrentPersonalityModel;
                 systemGroup.ParentModel = this;
