@@ -169,9 +169,8 @@ namespace RPM2_Model
         }
 
         /// <summary>
-        /// Only the flags whose default is true, plus the two strings, are set here. System,
-        /// Baudrate9600, Seven and Two keep whatever value they already hold, which is false on a
-        /// new instance.
+        /// Every flag, plus the two strings, is set to its default here, so System, Baudrate9600,
+        /// Seven and Two are cleared to false.
         /// </summary>
         public override void SetDefaultValues()
         {
@@ -184,6 +183,10 @@ namespace RPM2_Model
             _parity = AppConstants.ParityStrings.None;
             _eight = true;
             _one = true;
+            _system = false;
+            _baudrate9600 = false;
+            _seven = false;
+            _two = false;
         }
 
         #endregion Constructor
