@@ -364,7 +364,7 @@ namespace RPM2_Model
                 // The entry is looked up only when the personality has a keystore and the index is
                 // inside the list, so an index equal to or above KeystoreList.Count never indexes
                 // past the end.
-                if (((CurrentPersonalityModel != null) && (CurrentPersonalityModel.Keystore != null)) && (CurrentPersonalityModel.Keystore.KeystoreList.Count > value))
+                if (((CurrentPersonalityModel != null) && (CurrentPersonalityModel.Keystore != null)) && (CurrentPersonalityModel.Keystore.KeystoreList.Count > value) && (value >= 0))
                 {
                     var item = (KeystoreEntryModel)CurrentPersonalityModel.Keystore.KeystoreList[value];
                     // Moves the change subscription from the old entry to the new one before the
