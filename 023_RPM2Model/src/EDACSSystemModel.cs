@@ -359,7 +359,7 @@ namespace RPM2_Model
                 // The list lookup is guarded so that an out-of-range value does not throw. In that
                 // case the previous entry stays registered, and ValidateKeystore then copies that
                 // entry's Index back over the new value.
-                if (CurrentPersonalityModel != null && CurrentPersonalityModel.Keystore != null && CurrentPersonalityModel.Keystore.KeystoreList.Count > value)
+                if (CurrentPersonalityModel != null && CurrentPersonalityModel.Keystore != null && value >= 0 && CurrentPersonalityModel.Keystore.KeystoreList.Count > value)
                 {
                     var newKeystoreEntry = (KeystoreEntryModel)CurrentPersonalityModel.Keystore.KeystoreList[value];
                     // The change listener moves from the old entry to the new one, so edits to the
@@ -1167,10 +1167,9 @@ namespace RPM2_Model
                     // out of range is flagged.
                     if (BRule.ValidateOnlyNumerics(_site))
                     {
-                        // The site is parsed as Int16, so a numeric string longer than Int16 can
-                        // hold throws OverflowException instead of producing a range error. Valid
-                        // sites are 1 to 31.
-                        int temp = Convert.ToInt16(Translate.ConvertvaluetolocalCulture(_site));
+                        // The site is read as a double so that very long numeric text still
+                        // reaches the range check. Valid sites are 1 to 31.
+                        double temp = Convert.ToDouble(Translate.ConvertvaluetolocalCulture(_site));
                         if (temp < constLowOne || temp > constSiteHigh)
                         {
                             SetDataError("Site", Translate.Translate("EDACSSysSiteValidRangeErr").ToString(), "txtSite");
