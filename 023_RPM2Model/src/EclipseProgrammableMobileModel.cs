@@ -310,8 +310,7 @@ namespace RPM2_Model {
                 if (!string.IsNullOrEmpty(this._delay)) {
                     if (CommonFunctionalities.IsXLMobile(this.CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID) && this._selectedOpcode != ButtonMobFuncType.Backlight) {
 
-                        double delayVal = Convert.ToDouble(this._delay);
-                        if(delayVal < 0.0 || delayVal > 10.0) {
+                        if(!double.TryParse(this._delay, out double delayVal) || delayVal < 0.0 || delayVal > 10.0) {
                             this.SetDataError(nameof(this.Delay), string.Format(Translate.Translate("DelayTimeoutRange").ToString()), "grdMobButtons", ErrorHandlingForRadios.XL200M);
                         }
                     }
