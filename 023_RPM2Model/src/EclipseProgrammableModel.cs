@@ -349,9 +349,9 @@ namespace RPM2_Model
                 // Repeater_Delay; an empty delay is accepted.
                 if (!string.IsNullOrEmpty(this._delay) && this.CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID.IsXLPortable() && this._selectedOpcode != ButtonFuncType.Repeater_Delay)
                 {
-                    double delay = Convert.ToDouble(this._delay);
+                    double delay;
                     // Both bounds are inclusive, so 0 and 10 pass while 10.5 fails.
-                    if (delay < 0 || delay > 10)
+                    if (!double.TryParse(this._delay, out delay) || delay < 0 || delay > 10)
                     {
                         this.SetDataError("Delay", string.Format(Translate.Translate("DelayTimeoutRange").ToString()), "grdButtons", ErrorHandlingForRadios.XL_Mobile, false, string.Empty);
                     }
