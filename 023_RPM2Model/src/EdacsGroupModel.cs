@@ -197,9 +197,9 @@ namespace RPM2_Model
                 {
                     if (BRule.ValidateOnlyNumerics(_groupId))
                     {
-                        // Convert.ToInt16 throws for numeric text beyond 32767, so a very large ID
-                        // raises an exception before the range check can run.
-                        var clrId = Convert.ToInt16(Translate.ConvertvaluetolocalCulture(_groupId));
+                        // The ID is read as a double so that very large numeric text still reaches
+                        // the range check.
+                        var clrId = Convert.ToDouble(Translate.ConvertvaluetolocalCulture(_groupId));
                         // The validated flag is always false at this point, so only the range
                         // decides the result.
                         if (!validated && (clrId < 1 || clrId > 2048))
