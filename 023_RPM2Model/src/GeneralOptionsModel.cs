@@ -525,8 +525,16 @@ namespace RPM2_Model
                     {
                         // Both values are already known to be numeric here; for example min "1"
                         // and max "16382" convert to 1 and 16382.
-                        int lidMaxValue = Convert.ToInt32(maxValue.ConvertvaluetolocalCulture());
-                        int lidMinValue = Convert.ToInt32(minValue.ConvertvaluetolocalCulture());
+                        long lidMaxValue;
+                        long lidMinValue;
+                        if (!long.TryParse(Convert.ToString(maxValue.ConvertvaluetolocalCulture()), out lidMaxValue))
+                        {
+                            lidMaxValue = long.MaxValue;
+                        }
+                        if (!long.TryParse(Convert.ToString(minValue.ConvertvaluetolocalCulture()), out lidMinValue))
+                        {
+                            lidMinValue = long.MaxValue;
+                        }
                         if (lidMaxValue < minLimit || lidMaxValue > maxLimit)
                         {
                             isMaxValueNotinValidRange = true;
