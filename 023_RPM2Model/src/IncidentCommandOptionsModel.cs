@@ -361,9 +361,9 @@ namespace RPM2_Model
         public int GenerateIDforAppliance()
         {
             int? value;
-            // Max over an empty table yields null here, so nextCode is null. The normal case is
+            // An empty table starts at CODE_MIN. The normal case is
             // the highest code plus one, e.g. codes 4 and 7 give 8.
-            int? nextCode = ICSApplianceCollection.Cast<ICSApplianceItemModel>().Select(x => x.Code).Max() + 1;
+            int? nextCode = ICSApplianceCollection.Cast<ICSApplianceItemModel>().Select(x => (int?)x.Code).Max() + 1 ?? CODE_MIN;
             // Once 255 is taken or the next code would pass 255, the lowest unused code is reused
             // instead, e.g. codes 0, 1, 3 and 255 give 2. Enumerable.Range(0, 255) covers 0 to
             // 254.
@@ -387,7 +387,7 @@ namespace RPM2_Model
         {
             int? value;
             // Same scheme as GenerateIDforAppliance, applied to seat codes.
-            int? nextCode = ICSSeatCollection.Cast<ICSSeatItemModel>().Select(x => x.Code).Max() + 1;
+            int? nextCode = ICSSeatCollection.Cast<ICSSeatItemModel>().Select(x => (int?)x.Code).Max() + 1 ?? CODE_MIN;
             if ((ICSSeatCollection != null
                 && ICSSeatCollection.Cast<ICSSeatItemModel>().Select(x => x.Code).Contains(CODE_MAX)) || nextCode > CODE_MAX)
             {
