@@ -115,12 +115,12 @@ namespace RPM2_Model
                 }
                 else
                 {
-                    // Convert.ToInt32 throws on non-digit text such as "12a"; only length is
-                    // checked before this point.
-                    int res = Convert.ToInt32(_keyNumber);
+                    // Non-digit text such as "12a" does not parse and is reported as an error;
+                    // only length is checked before this point.
+                    int res;
                     // The valid range is 1 to 65535 inclusive; a duplicate check runs only on an
                     // in-range number.
-                    if (res < 1 || res > KEYNUMBER_MAXLIMIT)
+                    if (!int.TryParse(_keyNumber, out res) || res < 1 || res > KEYNUMBER_MAXLIMIT)
                     {
                         SetDataError("KeyNumber", "GrpIdMsg".Translate());
                     }
