@@ -46,7 +46,7 @@ namespace RPM2_Model
         }
 
         [CompareProperty("Auto Register", 17)]
-        [DefaultValue(false)]
+        [DefaultValue(true)]
         public bool AutoRegister
         {
             get
