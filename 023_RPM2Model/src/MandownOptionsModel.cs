@@ -65,9 +65,9 @@ namespace RPM2_Model
                     {
 
                         var mandownPreminDelay = Translator.Translate.ConvertvaluetolocalCulture(delay);
-                        // Convert.ToInt16 throws OverflowException for values beyond 32767. For
-                        // example, "99999" throws here instead of being reported as out of range.
-                        var mandownDelayToInt = Convert.ToInt16(mandownPreminDelay);
+                        // Converted as a double so large all-digit values, for example "99999",
+                        // are compared against the range and reported as out of range.
+                        var mandownDelayToInt = Convert.ToDouble(mandownPreminDelay);
 
                         if ((mandownDelayToInt < MANDOWN_MIN_DELAY || mandownDelayToInt > MANDOWN_MAX_DELAY) && Global)
                         {
