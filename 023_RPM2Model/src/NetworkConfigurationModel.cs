@@ -516,8 +516,8 @@ namespace RPM2_Model
                     double Port = Convert.ToDouble(Translate.ConvertvaluetolocalCulture(propertyValue));
                     // The control head bounds are parsed on every call; they are converted with
                     // the same culture conversion as the port being checked.
-                    double controlMinPort = Convert.ToDouble(Translate.ConvertvaluetolocalCulture(_controlHeadMinPort));
-                    double controlMaxPort = Convert.ToDouble(Translate.ConvertvaluetolocalCulture(_controlHeadMaxPort));
+                    double controlMinPort = (!string.IsNullOrEmpty(_controlHeadMinPort) && BRule.ValidateOnlyNumerics(_controlHeadMinPort)) ? Convert.ToDouble(Translate.ConvertvaluetolocalCulture(_controlHeadMinPort)) : double.NaN;
+                    double controlMaxPort = (!string.IsNullOrEmpty(_controlHeadMaxPort) && BRule.ValidateOnlyNumerics(_controlHeadMaxPort)) ? Convert.ToDouble(Translate.ConvertvaluetolocalCulture(_controlHeadMaxPort)) : double.NaN;
 
                     // The VCH discovery port may not fall in the control head range inclusive;
                     // with defaults 61001 to 61006, 61010 passes but 61003 fails.
