@@ -490,7 +490,8 @@ namespace RPM2_Model
                     {
                         // A threshold of 0 is always accepted. Any other value is checked against
                         // 60 and 122, and it is only checked while vote scan is on.
-                        if (Convert.ToInt32(VotingThershold) != 0 && !BusinessRule.ValidateRange(VotingThershold, 60, 122) && _voteScan)
+                        int thershold;
+                        if (!int.TryParse(VotingThershold, out thershold) || (thershold != 0 && !BusinessRule.ValidateRange(VotingThershold, 60, 122) && _voteScan))
                         {
                             SetDataError("VotingThershold", string.Format(Translate.Translate("TherSholdToolTip").ToString()), "txtVotingThershold");
                         }
@@ -517,11 +518,12 @@ namespace RPM2_Model
                 {
                     if (RSSIDelayTime != null && RSSIDelayTime != "")
                     {
-                        int rssi = Convert.ToInt16(RSSIDelayTime);
+                        int rssi;
+                        bool isNumber = int.TryParse(RSSIDelayTime, out rssi);
                         // The delay must lie between 0 and 255 and be a multiple of 5. For
                         // example, 125 passes, while 127 (not a step of 5) and 260 (too large)
                         // both fail.
-                        if ((rssi < 0) || (rssi > 255 && VoteScan == true) || (Convert.ToInt16(rssi) % 5 != 0 && VoteScan == true))
+                        if (!isNumber || (rssi < 0) || (rssi > 255 && VoteScan == true) || (Convert.ToInt16(rssi) % 5 != 0 && VoteScan == true))
                         {
                             SetDataError("RSSIDelayTime", string.Format(Translate.Translate("RSSIDelayToolTip").ToString()), "txtRSSIDelayTime");
                         }
