@@ -402,7 +402,7 @@ namespace RPM2_Model
                 // The entry is swapped only when the index falls inside the keystore list;
                 // otherwise the previous entry and its event registration stay in place.
                 if (CurrentPersonalityModel != null && CurrentPersonalityModel.Keystore != null
-                    && CurrentPersonalityModel.Keystore.KeystoreList.Count > value)
+                    && value >= 0 && CurrentPersonalityModel.Keystore.KeystoreList.Count > value)
                 {
                     KeystoreEntryModel model = CurrentPersonalityModel.Keystore.KeystoreList[value] as KeystoreEntryModel;
                     RegisterEvent(model, _keystoreEntry, ValidateKeystore);
