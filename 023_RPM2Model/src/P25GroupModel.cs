@@ -419,8 +419,8 @@ namespace RPM2_Model
                     {
                         // Valid IDs are 1 to 65535, so the default "0" fails here. The value is
                         // converted to the local culture before parsing.
-                        int TalkGrpID = Convert.ToInt32(Translate.ConvertvaluetolocalCulture(_groupId));
-                        if (TalkGrpID < 1 || TalkGrpID > 65535)
+                        long TalkGrpID;
+                        if (!long.TryParse(Convert.ToString(Translate.ConvertvaluetolocalCulture(_groupId)), out TalkGrpID) || TalkGrpID < 1 || TalkGrpID > 65535)
                         {
                             IsGrpIdError = true;
                         }
