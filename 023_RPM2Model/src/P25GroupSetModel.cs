@@ -360,23 +360,25 @@ namespace RPM2_Model
                 {
                     // A value containing '/' is taken as "0x<hex>/<other>": the part before the
                     // slash is kept, then the text after its 'x'. For "0x1A/26" this leaves "1A".
-                    // A first part without an 'x' throws IndexOutOfRangeException.
+                    // A first part without an 'x' is kept whole and checked by the parse below.
                     if (this._systemIdHexBase.Contains("/"))
                     {
-                        string hex = this._systemIdHexBase.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries)[0];
-                        this._systemIdHexBase = hex.Split(new[] { 'x' }, StringSplitOptions.RemoveEmptyEntries)[1];
+                        string hex = this._systemIdHexBase.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries).FirstOrDefault() ?? string.Empty;
+                        string[] hexParts = hex.Split(new[] { 'x' }, StringSplitOptions.RemoveEmptyEntries);
+                        this._systemIdHexBase = hexParts.Length > 1 ? hexParts[1] : hex;
                     }
 
                     ushort ID = 0;
 
                     // The parse uses HexNumber, so "FFF" gives 4095, the top of the range. A value
                     // that does not fit in a ushort fails the parse.
-                    if (!ushort.TryParse(_systemIdHexBase, NumberStyles.HexNumber, CultureInfo.CurrentUICulture, out ID) || ID > SYSID_MAX || ID < SYSID_MIN)
+                    bool parsed = ushort.TryParse(_systemIdHexBase, NumberStyles.HexNumber, CultureInfo.CurrentUICulture, out ID);
+                    if (!parsed || ID > SYSID_MAX || ID < SYSID_MIN)
                     {
-                        // ID is still 0 both when the text fails to parse and when it parses as
-                        // zero, so neither case sets an error here. Only a parsed value outside
-                        // the range is reported.
-                        if (ID != 0)
+                        // A value that parses as zero, or an empty value, sets no error here.
+                        // Non-empty text that fails to parse, and a parsed value outside the
+                        // range, are reported.
+                        if (ID != 0 || (!parsed && _systemIdHexBase.Length != 0))
                         {
                             this.SetDataError("SystemIDHexBase", string.Format(Translate.Translate("SysIdInfo").ToString()), "SysID");
                         }
