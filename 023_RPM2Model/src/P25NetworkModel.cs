@@ -179,12 +179,13 @@ namespace RPM2_Model
             if (CurrentPersonalityModel != null)
             {
                 // In the slash form the text after "/" is the decimal part, and the hex digits are
-                // what follows 'x' before the slash. A value without 'x' or with an empty side
-                // makes the index [1] throw.
+                // what follows 'x' before the slash. A value without 'x' keeps the part before the
+                // slash, and an empty side is checked as empty.
                 if(value.Contains("/"))
                 {
-                    hexbase = value.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries)[1];
-                    value = value.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries)[0].Split(new char[] { 'x' }, StringSplitOptions.RemoveEmptyEntries)[1];
+                    string[] parts = value.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
+                    hexbase = parts.Length >= 2 ? parts[1] : string.Empty;
+                    value = parts.Length > 0 ? parts[0].Split(new char[] { 'x' }, StringSplitOptions.RemoveEmptyEntries).LastOrDefault() ?? string.Empty : string.Empty;
                 }
                 uint _hexValue = 0;
                 uint _basevalue = 0;
