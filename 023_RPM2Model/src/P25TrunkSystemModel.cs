@@ -483,7 +483,7 @@ namespace RPM2_Model
                 _keystoreIndex = value;
 
                 // Check and register to updated key for property change
-                if (CurrentPersonalityModel != null && CurrentPersonalityModel.Keystore != null && CurrentPersonalityModel.Keystore.KeystoreList.Count > value)
+                if (CurrentPersonalityModel != null && CurrentPersonalityModel.Keystore != null && value >= 0 && CurrentPersonalityModel.Keystore.KeystoreList.Count > value)
                 {
                     // Get and update keystore
                     var keystore = (KeystoreEntryModel)CurrentPersonalityModel.Keystore.KeystoreList[value];
@@ -2726,8 +2726,8 @@ namespace RPM2_Model
                                 foreach (OptionsBase customScanOptionValue in customScanOption.CustomScanList)
                                 {
                                     CustomScanModel customScanModel = customScanOptionValue as CustomScanModel;
-                                    // The IDs are compared against this system. The custom-scan
-                                    // channel is cast to the system model inside IsIdsEqual.
+                                    // The IDs of each channel's system are compared against
+                                    // this system.
                                     p25TrunkSystemModel = this;
                                     foreach (ChildDataElementModel customScanValue in customScanModel.ChannelCollections)
                                     {
@@ -2735,7 +2735,7 @@ namespace RPM2_Model
                                         // Stops at the first mismatch in a scan list. Result stays
                                         // false after that, so every later scan list in the option
                                         // also gets the error.
-                                        if (!p25TrunkSystemModel.IsIdsEqual(csc))
+                                        if (!p25TrunkSystemModel.IsIdsEqual(csc?.SelectedSystem))
                                         {
                                             result = false;
                                             break;
@@ -2758,14 +2758,14 @@ namespace RPM2_Model
 
         /// <summary>
         /// True unless both systems have a WAN and their WACN, system ID or numeric unit ID differ.
-        /// A missing WAN on either side counts as equal. The unit IDs go through Convert.ToInt32,
-        /// so non-numeric text throws.
+        /// A missing WAN on either side counts as equal. The unit IDs are compared as numbers; an
+        /// ID that is no number matches only another ID that is no number.
         /// </summary>
         private bool IsIdsEqual(object sys)
         {
             bool result = true;
-            // A direct cast, so an object of another type throws here instead of returning false.
-            P25TrunkSystemModel sysTemp = (P25TrunkSystemModel)sys;
+            // A safe cast, so a system of another type gives null here and counts as equal.
+            P25TrunkSystemModel sysTemp = sys as P25TrunkSystemModel;
 
             if (sysTemp != null && sysTemp.Type == ModelSystemType.P25TRKSYS)
             {
@@ -2773,7 +2773,7 @@ namespace RPM2_Model
                 {
                     if ((SelectedWAN.WacnHexBase) == (sysTemp.SelectedWAN.WacnHexBase) &&
                         (SelectedWAN.SystemIDHexBase) == (sysTemp.SelectedWAN.SystemIDHexBase) &&
-                        (Convert.ToInt32(HomeIdUnitID) == Convert.ToInt32(sysTemp.HomeIdUnitID)))
+                        (int.TryParse(HomeIdUnitID, out int unitId) == int.TryParse(sysTemp.HomeIdUnitID, out int otherUnitId) && unitId == otherUnitId))
                     {
                         result = true;
                     }
