@@ -1956,7 +1956,7 @@ namespace RPM2_Model
 
             // Because model is itself in listOfElement, a count above 1 means another element
             // shares its name.
-            if (listOfElement.Where(x => x.Name.Equals(model.Name)).GroupBy(x => x.Name).Any(g => g.Count() > 1))
+            if (listOfElement.Where(x => model.Name.Equals(x.Name)).GroupBy(x => x.Name).Any(g => g.Count() > 1))
             {
                 model.SetDataError("Name", Translate.Translate("EntUniqNam").ToString(), "Name");
             }
