@@ -59,9 +59,9 @@ namespace RPM2_Model
             }
             set
             {
-                // This compares the new value with the call name, not the long name, so a long
-                // name equal to the call name is never stored.
-                if (this._callName != value)
+                // The value is stored and revalidated only when it differs from the current long
+                // name.
+                if (this._longName != value)
                 {
                     this._longName = value;
                     this.ValidateLongName();
