@@ -299,10 +299,11 @@ namespace RPM2_Model
             }
 
             // Only the "0x<hex>/<decimal>" form keeps the hex digits. Example: "0xFF/255" becomes
-            // "FF". A '/' value with no 'x' in its first part throws an index error.
+            // "FF". A '/' value with no 'x' in its first part keeps that first part as it is.
             if (value.Contains("/"))
             {
-                value = value.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries)[0].Split(new char[] { 'x' }, StringSplitOptions.RemoveEmptyEntries)[1];
+                string firstPart = value.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries).FirstOrDefault() ?? string.Empty;
+                value = firstPart.Split(new char[] { 'x' }, StringSplitOptions.RemoveEmptyEntries).LastOrDefault() ?? string.Empty;
             }
 
             P25TrunkSystemModel trunkSytem = this.ParentModel != null ? this.ParentModel as P25TrunkSystemModel : null;
