@@ -162,9 +162,16 @@ namespace RPM2_Model
             double number = 0;
             double.TryParse(str, out number);
             // Convert.ToInt16 rounds to the nearest even on a half, so 2.5 becomes 2 and 3.5
-            // becomes 4. Values outside -32768..32767 throw OverflowException instead of being
-            // flagged.
-            return Convert.ToInt16(Translate.ConvertvaluetolocalCulture(number));
+            // becomes 4. Values outside -32768..32767 map to int.MinValue or int.MaxValue, so they
+            // are flagged as out of range.
+            try
+            {
+                return Convert.ToInt16(Translate.ConvertvaluetolocalCulture(number));
+            }
+            catch (Exception e) when (e is OverflowException || e is FormatException)
+            {
+                return number < 0 ? int.MinValue : int.MaxValue;
+            }
         }
 
         /// <summary>
