@@ -220,17 +220,15 @@ namespace RPM2_Model
                     
                     if (!regexPattern.Match(this._number).Success)
                     {
-                        // An invalid number is cleared rather than flagged, so bad input is lost
-                        // without warning.
-                        _number = "";
+                        // An invalid number is kept and flagged with an error.
+                        SetDataError("Number", string.Format(Translate.Translate("CallNoMsg")), "Number");
                     }
                 }
                 else
                 {
                     _number = "";
                 }
-                // A named entry without a valid number gets an error, whether the number was never
-                // entered or was cleared above.
+                // A named entry without a number gets an error.
                 if (!string.IsNullOrEmpty(this._callName) && string.IsNullOrEmpty(_number))
                 {
                     string errorString = string.Format(Translate.Translate("CallNoMsg").ToString());
