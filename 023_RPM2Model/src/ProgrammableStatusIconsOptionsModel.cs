@@ -215,7 +215,7 @@ namespace RPM2_Model
                 if (i >= _frontDisplay.Count)
                     break;
                 // The same objects are moved, not copies, so the icons keep their Order values.
-                _frontDisplayForMobile.Add(_frontDisplay[i]);
+                FrontDisplayForMobile.Add(_frontDisplay[i]);
             }
 
             //remove Icons from front display
