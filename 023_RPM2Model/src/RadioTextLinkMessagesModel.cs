@@ -313,44 +313,44 @@ namespace RPM2_Model
         public override void AssignReferenceOnID()
         {
             base.AssignReferenceOnID();
-            // This reads the fields directly, not the lazy getters. A list set to null through a
-            // property makes the loop throw NullReferenceException.
-            foreach (ChildDataElementModel childDataElementModel in _cannedMessages)
+            // This reads the lazy getters, not the fields. A list set to null through a
+            // property is recreated empty before the loop.
+            foreach (ChildDataElementModel childDataElementModel in CannedMessages)
             {
                 childDataElementModel.CurrentPersonalityModel = CurrentPersonalityModel;
                 childDataElementModel.ParentModel = this;
                 childDataElementModel.AssignReferenceOnID();
                 childDataElementModel.RunBusinessRule();
             }
-            foreach (ChildDataElementModel childDataElementModel in _selectedCannedMessages)
+            foreach (ChildDataElementModel childDataElementModel in SelectedCannedMessages)
             {
                 childDataElementModel.CurrentPersonalityModel = CurrentPersonalityModel;
                 childDataElementModel.ParentModel = this;
                 childDataElementModel.AssignReferenceOnID();
                 childDataElementModel.RunBusinessRule();
             }
-            foreach (ChildDataElementModel childDataElementModel in _formMessages)
+            foreach (ChildDataElementModel childDataElementModel in FormMessages)
             {
                 childDataElementModel.CurrentPersonalityModel = CurrentPersonalityModel;
                 childDataElementModel.ParentModel = this;
                 childDataElementModel.AssignReferenceOnID();
                 childDataElementModel.RunBusinessRule();
             }
-            foreach (ChildDataElementModel childDataElementModel in _selectedFormMessages)
+            foreach (ChildDataElementModel childDataElementModel in SelectedFormMessages)
             {
                 childDataElementModel.CurrentPersonalityModel = CurrentPersonalityModel;
                 childDataElementModel.ParentModel = this;
                 childDataElementModel.AssignReferenceOnID();
                 childDataElementModel.RunBusinessRule();
             }
-            foreach (ChildDataElementModel childDataElementModel in _replyMessages)
+            foreach (ChildDataElementModel childDataElementModel in ReplyMessages)
             {
                 childDataElementModel.CurrentPersonalityModel = CurrentPersonalityModel;
                 childDataElementModel.ParentModel = this;
                 childDataElementModel.AssignReferenceOnID();
                 childDataElementModel.RunBusinessRule();
             }
-            foreach (ChildDataElementModel childDataElementModel in _selectedReplyMessages)
+            foreach (ChildDataElementModel childDataElementModel in SelectedReplyMessages)
             {
                 childDataElementModel.CurrentPersonalityModel = CurrentPersonalityModel;
                 childDataElementModel.ParentModel = this;
