@@ -331,9 +331,17 @@ namespace RPM2_Model
                 RemoveError(propertyName, controlName, true);
                 if (!string.IsNullOrEmpty(propertyValue) && BRule.ValidateOnlyNumerics(propertyValue))
                 {
-                    // Convert.ToInt32 throws on a string with a fraction or one too large for an
-                    // int. The numeric rule beforehand decides which strings reach this line.
-                    int number = Convert.ToInt32(Translate.ConvertvaluetolocalCulture(propertyValue));
+                    // The numeric rule beforehand decides which strings reach this line; one too
+                    // large for an int counts as out of range.
+                    int number;
+                    try
+                    {
+                        number = Convert.ToInt32(Translate.ConvertvaluetolocalCulture(propertyValue));
+                    }
+                    catch (Exception e) when (e is OverflowException || e is FormatException)
+                    {
+                        number = -1;
+                    }
                     if (number < constLow || number > constIPHigh)
                     {
                         SetDataError(propertyName, Translate.Translate("AddressValidRange").ToString(), controlName, true);
@@ -420,7 +428,7 @@ namespace RPM2_Model
             }
         }
         /// <summary>
-        /// Returns true when the octet is flagged. An octet must pass the numeric rule, the hex
+        /// Returns true when the octet is flagged. An octet must pass the hex
         /// rule, and be at least two characters after trimming, so "0" fails while "00" passes.
         /// </summary>
         public bool ValidateMACAddress(string propertyValue, string propertyName, string controlName)
@@ -428,7 +436,7 @@ namespace RPM2_Model
             if (CurrentPersonalityModel != null)
             {
                 RemoveError(propertyName, controlName, true);
-                if (!string.IsNullOrEmpty(propertyValue) && BRule.ValidateOnlyNumerics(propertyValue))
+                if (!string.IsNullOrEmpty(propertyValue) && BRule.ValidateHexValues(propertyValue))
                 {
                     if (!BRule.ValidateHexValues(propertyValue) || propertyValue.Trim().Length < 2)
                     {
