@@ -142,10 +142,10 @@ namespace RPM2_Model
                 // Null or empty input is ignored and the previous octets stay as they were.
                 if (!string.IsNullOrEmpty(value))
                 {
-                    // Split replaces the array with however many parts the text has, so a value
-                    // with fewer than three dots leaves fewer than four slots and the octet reads
-                    // below index out of range.
-                    _ipAddress = value.Split('.');
+                    // Split replaces the array with however many parts the text has; a value with
+                    // fewer than three dots is padded with empty octets up to four slots.
+                    string[] parts = value.Split('.');
+                    _ipAddress = parts.Concat(Enumerable.Repeat(string.Empty, Math.Max(0, 4 - parts.Length))).ToArray();
                     ValidateIPAddress();
                 }
             }
