@@ -31,10 +31,10 @@ namespace RPM2_Model
         private string _bandHuntInterval;
         private bool _p1AlwaysScan;
         /// <summary>
-        /// This field is static, so every ScanModel instance shares one MinimizeScanData value.
-        /// SetDefaultValues on any instance resets it for all of them.
+        /// Backing field for MinimizeScanData. Each ScanModel instance holds its own value.
+        /// SetDefaultValues resets it only for that instance.
         /// </summary>
-        public static bool _minimizeScanData;
+        private bool _minimizeScanData;
         private string _transmitSelect;
         private string _scanList;
         private string _p1Programming;
