@@ -246,6 +246,10 @@ namespace RPM2_Model
                         SetDataError("PeriodicSelfCheckTimer", string.Format(CultureInfo.CurrentCulture, Translate.Translate("PeriodicSelfCheckTimerErrMsg").ToString()), "PeriodicSelfCheckTimer");
                     }
                 }
+                else if (this.IsSelfCheckEnabled)
+                {
+                    SetDataError("PeriodicSelfCheckTimer", string.Format(CultureInfo.CurrentCulture, Translate.Translate("PeriodicSelfCheckTimerErrMsg").ToString()), "PeriodicSelfCheckTimer");
+                }
             }
         }
 
