@@ -385,9 +385,9 @@ namespace RPM2_Model
         /// <returns>Order By List of Channel or Group</returns>
         public List<ChildDataElementModel> OrderByListOfChannelOrGroup()
         {
-                // Reads the field directly, so it throws if ListOfChannelOrGroup was never read or
-                // set; items come back sorted by Order.
-                return _listOfChannelOrGroup.OrderBy(obj => obj.Order).ToList();
+                // Reads the property, so an unset list gives an empty result; items come back
+                // sorted by Order.
+                return ListOfChannelOrGroup.OrderBy(obj => obj.Order).ToList();
         }
     }
 }
