@@ -605,7 +605,7 @@ namespace RPM2_Model
                 {
                     // The accepted values are 0 to 6350 inclusive in steps of 50. "750" passes,
                     // "775" fails the step, and "6400" fails the maximum.
-                    int value = Convert.ToInt16(_systemPreTime.ConvertvaluetolocalCulture());
+                    double value = Convert.ToDouble(_systemPreTime.ConvertvaluetolocalCulture());
                     if (value < SYSTEM_PRE_TIME_MIN || value > SYSTEM_PRE_TIME_MAX || value % SYS_PRE_TIME_INCREMENT != 0)
                     {
                         SetDataError("SystemPreTime", string.Format(CultureInfo.CurrentUICulture, Translate.Translate("SysPreTimeRange").ToString()), "txtSystemPreTime", radio);
@@ -633,7 +633,7 @@ namespace RPM2_Model
                 {
                     // The accepted values are 0 to 6250 inclusive in steps of 50. "500" passes and
                     // "525" fails the step.
-                    int value = Convert.ToInt16(_interPacketDelay.ConvertvaluetolocalCulture());
+                    double value = Convert.ToDouble(_interPacketDelay.ConvertvaluetolocalCulture());
                     if (value < INTER_PACKET_TIME_MIN || value > INTER_PACKET_TIME_MAX || value % INTER_PACKET_INCREMENT != 0)
                     {
                         SetDataError("InterPacketDelay", string.Format(CultureInfo.CurrentCulture, Translate.Translate("InterPacketRange").ToString()), "txtInterpacketDelay", radio);
@@ -660,7 +660,7 @@ namespace RPM2_Model
                 {
                     // The accepted values are 0 to 1275 inclusive in steps of 5. "1270" passes,
                     // "1272" fails the step, and "1280" fails the maximum.
-                    int value = Convert.ToInt16(_enhancedSystemPreTime.ConvertvaluetolocalCulture());
+                    double value = Convert.ToDouble(_enhancedSystemPreTime.ConvertvaluetolocalCulture());
                     if (value < TSBK_SYSTEM_PRE_TIME_MIN || value > TSBK_SYSTEM_PRE_TIME_MAX || value % TSBK_SYS_PRE_TIME_INCREMENT != 0)
                     {
                         SetDataError("EnhancedSystemPreTime", string.Format(CultureInfo.CurrentCulture, Translate.Translate("EnhSysPreTimeRange").ToString()), "txtEnhancedTSystemPreTime", radio);
@@ -712,7 +712,7 @@ namespace RPM2_Model
                 RemoveError("EmergencyToneVolume");
                 if (!string.IsNullOrEmpty(_emergencyToneVolume) && BRule.ValidateOnlyNumerics(_emergencyToneVolume))
                 {
-                    int value = Convert.ToInt16(_emergencyToneVolume.ConvertvaluetolocalCulture());
+                    double value = Convert.ToDouble(_emergencyToneVolume.ConvertvaluetolocalCulture());
                     // XL radios allow 0 to 18. All other radios allow 0 to 31, with a different
                     // message key.
                     if (IsXLType(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID))
