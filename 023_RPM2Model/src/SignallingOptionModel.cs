@@ -135,7 +135,11 @@ namespace RPM2_Model
                     if (_systemIdHexBase.Contains("/"))
                     {
                         _systemIdHexBase = _systemIdHexBase.Split(new[] { "/" }, System.StringSplitOptions.RemoveEmptyEntries)[0];
-                        _systemIdHexBase = _systemIdHexBase.Split(new[] { "x" }, System.StringSplitOptions.RemoveEmptyEntries)[1];
+                        string[] hexParts = _systemIdHexBase.Split(new[] { "x" }, System.StringSplitOptions.RemoveEmptyEntries);
+                        if (hexParts.Length > 1)
+                        {
+                            _systemIdHexBase = hexParts[1];
+                        }
                     }
                 }
 
