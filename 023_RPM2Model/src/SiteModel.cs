@@ -184,10 +184,10 @@ namespace RPM2_Model
         {
             if (value.Contains("/"))
             {
-                // Assumes the part before "/" contains an 'x' followed by digits. Something like
-                // "12/18" gives only one piece, and reading index [1] throws.
-                value = value.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries)[0].
-                                                            Split(new char[] { 'x' }, StringSplitOptions.RemoveEmptyEntries)[1];
+                // Expects the part before "/" to contain an 'x' followed by digits. Something like
+                // "12/18" has no 'x' and keeps its first part, "12".
+                string firstPart = value.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries).FirstOrDefault() ?? string.Empty;
+                value = firstPart.Split(new char[] { 'x' }, StringSplitOptions.RemoveEmptyEntries).LastOrDefault() ?? string.Empty;
             }
 
             UInt32 intValue = 0;
