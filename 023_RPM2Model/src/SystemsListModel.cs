@@ -11,6 +11,7 @@ namespace RPM2_Model
         {
             // The element name labels this model's entries in the personality's error list.
             ElementName = "Personality";
+            this.eventHandler = this.SubscribedEvents_CollectionChanged;
         }
         #endregion
 
