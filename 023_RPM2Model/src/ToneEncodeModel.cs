@@ -27,7 +27,7 @@ namespace RPM2_Model
         #region Properties
         /// <summary>
         /// The collection is created lazily, so this getter never returns null. AssignReferenceOnID
-        /// reads the backing field instead, and that field can still be null there.
+        /// reads the collection through this getter.
         /// </summary>
         public ObservableCollection<OptionsBase> ToneSequencesList
         {
@@ -170,12 +170,11 @@ namespace RPM2_Model
                         if ((firstSetEncorder != null && firstSetEncorder.ToneFrequencyList.Count > 0) ||
                         (secondSetEncorder != null && secondSetEncorder.ToneFrequencyList.Count > 0))
                         {
-                            // Operator precedence groups the && terms before the || here, so the
-                            // second list's Count is read even when its list was not null-checked.
-                            if ((ToneSequencesList[0] as ToneSequencesModel).ToneEncodeType.ToneFrequencyList != null &&
-                                    (ToneSequencesList[1] as ToneSequencesModel).ToneEncodeType.ToneFrequencyList != null &&
-                                    (ToneSequencesList[0] as ToneSequencesModel).ToneEncodeType.ToneFrequencyList.Count > 0 ||
-                                    (ToneSequencesList[1] as ToneSequencesModel).ToneEncodeType.ToneFrequencyList.Count > 0)
+                            // Each encode type and its list are null-checked before its Count is read.
+                            if ((firstSetEncorder != null && firstSetEncorder.ToneFrequencyList != null &&
+                                    firstSetEncorder.ToneFrequencyList.Count > 0) ||
+                                    (secondSetEncorder != null && secondSetEncorder.ToneFrequencyList != null &&
+                                    secondSetEncorder.ToneFrequencyList.Count > 0))
                             {
                                 SelectedToneSequence.ValidateToneBasedOn(true);
                             }
@@ -220,7 +219,7 @@ namespace RPM2_Model
             base.AssignReferenceOnID();
             // Each child sequence receives the personality before its own references and rules
             // run, because its validation needs the personality.
-            foreach (OptionsBase toneSequence in _toneSequences)
+            foreach (OptionsBase toneSequence in ToneSequencesList)
             {
                 toneSequence.CurrentPersonalityModel = CurrentPersonalityModel;
                 toneSequence.AssignReferenceOnID();
