@@ -331,9 +331,9 @@ namespace RPM2_Model
                 {
                     if (BRule.ValidateOnlyNumerics(_interDigitDelay))
                     {
-                        // The value is parsed as a 16-bit integer, so a digit string above 32767
-                        // throws here instead of raising the range error.
-                        Int16 result = Convert.ToInt16(Translate.ConvertvaluetolocalCulture(_interDigitDelay).ToString());
+                        // The value is read as a double so that long digit strings still reach
+                        // the range check below.
+                        double result = Convert.ToDouble(Translate.ConvertvaluetolocalCulture(_interDigitDelay).ToString());
                         // Zero is allowed on its own; any other value must be 10 to 255.
                         if (result != 0 && (result < 10 || result > 255))
                         {
@@ -370,10 +370,10 @@ namespace RPM2_Model
         /// <returns>AdditionalString for AT Cross Reference</returns>
         public override string GetAdditionalString()
         {
-            // This assumes CurrentPersonalityModel is set and that the tone encode model has a
-            // selected sequence.
+            // This assumes CurrentPersonalityModel is set; without a selected sequence the
+            // text is empty.
             ToneEncodeModel _teModel = CurrentPersonalityModel.GetOption<ToneEncodeModel>(RPM2_Utilities.ViewModelEnum.Tone_Encode_Settings);
-            if (_teModel != null)
+            if (_teModel != null && _teModel.SelectedToneSequence != null)
             {
                 return " for Tone Number " + ToneNumber + " in Tone Sequence " + _teModel.SelectedToneSequence.ToneEncodeSequence;
             }
