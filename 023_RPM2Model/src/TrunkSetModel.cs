@@ -98,7 +98,7 @@ namespace RPM2_Model
         {
             get
             {
-                if (this.CurrentPersonalityModel.IsGlobalPage)
+                if (this.CurrentPersonalityModel != null && this.CurrentPersonalityModel.IsGlobalPage)
                 {
                     _bRule = new BusinessRules(this._globalPersonalitySynopsis);
                     _bRule.TxMax = Convert.ToDouble(TxMaxFreq);
