@@ -223,6 +223,10 @@ namespace RPM2_Model
         internal override void RemoveError(string propertyName, string controlName = "", bool isreferenceinGrid = false, string overRideFieldName = "")
         {
             base.RemoveError(propertyName, controlName, isreferenceinGrid);
+            if (ParentModel == null)
+            {
+                return;
+            }
             int unknownReferenceKnob = ((ZoneModel)ParentModel).KnobList.Where(a => a.HasError).Count();
             // Only recomputed when the parent already shows a KnobList error.
             if (CurrentPersonalityModel.ListOfError.ContainsKey(ParentModel))
