@@ -233,10 +233,10 @@ namespace RPM2_Model
                     if (BRule.ValidateOnlyNumerics(_groupId))
                     {
                         // ValidateOnlyNumerics passes before this call, but a long digit string
-                        // can still go past Int32 and throw here.
-                        int convertedVal = Convert.ToInt32(_groupId);
+                        // can still go past Int32, so it counts as out of range here.
+                        int convertedVal;
 
-                        if (convertedVal < 1 || convertedVal > 65525)
+                        if (!int.TryParse(_groupId, out convertedVal) || convertedVal < 1 || convertedVal > 65525)
                         {
                             isIdInvalid = true;
                         }
