@@ -620,7 +620,10 @@ namespace Jalvelin.AAC
         }
         private void Border_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
-            this.DragMove();
+            if (e.ChangedButton == MouseButton.Left && e.ButtonState == MouseButtonState.Pressed)
+            {
+                this.DragMove();
+            }
         }
 
         private void Close_Click(object sender, RoutedEventArgs e)
