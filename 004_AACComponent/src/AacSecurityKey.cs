@@ -65,13 +65,12 @@ namespace AACComponent
         }
 
         /// <summary>
-        /// The name hash is case-sensitive while Equals ignores case, so keys that differ only in
-        /// case are equal but can hash differently, which breaks lookups in hash-based collections.
-        /// A null name throws here.
+        /// The name hash ignores case under the current culture, matching Equals. A null name
+        /// throws here.
         /// </summary>
         public override int GetHashCode()
         {
-            return (17 * 29 + this.name.GetHashCode()) * 29 + this.value.GetHashCode();
+            return (17 * 29 + System.StringComparer.CurrentCultureIgnoreCase.GetHashCode(this.name)) * 29 + this.value.GetHashCode();
         }
 
         #region IAacSecurityKey Members
