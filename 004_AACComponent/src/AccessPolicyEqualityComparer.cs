@@ -22,9 +22,13 @@ namespace AACComponent
             return result;
         }
 
+        /// <summary>
+        /// The name hash ignores case under the current culture, matching Equals; a null name
+        /// hashes as 0.
+        /// </summary>
         public int GetHashCode(IAccessPolicy obj)
         {
-            return (17 * 29 + obj.GetHashCode()) * 29 + obj.Name.GetHashCode();
+            return (17 * 29 + obj.GetHashCode()) * 29 + (obj.Name == null ? 0 : StringComparer.CurrentCultureIgnoreCase.GetHashCode(obj.Name));
         }
         #endregion
     }
