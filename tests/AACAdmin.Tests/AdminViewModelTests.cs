@@ -104,5 +104,29 @@ namespace AACAdmin.Tests
                 Assert.IsFalse(passwords.ArePasswordsValid, "admin password breaks the rules");
             }
         }
+
+        [TestMethod]
+        public void NewSecurityKey_AddNeedsNameAndMatchingNumericValues()
+        {
+            using (var admin = new AdminViewModel(Dispatcher.CurrentDispatcher))
+            {
+                LicenseViewModel license = admin.Licenses.Single();
+                license.NewSecurityKeyName = "Key";
+                Assert.IsFalse(license.SecurityKeyAddCommand.CanExecute(null), "values missing");
+
+                license.NewSecurityKeyValue = "abc";
+                license.NewSecurityKeyReenterValue = "abc";
+                Assert.AreEqual("The value should be between 1 and 65535.", Error(license, "NewSecurityKeyValue"));
+                Assert.IsFalse(license.SecurityKeyAddCommand.CanExecute(null), "values not numbers");
+                license.NewSecurityKeyReenterValue = "";
+                license.NewSecurityKeyReenterValue = "abc";
+                Assert.IsFalse(license.SecurityKeyAddCommand.CanExecute(null), "re-entered value not a number");
+
+                license.NewSecurityKeyValue = "12";
+                license.NewSecurityKeyReenterValue = "12";
+                Assert.AreEqual("", Error(license, "NewSecurityKeyValue"));
+                Assert.AreEqual("", Error(license, "NewSecurityKeyReenterValue"));
+            }
+        }
     }
 }
