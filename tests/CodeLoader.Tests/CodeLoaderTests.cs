@@ -53,6 +53,24 @@ namespace CodeLoader.Tests
             }
         }
 
+        [TestMethod]
+        public void WithoutARadioOnThePort_TheRateIsSetAndCheckAndLoadEndInFailure()
+        {
+            // A port that cannot be opened: the rate is still set, the connection check reports
+            // no radio, and a load ends with the done event carrying false.
+            var handler = new EvtSerialPortHandler("COM97");
+            Assert.IsTrue(handler.SetSerialPortBaudRate(true));
+            Assert.IsTrue(handler.SetSerialPortBaudRate(38400));
+
+            var loader = new CodeLoaderDll.CodeLoader { PortName = "COM97" };
+            Assert.IsFalse(loader.CheckRadioConnection(CodeMode.MODE_MODULE));
+
+            bool? done = null;
+            loader.ProgrammingDoneEvent += (s, a) => done = a.successful;
+            Assert.IsFalse(loader.LoadCode(CodeMode.MODE_MODULE));
+            Assert.AreEqual(false, done);
+        }
+
         // The test host has no entry assembly: the shared licence manager is made as RPM2.exe makes it.
         private static void LicenceManagerAsRpm2()
         {
