@@ -84,6 +84,23 @@ namespace RadioOperations.Tests
         }
 
         [TestMethod]
+        public void LoadCodeOfSeveralItemsEndingInErrorMarksItsOwnItems()
+        {
+            string inProgress = RadioTaskProgress.ProgressStatusEnum.InProgress.ToString();
+            var args = new RadioTaskAsyncExProgress { CurrentRadioType = RadioConnType.USB };
+            args.currentCon = new USBConnection { RadioSerialNumber = "USB-7" };
+            args.ProcessCollections = new List<RadioTaskProgress.ProcessCollection>
+            {
+                new RadioTaskProgress.ProcessCollection("first.bin", RadioTaskProgress.ProgressStatusEnum.Completed.ToString(), "LoadCode"),
+                new RadioTaskProgress.ProcessCollection("second.bin", inProgress, "LoadCode"),
+            };
+            ConnectionManager.LoadCodeStatusEnd(args, new Progress<RadioTaskAsyncExProgress>(), RadioTaskProgress.ProgressStatusEnum.Error, "Load failed", "USB-7");
+            CollectionAssert.AreEqual(
+                new[] { RadioTaskProgress.ProgressStatusEnum.Completed.ToString(), RadioTaskProgress.ProgressStatusEnum.Error.ToString() },
+                args.ProcessCollections.Select(p => p.processstatus).ToArray());
+        }
+
+        [TestMethod]
         public void VirtualRadiosAreListedWithTheirOwnEngine()
         {
             ConnectionManager manager = ConnectionManager.GetConnectionManager();
