@@ -91,7 +91,7 @@ namespace Jalvelin.RPM.EventLog
             {
                 // The handle is kept for ReportEvent. Zero means registration failed.
                 handle_ = PInvoke.RegisterEventSource(machineName_, name_);
-                ExceptionCheck.ApiCall.CheckFailed((int)handle_);
+                ExceptionCheck.ApiCall.CheckFailed((IntPtr.Zero == handle_) ? 0 : 1);
             }
 
             catch (Exception e)
