@@ -74,7 +74,8 @@ namespace TorteMex.FillLoaderEngine
                 }
 
                 // If we found our interface, load it and load it's endpoint descriptors
-                if ((IntfCount == index) && (DescType == (int)USBDescriptorType.USB_DESC_INTERFACE))
+                if ((IntfCount == index) && (DescType == (int)USBDescriptorType.USB_DESC_INTERFACE) &&
+                    ((Position + Length) <= descriptor.Length))
                 {
                     // load interface descriptor
                     raw = new byte[Length];
@@ -96,7 +97,8 @@ namespace TorteMex.FillLoaderEngine
                         Length = ExtractByte(Position);
                         DescType = ExtractByte(Position + 1);
 
-                        if (DescType == (int)USBDescriptorType.USB_DESC_ENDPOINT)
+                        if ((DescType == (int)USBDescriptorType.USB_DESC_ENDPOINT) &&
+                            ((Position + Length) <= descriptor.Length))
                         {
                             raw = new byte[Length];
                             Array.Copy(descriptor, Position, raw, 0, Length);
