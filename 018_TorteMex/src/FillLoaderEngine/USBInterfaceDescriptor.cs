@@ -64,7 +64,7 @@ namespace TorteMex.FillLoaderEngine
                 endpoints = new USBEndpointDescriptor[1];
                 endpoints[epIdx] = endpoint;
             }
-            else if (endpoints.Length < NumberOfEndpoints)
+            else if ((endpoints != null) && (endpoints.Length < NumberOfEndpoints))
             {
                 epIdx = endpoints.Length;
                 Array.Resize(ref endpoints, epIdx + 1);
