@@ -62,5 +62,32 @@ namespace XgRemote.Tests
             bad.AppendData(frames, frames.Length);
             Assert.AreEqual(XgRemoteError.GeneralError, bad.Valid);
         }
+
+        /// <summary>A configuration with a CDC interface first, then the XG interface (two endpoints).</summary>
+        static readonly byte[] TwoInterfaceConfig =
+        {
+            9, 2, 48, 0, 2, 1, 0, 0x80, 50,
+            9, 4, 0, 0, 1, 2, 2, 1, 0,
+            7, 5, 0x81, 3, 8, 0, 10,
+            9, 4, 1, 0, 2, 0xFF, 0xFF, 0xFF, 0,
+            7, 5, 0x02, 2, 64, 0, 0,
+            7, 5, 0x82, 2, 64, 0, 0,
+        };
+
+        [TestMethod]
+        public void ConfigDescriptor_FindsLaterInterface_AndTruncatedOneIsEmpty()
+        {
+            var cfg = new UsbDescriptors.UsbConfigDescriptor(TwoInterfaceConfig, TwoInterfaceConfig.Length);
+            var xg = cfg.GetInterface(1);
+            Assert.AreEqual(1, xg.InterfaceNumber);
+            Assert.AreEqual(0xFF, xg.Class);
+            Assert.AreEqual(0x02, xg.GetEndpoint(0).Address);
+            Assert.AreEqual(0x82, xg.GetEndpoint(1).Address);
+
+            // Cut inside the second interface descriptor: no interface, no exception.
+            byte[] cut = new byte[30];
+            Array.Copy(TwoInterfaceConfig, cut, cut.Length);
+            Assert.AreEqual(0, new UsbDescriptors.UsbConfigDescriptor(cut, cut.Length).GetInterface(1).Length);
+        }
     }
 }
