@@ -37,6 +37,25 @@ namespace BaseParts.Tests
             Assert.AreEqual(13, t[1].Index);
         }
 
+        public class Numbers
+        {
+            [Option("n", "n", "count", Arity = ArgumentArity.ExactlyOne)] public int Count { get; set; }
+        }
+
+        [TestMethod]
+        public void IntegerOption_TakesNumbers_RejectsJunkEndingInDigits()
+        {
+            var o = new Numbers();
+            new Parser(o).Parse("app /n 0x1F", TokenizationOptions.All);
+            Assert.AreEqual(31, o.Count);
+            new Parser(o).Parse("app /n 42", TokenizationOptions.All);
+            Assert.AreEqual(42, o.Count);
+            Assert.ThrowsException<FormatException>(() => new Parser(new Numbers()).Parse("app /n abc12", TokenizationOptions.All));
+
+            Assert.IsTrue(SubParser.VetAlias("?") && SubParser.VetAlias("ch721ma"));
+            Assert.IsFalse(SubParser.VetAlias("my alias1") || SubParser.VetAlias("?x"));
+        }
+
         [TestMethod]
         public void BadArity_Rejected()
         {
