@@ -80,6 +80,35 @@ namespace BaseParts.Tests
             Assert.AreEqual("5|2", diffs[1].Personality1Value + "|" + diffs[1].Personality2Value);
         }
 
+        public class Chan
+        {
+            [CompareProperty("Name", 1)] public string Name { get; set; }
+            [CompareProperty("Power", 2)] public int Power { get; set; }
+        }
+
+        public class Note { public string Text { get; set; } }
+
+        public class Sets
+        {
+            [CompareNodeItem("Sets", true, "", 0, "Name")] [CompareNodeItemData] public List<object> Items { get; set; }
+        }
+
+        [TestMethod]
+        public void Comparer_PairsListItemsByName_WhenOtherItemsSitBetween()
+        {
+            var reader = new Reader();
+            reader.Files["a.prsx"] = new Sets { Items = new List<object> { new Chan { Name = "A", Power = 1 }, new Chan { Name = "B", Power = 2 } } };
+            reader.Files["b.prsx"] = new Sets { Items = new List<object> { new Note { Text = "x" }, new Chan { Name = "B", Power = 2 }, new Chan { Name = "A", Power = 5 } } };
+            var vm = new PersonalityComparerViewModel(reader);
+            vm.Compare("a.prsx", "b.prsx");
+            var rows = vm.RailNodeItems.Single().NodeItemData;
+            CollectionAssert.AreEqual(new[] { "A|A|2", "B|B|1" }, rows.Select(r => r.Personality1Name + "|" + r.Personality2Name + "|" + r.Personality2Index).ToArray());
+            var a = rows[0].Differences;
+            CollectionAssert.AreEqual(new[] { false, true }, a.Select(d => d.HasDifference).ToArray());
+            Assert.AreEqual("1|5", a[1].Personality1Value + "|" + a[1].Personality2Value);
+            Assert.IsFalse(rows[1].Differences.Any(d => d.HasDifference));
+        }
+
         [TestMethod]
         public void AuditRecord_Formatted()
         {
