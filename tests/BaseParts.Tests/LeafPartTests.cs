@@ -110,6 +110,14 @@ namespace BaseParts.Tests
         }
 
         [TestMethod]
+        public void AuditRecord_TitleWithBraces_PrintsAsGiven()
+        {
+            IRPMLogData d = new RPMLogData();
+            d.Title = "Personality {Fire} was written";
+            StringAssert.Contains(d.PrepareRPMFormat(), "] Personality {Fire} was written");
+        }
+
+        [TestMethod]
         public void AuditRecord_Formatted()
         {
             IRPMLogData d = new RPMLogData();
