@@ -35,6 +35,17 @@ namespace Utilities.Tests
         }
 
         [TestMethod]
+        public void EventAggregator_UnsubscribeAllWhilePublishing_DeliversNothing()
+        {
+            var hub = new CustomisedEventAggregator();
+            var listener = new Listener();
+            hub.Subscribe(listener);
+            hub.Publish(new Note { Text = "late" }, deliver => { hub.UnsubscribeAll(); deliver(); });
+            Assert.IsNull(listener.Last);
+            Assert.IsFalse(hub.HandlerExistsFor(typeof(Note)));
+        }
+
+        [TestMethod]
         public void GZipFile_RoundTripsText()
         {
             string path = Path.GetTempFileName();
