@@ -46,6 +46,15 @@ namespace Utilities.Tests
         }
 
         [TestMethod]
+        public void ScreenCaptions_MatchTheirScreens()
+        {
+            Assert.AreEqual("NetworkConfiguration", CommonFunctionalities.GetDescriptionFromEnumValue(ViewModelEnum.NetworkConfiguration));
+            Assert.AreEqual("BatterySettings", CommonFunctionalities.GetDescriptionFromEnumValue(ViewModelEnum.BatterySettings));
+            Assert.AreEqual(ViewModelEnum.NetworkConfiguration, CommonFunctionalities.GetEnumValueFromDescription<ViewModelEnum>("NetworkConfiguration"));
+            Assert.AreEqual(ViewModelEnum.BatterySettings, CommonFunctionalities.GetEnumValueFromDescription<ViewModelEnum>("BatterySettings"));
+        }
+
+        [TestMethod]
         public void GZipFile_RoundTripsText()
         {
             string path = Path.GetTempFileName();
