@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using Caliburn.Micro;
@@ -52,6 +53,38 @@ namespace Utilities.Tests
             Assert.AreEqual("BatterySettings", CommonFunctionalities.GetDescriptionFromEnumValue(ViewModelEnum.BatterySettings));
             Assert.AreEqual(ViewModelEnum.NetworkConfiguration, CommonFunctionalities.GetEnumValueFromDescription<ViewModelEnum>("NetworkConfiguration"));
             Assert.AreEqual(ViewModelEnum.BatterySettings, CommonFunctionalities.GetEnumValueFromDescription<ViewModelEnum>("BatterySettings"));
+        }
+
+        class Call : IIndividualCall
+        {
+            public int UnitId { get; set; }
+            public bool P25Encrypted { get; set; }
+            public bool Digital { get; set; }
+            public bool Allcall { get; set; }
+            public bool IsDigitalEnabled { get { return true; } }
+            public bool IsEncryptedEnabled { get { return true; } }
+            public bool IsDuplicate { get; set; }
+            public bool Raised;
+            public ErrorHandlingForRadios Radios;
+            public void RaiseErrorForUnitID(bool raise, ErrorHandlingForRadios radio) { Raised = raise; Radios = radio; }
+        }
+
+        [TestMethod]
+        public void UnitIdClash_GlobalSweepFlagsTheSameRadiosAsTheSubsetCheck()
+        {
+            foreach (bool digital in new[] { false, true })
+                foreach (bool encrypted in new[] { false, true })
+                {
+                    var global = new List<IIndividualCall> { new Call { UnitId = 5, Digital = digital }, new Call { UnitId = 5, Digital = digital, P25Encrypted = encrypted } };
+                    var subset = new List<IIndividualCall> { new Call { UnitId = 5, Digital = digital }, new Call { UnitId = 5, Digital = digital, P25Encrypted = encrypted } };
+                    IndividualCallUtility.ValidateUnitID(global, true);
+                    IndividualCallUtility.ValidateUnitID(subset, false);
+                    for (int i = 0; i < 2; i++)
+                    {
+                        Assert.AreEqual(((Call)subset[i]).Raised, ((Call)global[i]).Raised, "digital " + digital + ", encrypted " + encrypted);
+                        Assert.AreEqual(((Call)subset[i]).Radios, ((Call)global[i]).Radios, "digital " + digital + ", encrypted " + encrypted);
+                    }
+                }
         }
 
         [TestMethod]
