@@ -1071,7 +1071,7 @@ namespace RPM2_Model
                     // and written back. For example, 123.47 becomes "123.4".
                     if (value.Contains("."))
                     {
-                        value = string.Format("{0:0.0}", Math.Truncate(tempValidationPurpose * 10) / 10);
+                        value = string.Format(CultureInfo.InvariantCulture, "{0:0.0}", Math.Truncate(tempValidationPurpose * 10) / 10);
                     }
 
                     // The 0.001 offset lets a stored value like 250.7999999 still count as 250.8
