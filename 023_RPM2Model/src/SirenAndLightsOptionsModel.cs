@@ -110,9 +110,9 @@ namespace RPM2_Model
                     // here.
                     if (BRule.ValidateOnlyNumerics(_timeOut))
                     {
-                        // Convert.ToInt16 throws if the number is outside the short range, for
-                        // example "40000". The range check then never runs.
-                        int intTimeOut = Convert.ToInt16(Translator.Translate.ConvertvaluetolocalCulture(_timeOut));
+                        // Read as a double so a large number, for example "40000", still reaches
+                        // the range check.
+                        double intTimeOut = Convert.ToDouble(Translator.Translate.ConvertvaluetolocalCulture(_timeOut));
 
                         if (intTimeOut < 1 || intTimeOut > 127)
                         {
