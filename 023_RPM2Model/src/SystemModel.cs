@@ -1138,11 +1138,12 @@ namespace RPM2_Model
             // side was edited.
             if (CurrentPersonalityModel != null && _type != ModelSystemType.OPENSKYSYS)
             {
-                // Empty or null values count as 0 for the ordering check. Convert.ToInt16 throws
-                // FormatException on non-numeric text and OverflowException beyond the range
-                // -32768 to 32767, so callers must only pass numeric strings.
-                int minValue = !string.IsNullOrEmpty(valueLow) ? Convert.ToInt16(valueLow) : 0;
-                int maxValue = !string.IsNullOrEmpty(valueHigh) ? Convert.ToInt16(valueHigh) : 0;
+                // Empty, null or non-numeric values count as 0 for the ordering check; the field
+                // being edited gets the range error for text that is not a number.
+                int minValue;
+                int maxValue;
+                int.TryParse(valueLow, out minValue);
+                int.TryParse(valueHigh, out maxValue);
                 string valueToCheck = controlName.Contains("High") ? valueHigh : valueLow;
                 var propertyToUpdate = currentPropertyName.Contains("Low") ? currentPropertyName : propertyName;
 
@@ -1158,14 +1159,15 @@ namespace RPM2_Model
                 }
                 // Example for VHF on a non-XL mobile: the range is 5 to 50, so "4" and "51" both
                 // report "ValidRangeFromTo" filled with 5 and 50.
-                if (Convert.ToInt16(valueToCheck) < lowValue)
+                int checkValue;
+                if (!int.TryParse(valueToCheck, out checkValue) || checkValue < lowValue)
                 {
                     SetDataError(currentPropertyName, 
                         string.Format("ValidRangeFromTo".Translate().ToString(), lowValue, highValue), controlName);
                     return;
                 }
 
-                if (Convert.ToInt16(valueToCheck) > highValue)
+                if (checkValue > highValue)
                 {
                     SetDataError(currentPropertyName, 
                         string.Format("ValidRangeFromTo".Translate().ToString(), lowValue, highValue), controlName);
