@@ -178,7 +178,7 @@ namespace RPM2_Model
         ///  Alert Tone
         /// </summary>
         [CompareProperty("Repeated Out of Range Alert Tone Interval", 10, false, "", "", false)]
-        [DefaultValue("Default")]
+        [DefaultValue("Disabled")]
         public string AlertTone
         {
             get { return _alertTone; }
@@ -408,8 +408,6 @@ namespace RPM2_Model
             _MaximumAlertTone = "40";
 
             _IndividualCallMinimumRingVolume = "0";
-            // This default, "Disabled", differs from the DefaultValue attribute "Default" on
-            // AlertTone.
             _alertTone = "Disabled";
             _IsExtRadioEnabled = false;
             _ExtRadioDuration = "3";

@@ -138,7 +138,7 @@ namespace RPM2_Model
         /// Property method to set or return Key value
         /// </summary>
         [CompareProperty("Key Number", 7, false, "", "", false)]
-        [System.ComponentModel.DefaultValue("1000")]
+        [System.ComponentModel.DefaultValue("0")]
         [Field(FieldName = "Key Number", SupportedRadios = ErrorHandlingForRadios.All)]
         public string KeyNum
         {

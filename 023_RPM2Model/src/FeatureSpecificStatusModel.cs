@@ -76,7 +76,7 @@ namespace RPM2_Model
         /// </summary>
         [CompareProperty("IsStatus Enabled", 3, false, "", "", false)]
         [Field(FieldName = "IsStatus Enabled", SupportedRadios = ErrorHandlingForRadios.StandardRadios)]
-        [DefaultValue(false)]
+        [DefaultValue(true)]
         public bool IsStatusEnabled
         {
             get { return _isStatusEnabled; }

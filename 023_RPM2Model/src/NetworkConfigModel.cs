@@ -45,7 +45,7 @@ namespace RPM2_Model
         /// </summary>
         [Field(FieldName = "Network (SSID)", SupportedRadios = ErrorHandlingForRadios.All)]
         [CompareProperty("Network (SSID)", 3)]
-        [DefaultValue("harrisradio")]
+        [DefaultValue("harrisradios")]
         public string Ssid
         {
             get
@@ -304,8 +304,6 @@ namespace RPM2_Model
         public override void SetDefaultValues()
         {
             base.SetDefaultValues();
-            // The field default here is "harrisradios" while the DefaultValue attribute on Ssid
-            // says "harrisradio"; the field value is the one actually used.
             _ssid = "harrisradios";
             _pass = "password";
             _protocol = "WPA";
