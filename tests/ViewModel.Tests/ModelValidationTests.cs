@@ -1,0 +1,100 @@
+using System.Collections.ObjectModel;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using RPM2_Model;
+using RPM2_Utilities;
+using RPM2_ViewModel;
+
+namespace ViewModel.Tests
+{
+    /// <summary>
+    /// Text typed into a numeric field of a personality's model is checked by the field's setter:
+    /// text that is not a number, or a number too large for the field, is shown as the field's
+    /// error and does not throw out of the setter.
+    /// </summary>
+    [TestClass]
+    public class ModelValidationTests
+    {
+        class Synopsis : IPersonalitySynopsis
+        {
+            public ObservableCollection<IRadioBandSplitDefinitionViewModel> SelectedRadiosBandSplitsForModel { get; set; }
+            public IRadioBandSplitDefinitionViewModel ActiveRadioTypeBandSplit { get; set; } = new RadioBandSplitDefinitionViewModel { RadioID = (int)Radios.XL200P };
+            public IAddedRadioBandSplitDefinitionsViewModel AddedRadioBandSplitDefinitionForModel { get; set; }
+            public object SelectedRadioType { get; set; } = "XL-200P";
+        }
+
+        static PersonalityModel Personality()
+        {
+            Translator.Translate = new ResxTranslationProvider(RPM2_Utilities.Properties.Resources.ResourceManager);
+            return new PersonalityModel { PersonalitySynopsisModel = new Synopsis() };
+        }
+
+        [TestMethod]
+        public void VotingThresholdThatIsNotANumberIsAnError()
+        {
+            var set = new ConvSetModel { CurrentPersonalityModel = Personality() };
+            set.VoteScan = true;
+            set.VotingThershold = "6a";
+            Assert.IsNotNull(set.HasPropertyError("VotingThershold"));
+            set.VotingThershold = "60";
+            Assert.IsNull(set.HasPropertyError("VotingThershold"));
+        }
+
+        [TestMethod]
+        public void NumbersTooLargeForTheirFieldAreRangeErrors()
+        {
+            var personality = Personality();
+            var dtmf = new DTMFOptionsModel { CurrentPersonalityModel = personality };
+            dtmf.DTMFstartDelay = "99999999999";
+            Assert.IsNotNull(dtmf.HasPropertyError("DTMFstartDelay"));
+
+            var siren = new SirenAndLightsOptionsModel { CurrentPersonalityModel = personality };
+            siren.TimeOut = "40000";
+            Assert.IsNotNull(siren.HasPropertyError("TimeOut"));
+
+            var edacs = new EDACSSystemModel { CurrentPersonalityModel = personality };
+            edacs.Site = "40000";
+            Assert.IsNotNull(edacs.HasPropertyError("Site"));
+        }
+
+        [TestMethod]
+        public void MobilePowerThatIsNotANumberIsAnError()
+        {
+            var system = new ConvSystemModel { CurrentPersonalityModel = Personality() };
+            system.Mobile_900Low = "x";
+            Assert.IsNotNull(system.HasPropertyError("Mobile_900Low"));
+        }
+
+        /// <summary>A channel switch whose opcode goes from ZONE to SYSTEM reports an empty system selection.</summary>
+        [TestMethod]
+        public void ChannelSwitchChangedFromZoneToSystemHasAnEmptySelection()
+        {
+            var personality = Personality();
+            var zone = new ZoneModel { CurrentPersonalityModel = personality, Name = "Z1" };
+            personality.ZonesList.Add(zone);
+            var switches = new ProgrammableSwitchesModel { CurrentPersonalityModel = personality };
+            for (int i = 0; i < 4; i++)
+                switches.ChannelSwitches.Add(new ChannelProgrammableSwitchModel { CurrentPersonalityModel = personality, ParentModel = switches, Opcode = "NONE" });
+            var channelSwitch = (ChannelProgrammableSwitchModel)switches.ChannelSwitches[0];
+            channelSwitch.Opcode = "ZONE";
+            channelSwitch.SelectedIndex = zone;
+            channelSwitch.ValidateIndex();
+            Assert.IsNull(channelSwitch.HasPropertyError("Index"));
+
+            channelSwitch.Opcode = "SYSTEM";
+            channelSwitch.ValidateIndex();
+            Assert.IsNotNull(channelSwitch.HasPropertyError("Index"));
+        }
+
+        [TestMethod]
+        public void KeystoreIndexMinusOneDoesNotThrow()
+        {
+            var personality = Personality();
+            var edacs = new EDACSSystemModel { CurrentPersonalityModel = personality };
+            edacs.KeystoreIndex = -1;
+            var edacsIp = new EDACSIPSystemModel { CurrentPersonalityModel = personality };
+            edacsIp.KeystoreIndex = -1;
+            var p25Conv = new P25ConvSystemModel { CurrentPersonalityModel = personality };
+            p25Conv.KeystoreIndex = -1;
+        }
+    }
+}
