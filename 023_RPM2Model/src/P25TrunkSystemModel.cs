@@ -1752,11 +1752,11 @@ namespace RPM2_Model
                     string str1 = this._FNELIDHexBase.Split(new char[1]
                     {
                         '/'
-                    }, StringSplitOptions.RemoveEmptyEntries)[0];
+                    }, StringSplitOptions.RemoveEmptyEntries).FirstOrDefault() ?? string.Empty;
                     this._FNELIDHexBase = str1.Split(new char[1]
                     {
                         'x'
-                    }, StringSplitOptions.RemoveEmptyEntries)[1];
+                    }, StringSplitOptions.RemoveEmptyEntries).LastOrDefault() ?? string.Empty;
                 }
 
                 uint value = 0;
@@ -1828,12 +1828,11 @@ namespace RPM2_Model
             if (CurrentPersonalityModel != null)
             {
 
-                // This split takes the second piece after 'x', so it expects the
-                // "0x<hex>/<decimal>" display form. Other text containing '/' can give a different
-                // piece or fail at index 1.
+                // This split takes the piece after 'x', so it expects the "0x<hex>/<decimal>"
+                // display form. A first part without an 'x' is kept whole and checked below.
                 if (value.Contains("/"))
                 {
-                    value = value.Split(new char[1] { '/' }, StringSplitOptions.RemoveEmptyEntries)[0].Split(new char[1] { 'x' }, StringSplitOptions.RemoveEmptyEntries)[1];
+                    value = (value.Split(new char[1] { '/' }, StringSplitOptions.RemoveEmptyEntries).FirstOrDefault() ?? string.Empty).Split(new char[1] { 'x' }, StringSplitOptions.RemoveEmptyEntries).LastOrDefault() ?? string.Empty;
                 }
 
                 UInt32 outputValue = 0;
