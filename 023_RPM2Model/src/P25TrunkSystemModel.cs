@@ -2860,7 +2860,7 @@ namespace RPM2_Model
                     {
                         if (BRule.ValidateOnlyNumerics(_maximumLCWs))
                         {
-                            int temp = Convert.ToInt32(Translate.ConvertvaluetolocalCulture(_maximumLCWs));
+                            double temp = Convert.ToDouble(Translate.ConvertvaluetolocalCulture(_maximumLCWs));
                             if (temp < 1 || temp > 10)
                             {
                                 isError = true;
@@ -2895,7 +2895,7 @@ namespace RPM2_Model
                     {
                         if (BRule.ValidateOnlyNumerics(_minimumLCWs))
                         {
-                            int temp = Convert.ToInt32(Translate.ConvertvaluetolocalCulture(_minimumLCWs));
+                            double temp = Convert.ToDouble(Translate.ConvertvaluetolocalCulture(_minimumLCWs));
                             if (temp < 2 || temp > 10)
                             {
                                 isError = true;
@@ -3081,7 +3081,7 @@ namespace RPM2_Model
 
                     if (BRule.ValidateOnlyNumerics(_radioTxtLinkUDPPort))
                     {
-                        int temp = Convert.ToInt32(Translate.ConvertvaluetolocalCulture(_radioTxtLinkUDPPort));
+                        double temp = Convert.ToDouble(Translate.ConvertvaluetolocalCulture(_radioTxtLinkUDPPort));
                         if (temp < 0 || temp > 65535)
                         {
                             SetDataError("RadioTxtLinkUDPPort", (string.Format(Translate.Translate("RadioTextUDP").ToString())), "txtKMFUDPPort", false, "");

@@ -432,7 +432,7 @@ namespace RPM2_Model
                         {
                         // This uses the current culture directly, with no conversion through
                         // ConvertvaluetolocalCulture.
-                        var varConvPriScanHangTime = Convert.ToInt32(_convPriScanHangTime);
+                        var varConvPriScanHangTime = Convert.ToDouble(_convPriScanHangTime);
                         if (varConvPriScanHangTime < 0 || varConvPriScanHangTime > 127)
                             {
                             SetDataError("ConvPriScanHangTime", "Valid Range: 0 - 127 or INF", "txtConvPriScanHangTime");

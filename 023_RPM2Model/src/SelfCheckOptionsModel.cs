@@ -240,7 +240,7 @@ namespace RPM2_Model
                 {
                     // This is reached only for numeric text while self check is enabled. The range
                     // 1 to 30 is inclusive: "0" and "31" fail, "1" and "30" pass.
-                    int val = Convert.ToInt32(this._periodicSelfCheckTimer);
+                    double val = Convert.ToDouble(this._periodicSelfCheckTimer);
                     if (val < 1 || val > 30)
                     {
                         SetDataError("PeriodicSelfCheckTimer", string.Format(CultureInfo.CurrentCulture, Translate.Translate("PeriodicSelfCheckTimerErrMsg").ToString()), "PeriodicSelfCheckTimer");

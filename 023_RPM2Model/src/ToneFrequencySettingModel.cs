@@ -292,7 +292,7 @@ namespace RPM2_Model
                     {
                         // The accepted range is 0 to 10000 in steps of 10, so 250 passes and 255
                         // fails; all three failure paths use the same message.
-                        int result = Convert.ToInt32(Translate.ConvertvaluetolocalCulture(ToneLength).ToString());
+                        double result = Convert.ToDouble(Translate.ConvertvaluetolocalCulture(ToneLength).ToString());
                         if (result >= 0 && result <= 10000)
                         {
                             if (result == 0 || result % 10 == 0)
