@@ -601,8 +601,8 @@ namespace RPM2_Model
                     if (BRule.ValidateOnlyNumerics(_MaximumAlertTone) && BRule.ValidateOnlyNumerics(_MinimumAlertTone))
 
                     {                        
-                        int maxvalue = Convert.ToInt32((_MaximumAlertTone.ConvertvaluetolocalCulture()).ToString());
-                        int minvalue = Convert.ToInt32((_MinimumAlertTone.ConvertvaluetolocalCulture()).ToString());
+                        double maxvalue = Convert.ToDouble((_MaximumAlertTone.ConvertvaluetolocalCulture()).ToString());
+                        double minvalue = Convert.ToDouble((_MinimumAlertTone.ConvertvaluetolocalCulture()).ToString());
                         
                         if ((maxvalue < 1 || maxvalue > 40))
                         {
@@ -679,7 +679,7 @@ namespace RPM2_Model
                     {
                         // Unlike the tone volume checks, there is no culture conversion here. The
                         // ValidateOnlyNumerics check above guards this parse.
-                        int value = Convert.ToInt32(_ExtRadioDuration);
+                        double value = Convert.ToDouble(_ExtRadioDuration);
 
                         if ((value < 1 || value > 10))
                         {
@@ -716,7 +716,7 @@ namespace RPM2_Model
                     }
                     if (BRule.ValidateOnlyNumerics(_minimumNFPAToneVolume))
                     {
-                        int value = Convert.ToInt32(_minimumNFPAToneVolume);
+                        double value = Convert.ToDouble(_minimumNFPAToneVolume);
 
                         if ((value < 9 || value > 18))
                         {
@@ -753,7 +753,7 @@ namespace RPM2_Model
                 }
                 if (BRule.ValidateOnlyNumerics(_lowBatteryWarning))
                 {
-                    int value = Convert.ToInt32(_lowBatteryWarning);
+                    double value = Convert.ToDouble(_lowBatteryWarning);
 
                     if ((value < 5 || value > 50))
                     {

@@ -185,7 +185,7 @@ namespace RPM2_Model
                     {
                         // The text is converted to the local culture before parsing, so the
                         // numeric check and the parse read the same text.
-                        int repeatervolume = Convert.ToInt32(Translate.ConvertvaluetolocalCulture(_repeaterVolume));
+                        double repeatervolume = Convert.ToDouble(Translate.ConvertvaluetolocalCulture(_repeaterVolume));
                         // The accepted range is 0 to 40 inclusive, so "0" and "40" pass while "41"
                         // raises the range error.
                         if (repeatervolume < 0 || repeatervolume > 40)

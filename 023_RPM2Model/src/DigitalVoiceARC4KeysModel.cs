@@ -79,8 +79,9 @@ namespace RPM2_Model
                 else if (BRule.ValidateOnlyNumerics(_aRC4KeyNumber))
                 {
                     // ValidateOnlyNumerics runs first, so the conversion is only reached for
-                    // numeric text. Values beyond the Int32 range would still throw here.
-                    int enteredVal = Convert.ToInt32(Translate.ConvertvaluetolocalCulture(_aRC4KeyNumber));
+                    // numeric text. It is read as a double so that long digit strings reach the
+                    // range check.
+                    double enteredVal = Convert.ToDouble(Translate.ConvertvaluetolocalCulture(_aRC4KeyNumber));
                     // Valid key numbers are 1 to 4095 inclusive, so 0 is rejected, unlike the
                     // single DES key number, which allows 0.
                     if (enteredVal < 1 || enteredVal > 4095)
@@ -150,7 +151,7 @@ namespace RPM2_Model
                     }
                     else if (BRule.ValidateOnlyNumerics(arc4KeyModel.ARC4KeyID))
                     {
-                        int enteredVal = Convert.ToInt32(Translate.ConvertvaluetolocalCulture(arc4KeyModel.ARC4KeyID));
+                        double enteredVal = Convert.ToDouble(Translate.ConvertvaluetolocalCulture(arc4KeyModel.ARC4KeyID));
                         // Key IDs must fit 0 to 65535, the range of an unsigned 16-bit value.
                         if (enteredVal < 0 || enteredVal > 65535)
                         {

@@ -155,7 +155,7 @@ namespace RPM2_Model
                 //If text is entered
                 if (!string.IsNullOrEmpty(cueData) && BRule.ValidateOnlyNumerics(cueData))
                 {
-                    int enteredVal = Convert.ToInt32(Translate.ConvertvaluetolocalCulture(cueData));
+                    double enteredVal = Convert.ToDouble(Translate.ConvertvaluetolocalCulture(cueData));
                     // Each cue data value must fit in one byte, 0 to 255. The default 170 lies
                     // within it.
                     if (enteredVal < 0 || enteredVal > 255)
@@ -181,7 +181,7 @@ namespace RPM2_Model
                 // With DES off, neither branch runs, so the field stays clear whatever it holds.
                 if (!string.IsNullOrEmpty(_keyNumber) && _singleKeyDES && BRule.ValidateOnlyNumerics(_keyNumber))
                 {
-                    int enteredVal = Convert.ToInt32(Translate.ConvertvaluetolocalCulture(_keyNumber));
+                    double enteredVal = Convert.ToDouble(Translate.ConvertvaluetolocalCulture(_keyNumber));
                     // The single DES key number allows 0 to 4095, while ARC4 key numbers start at
                     // 1.
                     if (enteredVal < 0 || enteredVal > 4095)
@@ -207,7 +207,7 @@ namespace RPM2_Model
 
                 if (!string.IsNullOrEmpty(_keyID) && _singleKeyDES && BRule.ValidateOnlyNumerics(_keyID))
                 {
-                    int enteredVal = Convert.ToInt32(Translate.ConvertvaluetolocalCulture(_keyID));
+                    double enteredVal = Convert.ToDouble(Translate.ConvertvaluetolocalCulture(_keyID));
                     if (enteredVal < 0 || enteredVal > 65535)
                     {
                         SetDataError("KeyID", $"{"AnncIdMsg".Translate()}", "txtKeyID");

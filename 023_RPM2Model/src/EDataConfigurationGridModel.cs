@@ -319,9 +319,9 @@ namespace RPM2_Model
                 {
                     if (BRule.ValidateOnlyNumerics(_udpPort))
                     {
-                        // Convert.ToInt32 throws OverflowException when numeric text goes past int
-                        // range, so a very long digit string is not turned into a field error.
-                        int val = Convert.ToInt32(Translate.ConvertvaluetolocalCulture(_udpPort));
+                        // The value is read as a double, so a very long digit string still gets
+                        // the field error.
+                        double val = Convert.ToDouble(Translate.ConvertvaluetolocalCulture(_udpPort));
                         if (val < 0 || val > consUDP)
                         {
                             string msg = Translate.Translate("PortRange").ToString();
@@ -355,8 +355,8 @@ namespace RPM2_Model
                 {
                     if (BRule.ValidateOnlyNumerics(_keyNum))
                     {
-                        // The same overflow applies here as for the UDP port.
-                        int val = Convert.ToInt32(Translate.ConvertvaluetolocalCulture(_keyNum));
+                        // Read as a double, as for the UDP port.
+                        double val = Convert.ToDouble(Translate.ConvertvaluetolocalCulture(_keyNum));
                         if (val < 0 || val > Key)
                         {
                             string msg = Translate.Translate("KeyNoMsg").ToString();

@@ -242,24 +242,24 @@ namespace RPM2_Model
 
                 // Empty, non-numeric and zero input all leave val at 0, which the else branch
                 // reports as an error.
-                int val = 0;
+                double val = 0;
                 if (!string.IsNullOrEmpty(defaultTimerValue))
                 {
                     if (BRule.ValidateOnlyNumerics(defaultTimerValue))
-                        val = Convert.ToInt32(Translate.ConvertvaluetolocalCulture(defaultTimerValue));
+                        val = Convert.ToDouble(Translate.ConvertvaluetolocalCulture(defaultTimerValue));
                 }
                 if (val != 0)
                 {
-                    int endVal = 0;
+                    double endVal = 0;
                     // An unparsable limit becomes 0; a bad maximum then makes any positive default
                     // fail, and a bad minimum lets any default up to the maximum pass.
                     if (BRule.ValidateOnlyNumerics(maxValue) && (!string.IsNullOrEmpty(maxValue)))
-                        endVal = Convert.ToInt32(Translate.ConvertvaluetolocalCulture(maxValue));
-                    int startVal = 0;
+                        endVal = Convert.ToDouble(Translate.ConvertvaluetolocalCulture(maxValue));
+                    double startVal = 0;
                     if (BRule.ValidateOnlyNumerics(minValue) && (!string.IsNullOrEmpty(minValue)))
-                        startVal = Convert.ToInt32(Translate.ConvertvaluetolocalCulture(minValue));
+                        startVal = Convert.ToDouble(Translate.ConvertvaluetolocalCulture(minValue));
 
-                    if (val < (int)startVal || val > (int)endVal)
+                    if (val < startVal || val > endVal)
                         SetDataError(property, errMsg, defaultCtrlName, false, "");
                 }
                 else
@@ -294,8 +294,8 @@ namespace RPM2_Model
                 if ((!string.IsNullOrEmpty(maxValue)) && (!string.IsNullOrEmpty(minValue))
                     && (BRule.ValidateOnlyNumerics(maxValue)) && (BRule.ValidateOnlyNumerics(minValue)))
                 {
-                    int maxVal = Convert.ToInt32(Translate.ConvertvaluetolocalCulture(maxValue));
-                    int minVal = Convert.ToInt32(Translate.ConvertvaluetolocalCulture(minValue));
+                    double maxVal = Convert.ToDouble(Translate.ConvertvaluetolocalCulture(maxValue));
+                    double minVal = Convert.ToDouble(Translate.ConvertvaluetolocalCulture(minValue));
                     // If max is below min, both fields get the order message, and both range
                     // checks are skipped so the fields hold only that message.
                     if (maxVal < minVal)

@@ -209,7 +209,7 @@ namespace RPM2_Model
                         {
 							// The value is converted to the local culture before parsing. For
 							// example, "75" raises the range error and "30" passes.
-							var batteryRepeatTime = Convert.ToInt32(Translate.ConvertvaluetolocalCulture(_batteryRepeatTime));
+							var batteryRepeatTime = Convert.ToDouble(Translate.ConvertvaluetolocalCulture(_batteryRepeatTime));
                             if ((batteryRepeatTime < MinBatteryRepeatTime || batteryRepeatTime > MaxBatteryRepeatTime) && _isLowBatteryAlarmChecked)
                             {
                                 isChekValidation = true;

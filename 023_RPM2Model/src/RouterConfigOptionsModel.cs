@@ -1364,9 +1364,9 @@ namespace RPM2_Model
                 // digits to pass.
                 if (!string.IsNullOrEmpty(propertyValue) && BRule.ValidateOnlyNumerics(propertyValue))
                 {
-                    // Digits alone do not bound the size, so a very long numeric string can make
-                    // Convert.ToInt32 throw an overflow.
-                    int value = Convert.ToInt32(propertyValue.ConvertvaluetolocalCulture()); // Added for Globalization;
+                    // Digits alone do not bound the size, so the value is read as a double and a
+                    // very long numeric string gets the range error.
+                    double value = Convert.ToDouble(propertyValue.ConvertvaluetolocalCulture()); // Added for Globalization;
                     if (value < constIPLow || value > constIPHigh)
                     {
                         // For the second and third parts of the DHCP low and high addresses, an
@@ -1507,9 +1507,9 @@ namespace RPM2_Model
                     // reports the low-IP message rather than a generic one.
                     if (!string.IsNullOrEmpty(propertyValue) && BRule.ValidateOnlyNumerics(propertyValue))
                     {
-                        // Convert.ToInt32 can still throw on a numeric string too large for an
-                        // int, such as "99999999999", because only digits are checked above.
-                        int value = Convert.ToInt32(propertyValue.ConvertvaluetolocalCulture()); // Added for Globalization;
+                        // Read as a double, so a numeric string too large for an int, such as
+                        // "99999999999", gets the range error; only digits are checked above.
+                        double value = Convert.ToDouble(propertyValue.ConvertvaluetolocalCulture()); // Added for Globalization;
                         // No property shown here passes this name, so this branch and its message
                         // only fire for a caller that passes it explicitly.
                         if (propertyName == "VchDefaultGatewayIp3")

@@ -392,9 +392,9 @@ namespace RPM2_Model
                 RemoveError(propertyName, controlName, true);
                 if (!string.IsNullOrEmpty(propertyValue) && BRule.ValidateOnlyNumerics(propertyValue))
                     {
-                    // Convert.ToInt32 throws on numeric text that does not fit in an int. Whether
-                    // that can happen here depends on what ValidateOnlyNumerics accepts.
-                    var convertedValue = Convert.ToInt32(Translate.ConvertvaluetolocalCulture(propertyValue));
+                    // Read as a double, so numeric text that does not fit in an int gets the range
+                    // error.
+                    var convertedValue = Convert.ToDouble(Translate.ConvertvaluetolocalCulture(propertyValue));
                     if (convertedValue < constLow || convertedValue > constIPHigh)
                         {
                         SetDataError(propertyName, Translate.Translate("AddressValidRange").ToString(), controlName, true);

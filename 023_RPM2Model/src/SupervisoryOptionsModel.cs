@@ -654,7 +654,7 @@ namespace RPM2_Model
                 {
                     if (BRule.ValidateOnlyNumerics(_failsoftTone))
                     {
-                        int value = System.Convert.ToInt32(_failsoftTone);
+                        double value = System.Convert.ToDouble(_failsoftTone);
                         if (value < 0 || value > 120)
                         {
                             SetDataError("FailsoftTone", string.Format(RPM2_Utilities.Translator.Translate.Translate("FailsoftToneValidRange").ToString()), "txtFailsoftToneHeader", false);
@@ -686,7 +686,7 @@ namespace RPM2_Model
                 {
                     if (BRule.ValidateOnlyNumerics(_emergencyMinVolume))
                     {
-                        int value = System.Convert.ToInt32(_emergencyMinVolume);
+                        double value = System.Convert.ToDouble(_emergencyMinVolume);
                         if (value < 0 || value > 18)
                         {
                             SetDataError("EmergencyMinVolume", string.Format(RPM2_Utilities.Translator.Translate.Translate("EmergencyMinVolumeValidRange").ToString()), "txtEmergencyMinVolume", false);

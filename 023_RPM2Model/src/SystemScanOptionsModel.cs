@@ -56,7 +56,7 @@ namespace RPM2_Model
             {
                 if (BRule.ValidateOnlyNumerics(_ccLoopCount))
                 {
-                    int loopCount = Convert.ToInt32(_ccLoopCount);
+                    double loopCount = Convert.ToDouble(_ccLoopCount);
                     // The 1 to 16 range applies only when the scan type is not "Disabled". With
                     // scan disabled, any numeric value passes, but empty or non-numeric text is
                     // still an error.
@@ -97,7 +97,7 @@ namespace RPM2_Model
             {
                 if (BRule.ValidateOnlyNumerics(_priorityScanTime))
                 {
-                    int loopCount = Convert.ToInt32(_priorityScanTime);
+                    double loopCount = Convert.ToDouble(_priorityScanTime);
                     // The 1 to 16 range is skipped only for the "ProScan" scan type. For every
                     // other type, including "Disabled", values like 0 or 17 are flagged.
                     if ((loopCount < 1 || loopCount > 16) && _scanType != "ProScan")

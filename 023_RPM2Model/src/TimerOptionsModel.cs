@@ -535,9 +535,8 @@ namespace RPM2_Model
                 RemoveError("P25TUnitMonitorTxDuration", String.Empty);
                 if (!String.IsNullOrEmpty(_p25TUnitMonitorTxDuration) && BRule.ValidateOnlyNumerics(_p25TUnitMonitorTxDuration))
                 {
-                    // This uses integer parsing, unlike the other fields, and the upper limit is
-                    // _iCallTOut (10).
-                    int currentValue = Convert.ToInt32(_p25TUnitMonitorTxDuration.ConvertvaluetolocalCulture());
+                    // The upper limit is _iCallTOut (10).
+                    double currentValue = Convert.ToDouble(_p25TUnitMonitorTxDuration.ConvertvaluetolocalCulture());
                     if (currentValue < 0 || currentValue > _iCallTOut)
                     {
                         SetDataError("P25TUnitMonitorTxDuration", String.Format("UnitMonitorValidRange".Translate().ToString()), "txtP25TUnitMonitorTxDuration");

@@ -533,9 +533,9 @@ namespace RPM2_Model
                         return;
                     }
 
-                    // ValidateOnlyNumerics is assumed to allow only digits, so Convert.ToInt32 can
-                    // still throw on values beyond the int range.
-                    int vaTimerValue = Convert.ToInt32(_VAQueueTimer);
+                    // ValidateOnlyNumerics is assumed to allow only digits; the value is read as a
+                    // double so that values beyond the int range get the error.
+                    double vaTimerValue = Convert.ToDouble(_VAQueueTimer);
                     // Valid values are 0 to 10 inclusive. The vaTimerValue < 0 test only matters
                     // if a sign gets through the numeric check.
                     if (vaTimerValue < 0 || vaTimerValue > 10)
