@@ -2008,9 +2008,10 @@ namespace RPM2_ViewModel
                     if (null != value && value.Contains("/"))
                     {
                         // Turns the display form back into bare hex: "0x1A3/419" splits on "/" to
-                        // "0x1A3", then splits on "x" and takes the part after it, "1A3". The
-                        // input must hold an "x" before the "/", or the [1] index throws.
-                        value = value.Split(new string[] { "/" }, StringSplitOptions.RemoveEmptyEntries)[0].Split(new string[] { "x" }, StringSplitOptions.RemoveEmptyEntries)[1];
+                        // "0x1A3", then takes the part after its "x", "1A3". Without an "x" the
+                        // part before the "/" is kept whole.
+                        value = value.Split(new string[] { "/" }, StringSplitOptions.RemoveEmptyEntries)[0];
+                        value = value.Substring(value.IndexOf('x') + 1);
                     }
 
                     _systemIdHexBase = value;

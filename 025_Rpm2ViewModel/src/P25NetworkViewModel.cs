@@ -547,14 +547,15 @@ namespace RPM2_ViewModel
             {
                 // Accepts three input forms: "1A", "0x1A", or the display form "0x1A/26". For
                 // example, "0x1A/26" splits to "0x1A" and then "1A". A "/" value without an "x"
-                // throws IndexOutOfRangeException.
+                // keeps the part before the "/".
                 if (value.Contains("0x") && !value.Contains("/")) //CTP Fix for TS00945252 (no0x is available in new format with dec)
                 {
                     value = value.Replace("0x", "");
                 }
                 if (value.Contains("/"))
                 {
-                    String hex = (value.Split(new string[] { "/" }, StringSplitOptions.RemoveEmptyEntries)[0]).Split(new string[] { "x" }, StringSplitOptions.RemoveEmptyEntries)[1];
+                    String hex = value.Split(new string[] { "/" }, StringSplitOptions.RemoveEmptyEntries)[0];
+                    hex = hex.Substring(hex.IndexOf('x') + 1);
                     value = hex;
                 }
                 // An empty result leaves the stored ID unchanged.
@@ -659,7 +660,8 @@ namespace RPM2_ViewModel
                 }
                 if (value.Contains("/"))
                 {
-                    String hex = (value.Split(new string[] { "/" }, StringSplitOptions.RemoveEmptyEntries)[0]).Split(new string[] { "x" }, StringSplitOptions.RemoveEmptyEntries)[1];
+                    String hex = value.Split(new string[] { "/" }, StringSplitOptions.RemoveEmptyEntries)[0];
+                    hex = hex.Substring(hex.IndexOf('x') + 1);
                     value = hex;
                 }
                 if (!String.IsNullOrEmpty(value))
@@ -713,9 +715,10 @@ namespace RPM2_ViewModel
                 {
                     if (value.Contains("/"))
                     {
-                        // Unlike the system ID setter, a "/" value must hold an "x" here,
-                        // otherwise indexing [1] throws.
-                        String wacn = (value.Split(new string[] { "/" }, StringSplitOptions.RemoveEmptyEntries)[0]).Split(new string[] { "x" }, StringSplitOptions.RemoveEmptyEntries)[1];
+                        // As in the system ID setter, a "/" value without an "x" keeps the part
+                        // before the "/".
+                        String wacn = value.Split(new string[] { "/" }, StringSplitOptions.RemoveEmptyEntries)[0];
+                        wacn = wacn.Substring(wacn.IndexOf('x') + 1);
                         value = wacn;
                     }
                     if (_currentP25NetworkModel != null)

@@ -162,10 +162,10 @@ namespace RPM2_ViewModel
                 if (value != null && value.Contains("/"))
                 {
                     // Reduces the combined form back to bare hex: "0x1A/26" splits on '/' to
-                    // "0x1A", then on "x" to "1A". This assumes the stored text has "0x" before
-                    // the slash; a value with a slash but no "x" throws IndexOutOfRangeException
-                    // at [1].
-                    value = value.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries)[0].Split(new string[] { "x" }, StringSplitOptions.RemoveEmptyEntries)[1];
+                    // "0x1A", then after its "x" to "1A". A value with a slash but no "x" keeps
+                    // the part before the slash.
+                    value = value.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries)[0];
+                    value = value.Substring(value.IndexOf('x') + 1);
                 }
                 return value;
             }
@@ -236,7 +236,8 @@ namespace RPM2_ViewModel
                 string value = CurrentP25TrunkSystemModel.RFSSIDHexBase;
                 if (value != null && value.Contains("/"))
                 {
-                    value = value.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries)[0].Split(new string[] { "x" }, StringSplitOptions.RemoveEmptyEntries)[1];
+                    value = value.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries)[0];
+                    value = value.Substring(value.IndexOf('x') + 1);
                 }
                 return value;
             }
@@ -295,7 +296,8 @@ namespace RPM2_ViewModel
                 string value = CurrentP25TrunkSystemModel.SiteIdHexBase;
                 if (value != null && value.Contains("/"))
                 {
-                    value = value.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries)[0].Split(new string[] { "x" }, StringSplitOptions.RemoveEmptyEntries)[1];
+                    value = value.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries)[0];
+                    value = value.Substring(value.IndexOf('x') + 1);
                 }
                 return value;
             }
@@ -497,7 +499,8 @@ namespace RPM2_ViewModel
                 string value = CurrentP25TrunkSystemModel.FNELIDHexBase;
                 if (value != null && value.Contains("/"))
                 {
-                    value = value.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries)[0].Split(new string[] { "x" }, StringSplitOptions.RemoveEmptyEntries)[1];
+                    value = value.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries)[0];
+                    value = value.Substring(value.IndexOf('x') + 1);
                 }
                 return value;
             }

@@ -358,9 +358,9 @@ namespace RPM2_ViewModel
                 if (value != null && value.Contains("/"))
                 {
                     // Takes a combined display value back to bare hex, for example "0x1A/26"
-                    // becomes "1A". The value must contain an "x" before the "/", or indexing [1]
-                    // throws.
-                    value = value.Split(new string[] { "/" }, StringSplitOptions.RemoveEmptyEntries)[0].Split(new string[] { "x" }, StringSplitOptions.RemoveEmptyEntries)[1];
+                    // becomes "1A". Without an "x" before the "/" the part before it is kept.
+                    value = value.Split(new string[] { "/" }, StringSplitOptions.RemoveEmptyEntries)[0];
+                    value = value.Substring(value.IndexOf('x') + 1);
                 }
 
                 this._systemNACHexBase = value;
