@@ -1,0 +1,116 @@
+using System.Collections.ObjectModel;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using RPM2_Model;
+using RPM2_Utilities;
+using RPM2_ViewModel;
+
+namespace ViewModel.Tests
+{
+    /// <summary>
+    /// Values typed into the P25, tone, phone and option fields of a personality's model: a value the
+    /// field cannot hold is shown as the field's error and does not throw out of the setter, and a
+    /// value the radio takes is kept without an error.
+    /// </summary>
+    [TestClass]
+    public class ModelEntryTests
+    {
+        class Synopsis : IPersonalitySynopsis
+        {
+            public ObservableCollection<IRadioBandSplitDefinitionViewModel> SelectedRadiosBandSplitsForModel { get; set; }
+            public IRadioBandSplitDefinitionViewModel ActiveRadioTypeBandSplit { get; set; } = new RadioBandSplitDefinitionViewModel { RadioID = (int)Radios.XL200P };
+            public IAddedRadioBandSplitDefinitionsViewModel AddedRadioBandSplitDefinitionForModel { get; set; }
+            public object SelectedRadioType { get; set; } = "XL-200P";
+        }
+
+        static PersonalityModel Personality()
+        {
+            Translator.Translate = new ResxTranslationProvider(RPM2_Utilities.Properties.Resources.ResourceManager);
+            return new PersonalityModel { PersonalitySynopsisModel = new Synopsis() };
+        }
+
+        [TestMethod]
+        public void NumbersTooLongForTheirFieldAreRangeErrors()
+        {
+            var personality = Personality();
+            var groupSet = new P25GroupSetModel { CurrentPersonalityModel = personality };
+            var group = new P25GroupModel { CurrentPersonalityModel = personality, ParentModel = groupSet };
+            groupSet.ListOfChannelOrGroup.Add(group);
+            group.GroupId = "99999999999";
+            Assert.IsNotNull(group.HasPropertyError("GroupId"));
+
+            var edacsSet = new EdacsIpGroupSetModel { CurrentPersonalityModel = personality };
+            var edacsGroup = new EdacsIpGroupModel { CurrentPersonalityModel = personality, ParentModel = edacsSet };
+            edacsSet.ListOfChannelOrGroup.Add(edacsGroup);
+            edacsGroup.GroupId = "99999999999";
+            Assert.IsNotNull(edacsGroup.HasPropertyError("GroupId"));
+
+            var tone = new ToneFrequencySettingModel { CurrentPersonalityModel = personality };
+            tone.InterDigitDelay = "99999999999999999999";
+            Assert.IsNotNull(tone.HasPropertyError("InterDigitDelay"));
+            tone.ToneLength = "99999999999";
+            Assert.IsNotNull(tone.HasPropertyError("ToneLength"));
+
+            var selfCheck = new SelfCheckOptionsModel { CurrentPersonalityModel = personality };
+            selfCheck.IsSelfCheckEnabled = true;
+            selfCheck.PeriodicSelfCheckTimer = "99999999999";
+            Assert.IsNotNull(selfCheck.HasPropertyError("PeriodicSelfCheckTimer"));
+
+            var proScan = new ProScanModelOptions { CurrentPersonalityModel = personality };
+            proScan.Sensitivity = "99999";
+            Assert.IsNotNull(proScan.HasPropertyError("Sensitivity"));
+
+            var router = new RouterConfigMacAddOptionModel { CurrentPersonalityModel = personality, ParentModel = new RouterConfigOptionsModel() };
+            router.IpAddress0 = "99999999999";
+            Assert.IsNotNull(router.HasPropertyError("IpAddress0"));
+        }
+
+        [TestMethod]
+        public void HexValuesWithASlashButNoXAreCheckedNotThrown()
+        {
+            var personality = Personality();
+            var groupSet = new P25GroupSetModel { CurrentPersonalityModel = personality };
+            groupSet.SystemIDHexBase = "12/18";
+            Assert.AreEqual("12", groupSet.SystemIDHexBase);
+            Assert.IsNull(groupSet.HasPropertyError("SystemIDHexBase"));
+            groupSet.SystemIDHexBase = "10000";
+            Assert.IsNotNull(groupSet.HasPropertyError("SystemIDHexBase"));
+
+            var network = new P25NetworkModel { CurrentPersonalityModel = personality, ParentModel = new P25NetworksModel { CurrentPersonalityModel = personality } };
+            network.WacnHexBase = "0X1A/26";
+            Assert.IsNotNull(network.HasPropertyError("WacnHexBase"));
+
+            var site = new SiteModel { CurrentPersonalityModel = personality, ParentModel = new SiteListModel { CurrentPersonalityModel = personality } };
+            site.SiteIdHexBase = "12/18";
+            Assert.AreEqual("12", site.SiteIdHexBase, "site");
+
+            var preferred = new PreferredSysTableModel { CurrentPersonalityModel = personality };
+            preferred.SiteIdHexBase = "12/18";
+            Assert.AreEqual("12", preferred.SiteIdHexBase, "preferred");
+
+            var trunk = new P25TrunkSystemModel { CurrentPersonalityModel = personality };
+            trunk.FNELIDHexBase = "12/18";
+            Assert.AreEqual("12", trunk.FNELIDHexBase, "trunk");
+        }
+
+        [TestMethod]
+        public void EnteredNamesNumbersAndMacOctetsAreKept()
+        {
+            var personality = Personality();
+            var calls = new PhoneCallSetModel { CurrentPersonalityModel = personality };
+            var call = new PhoneCallModel { CurrentPersonalityModel = personality, ParentModel = calls };
+            calls.ListOfChannelOrGroup.Add(call);
+            call.CallName = "HOME";
+            call.LongName = "HOME";
+            Assert.AreEqual("HOME", call.LongName);
+
+            var programmable = new ProgrammablePhoneCallModel { CurrentPersonalityModel = personality, ParentModel = new ProgrammablePhoneCallOptionsModel() };
+            programmable.Number = "12-3";
+            Assert.AreEqual("12-3", programmable.Number);
+            Assert.IsNotNull(programmable.HasPropertyError("Number"));
+
+            var mac = new RouterConfigMacAddOptionModel { CurrentPersonalityModel = personality, ParentModel = new RouterConfigOptionsModel() };
+            mac.MacAddress0 = "AB";
+            Assert.IsNull(mac.HasPropertyError("MacAddress0"));
+        }
+    }
+}
