@@ -21,5 +21,17 @@ namespace Model.Tests
             foreach (string runtimeOnly in new[] { "SelectedSystemItem", "SelectedChannelItem", "ZoneEventAggregator", "VoiceAnnunciationUtility", "CurrentPersonalityModel" })
                 Assert.IsFalse(yaml.Contains(runtimeOnly + ":"), runtimeOnly);
         }
+
+        [TestMethod]
+        public void ScanOptions_KeepTheirOwnMinimizeScanDataAndSaveItOnce()
+        {
+            var personalityScan = new ScanModel { MinimizeScanData = true };
+            var globalScan = new ScanModel();
+            Assert.IsTrue(personalityScan.MinimizeScanData);
+            Assert.IsFalse(globalScan.MinimizeScanData);
+            string yaml = new YamlSerializer().Serialize(personalityScan);
+            StringAssert.Contains(yaml, "MinimizeScanData: true");
+            Assert.IsFalse(yaml.Contains("_minimizeScanData"));
+        }
     }
 }
