@@ -1614,12 +1614,12 @@ namespace RPM2_ViewModel
             set
             {
                 // Turns the display form back into bare hex: "0x1F/31" becomes "0x1F" after
-                // splitting on "/", then "1F" as the second piece after splitting on "x". The
+                // splitting on "/", then "1F", the part after its "x" (all of it with no "x"). The
                 // model always stores the hex digits without the prefix or the decimal part.
                 if (value.Contains("/"))
                 {
-                    value = (value.Split(new string[] { "/" }, StringSplitOptions.RemoveEmptyEntries)[0].Split(new string[] { "x" },
-                        StringSplitOptions.RemoveEmptyEntries))[1];
+                    value = value.Split(new string[] { "/" }, StringSplitOptions.RemoveEmptyEntries)[0];
+                    value = value.Substring(value.IndexOf('x') + 1);
                 }
                 CurrentConvSystemModel.FormatedMDCID = value;
                 RaisePropertyChanged("FormatedMDCID");                

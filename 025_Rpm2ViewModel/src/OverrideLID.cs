@@ -168,8 +168,9 @@ namespace RPM2_ViewModel
                     {
                         // The part before the first "/" is split on "x", and the second piece is
                         // kept. For example, "0x000000026/x000000026" gives "000000026". If that
-                        // first part has no "x", this throws IndexOutOfRangeException.
-                        value = value.Split(new string[] { "/" }, StringSplitOptions.RemoveEmptyEntries)[0].Split(new string[] { "x" }, StringSplitOptions.RemoveEmptyEntries)[1];
+                        // first part has no "x", it is kept whole.
+                        value = value.Split(new string[] { "/" }, StringSplitOptions.RemoveEmptyEntries)[0];
+                        value = value.Substring(value.IndexOf('x') + 1);
                     }
 
                     value = value.Trim();

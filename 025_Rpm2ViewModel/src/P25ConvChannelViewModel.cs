@@ -2197,11 +2197,12 @@ namespace RPM2_ViewModel
                         IsGlobalSetModified(_currentP25ConvChannelModel.TxNacHex, value))
                     {
                         // Takes a display string apart to get the hex digits back. For "0x1A/26",
-                        // splitting at "/" gives "0x1A", and splitting that at "x" gives "0" and
-                        // "1A", so "1A" is stored. Input without "/" is stored unchanged.
+                        // splitting at "/" gives "0x1A", and the part after its "x" (all of it with no
+                        // "x"), "1A", is stored. Input without "/" is stored unchanged.
                         if (value.Contains("/"))
                         {
-                            value = value.Split(new string[] { "/" }, StringSplitOptions.RemoveEmptyEntries)[0].Split(new string[] { "x" }, StringSplitOptions.RemoveEmptyEntries)[1];
+                            value = value.Split(new string[] { "/" }, StringSplitOptions.RemoveEmptyEntries)[0];
+                            value = value.Substring(value.IndexOf('x') + 1);
                         }
                         _currentP25ConvChannelModel.TxNacHex = value;
                         if (_validationflag)
@@ -2280,7 +2281,8 @@ namespace RPM2_ViewModel
                     {
                         if (value.Contains("/"))
                         {
-                            value = value.Split(new string[] { "/" }, StringSplitOptions.RemoveEmptyEntries)[0].Split(new string[] { "x" }, StringSplitOptions.RemoveEmptyEntries)[1];
+                            value = value.Split(new string[] { "/" }, StringSplitOptions.RemoveEmptyEntries)[0];
+                            value = value.Substring(value.IndexOf('x') + 1);
                         }
                         _currentP25ConvChannelModel.RxNacHex = value;
                         if (_validationflag)
