@@ -45,33 +45,7 @@ namespace RPM2_Utilities
                 // The global sweep applies the same clash rules as the subset check.
                 errorMask |= ErrorHandlingForRadios.ID_XG100M_CH721_Radio ;
              }
-             // CH100 ignores the Digital flag and matches on unit ID and encryption only.
-             if(call.UnitId == checkCall.UnitId && call.P25Encrypted == checkCall.P25Encrypted )
-             {
-                errorMask |= ErrorHandlingForRadios.ID_XG100M_CH100_Radio ;
-             }
-            if ( call.UnitId == checkCall.UnitId && call.Digital == checkCall.Digital )
-              {
-                // For these models, analog calls clash on ID alone. Digital calls also need
-                // matching P25Encrypted.
-                if ( !call.Digital || call.P25Encrypted == checkCall.P25Encrypted )
-                        {
-                          errorMask |= ErrorHandlingForRadios.ID_XG25M_Radio
-                                     | ErrorHandlingForRadios.ID_XG25_SCAN_Radio
-                                     | ErrorHandlingForRadios.ID_XG25_SYS_Radio
-                                     | ErrorHandlingForRadios.ID_XG75_SCAN_Radio
-                                     | ErrorHandlingForRadios.ID_XG75_SYS_Radio
-                                     | ErrorHandlingForRadios.ID_XG75PE_SYS_Radio
-                                     | ErrorHandlingForRadios.ID_XG75PE_SCAN_Radio
-                                     | ErrorHandlingForRadios.ID_XG75M_Radio
-                                     | ErrorHandlingForRadios.ID_XG15_SYS_Radio
-                                     | ErrorHandlingForRadios.ID_XL200_Radio
-                                     | ErrorHandlingForRadios.ID_XL200M_Radio
-                                     | ErrorHandlingForRadios.ID_XL185P_Radio
-                                     | ErrorHandlingForRadios.ID_XL200P_NoRFDSP_Radio
-                                     | ErrorHandlingForRadios.ID_XL200M_NoRFDSP_Radio;
-                        }
-              }
+             errorMask |= ClashMask( call, checkCall );
           }
 
           call.RaiseErrorForUnitID( errorMask != 0, errorMask );
@@ -97,38 +71,47 @@ namespace RPM2_Utilities
              {
                 errorMask = ErrorHandlingForRadios.ID_XG100M_CH721_Radio ;
              }
-             // CH100 ignores the Digital flag and matches on unit ID and encryption only.
-             if(call.UnitId == checkCall.UnitId && call.P25Encrypted == checkCall.P25Encrypted )
-             {
-                errorMask |= ErrorHandlingForRadios.ID_XG100M_CH100_Radio ;
-             }
-            if ( call.UnitId == checkCall.UnitId && call.Digital == checkCall.Digital )
-              {
-                // For these models, analog calls clash on ID alone. Digital calls also need
-                // matching P25Encrypted.
-                if ( !call.Digital || call.P25Encrypted == checkCall.P25Encrypted )
-                        {
-                          errorMask |= ErrorHandlingForRadios.ID_XG25M_Radio
-                                     | ErrorHandlingForRadios.ID_XG25_SCAN_Radio
-                                     | ErrorHandlingForRadios.ID_XG25_SYS_Radio
-                                     | ErrorHandlingForRadios.ID_XG75_SCAN_Radio
-                                     | ErrorHandlingForRadios.ID_XG75_SYS_Radio
-                                     | ErrorHandlingForRadios.ID_XG75PE_SYS_Radio
-                                     | ErrorHandlingForRadios.ID_XG75PE_SCAN_Radio
-                                     | ErrorHandlingForRadios.ID_XG75M_Radio
-                                     | ErrorHandlingForRadios.ID_XG15_SYS_Radio
-                                     | ErrorHandlingForRadios.ID_XL200_Radio
-                                     | ErrorHandlingForRadios.ID_XL200M_Radio
-                                     | ErrorHandlingForRadios.ID_XL185P_Radio
-                                     | ErrorHandlingForRadios.ID_XL200P_NoRFDSP_Radio
-                                     | ErrorHandlingForRadios.ID_XL200M_NoRFDSP_Radio;
-                        }
-                    }
+             errorMask |= ClashMask( call, checkCall );
           }
 
           call.RaiseErrorForUnitID( errorMask != 0, errorMask );
         }
       }
+    }
+
+    /// <summary>
+    /// The radios on which two calls clash by the CH100 rule and by the rule of the XG and XL
+    /// models; each sweep applies the CH721 rule itself.
+    /// </summary>
+    private static ErrorHandlingForRadios ClashMask( IIndividualCall call, IIndividualCall checkCall )
+    {
+      ErrorHandlingForRadios errorMask = ErrorHandlingForRadios.ALL_Radio;
+      // CH100 ignores the Digital flag and matches on unit ID and encryption only.
+      if ( call.UnitId == checkCall.UnitId && call.P25Encrypted == checkCall.P25Encrypted )
+      {
+        errorMask |= ErrorHandlingForRadios.ID_XG100M_CH100_Radio;
+      }
+      // For these models, analog calls clash on ID alone. Digital calls also need matching
+      // P25Encrypted.
+      if ( call.UnitId == checkCall.UnitId && call.Digital == checkCall.Digital
+           && ( !call.Digital || call.P25Encrypted == checkCall.P25Encrypted ) )
+      {
+        errorMask |= ErrorHandlingForRadios.ID_XG25M_Radio
+                   | ErrorHandlingForRadios.ID_XG25_SCAN_Radio
+                   | ErrorHandlingForRadios.ID_XG25_SYS_Radio
+                   | ErrorHandlingForRadios.ID_XG75_SCAN_Radio
+                   | ErrorHandlingForRadios.ID_XG75_SYS_Radio
+                   | ErrorHandlingForRadios.ID_XG75PE_SYS_Radio
+                   | ErrorHandlingForRadios.ID_XG75PE_SCAN_Radio
+                   | ErrorHandlingForRadios.ID_XG75M_Radio
+                   | ErrorHandlingForRadios.ID_XG15_SYS_Radio
+                   | ErrorHandlingForRadios.ID_XL200_Radio
+                   | ErrorHandlingForRadios.ID_XL200M_Radio
+                   | ErrorHandlingForRadios.ID_XL185P_Radio
+                   | ErrorHandlingForRadios.ID_XL200P_NoRFDSP_Radio
+                   | ErrorHandlingForRadios.ID_XL200M_NoRFDSP_Radio;
+      }
+      return errorMask;
     }
   }
 }
