@@ -51,6 +51,7 @@ namespace RPM2_ViewModel
             {
                 Logger.TraceEnterMethod(Logger.ScreenType.ViewModel, "APNOption", new object[] { "APNOption()" });
                 _eventAggregator = clone._eventAggregator;
+                _currentAPNConfigurationModel = clone._currentAPNConfigurationModel;
                 _order = clone._order;
                 _inComplete = clone._inComplete;
                 _apnName = clone._apnName;
