@@ -48,10 +48,10 @@ namespace RPM2_ViewModel
 
                     int maxLimit = Int32.Parse(CurrentAgencyDataOptionsModel.NoOfAgencies);
                     // The list was just created and is empty, so this branch always runs. It reads
-                    // the first NoOfAgencies model entries and throws if the model holds fewer.
+                    // at most the first NoOfAgencies model entries that the model holds.
                     if (_agencies.Count < maxLimit)
                     {
-                        for (int xInd = 0; xInd < maxLimit; xInd++)
+                        for (int xInd = 0; xInd < maxLimit && xInd < _currentAgencyDataOptionsModel.Agencies.Count; xInd++)
                         {
                             FleetViewModel fleetView = new FleetViewModel(_currentAgencyDataOptionsModel.Agencies[xInd] as FleetModel);
                             _agencies.Add(fleetView);
