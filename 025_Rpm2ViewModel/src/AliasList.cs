@@ -566,14 +566,15 @@ namespace RPM2_ViewModel
 		}
 
 		/// <summary>
-		/// When the limit is reached this returns null; otherwise it returns the alias that
-		/// AddAlias just appended as the last item.
+		/// When the limit is reached or AddAlias adds nothing this returns null; otherwise it
+		/// returns the alias that AddAlias just appended as the last item.
 		/// </summary>
 		public virtual object AddData()
 		{
+			int countBefore = this._aliasCollection.Count;
 			AddAlias();
 			ItemsCount = AliasCollection.Count.ToString();
-			if(_itemsCountExceeded)
+			if(_itemsCountExceeded || this._aliasCollection.Count == countBefore)
 			{
 				return null;
 			}
