@@ -1485,6 +1485,7 @@ namespace RPM2_ViewModel
 										{
 											messageBoxResult = MessageBoxResult.Yes;
 											scope.SelectedWanList = null;
+											break;
 										}
 										else
 										{
@@ -1502,6 +1503,7 @@ namespace RPM2_ViewModel
 												site.SelectedP25Wan = null;
 											}
 											selectedWans = true;
+											break;
 										}
 									}
 								}
