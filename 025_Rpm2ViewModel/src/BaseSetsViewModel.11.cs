@@ -172,13 +172,10 @@ namespace RPM2_ViewModel
                             }
                             else if (tmpSetModel.Type == ModelSetType.ICallSet)
                             {
-                                // The path assigned here is overwritten on the next line, so the
-                                // existence and date checks for an individual call set use the
-                                // ".phx" name. The reload below opens the ".icx" file.
+                                // The existence and date checks for an individual call set use
+                                // the ".icx" name, the same file the reload below opens.
                                 filepath = CommonFunctionalities.DefaultGlobalSetDir + "\\" + tmpSetModel.Name +
                                      ".icx";
-                                filepath = CommonFunctionalities.DefaultGlobalSetDir + "\\" + tmpSetModel.Name +
-                                     ".phx";
                                 IndividualCallSetModel tmpModel = tmpSetModel as IndividualCallSetModel;
                                 tmpModel.CurrentPersonalityModel = this.CurrentPersonalityModel;
 
