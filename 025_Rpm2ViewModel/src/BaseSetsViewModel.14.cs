@@ -517,7 +517,7 @@ namespace RPM2_ViewModel
                             // Each copy gets a new name before it is added. The names come one at
                             // a time, so each AddSet call can affect the name made for the next
                             // copy.
-                            TrunkSetViewModel t = new TrunkSetViewModel(set, generate_UniqueName(A_0 as string));
+                            TrunkSetViewModel t = new TrunkSetViewModel(set, generate_UniqueName("TRUNK"));
 
                             AddSet(t);
                             Logger.Info(Logger.ScreenType.BaseSets, "BaseSetsViewModel", new string[] { "OnDuplicate", "Trunk Set", t.Name, "is added from the Duplicate method" });
