@@ -24,6 +24,38 @@ namespace RPM2_ViewModel
             // reference that the catch logs and rethrows.
             try
             {
+                Boolean check = false;
+                String globalName = "";
+                MessageBoxResult mesResult = MessageBoxResult.None;
+                if (((BaseSetViewModel)obj).Type == SetType.P25Group)
+                {
+                    var promptSet = obj as P25GroupSet;
+                    // Looks for a P25 conventional set that selects this group set by name and has
+                    // Scope true. The first such set is enough to call for a prompt.
+                    foreach (var item in _p25ConvSets)
+                    {
+                        if (promptSet != null && item != null &&
+                            ((P25ConvSetViewModel)item).SelectedP25GroupSet != null
+                            && promptSet.Name == ((P25ConvSetViewModel)item).SelectedP25GroupSet.Name &&
+                           (((P25ConvSetViewModel)item).Scope == true))
+                        {
+                            check = true;
+                            globalName = (promptSet).Name;
+                            break;
+                        }
+                    }
+                    if (check == true && (IsGlobalPage == false))
+                    {
+                        mesResult = RPMMessageBox.Show(globalName + " is mapped in P25 Conventional Frequency Set(s). Deleting " +
+                                    globalName + " will change the referred global set as local set. Would you like to continue? ",
+                                    "Global/Local?", MessageBoxButton.YesNo);
+                        if (mesResult != MessageBoxResult.Yes)
+                        {
+                            return;
+                        }
+                    }
+                }
+
                 // Matching is by Name, not by reference, so a different view model instance with
                 // the same name also matches. Only the first match is removed and the loop stops
                 // straight away, so the loop count read here goes stale only after the break.
@@ -278,34 +310,11 @@ namespace RPM2_ViewModel
                         }
                     }
 
-                    // Looks for a P25 conventional set that selects this group set by name and has
-                    // Scope true. The first such set is enough to call for a prompt.
-                    Boolean check = false;
-                    String globalName = "";
-
-                    foreach (var item in _p25ConvSets)
-                    {
-                        if (groupSet != null && item != null &&
-                            ((P25ConvSetViewModel)item).SelectedP25GroupSet != null
-                            && groupSet.Name == ((P25ConvSetViewModel)item).SelectedP25GroupSet.Name &&
-                           (((P25ConvSetViewModel)item).Scope == true))
-                        {
-                            check = true;
-                            globalName = (groupSet).Name;
-                            break;
-                        }
-                    }
-
                     // On the global page there is no prompt: the set is removed as though nothing
-                    // referred to it. Off the global page, declining the prompt leaves the group
-                    // set in the lists and in the personality, but the event publish, the log
-                    // entry and the final Dispose further down still run.
+                    // referred to it. Off the global page, declining the prompt at the start of
+                    // this method returns before anything is changed.
                     if (check == true && (IsGlobalPage == false))
                     {
-                        MessageBoxResult mesResult = MessageBoxResult.None;
-                        mesResult = RPMMessageBox.Show(globalName + " is mapped in P25 Conventional Frequency Set(s). Deleting " +
-                                    globalName + " will change the referred global set as local set. Would you like to continue? ",
-                                    "Global/Local?", MessageBoxButton.YesNo);
                         if (mesResult == MessageBoxResult.Yes)
                         {
                             // Every referring conventional set has its Scope flag cleared so that
@@ -361,8 +370,7 @@ namespace RPM2_ViewModel
                         groupSet.ViewModelDeactivate();
                     }
 
-                    // This is published on every path through this branch, including when the
-                    // prompt was declined.
+                    // This is published on every path through this branch that removes the set.
                     _eventAggregator.Publish(((P25GroupSet)obj));
                     Logger.Info(Logger.ScreenType.Normal, "BaseSetsViewModel", "RemoveSet", "P25Group Set", groupSet.Name, "is removed.");
                 }
@@ -550,8 +558,7 @@ namespace RPM2_ViewModel
                     Logger.Info(Logger.ScreenType.Normal, "BaseSetsViewModel", "RemoveSet", "EDACSGroup Set", groupSet.Name, "is removed.");
                 }
 
-                // The set itself is disposed last, after every branch has finished using it. This
-                // happens even when a P25 group deletion was declined at the prompt.
+                // The set itself is disposed last, after every branch has finished using it.
                 Object o = obj;
                 if (o is IDisposable d)
                 {
