@@ -65,12 +65,8 @@ namespace RPM2_ViewModel
                     {
                         if (copyElement.CurrentPersonalityModel == null)
                         copyElement.CurrentPersonalityModel = CurrentPersonalityModel;
-                        // A view model is built for every source channel the loop visits, but only
-                        // the one whose Order matches is added to the collection.
-                        TrunkChannelViewModel viewModel = new TrunkChannelViewModel(copyElement as TrunkChannelModel);
-                        viewModel.CurrentTrunkChannelModel.ParentModel = set.CurrentTrunkSetModel;
-                        viewModel.CurrentTrunkChannelModel.CurrentPersonalityModel = set.CurrentTrunkSetModel.CurrentPersonalityModel;
-                        viewModel.ParentObject = set;
+                        // A view model is built only for the target channel whose Order matches,
+                        // after the source's data has been copied into it.
                         // Channels are matched by their Order value, not by list position. A
                         // target channel with Order 4 takes the data of the source channel with
                         // Order 4, wherever each one sits in its list.
@@ -82,6 +78,10 @@ namespace RPM2_ViewModel
                             int refIdForElement = ((TrunkChannelModel)element).RefID;
                             copyElement.CopyPropertiesTo(element);
                             ((TrunkChannelModel)element).RefID = refIdForElement;
+                            TrunkChannelViewModel viewModel = new TrunkChannelViewModel(element as TrunkChannelModel);
+                            viewModel.CurrentTrunkChannelModel.ParentModel = set.CurrentTrunkSetModel;
+                            viewModel.CurrentTrunkChannelModel.CurrentPersonalityModel = set.CurrentTrunkSetModel.CurrentPersonalityModel;
+                            viewModel.ParentObject = set;
                             collection.Add(viewModel);
                             pastElementFound = true;
                             break;
@@ -191,15 +191,14 @@ namespace RPM2_ViewModel
                     {
                         if (copyElement.CurrentPersonalityModel == null)
                             copyElement.CurrentPersonalityModel = CurrentPersonalityModel;
-                        ConvChannelViewModel viewModel = new ConvChannelViewModel(copyElement as ConvChannelModel);
-                        viewModel.CurrentConvChannelModel.ParentModel = set.CurrentConvSetModel;
-                        viewModel.CurrentConvChannelModel.CurrentPersonalityModel = set.CurrentConvSetModel.CurrentPersonalityModel;
-
                         if (copyElement.Order == element.Order)
                         {
                             int refIdForElement = ((ConvChannelModel)element).RefID;
                             copyElement.CopyPropertiesTo(element);
                             ((ConvChannelModel)element).RefID = refIdForElement;
+                            ConvChannelViewModel viewModel = new ConvChannelViewModel(element as ConvChannelModel);
+                            viewModel.CurrentConvChannelModel.ParentModel = set.CurrentConvSetModel;
+                            viewModel.CurrentConvChannelModel.CurrentPersonalityModel = set.CurrentConvSetModel.CurrentPersonalityModel;
                             collection.Add(viewModel);
                             pastElementFound = true;
                             break;
@@ -407,19 +406,16 @@ namespace RPM2_ViewModel
                 }
                 set.P25ConvChannels = collection;
                 set.VoteScan = copy.VoteScan;
-                // The selected priority channel is found by its index in the source collection and
-                // looked up at that same index in the target collection. This assumes both
-                // collections list channels in the same order. If the selection is not in the
-                // source collection, IndexOf returns -1; the indexer then throws, and the
-                // exception is logged and rethrown below.
+                // The selected priority channel is found in the target collection by the Order
+                // value of the source's selected channel.
                 if (copy.SelectedPriority1Channel != null)
                 {
-                    set.SelectedPriority1Channel = (P25ConvChannelViewModel)set.P25ConvChannels[copy.P25ConvChannels.IndexOf(copy.SelectedPriority1Channel)];
+                    set.SelectedPriority1Channel = set.P25ConvChannels.Cast<P25ConvChannelViewModel>().FirstOrDefault(c => c.CurrentP25ConvChannelModel.Order == ((P25ConvChannelViewModel)copy.SelectedPriority1Channel).CurrentP25ConvChannelModel.Order);
                 }
-                // The second priority channel uses the same index mapping as the first.
+                // The second priority channel uses the same Order mapping as the first.
                 if (copy.SelectedPriority2Channel != null)
                 {
-                    set.SelectedPriority2Channel = (P25ConvChannelViewModel)set.P25ConvChannels[copy.P25ConvChannels.IndexOf(copy.SelectedPriority2Channel)];
+                    set.SelectedPriority2Channel = set.P25ConvChannels.Cast<P25ConvChannelViewModel>().FirstOrDefault(c => c.CurrentP25ConvChannelModel.Order == ((P25ConvChannelViewModel)copy.SelectedPriority2Channel).CurrentP25ConvChannelModel.Order);
                 }
                 // The multi-selection starts as a new empty collection rather than keeping the
                 // previous one.
