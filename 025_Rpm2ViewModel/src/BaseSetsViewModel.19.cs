@@ -51,9 +51,6 @@ namespace RPM2_ViewModel
                     {
                         if (sgrpA.CurrentPersonalityModel == null)
                             sgrpA.CurrentPersonalityModel = this.CurrentPersonalityModel;
-                        p = new PhoneCall(sgrpA as PhoneCallModel);
-                        p.CurrentPCallModel.ParentModel = set.CurrentPCallSetModel;
-                        p.CurrentPCallModel.CurrentPersonalityModel = set.CurrentPCallSetModel.CurrentPersonalityModel;
 
                         if (sgrpA.Order == sgrpB.Order)
                         {
@@ -63,6 +60,11 @@ namespace RPM2_ViewModel
                             int o = (sgrpB as PhoneCallModel).RefID;
                             sgrpA.CopyPropertiesTo(sgrpB);
                             (sgrpB as PhoneCallModel).RefID = o;
+                            // The wrapper is built on the kept element, which the set holds, so
+                            // it shows the kept RefID and later edits reach the set.
+                            p = new PhoneCall(sgrpB as PhoneCallModel);
+                            p.CurrentPCallModel.ParentModel = set.CurrentPCallSetModel;
+                            p.CurrentPCallModel.CurrentPersonalityModel = set.CurrentPCallSetModel.CurrentPersonalityModel;
                             // Matched wrappers are added in the order of the existing elements,
                             // and new ones are appended after them. The displayed list can
                             // therefore differ from the copy's own order.
