@@ -75,18 +75,16 @@ namespace RPM2_ViewModel
                                             // model type expected for this extension.
                                             object dataElement = yamlPersSerializerObj.GlobalSetYAMLDeSerialization(globalFilePath);
                                             // The file name is upper-cased before the comparison
-                                            // below, which is case-sensitive. A set named "Fire"
-                                            // whose file "Fire.trx" is found gives "FIRE", so
-                                            // nothing is copied and the set is not reported as
-                                            // missing either. Only an all-upper-case set name is
-                                            // replaced.
+                                            // below, which ignores case. A set named "Fire"
+                                            // whose file "Fire.trx" is found gives "FIRE" and
+                                            // is still replaced.
                                             string globalSetName = System.IO.Path.GetFileNameWithoutExtension(Path.GetFileName(globalFilePath)).ToUpper();
                                             var globalSet = dataElement as TrunkSetModel;
                                             // The global model is attached to the current
                                             // personality before its view model is created.
                                             globalSet.CurrentPersonalityModel = CurrentPersonalityModel;
                                             TrunkSetViewModel globalTrunkSetViewModel = new TrunkSetViewModel(globalSet);
-                                            if (trunkSet.Name == globalSetName)//compare the selected set name with global set name
+                                            if (string.Equals(trunkSet.Name, globalSetName, StringComparison.OrdinalIgnoreCase))//compare the selected set name with global set name
                                             {
                                                 CopyTrunkSet(trunkSet, globalTrunkSetViewModel, globalFilePath);
                                                 CurrentPersonalityModel.RemoveElementModelErrors<TrunkSetModel>(globalTrunkSetViewModel.CurrentTrunkSetModel);   // since UseGlobal, need to remove the error.
@@ -206,7 +204,7 @@ namespace RPM2_ViewModel
                                         var globalSet = dataElement as ConvSetModel;
                                         globalSet.CurrentPersonalityModel = CurrentPersonalityModel;
                                         ConvSetViewModel globalConvSetViewModel = new ConvSetViewModel(globalSet);
-                                        if (convSet.Name == globalSetName)//compare the selected set name with global set name
+                                        if (string.Equals(convSet.Name, globalSetName, StringComparison.OrdinalIgnoreCase))//compare the selected set name with global set name
                                         {
                                             CopyConvSet(convSet, globalConvSetViewModel, globalFilePath);
                                             CurrentPersonalityModel.RemoveElementModelErrors<ConvSetModel>(globalConvSetViewModel.CurrentConvSetModel);   // since UseGlobal, need to remove the error.
@@ -227,7 +225,7 @@ namespace RPM2_ViewModel
                                         }
 
                                         (dataElement as IDisposable)?.Dispose();
-                                        (convSet as IDisposable)?.Dispose();
+                                        (globalConvSetViewModel as IDisposable)?.Dispose();
                                     }
                                     else
                                     {
@@ -291,7 +289,7 @@ namespace RPM2_ViewModel
                                             var globalSet = dataElement as EdacsGroupSetModel;
                                             globalSet.CurrentPersonalityModel = CurrentPersonalityModel;
                                             EDACSGroupSet globalEDACSGroupSetViewModel = new EDACSGroupSet(globalSet);
-                                            if (edacsGroupSet.Name == globalSetName)//compare the selected set name with global set name
+                                            if (string.Equals(edacsGroupSet.Name, globalSetName, StringComparison.OrdinalIgnoreCase))//compare the selected set name with global set name
                                             {
                                                 CopyEDACSGroupSet(edacsGroupSet, globalEDACSGroupSetViewModel, globalFilePath);
                                                 CurrentPersonalityModel.RemoveElementModelErrors<EdacsGroupSetModel>(globalEDACSGroupSetViewModel.CurrentEdacsGroupSetModel); // since UseGlobal, need to remove the error
@@ -391,7 +389,7 @@ namespace RPM2_ViewModel
                                         var globalSet = dataElement as PhoneCallSetModel;
                                         globalSet.CurrentPersonalityModel = CurrentPersonalityModel;
                                         PhoneCallSet globalIndividualCallSetViewModel = new PhoneCallSet(globalSet);
-                                        if (phoneCallSet.Name == globalSetName)//compare the selected set name with global set name
+                                        if (string.Equals(phoneCallSet.Name, globalSetName, StringComparison.OrdinalIgnoreCase))//compare the selected set name with global set name
                                         {
                                             CopyPCALLSet(phoneCallSet, globalIndividualCallSetViewModel, globalFilePath);
                                             CurrentPersonalityModel.RemoveElementModelErrors<PhoneCallSetModel>(globalIndividualCallSetViewModel.CurrentPCallSetModel); // since UseGlobal, need to remove the error
@@ -475,7 +473,7 @@ namespace RPM2_ViewModel
                                             var globalSet = dataElement as IndividualCallSetModel;
                                             globalSet.CurrentPersonalityModel = CurrentPersonalityModel;
                                             IndividualCallSet globalIndividualCallSetViewModel = new IndividualCallSet(globalSet);
-                                            if (iCallSet.Name == globalSetName)//compare the selected set name with global set name
+                                            if (string.Equals(iCallSet.Name, globalSetName, StringComparison.OrdinalIgnoreCase))//compare the selected set name with global set name
                                             {
                                                 CopyICALLSet(iCallSet, globalIndividualCallSetViewModel, globalFilePath);
                                                 CurrentPersonalityModel.RemoveElementModelErrors<IndividualCallSetModel>(globalIndividualCallSetViewModel.CurrentICallSetModel); // since UseGlobal, need to remove the error
@@ -668,7 +666,7 @@ namespace RPM2_ViewModel
                                         // one by one here. The progress bar already advanced in
                                         // the talkgroup loop above, and only the set-level rules
                                         // run.
-                                        if (p25ConvSet.Name == globalSetName)//compare the selected set name with global set name
+                                        if (string.Equals(p25ConvSet.Name, globalSetName, StringComparison.OrdinalIgnoreCase))//compare the selected set name with global set name
                                         {
                                             CopyP25ConvSet(p25ConvSet, globalP25ConvSetViewModel, globalFilePath);
                                             CurrentPersonalityModel.RemoveElementModelErrors<P25ConvSetModel>(globalP25ConvSetViewModel.CurrentP25ConvSetModel); // since UseGlobal, need to remove the error
@@ -883,7 +881,7 @@ namespace RPM2_ViewModel
                                             // The view model is built after the groups are
                                             // resolved, so it wraps the updated models.
                                             P25GroupSet globalP25GroupSetViewModel = new P25GroupSet(globalSet);
-                                            if (p25GroupSet.Name == globalSetName)//compare the selected set name with global set name
+                                            if (string.Equals(p25GroupSet.Name, globalSetName, StringComparison.OrdinalIgnoreCase))//compare the selected set name with global set name
                                             {
                                                 CopyP25GroupSet(p25GroupSet, globalP25GroupSetViewModel, globalFilePath);
                                                 CurrentPersonalityModel.RemoveElementModelErrors<P25GroupSetModel>(globalP25GroupSetViewModel.CurrentP25GroupSetModel); // since UseGlobal, need to remove the error
@@ -996,7 +994,7 @@ namespace RPM2_ViewModel
                                         var globalSet = dataElement as EdacsIpGroupSetModel;
                                         globalSet.CurrentPersonalityModel = CurrentPersonalityModel;
                                         EdacsIpGroupSet globalIpEdacsGroupSetViewModel = new EdacsIpGroupSet(globalSet);
-                                        if (edacsIpGroup.Name == globalSetName)//compare the selected set name with global set name
+                                        if (string.Equals(edacsIpGroup.Name, globalSetName, StringComparison.OrdinalIgnoreCase))//compare the selected set name with global set name
                                         {
                                             CopyEdacsIpGroupSet(edacsIpGroup, globalIpEdacsGroupSetViewModel, globalFilePath);
                                             CurrentPersonalityModel.RemoveElementModelErrors<EdacsIpGroupSetModel>(globalIpEdacsGroupSetViewModel.CurrentIPEdacsGroupSetModel); // since UseGlobal, need to remove the error
@@ -1080,7 +1078,7 @@ namespace RPM2_ViewModel
                                             var globalSet = dataElement as DefaultChannelIdenSetModel;
                                             globalSet.CurrentPersonalityModel = CurrentPersonalityModel;
                                             IdenSetViewModel globalIdenSetViewModel = new IdenSetViewModel(globalSet);
-                                            if (defaultIdenSet.Name == globalSetName)//compare the selected set name with global set name
+                                            if (string.Equals(defaultIdenSet.Name, globalSetName, StringComparison.OrdinalIgnoreCase))//compare the selected set name with global set name
                                             {
                                                 CopyIDENSet(defaultIdenSet, globalIdenSetViewModel, globalFilePath);
                                                 CurrentPersonalityModel.RemoveElementModelErrors<DefaultChannelIdenSetModel>(globalIdenSetViewModel.CurrentIdenSetModel); // since UseGlobal, need to remove the error
@@ -1177,6 +1175,10 @@ namespace RPM2_ViewModel
                 // the original exception.
                 Logger.Error(Logger.ScreenType.GSet, nameof(BaseSetsViewModel), nameof(UseGlobalSet) + "()", ex.Message, ex.StackTrace);
                 throw;
+            }
+            finally
+            {
+                IsUseGlobalOperation = false;
             }
             // An empty string means every selected set was processed with nothing to report.
             return string.Empty;
