@@ -281,14 +281,14 @@ namespace RPM2_ViewModel
                         if (((BaseSetViewModel)set).IsEdited)
                         {
                             this.SaveGlobalSet(set);
-                            savedsetCount++;
+                            if (!((BaseSetViewModel)set).IsEdited)
+                                savedsetCount++;
                         }
 
                     }
                     ProgressBar.StopProgressbar();
-                    // The count includes every edited set handed to SaveGlobalSet, even one
-                    // skipped for an empty name or folder, or one whose serializer call returned
-                    // false. The dialog appears only when this count is at least one, and the
+                    // The count includes only edited sets that SaveGlobalSet left no longer marked
+                    // as edited. The dialog appears only when this count is at least one, and the
                     // wording changes for one versus many.
                     if (savedsetCount > 0)
                     {
@@ -344,8 +344,8 @@ namespace RPM2_ViewModel
                             // date and short time patterns.
                             convSet.ModifiedDate = System.DateTime.Now.ToShortDateString() + "  " + System.DateTime.Now.ToShortTimeString();
                             // For this type, and for EdacsGroup, P25Conv, P25Group, EdacsIp, Dcm
-                            // and Trunk, IsEdited is cleared before serializing. A write that
-                            // returns false still leaves the set marked as saved.
+                            // and Trunk, IsEdited is cleared before serializing, so the file holds
+                            // it cleared. A write that returns false marks the set edited again.
                             convSet.IsEdited = false;
                             YAMLPersSerializer _ypSerializer = new YAMLPersSerializer();
                             if (_ypSerializer.GlobalSetYAMLSerialization(convSet, filepath, false))
@@ -354,6 +354,10 @@ namespace RPM2_ViewModel
                             // It holds the file system's last write time, not the ModifiedDate
                             // string.
                             convSet.GsFileDateTime = File.GetLastWriteTime(filepath);
+                            }
+                            else
+                            {
+                                convSet.IsEdited = true;
                             }
                         }
                         break;
@@ -369,6 +373,10 @@ namespace RPM2_ViewModel
                             {
                                 edacsGrpSet.GsFileDateTime = File.GetLastWriteTime(filepath);
                             }
+                            else
+                            {
+                                edacsGrpSet.IsEdited = true;
+                            }
                         }
                         break;
                     case SetType.Phone:
@@ -376,16 +384,16 @@ namespace RPM2_ViewModel
                         if (!String.IsNullOrEmpty(CommonFunctionalities.DefaultGlobalSetDir) && !String.IsNullOrEmpty(phoneSet.Name))
                         {
                             filepath = CommonFunctionalities.DefaultGlobalSetDir + "\\" + phoneSet.Name + ".phx";
-                            // For Phone and IndivCall sets, IsEdited is cleared only after the
-                            // serializer call returns, whether it succeeded or not. If it throws,
-                            // the set stays marked as edited.
+                            // For Phone and IndivCall sets, IsEdited is cleared only when the
+                            // serializer call succeeds. If it fails or throws, the set stays
+                            // marked as edited.
                             phoneSet.ModifiedDate = System.DateTime.Now.ToShortDateString() + "  " + System.DateTime.Now.ToShortTimeString();
                             YAMLPersSerializer _ypSerializer = new YAMLPersSerializer();
                             if (_ypSerializer.GlobalSetYAMLSerialization(phoneSet, filepath, false))
                             {
                                 phoneSet.GsFileDateTime = File.GetLastWriteTime(filepath);
+                                phoneSet.IsEdited = false;
                             }
-                            phoneSet.IsEdited = false;
                         }
                         break;
                     case SetType.IndivCall:
@@ -398,13 +406,12 @@ namespace RPM2_ViewModel
                             if (_ypSerializer.GlobalSetYAMLSerialization(indSet, filepath, false))
                             {
                                 indSet.GsFileDateTime = File.GetLastWriteTime(filepath);
+                                indSet.IsEdited = false;
                             }
-                            indSet.IsEdited = false;
                         }
                         break;
                     // P1Rx, Network, NxdnNetwork and Lineardeckmap sets are not written by this
-                    // method. However, SaveGlobalSets still counts them as saved if they are
-                    // edited.
+                    // method, so they stay edited and SaveGlobalSets does not count them as saved.
                     case SetType.P1Rx:
                         break;
                     case SetType.Network:
@@ -423,6 +430,10 @@ namespace RPM2_ViewModel
                             {
                                 p25ConvSet.GsFileDateTime = File.GetLastWriteTime(filepath);
                             }
+                            else
+                            {
+                                p25ConvSet.IsEdited = true;
+                            }
                         }
                         break;
                     case SetType.P25Group:
@@ -437,6 +448,10 @@ namespace RPM2_ViewModel
                             {
                                 p25GroupSet.GsFileDateTime = File.GetLastWriteTime(filepath);
                             }
+                            else
+                            {
+                                p25GroupSet.IsEdited = true;
+                            }
                         }
                         break;
                     case SetType.EdacsIp:
@@ -450,6 +465,10 @@ namespace RPM2_ViewModel
                             if (_ypSerializer.GlobalSetYAMLSerialization(edacsIpGroupSet, filepath, false))
                             {
                                 edacsIpGroupSet.GsFileDateTime = File.GetLastWriteTime(filepath);
+                            }
+                            else
+                            {
+                                edacsIpGroupSet.IsEdited = true;
                             }
                         }
                         break;
@@ -467,6 +486,10 @@ namespace RPM2_ViewModel
                             {
                                 idenSet.GsFileDateTime = File.GetLastWriteTime(filepath);
                             }
+                            else
+                            {
+                                idenSet.IsEdited = true;
+                            }
                         }
                         break;
                     case SetType.Trunk:
@@ -480,6 +503,10 @@ namespace RPM2_ViewModel
                             if (_ypSerializer.GlobalSetYAMLSerialization(trunkSet, filepath, false))
                             {
                                 trunkSet.GsFileDateTime = File.GetLastWriteTime(filepath);
+                            }
+                            else
+                            {
+                                trunkSet.IsEdited = true;
                             }
                         }
                         break;
