@@ -320,7 +320,7 @@ namespace RPM2_ViewModel
                                     {
                                         for (int t = oriConvSet.ConvChannels.Count - 1; t >= 0; t--)
                                         {
-                                            (oriConvSet.SelectedConvChannels[t] as IDisposable)?.Dispose();
+                                            (oriConvSet.ConvChannels[t] as IDisposable)?.Dispose();
                                         }
 
                                         isExists = true;
@@ -935,7 +935,7 @@ namespace RPM2_ViewModel
                                     // With no P25 conventional sets in the personality, the loaded
                                     // set is registered through DuplicateSet and then renamed the
                                     // same way as in the other branches.
-                                    CurrentPersonalityModel.DuplicateSet<P25ConvSetModel>(p25ConvSet, "P25C", true);//to fit the V/s expecting two versions of same set for override
+                                    p25ConvSet = CurrentPersonalityModel.DuplicateSet<P25ConvSetModel>(p25ConvSet, "P25C", true) as P25ConvSetModel;//to fit the V/s expecting two versions of same set for override
 
                                     p25ConvSet.IsDuplicating = true;
                                     p25ConvSet.Name = p25ConvSet.Name;
