@@ -171,6 +171,7 @@ namespace RPM2_ViewModel
             }
             catch
             {
+                AACUtility.Instance.SecurityKeysChanged -= SecurityKeysChanged;
                 base.Dispose(true);
                 throw;
             }
@@ -2607,6 +2608,7 @@ namespace RPM2_ViewModel
             {
                 try
                 {
+                    AACUtility.Instance.SecurityKeysChanged -= SecurityKeysChanged;
                     // Native memory is freed before base disposal. The finally block makes sure
                     // base disposal still runs if the free throws.
                     DisposeBaseSystem();
