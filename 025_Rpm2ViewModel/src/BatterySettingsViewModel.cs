@@ -126,10 +126,8 @@ namespace RPM2_ViewModel
             }
             set
             {
-                // A null or empty value, and any value at all while IsDaytona is true, is stored
-                // as "LITHIUM ION POLY". For example, setting "NIMH" on such a radio stores the
-                // default instead.
-                if (String.IsNullOrEmpty(value) || IsDaytona)
+                // A null or empty value is stored as "LITHIUM ION POLY".
+                if (String.IsNullOrEmpty(value))
                 {
                     value = "LITHIUM ION POLY";
                 }
