@@ -54,6 +54,8 @@ namespace RPM2_ViewModel
                 {
                     CurrentBeOnSystemModel.SelectedTrunkSystem = (value as P25TrunkSystem).CurrentP25TrunkSystemModel;
                 }
+                else
+                    CurrentBeOnSystemModel.SelectedTrunkSystem = null;
 
                 Validatep25Trunk(false); 
                 if (_validationFlag)
@@ -351,7 +353,7 @@ namespace RPM2_ViewModel
         {
             // Self-assignment reruns the setter so the trunk system is revalidated and its name is
             // renotified.
-            this.SelectedTrunkSystem = this.SelectedTrunkSystem;
+            this.SelectedTrunkSystem = this.SelectedTrunkSystem ?? FindTrunkSystemViewModel(SelectedTrunkSystemData);
         }
 
         /// <summary>
@@ -1238,6 +1240,16 @@ namespace RPM2_ViewModel
             _LAS2IPAddr = new string[4];
 
             _TrnkSystem = new ObservableCollection<object>();
+        }
+
+        /// <summary>
+        /// Helper function to find the P25 trunk system view model that wraps the given model
+        /// </summary>
+        private object FindTrunkSystemViewModel(P25TrunkSystemModel model)
+        {
+            if (model == null || PersonalityDistributor._currentPersViewModel == null || PersonalityDistributor._currentPersViewModel.sytemsMainView == null || PersonalityDistributor._currentPersViewModel.sytemsMainView.P25TrunkSystemsList == null)
+                return null;
+            return PersonalityDistributor._currentPersViewModel.sytemsMainView.P25TrunkSystemsList.OfType<P25TrunkSystem>().FirstOrDefault(s => s.CurrentP25TrunkSystemModel == model);
         }
 
         #endregion
@@ -2500,7 +2512,7 @@ namespace RPM2_ViewModel
             {
                 if (_TrnkSystem != null)
                     _TrnkSystem.Clear();
-                _SelectedTrunkSystem = value;
+                _SelectedTrunkSystem = FindTrunkSystemViewModel(value);
                 CurrentBeOnSystemModel.SelectedTrunkSystem = value;
 
                 Validatep25Trunk(false);
