@@ -43,9 +43,16 @@ namespace RPM2_ViewModel
 			: base(personality, windowManager)
 		{
 			AttemptingDeactivation += new EventHandler<DeactivationEventArgs>(Closing);
+			Activated += new EventHandler<ActivationEventArgs>(AttachClosing);
 		}
 		
 		public BeOnSystemDetailViewModel() {
+			AttemptingDeactivation += new EventHandler<DeactivationEventArgs>(Closing);
+			Activated += new EventHandler<ActivationEventArgs>(AttachClosing);
+		}
+
+		private void AttachClosing(object sender, ActivationEventArgs e) {
+			AttemptingDeactivation -= new EventHandler<DeactivationEventArgs>(Closing);
 			AttemptingDeactivation += new EventHandler<DeactivationEventArgs>(Closing);
 		}
 

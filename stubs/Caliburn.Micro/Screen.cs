@@ -1,5 +1,5 @@
 // Stands in for Caliburn.Micro's Screen and its lifecycle contracts (3.x API): IHaveDisplayName,
-// IActivate, IDeactivate, IGuardClose, IViewAware, DeactivationEventArgs. Touches no WPF type: closing
+// IActivate, IDeactivate, IGuardClose, IViewAware, ActivationEventArgs, DeactivationEventArgs. Touches no WPF type: closing
 // a window that shows the screen is left to WindowManager through CloseWindows.
 using System;
 using System.Collections.Generic;
@@ -14,6 +14,7 @@ namespace Caliburn.Micro
     public interface IActivate
     {
         bool IsActive { get; }
+        event EventHandler<ActivationEventArgs> Activated;
         void Activate();
     }
 
@@ -34,6 +35,10 @@ namespace Caliburn.Micro
     {
         void AttachView(object view, object context = null);
         object GetView(object context = null);
+    }
+
+    public class ActivationEventArgs : EventArgs
+    {
     }
 
     public class DeactivationEventArgs : EventArgs
@@ -63,6 +68,7 @@ namespace Caliburn.Micro
             displayName = GetType().FullName;
         }
 
+        public event EventHandler<ActivationEventArgs> Activated;
         public event EventHandler<DeactivationEventArgs> AttemptingDeactivation;
         public event EventHandler<DeactivationEventArgs> Deactivated;
 
@@ -86,6 +92,7 @@ namespace Caliburn.Micro
             if (IsActive) return;
             IsActive = true;
             OnActivate();
+            Activated?.Invoke(this, new ActivationEventArgs());
         }
 
         void IDeactivate.Deactivate(bool close)
