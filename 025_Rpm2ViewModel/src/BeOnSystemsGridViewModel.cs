@@ -315,7 +315,8 @@ namespace RPM2_ViewModel
 							// successful completion and is scheduled on the UI synchronization
 							// context. A faulted task therefore skips the resubscribe and
 							// progress-bar stop done in AsyncDuplicateEnd.
-							System.Threading.Tasks.Task.Factory.StartNew(AsyncDuplicateSets).ContinueWith(AsyncDuplicateEnd, cts,TaskContinuationOptions.OnlyOnRanToCompletion,TaskScheduler.FromCurrentSynchronizationContext());
+							List<object> importSetsList = SelectedSystems.ToList();
+							System.Threading.Tasks.Task.Factory.StartNew(() => AsyncDuplicateSets(importSetsList)).ContinueWith(AsyncDuplicateEnd, cts,TaskContinuationOptions.OnlyOnRanToCompletion,TaskScheduler.FromCurrentSynchronizationContext());
 							ProgressBar.ShowProgressBarInUIThread("Importing BeON System(s)");
 						}
 						else
@@ -350,9 +351,12 @@ namespace RPM2_ViewModel
         }
 
 		public string AsyncDuplicateSets() {
-			// The selection is copied first, because items are added to the system list through
-			// the dispatcher while the loop is running.
-			List<object> selectedSetsList = SelectedSystems.ToList();
+			return AsyncDuplicateSets(SelectedSystems.ToList());
+		}
+
+		private string AsyncDuplicateSets(List<object> selectedSetsList) {
+			// The selection is passed in as a copy, because items are added to the system list
+			// through the dispatcher while the loop is running.
 			StringBuilder sb = null;
 			foreach (BeOnSystem s in selectedSetsList) {
 				List<BeOnSystemModel> list = CurrentPersonalityModel.GetSystems<BeOnSystemModel>();
