@@ -42,8 +42,7 @@ namespace RPM2_ViewModel
 
         /// <summary>
         /// Takes CH721ScanKeys from the keypad options model and then applies the factory defaults.
-        /// When CreateOption returns null, the model stays null and the setters in SetDefaultValues
-        /// dereference it.
+        /// When CreateOption returns null, the model stays null and the defaults are not applied.
         /// </summary>
         public CH721ScanControlHeadViewModel()
         {
@@ -61,7 +60,10 @@ namespace RPM2_ViewModel
             }
 
             this.InitializeCollection();
-            this.SetDefaultValues();
+            if (this._currentCH721ScanControlHeadModel != null)
+            {
+                this.SetDefaultValues();
+            }
         }
 
         public virtual void SetDefaultErrorFields()
