@@ -48,7 +48,7 @@ namespace RPM2_ViewModel
                 {
                     // On the save path nothing is written unless the model has this option, so a
                     // missing model leaves the native record untouched.
-                    var proScanOptsModel = _personalityModel.CreateOption<ProScanModelOptions>(ViewModelEnum.ProScan);
+                    var proScanOptsModel = _personalityModel.GetOption<ProScanModelOptions>(ViewModelEnum.ProScan);
 
                     if (proScanOptsModel != null)
                     {
