@@ -360,9 +360,8 @@ namespace RPM2_ViewModel
 
         private int GetValidIndex(int index, List<string> list)
         {
-            // The upper check lets index == list.Count through, which is one past the last
-            // element. Only a negative index, or one above Count, is reset to 0.
-            if (0 > index || index > list.Count)
+            // A negative index, or one at or past Count, is reset to 0.
+            if (0 > index || index >= list.Count)
             {
                 index = 0;
             }
