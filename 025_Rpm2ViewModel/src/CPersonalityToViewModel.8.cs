@@ -58,8 +58,8 @@ namespace RPM2_ViewModel
                 return "NUISANCE_DELETE";
             }
             // The label "TALKAROUND/REPEATER" maps to "TALKAROUND_DIRECT". The reverse branch
-            // tests "TALKAROUND_REPEATER" and returns "TALKAROUND/DIRECT", so a value sent through
-            // both branches does not come back to where it started.
+            // tests "TALKAROUND_REPEATER" and returns "TALKAROUND/DIRECT"; a separate branch reads
+            // "TALKAROUND_DIRECT" back as "TALKAROUND/REPEATER".
             if (Compare(strButtonValue, "TALKAROUND/REPEATER"))
             {
                 return "TALKAROUND_DIRECT";
@@ -169,6 +169,10 @@ namespace RPM2_ViewModel
             if (Compare(strButtonValue, "TALKAROUND_REPEATER"))
             {
                 return "TALKAROUND/DIRECT";
+            }
+            if (Compare(strButtonValue, "TALKAROUND_DIRECT"))
+            {
+                return "TALKAROUND/REPEATER";
             }
             if (Compare(strButtonValue, "SECURE_CLEAR"))
             {
