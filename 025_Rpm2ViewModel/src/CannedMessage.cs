@@ -130,7 +130,8 @@ namespace RPM2_ViewModel
             // A new entry starts with no destination; this also clears IsMessageID,
             // IsForceDestinationToDefault and IsForceDestinationID and sets the native
             // DestinationType to noDest.
-            this.IsNoDefault = true;
+            if (this._currentCannedMessageModel != null)
+                this.IsNoDefault = true;
 
             if (this._cannedMessageMIDList == null)
                 this._cannedMessageMIDList = new ObservableCollection<string>();
