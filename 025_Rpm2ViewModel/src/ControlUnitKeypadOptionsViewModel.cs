@@ -53,9 +53,9 @@ namespace RPM2_ViewModel
                 // constructor needs a current personality view model.
                 _eventAggregator = PersonalityDistributor._currentPersViewModel._eventAggregator;
                 _currentControlUnitKeypadOptionsModel = CurrentPersonalityModel.CreateOption<ControlUnitKeypadOptionsModel>(ViewModelEnum.Set_Control_Unit_Keypad_Options);
-                // The back-reference is cleared after the model is obtained; a null result from
+                // The back-reference is set after the model is obtained; a null result from
                 // CreateOption would throw here and go to the catch block.
-                CurrentControlUnitKeypadOptionsModel.CurrentPersonalityModel = null;
+                CurrentControlUnitKeypadOptionsModel.CurrentPersonalityModel = CurrentPersonalityModel;
                 CurrentElement = _currentControlUnitKeypadOptionsModel;
                 SetDefaultValues();
             }
