@@ -282,6 +282,7 @@ namespace RPM2_ViewModel
 
 				this._isRxCGError = copyConvChannel._isRxCGError;
 				this._isTxCGError = copyConvChannel._isTxCGError;
+				this._currentConvChannelModel = copyConvChannel._currentConvChannelModel;
 
 				//We are using Eventaggregator.Publish( this ) at many places in ConvChannelViewModel code. Because of serialization, injected object will be moved to different appdomain, so injected eventaggregator also needs to be reinialized.
 				this._eventAggregator = PersonalityDistributor._currentPersViewModel._eventAggregator;
@@ -2371,7 +2372,7 @@ namespace RPM2_ViewModel
 							this._selectedSignaling = this._signaling[0] as ConvSignaling;
 
 							//This scenario occurs when "signaling mode" were set as "Gstar" and changing Data button ON
-							if (this._selectedSignaling == this._signaling[3] as ConvSignaling)
+							if (CurrentConvChannelModel.Signalling == 3)
 							{
 								this._selectedSignaling = this._signaling[0] as ConvSignaling;
 								CurrentConvChannelModel.Signalling = 0;
