@@ -404,6 +404,7 @@ namespace RPM2_ViewModel
                 // Only a non-null channel is written to the model, so assigning null leaves the
                 // model's channel as it was. The value must derive from ErrorModelBase or the cast
                 // throws.
+                this._selectedChannel = value;
                 if (value != null)
                 {
                     this.CurrentConvEmerHomeChanOptionsModel.SelectedChannel = (((ErrorModelBase)value).CurrentElement as ChildDataElementModel);
