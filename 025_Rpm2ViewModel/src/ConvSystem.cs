@@ -1298,6 +1298,7 @@ namespace RPM2_ViewModel
             set
             {
                 PhoneCallSetModel model = null;
+                _pCallSet = value is BaseSetViewModel ? value : null;
                 if (value != null)
                 {
                     // A set view model goes through AddGlobalSet, and a model is stored as given.
@@ -2436,7 +2437,7 @@ namespace RPM2_ViewModel
         {
             // When the linked phone call set is no longer in the list, the link is cleared. The
             // check uses the field _pCallSet, not the model link.
-            if (!_baseSetsViewModel.PhoneCallSets.Contains(_pCallSet))
+            if (_pCallSet != null && !_baseSetsViewModel.PhoneCallSets.Contains(_pCallSet))
             {
                 PCallSet = null;
             }
