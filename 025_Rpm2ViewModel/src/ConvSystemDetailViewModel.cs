@@ -83,14 +83,14 @@ namespace RPM2_ViewModel
                 ConvSystemModel SystemModel = message.ConSys as ConvSystemModel;
                 if (_convSystem == null)
                 {
-                    _convSystem = new ConvSystem(SystemModel);
+                    ConvSystemData = new ConvSystem(SystemModel);
                 }
                 else if (!(_convSystem.Equals(message.ConSys as ConvSystem)))
                 {
-                    _convSystem = new ConvSystem(SystemModel);
+                    ConvSystemData = new ConvSystem(SystemModel);
                 }
-                // Assigning the field directly skips the property change notice; only this check
-                // reads through the property.
+                // Assigning through the property raises the property change notice; this check
+                // also reads through the property.
                 if (ConvSystemData != null)
                 {
                     if (string.IsNullOrEmpty(ConvSystemData.ToneSet))
