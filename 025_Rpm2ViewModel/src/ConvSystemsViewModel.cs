@@ -36,6 +36,9 @@ namespace RPM2_ViewModel
 
         private ConvSystem _selectedSytem;
 
+        // Selection captured for the next background duplicate task
+        private List<Object> _systemsToDuplicate;
+
         // Indicates whether it shows limitted grid view or full grid view
         private bool _showLimittedGridView = false;
         #endregion Private Variables
@@ -293,11 +296,11 @@ namespace RPM2_ViewModel
                     CurrentPersonalityModel.SystemsModel.UnSubscribeEvents();
 
                     CancellationToken cancelToken = CancellationToken.None;
-                    // The continuation runs only when the copy task ran to completion and is
-                    // scheduled on the captured UI context, so events are resubscribed and the
-                    // progress bar stopped on the UI thread. If the task faults, AsyncDuplicateEnd
-                    // never runs and system-model events stay unsubscribed.
-                    Task.Factory.StartNew<string>(AsyncDuplicateSets).ContinueWith(AsyncDuplicateEnd, cancelToken, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext());
+                    _systemsToDuplicate = SelectedSystems.ToList<Object>();
+                    // The continuation runs when the copy task ends, whether it ran to completion
+                    // or faulted, and is scheduled on the captured UI context, so events are
+                    // resubscribed and the progress bar stopped on the UI thread.
+                    Task.Factory.StartNew<string>(AsyncDuplicateSets).ContinueWith(AsyncDuplicateEnd, cancelToken, TaskContinuationOptions.None, TaskScheduler.FromCurrentSynchronizationContext());
                     if (bImportOperation)
                     {
                         ProgressBar.ShowProgressBarInUIThread("Importing Conventional System(s)");
@@ -382,7 +385,7 @@ namespace RPM2_ViewModel
 
             // The selection is copied first because the import path clears SelectedSystems while
             // this task may still be iterating.
-            List<Object> copiedSystems = SelectedSystems.ToList<Object>();
+            List<Object> copiedSystems = Interlocked.Exchange(ref _systemsToDuplicate, null) ?? SelectedSystems.ToList<Object>();
             List<BaseSystem> systemsList = new List<BaseSystem>();
 
             // Every selected item is cast to ConvSystem; any other object in the selection throws
@@ -461,6 +464,12 @@ namespace RPM2_ViewModel
         /// <param name="value"></param>
         public void AsyncDuplicateEnd(Task<string> value)
         {
+            if (value.IsFaulted)
+            {
+                Exception baseEx = value.Exception.GetBaseException();
+                Object[] param = { "AsyncDuplicateSets()", baseEx.Message, baseEx.StackTrace };
+                Logger.Error(Logger.ScreenType.Systems, "ConvSystemsViewModel", param);
+            }
             CurrentPersonalityModel.SystemsModel.SubscribeEvents();
             ProgressBar.StopProgressBarInUIThread();
             RaisePropertyChanged("HasSystems");
