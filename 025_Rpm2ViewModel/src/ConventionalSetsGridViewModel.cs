@@ -410,8 +410,7 @@ namespace RPM2_ViewModel
             try
             {
                 // GlobalViewModel stops receiving aggregator events while sets are saved and is
-                // subscribed again at the end. If a save throws, the resubscribe line is never
-                // reached.
+                // subscribed again at the end, even if a save throws.
                 GlobalViewModel.Instance._eventAggregator.Unsubscribe(GlobalViewModel.Instance);
                 if (HighLightedConvSets != null && HighLightedConvSets.Count > 0)
                 {
@@ -432,17 +431,23 @@ namespace RPM2_ViewModel
                     {
                         ProgressBar.ShowProgressBar("Saving Selected Global Set(s)");
                     }
-                    foreach (ConvSetViewModel convSet in HighLightedConvSets)
+                    try
                     {
-                        if (convSet.IsEdited)
+                        foreach (ConvSetViewModel convSet in HighLightedConvSets)
                         {
-                            BaseSet.SaveGlobalSet(convSet);
-                            count++;
+                            if (convSet.IsEdited)
+                            {
+                                BaseSet.SaveGlobalSet(convSet);
+                                count++;
+                            }
                         }
                     }
-                    if (errorOccured)
+                    finally
                     {
-                        ProgressBar.StopProgressbar();
+                        if (errorOccured)
+                        {
+                            ProgressBar.StopProgressbar();
+                        }
                     }
 
                     // If Atleast single set is getting saved then show the popup message
@@ -469,7 +474,6 @@ namespace RPM2_ViewModel
                         raise_eGridDataChangedDelegateHandler(this, null);
                     }
                 }
-                GlobalViewModel.Instance._eventAggregator.Subscribe(GlobalViewModel.Instance);
 
             }
 
@@ -481,6 +485,10 @@ namespace RPM2_ViewModel
                 logArray[2] = ex.StackTrace;
                 Logger.Error(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", logArray);
                 throw;
+            }
+            finally
+            {
+                GlobalViewModel.Instance._eventAggregator.Subscribe(GlobalViewModel.Instance);
             }
         }
 
