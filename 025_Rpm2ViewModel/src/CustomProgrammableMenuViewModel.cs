@@ -265,8 +265,8 @@ namespace RPM2_ViewModel
         }
 
         /// <summary>
-        /// Writes through to the model. "Full" shows the full list, an empty string shows the
-        /// custom list, and every other value, null included, shows the restricted list.
+        /// Writes through to the model. "Full" shows the full list, "Custom" or an empty string
+        /// shows the custom list, and every other value, null included, shows the restricted list.
         /// </summary>
         public string PrivLevel
         {
@@ -281,7 +281,7 @@ namespace RPM2_ViewModel
                 {
                     MenuItem = _fullMainMenuItem;
                 }
-                else if (value == "")
+                else if (value == "Custom" || value == "")
                 {
                     MenuItem = _customMainMenuItem;
                 }
