@@ -70,6 +70,7 @@ namespace RPM2_ViewModel
                 _order = copy._order;
                 _name = copy._name;
                 _inComplete = copy._inComplete;
+                _currentCustomScansModel = copy._currentCustomScansModel;
 
                 _systemList = new ObservableCollection<object>();
                 _channelList1 = new ObservableCollection<object>();
@@ -1242,13 +1243,13 @@ namespace RPM2_ViewModel
         {
             try
             {
-                // The model child is created through AddCollections before the limit is checked.
+                // The model child is created through AddCollections after the limit is checked.
                 // The view row is added only while below MaxCustomScanChannels.
-                CustomScanChannelModel newCustomScanChannelModel = CurrentPersonalityModel.AddCollections<CustomScanChannelModel>(
-                    (OptionsBase)CurrentCustomScansModel, CurrentCustomScansModel.ChannelCollections) as CustomScanChannelModel;
-                CustomScanChannel newCustomScanChannel = new CustomScanChannel(newCustomScanChannelModel);
                 if (_cScanCollections.Count < MaxCustomScanChannels)
                 {
+                    CustomScanChannelModel newCustomScanChannelModel = CurrentPersonalityModel.AddCollections<CustomScanChannelModel>(
+                        (OptionsBase)CurrentCustomScansModel, CurrentCustomScansModel.ChannelCollections) as CustomScanChannelModel;
+                    CustomScanChannel newCustomScanChannel = new CustomScanChannel(newCustomScanChannelModel);
                     // The new row is numbered one past the current count, for example 5 rows gives
                     // Order 6.
                     newCustomScanChannel.Order = Convert.ToInt16((_cScanCollections.Count + 1).ToString("00"));
@@ -1519,25 +1520,37 @@ namespace RPM2_ViewModel
         public void ConvChannelCollection_Changed(Object Sender, NotifyCollectionChangedEventArgs e)
         {
             // The priority channel is checked against each conventional set in the base sets and
-            // cleared when a set does not contain it.
+            // cleared when no set contains it.
             if (_prioritySelectedChannel1 != null && (((BaseSystem)PrioritySelectedSystem1).Type == SystemType.Conventional || ((BaseSystem)PrioritySelectedSystem1).Type == SystemType.MotoTrbo))
             {
+                bool foundChannel1 = false;
                 foreach (ConvSetViewModel convSet in _baseSetsViewModel.ConvFreqSetsList)
                 {
-                    if (!convSet.ConvChannels.Contains(_prioritySelectedChannel1))
+                    if (convSet.ConvChannels.Contains(_prioritySelectedChannel1))
                     {
-                        PrioritySelectedChannel1 = null;
+                        foundChannel1 = true;
+                        break;
                     }
+                }
+                if (!foundChannel1)
+                {
+                    PrioritySelectedChannel1 = null;
                 }
             }
             if (_prioritySelectedChannel2 != null && (((BaseSystem)PrioritySelectedSystem2).Type == SystemType.Conventional || ((BaseSystem)PrioritySelectedSystem2).Type == SystemType.MotoTrbo))
             {
+                bool foundChannel2 = false;
                 foreach (ConvSetViewModel convSet in _baseSetsViewModel.ConvFreqSetsList)
                 {
-                    if (!convSet.ConvChannels.Contains(_prioritySelectedChannel2))
+                    if (convSet.ConvChannels.Contains(_prioritySelectedChannel2))
                     {
-                        PrioritySelectedChannel2 = null;
+                        foundChannel2 = true;
+                        break;
                     }
+                }
+                if (!foundChannel2)
+                {
+                    PrioritySelectedChannel2 = null;
                 }
             }
         }
