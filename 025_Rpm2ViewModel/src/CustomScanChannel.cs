@@ -64,6 +64,7 @@ namespace RPM2_ViewModel
 				_baseSetsViewModel = copy._baseSetsViewModel;
 				_eventAggregator = copy._eventAggregator;
 				_order = copy._order;
+				_currentCustomScanchannelModel = copy._currentCustomScanchannelModel;
 				_systemList = new ObservableCollection<object>();
 				_channelList = new ObservableCollection<object>();
 				if (copy._systemList != null)
@@ -180,8 +181,9 @@ namespace RPM2_ViewModel
 				// Self-assignment forces SelectedSystem to rewrite the data model and raise its
 				// notifications. Because the setter also clears the channel, the next line
 				// restores the channel that was read beforehand.
+				var channel = SelectedChannel;
 				SelectedSystem = SelectedSystem;
-				SelectedChannel = SelectedChannel;
+				SelectedChannel = channel;
 				_eventAggregator.Publish(new CustomScanChannelEventAggregator(this, false));
 
 			}
@@ -200,8 +202,9 @@ namespace RPM2_ViewModel
 		{
 			if (SelectedSystem != null && SelectedSystem.Equals(system))
 			{
+				var channel = SelectedChannel;
 				SelectedSystem = SelectedSystem;
-				SelectedChannel = SelectedChannel;
+				SelectedChannel = channel;
 				NotifyOfPropertyChange("ChannelList");
 				_eventAggregator.Publish(new CustomScanChannelEventAggregator(this, false));
 			}
@@ -214,8 +217,9 @@ namespace RPM2_ViewModel
 				// The system is re-set to refresh its bindings, and the channel read before that
 				// reset is put back so the group's changed data shows without losing the user's
 				// choice.
+				var channel = SelectedChannel;
 				SelectedSystem = SelectedSystem;
-				SelectedChannel = SelectedChannel;
+				SelectedChannel = channel;
 				NotifyOfPropertyChange("ChannelList");
 				_eventAggregator.Publish(new CustomScanChannelEventAggregator(this, false));
 			}
@@ -282,8 +286,9 @@ namespace RPM2_ViewModel
 		{
 			if (SelectedChannel != null && SelectedChannel.Equals(set))
 			{
+				var channel = SelectedChannel;
 				SelectedSystem = SelectedSystem;
-				SelectedChannel = SelectedChannel;
+				SelectedChannel = channel;
 				NotifyOfPropertyChange("ChannelList");
 				_eventAggregator.Publish(new CustomScanChannelEventAggregator(this, false));
 
@@ -294,8 +299,9 @@ namespace RPM2_ViewModel
 		{
 			if (SelectedChannel != null && SelectedChannel.Equals(set))
 			{
+				var channel = SelectedChannel;
 				SelectedSystem = SelectedSystem;
-				SelectedChannel = SelectedChannel;
+				SelectedChannel = channel;
 				NotifyOfPropertyChange("ChannelList");
 				_eventAggregator.Publish(new CustomScanChannelEventAggregator(this, false));
 			}
@@ -923,9 +929,9 @@ namespace RPM2_ViewModel
 				{
 					foreach (var item in systemList)
 					{
-						// Reference comparison against the model instances in the freshly built
-						// list.
-						if (item == SelectedSystemData)
+						// Reference comparison against the model instance of each entry in the
+						// freshly built list.
+						if (GetSystemModel(item) == SelectedSystemData)
 						{
 							found = true;
 							break;
@@ -938,6 +944,20 @@ namespace RPM2_ViewModel
 				if (!found)
 					SelectedSystemData = null;
 			}
+		}
+
+		private static object GetSystemModel(object sys)
+		{
+			if (sys == null)
+				return null;
+			string typeName = sys.GetType().ToString();
+			if (typeName == "RPM2_ViewModel.ConvSystem")
+				return (sys as ConvSystem).CurrentConvSystemModel;
+			if (typeName == "RPM2_ViewModel.P25ConvSystem")
+				return (sys as P25ConvSystem).CurrentP25ConvSystemModel;
+			if (typeName == "RPM2_ViewModel.P25TrunkSystem")
+				return (sys as P25TrunkSystem).CurrentP25TrunkSystemModel;
+			return sys;
 		}
 
 		private ObservableCollection<object> GetChannelsFromSystem(object objSys)
