@@ -58,7 +58,7 @@ namespace RPM2_ViewModel
             {
                 CustomScanModel cscOption = CurrentPersonalityModel.CreateOption<CustomScanOptionModel>(ViewModelEnum.CustomScan).SelectedCustomScan as CustomScanModel;
                 _currentCustomScanOptModel = cscOption;
-                cscOption.CurrentPersonalityModel = null;
+                cscOption.CurrentPersonalityModel = CurrentPersonalityModel;
                 CurrentElement = _currentCustomScanOptModel;
                 AttemptingDeactivation += Closing;
 
