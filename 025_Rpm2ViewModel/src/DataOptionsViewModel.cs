@@ -5,6 +5,7 @@ using System.Windows;
 using System.Yaml.Serialization;
 using System.ComponentModel;
 using System.Linq;
+using System.Globalization;
 using System.Reflection;
 using RPM2_Model;
 using RPM2_Utilities;
@@ -291,7 +292,7 @@ namespace RPM2_ViewModel
                 float x = 0;
                 do
                 {
-                    str = ((float)x).ToString();
+                    str = ((float)x).ToString(CultureInfo.InvariantCulture);
                     // Whole numbers format without a decimal point, so ".0" is appended. For
                     // example, 2 becomes "2.0", which matches the HoldOffTimer default.
                     if (!str.Contains("."))
