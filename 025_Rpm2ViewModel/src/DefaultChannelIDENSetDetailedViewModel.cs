@@ -300,16 +300,17 @@ namespace RPM2_ViewModel
                 {
                     ProgressBar.ShowProgressBar("Saving Selected Global Set(s)");
 
-                    // With no BaseSet the save is skipped, yet the success message is still shown.
+                    // With no BaseSet the save is skipped and no success message is shown.
                     if (BaseSet != null)
                         ((BaseSetsViewModel)BaseSet).SaveGlobalSet(selectedIDENSet);
 
                     ProgressBar.StopProgressbar();
 
 
-                    RPMMessageBox.Show(" File saved successfully " + "at" + "\n" + CommonFunctionalities.DefaultGlobalSetDir + "",
-                        "Radio Personality Manager 2",
-                    System.Windows.MessageBoxButton.OK);
+                    if (BaseSet != null)
+                        RPMMessageBox.Show(" File saved successfully " + "at" + "\n" + CommonFunctionalities.DefaultGlobalSetDir + "",
+                            "Radio Personality Manager 2",
+                        System.Windows.MessageBoxButton.OK);
                 }
             }
             catch (Exception ex)
@@ -422,7 +423,8 @@ namespace RPM2_ViewModel
         {
             try
             {
-                SelectedIDENSet.RevertNameIfError();
+                if (SelectedIDENSet != null)
+                    SelectedIDENSet.RevertNameIfError();
             }
             catch (Exception ex)
             {
