@@ -72,7 +72,10 @@ namespace RPM2_ViewModel
             try
             {
                 this._idenSets = new ObservableCollection<object>();
-                this._baseSetsViewmodel.IdenSets.CollectionChanged += this.SetsCollection_Changed;
+                if (this._baseSetsViewmodel != null)
+                {
+                    this._baseSetsViewmodel.IdenSets.CollectionChanged += this.SetsCollection_Changed;
+                }
             }
             catch (Exception)
             {
@@ -189,13 +192,14 @@ namespace RPM2_ViewModel
                     var cancelTokenSource = CancellationToken.None;
                     var cancelToken = cancelTokenSource;
 
-                    // The duplication runs off the UI thread. The continuation runs on the
-                    // captured UI context and only when the task ran to completion, so the
-                    // progress bar is stopped and errors are shown only on that path.
+                    // The duplication runs off the UI thread on a snapshot of the selection. The
+                    // continuation runs on the captured UI context whether or not the task
+                    // succeeded, so the progress bar is always stopped and errors are shown.
+                    List<object> setsToDuplicate = this.SelectedSets.ToList<object>();
                     Task.Factory.StartNew(() =>
                     {
-                        return this.AsyncDuplicateSets();
-                    }).ContinueWith(x => this.AsyncDuplicateEnd(x), cancelTokenSource, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext());
+                        return this.AsyncDuplicateSets(setsToDuplicate);
+                    }).ContinueWith(x => this.AsyncDuplicateEnd(x), cancelTokenSource, TaskContinuationOptions.None, TaskScheduler.FromCurrentSynchronizationContext());
                     // The progress bar is shown after the task is queued. It is closed by
                     // AsyncDuplicateEnd, not by this method.
                     if (bImportOperation)
@@ -906,11 +910,15 @@ namespace RPM2_ViewModel
 
         public string AsyncDuplicateSets()
         {
-            StringBuilder pError = null;
-
             // This is a snapshot, so changes to SelectedSets while the loop runs do not affect
             // which sets are duplicated.
-            List<object> selectedSets = SelectedSets.ToList<object>();
+            return this.AsyncDuplicateSets(SelectedSets.ToList<object>());
+        }
+
+        private string AsyncDuplicateSets(List<object> selectedSets)
+        {
+            StringBuilder pError = null;
+
             modelColl = new ObservableCollection<object>();
 
             foreach (IdenSetViewModel currentIden in selectedSets)
@@ -1067,9 +1075,19 @@ namespace RPM2_ViewModel
                 this._eventAggregator.Publish(ViewModelEnum.DefaultChannelGridModelView);
             }
 
-            // Value.Result is only read here, after a successful run, because the continuation is
-            // limited to OnlyOnRanToCompletion.
-            if (value.Result != null)
+            // A failed run is logged and reported. Value.Result is only read after a successful
+            // run.
+            if (value.IsFaulted)
+            {
+                Exception ex = value.Exception.GetBaseException();
+                object[] inputParam = new object[3];
+                inputParam[0] = "AsyncDuplicateSets()";
+                inputParam[1] = ex.Message;
+                inputParam[2] = ex.StackTrace;
+                Logger.Error(Logger.ScreenType.UI_Logs, "DefaultChannelIDENSetGridViewModel", inputParam);
+                RPMMessageBox.Show(ex.Message, "AAC Duplicate", MessageBoxButton.OK);
+            }
+            else if (value.Result != null)
             {
                 dynamic error = value.Result.ToString();
                 error = error.Insert(0, Translator.Translate.Translate("AACSetDuplicateTrunk").ToString() + "\n");
