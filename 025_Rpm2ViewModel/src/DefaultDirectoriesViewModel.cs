@@ -194,9 +194,14 @@ namespace RPM2_ViewModel
 
                     if (path.Contains(@"\"))
                     {
-                        // Each doubled backslash becomes one, which also collapses a UNC prefix:
-                        // "\\server\share" becomes "\server\share".
+                        // Each doubled backslash becomes one, but a leading UNC prefix is kept:
+                        // "\\server\share" stays "\\server\share".
+                        bool isUncPath = path.StartsWith(@"\\");
                         path = path.Replace(@"\\", @"\");
+                        if (isUncPath)
+                        {
+                            path = @"\" + path;
+                        }
                     }
                 }
             }
@@ -280,7 +285,12 @@ namespace RPM2_ViewModel
 
                     if (path.Contains(@"\"))
                     {
+                        bool isUncPath = path.StartsWith(@"\\");
                         path = path.Replace(@"\\", @"\");
+                        if (isUncPath)
+                        {
+                            path = @"\" + path;
+                        }
                     }
                 }
             }
