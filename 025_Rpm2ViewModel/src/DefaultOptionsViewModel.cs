@@ -9,6 +9,7 @@ using RPM2_Model;
 using static RPM2_Utilities.Translator;
 using Caliburn.Micro;
 using System.Resources;
+using System.Globalization;
 using RPM2_Utilities;
 
 namespace RPM2_ViewModel
@@ -180,9 +181,9 @@ namespace RPM2_ViewModel
                     else
                     {
                         // The values are divided by 1000000 to show MHz. A start below 100 MHz
-                        // gets a leading "0", so 50000000 shows as "050.00000". The ".00000" text
-                        // is added after the number, so a fractional MHz value such as 136.5 shows
-                        // as "136.5.00000".
+                        // gets a leading "0", so 50000000 shows as "050.00000". Each value is
+                        // shown with five decimals, so a fractional MHz value such as 136.5 shows
+                        // as "136.50000".
                         double tempRadioBandStart = frequencyBandStart / 1000000;
 
                         int zeroCompare = (int)(tempRadioBandStart / 100);
@@ -190,9 +191,9 @@ namespace RPM2_ViewModel
                         EffectiveBandSplit.Clear();
 
                         if (zeroCompare == 0)
-                            EffectiveBandSplit.Add("0" + tempRadioBandStart + ".00000" + " - " + frequencyBandEnd / 1000000 + ".00000");
+                            EffectiveBandSplit.Add("0" + tempRadioBandStart.ToString("0.00000", CultureInfo.InvariantCulture) + " - " + (frequencyBandEnd / 1000000).ToString("0.00000", CultureInfo.InvariantCulture));
                         else
-                            EffectiveBandSplit.Add(tempRadioBandStart + ".00000" + " - " + frequencyBandEnd / 1000000 + ".00000");
+                            EffectiveBandSplit.Add(tempRadioBandStart.ToString("0.00000", CultureInfo.InvariantCulture) + " - " + (frequencyBandEnd / 1000000).ToString("0.00000", CultureInfo.InvariantCulture));
                     }
                 }
                 else
