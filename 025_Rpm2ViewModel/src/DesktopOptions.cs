@@ -442,12 +442,13 @@ namespace RPM2_ViewModel
 
 			// The flag is set around the refresh so the system group key is not rewritten. A BeOn
 			// system here goes through the setter branch that clears the slot.
+			bool wasValidating = _validationflag;
 			_validationflag = true;
 			if (SelectedSystem != null && SelectedSystem.Equals(BeonSys))
 			{
 				SelectedSystem = SelectedSystem;
 			}
-			_validationflag = false;
+			_validationflag = wasValidating;
 
 			Logger.TraceExitMethod(Logger.ScreenType.SetupTree, "DesktopOptions", new Object[]{"Handle(BeOnSystem^ sys)"});
 		}
@@ -469,13 +470,14 @@ namespace RPM2_ViewModel
 		{
 			Logger.TraceEnterMethod(Logger.ScreenType.SetupTree, "DesktopOptions", new Object[]{"Handle(P25ConvSystem^ sys)"});
 
+			bool wasValidating = _validationflag;
 			_validationflag = true;
 			if (SelectedSystem != null && SelectedSystem.Equals(P25ConSys))
 			{
 				SelectedSystem = SelectedSystem;
 				SelectedChannel = SelectedChannel;
 			}
-			_validationflag = false;
+			_validationflag = wasValidating;
 
 
 			Logger.TraceExitMethod(Logger.ScreenType.SetupTree, "DesktopOptions", new Object[]{"Handle(P25ConvSystem^ sys)"});
@@ -487,10 +489,11 @@ namespace RPM2_ViewModel
 
 			if (SelectedSystem != null && SelectedSystem.Equals(ConSys))
 			{
+				bool wasValidating = _validationflag;
 				_validationflag = true;
 				SelectedSystem = SelectedSystem;
 				SelectedChannel = SelectedChannel;
-				_validationflag = false;
+				_validationflag = wasValidating;
 			}
 
 			Logger.TraceExitMethod(Logger.ScreenType.SetupTree, "DesktopOptions", new Object[]{"Handle(ConvSystem^ sys)"});
@@ -561,10 +564,16 @@ namespace RPM2_ViewModel
 					else
 					{
 						// Values of any other type are ignored with no notification, so the
-						// previous selection stays. A null value skips both branches and only
-						// raises the change notifications; it never clears _selectedSystem.
+						// previous selection stays. A null value clears a chosen system, its
+						// channel and the stored system data.
 						return;
 					}
+				}
+				else if (_selectedSystem != null)
+				{
+					SelectedChannel = null;
+					SelectedSystemData = null;
+					_selectedSystem = null;
 				}
 				NotifyOfPropertyChange("SelectedSystem");
 				NotifyOfPropertyChange("ChannelList");
@@ -639,10 +648,8 @@ namespace RPM2_ViewModel
 
 			set
 			{
-				// A null value falls through to the notifications without touching
-				// _selectedChannel or SelectedChannelData. That makes "SelectedChannel = null" a
-				// refresh, not a clear, so callers that need the stored channel gone also have to
-				// reset SelectedChannelData or SelectedSystemData.
+				// A null value clears _selectedChannel and SelectedChannelData before the
+				// notifications.
 				if (value != null)
 				{
 					// Types are matched by their full name string, so renaming or moving any of
@@ -660,6 +667,11 @@ namespace RPM2_ViewModel
 					{
 						return;
 					}
+				}
+				else
+				{
+					SelectedChannelData = null;
+					_selectedChannel = null;
 				}
 				RaisePropertyChanged("SelectedChannel");
 				NotifyOfPropertyChange("InComplete");
