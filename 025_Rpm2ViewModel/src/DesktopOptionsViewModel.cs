@@ -355,10 +355,9 @@ namespace RPM2_ViewModel
         }
         public void ClearAllSystemGroupParameters()
         {
-            // This compares the private field, which only the parameterless constructor sets to
-            // "8". Assigning through the property also pushes the value to the linked options when
-            // active.
-            if (_desktopfixedvolume != "8")
+            // This compares the shared value read through the property. Assigning through the
+            // property also pushes the value to the linked options when active.
+            if (DesktopFixedVolume != "8")
             {
                 DesktopFixedVolume = "8";
             }
