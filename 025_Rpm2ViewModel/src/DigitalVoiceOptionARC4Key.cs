@@ -80,6 +80,10 @@ namespace RPM2_ViewModel
         {
             // "99" is published to other screens for both the key number check and the key ID
             // check before unsubscribing.
+            if (this._eventAggregator == null)
+            {
+                return;
+            }
             this.RaiseForKeynum("99");
             this.RaiseForKeyID("99");
             this._eventAggregator.Unsubscribe(this);
@@ -314,7 +318,7 @@ namespace RPM2_ViewModel
             if (!string.IsNullOrEmpty(this._arc4KeyValueForDisplay))
             {
                 int num;
-                char[] chArray3 = this._arc4KeyValueForDisplay.ToCharArray();
+                char[] chArray3 = this.ARC4KeyValue.ToCharArray();
                 int num4 = 0;
                 // Clearing goes through the setter, which resets _arc4KeyValueForDisplay to empty;
                 // chArray3 was copied first so the padding source survives.
@@ -327,8 +331,8 @@ namespace RPM2_ViewModel
                     num = 0x10 - this.ARC4KeyValue.Length;
                     do
                     {
-                        // Wraps back to the first mask character when the source runs out, so a
-                        // short mask is repeated until 16 characters are written.
+                        // Wraps back to the first key character when the source runs out, so a
+                        // short key is repeated until 16 characters are written.
                         if (chArray3.Length == num4)
                         {
                             num4 = 0;
