@@ -1571,10 +1571,10 @@ namespace RPM2_ViewModel
 
 		public void IncrementFrontBrightness()
 		{
-			// The stored text goes through Convert.ToInt32, so the step is always whole units. For
+			// The stored text goes through Convert.ToDouble, and the step is one whole unit. For
 			// example, "4" becomes "5". The result passes through the FrontBrightness setter,
 			// which notifies the increment and decrement enable flags.
-			FrontBrightness = Convert.ToString(Convert.ToInt32(CurrentDisplaySettingsOptionsModel.FrontBrightness) + 1);
+			FrontBrightness = Convert.ToString(Convert.ToDouble(CurrentDisplaySettingsOptionsModel.FrontBrightness) + 1);
 			RaisePropertyChanged("FrontBrightness");
 		}
 
@@ -1582,7 +1582,7 @@ namespace RPM2_ViewModel
 		{
 			// This subtracts one whole unit, for example "5" becomes "4". Going through the setter
 			// refreshes the enable state of both step buttons.
-			FrontBrightness = Convert.ToString(Convert.ToInt32(CurrentDisplaySettingsOptionsModel.FrontBrightness) - 1);
+			FrontBrightness = Convert.ToString(Convert.ToDouble(CurrentDisplaySettingsOptionsModel.FrontBrightness) - 1);
 			RaisePropertyChanged("FrontBrightness");
 		}
 
@@ -1600,7 +1600,7 @@ namespace RPM2_ViewModel
 		{
 			// This steps the top brightness by one whole unit through the setter. That refreshes
 			// IsEnableIncrementTopBrightness and IsEnableDecrementTopBrightness.
-			TopBrightness = Convert.ToString(Convert.ToInt32(CurrentDisplaySettingsOptionsModel.TopBrightness) + 1);
+			TopBrightness = Convert.ToString(Convert.ToDouble(CurrentDisplaySettingsOptionsModel.TopBrightness) + 1);
 			RaisePropertyChanged("TopBrightness");
 		}
 
@@ -1608,7 +1608,7 @@ namespace RPM2_ViewModel
 		{
 			// This steps down by one whole unit, for example "3" becomes "2", through the
 			// TopBrightness setter.
-			TopBrightness = Convert.ToString(Convert.ToInt32(CurrentDisplaySettingsOptionsModel.TopBrightness) - 1);
+			TopBrightness = Convert.ToString(Convert.ToDouble(CurrentDisplaySettingsOptionsModel.TopBrightness) - 1);
 			RaisePropertyChanged("TopBrightness");
 		}
 
