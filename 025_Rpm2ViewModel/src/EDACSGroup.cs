@@ -43,6 +43,7 @@ namespace RPM2_ViewModel
                 // name holder
                 _nameHolder = nameHolder;
                 _vACollections = VoiceAnnunciationUtility.AudioFiles;
+                _currentEdacsGroupModel = copyGroup._currentEdacsGroupModel;
                 _groupName = "";
                 _Order = copyGroup._Order;
                 _groupName = copyGroup._groupName;
@@ -527,14 +528,15 @@ namespace RPM2_ViewModel
         {
             // When the model already reports the range message for GroupId, the duplicate check is
             // skipped so only one problem is shown at a time.
-            if (CurrentEdacsGroupModel.HasPropertyError("GroupId") == RPM2_Utilities.Translator.Translate.Translate("GrpIdEDACSMsg").ToString())
+            if (CurrentEdacsGroupModel.HasPropertyError("GroupId") == RPM2_Utilities.Translator.Translate.Translate("GrpIdEDACSMsg").ToString() ||
+                string.IsNullOrEmpty(CurrentEdacsGroupModel.GroupId) || !bRule.ValidateOnlyNumerics(CurrentEdacsGroupModel.GroupId))
             {
                 _groupIdIsDuplicate = false;
             }
             else
             {
                 // The ID is converted through the local culture and truncated to int before the
-                // parent set is asked; a non-numeric ID would make the conversion throw here.
+                // parent set is asked; empty or non-numeric IDs are handled by the branch above.
                 int value = (int)Convert.ToDouble(RPM2_Utilities.Translator.Translate.ConvertvaluetolocalCulture(CurrentEdacsGroupModel.GroupId));
                 // The parent set's handler sets Valid on the shared args; with no subscriber, the
                 // result is whatever the args hold by default.
