@@ -497,7 +497,7 @@ namespace RPM2_ViewModel
                 // The priority scan selection is checked only when there is no conventional
                 // priority selection, because of the else-if.
                 BaseSystem selectedSystem = (BaseSystem)systemDeleteEvent.System;
-                BaseSystem selectedComboBoxItem = (BaseSystem)this.SelectedEdacsIpScanPrioritySystem;
+                BaseSystem selectedComboBoxItem = this._selectedEdacsIpScanPrioritySystem as BaseSystem;
                 if( ( PersonalityDistributor._currentPersViewModel.sytemsMainView != null )
                     && ( selectedComboBoxItem == selectedSystem ) )
                 {
@@ -1231,8 +1231,8 @@ namespace RPM2_ViewModel
             {
                 // Any set that is not a TrunkSetViewModel, such as a global set picked in the
                 // combo box, goes through AddGlobalSet first, and its result replaces the value.
-                // After that the value must be a TrunkSetViewModel, or the cast on the model write
-                // fails.
+                // The model write accepts either a TrunkSetViewModel or the TrunkSetModel that
+                // AddGlobalSet returns.
                 if( value != null && value.GetType() != typeof( TrunkSetViewModel ) )
                 {
                     //To call the methods of BaseSetsViewModel I will pass the Current Personality Model
@@ -1246,7 +1246,8 @@ namespace RPM2_ViewModel
                 {
                     // A null value only clears the view-side field. The model keeps its previous
                     // trunk set.
-                    CurrentEDACSIPSystemModel.TrunkSet = (value as TrunkSetViewModel).CurrentTrunkSetModel;
+                    TrunkSetViewModel trunkSetViewModel = value as TrunkSetViewModel;
+                    CurrentEDACSIPSystemModel.TrunkSet = trunkSetViewModel != null ? trunkSetViewModel.CurrentTrunkSetModel : value as TrunkSetModel;
                 }
                 // The failsoft channel is written to the model again so that it stays paired with
                 // the trunk set just assigned.
@@ -1420,7 +1421,7 @@ namespace RPM2_ViewModel
                     }
                     else
                     {
-                        groupSetViewModel = (EdacsIpGroupSetModel)value;
+                        groupSetViewModel = ( (EdacsIpGroupSet)value ).CurrentIPEdacsGroupSetModel;
                     }
                 }
                 CurrentEDACSIPSystemModel.GroupSet = groupSetViewModel;
@@ -1861,10 +1862,15 @@ namespace RPM2_ViewModel
                         List<ConvChannelModel> listChannels = this.CurrentPersonalityModel.GetChannelsOrGroups<ConvChannelModel>( SelectedConvPrioritySystemData.ConvSet );
                         if( listChannels != null )
                         {
-                            // During import, the text up to and including the first space is
-                            // dropped before comparing with channel names. A value with no space
-                            // is compared whole. A null value makes IndexOf throw.
+                            // During import, the text up to and including the first space, plus
+                            // one following space, is dropped before comparing with channel names.
+                            // A value with no space is compared whole. A null value makes IndexOf
+                            // throw.
                             String newvalue = value.Substring( value.IndexOf( " " ) + 1 );
+                            if( newvalue.StartsWith( " " ) )
+                            {
+                                newvalue = newvalue.Substring( 1 );
+                            }
                             foreach( ConvChannelModel model in listChannels )
                             {
                                 if( model.ChannelName == newvalue )
@@ -1997,6 +2003,10 @@ namespace RPM2_ViewModel
             }
             set
             {
+                if( _selectedFailsoftChnList != null )
+                {
+                    ( (TrunkChannelViewModel)_selectedFailsoftChnList ).ErrorEventTrunkSet -= new EventHandler( TrnkChan_ErrorEventTrunkSet );
+                }
                 _selectedFailsoftChnList = value;
                 if( value != null )
                 {
