@@ -114,7 +114,8 @@ namespace RPM2_ViewModel
 
                 // The duplication runs on a worker task, so the imported systems are removed from
                 // the import personality and the selection is cleared before the copies are
-                // finished. AsyncDuplicateSets takes its own snapshot of the selection first.
+                // finished. DuplicateEDACSIPSystems takes a snapshot of the selection before the
+                // task starts.
                 DuplicateEDACSIPSystems(true);
                 foreach (EDACSIPSystemModel edacsipSys in EDACSIPSystems)
                 {
@@ -283,15 +284,21 @@ namespace RPM2_ViewModel
                         return;
                     }
                     System.Threading.CancellationToken cancelToken = System.Threading.CancellationToken.None;
-                    System.Func<string> func = new System.Func<string>(AsyncDuplicateSets);
+                    System.Collections.Generic.List<object> systemsSnapshot = SelectedSystems.ToList<object>();
+                    System.Func<string> func = () => AsyncDuplicateSets(systemsSnapshot);
                     // The copies are made on a worker task. AsyncDuplicateEnd runs back on the UI
                     // context, and only if the task completed without fault. If AsyncDuplicateSets
-                    // throws, the progress bar is not stopped here and events are not
-                    // resubscribed.
-                    System.Threading.Tasks.Task.Factory.StartNew<string>(func).ContinueWith(
+                    // throws, AsyncDuplicateFailed stops the progress bar and resubscribes events.
+                    System.Threading.Tasks.Task<string> dupTask = System.Threading.Tasks.Task.Factory.StartNew<string>(func);
+                    dupTask.ContinueWith(
                         (new System.Action<System.Threading.Tasks.Task<string>>
                         (AsyncDuplicateEnd)),
                         cancelToken, System.Threading.Tasks.TaskContinuationOptions.OnlyOnRanToCompletion, 
+                        System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
+                    dupTask.ContinueWith(
+                        (new System.Action<System.Threading.Tasks.Task<string>>
+                        (AsyncDuplicateFailed)),
+                        cancelToken, System.Threading.Tasks.TaskContinuationOptions.OnlyOnFaulted,
                         System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
                     // The progress bar is shown after the task has been started, so the task may
                     // already be running while it appears.
@@ -360,10 +367,14 @@ namespace RPM2_ViewModel
 
         public string AsyncDuplicateSets()
         {
+            return AsyncDuplicateSets(SelectedSystems.ToList<object>());
+        }
 
-            // This takes a snapshot of the selection, so later changes to SelectedSystems made
+        private string AsyncDuplicateSets(System.Collections.Generic.List<object> systems)
+        {
+
+            // The list is a snapshot of the selection, so later changes to SelectedSystems made
             // from the UI thread do not disturb this loop.
-            System.Collections.Generic.List<object> systems = SelectedSystems.ToList<object>();
             List<EDACSIPSystem> newSystems = new List<EDACSIPSystem>();
             System.Text.StringBuilder stringBuilder = null;
             foreach (EDACSIPSystem system in systems)
@@ -469,6 +480,17 @@ namespace RPM2_ViewModel
                 Logger.Log(RPM2_Utilities.RPMLogType.Performance, "EADCSIP system duplicate end time : ", now.ToString("HH:mm:ss.fff",
                                 System.Globalization.CultureInfo.InvariantCulture));
             }
+        }
+
+        private void AsyncDuplicateFailed(System.Threading.Tasks.Task<string> value)
+        {
+            Exception e = value.Exception.GetBaseException();
+            CurrentPersonalityModel.SystemsModel.SubscribeEvents();
+            RPM2_Utilities.ProgressBar.StopProgressBarInUIThread();
+            RaisePropertyChanged("HasSystems");
+            object[] loggerMessage = { "AsyncDuplicateSets()", e.Message, e.StackTrace };
+            Logger.Error(Logger.ScreenType.iScreenType_EDACSIPSystemGridView, "EDACSIPSystemsGridViewModel", loggerMessage);
+            RPMMessageBox.Show(e.Message, "Radio Personality Manager 2", MessageBoxButton.OK);
         }
 
         /// <summary>
