@@ -215,6 +215,9 @@ namespace RPM2_ViewModel
             this.CurrentSystemModel = _currentEDACSSystemModel;
             this.CurrentElement = _currentEDACSSystemModel;
 
+            _systemsNotBeingScanned = new ObservableCollection<object>();
+            _systemsScannedandProtected = new ObservableDictionary<string, bool>();
+
 
             InitRegxStrings();
             InitControlValues();
@@ -1573,10 +1576,11 @@ namespace RPM2_ViewModel
                         if (convChannels != null)
                         {
 
-                            // During an import, the text after the first space is compared with
+                            // During an import, the text after the first space, with the further
+                            // spaces of the exported "order  name" form trimmed, is compared with
                             // ChannelName. This needs a system to be chosen first, so the system
                             // column must be imported before the channel column.
-                            string strName = value.Substring(value.IndexOf(" ") + 1);
+                            string strName = value.Substring(value.IndexOf(" ") + 1).TrimStart(' ');
                             foreach (var conv in convChannels)
                             {
                                 if (conv.ChannelName == strName)
@@ -4127,7 +4131,7 @@ namespace RPM2_ViewModel
             // treated as deleted.
             if ((PersonalityDistributor._currentPersViewModel.OpenInProgress == false) && (this._selectedEdacsScanPrioritySystem != null))
             {
-                 if (!PersonalityDistributor._currentPersViewModel.sytemsMainView.EDACSSystemsList.Contains(this._selectedEdacsScanPrioritySystem))
+                 if (!PersonalityDistributor._currentPersViewModel.sytemsMainView.EDACSSystemsList.Contains(this._selectedEdacsScanPrioritySystem) && !PersonalityDistributor._currentPersViewModel.sytemsMainView.EDACSIPSystemsList.Contains(this._selectedEdacsScanPrioritySystem))
                 {
                     this.SelectedEdacsScanPrioritySystem = null;
                 }
@@ -4138,7 +4142,7 @@ namespace RPM2_ViewModel
         {
             if ((PersonalityDistributor._currentPersViewModel.OpenInProgress == false) && (this._selectedEdacsScanPrioritySystem != null))
             {
-                 if (!PersonalityDistributor._currentPersViewModel.sytemsMainView.EDACSIPSystemsList.Contains(this._selectedEdacsScanPrioritySystem))
+                 if (!PersonalityDistributor._currentPersViewModel.sytemsMainView.EDACSIPSystemsList.Contains(this._selectedEdacsScanPrioritySystem) && !PersonalityDistributor._currentPersViewModel.sytemsMainView.EDACSSystemsList.Contains(this._selectedEdacsScanPrioritySystem))
                 {
                     this.SelectedEdacsScanPrioritySystem = null;
                 }
@@ -4190,6 +4194,12 @@ namespace RPM2_ViewModel
                 // The failsoft channel error handler is detached only when the base sets exist.
                 if (_selectedFailsoftChnList != null)
                     ((RPM2_ViewModel.TrunkChannelViewModel)_selectedFailsoftChnList).ErrorEventTrunkSet -= TrnkChan_ErrorEventTrunkSet;
+            }
+            if (PersonalityDistributor._currentPersViewModel.sytemsMainView != null)
+            {
+                PersonalityDistributor._currentPersViewModel.sytemsMainView.ConvSystemsList.CollectionChanged -= ConvSystemCollection_Changed;
+                PersonalityDistributor._currentPersViewModel.sytemsMainView.EDACSSystemsList.CollectionChanged -= EdacsCollection_Changed;
+                PersonalityDistributor._currentPersViewModel.sytemsMainView.EDACSIPSystemsList.CollectionChanged -= EdacsIpCollection_Changed;
             }
             IsErrorCountChanged -= ErrCountChanged;
             _eventAggregator.Unsubscribe(this);
