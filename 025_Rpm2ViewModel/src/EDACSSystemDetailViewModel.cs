@@ -78,11 +78,11 @@ namespace RPM2_ViewModel
                 // payload differs from the current wrapper.
                 if (pEDACSSystem == null)
                 {
-                    pEDACSSystem = new EDACSSystem(tempEdacsSys);
+                    EDACSSystemData = new EDACSSystem(tempEdacsSys);
                 }
                 else if (!pEDACSSystem.Equals(message.EDACSSys as EDACSSystem))
                 {
-                    pEDACSSystem = new EDACSSystem(tempEdacsSys);
+                    EDACSSystemData = new EDACSSystem(tempEdacsSys);
                 }
             }
         }
@@ -120,8 +120,11 @@ namespace RPM2_ViewModel
         public override void ViewModelDeactivate()
         {
             base.ViewModelDeactivate();
-            // Throws if no system was ever received, because EDACSSystemData is then null.
-            EDACSSystemData.ViewModelDeactivate();
+            // Skipped if no system was ever received, because EDACSSystemData is then null.
+            if (EDACSSystemData != null)
+            {
+                EDACSSystemData.ViewModelDeactivate();
+            }
         }
         #endregion
 
