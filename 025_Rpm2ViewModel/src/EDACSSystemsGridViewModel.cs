@@ -244,7 +244,7 @@ namespace RPM2_ViewModel
                     return;
                 }
                 //checks if opensky system is selected for delete
-                bool isOpenSkySelected = IsOpenSkySysDelete(_selectedSystems);
+                bool isOpenSkySelected = IsOpenSkySysDelete(SelectedSystems);
                 if (isOpenSkySelected)
                 {
                     RPMMessageBox.Show(RPM2_Utilities.Translator.Translate.Translate("OpenSkyDelErrMsg").ToString(), "", MessageBoxButton.OK);
@@ -324,11 +324,10 @@ namespace RPM2_ViewModel
                         //All the systems will add in import scenario
                         var context = System.Threading.CancellationToken.None;
 
-                        // The continuation runs only if the task completes successfully. If
-                        // AsyncDuplicateSets throws, AsyncDuplicateEnd is skipped, so the progress
-                        // bar is not stopped and events are not resubscribed.
+                        // The continuation runs whether or not AsyncDuplicateSets succeeds, so the
+                        // progress bar is always stopped and events are resubscribed.
                         Task.Factory.StartNew(AsyncDuplicateSets)
-                           .ContinueWith(AsyncDuplicateEnd, context, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext());
+                           .ContinueWith(AsyncDuplicateEnd, context, TaskContinuationOptions.None, TaskScheduler.FromCurrentSynchronizationContext());
                         RPM2_Utilities.ProgressBar.ShowProgressBarInUIThread("Importing EDACS System(s)");
                     }
                     else
@@ -346,7 +345,7 @@ namespace RPM2_ViewModel
                         var context = System.Threading.CancellationToken.None;
 
                         Task.Factory.StartNew(AsyncDuplicateSets)
-                           .ContinueWith(AsyncDuplicateEnd, context, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext());
+                           .ContinueWith(AsyncDuplicateEnd, context, TaskContinuationOptions.None, TaskScheduler.FromCurrentSynchronizationContext());
                         RPM2_Utilities.ProgressBar.ShowProgressBarInUIThread("Duplicating Selected EDACS System(s)");
                     }
                     else
@@ -502,13 +501,22 @@ namespace RPM2_ViewModel
 
         }
         /// <summary>
-        /// Runs on the UI thread after a successful duplicate. It resubscribes personality events
-        /// and stops the progress bar.
+        /// Runs on the UI thread after a duplicate, whether or not it succeeded. It resubscribes
+        /// personality events, stops the progress bar and logs any failure.
         /// </summary>
         public void AsyncDuplicateEnd(Task<string> value)
         {
             CurrentPersonalityModel.SystemsModel.SubscribeEvents();
             RPM2_Utilities.ProgressBar.StopProgressBarInUIThread();
+            if (value.IsFaulted)
+            {
+                Exception exception = value.Exception.GetBaseException();
+                Object[] args = new Object[3];
+                args[0] = "AsyncDuplicateSets()";
+                args[1] = exception.Message;
+                args[2] = exception.StackTrace;
+                Logger.Error(Logger.ScreenType.EDACSSYSTEMMDT, "EDACSSystemsGridViewModel", args);
+            }
             RaisePropertyChanged("HasSystems");
 
             // 107782 Performance logging details. Ignore performance logging for import systems.
