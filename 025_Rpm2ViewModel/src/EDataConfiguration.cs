@@ -63,6 +63,7 @@ namespace RPM2_ViewModel
                 _radioTxtIP3 = EDataConfig._radioTxtIP3;
                 _udpPort = EDataConfig._udpPort;
                 _keyNum = EDataConfig._keyNum;
+                _currentEDataConfigurationGridModel = EDataConfig._currentEDataConfigurationGridModel;
                 // The aggregator comes from the current personality view model, so that view model
                 // must exist before a copy is made.
                 _eventAggregator = PersonalityDistributor._currentPersViewModel._eventAggregator;

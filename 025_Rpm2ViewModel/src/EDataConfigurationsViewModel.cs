@@ -544,9 +544,10 @@ namespace RPM2_ViewModel
                         pos++;
                     }
 
-                    // This constructor builds the new entry from the entry at minPos. The copy
-                    // then gets a fresh name and its own uniqueness handler before insertion.
-                    EDataConfiguration currEDataCfg = new EDataConfiguration((EDataConfiguration)EDataConfigs[minPos]);
+                    // The new entry is built on a copy of the model of the entry at minPos, as
+                    // Duplicate does. The copy then gets a fresh name and its own uniqueness
+                    // handler before insertion.
+                    EDataConfiguration currEDataCfg = new EDataConfiguration((EDataConfigurationGridModel)CurrentPersonalityModel.DuplicateEdata<EDataConfigurationGridModel>(CurrentEDataConfigurationModel, ((EDataConfiguration)EDataConfigs[minPos]).CurrentEDataConfigurationGridModel, CurrentEDataConfigurationModel.EDataConfigs, ImportViewModel.ImportInitiated, "EDATA"));/*HWCheck*/
                     currEDataCfg.Name = generate_UniqueName();/*HWCheck*/
                     currEDataCfg.IsNameUnique += new EventHandler<ValidStringEventArgs>(viewModel_IsNameUnique);/*HWCheck*/
                     EDataConfigs.Insert(minPos, currEDataCfg);/*HWCheck*/
