@@ -216,7 +216,7 @@ namespace RPM2_ViewModel
                                 // under a generated name. They never override anything, because an
                                 // empty name cannot be matched against the list.
                                 currEDataCfg = new EDataConfiguration((EDataConfigurationGridModel)CurrentPersonalityModel.DuplicateOptionChildElement<EDataConfigurationGridModel>(CurrentEDataConfigurationModel, eDataConfigData.CurrentEDataConfigurationGridModel, CurrentEDataConfigurationModel.EDataConfigs, ImportViewModel.ImportInitiated));/*HWCheck*/
-                                eDataConfigData.Name.Trim();/*HWCheck*/
+                                if (eDataConfigData.Name != null) eDataConfigData.Name.Trim();/*HWCheck*/
                                 currEDataCfg.Name = generate_UniqueName();/*HWCheck*/
                                 currEDataCfg.IsNameUnique += new EventHandler<ValidStringEventArgs>(viewModel_IsNameUnique);/*HWCheck*/
                             }
