@@ -521,9 +521,9 @@ namespace RPM2_ViewModel
                 {
                     CurrentEclipseProgrammableModel.SelectedStatusMessage = null;
                 }
-                // _selectedOpcode is never assigned here, so it stays at the enum's default value;
-                // the opcode stored in the model is not consulted.
-                if (_selectedOpcode != ButtonFuncType.Data_Appl)
+                // The opcode stored in the model is consulted; Data_Appl keeps its own profile
+                // text in extra data.
+                if (CurrentEclipseProgrammableModel.SelectedOpcode != ButtonFuncType.Data_Appl)
                 {
                     // A selected message fills extra data with its trimmed Alpha text, and
                     // clearing the selection blanks it.
