@@ -513,7 +513,7 @@ namespace RPM2_ViewModel
 
                 // Any function except profile transmit copies the trimmed Alpha text of the
                 // message into ExtraData. Profile transmit keeps its own extra data.
-                if (_selectedOpcode != ButtonMobFuncType.ProfileTransmit)
+                if (CurrentEclipseProgrammableMobModel.SelectedOpcode != ButtonMobFuncType.ProfileTransmit)
                 {
                     // A null message clears ExtraData to "".
                     ExtraData = value == null ? "" : value.CurrentStatusMessageItemModel.Alpha.Trim();
