@@ -43,6 +43,7 @@ namespace RPM2_ViewModel
         }
         private EdacsIpGroupSet _selectedSet;
         private bool _showLimittedGridView;//for table mode
+        private List<object> _setsToDuplicate;
         #endregion
 
         #region Constructor
@@ -285,10 +286,11 @@ namespace RPM2_ViewModel
 
                 CancellationToken token = CancellationToken.None;
                 // The copy runs on a worker thread. The continuation is scheduled on the captured
-                // UI context and runs only when the task completes, so if the task faults, neither
-                // the end handler nor the progress bar stop is reached.
+                // UI context and runs whether the task completes or faults, so the progress bar is
+                // always stopped.
+                _setsToDuplicate = SelectedSets.ToList<object>();
                 Task<string> startProcessing = Task.Factory.StartNew<string>(AsyncDuplicateSets);
-                startProcessing.ContinueWith(AsyncDuplicateEnd, token, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext());
+                startProcessing.ContinueWith(AsyncDuplicateEnd, token, TaskContinuationOptions.None, TaskScheduler.FromCurrentSynchronizationContext());
                 // The progress bar is shown after the task starts, so a very short task may try to
                 // stop the bar before it appears.
                 if (bImportOperation)
@@ -404,8 +406,8 @@ namespace RPM2_ViewModel
                 SelectedSets.Add(new EdacsIpGroupSet(model));
             }
 
-            // The duplicate runs asynchronously, so the removals, business rules and Clear below
-            // may run before AsyncDuplicateSets has read the selection.
+            // The duplicate runs asynchronously on a copy of the selection taken before it starts,
+            // so the removals and Clear below do not change the sets being duplicated.
             DuplicateEdacsIpGroupSet(true);
 
             foreach (RPM2_Model.EdacsIpGroupSetModel model in Sets)
@@ -750,9 +752,9 @@ namespace RPM2_ViewModel
         public string AsyncDuplicateSets()
         {
             StringBuilder errors = null;
-            // The selection is copied first because this runs off the UI thread while the shared
-            // selection collection may change.
-            List<object> tmpSelectedList = SelectedSets.ToList<object>();
+            // The copy of the selection taken on the UI thread before the task started is used when
+            // present, because this runs off the UI thread while the shared selection may change.
+            List<object> tmpSelectedList = Interlocked.Exchange(ref _setsToDuplicate, null) ?? SelectedSets.ToList<object>();
             // This is reset for each run, so AsyncDuplicateEnd promotes only the sets from the
             // latest duplicate.
             modelColl = new ObservableCollection<Object>();
@@ -899,7 +901,14 @@ namespace RPM2_ViewModel
 
             // value.Result does not block here, because this continuation only runs after the task
             // has completed.
-            if (value.Result != null)
+            if (value.IsFaulted)
+            {
+                Exception exp = value.Exception.GetBaseException();
+                object[] paramError = { "AsyncDuplicateEnd()", exp.Message, exp.StackTrace };
+                Logger.Error(Logger.ScreenType.Main, "EdacsIpGroupSetGridViewModel", paramError);
+                RPMMessageBox.Show(exp.Message, "Radio Personality Manager 2", MessageBoxButton.OK);
+            }
+            else if (value.Result != null)
             {
                 string error = value.Result.ToString();
                 error = error.Insert(0, Translator.Translate.Translate("AACSetDuplicateEdacsIpGroup").ToString() + "\n");
