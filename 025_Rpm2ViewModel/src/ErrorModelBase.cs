@@ -129,6 +129,11 @@ namespace RPM2_ViewModel
             CurrentElement = model;
             this._errors = new Dictionary<string, string>();
             this._dataErrors = new Dictionary<string, List<string>>();
+            this._guid = CommonFunctionalities.GenerateUniqueID();
+            this._errorPanelFields = new ErrorPanelFields() { ChildGuid = "" };
+            this._canRaiseErrorChangedEvent = true;
+            this._isErrorRemoved = false;
+            this._isErrorAdded = false;
             // This is a virtual call from a constructor. An override runs before the derived
             // constructor body, so it sees derived fields that the derived constructor has not yet
             // assigned.
