@@ -284,7 +284,12 @@ namespace RPM2_ViewModel
 
                 // When every radio was skipped or declined, no progress will arrive, so the bar is
                 // hidden now.
-                if (connectionList.Count <= 0) ClearProgressBar();
+                if (connectionList.Count <= 0)
+                {
+                    ClearProgressBar();
+                    if (this.USB) { this.IsUsbOpInProgress = false; }
+                    else if (this.WIFI) { this.IsWifiOpInProgress = false; }
+                }
                 Logger.TraceExitMethod(Logger.ScreenType.MainWindow, "FeatureDataViewModel", "ReadFeatureData()");
             }
             catch (Exception ex)
@@ -350,7 +355,12 @@ namespace RPM2_ViewModel
                     filePaths.Clear();
                 }
                 // When nothing was started, no progress will arrive, so the bar is hidden now.
-                if (connectionList.Count <= 0) ClearProgressBar();
+                if (connectionList.Count <= 0)
+                {
+                    ClearProgressBar();
+                    if (this.USB) { this.IsUsbOpInProgress = false; }
+                    else if (this.WIFI) { this.IsWifiOpInProgress = false; }
+                }
                 Logger.TraceExitMethod(Logger.ScreenType.MainWindow, "FeatureDataViewModel", "WriteFeatureData()");
             }
             catch (Exception ex)
@@ -449,7 +459,7 @@ namespace RPM2_ViewModel
 
                 // Both counts are zero right after ClearProgressBar, so this branch also runs when
                 // the bar was cleared while handling this report.
-                if (_operationCount == _operationCompleteCount)
+                if (_operationCount <= _operationCompleteCount)
                 {
                     // Both values are set on the UI thread with a 100 ms sleep between them.
                     // ClearProgressBar then hides the bar and puts the percentage back to "0".
