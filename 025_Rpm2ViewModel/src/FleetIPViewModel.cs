@@ -53,7 +53,7 @@ namespace RPM2_ViewModel
                 var agencies = CurrentPersonalityModel.AddCollections<FleetIPModel>(adm, adm.AgencyNumberSource) as FleetIPModel;
 
                 _currentFleetIPModel = agencies;
-                agencies.CurrentPersonalityModel = null;
+                agencies.CurrentPersonalityModel = adm.CurrentPersonalityModel;
                 CurrentElement = _currentFleetIPModel;
 
                 _index = string.Empty;
