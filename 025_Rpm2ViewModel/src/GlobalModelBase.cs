@@ -301,7 +301,7 @@ namespace RPM2_ViewModel
                                 }
                             }
                         }
-                        if (GlobalSetModel.Type == ModelSetType.P25Conv && CurrentPersonalityModel != null)
+                        if (GlobalSetModel.Type == ModelSetType.P25Group && CurrentPersonalityModel != null)
                         {
                             // A global P25 conventional set depends on this set when its
                             // P25GroupName equals this set's name.
