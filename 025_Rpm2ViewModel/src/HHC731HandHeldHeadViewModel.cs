@@ -111,7 +111,10 @@ namespace RPM2_ViewModel
                 InitializeCollection();
                 // The parameterless path always overwrites the model's keys with defaults. This
                 // runs after the model is bound, since each setter writes through to it.
-                SetDefaultValues();
+                if (_currentHHC731HandHeldHeadModel != null)
+                {
+                    SetDefaultValues();
+                }
             }
             catch
             {
