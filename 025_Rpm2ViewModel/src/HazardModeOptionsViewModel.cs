@@ -128,6 +128,8 @@ namespace RPM2_ViewModel
             // Indexes are read through the getters before this point, so the old selection is
             // taken from the list held before the event.
             ObservableCollection<VoiceDataProgramInfo> obsCollectionVA = VoiceAnnunciationUtility.AudioFiles;
+            // Assign the VA collection
+            VACollections = obsCollectionVA;
 
             // Only a created audio asset rebinds the model to the new instances. For other modes
             // the model keeps its old objects, and the getters still find them by Index in the new
@@ -169,8 +171,6 @@ namespace RPM2_ViewModel
                 }
 
             }
-            // Assign the VA collection
-            VACollections = VoiceAnnunciationUtility.AudioFiles;
         }
         #endregion Public Interface IHandle<VACFileChangeMode>
 
