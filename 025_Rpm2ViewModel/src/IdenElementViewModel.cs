@@ -153,6 +153,7 @@ namespace RPM2_ViewModel
             bool disposeOnFailure = false;
             try
             {
+                this._currentIdenChannelModel = new DefaultChannelIdenElementModel();
                 this.CurrentIdenChannelModel.Order = otherIden._currentIdenChannelModel.Order;
                 this._inComplete = otherIden._inComplete;
                 // This needs a current personality view model; if there is none, the copy fails
