@@ -609,7 +609,7 @@ namespace RPM2_ViewModel
                         SelectedIdenChannel = null;
                     }
                     IdenElementViewModel selectedChannel = SelectedIdenChannel;
-                    if (selectedChannel != null)
+                    if (selectedChannel != null && !_idenChannels.Contains(selectedChannel))
                     {
                         ((IDisposable)selectedChannel).Dispose();
                     }
