@@ -283,9 +283,9 @@ namespace RPM2_ViewModel
 
             bool p25conUnitidError = true;
             bool p25ConvMdcidError = true;
-            // This section runs only when column 6 holds a value, yet the MDC ID comes from column
-            // 5, so a row with an MDC ID and no unit ID writes neither.
-            if (fields.Count >= 7 && fields[6] != string.Empty)
+            // This section runs when column 5 or column 6 holds a value; the unit ID is checked
+            // only when column 6 holds one.
+            if ((fields.Count >= 6 && fields[5] != string.Empty) || (fields.Count >= 7 && fields[6] != string.Empty))
             {
                 foreach (OverrideLID p25conv in P25ConvSystemsData)
                 {
@@ -330,7 +330,7 @@ namespace RPM2_ViewModel
                         p25ConvUnitId = string.Empty;
                     }
 
-                    if (!bRule.ValidateRange(p25ConvUnitId, 1, 9999999))
+                    if (fields.Count >= 7 && fields[6] != string.Empty && !bRule.ValidateRange(p25ConvUnitId, 1, 9999999))
                     {
                         if (p25conUnitidError)
                         {
@@ -339,7 +339,7 @@ namespace RPM2_ViewModel
                         isValid = false;
                         p25conUnitidError = false;
                     }
-                    else if (double.TryParse(fields[6], out number_max))
+                    else if (fields.Count >= 7 && double.TryParse(fields[6], out number_max))
                     {
                         if (number_max > 9999999)
                         {
@@ -483,27 +483,34 @@ namespace RPM2_ViewModel
                     }
                     catch (FormatException)
                     {
-                        val1 = 0;
-                        val2 = 0;
-                        val3 = 0;
-                        val4 = 0;
+                        val1 = -1;
+                        val2 = -1;
+                        val3 = -1;
+                        val4 = -1;
+                    }
+                    catch (OverflowException)
+                    {
+                        val1 = -1;
+                        val2 = -1;
+                        val3 = -1;
+                        val4 = -1;
                     }
 
                     if (!string.IsNullOrEmpty(value1[0]))
                     {
-                        if (!bRule.ValidateOnlyNumerics(value1[0]) || (val1 >= 0 && val1 <= 255))
+                        if (bRule.ValidateOnlyNumerics(value1[0]) && (val1 >= 0 && val1 <= 255))
                         {
                             if (!string.IsNullOrEmpty(value1[1]))
                             {
-                                if (!bRule.ValidateOnlyNumerics(value1[1]) || (val2 >= 0 && val2 <= 255))
+                                if (bRule.ValidateOnlyNumerics(value1[1]) && (val2 >= 0 && val2 <= 255))
                                 {
                                     if (!string.IsNullOrEmpty(value1[2]))
                                     {
-                                        if (!bRule.ValidateOnlyNumerics(value1[2]) || (val3 >= 0 && val3 <= 255))
+                                        if (bRule.ValidateOnlyNumerics(value1[2]) && (val3 >= 0 && val3 <= 255))
                                         {
                                             if (!string.IsNullOrEmpty(value1[3]))
                                             {
-                                                if (!bRule.ValidateOnlyNumerics(value1[3]) || (val4 >= 0 && val4 <= 255))
+                                                if (bRule.ValidateOnlyNumerics(value1[3]) && (val4 >= 0 && val4 <= 255))
                                                 {
                                                     IPAddr0CSV = value1[0];
                                                     IPAddr1CSV = value1[1];
