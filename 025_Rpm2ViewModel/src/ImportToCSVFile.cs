@@ -151,7 +151,7 @@ namespace RPM2_ViewModel
                     if (csvDataList != null)
                     {
                         int rowCnt = 0;
-                        bool isValidRecord = false;
+                        bool isValidRecord = true;
 
                         foreach (List<string> var in csvDataList)
                         {
@@ -209,7 +209,7 @@ namespace RPM2_ViewModel
                     if (csvDataList != null)
                     {
                         int rowCnt = 0;
-                        bool isValidRecord = false;
+                        bool isValidRecord = true;
 
                         foreach (List<string> var in csvDataList)
                         {
