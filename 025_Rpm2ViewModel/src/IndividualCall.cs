@@ -979,9 +979,9 @@ namespace RPM2_ViewModel
                         individualCallParentModel = (IndividualCallSet)_errorPanelFields.ErrObject;
                     }
                     // individualCallParentModel stays null when ErrObject is not an
-                    // IndividualCallSet. In that case this comparison throws a
-                    // NullReferenceException.
-                    if (this._inComplete != individualCallParentModel.InComplete)
+                    // IndividualCallSet. In that case no comparison is made and nothing is
+                    // published.
+                    if (individualCallParentModel != null && this._inComplete != individualCallParentModel.InComplete)
                     {
                         // The entry publishes itself only when its state differs from the
                         // parent's, so the parent can recompute its own InComplete state.
