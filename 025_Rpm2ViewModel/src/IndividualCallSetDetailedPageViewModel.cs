@@ -270,8 +270,14 @@ namespace RPM2_ViewModel
 				if(IndividualCallSetData!=null && IndividualCallSetData.IsEdited)
 				{
 					ProgressBar.ShowProgressBar("Saving Selected Global Set(s)");
-					((BaseSetsViewModel)BaseSet).SaveGlobalSet(IndividualCallSetData);
-					ProgressBar.StopProgressbar();
+					try
+					{
+						((BaseSetsViewModel)BaseSet).SaveGlobalSet(IndividualCallSetData);
+					}
+					finally
+					{
+						ProgressBar.StopProgressbar();
+					}
 				
 					RPMMessageBox.Show(" File saved successfully "
 						        +"at\n"+(CommonFunctionalities.DefaultGlobalSetDir),"Radio Personality Manager 2",MessageBoxButton.OK);
@@ -296,8 +302,14 @@ namespace RPM2_ViewModel
 				{
 					ProgressBar.ShowProgressBar("Deleting unsaved Global Set(s)");
 				
-					((BaseSetsViewModel)BaseSet).CancelGlobalSet(IndividualCallSetData);
-					ProgressBar.StopProgressbar();
+					try
+					{
+						((BaseSetsViewModel)BaseSet).CancelGlobalSet(IndividualCallSetData);
+					}
+					finally
+					{
+						ProgressBar.StopProgressbar();
+					}
 					// File doesn't exist for new fil , so no file to revert.
 					//IT28781:save and cancel to new file successful message shows
 					
