@@ -46,6 +46,8 @@ namespace RPM2_ViewModel
 
         private ObservableCollection<object> modelColl = new ObservableCollection<object>();
 
+        private List<object> _duplicateSelection;
+
         #endregion
 
         #region PROPERTIES 
@@ -500,10 +502,11 @@ namespace RPM2_ViewModel
                         }
                     }
                     // A default token never cancels. The continuation runs on the UI
-                    // synchronisation context, and only when duplication finished without a fault.
+                    // synchronisation context, whether duplication finished normally or faulted.
                     // This method must therefore be called on the UI thread.
                     System.Threading.CancellationToken cT = new System.Threading.CancellationToken();
-                    System.Threading.Tasks.Task.Factory.StartNew<string>(AsyncDuplicateSets).ContinueWith(AsyncDuplicateEnd, cT, System.Threading.Tasks.TaskContinuationOptions.OnlyOnRanToCompletion, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
+                    _duplicateSelection = SelectedSets.ToList();
+                    System.Threading.Tasks.Task.Factory.StartNew<string>(AsyncDuplicateSets).ContinueWith(AsyncDuplicateEnd, cT, System.Threading.Tasks.TaskContinuationOptions.None, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
                     // The progress bar is shown after the task is started. AsyncDuplicateEnd stops
                     // it.
                     if (bImportOperation)
@@ -645,6 +648,7 @@ namespace RPM2_ViewModel
 
         public void SaveGlobalSets()
         {
+            bool progressShown = false;
             try
             {
                 // GlobalViewModel stops receiving events while sets are saved and is subscribed
@@ -668,12 +672,16 @@ namespace RPM2_ViewModel
                             if (firstSet)
                             {
                                 ProgressBar.ShowProgressBar("Saving Selected Global Set(s)");
+                                progressShown = true;
                                 firstSet = false;
                             }
                         }
                     }
                     if (!firstSet)
+                    {
                         ProgressBar.StopProgressbar();
+                        progressShown = false;
+                    }
 
                     if (modifiedSetCount > 0)
                     {
@@ -697,6 +705,9 @@ namespace RPM2_ViewModel
             }
             catch (Exception ex)
             {
+                if (progressShown)
+                    ProgressBar.StopProgressbar();
+                GlobalViewModel.Instance._eventAggregator.Subscribe(GlobalViewModel.Instance);
                 RPMMessageBox.Show(ex.Message, "Radio Personality Manager 2", MessageBoxButton.OK);
             }
         }
@@ -814,9 +825,11 @@ namespace RPM2_ViewModel
             // that AsyncDuplicateEnd can make them global.
             modelColl = new ObservableCollection<object>();
 
-            // A snapshot of the selection is iterated, because the selection can change on the UI
-            // thread while this worker runs.
-            foreach (IndividualCallSet icallset in SelectedSets.ToList())
+            // A snapshot of the selection, taken on the UI thread before the task starts, is
+            // iterated, because the selection can change on the UI thread while this worker runs.
+            List<object> selection = _duplicateSelection ?? SelectedSets.ToList();
+            _duplicateSelection = null;
+            foreach (IndividualCallSet icallset in selection)
             {
                 // The existing sets are re-read for each selected set, so names added earlier in
                 // the same run are taken into account.
@@ -945,10 +958,16 @@ namespace RPM2_ViewModel
 
         public void AsyncDuplicateEnd(System.Threading.Tasks.Task<string> value)
         {
-            // This runs on the UI thread after a completed duplicate task. The progress bar is
-            // stopped first, then scoped duplicates are made global and any skipped names are
-            // reported.
+            // This runs on the UI thread once the duplicate task has finished. The progress bar
+            // is stopped first; a fault is reported and ends here, otherwise scoped duplicates are
+            // made global and any skipped names are reported.
             ProgressBar.StopProgressBarInUIThread();
+
+            if (value.IsFaulted)
+            {
+                RPMMessageBox.Show(value.Exception.GetBaseException().Message);
+                return;
+            }
 
             if ((_baseSetsViewmodel != null) && (modelColl.Count > 0))
             {
