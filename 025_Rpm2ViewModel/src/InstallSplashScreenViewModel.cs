@@ -393,6 +393,14 @@ namespace RPM2_ViewModel
                 if (selectedRadiosCollection.Count <= 0)
                 {
                     ClearProgressBar();
+                    if (_usb)
+                    {
+                        IsUsbOpInProgress = false;
+                    }
+                    else if (_wifi)
+                    {
+                        IsWifiOpInProgress = false;
+                    }
                 }
             }
             catch (Exception e)
@@ -419,8 +427,14 @@ namespace RPM2_ViewModel
                 // Holding the lock on this instance keeps callbacks that arrive together from
                 // interleaving updates to the counters and statuses.
                 Monitor.Enter(this);
-                DelegateMethod(sender);
-                Monitor.Exit(this);
+                try
+                {
+                    DelegateMethod(sender);
+                }
+                finally
+                {
+                    Monitor.Exit(this);
+                }
             }
             catch (Exception e)
             {
