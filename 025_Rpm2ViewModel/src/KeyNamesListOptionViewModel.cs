@@ -43,6 +43,7 @@ namespace RPM2_ViewModel
                 this._eventAggregator = curKeyNameListOptionsVM._eventAggregator;
                 _order = curKeyNameListOptionsVM._order;
                 _inComplete = curKeyNameListOptionsVM._inComplete;
+                _currentKeyNameListItemModel = curKeyNameListOptionsVM._currentKeyNameListItemModel;
                 SetDefaultErrorFields();
                 _errorPanelFields.AdditionalErrorString = curKeyNameListOptionsVM._errorPanelFields.AdditionalErrorString;
                 // Error-panel defaults are set first so the copied additional string is not
