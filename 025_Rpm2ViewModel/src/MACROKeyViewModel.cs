@@ -57,6 +57,16 @@ namespace RPM2_ViewModel
                 this._keystroke = KeyStroke.NULL;
                 this._activate = " ";
                 SetDefaultErrorFields();
+
+                MACROKeysModel mackeys = CurrentPersonalityModel.CreateOption<MACROKeysModel>(ViewModelEnum.MACROKEYS) as MACROKeysModel;
+                if (mackeys != null)
+                {
+                    MACROKeyModel macroKey = CurrentPersonalityModel.AddCollections<MACROKeyModel>(mackeys, mackeys.KeyStrokeList) as MACROKeyModel;
+                    _currentMacroModel = macroKey;
+                    _currentMacroModel.CurrentPersonalityModel = null;
+                    CurrentElement = _currentMacroModel;
+                    MacroNum = macro;
+                }
             }
             catch (Exception)
             {
