@@ -404,12 +404,13 @@ namespace RPM2_ViewModel
                 }
                 var scheduler = TaskScheduler.FromCurrentSynchronizationContext();
                 var token = CancellationToken.None;
+                var systemsToDuplicate = SelectedSystems.ToList<Object>();
 
                 // light-weight thread for the background task
                 Task<string>.Factory.StartNew(() =>
-                    AsyncDuplicateSets()
+                    AsyncDuplicateSets(systemsToDuplicate)
                 ).ContinueWith(antecedent =>
-                    AsyncDuplicateEnd(antecedent), token, TaskContinuationOptions.OnlyOnRanToCompletion, scheduler);
+                    AsyncDuplicateEnd(antecedent), token, TaskContinuationOptions.None, scheduler);
 
 
                 // The progress bar is shown after the task is queued, and AsyncDuplicateEnd stops
@@ -533,10 +534,13 @@ namespace RPM2_ViewModel
 
         public string AsyncDuplicateSets()
         {
-            StringBuilder errorMsg = null;
-
             //Cast the systems to override first as the selected systems will be replaced with the duplicate and we will loose the rference to overriden systems
-            var systemsToOverride = SelectedSystems.ToList<Object>();
+            return AsyncDuplicateSets(SelectedSystems.ToList<Object>());
+        }
+
+        private string AsyncDuplicateSets(List<Object> systemsToOverride)
+        {
+            StringBuilder errorMsg = null;
 
 
             foreach (MCPTTSystem ecd in systemsToOverride)
@@ -620,9 +624,19 @@ namespace RPM2_ViewModel
         public void AsyncDuplicateEnd(Task<string> value)
         {
             // Events are resubscribed here, on the UI thread after the task completes. This runs
-            // only when the task ran to completion.
+            // whether the task ran to completion or failed.
             CurrentPersonalityModel.SystemsModel.SubscribeEvents();
             ProgressBar.StopProgressBarInUIThread();
+            if (value.IsFaulted)
+            {
+                var baseException = value.Exception.GetBaseException();
+                object[] objArray1 = new object[3];
+                objArray1[0] = "AsyncDuplicateSets()";
+                objArray1[1] = baseException.Message;
+                objArray1[2] = baseException.StackTrace;
+                RPM2_Utilities.Logger.Error(RPM2_Utilities.Logger.ScreenType.SYSTEMS_LIST_SCREEN, "MCPTTSystemsGridViewModel", objArray1);
+                RPMMessageBox.Show(baseException.Message, "Radio Personality Manager 2", MessageBoxButton.OK);
+            }
 
             RaisePropertyChanged("HasSystems");
             if (CommonFunctionalities.PersTimeLoggingEnable && !ImportViewModel.ImportInitiated)
