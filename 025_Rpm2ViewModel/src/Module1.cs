@@ -96,8 +96,8 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The lower-bound and upper-bound getters both read the int at offset 20 and both keep only
-	/// its low 16 bits.
+	/// The lower-bound and upper-bound getters both read the int at offset 20. The lower bound
+	/// keeps its low 16 bits and the upper bound keeps its high 16 bits.
 	/// </summary>
 	internal unsafe static ushort CSetGetLowerBound(CSet* b)
 	{
@@ -106,7 +106,7 @@ internal partial class Module1
 
 	internal unsafe static ushort CSetGetUpperBound(CSet* b)
 	{
-		return (ushort)(*(int*)((nint)b + 20));
+		return (ushort)(*(int*)((nint)b + 20) >> 16);
 	}
 
 	/// <summary>
