@@ -228,8 +228,8 @@ namespace RPM2_ViewModel
         public override void Handle(AddedRadioBandSplitDefinitionsViewModel message)
         {
             SetSIMSelectList();
-            this.SimSelectOperator = EnsureRadioTypeCorrectSimSelect(this.SimSelectOperator);
-            this.CurrentNetworkConfigurationModel.SimSelectOperator = this.SimSelectOperator;
+            var simSelect = EnsureRadioTypeCorrectSimSelect(this.SimSelectOperator);
+            this.SimSelectOperator = simSelect;
             NotifyOfPropertyChange("SimSelectOperatorList");
             NotifyOfPropertyChange("IsXLMobile");
             NotifyOfPropertyChange("IsVchAndChConfigEnabled");
@@ -419,8 +419,8 @@ namespace RPM2_ViewModel
             try
             {
                 // The flag suppresses the setter's own max-port recompute while this method sets
-                // the max explicitly. It is cleared afterwards, but an exception thrown between
-                // these lines would leave it set.
+                // the max explicitly. It is cleared afterwards, and also when an exception is
+                // thrown between these lines.
                 controlHeadMinButtonClick = true;
                 ControlHeadMinPort = Convert.ToString(Convert.ToInt32(CurrentNetworkConfigurationModel.ControlHeadMinPort) + 1);
                 // This reads the min port back from the model after the write above, so the max
@@ -432,6 +432,7 @@ namespace RPM2_ViewModel
             }
             catch (Exception exc)
             {
+                controlHeadMinButtonClick = false;
                 Logger.Error(Logger.ScreenType.View, "NetworkConfigurationViewModel", new object[] { "IncrementControlHeadMinPort()", exc.Message, exc.StackTrace });
                 Logger.TraceExitMethod(Logger.ScreenType.View, "NetworkConfigurationViewModel", new object[] { "IncrementControlHeadMinPort()" });
                 RPMMessageBox.Show(exc.Message);
@@ -450,6 +451,7 @@ namespace RPM2_ViewModel
             }
             catch (Exception exc)
             {
+                controlHeadMinButtonClick = false;
                 Logger.Error(Logger.ScreenType.View, "NetworkConfigurationViewModel", new object[] { "DecrementControlHeadMinPort()", exc.Message, exc.StackTrace });
                 Logger.TraceExitMethod(Logger.ScreenType.View, "NetworkConfigurationViewModel", new object[] { "DecrementControlHeadMinPort()" });
                 RPMMessageBox.Show(exc.Message);
@@ -1595,18 +1597,19 @@ namespace RPM2_ViewModel
 
         private string EnsureRadioTypeCorrectSimSelect(string val)
         {
-            // This returns the cached choice for the active radio type, falling back to that
-            // type's first option (SIM 1 or Removable). The argument is not used.
+            // This returns the cached choice for the active radio type, falling back to the
+            // argument when it is valid for that type, then to that type's first option
+            // (SIM 1 or Removable).
             if (IsXLMobile)
             {
                 if (_simSelectMobile == null)
-                    _simSelectMobile = mobileRadioSimSelectONE;
+                    _simSelectMobile = _simselectOperatorListMob.Contains(val) ? val : mobileRadioSimSelectONE;
 
                 return _simSelectMobile;
             }
 
             if (_simSelectPortable == null)
-                _simSelectPortable = portableRadioSimSelectONE;
+                _simSelectPortable = _simselectOperatorListPort.Contains(val) ? val : portableRadioSimSelectONE;
 
             return _simSelectPortable;
         }
