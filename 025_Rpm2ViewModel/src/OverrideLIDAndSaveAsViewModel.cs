@@ -737,7 +737,7 @@ namespace RPM2_ViewModel
                                 int lHomeUnit = homeUnit;
 
                                 // validate the UnitId in the given range
-                                if (bRule.ValidateRange(lHomeUnit.ToString(), 1, Convert.ToInt32(0xFFFFFB)))
+                                if (bRule.ValidateRange(lHomeUnit.ToString(), 0, Convert.ToInt32(0xFFFFFB)))
                                 {
                                     homeUnit += 1;
                                     _beOnSystem.BeOnHomeUnitID = homeUnit.ToString();
@@ -1514,6 +1514,7 @@ namespace RPM2_ViewModel
                         if (ipAddr2 > 0)
                         {
                             // To add comma to the converted ipAddr chars in local machine
+                            this.IPAddr3 = "255";
                             this.IPAddr2 = Convert.ToString(ipAddr2 - 1);
                         }
                         else if (!string.IsNullOrEmpty(_radioIPAddr[1]))
@@ -1522,6 +1523,8 @@ namespace RPM2_ViewModel
                             if (ipAddr1 > 0)
                             {
                                 // To add comma to the converted ipAddr chars in local machine
+                                this.IPAddr3 = "255";
+                                this.IPAddr2 = "255";
                                 this.IPAddr1 = Convert.ToString(ipAddr1 - 1);
                             }
                             else if (!string.IsNullOrEmpty(_radioIPAddr[0]))
@@ -1530,6 +1533,9 @@ namespace RPM2_ViewModel
                                 if (ipAddr0 > 0)
                                 {
                                     // To add comma to the converted ipAddr chars in local machine
+                                    this.IPAddr3 = "255";
+                                    this.IPAddr2 = "255";
+                                    this.IPAddr1 = "255";
                                     this.IPAddr0 = Convert.ToString(ipAddr0 - 1);
                                 }
                             }
