@@ -2088,8 +2088,8 @@ namespace RPM2_ViewModel
         [return: MarshalAs(UnmanagedType.U1)]
         public bool ValidateMiscRSI(OverrideViewModel over)
         {
-            // The range result is computed but the method always returns false, so an invalid RSI
-            // never sets _boolindividualRSI through this path.
+            // Returns true when an enabled row, or the Accept All field when there are no rows,
+            // holds an RSI outside 0..9999999.
             Exception exTO = null;
             var rsiValue = 0;
             var rsiValvalidationFlag = false;
@@ -2133,7 +2133,7 @@ namespace RPM2_ViewModel
                 throw;
             }
 
-            return false;
+            return rsiValvalidationFlag;
         }
 
         /// <summary>
