@@ -234,7 +234,7 @@ namespace RPM2_ViewModel
                 {
                     _isGStarHasError = false;
                     GStarErrorText = string.Empty;
-                    int gstarid = Convert.ToInt32(Translate.ConvertvaluetolocalCulture((_gStarId)));
+                    double gstarid = Convert.ToDouble(Translate.ConvertvaluetolocalCulture((_gStarId)));
                     if (_isStandardGStar)
                     {
                         if (gstarid < MIN_GSTARID || gstarid > MAX_STDGSTARID)
