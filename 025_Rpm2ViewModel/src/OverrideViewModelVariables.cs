@@ -206,11 +206,13 @@ namespace RPM2_ViewModel
                 _convMDCID = value;
                 _boolConvmdcid = false;
                 RemoveFieldDataError("ConvMDCID");
-                // The range check uses the decimal conversion of the hex text. Non-hex text parses
-                // to 0 through TryParse and passes the check.
+                // The range check uses the decimal conversion of the hex text. Non-empty text that
+                // does not parse as hex is flagged as out of range.
                 if (!string.IsNullOrEmpty(ConvMDCIDDec))
                 {
-                    if (
+                    uint parsedConvMDCID;
+                    if ((!string.IsNullOrEmpty(_convMDCID) &&
+                         !uint.TryParse(_convMDCID, System.Globalization.NumberStyles.HexNumber, System.Globalization.CultureInfo.CurrentUICulture, out parsedConvMDCID)) ||
                         !bRule.ValidateRange(ConvMDCIDDec, 0, 61439))
                     {
                         SetFieldDataError("ConvMDCID",
@@ -255,7 +257,9 @@ namespace RPM2_ViewModel
                 _boolp25mdcid = false;
                 if (!string.IsNullOrEmpty(P25ConvMDCIDDec))
                 {
-                    if (
+                    uint parsedP25ConvMDCID;
+                    if ((!string.IsNullOrEmpty(_p25ConvMDCID) &&
+                         !uint.TryParse(_p25ConvMDCID, System.Globalization.NumberStyles.HexNumber, System.Globalization.CultureInfo.CurrentUICulture, out parsedP25ConvMDCID)) ||
                         !bRule.ValidateRange(P25ConvMDCIDDec, 0, 61439))
                     {
                         SetFieldDataError("P25ConvMDCID",
@@ -385,8 +389,9 @@ namespace RPM2_ViewModel
                 this._boolipaddr = false;
                 for (var index = 0; index <= 3; index++)
                 {
+                    int octet;
                     if (!string.IsNullOrEmpty(_radioIPAddr[index]) &&
-                        (uint)Convert.ToInt32(_radioIPAddr[index]) > 0x000000FF)
+                        (!int.TryParse(_radioIPAddr[index], out octet) || (uint)octet > 0x000000FF))
                     {
                         this._boolipaddr = true;
                         return true;
