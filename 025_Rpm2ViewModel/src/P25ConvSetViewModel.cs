@@ -307,6 +307,7 @@ namespace RPM2_ViewModel
 			try
 			{
 				Logger.TraceEnterMethod(Logger.ScreenType.PersonalityPage, "P25ConvSetViewModel", new object[] {"P25ConvSetViewModel(const P25ConvSetViewModel^ copyset,String^ name): BaseSetViewModel(copyset,name)"});
+				_currentP25ConvSetModel = copyset._currentP25ConvSetModel;
 				_noOfSystemRef = 0;
 
 				SetDefaultErrorFields();
@@ -334,8 +335,8 @@ namespace RPM2_ViewModel
 				_propVsRadioCollection = copyset._propVsRadioCollection;
 				_radioBandSplit = copyset._radioBandSplit;
 
-				// The vote scan settings are written to this set's own model instead of shared
-				// with the source.
+				// The copy shares the source's set model, so these vote scan writes keep the
+				// source's values.
 				CurrentP25ConvSetModel.RSSIDelayTime = copyset._currentP25ConvSetModel.RSSIDelayTime;
 				_rxMaxFreq = copyset._rxMaxFreq;
 				_rxMinFreq = copyset._rxMinFreq;
@@ -2328,18 +2329,18 @@ namespace RPM2_ViewModel
 				SelectedP25ConvChannel = chnViewModel;
 			}
 
-			// The priority selections are matched again by name to the model objects, because the
-			// objects were just replaced.
-			foreach (ChildDataElementModel item in CurrentP25ConvSetModel.ListOfChannelOrGroup)
+			// The priority selections are matched again by name to the new channel view models,
+			// because the objects were just replaced.
+			foreach (P25ConvChannelViewModel item in _p25ConvChannels)
 			{
 				if (SelectedPriority1Channel != null &&
-					((P25ConvChannelModel)SelectedPriority1Channel).Name.Equals(((P25ConvChannelModel)item).Name))
+					((P25ConvChannelViewModel)SelectedPriority1Channel).ChannelName.Equals(item.ChannelName))
 				{
 					SelectedPriority1Channel = item;
 				}
 
 				if (SelectedPriority2Channel != null &&
-					((P25ConvChannelModel)SelectedPriority2Channel).Name.Equals(((P25ConvChannelModel)item).Name))
+					((P25ConvChannelViewModel)SelectedPriority2Channel).ChannelName.Equals(item.ChannelName))
 				{
 					SelectedPriority2Channel = item;
 				}
