@@ -220,9 +220,10 @@ namespace RPM2_ViewModel
 
                     // Duplication runs off the UI thread. The progress bar is shown after the task
                     // is started, and AsyncDuplicateEnd stops it on the UI thread.
+                    List<Object> duplicateSnapshot = this.HighLightedP25ConvSets.ToList();
                     Task taskToken =
-                    Task.Factory.StartNew<string>(this.AsyncDuplicateSets)
-                        .ContinueWith(this.AsyncDuplicateEnd, options, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext());
+                    Task.Factory.StartNew<string>(() => this.AsyncDuplicateSets(duplicateSnapshot))
+                        .ContinueWith(this.AsyncDuplicateEnd, options, TaskContinuationOptions.None, TaskScheduler.FromCurrentSynchronizationContext());
 
                     if (isImportOperation)
                     {
@@ -854,10 +855,14 @@ namespace RPM2_ViewModel
         //Used to call the dupllicate methods for p25 Conv async
         public string AsyncDuplicateSets()
         {
-            // Works on a snapshot of the highlighted sets, so changes to the selection while the
-            // task runs do not affect the loop. This runs on a worker thread, which is why
-            // BaseSet.AddSet below is marshalled through the dispatcher.
-            List<Object> tempP25ConvSetCollections = this.HighLightedP25ConvSets.ToList();
+            return this.AsyncDuplicateSets(this.HighLightedP25ConvSets.ToList());
+        }
+
+        private string AsyncDuplicateSets(List<Object> tempP25ConvSetCollections)
+        {
+            // Works on a snapshot of the highlighted sets taken before the task starts, so changes
+            // to the selection while the task runs do not affect the loop. This runs on a worker
+            // thread, which is why BaseSet.AddSet below is marshalled through the dispatcher.
 
             modelColl = new ObservableCollection<object>();
             StringBuilder m_notUniqueSetName = null;
@@ -1001,9 +1006,17 @@ namespace RPM2_ViewModel
         //takes care of actions that are need to be performed after the async invoke finished
         public void AsyncDuplicateEnd(Task<string> value)
         {
-            // This runs on the UI thread through FromCurrentSynchronizationContext, and only when
-            // AsyncDuplicateSets completed without an exception.
+            // This runs on the UI thread through FromCurrentSynchronizationContext once
+            // AsyncDuplicateSets has finished, whether or not it threw.
             ProgressBar.StopProgressBarInUIThread();
+
+            if (value.IsFaulted)
+            {
+                Exception baseEx = value.Exception.GetBaseException();
+                object[] errorArgs = { "AsyncDuplicateEnd()", baseEx.Message, baseEx.StackTrace };
+                Logger.Error(Logger.ScreenType.ViewModel, "P25ConvSetsGridViewModel", errorArgs);
+                return;
+            }
 
             if (BaseSet != null && this.modelColl.Count > 0)
             {
@@ -1011,8 +1024,7 @@ namespace RPM2_ViewModel
                 BaseSet.MakeGlobalOfDuplicate(modelColl);
             }
             NotifyOfPropertyChange("HasSets");
-            // Reading Result is safe here, because the continuation only runs after the task ran
-            // to completion.
+            // Reading Result is safe here, because a faulted task has already returned above.
             if (value.Result != null)
             {
                 String tempString = Convert.ToString(value.Result);
