@@ -39,7 +39,7 @@ namespace RPM2_ViewModel
 
             set
             {
-                if (value.Contains("0x") && !value.Contains("/"))
+                if (value != null && value.Contains("0x") && !value.Contains("/"))
                 {
                     value = value.Replace("0x", "");
                 }
@@ -89,10 +89,10 @@ namespace RPM2_ViewModel
                 if (value.Contains("/"))
                 {
                     string[] stringSeparators = new string[] { "/" };
-                    // Takes the part before "/", then the part after "x". "0x1A/26" becomes "1A".
-                    // A value with "/" but no "x" throws an index error here.
-                    string[] result = value.Split(stringSeparators, StringSplitOptions.RemoveEmptyEntries)[0].Split(new String[] { "x" }, StringSplitOptions.RemoveEmptyEntries);
-                    value = result[1];
+                    // Takes the part before "/", then the part after "x" or "X". "0x1A/26" becomes "1A".
+                    // A value with "/" but no prefix keeps the whole part before "/".
+                    string[] result = value.Split(stringSeparators, StringSplitOptions.RemoveEmptyEntries)[0].Split(new String[] { "x", "X" }, StringSplitOptions.RemoveEmptyEntries);
+                    value = result[result.Length - 1];
                 }
                 _formatedMDCID = value;
                 CurrentP25ConvSystemModel.FormatedMDCID = value;
@@ -253,7 +253,7 @@ namespace RPM2_ViewModel
                 return null;
             }
             // Anything that is not a set view model is first turned into a global set. After that
-            // the value must be a P25ConvSetViewModel, or the model assignment fails.
+            // the value is either a P25ConvSetViewModel or the set model the helper returned.
             set
             {
                 if (value != null && value.GetType() != typeof(P25ConvSetViewModel))
@@ -265,7 +265,7 @@ namespace RPM2_ViewModel
                 _p25ConvSet = value;
                 if (value != null)
                 {
-                    CurrentP25ConvSystemModel.P25ConvSet = (value as P25ConvSetViewModel).CurrentP25ConvSetModel;
+                    CurrentP25ConvSystemModel.P25ConvSet = (value is P25ConvSetViewModel) ? (value as P25ConvSetViewModel).CurrentP25ConvSetModel : (P25ConvSetModel)value;
                 }
                 // The frequency bookkeeping moves only when the reference changes, so assigning
                 // the same set again does not double-count.
@@ -802,7 +802,7 @@ namespace RPM2_ViewModel
             {
                 // Same 0x stripping rule as MDCID; a null or empty value is not written to the
                 // model.
-                if (value.Contains("0x") && !value.Contains("/"))
+                if (value != null && value.Contains("0x") && !value.Contains("/"))
                 {
                     value = value.Replace("0x", "");
                 }
@@ -817,12 +817,11 @@ namespace RPM2_ViewModel
         [DefaultValue("16777212")]
         public string FNELIDDec
         {
-            // Parses the field last written by the FormatedFNELID setter, not the model, so it
-            // reads 0 until that setter runs.
+            // Parses the hex ID stored in the model.
             get
             {
                 uint _fneLidDec = 0;
-                uint.TryParse(_formatedFNELID, NumberStyles.HexNumber, CultureInfo.CurrentUICulture, out _fneLidDec);
+                uint.TryParse(CurrentP25ConvSystemModel.FormatedFNELID, NumberStyles.HexNumber, CultureInfo.CurrentUICulture, out _fneLidDec);
                 uint output = _fneLidDec;
                 return output.ToString();
             }
