@@ -308,12 +308,14 @@ namespace RPM2_ViewModel
                         {
                             // None is passed, so the continuation cannot be cancelled.
                             var cts = CancellationToken.None;
+                            // The selection is copied here, before CompleteImport clears it.
+                            var sourceSystems = SelectedSystems.ToList<object>();
                             // The duplication runs on a worker thread. AsyncDuplicateEnd is
                             // scheduled on the calling thread's synchronization context and runs
                             // only when the work completes without fault or cancellation, so after
                             // a failure the progress bar is not stopped and events are not
                             // resubscribed here.
-                            Task.Factory.StartNew(() => AsyncDuplicateSets()).ContinueWith(AsyncDuplicateEnd, cts, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext());
+                            Task.Factory.StartNew(() => AsyncDuplicateSets(sourceSystems)).ContinueWith(AsyncDuplicateEnd, cts, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext());
                             // The progress bar is shown after the task has been queued, so the
                             // worker may already be running while it appears.
                             ProgressBar.ShowProgressBarInUIThread("Importing P25 Conventional System(s)");
@@ -552,12 +554,17 @@ namespace RPM2_ViewModel
         /// <returns></returns>
         public string AsyncDuplicateSets()
         {
+            // The work loops over a snapshot of the selection, so the UI thread can change
+            // SelectedSystems without breaking the enumeration.
+            return AsyncDuplicateSets(SelectedSystems.ToList<object>());
+        }
+
+        // During import the snapshot is taken on the UI thread before the task is started, since
+        // CompleteImport clears that selection right after.
+        private string AsyncDuplicateSets(List<object> clonedCollection)
+        {
             StringBuilder errorMessage = null;
             SystemModel duplicatedSystem;
-            // The work loops over a snapshot of the selection, so the UI thread can change
-            // SelectedSystems without breaking the enumeration. The continuation of CompleteImport
-            // clears that selection right after this task is started.
-            var clonedCollection = SelectedSystems.ToList<object>();
             var duplicatedList = new ObservableCollection<object>();
             List<P25ConvSystem> duplicatedSystemsList = new List<P25ConvSystem>();
 
