@@ -108,6 +108,7 @@ namespace RPM2_ViewModel
             _showMessage = copyGroup._showMessage;
             _grpIDMsgFlag = copyGroup._grpIDMsgFlag;
 
+            _currentP25GroupModel = copyGroup._currentP25GroupModel;
             _Order = copyGroup._Order;
             _groupName = copyGroup._groupName;
             _longName = copyGroup._longName;

@@ -187,8 +187,8 @@ namespace RPM2_ViewModel
 			_p25Groups = new ObservableCollection<Object>();
 			foreach (object mo in copyset._p25Groups)
 			{
-				// Every group is deep-copied against this set's name holder, so edits to the copy
-				// do not reach the source set.
+				// Every group is copied against this set's name holder; the copy shares the source
+				// group's model, so edits to the copy reach the source set.
 				P25Group p = new P25Group((P25Group)mo, _nameHolder);
 				_p25Groups.Add(p);
 			}
