@@ -251,6 +251,14 @@ namespace RPM2_ViewModel
 			Logger.TraceEnterMethod(Logger.ScreenType.PersonalityRelated, "P25GroupSet", "~P25GroupSet()");
 
 			UnSubscribeEvents();
+			foreach (Object o in _p25Groups)
+			{
+				IDisposable item = o as IDisposable;
+				if (item != null)
+				{
+					item.Dispose();
+				}
+			}
 
 			Logger.TraceExitMethod(Logger.ScreenType.PersonalityRelated, "P25GroupSet", "~P25GroupSet()");
 		}
@@ -1283,6 +1291,9 @@ namespace RPM2_ViewModel
 							Logger.TraceExitMethod(Logger.ScreenType.General, "P25GroupSet", "ResetOrder()");
                             return;
                         }
+                        RPMMessageBox.Show(Translate.Translate("TryToEcdGroupLmt").ToString(), "Radio Personality Manager 2", MessageBoxButton.OK);
+                        Logger.TraceExitMethod(Logger.ScreenType.PersonalityRelated, "P25GroupSet", "DuplicateGroups()");
+                        return;
                     }
 					
 					try
@@ -1418,13 +1429,17 @@ namespace RPM2_ViewModel
 			Logger.TraceEnterMethod(Logger.ScreenType.PersonalityRelated, "P25GroupSet", "InsertGroup()");
 			if (IsGlobalSetModified())
 			{
-				P25Group tempP25Group = new P25Group();
+				P25Group tempP25Group = null;
 
 				// Inserting needs a selected group and at least one existing group, and the count
 				// must stay under MaxGroups. Otherwise the limit message is shown, even when the
 				// only missing piece is the selection.
 				if (_p25Groups.Count < MaxGroups && SelectedP25Group != null && _p25Groups.Count > 0)
 				{
+					P25GroupModel p25 = CurrentPersonalityModel.AddChannel<P25GroupModel>(CurrentP25GroupSetModel) as P25GroupModel;
+					p25.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;
+					tempP25Group = new P25Group(p25);
+					tempP25Group.BaseSet = BaseSet;
 					tempP25Group.IsGroupIdPresent+=IsGroupIdPresent;
 					if (_p25Groups.Count > 0)
 						tempP25Group.Order = (_p25Groups.Count + 1).ToString("0000");
@@ -1467,8 +1482,9 @@ namespace RPM2_ViewModel
 					// "Use System" is the encryption type name the new group starts with.
 					tempP25Group.SelectedEncryptionType.Name = "Use System";
 
-					// The inserted wrapper is not added to the set model here. Only the view
-					// collection gets it.
+					// The new model entry is moved to the position of the inserted wrapper, so
+					// the model and view lists keep the same order.
+					CurrentP25GroupSetModel.ListOfChannelOrGroup.Move(CurrentP25GroupSetModel.ListOfChannelOrGroup.Count - 1, GroupAtLocation);
 					_p25Groups.Insert(GroupAtLocation, tempP25Group);
 					Logger.Info(Logger.ScreenType.PersonalityRelated, "P25GroupSet", "AddGroup()", "P25Group option", tempP25Group.Order, "is added");
 					NotifyOfPropertyChange("IsGroupsCountReached");
@@ -1595,8 +1611,8 @@ namespace RPM2_ViewModel
                 {
 
                     // The priority 1 text is rebuilt as "Order  Name" with two spaces, which is
-                    // the form the name setter splits on. It is restored only when the stored name
-                    // is empty.
+                    // the form the name setter splits on. It is written back whenever it differs
+                    // from the stored name.
                     string p25GrpPriority1GroupData = "";
                     if (_currentP25GroupSetModel.SelectedPriority1Group != null && SelectedPriority1GroupName != null)
                     {
@@ -1604,7 +1620,7 @@ namespace RPM2_ViewModel
                         p25GrpPriority1GroupData = priority1Group.Order + "  " + priority1Group.Name;
                     }
                     NotifyOfPropertyChange("P25GroupsNames");
-                    if (string.IsNullOrEmpty(SelectedPriority1GroupName) && !string.IsNullOrEmpty(p25GrpPriority1GroupData))
+                    if (!string.IsNullOrEmpty(p25GrpPriority1GroupData) && SelectedPriority1GroupName != p25GrpPriority1GroupData)
                     {
                         SelectedPriority1GroupName = p25GrpPriority1GroupData;
                     }
@@ -2095,10 +2111,10 @@ namespace RPM2_ViewModel
 						}
 					}		
                     
-	                // Operator precedence groups this as (ImportInitiated and a priority 2 group)
+	                // Operator precedence groups this as (ImportInitiated and a priority 1 group)
 	                // or (no stored name and a priority 1 group). When it holds, the group is
 	                // looked up by name in the model list.
-	                if(ImportViewModel.ImportInitiated && _selectedPriority2Group!=null || (SelectedPriority1GroupName==null && _selectedPriority1Group!=null))
+	                if(ImportViewModel.ImportInitiated && _selectedPriority1Group!=null || (SelectedPriority1GroupName==null && _selectedPriority1Group!=null))
 	                {
 		                	if(!string.IsNullOrEmpty(value.ChannelName))
 			                {
@@ -3469,16 +3485,8 @@ namespace RPM2_ViewModel
 		private void UnSubscribeEvents()
 		{
 		  IsErrorCountChanged -= ErrCountChanged;
-         // Unsubscribing also disposes every group wrapper. RunBusinessRule calls this and then
+         // The group wrappers are not disposed here. RunBusinessRule calls this and then
          // reuses the same wrappers after SubscribeEvents.
-         foreach (Object o in _p25Groups)
-          {
-              IDisposable item = o as IDisposable;
-              if (item != null)
-              {
-                  item.Dispose();
-              }
-          }
             _p25Groups.CollectionChanged -= this.SetsCollection_Changed;
             _eventAggregator.Unsubscribe(this);
           
