@@ -109,7 +109,8 @@ namespace RPM2_ViewModel
             {
                 SelectedSets = new ObservableCollection<object>();
                 _p25GroupsChecked = new List<string>();
-                _baseSetsViewmodel.P25GroupSets.CollectionChanged += SetsCollection_Changed;
+                if (_baseSetsViewmodel != null)
+                    _baseSetsViewmodel.P25GroupSets.CollectionChanged += SetsCollection_Changed;
             }
             catch
             {
@@ -384,7 +385,7 @@ namespace RPM2_ViewModel
                         //Enabling or disabling toolbar buttons
                         if (_baseSetsViewmodel.P25GroupSets.Count == 0)
                         {
-                            _eventAggregator.Publish(ViewModelEnum.P25GrpSetToolBarDisable);
+                            _eventAggregator.Publish(new InitializeToolBarEA(ViewModelEnum.P25GrpSetToolBarDisable));
                         }
 
                     }
@@ -928,7 +929,7 @@ namespace RPM2_ViewModel
                                 if (!isMatched)
                                 {
                                     //Add new P25 Group Entry at the end of the list
-                                    CurrentPersonalityModel.DuplicateChannel<EdacsGroupModel>(_matchingImportedSet, p25GrpModels, ImportViewModel.ImportInitiated);
+                                    CurrentPersonalityModel.DuplicateChannel<P25GroupModel>(_matchingImportedSet, p25GrpModels, ImportViewModel.ImportInitiated);
                                 }
                             }
                             // using nongloblal set as object to set the override flag in both global and nonglobal-models:
