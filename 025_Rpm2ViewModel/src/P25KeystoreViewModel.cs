@@ -139,9 +139,8 @@ namespace RPM2_ViewModel
             ValidateRetryTimer();
             ValidateKMFIPAddr();
             ValidateKMFUDPPort();
-            // The notification name is "Incomplete", while the property is InComplete; the names
-            // differ in case.
-            NotifyOfPropertyChange("Incomplete");
+            // The notification is raised under the InComplete property name.
+            NotifyOfPropertyChange(() => InComplete);
         }
 
         #endregion
