@@ -348,10 +348,14 @@ namespace RPM2_ViewModel
                 P25GroupSetModel _p25GroupSet = null;
                 if (value != null)
                 {
-                    // Unlike the other setters, a value that is not exactly P25GroupSet is assumed
-                    // to be a BaseSetViewModel. When the type is P25GroupSet, it is cast straight
-                    // to P25GroupSetModel. No change notification is raised here.
-                    if (value.GetType() != typeof(P25GroupSet))
+                    // A P25GroupSet supplies its own model, any other BaseSetViewModel is
+                    // registered through AddGlobalSet, and anything else is taken as a
+                    // P25GroupSetModel. No change notification is raised here.
+                    if (value is P25GroupSet)
+                    {
+                        _p25GroupSet = ((P25GroupSet)value).CurrentP25GroupSetModel;
+                    }
+                    else if (value is BaseSetViewModel)
                     {
                         _p25GroupSet = (P25GroupSetModel)BaseSetsViewModel.AddGlobalSet(CurrentPersonalityModel, (BaseSetViewModel)value);
                     }
