@@ -573,7 +573,7 @@ namespace RPM2_ViewModel
                     // scanning itself.
                     if (CurrentP25TrunkSystemModel != trunkSystem)
                     {
-                        if (CurrentP25TrunkSystemModel.ScannedSystems == null)
+                        if (CurrentP25TrunkSystemModel.ScannedSystems == null || CurrentTrunkSystemModel.SystemsScanned == null)
                         {
                             _systemsNotBeingScanned.Add(trunkSystem);
                         }
