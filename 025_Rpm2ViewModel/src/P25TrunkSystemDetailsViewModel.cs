@@ -37,6 +37,7 @@ namespace RPM2_ViewModel
             : base(personality, windowManager)
         {            
             AttemptingDeactivation += Closing;
+            Activated += (s, e) => { AttemptingDeactivation -= Closing; AttemptingDeactivation += Closing; };
         }
 
         public P25TrunkSystemDetailsViewModel()
@@ -50,6 +51,7 @@ namespace RPM2_ViewModel
             }
 
             AttemptingDeactivation += Closing;            
+            Activated += (s, e) => { AttemptingDeactivation -= Closing; AttemptingDeactivation += Closing; };
         }
         
        
@@ -63,13 +65,13 @@ namespace RPM2_ViewModel
                 // P25TrunkSystemModel and the cast gives null.
                 if (_P25TrunkSystem == null)
                 { 
-                    // The field is assigned directly, so no P25TrunkSystemData change notification
+                    // The property is assigned, so a P25TrunkSystemData change notification
                     // is raised.
-                    this._P25TrunkSystem = new RPM2_ViewModel.P25TrunkSystem(message_p25trunkmodel);
+                    this.P25TrunkSystemData = new RPM2_ViewModel.P25TrunkSystem(message_p25trunkmodel);
                 }
                 else if (!(_P25TrunkSystem).Equals(message.P25TrunkSys as RPM2_ViewModel.P25TrunkSystem))
                 {
-                    this._P25TrunkSystem = new P25TrunkSystem(message_p25trunkmodel);
+                    this.P25TrunkSystemData = new P25TrunkSystem(message_p25trunkmodel);
                 }
             }
         }
