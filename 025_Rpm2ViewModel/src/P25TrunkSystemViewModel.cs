@@ -192,14 +192,19 @@ namespace RPM2_ViewModel
                 return radioTxtLinkIpAddr;
             }
 
-            // The value must contain at least three dots. IndexOf returns -1 when a dot is
-            // missing, and Substring then throws ArgumentOutOfRangeException.
+            // A value with fewer than three dots is padded with dots, so the missing octets are
+            // left empty.
             set
             {
                 RemoveDataError("RadioTxtLink");
                 _radioTxtLinkIPAddress = value;
                 int i;
                 string da;
+                while (value.Count(c => c == '.') < 3)
+                {
+                    value += ".";
+                }
+
                 // During an import the octet properties are set as well, so their change
                 // notifications fire. Those setters skip rebuilding RadioTxtLink while importing,
                 // which keeps them from calling back into this setter.
@@ -454,10 +459,8 @@ namespace RPM2_ViewModel
                 {
                     if (!string.IsNullOrEmpty(_RadioTxtLinkIPAddr[i]))
                     {
-                        // Convert.ToInt32 throws FormatException on non-numeric text such as "1a",
-                        // and OverflowException on values beyond Int32. Neither is caught here.
-                        addrNo = Convert.ToInt32(_RadioTxtLinkIPAddr[i]);
-                        if (addrNo < 0 || addrNo > 255)
+                        // Non-numeric text such as "1a" and values beyond Int32 count as errors.
+                        if (!int.TryParse(_RadioTxtLinkIPAddr[i], out addrNo) || addrNo < 0 || addrNo > 255)
                         {
                             result = true;
                         }
