@@ -419,9 +419,10 @@ namespace RPM2_ViewModel
                             // posted back to the UI synchronization context. The continuation runs
                             // only on successful completion, so a faulted task never reaches
                             // AsyncDuplicateEnd.
+                            List<object> items = SelectedSystems.ToList();
                             var tsk = Task.Factory.StartNew(() =>
                             {
-                                return(AsyncDuplicateSets());
+                                return(AsyncDuplicateSets(items));
                             }).ContinueWith(antecedent => 
                             {                                
                                 AsyncDuplicateEnd(antecedent);
@@ -492,7 +493,7 @@ namespace RPM2_ViewModel
         /// The imported systems are staged in SelectedSystems, duplicated into the current
         /// personality, removed from the source personality, and then the selection is cleared.
         /// DuplicateSystems finishes its work asynchronously while the clearing happens right away,
-        /// so AsyncDuplicateSets snapshots the selection with ToList first.
+        /// so DuplicateSystems snapshots the selection with ToList before the worker starts.
         /// </summary>
         public virtual void CompleteImport(object data)
         {
@@ -531,9 +532,15 @@ namespace RPM2_ViewModel
         /// </summary>
         public string AsyncDuplicateSets()
         {
-            // The selection is snapshotted because CompleteImport may clear SelectedSystems while
-            // this loop is still running.
-            List<object> items = SelectedSystems.ToList();
+            // The selection is snapshotted so later changes to SelectedSystems do not affect the
+            // loop.
+            return AsyncDuplicateSets(SelectedSystems.ToList());
+        }
+
+        private string AsyncDuplicateSets(List<object> items)
+        {
+            try
+            {
             P25TrunkSystem  copiedSystem = null, newSystem = null;
 
             StringBuilder dupSysInfo = null;
@@ -613,7 +620,7 @@ namespace RPM2_ViewModel
 
                             if (system.SelectedWAN != null)
                             {
-                                dupSysInfo.AppendLine("\nSystem Name - " + system.Name + ", Wide Area Network ( WACN - " + system.SelectedWAN.WacnHexBase + " , SystemID - " + system.SelectedWAN.SystemIDHexBase + " ), Home Wide Area Network ( WACN - " + system.SelectedHomeWAN.WacnHexBase + " , SystemID - " + system.SelectedHomeWAN.SystemIDHexBase + ")");
+                                dupSysInfo.AppendLine("\nSystem Name - " + system.Name + ", Wide Area Network ( WACN - " + system.SelectedWAN.WacnHexBase + " , SystemID - " + system.SelectedWAN.SystemIDHexBase + " )" + (system.SelectedHomeWAN != null ? ", Home Wide Area Network ( WACN - " + system.SelectedHomeWAN.WacnHexBase + " , SystemID - " + system.SelectedHomeWAN.SystemIDHexBase + ")" : ""));
                             }
                             else if (system.SelectedHomeWAN != null)
                             {
@@ -652,6 +659,16 @@ namespace RPM2_ViewModel
                 return dupSysInfo.ToString();
             else
                 return null;
+            }
+            catch (Exception exc)
+            {
+                object[] param = new object[3];
+                param[0] = "AsyncDuplicateSets()";
+                param[1] = exc.Message;
+                param[2] = exc.StackTrace;
+                Logger.Error(Logger.ScreenType.Scr02, "P25TrunkSystemsGridViewModel", param);
+                return null;
+            }
 
         }
 
