@@ -435,9 +435,8 @@ namespace RPM2_ViewModel
         {
             get
             {
-                // VRModeList is rebuilt on each read, so this compares against a fresh four-entry
-                // list.
-                if (VRModeList != null && VRModeList.Count >= 16)
+                // The current row list is compared against the sixteen-row limit.
+                if (_P25VRList != null && _P25VRList.Count >= 16)
                 {
                     return false;
                 }
