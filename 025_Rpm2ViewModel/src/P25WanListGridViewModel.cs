@@ -695,10 +695,11 @@ namespace RPM2_ViewModel
                     }
                     CancellationToken cancellationToken = CancellationToken.None;
 
-                    // The copy runs on a worker thread and the continuation runs on the thread
-                    // that called this method, so the progress bar shown below is already up while
-                    // the copy runs.
-                    Task.Factory.StartNew<string>(AsyncDuplicateSets).ContinueWith(AsyncDuplicateEnd, cancellationToken, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext());
+                    // Outside import the copy runs on a worker thread and the continuation runs on
+                    // the thread that called this method, so the progress bar shown below is
+                    // already up while the copy runs.
+                    if (!bImportOperation)
+                        Task.Factory.StartNew<string>(AsyncDuplicateSets).ContinueWith(AsyncDuplicateEnd, cancellationToken, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext());
                     //1. We only need to run this continuation if the first task had run to completion.
                     //	 If it didn't run to completion, we won't have final network lists.
                     //3. At this point we only can act in UI thread, not on the task thread where the return value of
@@ -707,6 +708,7 @@ namespace RPM2_ViewModel
                     if (bImportOperation)
                     {
                         RPM2_Utilities.ProgressBar.ShowProgressBarInUIThread("Importing P25 WAN List(s)");
+                        AsyncDuplicateEnd(Task.FromResult(AsyncDuplicateSets()));
                     }
                     else
                     {
@@ -738,7 +740,7 @@ namespace RPM2_ViewModel
                 if (!string.IsNullOrEmpty(CommonFunctionalities.DefaultGlobalSetDir) && !string.IsNullOrEmpty(vm.Name))
                 {
                     // Existing files are never overwritten; their names are gathered instead.
-                    string fileName = CommonFunctionalities.DefaultGlobalSetDir + "\\" + vm.Name + ".slx";
+                    string fileName = CommonFunctionalities.DefaultGlobalSetDir + "\\" + vm.Name + ".wanx";
                     if (!File.Exists(fileName))
                     {
                         vm.Scope = true;
@@ -1082,11 +1084,9 @@ namespace RPM2_ViewModel
                     string grpListName = Path.GetFileNameWithoutExtension(Path.GetFileName(globalGridDetails[i])).ToUpper();
                     var serializer = new YAMLPersSerializer();
                     var loadedObject = serializer.GlobalSetYAMLDeSerialization(globalGridDetails[i]);
-                    if (loadedObject.GetType().ToString() == "RPM2_Model.P25NetworksModel")
+                    if (loadedObject.GetType().ToString() == "RPM2_ViewModel.P25NetworksViewModel")
                     {
-                        P25NetworksModel p25NetworksModel = loadedObject as P25NetworksModel;
-                        p25NetworksModel.CurrentPersonalityModel = CurrentPersonalityModel;
-                        P25NetworksViewModel copyList = new P25NetworksViewModel(CurrentPersonalityModel, p25NetworksModel, null);
+                        P25NetworksViewModel copyList = loadedObject as P25NetworksViewModel;
                         copyList.IsEdited = false;
                         this.AddP25WanList(copyList);
                     }
