@@ -1098,7 +1098,7 @@ namespace RPM2_ViewModel
 
             // Any validator returning true discards the whole override object. Unlike the list
             // overload, this reports the failure by returning false instead of throwing.
-            bool overValid = overRidePers.ValidateConvMDCID(overRidePers) || overRidePers.ValidateEdacsIpLID(overRidePers) || overRidePers.ValidateEdacsLID(overRidePers) || overRidePers.ValidateP25ConvMDCID(overRidePers) || overRidePers.ValidateP25ConvUnitID(overRidePers) || overRidePers.ValidateBeOnHomeUnitID(overRidePers) || overRidePers.ValidateMiscRSI(overRidePers) || overRidePers.ValidateMiscIpAddr(overRidePers) ? true : false;
+            bool overValid = overRidePers.ValidateConvMDCID(overRidePers) || overRidePers.ValidateEdacsIpLID(overRidePers) || overRidePers.ValidateEdacsLID(overRidePers) || overRidePers.ValidateP25ConvMDCID(overRidePers) || overRidePers.ValidateP25ConvUnitID(overRidePers) || overRidePers.ValidateP25TrunkUnitID(overRidePers) || overRidePers.ValidateBeOnHomeUnitID(overRidePers) || overRidePers.ValidateMiscRSI(overRidePers) || overRidePers.ValidateMiscIpAddr(overRidePers) ? true : false;
             if (overValid)
             {
                this._personalityModel.OverridePersonality = null;
