@@ -102,6 +102,7 @@ namespace RPM2_ViewModel
 			{
 				_eventAggregator = PersonalityDistributor._currentPersViewModel._eventAggregator;
 				_nameHolder = nameHolder;
+				_currentPCallModel = source._currentPCallModel;
 				_Order = source._Order;
 				_callName = source._callName;
 				_longName = source._longName;
