@@ -83,10 +83,10 @@ namespace RPM2_ViewModel
 
                 PhoneCallSetModel Selected_Phonecallset = message.PhoneSet as PhoneCallSetModel;
 
-                // The set is rebuilt only when nothing is loaded, no set came with the message, or
-                // a different set was picked. Choosing the same set again keeps the existing call
-                // wrappers and their edits.
-                if (PhoneCallSetData == null || Selected_Phonecallset == null || !Selected_Phonecallset.Equals(this.phoneCallSetData.CurrentPCallSetModel))
+                // The set is rebuilt only when a set came with the message and either nothing is
+                // loaded or a different set was picked. Choosing the same set again keeps the
+                // existing call wrappers and their edits.
+                if (Selected_Phonecallset != null && (PhoneCallSetData == null || !Selected_Phonecallset.Equals(this.phoneCallSetData.CurrentPCallSetModel)))
                 {
                     this.PhoneCallSetData = new PhoneCallSet(Selected_Phonecallset);
                     // This flag is held true only while the calls are rebuilt and is cleared once
@@ -370,7 +370,7 @@ namespace RPM2_ViewModel
             {
                 // This runs on every deactivation attempt and puts back the previous name if the
                 // entered one is in error.
-                phoneCallSetData.RevertNameIfError();
+                phoneCallSetData?.RevertNameIfError();
             }
             catch (Exception ex)
             {
