@@ -87,7 +87,10 @@ namespace RPM2_ViewModel
                 // cleared.
                 DuplicatePhoneCallSet(true);
                 SelectedSets.Clear();
-                SelectedSet.ResetOrder();
+                if (SelectedSet != null)
+                {
+                    SelectedSet.ResetOrder();
+                }
             }
             catch (Exception ex)
             {
