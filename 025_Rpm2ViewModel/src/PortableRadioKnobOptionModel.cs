@@ -72,6 +72,7 @@ namespace RPM2_ViewModel
 
                 this._eventAggregator = PersonalityDistributor._currentPersViewModel._eventAggregator;
                 this._channelList = copyGroup._channelList;
+                this._currentPortableRadioKnobModel = copyGroup._currentPortableRadioKnobModel;
                 this._inComplete = copyGroup._inComplete;
                 this._order = copyGroup._order;
                 this._selectedChannel = copyGroup._selectedChannel;
@@ -180,55 +181,80 @@ namespace RPM2_ViewModel
                 switch (((BaseSystem)SelectedSystem).Type)
                 {
                     case SystemType.P25:
-                        // The channel is cleared as soon as any one set of the selected system's
-                        // kind does not contain it.
+                        // The channel is cleared only when no set of the selected system's kind
+                        // still contains it.
+                        bool foundInP25Set = false;
                         foreach (P25GroupSet item in _baseSetsViewModel.P25GroupSets)
                         {
                             // Check other Sets to see if Channel exists elsewhere
-                            if (!item.P25Groups.Contains(_selectedChannel))
+                            if (item.P25Groups.Contains(SelectedChannel))
                             {
-                                this.SelectedChannel = null;
+                                foundInP25Set = true;
                             }
+                        }
+                        if (!foundInP25Set)
+                        {
+                            this.SelectedChannel = null;
                         }
                         break;
                     case SystemType.EDACS:
+                        bool foundInEDACSSet = false;
                         foreach (EDACSGroupSet item in _baseSetsViewModel.EDACSGroupSets)
                         {
                             // Check other Sets to see if Channel exists elsewhere
-                            if (!item.EDACSGroups.Contains(_selectedChannel))
+                            if (item.EDACSGroups.Contains(SelectedChannel))
                             {
-                                this.SelectedChannel = null;
+                                foundInEDACSSet = true;
                             }
+                        }
+                        if (!foundInEDACSSet)
+                        {
+                            this.SelectedChannel = null;
                         }
                         break;
                     case SystemType.Conventional:
+                        bool foundInConvSet = false;
                         foreach (ConvSetViewModel item in _baseSetsViewModel.ConvFreqSetsList)
                         {
                             // Check other Sets to see if Channel exists elsewhere
-                            if (!item.ConvChannels.Contains(_selectedChannel))
+                            if (item.ConvChannels.Contains(SelectedChannel))
                             {
-                                this.SelectedChannel = null;
+                                foundInConvSet = true;
                             }
+                        }
+                        if (!foundInConvSet)
+                        {
+                            this.SelectedChannel = null;
                         }
                         break;
                     case SystemType.P25ConventionalNonTrunked:
+                        bool foundInP25ConvSet = false;
                         foreach (P25ConvSetViewModel item in _baseSetsViewModel.P25ConvSets)
                         {
                             // Check other Sets to see if Channel exists elsewhere
-                            if (!item.P25ConvChannels.Contains(_selectedChannel))
+                            if (item.P25ConvChannels.Contains(SelectedChannel))
                             {
-                                this.SelectedChannel = null;
+                                foundInP25ConvSet = true;
                             }
+                        }
+                        if (!foundInP25ConvSet)
+                        {
+                            this.SelectedChannel = null;
                         }
                         break;
                     case SystemType.EDACSIP:
+                        bool foundInEdacsIpSet = false;
                         foreach (EdacsIpGroupSet item in _baseSetsViewModel.EdacsIpGroupSets)
                         {
                             // Check other Sets to see if Channel exists elsewhere
-                            if (!item.EdacsIpGroups.Contains(_selectedChannel))
+                            if (item.EdacsIpGroups.Contains(SelectedChannel))
                             {
-                                this.SelectedChannel = null;
+                                foundInEdacsIpSet = true;
                             }
+                        }
+                        if (!foundInEdacsIpSet)
+                        {
+                            this.SelectedChannel = null;
                         }
                         break;
                 }
@@ -732,7 +758,9 @@ namespace RPM2_ViewModel
                      // BeOn, OpenSky and MCPTT systems take no channel, so the channel picker is
                      // disabled for them.
                      if (type == "RPM2_ViewModel.BeOnSystem"
-                     || type == "RPM2_ViewModel.OpenSkySystem" || type == "RPM2_ViewModel.MCPTTSystem")
+                     || type == "RPM2_ViewModel.OpenSkySystem" || type == "RPM2_ViewModel.MCPTTSystem"
+                     || type == "RPM2_Model.BeOnSystemModel" || type == "RPM2_Model.MCPTTSystemModel"
+                     || type == "RPM2_Model.OpenSkySystemModel")
                     {
                         this.IsSystemChannelEnable = false;
                     }
@@ -742,7 +770,12 @@ namespace RPM2_ViewModel
                             || type == "RPM2_ViewModel.P25ConvSystem"
                             || type == "RPM2_ViewModel.P25TrunkSystem"
                             || type == "RPM2_ViewModel.EDACSSystem"
-                            || type == "RPM2_ViewModel.EDACSIPSystem")
+                            || type == "RPM2_ViewModel.EDACSIPSystem"
+                            || type == "RPM2_Model.ConvSystemModel"
+                            || type == "RPM2_Model.P25ConvSystemModel"
+                            || type == "RPM2_Model.P25TrunkSystemModel"
+                            || type == "RPM2_Model.EDACSSystemModel"
+                            || type == "RPM2_Model.EDACSIPSystemModel")
                         {
                             IsSystemChannelEnable = true;
                         }
@@ -791,6 +824,14 @@ namespace RPM2_ViewModel
                         {
                             CurrentPortableRadioKnobModel.SelectedSystem = (SystemModel)((EDACSIPSystem)value).CurrentEDACSIPSystemModel;
                         }
+                        else if (value is SystemModel)
+                        {
+                            CurrentPortableRadioKnobModel.SelectedSystem = (SystemModel)value;
+                        }
+                    }
+                    else
+                    {
+                        CurrentPortableRadioKnobModel.SelectedSystem = null;
                     }
                     // A new system always drops the old channel, because a channel from one system
                     // is not valid on another.
@@ -940,8 +981,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                // A null value stores nothing here; only the notifications below run, so the
-                // model's channel is left as it was.
+                // A null value clears the stored channel, then the notifications below run.
                 if (value != null)
                 {
                     // Only these five wrapper types are accepted, matched by exact full name;
@@ -1001,6 +1041,15 @@ namespace RPM2_ViewModel
                     else
                         return;
                 }
+                else
+                {
+                    if (Validationflag == true)
+                    {
+                        this._selectedChannelDataTemp = null;
+                    }
+                    else
+                        CurrentPortableRadioKnobModel.SelectedChannel = null;
+                }
 
                 // As in SelectedSystem, the notification path depends on Validationflag.
                 if (Validationflag == true)
@@ -1018,8 +1067,7 @@ namespace RPM2_ViewModel
         }
 
         /// <summary>
-        /// Model-level form of SelectedChannel. Unlike SelectedChannel, a null value is stored, so
-        /// this is the property that actually clears the model's channel.
+        /// Model-level form of SelectedChannel; as there, a null value clears the model's channel.
         /// </summary>
         public ChildDataElementModel SelectedChannelData
         {
