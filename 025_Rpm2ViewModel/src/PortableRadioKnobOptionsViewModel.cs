@@ -260,8 +260,8 @@ namespace RPM2_ViewModel
 
         /// <summary>
         /// Walks all 32 positions by index, so the list must hold at least 32 entries or this
-        /// throws. The loop does not stop after the first match: every position where both system
-        /// and channel are empty, either null or an empty name, receives the same payload.
+        /// throws. The loop stops after the first match: only the first position where both system
+        /// and channel are empty, either null or an empty name, receives the payload.
         /// </summary>
         public virtual void Handle(PortableRadioKnobAddedEventAggregator pProgRadioKnobAddEventAgg)
         {
@@ -280,6 +280,7 @@ namespace RPM2_ViewModel
                             this._systemGroupList[i].SelectedSystemName = pProgRadioKnobAddEventAgg.SystemName;
                             this._systemGroupList[i].SelectedChannelName = pProgRadioKnobAddEventAgg.ChannelName;
                             base.NotifyOfPropertyChange("IsSystemGroupCountReached");
+                            break;
                         }
                     }
                 }
