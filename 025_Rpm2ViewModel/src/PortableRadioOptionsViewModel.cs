@@ -243,12 +243,13 @@ namespace RPM2_ViewModel
             set
             {
                 if (value == true)
-                    _isIndependentChecked = false;
+                    CurrentPortableRadioOptionsModel.IsIndependentChecked = false;
                 else
-                    _isIndependentChecked = true;
+                    CurrentPortableRadioOptionsModel.IsIndependentChecked = true;
 
                 _isSlavedChecked = value;
                 RaisePropertyChanged("IsSlavedChecked");
+                RaisePropertyChanged("IsIndependentChecked");
             }
         }
         public bool IsIndependentChecked
