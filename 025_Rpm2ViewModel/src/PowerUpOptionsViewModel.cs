@@ -626,6 +626,12 @@ namespace RPM2_ViewModel
                     }
                 }
 
+                // A null value clears the stored system only when that system is no longer in the
+                // personality.
+                if (value == null && CurrentPowerUpOptionsModel.SelectedSystem != null && !CurrentPersonalityModel.SystemsList.Contains(CurrentPowerUpOptionsModel.SelectedSystem))
+                {
+                    CurrentPowerUpOptionsModel.SelectedSystem = null;
+                }
                 _selectedSystem = value;
                 if (_validationflag)
                 {
@@ -702,10 +708,14 @@ namespace RPM2_ViewModel
                 ObservableCollection<object> tempChannelGroupList = new ObservableCollection<object>();
                 if (SelectedSystemData != null)
                 {
-                    // This casts the model through object to the view-model BaseSystem. If
-                    // SelectedSystemData is not a BaseSystem the cast yields null, and the
-                    // following system.Type access throws.
-                    BaseSystem system = (object)SelectedSystemData as BaseSystem;
+                    // The view-model wrapper of the selected system supplies the channel view
+                    // models. Nothing is listed while no wrapper is selected.
+                    BaseSystem system = SelectedSystem as BaseSystem;
+
+                    if (system == null)
+                    {
+                        return tempChannelGroupList;
+                    }
 
                     if (system.Type == SystemType.ConvSys)
                     {
@@ -851,11 +861,15 @@ namespace RPM2_ViewModel
             set
             {
                 // Only the listed channel and group view-model types are accepted, and any other
-                // value is silently dropped. A null value clears the view-side selection but
-                // leaves the model's stored channel unchanged.
+                // value is silently dropped. A null value clears the view-side selection, and also
+                // the model's stored channel when it is not in the selected system's list.
                 if (value == null || value.GetType().ToString() == "RPM2_ViewModel.ConvChannelViewModel" || value.GetType().ToString() == "RPM2_ViewModel.P25ConvChannelViewModel"
                     || value.GetType().ToString() == "RPM2_ViewModel.P25Group" || value.GetType().ToString() == "RPM2_ViewModel.EDACSGroup" || value.GetType().ToString() == "RPM2_ViewModel.EdacsIpGroup")
                 {
+                    if (value == null && CurrentPowerUpOptionsModel.SelectedChannelGroup != null && !ChannelGroupListData.Contains(CurrentPowerUpOptionsModel.SelectedChannelGroup))
+                    {
+                        CurrentPowerUpOptionsModel.SelectedChannelGroup = null;
+                    }
                     _selectedChannelGroup = value;
 
                     if (value != null)
@@ -1969,6 +1983,7 @@ namespace RPM2_ViewModel
                 case 151:
                 case 272:
                 case 273:
+                case 135:
                     // The list starts with 8 entries. Removing index 4 four times drops the values
                     // 5 to 8 and leaves 1 to 4, and the Count check keeps this from running twice.
                     if (_normalContrastList.Count == 8)
