@@ -70,6 +70,8 @@ namespace RPM2_ViewModel
                 this._p25WanErrMsg = RPM2_Utilities.Translator.Translate.Translate("P25WANSysErr").ToString();
                 this._p25WanErrDataMsg = RPM2_Utilities.Translator.Translate.Translate("P25WANSysdataErr").ToString();
                 this._Order = copy._Order;
+                this._currentPreferredSysTableModel = copy._currentPreferredSysTableModel;
+                this._allNetworks = new System.Collections.ObjectModel.ObservableCollection<RPM2_Model.ChildDataElementModel>();
                 // The system ID is reset to "0" and not copied from the source.
                 this._systemNACHexBase = "0";
                 this._p25Wan = copy._p25Wan;
@@ -844,7 +846,7 @@ namespace RPM2_ViewModel
             {
                 CurrentPreferredSysTableModel.Order = "1";
             }
-            _systemNACHexBase = "0";
+            _systemNACHexBase = string.IsNullOrEmpty(this.CurrentPreferredSysTableModel.SystemNACHex) ? "0" : this.CurrentPreferredSysTableModel.SystemNACHex;
             _RFSSIDHexBase = "0";
             _preferredTableErrorsCount = 1;
             _displayList = new System.Collections.Generic.List<string>();
