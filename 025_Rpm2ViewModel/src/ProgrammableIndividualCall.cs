@@ -62,6 +62,7 @@ namespace RPM2_ViewModel
             Object[] args;
             Logger.TraceEnterMethod(Logger.ScreenType.SCREEN_PERSONALITY, "ProgrammableIndividualCall", new Object[] { "ProgrammableIndividualCall(const IndividualCall^ copyGroup,NameHolder^ nameHolder):ErrorModelBase((ErrorModelBase^)copyGroup)" });
                 _eventAggregator = PersonalityDistributor._currentPersViewModel._eventAggregator;
+                _currentProgrammableIndividualCallModel = individualCall._currentProgrammableIndividualCallModel;
                 _showMessage = individualCall._showMessage;
                 _Order = individualCall._Order;
                 _callName = individualCall._callName;
