@@ -41,8 +41,8 @@ namespace RPM2_ViewModel
 
                 // Closing is wired to deactivation and also run once now, so a loaded list is
                 // compacted at once; Closing unhooks itself in its finally block.
-                AttemptingDeactivation += Closing;
                 Closing(this, null);
+                AttemptingDeactivation += Closing;
             }
             catch
             {
@@ -195,7 +195,7 @@ namespace RPM2_ViewModel
                 bool noSubProgrammableMenus = false;
                 int convCount = 0;
                 int tsbkCount = 0;
-                for (int i = 0; i < 20; i++)
+                for (int i = 0; i < 20 && i < _programmableMenuList.Count; i++)
                 {
                     if (_programmableMenuList[i].ConvMenu == ProgrammableMenusConvList.No_Submenu)
                         convCount++;
