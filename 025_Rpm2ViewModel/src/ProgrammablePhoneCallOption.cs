@@ -61,6 +61,7 @@ namespace RPM2_ViewModel
             _inComplete = po._inComplete;
             _showMessage = po._showMessage;
             _isEditable = po._isEditable;
+            _currentProgrammablePhoneCallModel = po._currentProgrammablePhoneCallModel;
             
             // Error defaults are set after the error copy and before the name update, so the panel
             // fields end up describing this call rather than the source.
