@@ -110,13 +110,12 @@ namespace RPM2_ViewModel
                 this._currentProgrammablePhoneCallOptionsModel.CurrentPersonalityModel = null;
                 this.CurrentElement = this._currentProgrammablePhoneCallOptionsModel;
 
-                this._eventAggregator = PersonalityDistributor._currentPersViewModel._eventAggregator;
-
                 _isEditable = true;
                 // The Closing handler is attached only when a current personality view model
                 // exists. Closing removes it again.
                 if (PersonalityDistributor._currentPersViewModel != null)
                 {
+                    this._eventAggregator = PersonalityDistributor._currentPersViewModel._eventAggregator;
                     AttemptingDeactivation += this.Closing;
                 }
                 this._bMoveUpDownEnable = false;
@@ -752,8 +751,9 @@ namespace RPM2_ViewModel
                             }
                             else
                             {
-                                _ipProgrammablePhoneCallOption.RemoveAt(_ipProgrammablePhoneCallOption.IndexOf(sourceOption));
-                                _ipProgrammablePhoneCallOption.Insert(_ipProgrammablePhoneCallOption.IndexOf(sourceOption), addItem);
+                                int sourceIndex = _ipProgrammablePhoneCallOption.IndexOf(sourceOption);
+                                _ipProgrammablePhoneCallOption.RemoveAt(sourceIndex);
+                                _ipProgrammablePhoneCallOption.Insert(sourceIndex, addItem);
                             }
                             // This order is temporary. ResetOrderPCall after the loop assigns
                             // final positions.
