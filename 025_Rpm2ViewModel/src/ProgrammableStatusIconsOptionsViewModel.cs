@@ -820,9 +820,9 @@ namespace RPM2_ViewModel
                             tmpPortBtn = new ProgrammableStatusIconsOptionViewModel(psom);
                             tmpPortBtn._validationflag = true;
                             tmpPortBtn.IsTopDisplay = false;
-                            tmpPortBtn.StatusIconPosition = i;
+                            tmpPortBtn.StatusIconPosition = i - definedPortCount;
                             FireRaisePropertyChange = false;
-                            tmpPortBtn.StatusNameForMobile = frontForMobile[i];
+                            tmpPortBtn.StatusNameForMobile = frontForMobile[i - definedPortCount];
                             FireRaisePropertyChange = true;
                             FrontDisplayForMobile.Add(tmpPortBtn);
                             tmpPortBtn._validationflag = false;
