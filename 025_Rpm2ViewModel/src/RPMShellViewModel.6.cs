@@ -428,7 +428,7 @@ namespace RPM2_ViewModel
                     // This branch is reached for any closed view that is not an edited
                     // personality, a user profile or an announcement file, so closedPersonality
                     // holds a personality only when the view was one that had no pending edits.
-                    if (closedPersonality.CanClosePers)
+                    if (closedPersonality != null && closedPersonality.CanClosePers)
                     {
                         if (expandCollection != null && ExpanderCollection.Personality.ContainsKey(closedPersonality.CurrentPersonalityModel))
                         {
