@@ -364,6 +364,7 @@ namespace RPM2_ViewModel
 				// refused, so unsaved changes are not lost. Any other exception is logged and
 				// rethrown.
 				pers.IsPersonalityEdited = true;
+				pers._eventAggregator.Subscribe(this);
 				string description3 = "Error in SaveCurrentPersonalityWithOverrideLID\n" + exception.Message + "\nInner Exception :\n" + exception.InnerException + "\nStack Trace : \n" + exception.StackTrace;
 				Logger.Log(RPMLogType.Error, this.GetType().FullName, description3);
 				RPMMessageBox.Show(exception.Message, MessageBoxButton.OK);
