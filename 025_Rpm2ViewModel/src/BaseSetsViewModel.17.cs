@@ -354,15 +354,15 @@ namespace RPM2_ViewModel
                     {
                         if (copyElement.CurrentPersonalityModel == null)
                             copyElement.CurrentPersonalityModel = CurrentPersonalityModel;
-                        P25ConvChannelViewModel viewModel = new P25ConvChannelViewModel(copyElement as P25ConvChannelModel);
-                        viewModel.CurrentP25ConvChannelModel.ParentModel = set.CurrentP25ConvSetModel;
-                        viewModel.CurrentP25ConvChannelModel.CurrentPersonalityModel = set.CurrentP25ConvSetModel.CurrentPersonalityModel;
-                        viewModel.ParentObject = set;
                         if (copyElement.Order == element.Order)
                         {
                             int refIdForElement = ((P25ConvChannelModel)element).RefID;
                             copyElement.CopyPropertiesTo(element);
                             ((P25ConvChannelModel)element).RefID = refIdForElement;
+                            P25ConvChannelViewModel viewModel = new P25ConvChannelViewModel(element as P25ConvChannelModel);
+                            viewModel.CurrentP25ConvChannelModel.ParentModel = set.CurrentP25ConvSetModel;
+                            viewModel.CurrentP25ConvChannelModel.CurrentPersonalityModel = set.CurrentP25ConvSetModel.CurrentPersonalityModel;
+                            viewModel.ParentObject = set;
                             collection.Add(viewModel);
                             pastElementFound = true;
                             break;

@@ -72,12 +72,6 @@ namespace RPM2_ViewModel
                         {
                             copyModel.CurrentPersonalityModel = this.CurrentPersonalityModel;
                         }
-                        // A wrapper is built for each copy model the search passes, but only the
-                        // one for the matching model is kept in the new list.
-                        P25Group p25Group1 = new P25Group(copyModel as RPM2_Model.P25GroupModel);
-                        p25Group1.CurrentP25GroupModel.ParentModel = set.CurrentP25GroupSetModel;
-                        p25Group1.CurrentP25GroupModel.CurrentPersonalityModel = set.CurrentP25GroupSetModel.CurrentPersonalityModel;
-
                         if (copyModel.Order == model.Order)
                         {
                             int saveIDCopy;
@@ -90,6 +84,10 @@ namespace RPM2_ViewModel
                             // record ID.
                             copyModel.CopyPropertiesTo(model);
                             (model as RPM2_Model.P25GroupModel).RefID = saveIDCopy;
+                            // The wrapper is built on the kept model, which the set holds.
+                            P25Group p25Group1 = new P25Group(model as RPM2_Model.P25GroupModel);
+                            p25Group1.CurrentP25GroupModel.ParentModel = set.CurrentP25GroupSetModel;
+                            p25Group1.CurrentP25GroupModel.CurrentPersonalityModel = set.CurrentP25GroupSetModel.CurrentPersonalityModel;
                             p25GroupList.Add(p25Group1);
                             isMatch = true;
                             break;
@@ -264,10 +262,6 @@ namespace RPM2_ViewModel
                         {
                             copyModel.CurrentPersonalityModel = this.CurrentPersonalityModel;
                         }
-                        IdenElementViewModel idenChannel = new IdenElementViewModel(copyModel as RPM2_Model.DefaultChannelIdenElementModel);
-                        idenChannel.CurrentIdenChannelModel.ParentModel = set.CurrentIdenSetModel;
-                        idenChannel.CurrentIdenChannelModel.CurrentPersonalityModel = set.CurrentIdenSetModel.CurrentPersonalityModel;
-
                         // As with groups, Order decides which copy channel updates which existing
                         // channel.
                         if (copyModel.Order == model.Order)
@@ -276,6 +270,9 @@ namespace RPM2_ViewModel
                             saveIDCopy = (model as RPM2_Model.DefaultChannelIdenElementModel).RefID;
                             copyModel.CopyPropertiesTo(model);
                             (model as RPM2_Model.DefaultChannelIdenElementModel).RefID = saveIDCopy;
+                            IdenElementViewModel idenChannel = new IdenElementViewModel(model as RPM2_Model.DefaultChannelIdenElementModel);
+                            idenChannel.CurrentIdenChannelModel.ParentModel = set.CurrentIdenSetModel;
+                            idenChannel.CurrentIdenChannelModel.CurrentPersonalityModel = set.CurrentIdenSetModel.CurrentPersonalityModel;
                             set.IdenChannels.Add(idenChannel);
                             isMatch = true;
                             break;
@@ -385,10 +382,6 @@ namespace RPM2_ViewModel
                         {
                             copyModel.CurrentPersonalityModel = this.CurrentPersonalityModel;
                         }
-                        IndividualCall indiv = new IndividualCall(copyModel as RPM2_Model.IndividualCallModel);
-                        indiv.CurrentICallModel.ParentModel = set.CurrentICallSetModel;
-                        indiv.CurrentICallModel.CurrentPersonalityModel = set.CurrentICallSetModel.CurrentPersonalityModel;
-
                         // For example, when origOrder is 3 the third copy item is copied into the
                         // third existing item; an existing item past the end of the copy finds no
                         // match.
@@ -398,6 +391,9 @@ namespace RPM2_ViewModel
                             saveIDCopy = (model as RPM2_Model.IndividualCallModel).RefID;
                             copyModel.CopyPropertiesTo(model);
                             (model as RPM2_Model.IndividualCallModel).RefID = saveIDCopy;
+                            IndividualCall indiv = new IndividualCall(model as RPM2_Model.IndividualCallModel);
+                            indiv.CurrentICallModel.ParentModel = set.CurrentICallSetModel;
+                            indiv.CurrentICallModel.CurrentPersonalityModel = set.CurrentICallSetModel.CurrentPersonalityModel;
                             indivCallList.Add(indiv);
                             isMatch = true;
                             break;

@@ -151,8 +151,8 @@ namespace RPM2_ViewModel
 
         /// <summary>
         /// Same merge as CopyPCALLSet, for EDACS group sets. It also copies the emergency-home and
-        /// priority group selections from the copy. Each wrapper's RefID is set to the kept ID so
-        /// that the wrapper and the model agree.
+        /// priority group selections from the copy. Each matched wrapper is built on the kept
+        /// element, so the wrapper and the model agree.
         /// </summary>
         public void CopyEDACSGroupSet(EDACSGroupSet set, EDACSGroupSet copy, string dirName)
         {
@@ -178,23 +178,19 @@ namespace RPM2_ViewModel
                     {
                         if (sgrpA.CurrentPersonalityModel == null)
                             sgrpA.CurrentPersonalityModel = this.CurrentPersonalityModel;
-                        p = new EDACSGroup(sgrpA as EdacsGroupModel);
-                        p.CurrentEdacsGroupModel.ParentModel = set.CurrentEdacsGroupSetModel;
-                        p.CurrentEdacsGroupModel.CurrentPersonalityModel = set.CurrentEdacsGroupSetModel.CurrentPersonalityModel;
-
-                        // Each wrapper asks its set whether a group ID is already present. The
-                        // handler is attached to every wrapper that is created, including wrappers
-                        // that are never added.
-                        p.IsGroupIdPresent += new EventHandler<ValidateSubGroupOfMGEventArgs>(set.IsGroupIdPresent);
 
                         if (sgrpA.Order == sgrpB.Order)
                         {
                             int o = (sgrpB as EdacsGroupModel).RefID;
                             sgrpA.CopyPropertiesTo(sgrpB);
                             (sgrpB as EdacsGroupModel).RefID = o;
-                            // The wrapper was built from the copy's model, so its RefID has to be
-                            // set to the kept ID separately.
-                            p.CurrentEdacsGroupModel.RefID = o;
+                            // The wrapper is built on the kept element, which the set holds, so
+                            // later edits reach the set.
+                            p = new EDACSGroup(sgrpB as EdacsGroupModel);
+                            p.CurrentEdacsGroupModel.ParentModel = set.CurrentEdacsGroupSetModel;
+                            p.CurrentEdacsGroupModel.CurrentPersonalityModel = set.CurrentEdacsGroupSetModel.CurrentPersonalityModel;
+                            // Each wrapper asks its set whether a group ID is already present.
+                            p.IsGroupIdPresent += new EventHandler<ValidateSubGroupOfMGEventArgs>(set.IsGroupIdPresent);
 
                             lstgrps.Add(p);
 
@@ -309,18 +305,17 @@ namespace RPM2_ViewModel
                     {
                         if (sgrpA.CurrentPersonalityModel == null)
                             sgrpA.CurrentPersonalityModel = this.CurrentPersonalityModel;
-                        p = new EdacsIpGroup(sgrpA as EdacsIpGroupModel);
-                        p.CurrentEdacsIPGroupModel.ParentModel = set.CurrentIPEdacsGroupSetModel;
-                        p.CurrentEdacsIPGroupModel.CurrentPersonalityModel = set.CurrentIPEdacsGroupSetModel.CurrentPersonalityModel;
-                        // As in the EDACS version, the wrapper checks for duplicate group IDs
-                        // through the set.
-                        p.IsGroupIdPresent += new EventHandler<ValidateSubGroupOfMGEventArgs>(set.IsGroupIdPresent);
                         if (sgrpA.Order == sgrpB.Order)
                         {
                             int o = (sgrpB as EdacsIpGroupModel).RefID;
                             sgrpA.CopyPropertiesTo(sgrpB);
                             (sgrpB as EdacsIpGroupModel).RefID = o;
-                            p.CurrentEdacsIPGroupModel.RefID = o;
+                            p = new EdacsIpGroup(sgrpB as EdacsIpGroupModel);
+                            p.CurrentEdacsIPGroupModel.ParentModel = set.CurrentIPEdacsGroupSetModel;
+                            p.CurrentEdacsIPGroupModel.CurrentPersonalityModel = set.CurrentIPEdacsGroupSetModel.CurrentPersonalityModel;
+                            // As in the EDACS version, the wrapper checks for duplicate group IDs
+                            // through the set.
+                            p.IsGroupIdPresent += new EventHandler<ValidateSubGroupOfMGEventArgs>(set.IsGroupIdPresent);
                             lstgrps.Add(p);
 
                             flag = true;
