@@ -112,5 +112,16 @@ namespace ViewModel.Tests
             mac.MacAddress0 = "AB";
             Assert.IsNull(mac.HasPropertyError("MacAddress0"));
         }
+
+        /// <summary>A stored agency count above the saved agencies still opens the agency screen.</summary>
+        [TestMethod]
+        public void AgencyScreenOpensWhenTheCountExceedsTheSavedAgencies()
+        {
+            var personality = Personality();
+            var agencies = personality.CreateOption<AgencyDataOptionsModel>(ViewModelEnum.AgencyDataOptions);
+            personality.AddCollections<FleetModel>(agencies, agencies.Agencies);
+            agencies.NoOfAgencies = "3";
+            Assert.AreEqual(1, new AgencyDataOptionsViewModel(personality, agencies, null).Agencies.Count);
+        }
     }
 }
