@@ -119,6 +119,8 @@ namespace RPM2_ViewModel
             if (SelfCheckIndex >= 0)
                 IsIndexInformationAvailable = true;
             ObservableCollection<VoiceDataProgramInfo> obsCollectionVA = VoiceAnnunciationUtility.AudioFiles;
+            // Assign the VA collection
+            VACollections = obsCollectionVA;
 
             // Only a created audio asset swaps the model's reference to the new instance with the
             // same Index. If that Index is missing from the new list, the old object stays.
@@ -140,8 +142,6 @@ namespace RPM2_ViewModel
                 }
 
             }
-            // Assign the VA collection
-            VACollections = VoiceAnnunciationUtility.AudioFiles;
         }
         #endregion Public Interface IHandle<VACFileChangeMode>
           
