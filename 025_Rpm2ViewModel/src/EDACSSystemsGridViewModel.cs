@@ -36,6 +36,7 @@ namespace RPM2_ViewModel
         private readonly IDockAwareWindowManagers _windowManager;
         private ObservableCollection<object> _edacsSystemsList;
         ObservableCollection<object> _selectedSystems;
+        List<object> _systemsToDuplicate;
         SystemsViewModel _systemsViewModel;
         private EDACSSystem _selectedSytem;
         private bool _showLimittedGridView;
@@ -159,9 +160,8 @@ namespace RPM2_ViewModel
                 }
 
                 // Duplication only starts a background task and returns at once. The source
-                // systems are removed and the selection is cleared before the copies exist.
-                // AsyncDuplicateSets snapshots SelectedSystems at its first line, but that
-                // snapshot can run after the Clear below.
+                // systems are removed and the selection is cleared before the copies exist, so
+                // the task works on a copy of the selection taken before it starts.
                 this.DuplicateEDACSSystems(true);
                 foreach (EDACSSystemModel item in SystemList)
                 {
@@ -306,6 +306,7 @@ namespace RPM2_ViewModel
             if (SelectedSystems != null && SelectedSystems.Count > 0)
             {
                 int maxCount = CommonFunctionalities.MaxSystemCount;
+                _systemsToDuplicate = SelectedSystems.ToList<object>();
                 if (bImportOperation)
                 {
 
@@ -411,9 +412,9 @@ namespace RPM2_ViewModel
             EDACSSystemModel overrideSetModel = null;
             StringBuilder extraInformation = null;
 
-            // Copies the selection so the loop is not affected if the shared collection changes
-            // meanwhile.
-            List<object> edacsSystemList = SelectedSystems.ToList<object>();
+            // Uses the copy of the selection taken before the task started, so the loop is not
+            // affected if the shared collection changes meanwhile.
+            List<object> edacsSystemList = Interlocked.Exchange(ref _systemsToDuplicate, null) ?? SelectedSystems.ToList<object>();
             List<EDACSSystem> DuplicatedSet = new List<EDACSSystem>();
             foreach (object set in edacsSystemList)
             {
