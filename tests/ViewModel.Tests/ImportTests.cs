@@ -1,9 +1,11 @@
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Data;
 using System.IO;
 using System.IO.Compression;
 using System.Text;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
+using RPM2_Model;
 using RPM2_Utilities;
 using RPM2_Utilities.CsvHelper;
 using RPM2_ViewModel;
@@ -86,6 +88,30 @@ namespace ViewModel.Tests
                 Assert.IsFalse(string.IsNullOrWhiteSpace(parser.DefaultUserAliasList));
             }
             finally { File.Delete(path); }
+        }
+
+        /// <summary>
+        /// An overrides CSV row (as the CLI's LoadOverrides reads it) writes a P25 conventional MDC ID
+        /// given without a unit ID, and refuses an IP address whose octet has letters or is too big.
+        /// </summary>
+        [TestMethod]
+        public void OverridesRowKeepsMdcIdAndRefusesBadIpOctets()
+        {
+            Translator.Translate = new ResxTranslationProvider(RPM2_Utilities.Properties.Resources.ResourceManager);
+            var conv = new OverrideLID("CONV");
+            var overrides = new ImportCSVoverride(new PersonalityModel()) { P25ConvSystemsData = new ObservableCollection<OverrideLID> { conv } };
+            Assert.IsTrue(overrides.ImportFromCSV(new List<string> { "ESN1", "", "", "", "", "1A2", "" }));
+            Assert.AreEqual("1A2", conv.MDCID);
+
+            // Out of the GUI the refusal is printed instead of shown.
+            bool fromCli = PersonalityDistributor.IsFromCLI;
+            PersonalityDistributor.IsFromCLI = true;
+            try
+            {
+                foreach (string ip in new[] { "10.1A.0.1", "10.0.0.99999999999" })
+                    Assert.IsFalse(new ImportCSVoverride(new PersonalityModel()).ImportFromCSV(new List<string> { "ESN1", "", "", "", "", "", "", "", "", ip }), ip);
+            }
+            finally { PersonalityDistributor.IsFromCLI = fromCli; }
         }
 
         /// <summary>A one-sheet .xlsx workbook holding the rows as inline text cells.</summary>
