@@ -1560,22 +1560,16 @@ namespace RPM2_ViewModel
             // Same check against the P25 conventional sets.
             if (_prioritySelectedChannel1 != null && ((BaseSystem)PrioritySelectedSystem1).Type == SystemType.P25Conventional)
             {
-                foreach (P25ConvSetViewModel p25ConvSet in _baseSetsViewModel.P25ConvSets)
+                if (!_baseSetsViewModel.P25ConvSets.Cast<P25ConvSetViewModel>().Any(p25ConvSet => p25ConvSet.P25ConvChannels.Contains(_prioritySelectedChannel1)))
                 {
-                    if (!p25ConvSet.P25ConvChannels.Contains(_prioritySelectedChannel1))
-                    {
-                        PrioritySelectedChannel1 = null;
-                    }
+                    PrioritySelectedChannel1 = null;
                 }
             }
             if (_prioritySelectedChannel2 != null && ((BaseSystem)PrioritySelectedSystem2).Type == SystemType.P25Conventional)
             {
-                foreach (P25ConvSetViewModel p25ConvSet in _baseSetsViewModel.P25ConvSets)
+                if (!_baseSetsViewModel.P25ConvSets.Cast<P25ConvSetViewModel>().Any(p25ConvSet => p25ConvSet.P25ConvChannels.Contains(_prioritySelectedChannel2)))
                 {
-                    if (!p25ConvSet.P25ConvChannels.Contains(_prioritySelectedChannel2))
-                    {
-                        PrioritySelectedChannel2 = null;
-                    }
+                    PrioritySelectedChannel2 = null;
                 }
             }
         }
@@ -1602,22 +1596,16 @@ namespace RPM2_ViewModel
             // Same check against the P25 group sets for trunked systems.
             if (_prioritySelectedChannel1 != null && ((BaseSystem)PrioritySelectedSystem1).Type == SystemType.P25Trunked)
             {
-                foreach (P25GroupSet groupSet in _baseSetsViewModel.P25GroupSets)
+                if (!_baseSetsViewModel.P25GroupSets.Any(groupSet => groupSet.P25Groups.Contains(_prioritySelectedChannel1)))
                 {
-                    if (!groupSet.P25Groups.Contains(_prioritySelectedChannel1))
-                    {
-                        PrioritySelectedChannel1 = null;
-                    }
+                    PrioritySelectedChannel1 = null;
                 }
             }
             if (_prioritySelectedChannel2 != null && ((BaseSystem)PrioritySelectedSystem2).Type == SystemType.P25Trunked)
             {
-                foreach (P25GroupSet groupSet in _baseSetsViewModel.P25GroupSets)
+                if (!_baseSetsViewModel.P25GroupSets.Any(groupSet => groupSet.P25Groups.Contains(_prioritySelectedChannel2)))
                 {
-                    if (!groupSet.P25Groups.Contains(_prioritySelectedChannel2))
-                    {
-                        PrioritySelectedChannel2 = null;
-                    }
+                    PrioritySelectedChannel2 = null;
                 }
             }
         }

@@ -773,13 +773,10 @@ namespace RPM2_ViewModel
 			// selected system, or this throws.
 			if (_selectedChannel != null &&  (((BaseSystem)SelectedSystem).Type == SystemType.P25Trunked))
 			{
-				foreach (P25GroupSet sets in _baseSetsViewModel.P25GroupSets)
+				// The pick is cleared when no group set contains it.
+				if (!_baseSetsViewModel.P25GroupSets.Any(sets => sets.P25Groups.Contains(_selectedChannel)))
 				{
-					// The pick is cleared as soon as any one group set does not contain it.
-					if (!sets.P25Groups.Contains(_selectedChannel))
-					{
-						SelectedChannel = null;
-					}
+					SelectedChannel = null;
 				}
 			}
 			Logger.TraceExitMethod(Logger.ScreenType.VIEWMODEL, "SystemGroupKeyViewModel", "GroupSetsCollection_Changed(Object^ Sender, NotifyCollectionChangedEventArgs^  e)");
@@ -789,12 +786,9 @@ namespace RPM2_ViewModel
 			Logger.TraceEnterMethod(Logger.ScreenType.VIEWMODEL, "SystemGroupKeyViewModel", "EDACSGroupSetsCollection_Changed(Object^ Sender, NotifyCollectionChangedEventArgs^  e)");
 			if (_selectedChannel != null &&  (((BaseSystem)SelectedSystem).Type ==SystemType.EDACS))
 			{
-				foreach (EDACSGroupSet sets in _baseSetsViewModel.EDACSGroupSets)
+				if (!_baseSetsViewModel.EDACSGroupSets.Any(sets => sets.EDACSGroups.Contains(_selectedChannel)))
 				{
-					if (!sets.EDACSGroups.Contains(_selectedChannel))
-					{
-						SelectedChannel = null;
-					}
+					SelectedChannel = null;
 				}
 			}
 			Logger.TraceExitMethod(Logger.ScreenType.VIEWMODEL, "SystemGroupKeyViewModel", "EDACSGroupSetsCollection_Changed(Object^ Sender, NotifyCollectionChangedEventArgs^  e)");
@@ -804,12 +798,9 @@ namespace RPM2_ViewModel
 			Logger.TraceEnterMethod(Logger.ScreenType.VIEWMODEL, "SystemGroupKeyViewModel", "EdacsIpGroupSetsCollection_Changed(Object^ Sender, NotifyCollectionChangedEventArgs^  e)");
 			if (_selectedChannel != null && (((BaseSystem)SelectedSystem).Type == SystemType.EDACSIP))
 			{
-				foreach (EdacsIpGroupSet sets in _baseSetsViewModel.EdacsIpGroupSets)
+				if (!_baseSetsViewModel.EdacsIpGroupSets.Any(sets => sets.EdacsIpGroups.Contains(_selectedChannel)))
 				{
-					if (!sets.EdacsIpGroups.Contains(_selectedChannel))
-					{
-						SelectedChannel = null;
-					}
+					SelectedChannel = null;
 				}
 			}
 			Logger.TraceExitMethod(Logger.ScreenType.VIEWMODEL, "SystemGroupKeyViewModel", "EdacsIpGroupSetsCollection_Changed(Object^ Sender, NotifyCollectionChangedEventArgs^  e)");
@@ -820,12 +811,9 @@ namespace RPM2_ViewModel
 			if (_selectedChannel != null && (((BaseSystem)SelectedSystem).Type == SystemType.Conventional))
 			{
 
-				foreach (ConvSetViewModel sets in _baseSetsViewModel.ConvFreqSetsList)
+				if (!_baseSetsViewModel.ConvFreqSetsList.Any(sets => sets.ConvChannels.Contains(_selectedChannel)))
 				{
-					if (!sets.ConvChannels.Contains(_selectedChannel))
-					{
-						SelectedChannel = null;
-					}
+					SelectedChannel = null;
 				}
 			}
 			Logger.TraceExitMethod(Logger.ScreenType.VIEWMODEL, "SystemGroupKeyViewModel", "ConvChannelCollection_Changed(Object^ Sender, NotifyCollectionChangedEventArgs^  e)");
@@ -836,12 +824,9 @@ namespace RPM2_ViewModel
 			if (_selectedChannel != null && (((BaseSystem)SelectedSystem).Type == SystemType.P25Conventional))
 			{
 
-				foreach (P25ConvSetViewModel sets in _baseSetsViewModel.P25ConvSets)
+				if (!_baseSetsViewModel.P25ConvSets.Cast<P25ConvSetViewModel>().Any(sets => sets.P25ConvChannels.Contains(_selectedChannel)))
 				{
-					if (!sets.P25ConvChannels.Contains(_selectedChannel))
-					{
-						SelectedChannel = null;
-					}
+					SelectedChannel = null;
 				}
 			}
 			Logger.TraceExitMethod(Logger.ScreenType.VIEWMODEL, "SystemGroupKeyViewModel", "P25ConvChannelCollection_Changed(Object^ Sender, NotifyCollectionChangedEventArgs^  e)");
