@@ -293,9 +293,8 @@ namespace RPM2_ViewModel
                 }
                 else
                 {
-                   // The write side fetches this group with CreateOption, where the other groups
-                   // use GetOption. The null check still guards against nothing being returned.
-                   PortableRadioOptionsModel portableRadioOptionsModel = _personalityModel.CreateOption<PortableRadioOptionsModel>(ViewModelEnum.enPortableRadioOptions);
+                   // As for the other groups, nothing is written unless the model has this option.
+                   PortableRadioOptionsModel portableRadioOptionsModel = _personalityModel.GetOption<PortableRadioOptionsModel>(ViewModelEnum.enPortableRadioOptions);
                     if (portableRadioOptionsModel != null)
                     {
                         PortableRadioOptionsViewModel portableRadioOptionsViewModel = new PortableRadioOptionsViewModel(_personalityModel, portableRadioOptionsModel);
