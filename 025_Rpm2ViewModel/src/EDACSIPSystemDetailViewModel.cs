@@ -58,11 +58,11 @@ namespace RPM2_ViewModel
                 // Re-sending the same system keeps the current instance and its state.
                 if (_pEDACSIPSystem == null)
                 {
-                    _pEDACSIPSystem = new EDACSIPSystem(edacsIPSys);
+                    EDACSIPSystemData = new EDACSIPSystem(edacsIPSys);
                 }
                 else if (!_pEDACSIPSystem.Equals(message.EDACSIPSys as EDACSSystem))
                 {
-                    _pEDACSIPSystem = new EDACSIPSystem(edacsIPSys);
+                    EDACSIPSystemData = new EDACSIPSystem(edacsIPSys);
                 }
             }
         }

@@ -50,9 +50,9 @@ namespace RPM2_ViewModel
             // The MCPTTSys payload is compared after a cast to MCPTTSystem; when that cast yields
             // null, a fresh wrapper is built.
             if (_mCPTTSystem == null)
-                _mCPTTSystem = new MCPTTSystem(m);
+                MCPTTSystemData = new MCPTTSystem(m);
             else if (!_mCPTTSystem.Equals(message.MCPTTSys as MCPTTSystem))
-                _mCPTTSystem = new MCPTTSystem(m);
+                MCPTTSystemData = new MCPTTSystem(m);
         }
 
         public virtual void Handle(MCPTTSystem message)
