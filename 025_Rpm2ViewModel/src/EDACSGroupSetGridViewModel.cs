@@ -475,14 +475,17 @@ namespace RPM2_ViewModel
                     SelectedSets.Clear();
                 }
 
-                // Subscribe to global viewmodel
-                GlobalViewModel.Instance._eventAggregator.Subscribe(GlobalViewModel.Instance);
-
             }
             catch (Exception e)
             {
+                ProgressBar.StopProgressbar();
                 Logger.Error(Logger.ScreenType.EDACSGroupSet, "EDACSGroupSetGridViewModel", "SaveGlobalSets()", e.Message, e.StackTrace);
                 throw;
+            }
+            finally
+            {
+                // Subscribe to global viewmodel
+                GlobalViewModel.Instance._eventAggregator.Subscribe(GlobalViewModel.Instance);
             }
 
         }

@@ -909,8 +909,8 @@ namespace RPM2_ViewModel
         {
             try
             {
-                // The global screen stops receiving events while saving. An exception skips the
-                // resubscribe at the end.
+                // The global screen stops receiving events while saving and is subscribed again
+                // at the end, even if a save throws.
                 GlobalViewModel.Instance._eventAggregator.Unsubscribe(GlobalViewModel.Instance);
                 if (SelectedLists != null && SelectedLists.Count > 0)
                 {
@@ -984,13 +984,17 @@ namespace RPM2_ViewModel
                     // The selection is cleared after a save, even when nothing was saved.
                     SelectedLists.Clear();
                 }
-                GlobalViewModel.Instance._eventAggregator.Subscribe(GlobalViewModel.Instance);
             }
             catch (Exception e)
             {
+                ProgressBar.StopProgressbar();
                 object[] param = { "SaveGlobalSiteLists()", e.Message, e.StackTrace };
                 Logger.Error(Logger.ScreenType.Personality, "SiteListOptionsGridViewModel", param);
                 throw;
+            }
+            finally
+            {
+                GlobalViewModel.Instance._eventAggregator.Subscribe(GlobalViewModel.Instance);
             }
 
         }
