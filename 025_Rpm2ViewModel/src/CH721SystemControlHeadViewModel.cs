@@ -63,9 +63,8 @@ namespace RPM2_ViewModel
         {
             this._eventAggregator = PersonalityDistributor._currentPersViewModel._eventAggregator;
             var tempCH721SystemControlHeadModel = CurrentPersonalityModel.CreateOption<ControlUnitKeypadOptionsModel>(ViewModelEnum.ControlUnitKeypadOptions_ViewModel);
-            // If CreateOption returns null, _currentCH721SystemControlHeadModel stays null, and
-            // the SetDefaultValues call below goes through every setter, which reads
-            // CurrentCH721SystemControlHeadModel.
+            // If CreateOption returns null, _currentCH721SystemControlHeadModel stays null and the
+            // defaults are not applied.
             if (tempCH721SystemControlHeadModel != null)
             {
                 // This local shadows the field of the same name; both hold the same reference once
@@ -82,7 +81,10 @@ namespace RPM2_ViewModel
             // The lists are built before defaults are applied so that a bound selector already
             // holds every enum value when the first change notices arrive.
             this.InitializeCollection();
-            this.SetDefaultValues();
+            if (this._currentCH721SystemControlHeadModel != null)
+            {
+                this.SetDefaultValues();
+            }
         }
 
         /// <summary>
