@@ -123,5 +123,17 @@ namespace ViewModel.Tests
             agencies.NoOfAgencies = "3";
             Assert.AreEqual(1, new AgencyDataOptionsViewModel(personality, agencies, null).Agencies.Count);
         }
+
+        /// <summary>Turning Data on for a G-Star channel leaves no G-Star signalling in its model.</summary>
+        [TestMethod]
+        public void DataOnAGStarChannelClearsItsSignalling()
+        {
+            var personality = Personality();
+            var set = new ConvSetModel { CurrentPersonalityModel = personality };
+            var channel = new ConvChannelModel { CurrentPersonalityModel = personality, ParentModel = set, Signalling = 3 };
+            set.ListOfChannelOrGroup.Add(channel);
+            new ConvChannelViewModel(channel).Data = true;
+            Assert.AreEqual(0, channel.Signalling);
+        }
     }
 }
