@@ -856,8 +856,8 @@ namespace RPM2_ViewModel
                 if (value.Contains("/"))
                 {
                     string[] stringSeparators = new string[] { "/" };
-                    string[] result = value.Split(stringSeparators, StringSplitOptions.RemoveEmptyEntries)[0].Split(new String[] { "x" }, StringSplitOptions.RemoveEmptyEntries);
-                    value = result[1];
+                    string[] result = value.Split(stringSeparators, StringSplitOptions.RemoveEmptyEntries)[0].Split(new String[] { "x", "X" }, StringSplitOptions.RemoveEmptyEntries);
+                    value = result[result.Length - 1];
                 }
                 _formatedFNELID = value;
                 CurrentP25ConvSystemModel.FormatedFNELID = value;
