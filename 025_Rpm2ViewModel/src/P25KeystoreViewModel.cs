@@ -233,7 +233,7 @@ namespace RPM2_ViewModel
                 CurrentKeystoreModel.IndividualRSI = Convert.ToInt32(value);
                 ValidateIndividualRSI();
                 RaisePropertyChanged("IndividualRSI");
-                NotifyOfPropertyChange("Incomplete");
+                NotifyOfPropertyChange("InComplete");
             }
         }
 
@@ -245,7 +245,7 @@ namespace RPM2_ViewModel
                 CurrentKeystoreModel.KMF_RSI = Convert.ToInt32(value);
                 ValidateKMFRSI();
                 RaisePropertyChanged("KMFRSI");
-                NotifyOfPropertyChange("Incomplete");
+                NotifyOfPropertyChange("InComplete");
             }
         }
 
@@ -257,7 +257,7 @@ namespace RPM2_ViewModel
                 CurrentKeystoreModel.MessageNumberPeriod = Convert.ToInt32(value);
                 ValidateMNP();
                 RaisePropertyChanged("MNP");
-                NotifyOfPropertyChange("Incomplete");
+                NotifyOfPropertyChange("InComplete");
             }
         }
 
@@ -272,7 +272,7 @@ namespace RPM2_ViewModel
                 CurrentKeystoreModel.RetryTimer = Convert.ToInt32(value);
                 ValidateRetryTimer();
                 RaisePropertyChanged("RetryTimer");
-                NotifyOfPropertyChange("Incomplete");
+                NotifyOfPropertyChange("InComplete");
             }
         }
 
@@ -288,7 +288,7 @@ namespace RPM2_ViewModel
                 ValidateKMFIPAddr();
                 RaisePropertyChanged("KMFIPAddr0");
                 NotifyOfPropertyChange(() => KMFIPAddress);
-                NotifyOfPropertyChange("Incomplete");
+                NotifyOfPropertyChange("InComplete");
             }
         }
 
@@ -302,7 +302,7 @@ namespace RPM2_ViewModel
                 ValidateKMFIPAddr();
                 RaisePropertyChanged("KMFIPAddr1");
                 NotifyOfPropertyChange(() => KMFIPAddress);
-                NotifyOfPropertyChange("Incomplete");
+                NotifyOfPropertyChange("InComplete");
             }
         }
 
@@ -316,7 +316,7 @@ namespace RPM2_ViewModel
                 ValidateKMFIPAddr();
                 RaisePropertyChanged("KMFIPAddr2");
                 NotifyOfPropertyChange(() => KMFIPAddress);
-                NotifyOfPropertyChange("Incomplete");
+                NotifyOfPropertyChange("InComplete");
             }
         }
 
@@ -330,7 +330,7 @@ namespace RPM2_ViewModel
                 ValidateKMFIPAddr();
                 RaisePropertyChanged("KMFIPAddr3");
                 NotifyOfPropertyChange(() => KMFIPAddress);
-                NotifyOfPropertyChange("Incomplete");
+                NotifyOfPropertyChange("InComplete");
             }
         }
 
@@ -347,7 +347,7 @@ namespace RPM2_ViewModel
                 NotifyOfPropertyChange(() => KMFIPAddr1);
                 NotifyOfPropertyChange(() => KMFIPAddr2);
                 NotifyOfPropertyChange(() => KMFIPAddr3);
-                NotifyOfPropertyChange("Incomplete");
+                NotifyOfPropertyChange("InComplete");
             }
         }
 
@@ -377,7 +377,7 @@ namespace RPM2_ViewModel
                 CurrentKeystoreModel.KMFUDPPort = Convert.ToInt32(value);
                 ValidateKMFUDPPort();
                 RaisePropertyChanged("KMFUDPPort");
-                NotifyOfPropertyChange("Incomplete");
+                NotifyOfPropertyChange("InComplete");
             }
         }
 
