@@ -92,6 +92,21 @@ namespace ViewModel.Tests
             Assert.AreEqual("12", trunk.FNELIDHexBase, "trunk");
         }
 
+        /// <summary>
+        /// A P25 conventional system's MDC and FNE IDs typed as a hex/decimal pair with an uppercase
+        /// or no "0x" keep their hex half.
+        /// </summary>
+        [TestMethod]
+        public void P25ConvSystemIdPairsWithoutALowercaseXKeepTheirHex()
+        {
+            var model = new P25ConvSystemModel { CurrentPersonalityModel = Personality() };
+            var system = new P25ConvSystem(model);
+            system.FormatedMDCID = "1A/26";
+            Assert.AreEqual("1A", model.FormatedMDCID);
+            system.FormatedFNELID = "0XFFFFFC/16777212";
+            Assert.AreEqual("FFFFFC", model.FormatedFNELID);
+        }
+
         [TestMethod]
         public void EnteredNamesNumbersAndMacOctetsAreKept()
         {
