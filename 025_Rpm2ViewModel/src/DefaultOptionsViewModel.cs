@@ -77,7 +77,7 @@ namespace RPM2_ViewModel
         /// </summary>
         private void CalculateEffectiveBandSplitwUnity(double bandStart, double bandEnd, ObservableCollection<RadioBandSplitDefinitionViewModel> notUnity, ObservableCollection<RadioBandSplitDefinitionViewModel> unity)
         {
-            EffectiveBandSplit.Add(((int)(bandStart / 1e8) == 0 ? "0" : "") + bandStart / 1e6 + ".00000" + " - " + bandEnd / 1e6 + ".00000");
+            EffectiveBandSplit.Add(((int)(bandStart / 1e8) == 0 ? "0" : "") + (bandStart / 1e6).ToString("0.00000", CultureInfo.InvariantCulture) + " - " + (bandEnd / 1e6).ToString("0.00000", CultureInfo.InvariantCulture));
         }
 
         /// <summary>
@@ -222,9 +222,9 @@ namespace RPM2_ViewModel
                             int zeroCompare = (int)(tempRadioBandStart / 100);
 
                             if (zeroCompare == 0)
-                                EffectiveBandSplit.Add("0" + tempRadioBandStart + ".00000" + " - " + effectiveBandTXHi / 1000000 + ".00000");
+                                EffectiveBandSplit.Add("0" + tempRadioBandStart.ToString("0.00000", CultureInfo.InvariantCulture) + " - " + (effectiveBandTXHi / 1000000).ToString("0.00000", CultureInfo.InvariantCulture));
                             else
-                                EffectiveBandSplit.Add(tempRadioBandStart + ".00000" + " - " + effectiveBandTXHi / 1000000 + ".00000");
+                                EffectiveBandSplit.Add(tempRadioBandStart.ToString("0.00000", CultureInfo.InvariantCulture) + " - " + (effectiveBandTXHi / 1000000).ToString("0.00000", CultureInfo.InvariantCulture));
                         }
                     }
                     else
