@@ -441,6 +441,15 @@ namespace RPM2_ViewModel
 						break;
 					}
 				}
+				else if (_selectedSystem != null)
+				{
+					// A null value clears a chosen system, its channel and the stored system.
+					SelectedChannel = null;
+					_validationflag = true;
+					SelectedSystemData = null;
+					_validationflag = false;
+					_selectedSystem = null;
+				}
 				NotifyOfPropertyChange("SelectedSystem");
 				NotifyOfPropertyChange("ChannelList");
 				NotifyOfPropertyChange("SelectedChannel");
@@ -496,8 +505,8 @@ namespace RPM2_ViewModel
 			get { return _selectedChannel; }
 			set
 			{
-				// A null value changes nothing stored; only the notifications fire. Unlisted types
-				// are ignored in the same way.
+				// A null value clears the channel and the stored channel data. Unlisted types
+				// change nothing stored; only the notifications fire.
 				if ( value != null)
 				{
 
@@ -518,6 +527,13 @@ namespace RPM2_ViewModel
 						_selectedChannel=value;
 						break;
 			        }
+				}
+				else
+				{
+					_validationflag = true;
+					SelectedChannelData = null;
+					_validationflag = false;
+					_selectedChannel = null;
 				}
 				RaisePropertyChanged("SelectedChannel");
 				NotifyOfPropertyChange("InComplete");
