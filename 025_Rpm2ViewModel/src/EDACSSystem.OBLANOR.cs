@@ -1121,8 +1121,8 @@ namespace RPM2_ViewModel
                 if (value != null)
                 {
                     // Any object that is not a TrunkSetViewModel is first registered as a global
-                    // set through AddGlobalSet, and the result replaces the value. The later cast
-                    // requires that result to be a TrunkSetViewModel.
+                    // set through AddGlobalSet, and the TrunkSetModel it returns replaces the
+                    // value.
                     if (value.GetType() != typeof(TrunkSetViewModel))
                     {
                         value = BaseSetsViewModel.AddGlobalSet(CurrentPersonalityModel, (BaseSetViewModel)value);
@@ -1131,7 +1131,7 @@ namespace RPM2_ViewModel
                 _trunkSet = value;
                 if (value != null)
                 {
-                    CurrentEDACSSystemModel.TrunkSet = ((RPM2_ViewModel.TrunkSetViewModel)value).CurrentTrunkSetModel;
+                    CurrentEDACSSystemModel.TrunkSet = (value is RPM2_ViewModel.TrunkSetViewModel) ? ((RPM2_ViewModel.TrunkSetViewModel)value).CurrentTrunkSetModel : value as RPM2_Model.TrunkSetModel;
                 }
 
                 // The failsoft channel is pushed back to the model after the set changes, so the
@@ -1262,7 +1262,7 @@ namespace RPM2_ViewModel
 
                     if (value != null)
                     {
-                            CurrentEDACSSystemModel.GroupSet = ((RPM2_ViewModel.EDACSGroupSet)value).CurrentEdacsGroupSetModel;
+                            CurrentEDACSSystemModel.GroupSet = (value is RPM2_ViewModel.EDACSGroupSet) ? ((RPM2_ViewModel.EDACSGroupSet)value).CurrentEdacsGroupSetModel : value as RPM2_Model.EdacsGroupSetModel;
                     }
                 }
 
