@@ -86,8 +86,11 @@ namespace RPM2_ViewModel
         {
             base.ViewModelDeactivate();
             // The base deactivation runs first, then the system data is deactivated. This call
-            // throws if no system was ever delivered through Handle.
-            EDACSIPSystemData.ViewModelDeactivate();
+            // is skipped if no system was ever delivered through Handle.
+            if (EDACSIPSystemData != null)
+            {
+                EDACSIPSystemData.ViewModelDeactivate();
+            }
         }
 
         #region Properties

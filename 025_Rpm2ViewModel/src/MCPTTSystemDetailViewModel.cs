@@ -85,8 +85,9 @@ namespace RPM2_ViewModel
         public override void ViewModelDeactivate()
         {
             base.ViewModelDeactivate();
-            // Throws if no Handle call has set MCPTTSystemData before deactivation.
-            MCPTTSystemData.ViewModelDeactivate();
+            // Skipped if no Handle call has set MCPTTSystemData before deactivation.
+            if (MCPTTSystemData != null)
+                MCPTTSystemData.ViewModelDeactivate();
         }
 
         public void RunBRule()
