@@ -150,5 +150,26 @@ namespace ViewModel.Tests
             new ConvChannelViewModel(channel).Data = true;
             Assert.AreEqual(0, channel.Signalling);
         }
+
+        /// <summary>A saved ARC4 key is the typed key repeated to 16 characters, not the star mask; the key, made from its model, then disposes.</summary>
+        [TestMethod]
+        public void SavedArc4KeyIsTheTypedKey()
+        {
+            var personality = Personality();
+            PersonalityDistributor.GetBaseParameters();
+            var key = new DigitalVoiceOptionARC4Key(new DigitalVoiceARC4KeysModel { CurrentPersonalityModel = personality, ParentModel = new DigitalVoiceOptionsModel() });
+            key.ARC4KeyValue = "ab12";
+            key.SaveKey();
+            Assert.AreEqual("AB12AB12AB12AB12", key.ARC4KeyValue);
+            key.Dispose();
+        }
+
+        /// <summary>A folder on a network share keeps its leading double backslash.</summary>
+        [TestMethod]
+        public void NetworkShareFolderKeepsItsPrefix()
+        {
+            var directories = new DefaultDirectoriesViewModel { GlobalSetsDir = @"\\server\share\sets" };
+            Assert.AreEqual(@"\\server\share\sets", directories.GlobalSetsDir);
+        }
     }
 }
