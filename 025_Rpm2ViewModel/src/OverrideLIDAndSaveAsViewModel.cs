@@ -942,7 +942,7 @@ namespace RPM2_ViewModel
                                     int lunit = Convert.ToInt32(unitId);
 
                                     // validate the UnitId in the given range
-                                    if (bRule.ValidateRange(lunit.ToString(), 1, Convert.ToInt32(0xFFFFFB)))
+                                    if (bRule.ValidateRange(lunit.ToString(), 0, Convert.ToInt32(0xFFFFFB)))
                                     {
                                         unitId += 1;
                                         _p25Trunk.UnitID = unitId.ToString();
