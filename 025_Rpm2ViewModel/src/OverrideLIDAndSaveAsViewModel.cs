@@ -3475,7 +3475,7 @@ namespace RPM2_ViewModel
                     this._isGStarHasError = false;
                     this.GStarErrorText = string.Empty;
 
-                    int gStarVal = Convert.ToInt32(Translate.ConvertvaluetolocalCulture(this._gStarId));
+                    double gStarVal = Convert.ToDouble(Translate.ConvertvaluetolocalCulture(this._gStarId));
                     if (this._isStandardGStar)
                     {
                         // Standard GSTAR IDs run from 0 to 16383.

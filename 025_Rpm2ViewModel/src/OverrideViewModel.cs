@@ -2171,7 +2171,7 @@ namespace RPM2_ViewModel
         public bool ValidateGstarid(OverrideViewModel over)
         {
             Exception exTO = null;
-            int gstarid;
+            double gstarid;
             bool gstaridvalerr = false;
             try
             {
@@ -2185,10 +2185,10 @@ namespace RPM2_ViewModel
                     if (bRule.ValidateOnlyNumerics(over.GStarID))
                     {
 
-                        gstarid = Convert.ToInt32(Translate.ConvertvaluetolocalCulture((over.GStarID)));
+                        gstarid = Convert.ToDouble(Translate.ConvertvaluetolocalCulture((over.GStarID)));
                         // Both checks run. If neither standard nor extended is set, no range
                         // applies and any numeric value passes.
-                        if (over.IsStandardGStar && (gstarid < MIN_GSTARID || (uint)gstarid > MAX_STDGSTARID))
+                        if (over.IsStandardGStar && (gstarid < MIN_GSTARID || gstarid > MAX_STDGSTARID))
                         {
                             
                             gstaridvalerr = true;
