@@ -422,11 +422,17 @@ namespace RPM2_ViewModel
                 // Nothing is saved or reported unless the set has unsaved edits.
                 if (selectedConvSet != null && selectedConvSet.IsEdited)
                 {
-                    // The progress bar is stopped only on success; if SaveGlobalSet throws, the
-                    // exception is logged and rethrown with the bar still shown.
+                    // The progress bar is stopped whether or not SaveGlobalSet throws; an
+                    // exception is then logged and rethrown.
                     ProgressBar.ShowProgressBar("Saving Selected Global Set(s)");
-                    ((BaseSetsViewModel)BaseSet).SaveGlobalSet(selectedConvSet);
-                    ProgressBar.StopProgressbar();
+                    try
+                    {
+                        ((BaseSetsViewModel)BaseSet).SaveGlobalSet(selectedConvSet);
+                    }
+                    finally
+                    {
+                        ProgressBar.StopProgressbar();
+                    }
                     RPMMessageBox.Show(" File saved successfully " +"at\n"+ CommonFunctionalities.DefaultGlobalSetDir, "Radio Personality Manager 2", MessageBoxButton.OK);                   
                 }
             }
@@ -445,8 +451,14 @@ namespace RPM2_ViewModel
                 if (selectedConvSet != null && selectedConvSet.IsEdited)
                 {
                     ProgressBar.ShowProgressBar("Deleting unsaved Global Set(s)");
-                    ((BaseSetsViewModel)BaseSet).CancelGlobalSet(selectedConvSet);
-                    ProgressBar.StopProgressbar();
+                    try
+                    {
+                        ((BaseSetsViewModel)BaseSet).CancelGlobalSet(selectedConvSet);
+                    }
+                    finally
+                    {
+                        ProgressBar.StopProgressbar();
+                    }
                     // After cancelling, a missing .cvx file named after the set means the set was
                     // never saved, so the user is told it is deleted and sent back to the set
                     // list; otherwise the file was reverted.

@@ -291,8 +291,14 @@ namespace RPM2_ViewModel
 					if (EDACSGroupSetData.IsEdited)
 					{
 						RPM2_Utilities.ProgressBar.ShowProgressBar("Saving Selected Global Set(s)");
-						((BaseSetsViewModel)BaseSet).SaveGlobalSet(this.EDACSGroupSetData);
-						RPM2_Utilities.ProgressBar.StopProgressbar();
+						try
+						{
+							((BaseSetsViewModel)BaseSet).SaveGlobalSet(this.EDACSGroupSetData);
+						}
+						finally
+						{
+							RPM2_Utilities.ProgressBar.StopProgressbar();
+						}
 						RPMMessageBox.Show(@" File saved successfully " + "at\n" + RPM2_Utilities.CommonFunctionalities.DefaultGlobalSetDir, "Radio Personality Manager 2", System.Windows.MessageBoxButton.OK);
 					}
 				}
@@ -319,8 +325,14 @@ namespace RPM2_ViewModel
 					if (EDACSGroupSetData.IsEdited)
 					{
 						ProgressBar.ShowProgressBar("Deleting unsaved Global Set(s)");
-						((BaseSetsViewModel)BaseSet).CancelGlobalSet(this.EDACSGroupSetData);
-						ProgressBar.StopProgressbar();
+						try
+						{
+							((BaseSetsViewModel)BaseSet).CancelGlobalSet(this.EDACSGroupSetData);
+						}
+						finally
+						{
+							ProgressBar.StopProgressbar();
+						}
 						// This check runs after CancelGlobalSet. If no .egx file exists
 						// afterwards, the set had never been saved and is gone, so the view
 						// returns to the template page. Otherwise the file was reverted and the

@@ -379,8 +379,14 @@ namespace RPM2_ViewModel
                 if (EdacsIpGroupSetData != null && EdacsIpGroupSetData.IsEdited)
                 {
 					RPM2_Utilities.ProgressBar.ShowProgressBar ("Saving Selected Global Set(s)");
-                    ((BaseSetsViewModel)BaseSet).SaveGlobalSet(EdacsIpGroupSetData);
-                    RPM2_Utilities.ProgressBar.StopProgressbar ();
+                    try
+                    {
+                        ((BaseSetsViewModel)BaseSet).SaveGlobalSet(EdacsIpGroupSetData);
+                    }
+                    finally
+                    {
+                        RPM2_Utilities.ProgressBar.StopProgressbar ();
+                    }
 					RPMMessageBox.Show(" File saved successfully " + "at\n" + CommonFunctionalities.DefaultGlobalSetDir, "Radio Personality Manager 2", MessageBoxButton.OK);
                 }
             }
@@ -403,8 +409,14 @@ namespace RPM2_ViewModel
                 if (EdacsIpGroupSetData != null && EdacsIpGroupSetData.IsEdited)
                 {
 					RPM2_Utilities.ProgressBar.ShowProgressBar ("Deleting unsaved Global Set(s)");
-                    ((BaseSetsViewModel)BaseSet).CancelGlobalSet(EdacsIpGroupSetData);
-                    RPM2_Utilities.ProgressBar.StopProgressbar ();
+                    try
+                    {
+                        ((BaseSetsViewModel)BaseSet).CancelGlobalSet(EdacsIpGroupSetData);
+                    }
+                    finally
+                    {
+                        RPM2_Utilities.ProgressBar.StopProgressbar ();
+                    }
                     // The file check tells the two cases apart. Take directory "C:\Sets" and set
                     // name "A": the path checked is "C:\Sets\A.eigx". If that file is gone, the
                     // set was new and has been removed, so the list view is shown. If it exists,

@@ -457,9 +457,14 @@ namespace RPM2_ViewModel
                 if (tempSelSet != null && tempSelSet.IsEdited)
                 {
                     ProgressBar.ShowProgressBar("Saving Selected Global Set(s)");
-                    ((BaseSetsViewModel)BaseSet).SaveGlobalSet(selectedP25ConvSet);
-                    // This is skipped if SaveGlobalSet throws, so the progress bar is left open.
-                    ProgressBar.StopProgressbar();
+                    try
+                    {
+                        ((BaseSetsViewModel)BaseSet).SaveGlobalSet(selectedP25ConvSet);
+                    }
+                    finally
+                    {
+                        ProgressBar.StopProgressbar();
+                    }
                     RPMMessageBox.Show(" File saved successfully " + "at\n" + CommonFunctionalities.DefaultGlobalSetDir, "Radio Personality Manager 2", MessageBoxButton.OK);
                 }
             }
@@ -482,8 +487,14 @@ namespace RPM2_ViewModel
                 if (tempSelSet != null && tempSelSet.IsEdited)
                 {
                     ProgressBar.ShowProgressBar("Deleting unsaved Global Set(s)");
-                    ((BaseSetsViewModel)BaseSet).CancelGlobalSet(selectedP25ConvSet);
-                    ProgressBar.StopProgressbar();
+                    try
+                    {
+                        ((BaseSetsViewModel)BaseSet).CancelGlobalSet(selectedP25ConvSet);
+                    }
+                    finally
+                    {
+                        ProgressBar.StopProgressbar();
+                    }
 
                     // If no .pcx file exists for the set name after cancelling, the set was never
                     // saved, so the page is closed instead of showing a revert.

@@ -356,8 +356,14 @@ namespace RPM2_ViewModel
                     ProgressBar.ShowProgressBar("Saving Selected Global Set(s)");
                     // The make-global flag on the grid's base set is cleared before the save runs.
                     GlobalViewModel.Instance.tFSetsGridView.BaseSet.IsP25GrpSetMakeGlobal = false;
-                    ((BaseSetsViewModel)this.BaseSet).SaveGlobalSet(this.P25GroupSetData);
-                    ProgressBar.StopProgressbar();
+                    try
+                    {
+                        ((BaseSetsViewModel)this.BaseSet).SaveGlobalSet(this.P25GroupSetData);
+                    }
+                    finally
+                    {
+                        ProgressBar.StopProgressbar();
+                    }
                     RPMMessageBox.Show(" File saved successfully " + "at\n" + CommonFunctionalities.DefaultGlobalSetDir, "Radio Personality Manager 2", System.Windows.MessageBoxButton.OK);
                 }
             }
@@ -379,8 +385,14 @@ namespace RPM2_ViewModel
                 if (this.P25GroupSetData != null && this.P25GroupSetData.IsEdited)
                 {
                     ProgressBar.ShowProgressBar("Deleting unsaved Global Set(s)");
-                    ((BaseSetsViewModel)this.BaseSet).CancelGlobalSet(this.P25GroupSetData);
-                    ProgressBar.StopProgressbar();
+                    try
+                    {
+                        ((BaseSetsViewModel)this.BaseSet).CancelGlobalSet(this.P25GroupSetData);
+                    }
+                    finally
+                    {
+                        ProgressBar.StopProgressbar();
+                    }
                     // After cancelling, the presence of <DefaultGlobalSetDir>\<Name>.pgx decides
                     // the outcome. For example, Name "Fire" checks "...\Fire.pgx". If the file is
                     // missing, the set was new and is gone, so the view returns to the global set

@@ -393,9 +393,14 @@ namespace RPM2_ViewModel
                     // The make-global flag on the grid's base set is cleared before the save.
                     GlobalViewModel.Instance.tFSetsGridView.BaseSet.IsTrunkSetMakeGlobal = false;
 
-                    BaseSet.SaveGlobalSet(this.SelectedTrunkSet);
-
-                    ProgressBar.StopProgressbar();
+                    try
+                    {
+                        BaseSet.SaveGlobalSet(this.SelectedTrunkSet);
+                    }
+                    finally
+                    {
+                        ProgressBar.StopProgressbar();
+                    }
                     RPMMessageBox.Show(" File saved successfully " + "at\n" + 
                         CommonFunctionalities.DefaultGlobalSetDir, "Radio Personality Manager 2", 
                         MessageBoxButton.OK);
@@ -422,8 +427,14 @@ namespace RPM2_ViewModel
                 {                  
                     ProgressBar.ShowProgressBar("Deleting unsaved Global Set(s)");
 
-                    BaseSet.CancelGlobalSet(this.SelectedTrunkSet);
-					 ProgressBar.StopProgressbar();
+                    try
+                    {
+                        BaseSet.CancelGlobalSet(this.SelectedTrunkSet);
+                    }
+                    finally
+                    {
+                        ProgressBar.StopProgressbar();
+                    }
 					// After the cancel, the set's file decides the outcome. For Name "North" the
 					// check is DefaultGlobalSetDir + "\North.trx". No file means the set was new
 					// and is gone, so the page publishes TrunkFrequencyDetailedEnum. An existing
