@@ -72,8 +72,8 @@ namespace RPM2_ViewModel
                 this._Order = copy._Order;
                 this._currentPreferredSysTableModel = copy._currentPreferredSysTableModel;
                 this._allNetworks = new System.Collections.ObjectModel.ObservableCollection<RPM2_Model.ChildDataElementModel>();
-                // The system ID is reset to "0" and not copied from the source.
-                this._systemNACHexBase = "0";
+                // The system ID is copied from the source, like the other IDs.
+                this._systemNACHexBase = copy._systemNACHexBase;
                 this._p25Wan = copy._p25Wan;
                 this._SiteIdHexBase = copy._SiteIdHexBase;
                 this._RFSSIDHexBase = copy._RFSSIDHexBase;
