@@ -392,7 +392,7 @@ namespace RPM2_ViewModel
                     if (pers.SavePath != "")
                     {
                         // The shell stops listening to this personality while it is serialized and
-                        // resubscribes after success. On an IOException it stays unsubscribed.
+                        // resubscribes afterwards, after an IOException too.
                         pers._eventAggregator.Unsubscribe(this);
                         // The .prsx extension is appended when the chosen name ends otherwise. For
                         // example, "Fleet.txt" becomes "Fleet.txt.prsx".
@@ -513,6 +513,10 @@ namespace RPM2_ViewModel
                 Logger.Log(RPM2_Utilities.RPMLogType.Error, this.GetType().FullName, msg1);
                 RPMMessageBox.Show(ex.Message, MessageBoxButton.OK);
                 PersonalityDistributor._currentPersViewModel = tempPerson;
+                // Unsubscribing first keeps a single subscription when the failure came before
+                // the unsubscribe above.
+                pers._eventAggregator.Unsubscribe(this);
+                pers._eventAggregator.Subscribe(this);
                 // A failed write blocks closing, so the user keeps the unsaved data.
                 ClosePers = false;
                 pers.CanClosePers = false;
