@@ -1,0 +1,65 @@
+using System.Collections.ObjectModel;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using RPM2_Model;
+using RPM2_Utilities;
+using RPM2_ViewModel;
+
+namespace ViewModel.Tests
+{
+    /// <summary>
+    /// Option screens of a personality: what they keep in the personality's model as systems are
+    /// removed and as the screen is left.
+    /// </summary>
+    [TestClass]
+    public class OptionsTests
+    {
+        class Synopsis : IPersonalitySynopsis
+        {
+            public ObservableCollection<IRadioBandSplitDefinitionViewModel> SelectedRadiosBandSplitsForModel { get; set; }
+            public IRadioBandSplitDefinitionViewModel ActiveRadioTypeBandSplit { get; set; } = new RadioBandSplitDefinitionViewModel { RadioID = (int)Radios.XL200P };
+            public IAddedRadioBandSplitDefinitionsViewModel AddedRadioBandSplitDefinitionForModel { get; set; }
+            public object SelectedRadioType { get; set; } = "XL-200P";
+        }
+
+        static PersonalityModel Personality()
+        {
+            Translator.Translate = new ResxTranslationProvider(RPM2_Utilities.Properties.Resources.ResourceManager);
+            return new PersonalityModel { PersonalitySynopsisModel = new Synopsis() };
+        }
+
+        /// <summary>
+        /// The power-up system is listed with no channels until one is picked on the screen, and a
+        /// system removed from the personality is no longer saved as the power-up system.
+        /// </summary>
+        [TestMethod]
+        public void PowerUpSystemRemovedFromThePersonalityIsCleared()
+        {
+            var personality = Personality();
+            var system = new ConvSystemModel { CurrentPersonalityModel = personality, Name = "North" };
+            personality.SystemsList.Add(system);
+            personality.CreateOption<PowerUpOptionModel>(ViewModelEnum.PowerUpMenu);
+            var powerUp = new PowerUpOptionsViewModel(personality, null, null);
+            powerUp.CurrentPowerUpOptionsModel.SelectedSystem = system;
+            Assert.AreEqual(0, powerUp.ChannelGroupList.Count);
+
+            personality.SystemsList.Remove(system);
+            powerUp.Handle(new EventConvEmerOptions(true));
+            Assert.IsNull(powerUp.CurrentPowerUpOptionsModel.SelectedSystem);
+        }
+
+        /// <summary>A menu slot left empty on the screen is filled from the slots below it when the screen is left.</summary>
+        [TestMethod]
+        public void EmptyMenuSlotIsFilledWhenTheMenusScreenIsLeft()
+        {
+            var personality = Personality();
+            personality.CreateOption<ProgrammableMenusOptionsModel>(ViewModelEnum.ProgrammableMenusOptions);
+            var menus = new ProgrammableMenusOptionsViewModel(personality, null, null);
+            ProgrammableMenusConvList third = menus.ProgrammableMenuList[2].ConvMenu;
+            menus.ProgrammableMenuList[1].ConvMenu = ProgrammableMenusConvList.No_Submenu;
+
+            ((Caliburn.Micro.IActivate)menus).Activate();
+            ((Caliburn.Micro.IDeactivate)menus).Deactivate(false);
+            Assert.AreEqual(third, menus.ProgrammableMenuList[1].ConvMenu);
+        }
+    }
+}
