@@ -311,12 +311,12 @@ namespace RPM2_ViewModel
 						if ((!ImportViewModel._overwrite || (SelectedSystems.Count <= systemLimit)) && (!ImportViewModel._overwrite || ((SelectedSystems.Count) + bOtherSystemCount <= systemLimit)) && (ImportViewModel._overwrite || (CurrentPersonalityModel.SystemsList.Count < systemLimit)) && (ImportViewModel._overwrite || ((CurrentPersonalityModel.SystemsList.Count + SelectedSystems.Count) <= systemLimit)))
 						{
 							System.Threading.CancellationToken cts = new System.Threading.CancellationToken();
-							// The duplication runs on a worker task. Its continuation runs only on
-							// successful completion and is scheduled on the UI synchronization
-							// context. A faulted task therefore skips the resubscribe and
-							// progress-bar stop done in AsyncDuplicateEnd.
+							// The duplication runs on a worker task. Its continuation runs whether the
+							// task completed or faulted and is scheduled on the UI synchronization
+							// context, so AsyncDuplicateEnd always resubscribes and stops the
+							// progress bar.
 							List<object> importSetsList = SelectedSystems.ToList();
-							System.Threading.Tasks.Task.Factory.StartNew(() => AsyncDuplicateSets(importSetsList)).ContinueWith(AsyncDuplicateEnd, cts,TaskContinuationOptions.OnlyOnRanToCompletion,TaskScheduler.FromCurrentSynchronizationContext());
+							System.Threading.Tasks.Task.Factory.StartNew(() => AsyncDuplicateSets(importSetsList)).ContinueWith(AsyncDuplicateEnd, cts,TaskContinuationOptions.None,TaskScheduler.FromCurrentSynchronizationContext());
 							ProgressBar.ShowProgressBarInUIThread("Importing BeON System(s)");
 						}
 						else
@@ -333,7 +333,7 @@ namespace RPM2_ViewModel
 							if((SelectedSystems.Count <= systemLimit) && CurrentPersonalityModel.SystemsList.Count + SelectedSystems.Count <= systemLimit)
 							{
 								System.Threading.CancellationToken cts = new System.Threading.CancellationToken();
-								System.Threading.Tasks.Task.Factory.StartNew(AsyncDuplicateSets).ContinueWith(AsyncDuplicateEnd, cts,TaskContinuationOptions.OnlyOnRanToCompletion,TaskScheduler.FromCurrentSynchronizationContext());
+								System.Threading.Tasks.Task.Factory.StartNew(AsyncDuplicateSets).ContinueWith(AsyncDuplicateEnd, cts,TaskContinuationOptions.None,TaskScheduler.FromCurrentSynchronizationContext());
 								ProgressBar.ShowProgressBarInUIThread("Duplicating Selected BeON System(s)");
 							}
 							else
@@ -420,7 +420,14 @@ namespace RPM2_ViewModel
 		}
 
 		public void AsyncDuplicateEnd(Task<string> value) {
-			// This restores the systems model event subscription once duplication completes.
+			if (value.IsFaulted)
+			{
+				Exception baseException = value.Exception.GetBaseException();
+				Object[] tracingStatusArray = { "AsyncDuplicateSets()", baseException.Message, baseException.StackTrace };
+				Logger.Error(Logger.ScreenType.SYSTEM, "BeOnSystemsGridViewModel", tracingStatusArray);
+			}
+			// This restores the systems model event subscription once duplication ends, even
+			// after a fault.
 			CurrentPersonalityModel.SystemsModel.SubscribeEvents();
 			RPM2_Utilities.ProgressBar.StopProgressBarInUIThread();
 			RaisePropertyChanged("HasSystems");

@@ -312,10 +312,9 @@ namespace RPM2_ViewModel
                             var sourceSystems = SelectedSystems.ToList<object>();
                             // The duplication runs on a worker thread. AsyncDuplicateEnd is
                             // scheduled on the calling thread's synchronization context and runs
-                            // only when the work completes without fault or cancellation, so after
-                            // a failure the progress bar is not stopped and events are not
-                            // resubscribed here.
-                            Task.Factory.StartNew(() => AsyncDuplicateSets(sourceSystems)).ContinueWith(AsyncDuplicateEnd, cts, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext());
+                            // whether the work completed or faulted, so the progress bar is
+                            // stopped and events are resubscribed after a failure too.
+                            Task.Factory.StartNew(() => AsyncDuplicateSets(sourceSystems)).ContinueWith(AsyncDuplicateEnd, cts, TaskContinuationOptions.None, TaskScheduler.FromCurrentSynchronizationContext());
                             // The progress bar is shown after the task has been queued, so the
                             // worker may already be running while it appears.
                             ProgressBar.ShowProgressBarInUIThread("Importing P25 Conventional System(s)");
@@ -338,7 +337,7 @@ namespace RPM2_ViewModel
                             var cts = CancellationToken.None;
                             // The same worker and continuation pair as the import path, differing
                             // only in the progress text.
-                            Task.Factory.StartNew(() => AsyncDuplicateSets()).ContinueWith(AsyncDuplicateEnd, cts, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext());
+                            Task.Factory.StartNew(() => AsyncDuplicateSets()).ContinueWith(AsyncDuplicateEnd, cts, TaskContinuationOptions.None, TaskScheduler.FromCurrentSynchronizationContext());
                             ProgressBar.ShowProgressBarInUIThread("Duplicating Selected P25 Conventional System(s)");
                         }
                         else
@@ -652,6 +651,11 @@ namespace RPM2_ViewModel
         /// <param name="value"></param>
         public void AsyncDuplicateEnd(Task<string> value)
         {
+            if (value.IsFaulted)
+            {
+                Exception baseException = value.Exception.GetBaseException();
+                Logger.Error(Logger.ScreenType.Model, "P25ConvSystemsGridViewModel", "AsyncDuplicateSets()", baseException.Message, baseException.StackTrace);
+            }
             // This resubscribes the systems model events and hides the progress bar. It runs on
             // the UI thread because of how the continuation is scheduled.
             CurrentPersonalityModel.SystemsModel.SubscribeEvents();

@@ -496,10 +496,10 @@ namespace RPM2_ViewModel
             if ((CurrentPersonalityModel.SystemsList.Count < 512) && (CurrentPersonalityModel.SystemsList.Count + _selectedSystems.Count <= 512))
             {
                 CancellationToken none = CancellationToken.None;
-                // Duplication runs on a worker thread. The continuation runs only if that work ran
-                // to completion, and it runs on the captured UI context so it can stop the
-                // progress bar and show message boxes. If the work faults, no continuation runs.
-                Task.Factory.StartNew<List<StringBuilder>>(new Func<List<StringBuilder>>(this.AsyncDuplicateSets)).ContinueWith(new Action<Task<List<StringBuilder>>>(this.AsyncDuplicateEnd), none, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext());
+                // Duplication runs on a worker thread. The continuation runs whether that work
+                // completed or faulted, and it runs on the captured UI context so it can stop the
+                // progress bar and show message boxes.
+                Task.Factory.StartNew<List<StringBuilder>>(new Func<List<StringBuilder>>(this.AsyncDuplicateSets)).ContinueWith(new Action<Task<List<StringBuilder>>>(this.AsyncDuplicateEnd), none, TaskContinuationOptions.None, TaskScheduler.FromCurrentSynchronizationContext());
                 // The progress bar is shown after the task is started, so the task may already be
                 // running when the bar appears.
                 ProgressBar.ShowProgressBarInUIThread("Duplicating Selected System(s)");
@@ -1483,6 +1483,18 @@ namespace RPM2_ViewModel
         public void AsyncDuplicateEnd(Task<List<StringBuilder>> value)
         {
             ProgressBar.StopProgressBarInUIThread();
+            if (value.IsFaulted)
+            {
+                Exception baseException = value.Exception.GetBaseException();
+                Logger.Error(Logger.ScreenType.PersonalityEdit, "SystemsViewModel", new object[3]
+                {
+          (object) "AsyncDuplicateSets()",
+          (object) baseException.Message,
+          (object) baseException.StackTrace
+                });
+                _isDuplicating = false;
+                return;
+            }
 
             // Each report is shown only when its builder was created, which means at least one
             // system fell into that group.
