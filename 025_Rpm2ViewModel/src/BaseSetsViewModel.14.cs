@@ -498,10 +498,10 @@ namespace RPM2_ViewModel
                         CancellationToken ct = new CancellationToken();
                         // The duplication runs on a worker thread; the continuation is queued on
                         // the UI synchronization context captured here, so this method must be
-                        // called from the UI thread. OnlyOnRanToCompletion means AsyncDuplicateEnd
-                        // does not run if AsyncDuplicateSets faults or is cancelled. The token is
-                        // a default one and never signals cancellation.
-                        Task.Factory.StartNew<string>(AsyncDuplicateSets).ContinueWith(AsyncDuplicateEnd, ct, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext());
+                        // called from the UI thread. AsyncDuplicateEnd runs whether
+                        // AsyncDuplicateSets completes or faults, so the progress bar is always
+                        // stopped. The token is a default one and never signals cancellation.
+                        Task.Factory.StartNew<string>(AsyncDuplicateSets).ContinueWith(AsyncDuplicateEnd, ct, TaskContinuationOptions.None, TaskScheduler.FromCurrentSynchronizationContext());
                         // The progress bar is shown after the task is started, so a very short
                         // duplication may complete while the bar is still being raised.
                         ProgressBar.ShowProgressBarInUIThread("Duplicating Selected Global Set(s)");
@@ -563,6 +563,11 @@ namespace RPM2_ViewModel
 
         public void AsyncDuplicateEnd(Task<string> value)
         {
+            if (value.IsFaulted)
+            {
+                Exception baseException = value.Exception.GetBaseException();
+                Logger.Error(Logger.ScreenType.BaseSets, "BaseSetsViewModel", "AsyncDuplicateSets()", baseException.Message, baseException.StackTrace);
+            }
             ProgressBar.StopProgressBarInUIThread();
             if (modelColl.Count > 0)
                 MakeGlobalOfDuplicate(modelColl);

@@ -182,7 +182,7 @@ namespace RPM2_ViewModel
                     Logger.TraceExitMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", prefixStr);
                     return;
                 }
-                Task.Factory.StartNew<string>(AsyncDuplicateSets).ContinueWith(AsyncDuplicateEnd, CancellationToken.None, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext());
+                Task.Factory.StartNew<string>(AsyncDuplicateSets).ContinueWith(AsyncDuplicateEnd, CancellationToken.None, TaskContinuationOptions.None, TaskScheduler.FromCurrentSynchronizationContext());
                 ProgressBar.ShowProgressBarInUIThread(bImportOperation ? "Importing Conventional Frequency Set(s)" : "Duplicating Selected Conventional Frequency Set(s)");
             }
             Logger.TraceExitMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", prefixStr);
@@ -922,6 +922,12 @@ namespace RPM2_ViewModel
 
         public void AsyncDuplicateEnd(Task<string> value)
         {
+            if (value.IsFaulted)
+            {
+                Exception baseException = value.Exception.GetBaseException();
+                object[] logArray = { "AsyncDuplicateSets()", baseException.Message, baseException.StackTrace };
+                Logger.Error(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", logArray);
+            }
             ProgressBar.StopProgressBarInUIThread();
             // MakeGlobalOfDuplicate runs only when at least one copied set was queued in
             // modelColl.
@@ -943,8 +949,8 @@ namespace RPM2_ViewModel
             }
 
             // Result is the list of skipped set names from AsyncDuplicateSets; null means nothing
-            // was skipped.
-            if (value.Result != null)
+            // was skipped. A faulted task has no result.
+            if (!value.IsFaulted && value.Result != null)
             {
                 string nameHolder = value.Result.ToString();
                 nameHolder = nameHolder.Insert(0, Translator.Translate.Translate("AACSetDuplicateTrunk").ToString() + "\n");

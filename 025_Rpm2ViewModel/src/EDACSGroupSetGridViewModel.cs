@@ -292,10 +292,9 @@ namespace RPM2_ViewModel
                 }
                 // The copying runs on a worker thread. The continuation is bound to the UI
                 // synchronization context, so AsyncDuplicateEnd can touch bindings and show
-                // message boxes; it runs only if the worker finished without faulting or being
-                // cancelled.
+                // message boxes; it runs whether the worker finished or faulted.
                 var context = CancellationToken.None;
-                Task.Factory.StartNew<string>(this.AsyncDuplicateSets).ContinueWith(this.AsyncDuplicateEnd, context, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext());
+                Task.Factory.StartNew<string>(this.AsyncDuplicateSets).ContinueWith(this.AsyncDuplicateEnd, context, TaskContinuationOptions.None, TaskScheduler.FromCurrentSynchronizationContext());
                 if (bImportOperation == true)
                 {
                     // The progress bar is shown after the task has been started, so a short task
@@ -824,15 +823,20 @@ namespace RPM2_ViewModel
         public void AsyncDuplicateEnd(Task<String> value)
         {
             // modelColl is read here only after the worker has finished, because this continuation
-            // runs only on successful completion.
+            // runs once the task has completed or faulted.
+            if (value.IsFaulted)
+            {
+                Exception baseException = value.Exception.GetBaseException();
+                Logger.Error(Logger.ScreenType.EDACSGroupSet, "EDACSGroupSetGridViewModel", "AsyncDuplicateSets()", baseException.Message, baseException.StackTrace);
+            }
             ProgressBar.StopProgressBarInUIThread();
             if (BaseSet != null && modelColl.Count > 0)
             {
                 BaseSet.MakeGlobalOfDuplicate(modelColl);
             }
             // Result is non-null only when some selected sets were not editable. Their names are
-            // listed under a translated heading.
-            if (value.Result != null)
+            // listed under a translated heading. A faulted task has no result.
+            if (!value.IsFaulted && value.Result != null)
             {
                 String strMessage = value.Result.ToString();
                 strMessage = strMessage.Insert(0, Translate.Translate("AACSetDuplicateEDACSgroup").ToString() + "\n");

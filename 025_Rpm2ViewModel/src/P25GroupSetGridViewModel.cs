@@ -436,7 +436,7 @@ namespace RPM2_ViewModel
                     Logger.TraceExitMethod(Logger.ScreenType.Cps, CLASSNAME, FUNCTION_NAME_DUPLICATE_P25_GROUPSET);
                     return;
                 }
-                Task.Factory.StartNew<string>(AsyncDuplicateSets).ContinueWith(AsyncDuplicateEnd, CancellationToken.None, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext());
+                Task.Factory.StartNew<string>(AsyncDuplicateSets).ContinueWith(AsyncDuplicateEnd, CancellationToken.None, TaskContinuationOptions.None, TaskScheduler.FromCurrentSynchronizationContext());
                 ProgressBar.ShowProgressBarInUIThread(bImportOperation ? "Importing P25 Group Set(s)" : "Duplicating Selected P25 Group Set(s)");
             }
             Logger.TraceExitMethod(Logger.ScreenType.Cps, CLASSNAME, FUNCTION_NAME_DUPLICATE_P25_GROUPSET);
@@ -1001,6 +1001,11 @@ namespace RPM2_ViewModel
         /// <param name="value">null.</param>
         public void AsyncDuplicateEnd(Task<string> value)
         {
+            if (value.IsFaulted)
+            {
+                Exception baseException = value.Exception.GetBaseException();
+                Logger.Error(Logger.ScreenType.Cps, CLASSNAME, "AsyncDuplicateSets()", baseException.Message, baseException.StackTrace);
+            }
             ProgressBar.StopProgressBarInUIThread();
             // Runs after the duplicate work. The progress bar is stopped before any dialog is
             // shown, so the bar never sits over the message.
@@ -1008,8 +1013,8 @@ namespace RPM2_ViewModel
             {
                 _baseSetsViewmodel.MakeGlobalOfDuplicate((ObservableCollection<object>)modelColl);
             }
-            // Reading Result rethrows any exception from the duplicate work here.
-            if (value.Result != null)
+            // A faulted task has no result; it was logged above.
+            if (!value.IsFaulted && value.Result != null)
             {
                 string detailedMessage = value.Result.ToString();
                 detailedMessage = detailedMessage.Insert(0, Translate.Translate("AACSetDuplicateP25group").ToString() + "\n");

@@ -699,9 +699,9 @@ namespace RPM2_ViewModel
                     // the thread that called this method, so the progress bar shown below is
                     // already up while the copy runs.
                     if (!bImportOperation)
-                        Task.Factory.StartNew<string>(AsyncDuplicateSets).ContinueWith(AsyncDuplicateEnd, cancellationToken, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext());
-                    //1. We only need to run this continuation if the first task had run to completion.
-                    //	 If it didn't run to completion, we won't have final network lists.
+                        Task.Factory.StartNew<string>(AsyncDuplicateSets).ContinueWith(AsyncDuplicateEnd, cancellationToken, TaskContinuationOptions.None, TaskScheduler.FromCurrentSynchronizationContext());
+                    //1. The continuation also runs when the first task faulted, so the progress bar is
+                    //	 stopped; it then shows no result, as we won't have final network lists.
                     //3. At this point we only can act in UI thread, not on the task thread where the return value of
                     //   AsyncCopyLists is. It's not UI so we can't act on it there.
 
@@ -948,6 +948,11 @@ namespace RPM2_ViewModel
 
         public void AsyncDuplicateEnd(Task<string> value)
         {
+            if (value.IsFaulted)
+            {
+                Exception baseException = value.Exception.GetBaseException();
+                Logger.Error(Logger.ScreenType.BaseP25WAN, "P25WanListGridViewModel", new object[] { "AsyncDuplicateSets()", baseException.Message, baseException.StackTrace });
+            }
             RPM2_Utilities.ProgressBar.StopProgressBarInUIThread();
             // With exactly one list left on a local page it is opened directly; an empty grid
             // publishes the DEL message so the screen shows its empty state.
@@ -963,7 +968,7 @@ namespace RPM2_ViewModel
                 _eventAggregator.Publish(ViewModelEnum.DEL_BaseP25WAN);
             }
 
-            if (value.Result != null)
+            if (!value.IsFaulted && value.Result != null)
             {
                 string result = value.Result.ToString();
                 // string.Insert returns a new string and the result is discarded, so the shown

@@ -601,9 +601,9 @@ namespace RPM2_ViewModel
                     // The work runs on the thread pool. The continuation runs on the captured
                     // SynchronizationContext, so this call has to be made from the UI thread, or
                     // FromCurrentSynchronizationContext throws InvalidOperationException.
-                    // AsyncDuplicateEnd runs only when the task ran to completion, and it is what
+                    // AsyncDuplicateEnd runs whether the task completed or faulted, and it is what
                     // stops the progress bar shown below.
-                    Task.Factory.StartNew<string>(AsyncDuplicateSets).ContinueWith(AsyncDuplicateEnd, task, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext());
+                    Task.Factory.StartNew<string>(AsyncDuplicateSets).ContinueWith(AsyncDuplicateEnd, task, TaskContinuationOptions.None, TaskScheduler.FromCurrentSynchronizationContext());
 
                     // perform the thread based on bImportOperation
                     if (bImportOperation)
@@ -891,6 +891,12 @@ namespace RPM2_ViewModel
         /// </summary>
         public void AsyncDuplicateEnd(Task<string> value)
         {
+            if (value.IsFaulted)
+            {
+                Exception baseException = value.Exception.GetBaseException();
+                object[] param = { "AsyncDuplicateSets()", baseException.Message, baseException.StackTrace };
+                Logger.Error(Logger.ScreenType.Personality, "SiteListOptionsGridViewModel", param);
+            }
 
             ProgressBar.StopProgressBarInUIThread();
             if (Lists.Count == 1)

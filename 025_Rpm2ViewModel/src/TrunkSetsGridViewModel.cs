@@ -466,7 +466,7 @@ namespace RPM2_ViewModel
                     // and show the results.
                     CancellationToken token = CancellationToken.None;
                     Task<string> t1 = Task<string>.Factory.StartNew(this.AsyncDuplicateSets);
-                    t1.ContinueWith(this.AsyncDuplicateEnd, token, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext());
+                    t1.ContinueWith(this.AsyncDuplicateEnd, token, TaskContinuationOptions.None, TaskScheduler.FromCurrentSynchronizationContext());
 
                     // The progress bar is shown after the task has been started, so the worker may
                     // already be running while it opens.
@@ -1152,8 +1152,13 @@ namespace RPM2_ViewModel
         /// <param name="value">The value.</param>
         public void AsyncDuplicateEnd(Task<string> value)
         { 
-            // Runs on the UI thread only when AsyncDuplicateSets finished without throwing; if it
-            // faulted this continuation is skipped and the progress bar is not stopped here.
+            // Runs on the UI thread once AsyncDuplicateSets has finished, whether or not it threw,
+            // so the progress bar is always stopped here.
+            if (value.IsFaulted)
+            {
+                Exception baseException = value.Exception.GetBaseException();
+                Logger.Error(Logger.ScreenType.Programming, "TrunkSetsGridViewModel", "AsyncDuplicateSets()", baseException.Message, baseException.StackTrace);
+            }
             RPM2_Utilities.ProgressBar.StopProgressBarInUIThread();
             if (this.BaseSet != null && modelColl.Count > 0)
             {
@@ -1162,8 +1167,8 @@ namespace RPM2_ViewModel
             }
 
             // A non-null result is the list of non-editable set names, shown after the translated
-            // heading.
-            if (value.Result != null)
+            // heading. A faulted task has no result.
+            if (!value.IsFaulted && value.Result != null)
             {
                 StringBuilder DuplicateTrunk = new StringBuilder(value.Result.ToString());
                 DuplicateTrunk.Insert(0, Translator.Translate.Translate("AACSetDuplicateTrunk").ToString() + "\n");

@@ -371,11 +371,11 @@ namespace RPM2_ViewModel
 
                     Task<string> mainTask = Task.Factory.StartNew<string>(
                         new Func<string>(AsyncDuplicateSets));
-                    // AsyncDuplicateEnd, which stops the progress bar, runs only when
-                    // AsyncDuplicateSets finishes without an exception.
+                    // AsyncDuplicateEnd, which stops the progress bar, runs whether
+                    // AsyncDuplicateSets finishes or throws.
                     Task continueTask = mainTask.ContinueWith(new Action<Task<string>>(
                         AsyncDuplicateEnd), cancelToken,
-                        TaskContinuationOptions.OnlyOnRanToCompletion, uiScheduler);
+                        TaskContinuationOptions.None, uiScheduler);
 
 
                     if(bImportOperation)
@@ -661,6 +661,12 @@ namespace RPM2_ViewModel
         public void AsyncDuplicateEnd(Task<string> value)
         {
             Logger.TraceEnterMethod(ScreenType.Service, this.GetType().Name, "AsyncDuplicateEnd(Task<String^>^ value)");
+            if (value.IsFaulted)
+            {
+                Exception baseException = value.Exception.GetBaseException();
+                Logger.Error(ScreenType.ListScreen, this.GetType().Name, "AsyncDuplicateSets()",
+                                                baseException.Message, baseException.StackTrace);
+            }
 
             ProgressBar.StopProgressBarInUIThread();
             // Publishes only when the grid holds exactly one list or none; with two or more

@@ -330,11 +330,11 @@ namespace RPM2_ViewModel
 
                     // The copy runs on a background task, and the continuation is scheduled on the
                     // UI synchronization context so that AsyncDuplicateEnd can stop the progress
-                    // bar on that thread. The continuation only runs if the task completes
-                    // normally, so an exception in AsyncDuplicateSets leaves the progress bar
-                    // showing and skips the end-time log.
+                    // bar on that thread. The continuation runs whether the task completes or
+                    // faults, so an exception in AsyncDuplicateSets is logged there and the
+                    // progress bar is still stopped.
                     Task.Factory.StartNew(AsyncDuplicateSets).ContinueWith((taskValue) =>
-                                                                           AsyncDuplicateEnd(taskValue), cancelTask, TaskContinuationOptions.OnlyOnRanToCompletion,
+                                                                           AsyncDuplicateEnd(taskValue), cancelTask, TaskContinuationOptions.None,
                                                                            TaskScheduler.FromCurrentSynchronizationContext());
 
                     // The progress bar is shown after the task has started, so a very short copy
@@ -674,6 +674,11 @@ namespace RPM2_ViewModel
         }
         public void AsyncDuplicateEnd(Task<string> value)
         {
+            if (value.IsFaulted)
+            {
+                Exception ex = value.Exception.GetBaseException();
+                Logger.Error(Logger.ScreenType.EXCEPTION, "ZonesGridViewModel", "AsyncDuplicateSets()" + ex.Message + ex.StackTrace);
+            }
             // Close the wait cursor
             ProgressBar.StopProgressBarInUIThread();
 
