@@ -294,7 +294,8 @@ namespace RPM2_ViewModel
                 // synchronization context, so AsyncDuplicateEnd can touch bindings and show
                 // message boxes; it runs whether the worker finished or faulted.
                 var context = CancellationToken.None;
-                Task.Factory.StartNew<string>(this.AsyncDuplicateSets).ContinueWith(this.AsyncDuplicateEnd, context, TaskContinuationOptions.None, TaskScheduler.FromCurrentSynchronizationContext());
+                List<object> setsToDuplicate = SelectedSets.ToList<object>();
+                Task.Factory.StartNew<string>(() => this.AsyncDuplicateSets(setsToDuplicate)).ContinueWith(this.AsyncDuplicateEnd, context, TaskContinuationOptions.None, TaskScheduler.FromCurrentSynchronizationContext());
                 if (bImportOperation == true)
                 {
                     // The progress bar is shown after the task has been started, so a short task
@@ -709,7 +710,11 @@ namespace RPM2_ViewModel
         /// </summary>
         public String AsyncDuplicateSets()
         {
-            List<object> dupCopy = SelectedSets.ToList<object>();
+            return this.AsyncDuplicateSets(SelectedSets.ToList<object>());
+        }
+
+        private String AsyncDuplicateSets(List<object> dupCopy)
+        {
             modelColl = new ObservableCollection<Object>();
             StringBuilder nonEditableSetNames = null;
             foreach (EDACSGroupSet selectedSet in dupCopy)
@@ -885,8 +890,8 @@ namespace RPM2_ViewModel
                     SelectedSets.Add(new EDACSGroupSet(item));
                 }
                 // The duplicate work runs asynchronously, so the loop below and the Clear of the
-                // selection can run before the background copy has read the selection. The
-                // background copy works from its own snapshot of the selection.
+                // selection can run before the background copy has finished. The background copy
+                // works from a snapshot of the selection taken before it starts.
                 DuplicateEDACSGroupSet(true);
                 foreach (var item in edacsModels)
                 {

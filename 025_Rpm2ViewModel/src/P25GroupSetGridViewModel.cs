@@ -436,7 +436,9 @@ namespace RPM2_ViewModel
                     Logger.TraceExitMethod(Logger.ScreenType.Cps, CLASSNAME, FUNCTION_NAME_DUPLICATE_P25_GROUPSET);
                     return;
                 }
-                Task.Factory.StartNew<string>(AsyncDuplicateSets).ContinueWith(AsyncDuplicateEnd, CancellationToken.None, TaskContinuationOptions.None, TaskScheduler.FromCurrentSynchronizationContext());
+                // The snapshot is taken here, before CompleteImport clears the selection.
+                List<object> selectedSetsList = SelectedSets.ToList();
+                Task.Factory.StartNew<string>(() => AsyncDuplicateSets(selectedSetsList)).ContinueWith(AsyncDuplicateEnd, CancellationToken.None, TaskContinuationOptions.None, TaskScheduler.FromCurrentSynchronizationContext());
                 ProgressBar.ShowProgressBarInUIThread(bImportOperation ? "Importing P25 Group Set(s)" : "Duplicating Selected P25 Group Set(s)");
             }
             Logger.TraceExitMethod(Logger.ScreenType.Cps, CLASSNAME, FUNCTION_NAME_DUPLICATE_P25_GROUPSET);
@@ -868,10 +870,14 @@ namespace RPM2_ViewModel
         /// <returns></returns>
         public string AsyncDuplicateSets()
         {
-            StringBuilder anotherMsgDisp = null;
             // Takes a snapshot of the selection because sets are added to the bound collections
             // while this loop runs.
-            List<object> selectedSetsList = SelectedSets.ToList();
+            return AsyncDuplicateSets(SelectedSets.ToList());
+        }
+
+        private string AsyncDuplicateSets(List<object> selectedSetsList)
+        {
+            StringBuilder anotherMsgDisp = null;
             // Starts a fresh list on every run, so only duplicates from this run are made global
             // in AsyncDuplicateEnd.
             modelColl = new ObservableCollection<object>();

@@ -418,7 +418,9 @@ namespace RPM2_ViewModel
                         // faulting.
                         CancellationToken canceltoken = new CancellationToken();
                         TaskScheduler uischeduler = TaskScheduler.FromCurrentSynchronizationContext();
-                        Task.Factory.StartNew<string>(AsyncDuplicateWanItems).ContinueWith(AsyncDuplicateEnd,
+                        // The selection is snapshotted here, before CompleteImport clears it.
+                        List<P25NetworkViewModel> viewModels = _selectedNetworks.ToList();
+                        Task.Factory.StartNew<string>(() => AsyncDuplicateWanItems(viewModels)).ContinueWith(AsyncDuplicateEnd,
                             canceltoken, TaskContinuationOptions.OnlyOnRanToCompletion, uischeduler);
                         // The progress bar is shown after the task has been started.
                         // AsyncDuplicateEnd stops it, so the two steps race only in display order.
@@ -545,7 +547,7 @@ namespace RPM2_ViewModel
                 _selectedNetworks.Add(wan);
             }
             // The source list is disposed right after duplication starts. AsyncDuplicateWanItems
-            // runs asynchronously but copies _selectedNetworks into its own list first. It still
+            // runs asynchronously on a copy of _selectedNetworks taken before it starts. It still
             // reads values from those view models after this point.
             OnDuplicate(true);
             ((PersonalityViewModel)data).p25Networks?.Dispose();
@@ -2172,7 +2174,7 @@ namespace RPM2_ViewModel
             _dataErrors[("Name")].Add(("SelectedP25NetworksItem"));
         }
 
-        internal string AsyncDuplicateWanItems()
+        internal string AsyncDuplicateWanItems(List<P25NetworkViewModel> viewModels)
         {
             string result = null;
             try
@@ -2180,10 +2182,8 @@ namespace RPM2_ViewModel
                 StringBuilder ErrStrBuilder = null;
                 bool nameExistinList = false;
                 bool nameExistinADd = false;
-                // The selection is snapshotted because it is modified on the UI thread while this
-                // loop runs on a pool thread.
-                List<P25NetworkViewModel> viewModels =
-                    _selectedNetworks.ToList();
+                // The selection was snapshotted before the task started, because it is modified on
+                // the UI thread while this loop runs on a pool thread.
                 foreach (P25NetworkViewModel vm in viewModels)
                 {
                     // Only networks the current license allows to be edited are duplicated. The

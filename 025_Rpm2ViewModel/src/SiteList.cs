@@ -622,8 +622,9 @@ namespace RPM2_ViewModel
         public virtual void CompleteImport(object data)
         {
             // The sites of the first selected list in the importing personality are duplicated
-            // into this list. DuplicateSites runs asynchronously, so that list is disposed and the
-            // selection cleared while the background copy may still be reading _selectedSites.
+            // into this list. DuplicateSites runs asynchronously on a copy of the selection, so
+            // that list is disposed and the selection cleared while the background copy may still
+            // be reading those sites.
             SelectedSites = ((SiteList)(((PersonalityViewModel)data).siteList.SelectedLists[0])).SiteCollection;
             DuplicateSites(true);
             int count = SiteCollection.Count;
@@ -708,7 +709,9 @@ namespace RPM2_ViewModel
                         // The copy runs on a worker thread, and each new site is added through the
                         // dispatcher. The end handler runs on the UI context and only when the
                         // task ran to completion, so a faulted task shows no warning.
-                        Task.Factory.StartNew<string>(this.AsyncDuplicateSiteItems).ContinueWith(this.AsyncDuplicateEnd, ct, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext());
+                        // The selection is copied here, before CompleteImport clears it.
+                        List<object> selectedSites = _selectedSites.ToList<object>();
+                        Task.Factory.StartNew<string>(() => this.AsyncDuplicateSiteItems(selectedSites)).ContinueWith(this.AsyncDuplicateEnd, ct, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.FromCurrentSynchronizationContext());
                         if (bImportOperation)
                         {
                             ProgressBar.ShowProgressBarInUIThread(RPM2_Utilities.Translator.Translate.Translate("ImportingSites").ToString());
@@ -1349,7 +1352,7 @@ namespace RPM2_ViewModel
             }
         }
         #region NonClassMethods
-        private string AsyncDuplicateSiteItems()
+        private string AsyncDuplicateSiteItems(List<object> selectedSites)
         {
             SiteModel siteModel = null;
             Site site = null;
@@ -1358,10 +1361,10 @@ namespace RPM2_ViewModel
             try
             {
                 StringBuilder duplicateWarningBuilder = null;
-                // The selection is copied with ToList so that changes to it from the UI thread do
-                // not break this loop. The 512 limit is checked again for each site because the
-                // site count grows as copies are added.
-                foreach (Site selectedSite in _selectedSites.ToList<object>())
+                // The selection was copied before the task started, so changes to it from the UI
+                // thread do not break this loop. The 512 limit is checked again for each site
+                // because the site count grows as copies are added.
+                foreach (Site selectedSite in selectedSites)
                 {
                     if (_sites.Count < 512 && selectedSite.IsDeleteDuplicateAllowed)
                     {

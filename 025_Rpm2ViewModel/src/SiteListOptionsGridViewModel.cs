@@ -603,7 +603,9 @@ namespace RPM2_ViewModel
                     // FromCurrentSynchronizationContext throws InvalidOperationException.
                     // AsyncDuplicateEnd runs whether the task completed or faulted, and it is what
                     // stops the progress bar shown below.
-                    Task.Factory.StartNew<string>(AsyncDuplicateSets).ContinueWith(AsyncDuplicateEnd, task, TaskContinuationOptions.None, TaskScheduler.FromCurrentSynchronizationContext());
+                    // The snapshot is taken here, before CompleteImport clears the selection.
+                    List<object> SelectedParam = SelectedLists.ToList<object>();
+                    Task.Factory.StartNew<string>(() => AsyncDuplicateSets(SelectedParam)).ContinueWith(AsyncDuplicateEnd, task, TaskContinuationOptions.None, TaskScheduler.FromCurrentSynchronizationContext());
 
                     // perform the thread based on bImportOperation
                     if (bImportOperation)
@@ -678,6 +680,12 @@ namespace RPM2_ViewModel
 
         public string AsyncDuplicateSets()
         {
+            // A snapshot is taken, so the loop does not depend on later changes to the selection.
+            return AsyncDuplicateSets(SelectedLists.ToList<object>());
+        }
+
+        private string AsyncDuplicateSets(List<object> SelectedParam)
+        {
             SiteList list;
             SiteListModel newSite = null;
             int iDuplicateCount;
@@ -690,8 +698,6 @@ namespace RPM2_ViewModel
             Site originalSite;
             SiteModel demoOverrideSite;
 
-            // A snapshot is taken, so the loop does not depend on later changes to the selection.
-            List<object> SelectedParam = SelectedLists.ToList<object>();
             SiteListGridModel SiteListGridModel = CurrentPersonalityModel.GetList<SiteListGridModel>(ModelListType.BaseList);
             ObservableCollection<object> scopeEnabledList = new ObservableCollection<object>();
             var obsSiteListColl = new ObservableCollection<ListChildModel>();

@@ -220,8 +220,8 @@ namespace RPM2_ViewModel
                 }
 
                 // Because the duplication runs asynchronously, this call returns before the
-                // copying is done; the removal and clearing below run while the worker may still
-                // be reading the selection, although it works from its own snapshot.
+                // copying is done; the removal and clearing below may run while the worker is
+                // still copying, but it works from a snapshot taken before it started.
                 this.DuplicateTrunk(true);
                 foreach (TrunkSetModel trunkSetModel in trunkSetCopyList)
                 {
@@ -465,7 +465,8 @@ namespace RPM2_ViewModel
                     // thread through the captured synchronization context to stop the progress bar
                     // and show the results.
                     CancellationToken token = CancellationToken.None;
-                    Task<string> t1 = Task<string>.Factory.StartNew(this.AsyncDuplicateSets);
+                    List<object> highLightedSets = this.HighLightedTrunkSets.ToList();
+                    Task<string> t1 = Task<string>.Factory.StartNew(() => this.AsyncDuplicateSets(highLightedSets));
                     t1.ContinueWith(this.AsyncDuplicateEnd, token, TaskContinuationOptions.None, TaskScheduler.FromCurrentSynchronizationContext());
 
                     // The progress bar is shown after the task has been started, so the worker may
@@ -1002,13 +1003,17 @@ namespace RPM2_ViewModel
         /// <returns>returns string</returns>
         public string AsyncDuplicateSets()
         {
-            // Runs on a worker thread started by DuplicateTrunk; returns null when every selected
+            // DuplicateTrunk runs the copy on a worker thread; it returns null when every selected
             // set was duplicated, otherwise the list of names that were skipped because they are
             // not editable.
-            StringBuilder nameForNotDup = null;
             // Works on a snapshot of the highlighted sets, so changes to the shared selection
             // while this loop runs do not break the enumeration.
-            List<object> _tempHighLightedSets = this.HighLightedTrunkSets.ToList();
+            return this.AsyncDuplicateSets(this.HighLightedTrunkSets.ToList());
+        }
+
+        private string AsyncDuplicateSets(List<object> _tempHighLightedSets)
+        {
+            StringBuilder nameForNotDup = null;
             // Recreated on every run so AsyncDuplicateEnd only sees the sets duplicated by this
             // call.
             modelColl = new ObservableCollection<object>();

@@ -369,8 +369,10 @@ namespace RPM2_ViewModel
                     TaskScheduler uiScheduler = TaskScheduler.FromCurrentSynchronizationContext();
                     CancellationToken cancelToken = CancellationToken.None;
 
+                    // The snapshot is taken here, before CompleteImport clears the selection.
+                    List<object> selectedAliasListCopy = SelectedUserAliasLists.ToList();
                     Task<string> mainTask = Task.Factory.StartNew<string>(
-                        new Func<string>(AsyncDuplicateSets));
+                        () => AsyncDuplicateSets(selectedAliasListCopy));
                     // AsyncDuplicateEnd, which stops the progress bar, runs whether
                     // AsyncDuplicateSets finishes or throws.
                     Task continueTask = mainTask.ContinueWith(new Action<Task<string>>(
@@ -462,6 +464,11 @@ namespace RPM2_ViewModel
         /// </summary>
         public string AsyncDuplicateSets()
         {
+            return AsyncDuplicateSets(SelectedUserAliasLists.ToList());
+        }
+
+        private string AsyncDuplicateSets(List<object> selectedAliasListCopy)
+        {
             Logger.TraceEnterMethod(ScreenType.Service, this.GetType().Name, "AsyncDuplicateSets()");
 
             string uniqueName;
@@ -478,10 +485,9 @@ namespace RPM2_ViewModel
             // into that list rather than added as a renamed copy.
             ImportViewModel._overwrite = true;
 
-            // The loop runs over a snapshot of the selection, so later changes to
-            // SelectedUserAliasLists (an import clears it) cannot raise a modified-collection
-            // error during the loop.
-            List<object> selectedAliasListCopy = SelectedUserAliasLists.ToList();
+            // The loop runs over a snapshot of the selection taken before the task started, so
+            // later changes to SelectedUserAliasLists (an import clears it) neither empty it nor
+            // raise a modified-collection error during the loop.
             UserAliasListGridModel containedUserAliasList = CurrentPersonalityModel.GetList<UserAliasListGridModel>(ModelListType.UserAliasList);
             foreach (AliasList userAliasList in selectedAliasListCopy)
             {

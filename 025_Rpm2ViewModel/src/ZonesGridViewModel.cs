@@ -333,7 +333,8 @@ namespace RPM2_ViewModel
                     // bar on that thread. The continuation runs whether the task completes or
                     // faults, so an exception in AsyncDuplicateSets is logged there and the
                     // progress bar is still stopped.
-                    Task.Factory.StartNew(AsyncDuplicateSets).ContinueWith((taskValue) =>
+                    List<object> qSelSets = _selectedZones.ToList();
+                    Task.Factory.StartNew(() => AsyncDuplicateSets(qSelSets)).ContinueWith((taskValue) =>
                                                                            AsyncDuplicateEnd(taskValue), cancelTask, TaskContinuationOptions.None,
                                                                            TaskScheduler.FromCurrentSynchronizationContext());
 
@@ -550,9 +551,13 @@ namespace RPM2_ViewModel
 
         public string AsyncDuplicateSets()
         {
-            // The loop runs over a snapshot because CompleteImport clears _selectedZones once
-            // DuplicateZones returns, which can happen while this task is still running.
-            List<object> qSelSets = _selectedZones.ToList();
+            return AsyncDuplicateSets(_selectedZones.ToList());
+        }
+
+        // The loop runs over a snapshot taken before the task starts, because CompleteImport
+        // clears _selectedZones once DuplicateZones returns, which can happen before this task runs.
+        private string AsyncDuplicateSets(List<object> qSelSets)
+        {
             StringBuilder nameCombined = null;
             int SelectedCountZone = 1;
 
