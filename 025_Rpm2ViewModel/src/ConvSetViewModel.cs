@@ -2635,10 +2635,11 @@ namespace RPM2_ViewModel
 			Object result;
 			try
 			{
+				int countBefore = _convChannels.Count;
 				OnAdd();
 				int count = _convChannels.Count;
 				ItemsCount = count.ToString((string)null, (IFormatProvider)(object)CultureInfo.InvariantCulture);
-				result = _convChannels[_convChannels.Count - 1];
+				result = count == countBefore ? null : _convChannels[_convChannels.Count - 1];
 			}
 			catch (Exception value)
 			{

@@ -760,9 +760,10 @@ namespace RPM2_ViewModel
 
         public virtual object AddData()
         {
+            int countBefore = _edacsGroups.Count;
             AddGroup();
             ItemsCount = this.EDACSGroups.Count.ToString();
-            return this.EDACSGroups[_edacsGroups.Count - 1];
+            return _edacsGroups.Count == countBefore ? null : this.EDACSGroups[_edacsGroups.Count - 1];
         }
 
         public virtual void CompleteImport(object data)

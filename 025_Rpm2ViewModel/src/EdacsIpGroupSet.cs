@@ -830,12 +830,12 @@ namespace RPM2_ViewModel
         // Import/Export members
         public virtual object AddData()
         {
+            int countBefore = _edacsIpGroups.Count;
             AddGroup();
             ItemsCount = this.EdacsIpGroups.Count.ToString();
-            // The group just added is assumed to be the last item. If AddGroup was refused because
-            // of the limit or a global-set check, this returns the previous last group, and it
-            // throws when the list is empty.
-            return this.EdacsIpGroups[_edacsIpGroups.Count - 1];
+            // The group just added is the last item. If AddGroup was refused because of the limit
+            // or a global-set check, this returns null.
+            return _edacsIpGroups.Count == countBefore ? null : this.EdacsIpGroups[_edacsIpGroups.Count - 1];
         }
 
         public virtual void CompleteImport(object data)

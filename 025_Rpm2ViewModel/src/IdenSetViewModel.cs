@@ -219,12 +219,12 @@ namespace RPM2_ViewModel
             object _lData;
             try
             {
+                int countBefore = IdenChannels.Count;
                 OnAdd();
                 ItemsCount = IdenChannels.Count.ToString();
                 // The entry just added is the last one in the list, so it is returned as the new
-                // row. If the add was refused because the limit was reached, this is simply
-                // whatever entry was already last.
-                _lData = IdenChannels[IdenChannels.Count - 1];
+                // row. If the add was refused, this is null.
+                _lData = IdenChannels.Count == countBefore ? null : IdenChannels[IdenChannels.Count - 1];
             }
             catch (Exception)
             {

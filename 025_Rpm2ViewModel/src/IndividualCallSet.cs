@@ -267,11 +267,11 @@ namespace RPM2_ViewModel
 			Object newObject;
 			try
 			{
+				int countBefore = _individualCalls.Count;
 				AddCall();
 				ItemsCount = IndividualCalls.Count.ToString();
-				// The newest entry is returned. If the add was refused, this returns the existing
-				// last row instead, and it throws when the list is empty.
-				newObject = _individualCalls[_individualCalls.Count - 1];
+				// The newest entry is returned, or null if the add was refused.
+				newObject = _individualCalls.Count == countBefore ? null : _individualCalls[_individualCalls.Count - 1];
 			}
 			catch
 			{

@@ -1309,12 +1309,12 @@ namespace RPM2_ViewModel
 		{
 			try
 			{
+				int countBefore = _p25ConvChannels.Count;
 				AddChannel();
-				// When AddChannel adds nothing (limit reached or edit refused), this returns the
-				// previous last channel; it throws if the list is empty.
+				// When AddChannel adds nothing (limit reached or edit refused), this returns null.
 				int cnt = _p25ConvChannels.Count;
 				ItemsCount = (cnt).ToString();
-				return _p25ConvChannels[_p25ConvChannels.Count - 1];
+				return cnt == countBefore ? null : _p25ConvChannels[_p25ConvChannels.Count - 1];
 			}
 			catch (Exception e)
 			{

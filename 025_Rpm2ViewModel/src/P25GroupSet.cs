@@ -988,12 +988,12 @@ namespace RPM2_ViewModel
 		//
 		public virtual System.Object AddData()
 		{
+			int countBefore = P25Groups.Count;
 			AddGroup();
 			int grpCount = P25Groups.Count;
 			ItemsCount = grpCount.ToString();
-			// Returns the group just added. When the limit refused the add, this is the previous
-			// last group instead.
-			return P25Groups[P25Groups.Count - 1];
+			// Returns the group just added, or null when the add was refused.
+			return P25Groups.Count == countBefore ? null : P25Groups[P25Groups.Count - 1];
 		}
 
 		//

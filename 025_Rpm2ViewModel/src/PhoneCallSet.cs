@@ -1132,14 +1132,14 @@ namespace RPM2_ViewModel
         /// <returns></returns>
         public virtual object AddData()
         {
+            int countBefore = PhoneCalls.Count;
             AddCall();
 
 
-            // When AddCall adds nothing (limit reached or not allowed), the call returned is the
-            // existing last one. With an empty list this index is -1 and throws.
+            // When AddCall adds nothing (limit reached or not allowed), this returns null.
             var res = ItemsCount = PhoneCalls.Count.ToString();
 
-            return PhoneCalls[PhoneCalls.Count - 1];
+            return PhoneCalls.Count == countBefore ? null : PhoneCalls[PhoneCalls.Count - 1];
         }
 
         #endregion

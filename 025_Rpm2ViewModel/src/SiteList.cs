@@ -420,8 +420,7 @@ namespace RPM2_ViewModel
                 else
                 {
                     // When the limit is reached, only the exceeded flag and the translated message
-                    // are set. No site is added, and AddData then returns the current last site
-                    // because _limitExceeded is not set here.
+                    // are set. No site is added, and AddData then returns null.
                     _itemsCountExceeded = true;
                     _itemsCountExceededMsg = RPM2_Utilities.Translator.Translate.Translate("TryToExceedSitesLimit").ToString();
                 }
@@ -612,12 +611,13 @@ namespace RPM2_ViewModel
 
         public virtual object AddData()
         {
+            int countBefore = _sites.Count;
             AddSite();
             var count = SiteCollection.Count; //View to Present. 
             ItemsCount = count.ToString();
-            // This returns null only when _limitExceeded is set. Otherwise it returns the last
-            // site in the list, which is the newly added one on success.
-            return _limitExceeded ? null : _sites[_sites.Count - 1];
+            // This returns null when no site was added. Otherwise it returns the last site in the
+            // list, which is the newly added one.
+            return _limitExceeded || _sites.Count == countBefore ? null : _sites[_sites.Count - 1];
         }
         public virtual void CompleteImport(object data)
         {

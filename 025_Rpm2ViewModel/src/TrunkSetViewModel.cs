@@ -358,12 +358,13 @@ namespace RPM2_ViewModel
         /// <returns></returns>
         public virtual Object AddData()
         {
+            int countBefore = _TrunkChannels.Count;
             OnAdd();
             int count = _TrunkChannels.Count;
             ItemsCount = count.ToString();
-            // This returns the last channel in the list. If OnAdd added nothing because of the
-            // gate or the limit, that is the previous last channel, and an empty list throws.
-            return _TrunkChannels[_TrunkChannels.Count - 1];
+            // This returns the channel just added, or null if OnAdd added nothing because of the
+            // gate or the limit.
+            return count == countBefore ? null : _TrunkChannels[_TrunkChannels.Count - 1];
 
         }
 

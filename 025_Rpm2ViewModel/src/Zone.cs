@@ -1683,12 +1683,12 @@ namespace RPM2_ViewModel
 
         public virtual object AddData()
         {
+            int countBefore = _knobCollections.Count;
             AddZoneKnobs();
             int countKnobs = _knobCollections.Count;
             ItemsCount = countKnobs.ToString();
-            // Returns the last item; when AddZoneKnobs refused a new knob this is the previous
-            // last knob, and on an empty zone it throws.
-            return KnobCollections[_knobCollections.Count-1];
+            // Returns the knob just added, or null when AddZoneKnobs refused a new knob.
+            return countKnobs == countBefore ? null : KnobCollections[_knobCollections.Count-1];
         }
 
         public virtual void CompleteImport(object data)
