@@ -206,6 +206,9 @@ namespace RPM2_ViewModel
 			// num always holds a value here, because a missing selection maps to -1, so a negative
 			// index means no announcement is chosen and the resync below is skipped.
 			int curIndex = (int)num;
+			// The list is replaced before FRSMFailureVA is raised, so its getter searches the
+			// current AudioFiles.
+			this.VACollections = VoiceAnnunciationUtility.AudioFiles;
 			if (num >= 0)
 			{
 				ObservableCollection<VoiceDataProgramInfo> vACollections = VoiceAnnunciationUtility.AudioFiles;
@@ -224,9 +227,6 @@ namespace RPM2_ViewModel
 				}
 				NotifyOfPropertyChange("FRSMFailureVA");
 			}
-			// The list is replaced after the model is updated, so the view rebinds to the current
-			// AudioFiles together with the matched selection.
-			this.VACollections = VoiceAnnunciationUtility.AudioFiles;
 		}
 
 

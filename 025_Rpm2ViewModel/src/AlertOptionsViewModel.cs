@@ -101,6 +101,9 @@ namespace RPM2_ViewModel
             int overtempindx = this.Radioovertemperature != null ? this.Radioovertemperature.Index : -1;
             int radioLEOTindx = this.RadioLEOT != null ? this.RadioLEOT.Index : -1;
             int rsmLEOTindx = this.RSMLEOT != null ? this.RSMLEOT.Index : -1;
+            // The list is replaced before the prompts are raised, so the getters resolve against
+            // the new collection.
+            this.VACollections = VoiceAnnunciationUtility.AudioFiles;
             if (overtempindx >= 0 || radioLEOTindx >= 0 || rsmLEOTindx >= 0)
             {
                 var fileNames = VoiceAnnunciationUtility.AudioFiles;
@@ -140,9 +143,6 @@ namespace RPM2_ViewModel
                 NotifyOfPropertyChange("RadioLEOT");
                 NotifyOfPropertyChange("RSMLEOT");
             }
-            // The list is replaced last, so the getters notified above then resolve against the
-            // new collection when the view re-reads it.
-            this.VACollections = VoiceAnnunciationUtility.AudioFiles;
         }
 
         /// <summary>

@@ -101,6 +101,9 @@ namespace RPM2_ViewModel
 	            AudioFileIndex = AudioFile.Index;
 	        else
 	            AudioFileIndex = -1;
+            // Reassigned on every file change so bound lists refresh even with no linked file,
+            // and before AudioFile is raised so its getter searches the new list.
+            this.VACollections = VoiceAnnunciationUtility.AudioFiles;
             
             if (AudioFileIndex >= 0)                
             {
@@ -120,8 +123,6 @@ namespace RPM2_ViewModel
 
                 this.NotifyOfPropertyChange("AudioFile");
             }
-            // Reassigned on every file change so bound lists refresh even with no linked file.
-            this.VACollections = VoiceAnnunciationUtility.AudioFiles;
         }
         
         public RPM2_Model.ConfiguredAlertToneModel CurrentConfigAlertToneModel

@@ -649,8 +649,8 @@ namespace RPM2_ViewModel
 						}
 					}
 					// Raise property-changed event to refresh display.
-					NotifyOfPropertyChange("SelectedVA");
 					VACollections = newCollection;
+					NotifyOfPropertyChange("SelectedVA");
 				}
 				else
 				{

@@ -254,8 +254,8 @@ namespace RPM2_ViewModel
                         }
                     }
                 }
-                NotifyOfPropertyChange("SelectedVA");
                 VACollections = getVACollection;
+                NotifyOfPropertyChange("SelectedVA");
             }
             else
             {

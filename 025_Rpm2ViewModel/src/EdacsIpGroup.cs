@@ -319,10 +319,10 @@ namespace RPM2_ViewModel
                         }
                     }
                 }
-                NotifyOfPropertyChange(nameof(SelectedVA));
-                // The collection is swapped last, so the selection is already resolved when the
-                // list binding refreshes.
+                // The collection is swapped first, so the getter resolves the selection in the
+                // new list.
                 VACollections = tempVA;
+                NotifyOfPropertyChange(nameof(SelectedVA));
             }
             else
             {

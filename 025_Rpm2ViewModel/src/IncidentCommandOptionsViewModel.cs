@@ -249,6 +249,9 @@ namespace RPM2_ViewModel
                                                      : -1;
 
             int l_parIndex = l_currentID;  // store the previously selected ID value
+            // Assigned through the property before PARVoiceFile is raised, so its getter
+            // searches the new list.
+            VACollections = VoiceAnnunciationUtility.AudioFiles;
 
             if (l_currentID >= 0)
             {
@@ -267,9 +270,6 @@ namespace RPM2_ViewModel
                 }
                 NotifyOfPropertyChange(() => PARVoiceFile);
             }
-            // Assigned last and through the property, so bindings to the list are notified after
-            // the selection has been settled.
-            VACollections = VoiceAnnunciationUtility.AudioFiles;
         }
         #endregion
 

@@ -510,8 +510,8 @@ namespace RPM2_ViewModel
                         }
                     }
 
-                    NotifyOfPropertyChange("SelectedVA");
                     VACollections = vaCollection;
+                    NotifyOfPropertyChange("SelectedVA");
                 }
                 else
                 {

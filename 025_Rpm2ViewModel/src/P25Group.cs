@@ -2050,8 +2050,8 @@ namespace RPM2_ViewModel
                         }
                     }
                 }
-                NotifyOfPropertyChange("SelectedVA");
                 VACollections = updatedVAList;
+                NotifyOfPropertyChange("SelectedVA");
             }
             else
             {

@@ -114,8 +114,11 @@ namespace RPM2_ViewModel
             if (CameraDisconnectedVA != null)
                 vaCameraDisconnectIndex = CameraDisconnectedVA.Index;
 
-            // Only when at least one prompt is chosen is there anything to re-point; otherwise the
-            // method goes straight to replacing the list.
+            // Comes before the prompts are raised so that the getters read the new list; the
+            // setter also raises VACollections for the combo boxes.
+            VACollections = VoiceAnnunciationUtility.AudioFiles;
+
+            // Only when at least one prompt is chosen is there anything to re-point.
             if (vaCameraOnIndex >= 0 || vaCameraOffIndex >= 0 || vaCameraConnectIndex >= 0 || vaCameraDisconnectIndex >= 0)
             {
                 ObservableCollection<VoiceDataProgramInfo> vACollections = VoiceAnnunciationUtility.AudioFiles;
@@ -142,9 +145,6 @@ namespace RPM2_ViewModel
                 NotifyOfPropertyChange("CameraConnectedVA");
                 NotifyOfPropertyChange("CameraDisconnectedVA");
             }
-            // Comes after the model is re-pointed so that the getters read the new list; the
-            // setter also raises VACollections for the combo boxes.
-            VACollections = VoiceAnnunciationUtility.AudioFiles;
         }
 
         #endregion Public Methods
