@@ -1327,8 +1327,8 @@ namespace RPM2_ViewModel
                     NotifyOfPropertyChange("PCallSetScope");
                     NotifyOfPropertyChange("PCallSet");
                 }
-                // Incomplete is refreshed after every change to the phone call set link.
-                NotifyOfPropertyChange("Incomplete");
+                // InComplete is refreshed after every change to the phone call set link.
+                NotifyOfPropertyChange("InComplete");
             }
         }
         /// <summary>

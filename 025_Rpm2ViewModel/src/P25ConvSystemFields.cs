@@ -286,7 +286,7 @@ namespace RPM2_ViewModel
                 {
                     RaisePropertyChanged("P25ConvSet");
                 }
-                NotifyOfPropertyChange("Incomplete");
+                NotifyOfPropertyChange("InComplete");
             }
         }
 
@@ -331,7 +331,7 @@ namespace RPM2_ViewModel
                 {
                     RaisePropertyChanged("P25ConvSetData");
                 }
-                NotifyOfPropertyChange("Incomplete");
+                NotifyOfPropertyChange("InComplete");
             }
         }
 
