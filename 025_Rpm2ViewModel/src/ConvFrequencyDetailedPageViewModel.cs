@@ -62,6 +62,7 @@ namespace RPM2_ViewModel
             // Hooks Closing so a set name left in error is reverted before the page deactivates;
             // Closing removes itself, so it runs at most once per subscription.
             AttemptingDeactivation += Closing;
+            Activated += (s, e) => { AttemptingDeactivation -= Closing; AttemptingDeactivation += Closing; };
         }
 
         public ConvFrequencyDetailedPageViewModel()

@@ -49,6 +49,7 @@ namespace RPM2_ViewModel
             : base(personality,windowManager)
         {
             AttemptingDeactivation += Closing;
+            Activated += (s, e) => { AttemptingDeactivation -= Closing; AttemptingDeactivation += Closing; };
             // Subscribes to the base event aggregator so hyperlink messages reach this view model.
             this._eventAggregator.Subscribe(this);
         }

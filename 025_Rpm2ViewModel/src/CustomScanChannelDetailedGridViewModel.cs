@@ -35,6 +35,7 @@ namespace RPM2_ViewModel
             try
             {
                 AttemptingDeactivation += Closing;
+                Activated += (s, e) => { AttemptingDeactivation -= Closing; AttemptingDeactivation += Closing; };
 
                 // Null when option is not a CustomScanModel.
                 _currentCustomScanOptModel = option as CustomScanModel;
@@ -61,6 +62,7 @@ namespace RPM2_ViewModel
                 cscOption.CurrentPersonalityModel = CurrentPersonalityModel;
                 CurrentElement = _currentCustomScanOptModel;
                 AttemptingDeactivation += Closing;
+                Activated += (s, e) => { AttemptingDeactivation -= Closing; AttemptingDeactivation += Closing; };
 
                 CustomScanData = null;
                 if (PersonalityDistributor._currentPersViewModel != null)

@@ -97,11 +97,13 @@ namespace RPM2_ViewModel
             : base(personality, windowManager)
         {
             this.AttemptingDeactivation += Closing;
+            this.Activated += (s, e) => { this.AttemptingDeactivation -= Closing; this.AttemptingDeactivation += Closing; };
         }
 
         public DefaultChannelIDENSetDetailedViewModel()
         {
             this.AttemptingDeactivation += Closing;
+            this.Activated += (s, e) => { this.AttemptingDeactivation -= Closing; this.AttemptingDeactivation += Closing; };
         }
         #endregion
 
@@ -417,7 +419,8 @@ namespace RPM2_ViewModel
         #endregion
 
         /// <summary>
-        /// Runs once: the handler detaches itself in finally even if RevertNameIfError throws.
+        /// Runs once per activation: the handler detaches itself in finally even if
+        /// RevertNameIfError throws, and Activated attaches it again.
         /// </summary>
         private void Closing(object sender, Caliburn.Micro.DeactivationEventArgs closing)
         {

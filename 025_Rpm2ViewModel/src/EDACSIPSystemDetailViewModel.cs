@@ -31,6 +31,7 @@ namespace RPM2_ViewModel
             : base(personality, windowManager)
         {
             AttemptingDeactivation += Closing;
+            Activated += (s, e) => { AttemptingDeactivation -= Closing; AttemptingDeactivation += Closing; };
         }
 
         // Only for XAML Designer
@@ -38,6 +39,7 @@ namespace RPM2_ViewModel
         {
             _pEDACSIPSystem = null;
             AttemptingDeactivation += Closing;
+            Activated += (s, e) => { AttemptingDeactivation -= Closing; AttemptingDeactivation += Closing; };
         }
 
         public void SystemNameChanged()

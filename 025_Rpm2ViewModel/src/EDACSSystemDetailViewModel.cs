@@ -53,6 +53,7 @@ namespace RPM2_ViewModel
         {
             //TNPM Memory Leak Start
             this.AttemptingDeactivation += Closing;
+            this.Activated += (s, e) => { this.AttemptingDeactivation -= Closing; this.AttemptingDeactivation += Closing; };
             //TNPM Memory Leak End
         }
         public EDACSSystemDetailViewModel()
@@ -60,6 +61,7 @@ namespace RPM2_ViewModel
             pEDACSSystem = null;
             //TNPM Memory Leak Start
             this.AttemptingDeactivation += Closing;
+            this.Activated += (s, e) => { this.AttemptingDeactivation -= Closing; this.AttemptingDeactivation += Closing; };
             //TNPM Memory Leak End
         }
         #endregion

@@ -31,12 +31,14 @@ namespace RPM2_ViewModel
             : base(personality, windowManager)
         {
             AttemptingDeactivation += new EventHandler<DeactivationEventArgs>(Closing);
+            Activated += (s, e) => { AttemptingDeactivation -= Closing; AttemptingDeactivation += Closing; };
         }
 
         public MCPTTSystemDetailViewModel()
             : base()
         {
             AttemptingDeactivation += new EventHandler<DeactivationEventArgs>(Closing);
+            Activated += (s, e) => { AttemptingDeactivation -= Closing; AttemptingDeactivation += Closing; };
         }
 
         /// <summary>

@@ -137,6 +137,7 @@ namespace RPM2_ViewModel
             : base(personality, windowManager)
         {
             AttemptingDeactivation += Closing;
+            Activated += (s, e) => { AttemptingDeactivation -= Closing; AttemptingDeactivation += Closing; };
         }
 
         /// <summary>
@@ -152,6 +153,7 @@ namespace RPM2_ViewModel
             // Closing detaches itself after its first run, so the name revert happens once per
             // construction.
             AttemptingDeactivation += Closing;
+            Activated += (s, e) => { AttemptingDeactivation -= Closing; AttemptingDeactivation += Closing; };
             Logger.TraceExitMethod(Logger.ScreenType.Personality,
                                    "P25ConvFrequencyDetailedPageViewModel",
                                    "P25ConvFrequencyDetailedPageViewModel(void)");

@@ -76,6 +76,7 @@ namespace RPM2_ViewModel
             // Closing is hooked on every instance built through this constructor. The other
             // constructor does not hook it.
             AttemptingDeactivation += Closing;
+            Activated += (s, e) => { AttemptingDeactivation -= Closing; AttemptingDeactivation += Closing; };
         }
         #endregion
 

@@ -42,9 +42,10 @@ namespace RPM2_ViewModel
         public P25ConvSystemDetailViewModel(PersonalityModel personality, IDockAwareWindowManagers windowManager)
             : base( personality, windowManager)
         {
-            // Hooked once here and unhooked in Closing, so the name check runs on the first
-            // deactivation attempt only.
+            // Hooked here and on each activation and unhooked in Closing, so the name check runs
+            // on the first deactivation attempt after each activation.
             AttemptingDeactivation += Closing;
+            Activated += (s, e) => { AttemptingDeactivation -= Closing; AttemptingDeactivation += Closing; };
         }
 
         public P25ConvSystemDetailViewModel() 

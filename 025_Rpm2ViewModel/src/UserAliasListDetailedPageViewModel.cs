@@ -63,6 +63,7 @@ namespace RPM2_ViewModel
             // Closing removes itself on its first call, so the name revert runs only once per
             // instance.
             AttemptingDeactivation += Closing;
+            Activated += (s, e) => { AttemptingDeactivation -= Closing; AttemptingDeactivation += Closing; };
         }
         public override ViewModelBase GetSelectedSet()
         {

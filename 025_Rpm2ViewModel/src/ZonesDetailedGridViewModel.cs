@@ -20,6 +20,7 @@ namespace RPM2_ViewModel
             : base(personality, windowManager)
         {
             AttemptingDeactivation += Closing;
+            Activated += (s, e) => { AttemptingDeactivation -= Closing; AttemptingDeactivation += Closing; };
         }
 
         public ZonesDetailedGridViewModel()
@@ -31,6 +32,7 @@ namespace RPM2_ViewModel
             _eventAggregator = eventAggregator;
             eventAggregator.Subscribe(this);
             AttemptingDeactivation += Closing;
+            Activated += (s, e) => { AttemptingDeactivation -= Closing; AttemptingDeactivation += Closing; };
             // No zone is shown until a ZoneModel message arrives through Handle.
             ZoneData = null;
             Logger.TraceExitMethod(Logger.ScreenType.Personality, "ZonesDetailedGridViewModel", "ZonesDetailedGridViewModel(void)");
