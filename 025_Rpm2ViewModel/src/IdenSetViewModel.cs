@@ -682,7 +682,7 @@ namespace RPM2_ViewModel
                     {
                         int index = _idenChannels.IndexOf(SelectedIdenChannel);
 
-                        IdenElementViewModel newIdenChanViewModel = new IdenElementViewModel(_idenChannels[index] as IdenElementViewModel, _nameHolder);
+                        IdenElementViewModel newIdenChanViewModel = new IdenElementViewModel(CurrentPersonalityModel.DuplicateChannel<DefaultChannelIdenElementModel>(CurrentIdenSetModel, (_idenChannels[index] as IdenElementViewModel).CurrentIdenChannelModel) as DefaultChannelIdenElementModel);
                         newIdenChanViewModel.IsOrderPresent += new EventHandler<ValidateSubGroupOfMGEventArgs>(IsOrderPresent);
                         if (_idenChannels.Count > 0)
                         {
