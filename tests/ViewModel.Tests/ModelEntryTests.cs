@@ -164,6 +164,30 @@ namespace ViewModel.Tests
             key.Dispose();
         }
 
+        /// <summary>
+        /// A duplicated IDEN entry is in the set's model, so it is saved; an add refused at the set's
+        /// sixteen entries gives import no entry (AddData is null), not the last entry to overwrite.
+        /// </summary>
+        [TestMethod]
+        public void DuplicatedIdenEntryIsInTheSetModel()
+        {
+            var personality = Personality();
+            personality.PersonalitySynopsisModel = new PersonalitySynopsisViewModel { ActiveRadioTypeBandSplit = new RadioBandSplitDefinitionViewModel { RadioID = (int)Radios.XL200P } };
+            var set = new DefaultChannelIdenSetModel { CurrentPersonalityModel = personality };
+            var idenSet = new IdenSetViewModel(set);
+            var entry = new DefaultChannelIdenElementModel { CurrentPersonalityModel = personality, ParentModel = set };
+            set.ListOfChannelOrGroup.Add(entry);
+            idenSet.IdenChannels.Add(new IdenElementViewModel(entry));
+            idenSet.SelectedIdenChannel = (IdenElementViewModel)idenSet.IdenChannels[0];
+            idenSet.OnDuplicate(null);
+            Assert.AreEqual(2, set.ListOfChannelOrGroup.Count);
+            Assert.AreSame(set, set.ListOfChannelOrGroup[1].ParentModel);
+
+            while (idenSet.IdenChannels.Count < 16)
+                idenSet.OnDuplicate(null);
+            Assert.IsNull(idenSet.AddData());
+        }
+
         /// <summary>A folder on a network share keeps its leading double backslash.</summary>
         [TestMethod]
         public void NetworkShareFolderKeepsItsPrefix()
