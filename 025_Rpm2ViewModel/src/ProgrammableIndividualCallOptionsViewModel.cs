@@ -433,13 +433,16 @@ namespace RPM2_ViewModel
                         {
                             if (call.IsEditable)
                             {
-                                var duplicateCall = new ProgrammableIndividualCall(call);
                                 // The entry right after the source is removed before the copy is
                                 // inserted there, so the total count stays unchanged. For example,
                                 // duplicating slot 2 of 10 replaces slot 3 with a copy of slot 2.
                                 // Both lines call IndexOf afresh because the first removal shifts
                                 // positions.
                                 _individualCalls.RemoveAt(_individualCalls.IndexOf(call) + 1);
+                                // The copy is built after the removal, on a copy of the source's
+                                // model made by the personality, so the two are saved as separate
+                                // calls and a removal that fails adds no model.
+                                var duplicateCall = new ProgrammableIndividualCall(CurrentPersonalityModel.DuplicateOptionChildElement<ProgrammableIndividualCallModel>(_currentProgrammableIndividualCallOptionsModel, call.CurrentProgrammableIndividualCallModel, _currentProgrammableIndividualCallOptionsModel.IndividualCalls, ImportViewModel.ImportInitiated) as ProgrammableIndividualCallModel);
                                 _individualCalls.Insert(_individualCalls.IndexOf(call) + 1, duplicateCall);
                                 NotifyOfPropertyChange("IsProgIndividualCallRecordFilled");
                                 Logger.Info(Logger.ScreenType.CoreFramework, "ProgrammableIndividualCallOptionsViewModel", "DuplicateCalls()", "Indivitual Call order ", duplicateCall.Order, "is added by duplicate");
