@@ -739,7 +739,9 @@ namespace RPM2_ViewModel
                         // recorded in otherTags.
                         if (sourceOption.IsEditable)
                         {
-                            ProgrammablePhoneCallOption addItem = new ProgrammablePhoneCallOption(sourceOption);
+                            // The copy is built on a copy of the source's model made by the
+                            // personality, so the two are saved as separate calls.
+                            ProgrammablePhoneCallOption addItem = new ProgrammablePhoneCallOption(CurrentPersonalityModel.DuplicateOptionChildElement<ProgrammablePhoneCallModel>(this._currentProgrammablePhoneCallOptionsModel, sourceOption.CurrentProgrammablePhoneCallModel, this._currentProgrammablePhoneCallOptionsModel.IprogrammablePhoneCallOptions, ImportViewModel.ImportInitiated) as ProgrammablePhoneCallModel);
                             // When the source is not in the last slot of the chosen count, the row
                             // right after it is replaced by the copy. For example, with a count of
                             // 10 and the source at index 2, the row at index 3 is removed and the
