@@ -61,5 +61,33 @@ namespace ViewModel.Tests
             ((Caliburn.Micro.IDeactivate)menus).Deactivate(false);
             Assert.AreEqual(third, menus.ProgrammableMenuList[1].ConvMenu);
         }
+
+        /// <summary>
+        /// A duplicated programmable individual call is saved as a call of its own: renaming the copy
+        /// leaves the original's name, and the saved list holds each once.
+        /// </summary>
+        [TestMethod]
+        public void DuplicatedIndividualCallIsSavedApartFromItsSource()
+        {
+            var personality = Personality();
+            var option = personality.CreateOption<ProgrammableIndividualCallOptionsModel>(ViewModelEnum.ProgrammableIndividualCallOptions);
+            option.SelectedIndividualCallNumber = "2";
+            personality.AddCollections<ProgrammableIndividualCallModel>(option, option.IndividualCalls);
+            personality.AddCollections<ProgrammableIndividualCallModel>(option, option.IndividualCalls);
+            var calls = new ProgrammableIndividualCallOptionsViewModel(personality, option, null);
+            var source = (ProgrammableIndividualCall)calls.IndividualCalls[0];
+            // Only an editable row is duplicated, as a row the screen pads in is.
+            source.IsEditable = true;
+            source.CallName = "NORTH";
+            source.UnitId = 100;
+            calls.SelectedIndividualCalls.Add(source);
+            calls.DuplicateCalls();
+
+            var copy = (ProgrammableIndividualCall)calls.IndividualCalls[1];
+            Assert.AreEqual("NORTH", copy.CallName);
+            copy.CallName = "SOUTH";
+            Assert.AreEqual("NORTH", source.CallName);
+            CollectionAssert.AreEqual(new[] { source.CurrentProgrammableIndividualCallModel, copy.CurrentProgrammableIndividualCallModel }, option.IndividualCalls);
+        }
     }
 }
