@@ -58,13 +58,8 @@ namespace RPM2_ViewModel
                 this._activate = " ";
                 SetDefaultErrorFields();
 
-                MACROKeysModel mackeys = CurrentPersonalityModel.CreateOption<MACROKeysModel>(ViewModelEnum.MACROKEYS) as MACROKeysModel;
-                if (mackeys != null)
+                if (AddMacroModel())
                 {
-                    MACROKeyModel macroKey = CurrentPersonalityModel.AddCollections<MACROKeyModel>(mackeys, mackeys.KeyStrokeList) as MACROKeyModel;
-                    _currentMacroModel = macroKey;
-                    _currentMacroModel.CurrentPersonalityModel = null;
-                    CurrentElement = _currentMacroModel;
                     MacroNum = macro;
                 }
             }
@@ -87,14 +82,7 @@ namespace RPM2_ViewModel
                 _macroNum = "MACRO 1";
                 SetDefaultErrorFields();
 
-                MACROKeysModel mackeys = CurrentPersonalityModel.CreateOption<MACROKeysModel>(ViewModelEnum.MACROKEYS) as MACROKeysModel;
-                if (mackeys != null)
-                {
-                    MACROKeyModel macroKey = CurrentPersonalityModel.AddCollections<MACROKeyModel>(mackeys, mackeys.KeyStrokeList) as MACROKeyModel;
-                    _currentMacroModel = macroKey;
-                    _currentMacroModel.CurrentPersonalityModel = null;
-                    CurrentElement = _currentMacroModel;
-                }
+                AddMacroModel();
             }
             catch (Exception ex)
             {
@@ -107,6 +95,24 @@ namespace RPM2_ViewModel
         void Cleanup()
         {
             _eventAggregator.Unsubscribe(this);
+        }
+
+        /// <summary>
+        /// Adds a new macro key model to the personality's MACRO keys option and makes it this
+        /// view model's model; false when the personality has no MACRO keys option.
+        /// </summary>
+        private bool AddMacroModel()
+        {
+            MACROKeysModel mackeys = CurrentPersonalityModel.CreateOption<MACROKeysModel>(ViewModelEnum.MACROKEYS) as MACROKeysModel;
+            if (mackeys == null)
+            {
+                return false;
+            }
+            MACROKeyModel macroKey = CurrentPersonalityModel.AddCollections<MACROKeyModel>(mackeys, mackeys.KeyStrokeList) as MACROKeyModel;
+            _currentMacroModel = macroKey;
+            _currentMacroModel.CurrentPersonalityModel = null;
+            CurrentElement = _currentMacroModel;
+            return true;
         }
         #endregion
 
