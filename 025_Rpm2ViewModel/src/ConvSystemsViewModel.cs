@@ -36,9 +36,6 @@ namespace RPM2_ViewModel
 
         private ConvSystem _selectedSytem;
 
-        // Selection captured for the next background duplicate task
-        private List<Object> _systemsToDuplicate;
-
         // Indicates whether it shows limitted grid view or full grid view
         private bool _showLimittedGridView = false;
         #endregion Private Variables
@@ -296,11 +293,11 @@ namespace RPM2_ViewModel
                     CurrentPersonalityModel.SystemsModel.UnSubscribeEvents();
 
                     CancellationToken cancelToken = CancellationToken.None;
-                    _systemsToDuplicate = SelectedSystems.ToList<Object>();
+                    List<Object> systemsToDuplicate = SelectedSystems.ToList<Object>();
                     // The continuation runs when the copy task ends, whether it ran to completion
                     // or faulted, and is scheduled on the captured UI context, so events are
                     // resubscribed and the progress bar stopped on the UI thread.
-                    Task.Factory.StartNew<string>(AsyncDuplicateSets).ContinueWith(AsyncDuplicateEnd, cancelToken, TaskContinuationOptions.None, TaskScheduler.FromCurrentSynchronizationContext());
+                    Task.Factory.StartNew<string>(() => AsyncDuplicateSets(systemsToDuplicate)).ContinueWith(AsyncDuplicateEnd, cancelToken, TaskContinuationOptions.None, TaskScheduler.FromCurrentSynchronizationContext());
                     if (bImportOperation)
                     {
                         ProgressBar.ShowProgressBarInUIThread("Importing Conventional System(s)");
@@ -381,11 +378,15 @@ namespace RPM2_ViewModel
         /// <returns></returns>
         public string AsyncDuplicateSets()
         {
+            return AsyncDuplicateSets(SelectedSystems.ToList<Object>());
+        }
+
+        // The selection is copied on the UI thread before the task starts, because the import path
+        // clears SelectedSystems while this task may still be iterating.
+        private string AsyncDuplicateSets(List<Object> copiedSystems)
+        {
             string error = string.Empty;
 
-            // The selection is copied first because the import path clears SelectedSystems while
-            // this task may still be iterating.
-            List<Object> copiedSystems = Interlocked.Exchange(ref _systemsToDuplicate, null) ?? SelectedSystems.ToList<Object>();
             List<BaseSystem> systemsList = new List<BaseSystem>();
 
             // Every selected item is cast to ConvSystem; any other object in the selection throws

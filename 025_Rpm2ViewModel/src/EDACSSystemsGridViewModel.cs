@@ -36,7 +36,6 @@ namespace RPM2_ViewModel
         private readonly IDockAwareWindowManagers _windowManager;
         private ObservableCollection<object> _edacsSystemsList;
         ObservableCollection<object> _selectedSystems;
-        List<object> _systemsToDuplicate;
         SystemsViewModel _systemsViewModel;
         private EDACSSystem _selectedSytem;
         private bool _showLimittedGridView;
@@ -306,7 +305,7 @@ namespace RPM2_ViewModel
             if (SelectedSystems != null && SelectedSystems.Count > 0)
             {
                 int maxCount = CommonFunctionalities.MaxSystemCount;
-                _systemsToDuplicate = SelectedSystems.ToList<object>();
+                List<object> systemsToDuplicate = SelectedSystems.ToList<object>();
                 if (bImportOperation)
                 {
 
@@ -327,7 +326,7 @@ namespace RPM2_ViewModel
 
                         // The continuation runs whether or not AsyncDuplicateSets succeeds, so the
                         // progress bar is always stopped and events are resubscribed.
-                        Task.Factory.StartNew(AsyncDuplicateSets)
+                        Task.Factory.StartNew(() => AsyncDuplicateSets(systemsToDuplicate))
                            .ContinueWith(AsyncDuplicateEnd, context, TaskContinuationOptions.None, TaskScheduler.FromCurrentSynchronizationContext());
                         RPM2_Utilities.ProgressBar.ShowProgressBarInUIThread("Importing EDACS System(s)");
                     }
@@ -345,7 +344,7 @@ namespace RPM2_ViewModel
                     {
                         var context = System.Threading.CancellationToken.None;
 
-                        Task.Factory.StartNew(AsyncDuplicateSets)
+                        Task.Factory.StartNew(() => AsyncDuplicateSets(systemsToDuplicate))
                            .ContinueWith(AsyncDuplicateEnd, context, TaskContinuationOptions.None, TaskScheduler.FromCurrentSynchronizationContext());
                         RPM2_Utilities.ProgressBar.ShowProgressBarInUIThread("Duplicating Selected EDACS System(s)");
                     }
@@ -405,6 +404,11 @@ namespace RPM2_ViewModel
         /// </summary>
         public string AsyncDuplicateSets()
         {
+            return AsyncDuplicateSets(SelectedSystems.ToList<object>());
+        }
+
+        private string AsyncDuplicateSets(List<object> edacsSystemList)
+        {
             EDACSSystem duplicateSetObj = null;
             EDACSSystemModel duplicatedSet = null;
             EDACSSystem selectedSetObject = null;
@@ -412,9 +416,8 @@ namespace RPM2_ViewModel
             EDACSSystemModel overrideSetModel = null;
             StringBuilder extraInformation = null;
 
-            // Uses the copy of the selection taken before the task started, so the loop is not
-            // affected if the shared collection changes meanwhile.
-            List<object> edacsSystemList = Interlocked.Exchange(ref _systemsToDuplicate, null) ?? SelectedSystems.ToList<object>();
+            // edacsSystemList is the copy of the selection taken before the task started, so the
+            // loop is not affected if the shared collection changes meanwhile.
             List<EDACSSystem> DuplicatedSet = new List<EDACSSystem>();
             foreach (object set in edacsSystemList)
             {

@@ -43,7 +43,6 @@ namespace RPM2_ViewModel
         }
         private EdacsIpGroupSet _selectedSet;
         private bool _showLimittedGridView;//for table mode
-        private List<object> _setsToDuplicate;
         #endregion
 
         #region Constructor
@@ -288,8 +287,8 @@ namespace RPM2_ViewModel
                 // The copy runs on a worker thread. The continuation is scheduled on the captured
                 // UI context and runs whether the task completes or faults, so the progress bar is
                 // always stopped.
-                _setsToDuplicate = SelectedSets.ToList<object>();
-                Task<string> startProcessing = Task.Factory.StartNew<string>(AsyncDuplicateSets);
+                List<object> setsToDuplicate = SelectedSets.ToList<object>();
+                Task<string> startProcessing = Task.Factory.StartNew<string>(() => AsyncDuplicateSets(setsToDuplicate));
                 startProcessing.ContinueWith(AsyncDuplicateEnd, token, TaskContinuationOptions.None, TaskScheduler.FromCurrentSynchronizationContext());
                 // The progress bar is shown after the task starts, so a very short task may try to
                 // stop the bar before it appears.
@@ -751,10 +750,14 @@ namespace RPM2_ViewModel
 
         public string AsyncDuplicateSets()
         {
+            return AsyncDuplicateSets(SelectedSets.ToList<object>());
+        }
+
+        // The copy of the selection is taken on the UI thread before the task starts, because
+        // this runs off the UI thread while the shared selection may change.
+        private string AsyncDuplicateSets(List<object> tmpSelectedList)
+        {
             StringBuilder errors = null;
-            // The copy of the selection taken on the UI thread before the task started is used when
-            // present, because this runs off the UI thread while the shared selection may change.
-            List<object> tmpSelectedList = Interlocked.Exchange(ref _setsToDuplicate, null) ?? SelectedSets.ToList<object>();
             // This is reset for each run, so AsyncDuplicateEnd promotes only the sets from the
             // latest duplicate.
             modelColl = new ObservableCollection<Object>();

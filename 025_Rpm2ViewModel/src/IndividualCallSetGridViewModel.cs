@@ -46,8 +46,6 @@ namespace RPM2_ViewModel
 
         private ObservableCollection<object> modelColl = new ObservableCollection<object>();
 
-        private List<object> _duplicateSelection;
-
         #endregion
 
         #region PROPERTIES 
@@ -505,8 +503,8 @@ namespace RPM2_ViewModel
                     // synchronisation context, whether duplication finished normally or faulted.
                     // This method must therefore be called on the UI thread.
                     System.Threading.CancellationToken cT = new System.Threading.CancellationToken();
-                    _duplicateSelection = SelectedSets.ToList();
-                    System.Threading.Tasks.Task.Factory.StartNew<string>(AsyncDuplicateSets).ContinueWith(AsyncDuplicateEnd, cT, System.Threading.Tasks.TaskContinuationOptions.None, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
+                    List<object> setsToDuplicate = SelectedSets.ToList();
+                    System.Threading.Tasks.Task.Factory.StartNew<string>(() => AsyncDuplicateSets(setsToDuplicate)).ContinueWith(AsyncDuplicateEnd, cT, System.Threading.Tasks.TaskContinuationOptions.None, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
                     // The progress bar is shown after the task is started. AsyncDuplicateEnd stops
                     // it.
                     if (bImportOperation)
@@ -820,15 +818,18 @@ namespace RPM2_ViewModel
         #region Import/Export
         public string AsyncDuplicateSets()
         {
+            return AsyncDuplicateSets(SelectedSets.ToList());
+        }
+
+        // A snapshot of the selection, taken on the UI thread before the task starts, is
+        // iterated, because the selection can change on the UI thread while this worker runs.
+        private string AsyncDuplicateSets(List<object> selection)
+        {
             System.Text.StringBuilder message = null;
             // A new collection is created for every run. It gathers duplicates of scoped sets so
             // that AsyncDuplicateEnd can make them global.
             modelColl = new ObservableCollection<object>();
 
-            // A snapshot of the selection, taken on the UI thread before the task starts, is
-            // iterated, because the selection can change on the UI thread while this worker runs.
-            List<object> selection = _duplicateSelection ?? SelectedSets.ToList();
-            _duplicateSelection = null;
             foreach (IndividualCallSet icallset in selection)
             {
                 // The existing sets are re-read for each selected set, so names added earlier in
