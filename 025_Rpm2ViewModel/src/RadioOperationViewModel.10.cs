@@ -442,30 +442,31 @@ namespace RPM2_ViewModel
                             ConnectionManager.GetConnectionManager().LoadCode(connType,
                                 selectedConnections.ToArray(), dsspCollection.ToArray(), null, true);
                         }
-                        // HPK and LPK firmware packages are added to the same list as the
-                        // encryption files. This lets XL radios receive them in a single load
+                        // HPK and LPK firmware packages are added to a per-radio copy of the
+                        // encryption file list. This lets XL radios receive them in a single load
                         // call.
+                        List<String> radioEncryptCollection = new List<String>(encryptCollection);
                         if (CommonFunctionalities.IsHPKFirmwareType(con.RadioName) || CommonFunctionalities.IsHPKAndLPKFirmwareType(con.RadioName))
                         {
                             if (hpkfiles33.Count > 0)
                                 foreach (String str in hpkfiles33)
-                                    encryptCollection.Add(str);
+                                    radioEncryptCollection.Add(str);
                         }
                         if (CommonFunctionalities.IsLPKFirmwareType(con.RadioName) || CommonFunctionalities.IsHPKAndLPKFirmwareType(con.RadioName))
                         {
                             if (lpkfiles33.Count > 0)
                                 foreach (String str in lpkfiles33)
-                                    encryptCollection.Add(str);
+                                    radioEncryptCollection.Add(str);
                         }
                         //For XL XL600 UXXI
-                        if (CommonFunctionalities.IsXLType(con.RadioType) && encryptCollection.Count > 0)
+                        if (CommonFunctionalities.IsXLType(con.RadioType) && radioEncryptCollection.Count > 0)
                         {
                             RadioConnType connType = RadioConnType.USBorTCPIP;
                             if (USB)
                                 connType = RadioConnType.USBorTCPIP;
                             else
                                 connType = RadioConnType.TCPIP;
-                            ConnectionManager.GetConnectionManager().LoadCode(connType, selectedConnections.ToArray(), encryptCollection.ToArray(), null, true);
+                            ConnectionManager.GetConnectionManager().LoadCode(connType, selectedConnections.ToArray(), radioEncryptCollection.ToArray(), null, true);
                         }
 
                         if (con.RadioType == ((DescriptionAttribute)Radios.XG100M.GetType().GetField(Radios.XG100M.ToString()).GetCustomAttributes(typeof(DescriptionAttribute), false)[0]).Description)
