@@ -320,7 +320,7 @@ namespace RPM2_ViewModel
                 {
                     //write the audio config map file size and check for the available flash.
                     //if flash size exceeded dont include the voice files apart from updating config file
-                    cfgfileSize = GetAudioConfigFileSize(_selectedVACFile.FilePath);
+                    cfgfileSize = GetAudioConfigFileSize(_tempFolder + "\\" + Path.GetFileName(_selectedVACFile.FileName));
                     // The index file's size is taken out of free flash before any prompt is
                     // fitted. For example, 1000 free and a 100-byte index leaves 900.
                     _availbleFlashSizeToProgram = _availbleFlashSizeToProgram - (UInt32)cfgfileSize;
