@@ -450,10 +450,9 @@ namespace RPM2_ViewModel
 							fwSplit = comConn.FirmwareReadVersions.Split(spliterstring);
 							char[] delimiterstring = new[] { ':' };
 							// Only when the firmware version contains the value after the first
-							// ':' in the third line is the table filled. Line index 2 is read
-							// although the guard only ensures two lines, so a two-line string
-							// throws IndexOutOfRange and ReadConnections rethrows it.
-							if (fwSplit != null && fwSplit.Length >= 2 && comConn.FirmwareVersion.Trim().Contains(fwSplit[2].Split(delimiterstring, StringSplitOptions.RemoveEmptyEntries)[1].Trim().ToString()))
+							// ':' in the third line is the table filled. Line index 2 is read,
+							// so the guard requires at least three lines.
+							if (fwSplit != null && fwSplit.Length >= 3 && comConn.FirmwareVersion.Trim().Contains(fwSplit[2].Split(delimiterstring, StringSplitOptions.RemoveEmptyEntries)[1].Trim().ToString()))
 							{
 								foreach (string _subItem in fwSplit)
 								{
