@@ -88,8 +88,8 @@ namespace RPM2_ViewModel
                                     var eeFilePath = dlg.FileName;
                                     if (String.IsNullOrEmpty(eeFilePath)) return;
                                     // The .fl file has to sit beside the .ee file under the same
-                                    // name. If it is missing, the method returns before the read
-                                    // flags are cleared, so IsReadOperationInProgress stays true.
+                                    // name. If it is missing, the read flags are cleared and the
+                                    // method returns without reading.
                                     var flFilePath = eeFilePath.Replace(".ee", ".fl");
                                     if (!String.IsNullOrEmpty(flFilePath) && File.Exists(flFilePath))
                                     {
@@ -104,6 +104,9 @@ namespace RPM2_ViewModel
                                     }
                                     else
                                     {
+                                        _isReadOperationInProgress = false;
+                                        _radioInRead = "";
+                                        NotifyOfPropertyChange("IsReadOperationInProgress");
                                         return;
                                     }
                                 }
