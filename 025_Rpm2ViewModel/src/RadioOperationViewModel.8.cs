@@ -91,7 +91,7 @@ namespace RPM2_ViewModel
                 foreach (var conn in SelectedConnections)
                 {
                     // Task collection entries are keyed by COM device path.
-                    isConnectionInUse = RPM2_RadioOperations.ConnectionManager.Taskcollection.ContainsKey(conn.COMDevicePath);
+                    isConnectionInUse = isConnectionInUse || RPM2_RadioOperations.ConnectionManager.Taskcollection.ContainsKey(conn.COMDevicePath);
                     boundConnnections.Add(conn.con);
                 }
 
