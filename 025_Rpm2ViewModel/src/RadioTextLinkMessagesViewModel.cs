@@ -749,10 +749,11 @@ namespace RPM2_ViewModel
                         CannedMessageMIDList = _mIDList,
                         Order = _cannedMessages.Count + 1
                     };
-                    // The wrapper is inserted at the index in the view list only. Orders are then
-                    // rebuilt from the positions, which turns the provisional Count + 1 into the
-                    // true value.
+                    // The wrapper is inserted at the index in the view list, and the model is
+                    // moved to the same index. Orders are then rebuilt from the positions, which
+                    // turns the provisional Count + 1 into the true value.
                     _cannedMessages.Insert(index, cannedMessage);
+                    CurrentRadioTextLinkViewModel.CannedMessages.Move(CurrentRadioTextLinkViewModel.CannedMessages.IndexOf(model), index);
                     model.RunBusinessRule();
                     ResetCannedMessageOrder();
                     RaisePropertyChanged("IsMessageCountReached");
@@ -972,6 +973,7 @@ namespace RPM2_ViewModel
                         Order = _formMessages.Count + 1
                     };
                     _formMessages.Insert(index, cannedMessage);
+                    CurrentRadioTextLinkViewModel.FormMessages.Move(CurrentRadioTextLinkViewModel.FormMessages.IndexOf(model), index);
                     model.RunBusinessRule();
                     ResetFormMessageOrder();
                     RaisePropertyChanged("IsMessageCountReached");
@@ -1253,6 +1255,7 @@ namespace RPM2_ViewModel
                         Order = _replyMessages.Count + 1
                     };
                     _replyMessages.Insert(index, cannedMessage);
+                    CurrentRadioTextLinkViewModel.ReplyMessages.Move(CurrentRadioTextLinkViewModel.ReplyMessages.IndexOf(model), index);
                     model.RunBusinessRule();
                     ResetReplyMessageOrder();
                     RaisePropertyChanged("IsMessageCountReached");
