@@ -68,7 +68,7 @@ namespace RPM2_ViewModel
             set
             {
                 _txbandSplit = value;
-                NotifyOfPropertyChange("BandSplit");
+                NotifyOfPropertyChange("TxBandSplit");
             }
         }
         private string _rxbandSplit;
@@ -81,7 +81,7 @@ namespace RPM2_ViewModel
             set
             {
                 _rxbandSplit = value;
-                NotifyOfPropertyChange("BandSplit");
+                NotifyOfPropertyChange("RxBandSplit");
             }
         }
     }
