@@ -394,12 +394,12 @@ namespace RPM2_ViewModel
 
 		/// <summary>
 		/// Copy constructor: takes the cached fields and error state of another instance. The model
-		/// itself comes through the base constructor; the getters here read it, so the base must
-		/// provide it.
+		/// is taken from the original before any getter reads it.
 		/// </summary>
 		public RouterConfigMacAddOption(RouterConfigMacAddOption original)
 			: base(original)
 		{
+			_currentRouterConfigMacAddOptionModel = original._currentRouterConfigMacAddOptionModel;
 			_eventAggregator = original._eventAggregator;
 			_macOrder = original._macOrder;
 			_inComplete = original._inComplete;
