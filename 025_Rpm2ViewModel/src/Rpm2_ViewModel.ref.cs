@@ -165,12 +165,15 @@ namespace RPM2_ViewModel
             {
                 RPM2_Utilities.Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.End_User, "RadioOperationViewModel", new object[] { "AudioFileAllChecked()" });
                 this._isTempFlagAudioAll = true;
-                foreach (VoiceAnnunciationUtilities.VoiceDataProgramInfo item in this._selectedVACFile.AudioFiles)
+                if (this._selectedVACFile != null)
                 {
-                    audioDataInfo = item;
-                    if (!audioDataInfo.IsChecked)
+                    foreach (VoiceAnnunciationUtilities.VoiceDataProgramInfo item in this._selectedVACFile.AudioFiles)
                     {
-                        audioDataInfo.IsChecked = true;
+                        audioDataInfo = item;
+                        if (!audioDataInfo.IsChecked)
+                        {
+                            audioDataInfo.IsChecked = true;
+                        }
                     }
                 }
 
