@@ -59,8 +59,8 @@ namespace RPM2_ViewModel
         public int OldValue
         {
             get { return _oldValue; }
-            // This setter stores the current Value instead of its argument.
-            set { _oldValue = _value; }
+            // This setter stores its argument as the previous value.
+            set { _oldValue = value; }
         }
 
     }
