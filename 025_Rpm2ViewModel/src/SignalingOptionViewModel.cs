@@ -73,8 +73,9 @@ namespace RPM2_ViewModel
         public SignalingOptionViewModel(SignalingOptionViewModel copyItem)
             : base(copyItem)
         {
-            // Copies only the view-model side fields. The underlying SignallingOptionModel comes
-            // from whatever the base copy constructor sets up.
+            // Copies only the view-model side fields. The underlying SignallingOptionModel is
+            // shared with the source.
+            this._currentSignalingOptionModel = copyItem._currentSignalingOptionModel;
             this._name = copyItem._name;
             this._systemIdHexBase = copyItem._systemIdHexBase;
             this._eventAggregator = copyItem._eventAggregator;
@@ -100,9 +101,8 @@ namespace RPM2_ViewModel
             SignallingOptionModel _SigOption;
 
             SignalingOptionsModel _sigOptions = CurrentPersonalityModel.CreateOption<SignalingOptionsModel>(RPM2_Utilities.ViewModelEnum.SignallingOptionViewModel);
-            // If CreateOption returns null, no model is attached. The Name, Display and
-            // SystemIDHexBase assignments below then dereference a null
-            // CurrentSignalingOptionModel.
+            // If CreateOption returns null, no model is attached and the Name, Display and
+            // SystemIDHexBase defaults below are not applied.
             if (_sigOptions != null)
             {
                 // A new signal entry is added to the Signals collection of the personality's
@@ -113,12 +113,12 @@ namespace RPM2_ViewModel
                 //Setting current personality model as null.
                 _SigOption.CurrentPersonalityModel = null;
                 CurrentElement = _currentSignalingOptionModel;
+                // These go through the setters so the model starts with an empty name, an empty
+                // display and system ID "0", and the InComplete notifications fire.
+                Name = string.Empty;
+                Display = string.Empty;
+                SystemIDHexBase = "0"; 
             }
-            // These go through the setters so the model starts with an empty name, an empty
-            // display and system ID "0", and the InComplete notifications fire.
-            Name = string.Empty;
-            Display = string.Empty;
-            SystemIDHexBase = "0"; 
         }
 
         /// <summary>
