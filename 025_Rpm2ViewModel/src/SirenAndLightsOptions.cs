@@ -71,9 +71,8 @@ public class SirenAndLightsOptions : ErrorModelBase
     }
 
     /// <summary>
-    /// Copy constructor used when cloning an entry. It copies the backing fields, but Function,
-    /// FunctionTemp, Siren, Mode and the lights read from CurrentSirenAndLightsModel, which
-    /// base(original) must supply.
+    /// Copy constructor used when cloning an entry. It copies the backing fields and shares the
+    /// source's model, which Function, FunctionTemp, Siren, Mode and the lights read from.
     /// </summary>
     public SirenAndLightsOptions(SirenAndLightsOptions original)
         : base(original)
@@ -83,6 +82,8 @@ public class SirenAndLightsOptions : ErrorModelBase
         IsErrorCountChanged += ErrCountChanged;
         _eventAggregator = PersonalityDistributor._currentPersViewModel._eventAggregator;
 
+        _currentSirenAndLightsModel = original._currentSirenAndLightsModel;
+        SetDefaultValues();
         _function = original._function;
         _functionTemp = original._functionTemp;
         _functionXG75M = original._functionXG75M;
