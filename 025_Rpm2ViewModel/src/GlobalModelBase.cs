@@ -24,6 +24,7 @@ namespace RPM2_ViewModel
             // The copy takes its event aggregator from the static current personality view model
             // rather than from the source, so that view model must exist before any copy is made.
             _eventAggregator = PersonalityDistributor._currentPersViewModel._eventAggregator;
+            CurrentElement = copyset.CurrentElement;
             // Scope and RadioTypeForGS go through their setters. Setting Scope on the copy writes
             // through to the shared CurrentElement and can cascade to dependent sets. Setting
             // RadioTypeForGS needs CurrentElement to be non-null.

@@ -37,6 +37,7 @@ using Jalvelin.PersonalityComparer.ModelComparer;
             // The copy takes the source's fields and error text, but uses the new name holder and
             // name. Error entries are moved from the source's holder and GUID to this copy's.
             _inComplete = localSiteData._inComplete;
+            _currentSiteModel = localSiteData._currentSiteModel;
             _eventAggregator = RPM2_ViewModel.PersonalityDistributor._currentPersViewModel._eventAggregator;
             _nameHolder = nameHolder;
             _siteAliasName = newName;
@@ -58,8 +59,11 @@ using Jalvelin.PersonalityComparer.ModelComparer;
             }
             SetDefaultErrorFields();
             _errorPanelFields._additionalErrorString = localSiteData._errorPanelFields._additionalErrorString;
-            CopyErrorFromChild(localSiteData._nameHolder._guid, localSiteData._guid, nameHolder._guid, Guid, _nameHolder.@object, this);
-            UpdateNameInErrorPanel(nameHolder._guid, nameHolder._currentName);
+            if (nameHolder != null)
+            {
+                CopyErrorFromChild(localSiteData._nameHolder._guid, localSiteData._guid, nameHolder._guid, Guid, _nameHolder.@object, this);
+                UpdateNameInErrorPanel(nameHolder._guid, nameHolder._currentName);
+            }
             SubscribeEvents();
             LockAACControls(true);
             RefreshAAC();
@@ -308,10 +312,10 @@ using Jalvelin.PersonalityComparer.ModelComparer;
         /// </summary>
         public void UpdateSites(object source, object target)
         {
-            ((Site)target).SiteIdHexBase = ((Site)source)._siteIdHexBase;
-            ((Site)target).RFSSIDHexBase = ((Site)source)._rfssIdHexBase;
+            ((Site)target).SiteIdHexBase = ((Site)source).CurrentSiteModel.SiteIdHexBase;
+            ((Site)target).RFSSIDHexBase = ((Site)source).CurrentSiteModel.RFSSIDHexBase;
             ((Site)target)._p25Collection = ((Site)source)._p25Collection;
-            ((Site)target).SelectedP25Wan = ((Site)source)._selectedP25Wan;
+            ((Site)target).SelectedP25WANData = ((Site)source).SelectedP25WANData;
         }
 
         /// <summary>
@@ -609,6 +613,7 @@ using Jalvelin.PersonalityComparer.ModelComparer;
             }
             set
             {
+                _selectedP25Wan = value;
                 // A null network clears the model link without RefreshAAC, so editability stays as
                 // it was last set.
                 if (value == null)
