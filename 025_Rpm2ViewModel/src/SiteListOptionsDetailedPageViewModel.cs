@@ -70,6 +70,7 @@ namespace RPM2_ViewModel
             }
 
             _nameHolder = new NameHolder();
+            _selectedSiteLists = new ObservableCollection<object>();
 
             _windowManager = PersonalityDistributor._windowManager;
 
