@@ -29,10 +29,10 @@ namespace RPM2_ViewModel
             System.Boolean init = true;
             try
             {
-                        // The option model comes from the personality model's CreateOption, so the
-                        // edits below write straight into that personality's supervisory option
-                        // rather than into a copy held here.
-                        _currentSupervisoryOptionsModel = model.CreateOption<RPM2_Model.SupervisoryOptionsModel>(RPM2_Utilities.ViewModelEnum.OPTION_SUPERVISORY);
+                        // The option model is the one passed in, or else comes from the personality
+                        // model's CreateOption, so the edits below write straight into that
+                        // supervisory option rather than into a copy held here.
+                        _currentSupervisoryOptionsModel = option as RPM2_Model.SupervisoryOptionsModel ?? model.CreateOption<RPM2_Model.SupervisoryOptionsModel>(RPM2_Utilities.ViewModelEnum.OPTION_SUPERVISORY);
                         // With no option passed in, this view model makes its own supervisory
                         // option the current element; otherwise the base constructor's handling of
                         // the option stands.
