@@ -611,11 +611,8 @@ namespace RPM2_ViewModel
         {
 
 
-            // Resets the volume only when the field is not already "8". The field is set to "8"
-            // only by the parameterless constructor and is not changed by the property setter, so
-            // after that constructor this reset never runs; after the other constructor the field
-            // is null and the reset always runs.
-            if (_desktopfixedvolume != "8")
+            // Resets the volume only when the stored value is not already "8".
+            if (DesktopFixedVolume != "8")
             {
                 DesktopFixedVolume = "8";
 
