@@ -239,6 +239,7 @@ namespace RPM2_ViewModel
                         else if (res == MessageBoxResult.No || res == MessageBoxResult.None)
                         {
                             CurrentSystemScanOptionsModel.PriorityScan = true;
+                            RaisePropertyChanged("PriorityScan");
                         }
                     }
                 }
