@@ -139,6 +139,9 @@ namespace RPM2_ViewModel
         /// </summary>
         public void OK()
         {
+            // The flag is reset once per OK press, so after the loop it reports whether any
+            // matched system received a new entry.
+            IsSystemsScannedAdded = false;
             // Only rows the user ticked are acted on; unticked rows leave every scan list as it
             // was.
             foreach (SystemScanData systemScanData in _systemListToShow)
@@ -151,17 +154,13 @@ namespace RPM2_ViewModel
                     {
                         if (systemScanData.SystemName == bs.Name)
                         {
-                            // The flag is reset for each matched system, so after the loop it only
-                            // reports whether the last matched system received a new entry.
-                            IsSystemsScannedAdded = false;
                             // The cast throws if a ticked system's model is not a
                             // TrunkSystemModel.
                             TrunkSystemModel trunkSystemModel = (TrunkSystemModel)bs.CurrentSystemModel;
                             foreach (BaseSystem selBs in _selectedSystems)
                             {
-                                // This compares the model object with a BaseSystem, so the skip
-                                // only happens when that Equals override treats them as equal.
-                                if (trunkSystemModel.Equals(selBs))
+                                // A system is never added to its own scan list.
+                                if (bs.Equals(selBs))
                                 {
                                     continue;
                                 }
