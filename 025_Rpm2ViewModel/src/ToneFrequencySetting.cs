@@ -107,7 +107,7 @@ namespace RPM2_ViewModel
         /// <returns></returns>
         public Boolean FreqValid()
         {
-            double freqValue = Convert.ToDouble(this.ToneFrequency);
+            double freqValue = Convert.ToDouble(this.ToneFrequency, System.Globalization.CultureInfo.InvariantCulture);
 
             if (this.SelectedEncodeType == CommonFunctionalities.GetDescriptionFromEnumValue(ToneEncodeOption.EncodeType.Selective))
             {
@@ -162,9 +162,12 @@ namespace RPM2_ViewModel
         {
             // Resets the bound model to defaults through the setters, which raises change notices
             // and may fire the frequency events.
-            this.ToneFrequency = CommonFunctionalities.GetDescriptionFromEnumValue(ToneEncodeOption.ToneEncodeDefaults.DefaultFrequency);
-            this.ToneLength = CommonFunctionalities.GetDescriptionFromEnumValue(ToneEncodeOption.ToneEncodeDefaults.DefaultToneLength);
-            this.InterDigitDelay = CommonFunctionalities.GetDescriptionFromEnumValue(ToneEncodeOption.ToneEncodeDefaults.DefaultDtmfInterDigitDelay);
+            if (_currentToneFrequencySettingModel != null)
+            {
+                this.ToneFrequency = CommonFunctionalities.GetDescriptionFromEnumValue(ToneEncodeOption.ToneEncodeDefaults.DefaultFrequency);
+                this.ToneLength = CommonFunctionalities.GetDescriptionFromEnumValue(ToneEncodeOption.ToneEncodeDefaults.DefaultToneLength);
+                this.InterDigitDelay = CommonFunctionalities.GetDescriptionFromEnumValue(ToneEncodeOption.ToneEncodeDefaults.DefaultDtmfInterDigitDelay);
+            }
             // Unsubscribing stops InComplete from being reached by aggregator traffic after
             // disposal.
             this._eventAggregator.Unsubscribe(this);
