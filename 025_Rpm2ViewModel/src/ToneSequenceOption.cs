@@ -99,7 +99,7 @@ namespace RPM2_ViewModel
                     // Before switching, the outgoing type's frequency settings are removed one by
                     // one and disposed. Its model's frequency list is then cleared too, so a type
                     // that is switched away from keeps no tones.
-                    if (ToneEncodeType != null && ToneEncodeType.ToneFrequencyList != null)
+                    if (ToneEncodeType != null && !ReferenceEquals(ToneEncodeType, value) && ToneEncodeType.ToneFrequencyList != null)
                     {
                         // The loop walks a copy because it removes items from the list it would
                         // otherwise be enumerating.
