@@ -119,6 +119,7 @@ namespace RPM2_ViewModel
                 // channel, so the copy always publishes on the active personality's bus.
                 base._eventAggregator = PersonalityDistributor._currentPersViewModel._eventAggregator;
                 this._nameHolder = nameHolder;
+                this._currentTrunkChannelModel = copyTrunkChannel._currentTrunkChannelModel;
                 this.activeRadioType = copyTrunkChannel.activeRadioType;
                 this.activeRadioId = copyTrunkChannel.activeRadioId;
                 // The added-radios list is shared by reference with the source channel, not
@@ -546,7 +547,7 @@ namespace RPM2_ViewModel
                 // Raising IsNpspacEnable from inside this getter makes bindings re-read that
                 // property whenever the transmit text qualifies as standard or non-standard
                 // NPSPAC.
-                if (this.IsNpspacEnable && (this.bRule.IsStandardNPSAC(this._txFreq) || this.bRule.IsNonStandardNPSAC(this._txFreq)))
+                if (this.IsNpspacEnable && (this.bRule.IsStandardNPSAC(this.TxFreq) || this.bRule.IsNonStandardNPSAC(this.TxFreq)))
                 {
                     base.RaisePropertyChanged("IsNpspacEnable");
                     return true;
