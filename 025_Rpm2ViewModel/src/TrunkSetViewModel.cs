@@ -126,6 +126,7 @@ namespace RPM2_ViewModel
                 // The name holder points at this copy, and the copied channels below are given the
                 // same holder.
                 _nameHolder.@object = this;
+                _currentTrunkSetModel = copyset._currentTrunkSetModel;
 
                 _noOfSystemRef = 0;
                 SetDefaultErrorFields();
@@ -438,15 +439,15 @@ namespace RPM2_ViewModel
 
                     // The integer limits are truncated from the frequency text, so "806.00000"
                     // becomes 806. The text must parse as a double, or the whole pass throws.
-                    tcvm.txMin = (int)Convert.ToDouble(TxMinFreq);
-                    tcvm.txMax = (int)Convert.ToDouble(TxMaxFreq);
-                    tcvm.rxMin = (int)Convert.ToDouble(RxMinFreq);
-                    tcvm.rxMax = (int)Convert.ToDouble(RxMaxFreq);
+                    tcvm.txMin = (int)Convert.ToDouble(TxMinFreq, CultureInfo.InvariantCulture);
+                    tcvm.txMax = (int)Convert.ToDouble(TxMaxFreq, CultureInfo.InvariantCulture);
+                    tcvm.rxMin = (int)Convert.ToDouble(RxMinFreq, CultureInfo.InvariantCulture);
+                    tcvm.rxMax = (int)Convert.ToDouble(RxMaxFreq, CultureInfo.InvariantCulture);
 
                     // The channel's band-split bounds are taken from the set's Tx limits, not from
                     // the synopsis.
-                    tcvm.txLowDbl = (int)Convert.ToDouble(TxMinFreq);
-                    tcvm.txHighDbl = (int)Convert.ToDouble(TxMaxFreq);
+                    tcvm.txLowDbl = (int)Convert.ToDouble(TxMinFreq, CultureInfo.InvariantCulture);
+                    tcvm.txHighDbl = (int)Convert.ToDouble(TxMaxFreq, CultureInfo.InvariantCulture);
                     tcvm.TxFreq = tcvm.TxFreq;
                     tcvm.RxFreq = tcvm.RxFreq;
                     tcvm.Npspac = tcvm.Npspac;
