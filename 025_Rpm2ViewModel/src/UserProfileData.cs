@@ -218,7 +218,7 @@ namespace RPM2_ViewModel
                 }
                 else if (fieldName == "FBT")
                 {
-                    result = this.ValidateTimeOutRule(this.FBT, FRONTBRIGHTNESS_MIN, FRONTBRIGHTNESS_MAX, FRONTBRIGHTNESS_INCREMENT);
+                    result = this.FBT == "CONTINUOUS" ? string.Empty : this.ValidateTimeOutRule(this.FBT, FRONTBRIGHTNESS_MIN, FRONTBRIGHTNESS_MAX, FRONTBRIGHTNESS_INCREMENT);
                 }
                 else if (fieldName == "TBT")
                 {
