@@ -95,7 +95,7 @@ namespace RPM2_ViewModel
             _userprofileData.ValidateTBT();
             _userprofileData.ValidateFrontBrightness();
             _userprofileData.ValidateTopBrightness();
-            _errPanelVM1.NotifyWithoutRaise("ListOfErrors");
+            _errPanelVM1?.NotifyWithoutRaise("ListOfErrors");
         }
 
         protected override void RemoveDataError(string fieldName)
