@@ -400,10 +400,9 @@ namespace RPM2_ViewModel
                                     FileNameWithoutExt = CommonUtils.TruncateAudioFileNames(FileNameWithoutExt, strSelectedBasePath);
                                 }
 
-                                // The name is checked against the list only when some row's
-                                // FilePath equals the chosen folder, compared case-insensitively;
-                                // if no row matches, no duplicate is reported.
-                                bool flag = IsDuplicateFileExists(FileNameWithoutExt, strSelectedBasePath);
+                                // The name is checked against every row in the list, compared
+                                // case-insensitively.
+                                bool flag = IsDuplicateFileExists(FileNameWithoutExt);
                                 // A match on the selected row's own name is allowed, so a clip can
                                 // be replaced by a newer file of the same name. Example: row
                                 // "HELLO.ILBC" replaced by "hello.wav" passes.
@@ -439,12 +438,12 @@ namespace RPM2_ViewModel
                                 {
                                     FileInfo info1 = new FileInfo(selectedfile);
 
-                                    // A replacing WAV needs a valid format and a non-zero length.
-                                    if (ValidateWaveFile(selectedfile) && info1.Length != 0)
+                                    // A replacing WAV needs a valid format and a length of 1 to 61440 bytes.
+                                    if (ValidateWaveFile(selectedfile) && info1.Length <= MAX_WAV_SIZE && info1.Length != 0)
                                     {
-                                        CommonUtils.CopyFilesTo(selectedfile, solDir.ToString(), sFilePath);
+                                        CommonUtils.CopyFilesTo(selectedfile, solDir.ToString(), FileNameWithoutExt + strExtention);
 
-                                        string sourceWAVFile = solDir.ToString() + "\\" + sFilePath;
+                                        string sourceWAVFile = solDir.ToString() + "\\" + FileNameWithoutExt + strExtention;
 
                                         ILBCEncodeDecode coder = new ILBCEncodeDecode();
                                         string encodedFile = solDir.ToString() + "\\" + FileNameWithoutExt.ToUpper() + ".ILBC";
@@ -497,11 +496,11 @@ namespace RPM2_ViewModel
 
                                     if (info1.Length <= MAX_ILBC_SIZE && info1.Length != 0) // 6144
                                     {
-                                        CommonUtils.CopyFilesTo(selectedfile, solDir.ToString(), sFilePath);
+                                        CommonUtils.CopyFilesTo(selectedfile, solDir.ToString(), FileNameWithoutExt + strExtention);
                                         // The listed name is upper-cased while the copy keeps the
                                         // dialog's case; Windows file names are case-insensitive,
                                         // so the path still resolves.
-                                        string outputIlbcFile = solDir.ToString() + "\\" + sFilePath.ToUpper();
+                                        string outputIlbcFile = solDir.ToString() + "\\" + (FileNameWithoutExt + strExtention).ToUpper();
                                         foreach (VoiceDataProgramInfo selectedRow in _audioFiles)
                                         {
                                             if (selectedRow == _selectedAudioFiles[0])
