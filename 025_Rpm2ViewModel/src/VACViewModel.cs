@@ -148,6 +148,9 @@ namespace RPM2_ViewModel
 
                             File.Move(FilePath, vacFilePath);
                             s = audioConfigName;
+                            this.FilePath = vacFilePath;
+                            this.Name = audioConfigName;
+                            this.DisplayName = audioConfigName;
                         }
                     }
 
