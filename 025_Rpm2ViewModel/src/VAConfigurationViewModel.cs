@@ -135,6 +135,7 @@ namespace RPM2_ViewModel
 
                             File.Move(fileName, newName);
                             filesaveName = changedStr;
+                            fileName = newName;
                         }
                         else
                             return;
@@ -578,7 +579,7 @@ namespace RPM2_ViewModel
                     // Add new menu data to the collection
                     VACFileInfo newVACFile = new VACFileInfo(this.VACFiles.Count + 1,
                                                                 Path.GetFileName(fileName).ToUpper(),
-                                                                strTemp,
+                                                                fileName,
                                                                 false,
                                                                 false);
                     this.VACFiles.Add(newVACFile);
@@ -1014,9 +1015,31 @@ namespace RPM2_ViewModel
                             return true;
                         }
 
-                        // Unlike SaveVAC, no clips are extracted to VATemp and no source folder is
-                        // passed. Only clips whose IlbcSourceFilePath is already set are found.
-                        this.GenerateConfigFile(vACFile.FileName, vACFile.FilePath, vACFile.AudioFiles, "");
+                        // As in SaveVAC, the clips of an already saved file are extracted to VATemp
+                        // before the file is generated.
+                        string configFilesPath = "";
+                        if (!vACFile.IsNew)
+                        {
+                            configFilesPath = CommonFunctionalities.GetAccessiblePath() + "\\VATemp\\VAConfigFiles";
+                            Directory.CreateDirectory(configFilesPath);
+                            string[] allLines = File.ReadAllLines(vACFile.FilePath);
+                            foreach (VoiceDataProgramInfo vACAudioFileName in new List<VoiceDataProgramInfo>(vACFile.AudioFiles))
+                            {
+                                foreach (var line in allLines)
+                                {
+                                    if (line.StartsWith(vACAudioFileName.Name))
+                                    {
+                                        int beginIndex = line.IndexOf("[ILBC_START]") + 12;
+                                        string str = line.Substring(beginIndex, line.IndexOf("[ILBC_END]") - beginIndex);
+                                        string targetPath = GetPathInFolder(configFilesPath, vACAudioFileName.Name);
+                                        if (targetPath != null)
+                                            File.WriteAllBytes(targetPath, Convert.FromBase64String(str));
+                                        break;
+                                    }
+                                }
+                            }
+                        }
+                        this.GenerateConfigFile(vACFile.FileName, vACFile.FilePath, vACFile.AudioFiles, configFilesPath);
 
                         // Update Data in Collection
                         vACFile.IsNew = false;   //There is a SaveAs Method for which IsNew will be false
