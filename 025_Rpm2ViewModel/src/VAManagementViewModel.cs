@@ -696,7 +696,7 @@ namespace RPM2_ViewModel
                 {
                     int configFileSize = 0;
                     configFileSize = this.GetAudioConfigFileSize(this._selectedVACFile.FilePath);
-                    this._availbleFlashSizeToProgram -= (uint)configFileSize;
+                    this._availbleFlashSizeToProgram = (this._availbleFlashSizeToProgram > (uint)configFileSize) ? this._availbleFlashSizeToProgram - (uint)configFileSize : 0;
                     foreach (VoiceDataProgramInfo audioFiles in _selectedVACFile.AudioFiles)
                     {
                         fileName = string.Empty;
