@@ -940,6 +940,7 @@ namespace RPM2_ViewModel
             }
             else if (_flag)
             {
+                _flag = false;
                 // Restoring: screen items are rebuilt from the saved models before clips are
                 // matched.
                 if (CurrentVoiceAnnunciationModel.VATogglingEventsList.Count > 0)
