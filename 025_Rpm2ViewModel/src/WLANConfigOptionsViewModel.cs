@@ -65,6 +65,10 @@ namespace RPM2_ViewModel
                 Logger.Info(Logger.ScreenType.RadioConfig, "WLANConfigOptionsViewModel", PersonalityDistributor._currentPersViewModel.Name, "Subscribed WLANConfigOptionsViewModel()");                
 
                 _wmmOptionItems = new ObservableCollection<WMMOptions>();
+                _wmmOptionItemA = new WMMOptions();
+                _wmmOptionItemB = new WMMOptions();
+                _wmmOptionItemC = new WMMOptions();
+                _wmmOptionItemD = new WMMOptions();
 
                 Logger.Info(Logger.ScreenType.RadioConfig, "WLANConfigOptionsViewModel", PersonalityDistributor._currentPersViewModel.Name, "WLANConfigOptionsViewModel is created with Initial Default Values");
                 Logger.TraceExitMethod(Logger.ScreenType.RadioConfig, "WLANConfigOptionsViewModel", PersonalityDistributor._currentPersViewModel.Name, "WLANConfigOptionsViewModel()");
@@ -805,8 +809,8 @@ namespace RPM2_ViewModel
 
                 if (!(CurrentWLANConfigModel.RadiusIpAddr0==String.Empty) && CurrentWLANConfigModel.RadiusIpAddr0 !=null)
                 {
-                    int oct = Convert.ToInt32(CurrentWLANConfigModel.RadiusIpAddr0);
-                    if (oct < 0 || oct > 255)
+                    int oct;
+                    if (!int.TryParse(CurrentWLANConfigModel.RadiusIpAddr0, out oct) || oct < 0 || oct > 255)
                     {
                         result = true;
                     }
@@ -818,8 +822,8 @@ namespace RPM2_ViewModel
                 
                 if (!(CurrentWLANConfigModel.RadiusIpAddr1==String.Empty) && CurrentWLANConfigModel.RadiusIpAddr1 !=null)
                 {
-                    int oct1 = Convert.ToInt32(CurrentWLANConfigModel.RadiusIpAddr1);
-                    if (oct1 < 0 || oct1 > 255)
+                    int oct1;
+                    if (!int.TryParse(CurrentWLANConfigModel.RadiusIpAddr1, out oct1) || oct1 < 0 || oct1 > 255)
                     {
                         result = true;
                     }
@@ -831,8 +835,8 @@ namespace RPM2_ViewModel
                 
                 if (!(CurrentWLANConfigModel.RadiusIpAddr2==String.Empty) && CurrentWLANConfigModel.RadiusIpAddr2 !=null)
                 {
-                    int oct2 = Convert.ToInt32(CurrentWLANConfigModel.RadiusIpAddr2);
-                    if (oct2 < 0 || oct2 > 255)
+                    int oct2;
+                    if (!int.TryParse(CurrentWLANConfigModel.RadiusIpAddr2, out oct2) || oct2 < 0 || oct2 > 255)
                     {
                         result = true;
                     }
@@ -844,8 +848,8 @@ namespace RPM2_ViewModel
 
                 if (!(CurrentWLANConfigModel.RadiusIpAddr3==String.Empty) && CurrentWLANConfigModel.RadiusIpAddr3 !=null)
                 {
-                    int oct3 = Convert.ToInt32(CurrentWLANConfigModel.RadiusIpAddr3);
-                    if (oct3 < 0 || oct3 > 255)
+                    int oct3;
+                    if (!int.TryParse(CurrentWLANConfigModel.RadiusIpAddr3, out oct3) || oct3 < 0 || oct3 > 255)
                     {
                         result = true;
                     }
