@@ -77,6 +77,7 @@ namespace RPM2_ViewModel
                         if (item.ConnectionName != null && item.ConnectionName.Equals(connected.ConnectedRadioName))
                         {
                             item.ReadVersoin = true;
+                            item.ConnectionList.Clear();
                             // The new row offers the same remaining radios as the placeholder,
                             // without the "Choose Connection" entry.
                             foreach (ConnectedRadioList list in _radioConnectionList[_radioConnectionList.Count - 1].ConnectionList)
