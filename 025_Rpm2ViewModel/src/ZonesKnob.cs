@@ -214,7 +214,8 @@ namespace RPM2_ViewModel
                     {
                         if (!(d1.ConvChannels.Contains(_selectedChannel)))
                         {
-                            this.SelectedChannel = null;
+                            _selectedChannel = null;
+                            this.SelectedChannelData = null;
                         }
                     }
                 }
@@ -224,7 +225,8 @@ namespace RPM2_ViewModel
                     {
                         if (!d2.P25ConvChannels.Contains(_selectedChannel))
                         {
-                            this.SelectedChannel = null;
+                            _selectedChannel = null;
+                            this.SelectedChannelData = null;
                         }
                     }
                 }
@@ -234,7 +236,8 @@ namespace RPM2_ViewModel
                     {
                         if (!(d3.P25Groups.Contains(_selectedChannel)))
                         {
-                            this.SelectedChannel = null;
+                            _selectedChannel = null;
+                            this.SelectedChannelData = null;
                         }
                     }
                 }
@@ -244,7 +247,8 @@ namespace RPM2_ViewModel
                     {
                         if (!(d4.EDACSGroups.Contains(_selectedChannel)))
                         {
-                            this.SelectedChannel = null;
+                            _selectedChannel = null;
+                            this.SelectedChannelData = null;
                         }
                     }
                 }
@@ -254,7 +258,8 @@ namespace RPM2_ViewModel
                     {
                         if (!(d5.EdacsIpGroups.Contains(_selectedChannel)))
                         {
-                            this.SelectedChannel = null;
+                            _selectedChannel = null;
+                            this.SelectedChannelData = null;
                         }
                     }
                 }
@@ -277,7 +282,8 @@ namespace RPM2_ViewModel
                     {
                         if (c == this.SelectedChannel)
                         {
-                            this.SelectedChannel = null;
+                            _selectedChannel = null;
+                            this.SelectedChannelData = null;
                             break;
                         }
                     }
@@ -313,11 +319,14 @@ namespace RPM2_ViewModel
                         }
                         else
                         {
+                            _selectedSystem = null;
+                            _selectedChannel = null;
+                            this.SelectedSystemData = null;
                             this.SelectedSystem = null;
                             RaisePropertyChanged("SelectedSystem");
                             RaisePropertyChanged("ChannelList");
-                            // Setting the channel to itself raises its change notices again. The
-                            // setter ignores a null value, so this never clears the channel.
+                            // The channel went with the system above; setting it to itself only
+                            // raises its change notices again.
                             this.SelectedChannel = this.SelectedChannel;
                         }
                     }
@@ -628,8 +637,11 @@ namespace RPM2_ViewModel
 
                     // The model's system is written before the view field. The SelectedSystemData
                     // setter clears the model channel when the system differs.
-                    SelectedSystemData = ((BaseSystem)value).CurrentSystemModel;
-                    _selectedSystem = value;
+                    if (value != null)
+                    {
+                        SelectedSystemData = ((BaseSystem)value).CurrentSystemModel;
+                        _selectedSystem = value;
+                    }
                 }
                 NotifyOfPropertyChange(() => SelectedSystem);
                 NotifyOfPropertyChange(() => ChannelList);
