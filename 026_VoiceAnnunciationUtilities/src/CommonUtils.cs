@@ -386,9 +386,9 @@ namespace VoiceAnnunciationUtilities
             // the header.
             try
             {
-                // OpenOrCreate does not shorten an existing file, so bytes past the newly written
-                // end remain.
-                using (FileStream fs = new FileStream(FileName, FileMode.OpenOrCreate))
+                // Create empties an existing file, so no old bytes remain past the newly written
+                // end.
+                using (FileStream fs = new FileStream(FileName, FileMode.Create))
                 {
                     UInt32 messageID = 1;
                     UInt32 headerID = 0;
