@@ -370,8 +370,8 @@ internal partial class Module1
         int byteCount = cuq((ATL.am*)cs) << 1;
         char* buffer = cvf((ATL.am*)cs, 1);
         nint target = iIndex * 2 + (nint)buffer;
-        memmove((void*)target, (void*)(target + 2), (uint)(byteCount - iIndex - 1));
-        *(ushort*)((nint)buffer + byteCount * 2 - 2) = 0;
+        memmove((void*)target, (void*)(target + 2), (uint)(byteCount - iIndex * 2 - 2));
+        *(ushort*)((nint)buffer + byteCount - 2) = 0;
         cvd((ATL.am*)cs, -1);
     }
 
