@@ -29,7 +29,7 @@ namespace SecurityDevice
 		///  Fields required by GetOpenCardName. Many contain const values that are 
 		///  freezes against changes in the SDK.
 		/// </summary>
-		[StructLayout(LayoutKind.Sequential, Pack=4, CharSet=CharSet.Unicode)]
+		[StructLayout(LayoutKind.Sequential, CharSet=CharSet.Unicode)]
 		public class OPENCARDNAME {
 			#region Type Safe Bitmask operation Helpers
 			/// <summary>
@@ -54,8 +54,8 @@ namespace SecurityDevice
 			#endregion
 
 			/// <summary>
-			/// dwStructSize is sent to the dialog as the structure size; this fixed 92 must be kept
-			/// in step with the fields below.
+			/// The fixed 92 is the 32-bit structure size; dwStructSize is taken from the marshalled
+			/// layout of the fields below.
 			/// </summary>
 			public const uint OPENCARDNAME_SIZE = 92;
 			public const int  SCARD_BUFFER_LENGTH = 1024;
@@ -65,24 +65,23 @@ namespace SecurityDevice
 			public const uint SCARD_PROTOCOL_T0 = 0x00000001;
 			
 			/// <summary>
-			/// Field order and types define the native layout with Pack 4; reordering or resizing
+			/// Field order and types define the native layout; reordering or resizing
 			/// any field, private placeholders included, shifts every later offset.
 			/// </summary>
-			public uint   dwStructSize    = OPENCARDNAME_SIZE;						//size of this structure
+			public uint   dwStructSize    = (uint)Marshal.SizeOf(typeof(OPENCARDNAME));						//size of this structure
 			/// <summary>
-			/// The private placeholder fields are always zero; the conditional yields zero for
-			/// either pointer size.
+			/// The private placeholder fields are always zero.
 			/// </summary>
-			private uint  hwndOwner = (uint)((System.IntPtr.Size == 4)? 0 : 0);	//handle to owner window
+			private IntPtr hwndOwner = System.IntPtr.Zero;	//handle to owner window
 			public IntPtr hSCardContext   = System.IntPtr.Zero;			//handle to smart card resource manager
-			private uint  lpstrGroupNames = (uint)((System.IntPtr.Size == 4)? 0 : 0);		//names of interface groups
+			private IntPtr lpstrGroupNames = System.IntPtr.Zero;		//names of interface groups
 			private uint  nMaxGroupNames = (uint)((System.IntPtr.Size == 4)? 0 : 0);			//size of name buffer
 			/// <summary>
 			/// A single NUL character gives an empty card-name list.
 			/// </summary>
 			public string lpstrCardNames  = '\0'.ToString();				//names of card
 			public uint   nMaxCardNames   = 0;						//size of card buffer
-			private uint  rgguidInterfaces= (uint)((System.IntPtr.Size == 4)? 0 : 0);		//GUID for interface names
+			private IntPtr rgguidInterfaces= System.IntPtr.Zero;		//GUID for interface names
 			private uint  cguidInterfaces = (uint)((System.IntPtr.Size == 4)? 0 : 0);		//GUIDs for interface names
 			/// <summary>
 			/// The reader and card strings are preallocated as 1024 NUL characters so the native
@@ -92,9 +91,9 @@ namespace SecurityDevice
 			public uint   nMaxRdr    = System.Convert.ToUInt32(SCARD_BUFFER_LENGTH+1);		//size of card reader buffer
 			public string lpstrCard = new string('\0', SCARD_BUFFER_LENGTH);	//card name returned
 			public uint   nMaxCard   = System.Convert.ToUInt32(SCARD_BUFFER_LENGTH+1);		//size of card buffer
-			private uint  lpstrTitle   = (uint)((System.IntPtr.Size == 4)? 0 : 0);			//dialog box title
+			private IntPtr lpstrTitle   = System.IntPtr.Zero;			//dialog box title
 			public uint   dwFlags      = 0;						//flags to be set
-			private uint  pvUserData   = (uint)((System.IntPtr.Size == 4)? 0 : 0);			//not used must be zero
+			private IntPtr pvUserData   = System.IntPtr.Zero;			//not used must be zero
 			/// <summary>
 			/// Exclusive share mode is requested, and the preferred protocol value 1 equals
 			/// SCARD_PROTOCOL_T0.
@@ -102,9 +101,9 @@ namespace SecurityDevice
 			public uint   dwShareMode  = SCARD_SHARE_EXCLUSIVE;					//smart card share mode
 			public uint   dwPreferredProtocols = 1;		//smart card protocols
 			public uint   dwActiveProtocol = 0;				//active smart card protocol
-			private uint  lpfnConnect = (uint)((System.IntPtr.Size == 4)? 0 : 0);			//connection callback routine
-			private uint  lpfnCheck = (uint)((System.IntPtr.Size == 4)? 0 : 0);			//card still present callback routine
-			private uint  lpfnDisconnect = (uint)((System.IntPtr.Size == 4)? 0 : 0);		//disconnect callback routine
+			private IntPtr lpfnConnect = System.IntPtr.Zero;			//connection callback routine
+			private IntPtr lpfnCheck = System.IntPtr.Zero;			//card still present callback routine
+			private IntPtr lpfnDisconnect = System.IntPtr.Zero;		//disconnect callback routine
 			public IntPtr hCardHandle     = System.IntPtr.Zero;			//card handle if connected through SCardConnect
 			public OPENCARDNAME() {
 			}
