@@ -901,7 +901,7 @@ namespace SecurityDevice
             byte[] byData = new byte[DATASIZE];
             this.GetGeneralData(ref byData, ref size);			// Get the Data...	
 
-            for (int i = 0; i < byData.Length; i++)
+            for (int i = 0; i < size; i++)
             {
                 generalData += Convert.ToChar(byData[i], CultureInfo.InvariantCulture).ToString();
             }
