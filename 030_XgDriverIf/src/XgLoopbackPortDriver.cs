@@ -117,7 +117,10 @@ namespace XgDriverIf
                 // false and exit; without this Join would wait forever.
                 rxEvent.Set();
 
-                rxThread.Join();
+                if (Thread.CurrentThread != rxThread)
+                {
+                    rxThread.Join();
+                }
             }
         }
 
