@@ -680,8 +680,8 @@ namespace RPM2_ViewModel
 
         /// <summary>
         /// Runs only after CreateAudioConfigMapFile has queued the map, because it returns without
-        /// doing anything while _programmableFiles is empty. It takes the size of the file at the
-        /// package's FilePath off the free flash, then queues checked clips in order while they
+        /// doing anything while _programmableFiles is empty. It takes the size of the index file in
+        /// the temp folder off the free flash, then queues checked clips in order while they
         /// fit.
         /// </summary>
         private void UpdateAudioFilesListToProgram()
@@ -695,7 +695,7 @@ namespace RPM2_ViewModel
                 if (_programmableFiles.Count > 0)
                 {
                     int configFileSize = 0;
-                    configFileSize = this.GetAudioConfigFileSize(this._selectedVACFile.FilePath);
+                    configFileSize = this.GetAudioConfigFileSize(_tempFolder + "\\" + Path.GetFileName(_selectedVACFile.FileName));
                     this._availbleFlashSizeToProgram = (this._availbleFlashSizeToProgram > (uint)configFileSize) ? this._availbleFlashSizeToProgram - (uint)configFileSize : 0;
                     foreach (VoiceDataProgramInfo audioFiles in _selectedVACFile.AudioFiles)
                     {
