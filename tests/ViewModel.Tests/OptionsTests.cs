@@ -89,5 +89,19 @@ namespace ViewModel.Tests
             Assert.AreEqual("NORTH", source.CallName);
             CollectionAssert.AreEqual(new[] { source.CurrentProgrammableIndividualCallModel, copy.CurrentProgrammableIndividualCallModel }, option.IndividualCalls);
         }
+
+        /// <summary>A canned message inserted above another is saved in the order the screen shows.</summary>
+        [TestMethod]
+        public void InsertedCannedMessageIsSavedInScreenOrder()
+        {
+            var personality = Personality();
+            personality.PersonalitySynopsisModel = new PersonalitySynopsisViewModel { ActiveRadioTypeBandSplit = new RadioBandSplitDefinitionViewModel { RadioID = (int)Radios.XL200P } };
+            var option = personality.CreateOption<RadioTextLinkMessagesModel>(ViewModelEnum.RadioTextLinkMessages);
+            var messages = new RadioTextLinkMessagesViewModel(personality, option, null);
+            messages.CreateCannedMessage();
+            messages.InsertCannedMessages(0);
+
+            CollectionAssert.AreEqual(new[] { messages.CannedMessages[0].CurrentCannedMessageModel, messages.CannedMessages[1].CurrentCannedMessageModel }, option.CannedMessages);
+        }
     }
 }
