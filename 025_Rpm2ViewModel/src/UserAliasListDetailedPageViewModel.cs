@@ -59,6 +59,7 @@ namespace RPM2_ViewModel
                 _nameHolder = new NameHolder();
             }
             _eventAggregator.Subscribe(this);
+            _selectedUserAliasLists = new ObservableCollection<object>();
             _isPageGlobal = false;
             // Closing removes itself on its first call, so the name revert runs only once per
             // instance.
