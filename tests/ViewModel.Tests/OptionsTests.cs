@@ -103,5 +103,19 @@ namespace ViewModel.Tests
 
             CollectionAssert.AreEqual(new[] { messages.CannedMessages[0].CurrentCannedMessageModel, messages.CannedMessages[1].CurrentCannedMessageModel }, option.CannedMessages);
         }
+
+        /// <summary>A site copied from a loaded global site list keeps its site ID.</summary>
+        [TestMethod]
+        public void CopiedSiteKeepsItsSiteId()
+        {
+            var personality = Personality();
+            var list = new SiteListModel { CurrentPersonalityModel = personality };
+            var model = new SiteModel { CurrentPersonalityModel = personality, ParentModel = list };
+            list.ListItem.Add(model);
+            PersonalityDistributor.GetBaseParameters();
+            var site = new Site(model);
+            site.SiteIdHexBase = "1F";
+            Assert.AreEqual("0x1F/31", new Site(site, null, "SITE2").SiteIdHexBase);
+        }
     }
 }
