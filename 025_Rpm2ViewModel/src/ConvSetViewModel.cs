@@ -1576,10 +1576,10 @@ namespace RPM2_ViewModel
 					if (((BaseSetsViewModel)BaseSet).IsGlobalPage)
 					{
 						convChannelViewModel.RadioTypeForGS = RadioTypeForGS;
-						convChannelViewModel.txMin = (int)Convert.ToDouble(TxMinFreq);
-						convChannelViewModel.txMax = (int)Convert.ToDouble(TxMaxFreq);
-						convChannelViewModel.rxMin = (int)Convert.ToDouble(RxMinFreq);
-						convChannelViewModel.rxMax = (int)Convert.ToDouble(RxMaxFreq);
+						convChannelViewModel.txMin = (int)Convert.ToDouble(TxMinFreq, CultureInfo.InvariantCulture);
+						convChannelViewModel.txMax = (int)Convert.ToDouble(TxMaxFreq, CultureInfo.InvariantCulture);
+						convChannelViewModel.rxMin = (int)Convert.ToDouble(RxMinFreq, CultureInfo.InvariantCulture);
+						convChannelViewModel.rxMax = (int)Convert.ToDouble(RxMaxFreq, CultureInfo.InvariantCulture);
 						convChannelViewModel.sTxMin = TxMinFreq;
 						convChannelViewModel.sTxMax = TxMaxFreq;
 						convChannelViewModel.sRxMin = RxMinFreq;
