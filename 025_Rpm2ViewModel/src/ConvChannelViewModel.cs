@@ -1476,7 +1476,7 @@ namespace RPM2_ViewModel
 							foreach (ChildDataElementModel ToneData in (tSequenceModel.EncodeTypeSource[nCurrentToneEncodeList] as EncodeTypeModel).ToneFrequencyList)
 							{
 								ToneFrequencySettingModel TFreqModel = (ToneFrequencySettingModel)ToneData;
-								double frequency = Convert.ToDouble(TFreqModel.ToneFrequency);
+								double frequency = Convert.ToDouble(TFreqModel.ToneFrequency, System.Globalization.CultureInfo.InvariantCulture);
 								if (frequency > 0 && TFreqModel.HasPropertyError("ToneFrequency") == null)
 								{
 									primaryCount += 1;
