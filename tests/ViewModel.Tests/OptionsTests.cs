@@ -117,5 +117,30 @@ namespace ViewModel.Tests
             site.SiteIdHexBase = "1F";
             Assert.AreEqual("0x1F/31", new Site(site, null, "SITE2").SiteIdHexBase);
         }
+
+        /// <summary>A stored tone of 1050 Hz counts as valid where the decimal separator is a comma.</summary>
+        [TestMethod]
+        public void StoredToneFrequencyIsValidUnderACommaCulture()
+        {
+            var tone = new ToneFrequencySetting(new ToneFrequencySettingModel { CurrentPersonalityModel = Personality(), ToneFrequency = "1050.00" });
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try { Assert.IsTrue(tone.FreqValid()); }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+        }
+
+        /// <summary>Picking the encode type that is already selected keeps that type's tones.</summary>
+        [TestMethod]
+        public void ReselectingTheSameEncodeTypeKeepsItsTones()
+        {
+            var personality = Personality();
+            var sequence = new ToneSequenceOption(new ToneSequencesModel { CurrentPersonalityModel = personality });
+            EncodeType type = sequence.ToneEncodeType;
+            var model = personality.AddCollections<ToneFrequencySettingModel>(type.CurrentEncodeTypeModel, type.CurrentEncodeTypeModel.ToneFrequencyList, false);
+            type.ToneFrequencyList.Add(new ToneFrequencySetting((ToneFrequencySettingModel)model));
+
+            sequence.ToneEncodeType = type;
+            CollectionAssert.AreEqual(new[] { model }, type.CurrentEncodeTypeModel.ToneFrequencyList);
+        }
     }
 }
