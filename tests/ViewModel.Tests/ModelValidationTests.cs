@@ -96,5 +96,16 @@ namespace ViewModel.Tests
             var p25Conv = new P25ConvSystemModel { CurrentPersonalityModel = personality };
             p25Conv.KeystoreIndex = -1;
         }
+
+        /// <summary>A user profile's front timeout typed as "cont" is stored as continuous and is valid.</summary>
+        [TestMethod]
+        public void ContinuousFrontTimeoutOfAUserProfileIsValid()
+        {
+            Personality();
+            var profile = new UserProfileViewModel().UserprofileData;
+            profile.FBT = "cont";
+            Assert.AreEqual("CONTINUOUS", profile.FBT);
+            Assert.AreEqual(string.Empty, ((System.ComponentModel.IDataErrorInfo)profile)["FBT"]);
+        }
     }
 }
