@@ -61,6 +61,15 @@ namespace VoiceAnnunciation.Tests
         }
 
         [TestMethod]
+        public void RewrittenConfigStreamKeepsNoBytesOfTheLongerOldOne()
+        {
+            string path = Temp(".bin");
+            CommonUtils.WriteConfigStreamData(path, "0a1b2c3d", "1#HELLO.ILBC;2#BYE.ILBC;");
+            CommonUtils.WriteConfigStreamData(path, "0a1b2c3d", "1#HI.ILBC;");
+            Assert.AreEqual(16 + 4 + "1#HI.ILBC;".Length, new FileInfo(path).Length);
+        }
+
+        [TestMethod]
         public void ParserReadsSectionsAndValuesContainingEquals()
         {
             string path = Temp(".VAC");
