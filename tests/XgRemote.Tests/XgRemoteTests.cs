@@ -38,6 +38,19 @@ namespace XgRemote.Tests
         }
 
         [TestMethod]
+        public void LoopbackListener_ClosingFromItsCallback_DoesNotHang()
+        {
+            var factory = new XgLoopbackPortFactory();
+            XgPortDriver driver = null;
+            Assert.AreEqual(XgDriverError.NO_ERROR, factory.Open((XgPort)factory.Ports[0], ref driver));
+            var closed = new System.Threading.ManualResetEvent(false);
+            driver.NewRxDataEvent += (data, size) => { driver.Close(); closed.Set(); };
+
+            driver.SendData(new XgTransfer(XgRemoteMsgType.ASCII, "8D850441").ToArray());
+            Assert.IsTrue(closed.WaitOne(5000));
+        }
+
+        [TestMethod]
         public void Response_ArrivingInPieces_IsReassembled_AndBadChecksumRejected()
         {
             var lb = new XgLoopbackCmd();
