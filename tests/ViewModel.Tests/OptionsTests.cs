@@ -142,5 +142,26 @@ namespace ViewModel.Tests
             sequence.ToneEncodeType = type;
             CollectionAssert.AreEqual(new[] { model }, type.CurrentEncodeTypeModel.ToneFrequencyList);
         }
+
+        /// <summary>The WLAN screen lists the four WMM access categories for the default access mode.</summary>
+        [TestMethod]
+        public void WlanScreenListsTheFourWmmCategoriesForTheDefaultMode()
+        {
+            PersonalityDistributor._currentPersModel = Personality();
+            // The screen's constructor only logs the open personality's name.
+            PersonalityDistributor._currentPersViewModel = (PersonalityViewModel)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(PersonalityViewModel));
+            try
+            {
+                var wlan = new WLANConfigOptionsViewModel();
+                wlan.PrepareDefaultWMMOptions();
+                wlan.InitDefaultValues();
+                Assert.AreEqual(4, wlan.WmmOptionItems.Count);
+            }
+            finally
+            {
+                PersonalityDistributor._currentPersModel = null;
+                PersonalityDistributor._currentPersViewModel = null;
+            }
+        }
     }
 }
