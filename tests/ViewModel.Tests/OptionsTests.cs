@@ -163,5 +163,22 @@ namespace ViewModel.Tests
                 PersonalityDistributor._currentPersViewModel = null;
             }
         }
+
+        /// <summary>A system removed from the personality is no longer the system of a zone knob.</summary>
+        [TestMethod]
+        public void ZoneKnobDropsASystemRemovedFromThePersonality()
+        {
+            var personality = Personality();
+            var model = new ConvSystemModel { CurrentPersonalityModel = personality, Name = "North" };
+            personality.SystemsList.Add(model);
+            var system = new ConvSystem(model);
+            var knob = new ZonesKnob(new ZoneKnobModel { CurrentPersonalityModel = personality });
+            knob.SelectedSystem = system;
+
+            personality.SystemsList.Remove(model);
+            knob.Handle(new SystemDeleteEventAggregator(system));
+            Assert.IsNull(knob.SelectedSystem);
+            Assert.IsNull(knob.SelectedSystemData);
+        }
     }
 }
