@@ -1419,11 +1419,12 @@ namespace RPM2_ViewModel
                             p25AACStringBuilder = new StringBuilder();
                         }
 
-                        // The report line depends on which networks are set: both networks, only
-                        // the home network, or only the system name.
+                        // The report line depends on which networks are set: the wide area network
+                        // (with the home network when one is set), only the home network, or only
+                        // the system name.
                         if (((P25TrunkSystem)obj).SelectedWAN != null)
                         {
-                            p25AACStringBuilder.AppendLine(string.Format("\nSystem Name - {0}, Wide Area Network ( WACN - {1} , SystemID - {2} ), Home Wide Area Network ( WACN - {3} , SystemID - {4})", ((P25TrunkSystem)obj).Name, ((P25TrunkSystem)obj).SelectedWAN.WacnHexBase, ((P25TrunkSystem)obj).SelectedWAN.SystemIDHexBase, ((P25TrunkSystem)obj).SelectedHomeWAN.WacnHexBase, ((P25TrunkSystem)obj).SelectedHomeWAN.SystemIDHexBase));
+                            p25AACStringBuilder.AppendLine(string.Format("\nSystem Name - {0}, Wide Area Network ( WACN - {1} , SystemID - {2} )", ((P25TrunkSystem)obj).Name, ((P25TrunkSystem)obj).SelectedWAN.WacnHexBase, ((P25TrunkSystem)obj).SelectedWAN.SystemIDHexBase) + (((P25TrunkSystem)obj).SelectedHomeWAN != null ? string.Format(", Home Wide Area Network ( WACN - {0} , SystemID - {1})", ((P25TrunkSystem)obj).SelectedHomeWAN.WacnHexBase, ((P25TrunkSystem)obj).SelectedHomeWAN.SystemIDHexBase) : ""));
                         }
                         else if (((P25TrunkSystem)obj).SelectedHomeWAN != null)
                         {
