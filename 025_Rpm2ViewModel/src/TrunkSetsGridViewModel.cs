@@ -720,13 +720,16 @@ namespace RPM2_ViewModel
 
                     this.HighLightedTrunkSets.Clear();
                 }
-
-                ((IEventAggregator)GlobalViewModel.Instance._eventAggregator).Subscribe(GlobalViewModel.Instance);
             }
             catch (Exception ex)
             {
+                RPM2_Utilities.ProgressBar.StopProgressbar();
                 Logger.Error(Logger.ScreenType.Programming, "TrunkSetsGridViewModel", "SaveGlobalSets()", ex.Message, ex.StackTrace);
                 throw;
+            }
+            finally
+            {
+                ((IEventAggregator)GlobalViewModel.Instance._eventAggregator).Subscribe(GlobalViewModel.Instance);
             }
         }
 
