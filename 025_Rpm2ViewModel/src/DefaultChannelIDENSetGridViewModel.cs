@@ -443,7 +443,7 @@ namespace RPM2_ViewModel
             try
             {
                 // The global view model is unsubscribed while sets are saved, and subscribed again
-                // at the end.
+                // at the end, even if a save throws.
                 GlobalViewModel.Instance._eventAggregator.Unsubscribe(GlobalViewModel.Instance);
                 if (this.HighLightedIdenSets != null && this.HighLightedIdenSets.Count > 0)
                 {
@@ -534,16 +534,20 @@ namespace RPM2_ViewModel
                         }
                     }
                 }  
-                GlobalViewModel.Instance._eventAggregator.Subscribe(GlobalViewModel.Instance);
             }
             catch (Exception ex)
             {
+                ProgressBar.StopProgressbar();
                 object[] inputParam = new object[3];
                 inputParam[0] = "SaveGlobalSets()";
                 inputParam[1] = ex.Message;
                 inputParam[2] = ex.StackTrace;
                 Logger.Error(Logger.ScreenType.UI_Logs, "DefaultChannelIDENSetGridViewModel", inputParam);
                 throw;
+            }
+            finally
+            {
+                GlobalViewModel.Instance._eventAggregator.Subscribe(GlobalViewModel.Instance);
             }
         }
 

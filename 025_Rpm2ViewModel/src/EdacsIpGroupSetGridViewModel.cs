@@ -503,7 +503,7 @@ namespace RPM2_ViewModel
             try
             {
                 // The global view model stops receiving events while the saves run and is
-                // subscribed again afterwards. If a save throws, the subscribe call is skipped.
+                // subscribed again afterwards, even if a save throws.
                 GlobalViewModel.Instance._eventAggregator.Unsubscribe(GlobalViewModel.Instance);
                 if (SelectedSets != null)
                 {
@@ -557,13 +557,17 @@ namespace RPM2_ViewModel
                         SelectedSets.Clear();
                     }
                 }
-                GlobalViewModel.Instance._eventAggregator.Subscribe(GlobalViewModel.Instance);
             }
             catch (Exception exp)
             {
+                ProgressBar.StopProgressbar();
                 object[] param = { "SaveGlobalSets()", exp.Message, exp.StackTrace };
                 Logger.Error(Logger.ScreenType.Main, "EdacsIpGroupSetGridViewModel", param);
                 throw;
+            }
+            finally
+            {
+                GlobalViewModel.Instance._eventAggregator.Subscribe(GlobalViewModel.Instance);
             }
         }
 

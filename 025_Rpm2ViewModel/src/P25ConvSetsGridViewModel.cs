@@ -473,8 +473,7 @@ namespace RPM2_ViewModel
             try
             {
                 // The global view model is unsubscribed from events while it saves, and subscribed
-                // again afterwards. If the save throws, the resubscribe in the normal path is
-                // skipped.
+                // again afterwards, even if the save throws.
                 GlobalViewModel.Instance._eventAggregator.Unsubscribe(GlobalViewModel.Instance);
                 if (HighLightedP25ConvSets != null && HighLightedP25ConvSets.Count > 0)
                 {
@@ -539,13 +538,17 @@ namespace RPM2_ViewModel
                     // sets are highlighted again.
                     HighLightedP25ConvSets.Clear();
                 }
-                GlobalViewModel.Instance._eventAggregator.Subscribe(GlobalViewModel.Instance);
             }
             catch (Exception ex)
             {
+                ProgressBar.StopProgressbar();
                 object[] errorArgs = { "SaveGlobalSets()", ex.Message, ex.StackTrace };
                 Logger.Error(Logger.ScreenType.ViewModel, "P25ConvSetsGridViewModel", errorArgs);
                 throw;
+            }
+            finally
+            {
+                GlobalViewModel.Instance._eventAggregator.Subscribe(GlobalViewModel.Instance);
             }
         }
 

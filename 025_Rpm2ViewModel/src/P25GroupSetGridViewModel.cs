@@ -605,13 +605,16 @@ namespace RPM2_ViewModel
                     // The selection is cleared even when nothing was saved.
                     SelectedSets.Clear();
                 }
-
-                ((IEventAggregator)GlobalViewModel.Instance._eventAggregator).Subscribe(GlobalViewModel.Instance);
             }
             catch (System.Exception ex)
             {
+                ProgressBar.StopProgressbar();
                 Logger.Error(Logger.ScreenType.Cps, CLASSNAME, FUNCTION_NAME_SAVE_GLOBAL_PRSET, ex.Message, ex.StackTrace);
                 throw;
+            }
+            finally
+            {
+                ((IEventAggregator)GlobalViewModel.Instance._eventAggregator).Subscribe(GlobalViewModel.Instance);
             }
         }
 

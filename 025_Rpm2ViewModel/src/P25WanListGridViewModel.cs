@@ -1030,8 +1030,8 @@ namespace RPM2_ViewModel
         {
             try
             {
-                // Global notifications are paused while saving and restored at the end; an
-                // exception leaves them unsubscribed.
+                // Global notifications are paused while saving and restored at the end, even
+                // after an exception.
                 GlobalViewModel.Instance._eventAggregator.Unsubscribe(GlobalViewModel.Instance);
                 if (SelectedP25NetWorksCollection != null && SelectedP25NetWorksCollection.Count > 0)
                 {
@@ -1068,13 +1068,16 @@ namespace RPM2_ViewModel
 
                     SelectedP25NetWorksCollection.Clear();
                 }
-
-                GlobalViewModel.Instance._eventAggregator.Subscribe(GlobalViewModel.Instance);
             }
             catch (Exception ex)
             {
+                RPM2_Utilities.ProgressBar.StopProgressbar();
                 Logger.Error(Logger.ScreenType.BaseP25WAN, "P25WanListGridViewModel", new object[] { "SaveGLobalWANList()", ex.Message, ex.StackTrace });
                 throw;
+            }
+            finally
+            {
+                GlobalViewModel.Instance._eventAggregator.Subscribe(GlobalViewModel.Instance);
             }
         }
 

@@ -353,7 +353,7 @@ namespace RPM2_ViewModel
             try
             {
                 // The global view model stops listening while global sets are saved and subscribes
-                // again afterwards. If a save throws, the rethrow skips the resubscribe.
+                // again afterwards, even if a save throws.
                 GlobalViewModel.Instance._eventAggregator.Unsubscribe(GlobalViewModel.Instance);
                 if (SelectedSets != null && SelectedSets.Count > 0)
                 {
@@ -397,12 +397,16 @@ namespace RPM2_ViewModel
                     }
                     SelectedSets.Clear();
                 }
-                GlobalViewModel.Instance._eventAggregator.Subscribe(GlobalViewModel.Instance);
             }
             catch (Exception ex)
             {
+                ProgressBar.StopProgressbar();
                 Logger.Error(Logger.ScreenType.ViewModel, "PhoneCallSetGridViewModel", "SaveGlobalSets()", ex.Message, ex.StackTrace);
                 throw;
+            }
+            finally
+            {
+                GlobalViewModel.Instance._eventAggregator.Subscribe(GlobalViewModel.Instance);
             }
         }
         public void CancelGlobalSets()

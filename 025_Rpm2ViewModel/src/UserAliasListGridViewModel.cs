@@ -856,8 +856,6 @@ namespace RPM2_ViewModel
                     SelectedUserAliasLists.Clear();
                 }
 
-                ((IEventAggregator)GlobalViewModel.Instance._eventAggregator).Subscribe(GlobalViewModel.Instance);
-
             }
             catch (Exception e)
             {
@@ -865,6 +863,10 @@ namespace RPM2_ViewModel
                 Logger.Error(ScreenType.ListScreen, this.GetType().Name, "SaveGlobalUserAliasList()",
                     e.Message, e.StackTrace);
                 throw;
+            }
+            finally
+            {
+                ((IEventAggregator)GlobalViewModel.Instance._eventAggregator).Subscribe(GlobalViewModel.Instance);
             }
         }
 
