@@ -21,6 +21,7 @@ namespace RPM2_ViewModel
 			: base((DataElementModel)SystemGroupKey)
 		{
 			_currentSystemGroupKeyModel= SystemGroupKey;
+			_baseSetsViewModel = PersonalityDistributor._currentPersViewModel?.baseSetViewModel;
 			IsSystemChannelEnable = true;
 			_validationflag=false;
 		}
@@ -42,6 +43,7 @@ namespace RPM2_ViewModel
 				localsystemGroupKeyModel.CurrentPersonalityModel = null;
 				CurrentElement =_currentSystemGroupKeyModel;
 			}
+			_baseSetsViewModel = PersonalityDistributor._currentPersViewModel?.baseSetViewModel;
 			_validationflag= true;
 		}
 		#region ErrorPanelNavigation Commands
