@@ -347,57 +347,14 @@ namespace RPM2_ViewModel
                     if (!this._selectedVACFile.IsNew)
                     {
 
-                        //Creating VATemp folder
-                        DirectoryInfo VAParentDirInfo = new DirectoryInfo(CommonFunctionalities.GetAccessiblePath());
-                        if (!VAParentDirInfo.Exists)
-                            VAParentDirInfo.Create();
-
-                        DirectoryInfo VATempDirInfo = new DirectoryInfo(CommonFunctionalities.GetAccessiblePath() + "\\VATemp");
-                        if (!VATempDirInfo.Exists)
-                            VATempDirInfo.Create();
-
-                        //Creating VATemp\\VAConfigFiles folder
-                        DirectoryInfo VAConfigDirInfo = new DirectoryInfo(CommonFunctionalities.GetAccessiblePath() + "\\VATemp\\VAConfigFiles");
-                        if (!VAConfigDirInfo.Exists)
-                            VAConfigDirInfo.Create();
-
-                        StringBuilder configFilesPath = new StringBuilder(VAConfigDirInfo.ToString());
-
-                        //Extracting the Audio config file names from _selectedVACFile.AudioFiles
-                        List<VoiceDataProgramInfo> _vACAudioFileNames = new List<VoiceDataProgramInfo>(_selectedVACFile.AudioFiles);
-
-                        //Extracting the Audio files from _selectedVACFile.FilePath
-                        string[] allLines = File.ReadAllLines(_selectedVACFile.FilePath);
                         // Clips are extracted from the current .VAC into VATemp\VAConfigFiles
                         // before GenerateConfigFile rewrites the same .VAC. Clips with no
                         // IlbcSourceFilePath are then read back from there. Reversing the order
                         // would read the file being replaced.
-                        foreach (VoiceDataProgramInfo vACAudioFileName in _vACAudioFileNames)
-                        {
-                            foreach (var line in allLines)
-                            {
-                                if (line.StartsWith(vACAudioFileName.Name))
-                                {
-                                    // Same marker arithmetic as in OpenVAC: the text between
-                                    // "[ILBC_START]" (12 characters) and "[ILBC_END]" is the
-                                    // Base64 clip data.
-                                    int endindex = -1 * (12) - line.IndexOf("[ILBC_START]");
-                                    int length = line.IndexOf("[ILBC_END]") + endindex;
-                                    int beginIndex = line.IndexOf("[ILBC_START]") + 12;
-                                    string str = line.Substring(beginIndex, length);
-                                    // Convert string to byte array
-                                    Byte[] data22 = Convert.FromBase64String(str);
-                                    // Write byte array to the Audio config files
-                                    string targetPath = GetPathInFolder(configFilesPath.ToString(), vACAudioFileName.Name);
-                                    if (targetPath != null)
-                                        File.WriteAllBytes(targetPath, data22);
-                                    break;
-                                }
-                            }
-                        }
+                        string configFilesPath = ExtractClipsToConfigFolder(_selectedVACFile.FilePath, _selectedVACFile.AudioFiles);
                     
                     //Call Generate VA files
-                    GenerateConfigFile(_selectedVACFile.FileName, _selectedVACFile.FilePath, _selectedVACFile.AudioFiles, configFilesPath.ToString());
+                    GenerateConfigFile(_selectedVACFile.FileName, _selectedVACFile.FilePath, _selectedVACFile.AudioFiles, configFilesPath);
 
                     }
                     else
@@ -497,51 +454,7 @@ namespace RPM2_ViewModel
                     // before the new file is generated.
                     if (!_selectedVACFile.IsNew)
                     {
-                        //Creating VATemp folder
-                        DirectoryInfo VAParentDirInfo = new DirectoryInfo(CommonFunctionalities.GetAccessiblePath());
-                        if (!VAParentDirInfo.Exists)
-                            VAParentDirInfo.Create();
-
-                        DirectoryInfo VATempDirInfo = new DirectoryInfo(CommonFunctionalities.GetAccessiblePath() + "\\VATemp");
-                        if (!VATempDirInfo.Exists)
-                            VATempDirInfo.Create();
-
-                        //Creating VATemp\\VAConfigFiles folder
-                        DirectoryInfo VAConfigDirInfo = new DirectoryInfo(CommonFunctionalities.GetAccessiblePath() + "\\VATemp\\VAConfigFiles");
-                        if (!VAConfigDirInfo.Exists)
-                            VAConfigDirInfo.Create();
-
-                        string configFilesPath = VAConfigDirInfo.ToString();
-                        string systemTempFilesPath = configFilesPath;
-
-                        //Extracting the Audio config file names from _selectedVACFile.AudioFiles
-                        List<VoiceDataProgramInfo> _vACAudioFileNames = new List<VoiceDataProgramInfo>(_selectedVACFile.AudioFiles);
-
-                        //Extracting the Audio files from _selectedVACFile.FilePath
-                        string[] allLines = File.ReadAllLines(_selectedVACFile.FilePath);
-                        foreach (VoiceDataProgramInfo vACAudioFileName in _vACAudioFileNames)
-                        {
-                            foreach (var line in allLines)
-                            {
-                                if (line.StartsWith(vACAudioFileName.Name))
-                                {
-                                    // Same marker arithmetic as in OpenVAC. The order of the three
-                                    // declarations does not matter because each depends only on
-                                    // the line.
-                                    int endindex = -1 * (12) - line.IndexOf("[ILBC_START]");
-                                    int beginIndex = line.IndexOf("[ILBC_START]") + 12;
-                                    int length = line.IndexOf("[ILBC_END]") + endindex;
-                                    string str = line.Substring(beginIndex, length);
-                                    // Convert string to byte array
-                                    Byte[] data22 = Convert.FromBase64String(str);
-                                    // Write byte array to the Audio config files
-                                    string targetPath = GetPathInFolder(systemTempFilesPath, vACAudioFileName.Name);
-                                    if (targetPath != null)
-                                        File.WriteAllBytes(targetPath, data22);
-                                    break;
-                                }
-                            }
-                        }
+                        string configFilesPath = ExtractClipsToConfigFolder(_selectedVACFile.FilePath, _selectedVACFile.AudioFiles);
 
                         //Call Generate VA files
                         GenerateConfigFile(filesaveName, fileName, _selectedVACFile.AudioFiles, configFilesPath);
@@ -639,51 +552,7 @@ namespace RPM2_ViewModel
                             if (!vacFile.IsNew)
                             {
 
-                                //Creating VATemp folder
-                                DirectoryInfo VAParentDirInfo = new DirectoryInfo(CommonFunctionalities.GetAccessiblePath());
-                                if (!VAParentDirInfo.Exists)
-                                    VAParentDirInfo.Create();
-
-                                DirectoryInfo VATempDirInfo = new DirectoryInfo(CommonFunctionalities.GetAccessiblePath() + "\\VATemp");
-                                if (!VATempDirInfo.Exists)
-                                    VATempDirInfo.Create();
-
-                                //Creating VATemp\\VAConfigFiles folder
-                                DirectoryInfo VAConfigDirInfo = new DirectoryInfo(CommonFunctionalities.GetAccessiblePath() + "\\VATemp\\VAConfigFiles");
-                                if (!VAConfigDirInfo.Exists)
-                                    VAConfigDirInfo.Create();
-
-                                string configFilesPath = VAConfigDirInfo.ToString();
-                                string systemTempFilesPath = configFilesPath;
-
-                                //Extracting the Audio config file names from vacFile.AudioFiles
-                                List<VoiceDataProgramInfo> _vACAudioFileNames = new List<VoiceDataProgramInfo>(vacFile.AudioFiles);
-
-                                //Extracting the Audio files from vacFile.FilePath
-                                string[] allLines = File.ReadAllLines(vacFile.FilePath);
-                                foreach (VoiceDataProgramInfo vACAudioFileName in _vACAudioFileNames)
-                                {
-                                    foreach (var line in allLines)
-                                    {
-                                        if (line.StartsWith(vACAudioFileName.Name))
-                                        {
-                                            // Same marker arithmetic as in OpenVAC: the length is
-                                            // the end marker index minus the start marker index
-                                            // minus 12.
-                                            int endindex = -1 * (12) - line.IndexOf("[ILBC_START]");
-                                            int length = line.IndexOf("[ILBC_END]") + endindex;
-                                            int beginIndex = line.IndexOf("[ILBC_START]") + 12;
-                                            string str = line.Substring(beginIndex, length);
-                                            // Convert string to byte array
-                                            Byte[] data22 = Convert.FromBase64String(str);
-                                            // Write byte array to the Audio config files
-                                            string targetPath = GetPathInFolder(configFilesPath, vACAudioFileName.Name);
-                                            if (targetPath != null)
-                                                File.WriteAllBytes(targetPath, data22);
-                                            break;
-                                        }
-                                    }
-                                }
+                                string configFilesPath = ExtractClipsToConfigFolder(vacFile.FilePath, vacFile.AudioFiles);
 
                                 //Call generate VA files
                                 GenerateConfigFile(vacFile.FileName, vacFile.FilePath, vacFile.AudioFiles, configFilesPath);
@@ -1020,24 +889,7 @@ namespace RPM2_ViewModel
                         string configFilesPath = "";
                         if (!vACFile.IsNew)
                         {
-                            configFilesPath = CommonFunctionalities.GetAccessiblePath() + "\\VATemp\\VAConfigFiles";
-                            Directory.CreateDirectory(configFilesPath);
-                            string[] allLines = File.ReadAllLines(vACFile.FilePath);
-                            foreach (VoiceDataProgramInfo vACAudioFileName in new List<VoiceDataProgramInfo>(vACFile.AudioFiles))
-                            {
-                                foreach (var line in allLines)
-                                {
-                                    if (line.StartsWith(vACAudioFileName.Name))
-                                    {
-                                        int beginIndex = line.IndexOf("[ILBC_START]") + 12;
-                                        string str = line.Substring(beginIndex, line.IndexOf("[ILBC_END]") - beginIndex);
-                                        string targetPath = GetPathInFolder(configFilesPath, vACAudioFileName.Name);
-                                        if (targetPath != null)
-                                            File.WriteAllBytes(targetPath, Convert.FromBase64String(str));
-                                        break;
-                                    }
-                                }
-                            }
+                            configFilesPath = ExtractClipsToConfigFolder(vACFile.FilePath, vACFile.AudioFiles);
                         }
                         this.GenerateConfigFile(vACFile.FileName, vACFile.FilePath, vACFile.AudioFiles, configFilesPath);
 
@@ -1301,6 +1153,44 @@ namespace RPM2_ViewModel
             // Returns null when the name contains ".." or a rooted path that resolves outside the
             // folder. Callers skip writing when they get null.
             return full.StartsWith(baseFull, StringComparison.OrdinalIgnoreCase) ? full : null;
+        }
+
+        /// <summary>
+        /// Extracts the clips of a saved .VAC file into VATemp\VAConfigFiles, where GenerateConfigFile
+        /// finds the clips that have no IlbcSourceFilePath, and returns that folder
+        /// </summary>
+        private static string ExtractClipsToConfigFolder(string vacFilePath, IEnumerable<VoiceDataProgramInfo> audioFiles)
+        {
+            //Creating VATemp\\VAConfigFiles folder
+            string configFilesPath = CommonFunctionalities.GetAccessiblePath() + "\\VATemp\\VAConfigFiles";
+            Directory.CreateDirectory(configFilesPath);
+
+            //Extracting the Audio files from the .VAC file
+            string[] allLines = File.ReadAllLines(vacFilePath);
+            foreach (VoiceDataProgramInfo vACAudioFileName in new List<VoiceDataProgramInfo>(audioFiles))
+            {
+                foreach (var line in allLines)
+                {
+                    if (line.StartsWith(vACAudioFileName.Name))
+                    {
+                        // Same marker arithmetic as in OpenVAC: the text between
+                        // "[ILBC_START]" (12 characters) and "[ILBC_END]" is the
+                        // Base64 clip data.
+                        int endindex = -1 * (12) - line.IndexOf("[ILBC_START]");
+                        int length = line.IndexOf("[ILBC_END]") + endindex;
+                        int beginIndex = line.IndexOf("[ILBC_START]") + 12;
+                        string str = line.Substring(beginIndex, length);
+                        // Convert string to byte array
+                        Byte[] data22 = Convert.FromBase64String(str);
+                        // Write byte array to the Audio config files
+                        string targetPath = GetPathInFolder(configFilesPath, vACAudioFileName.Name);
+                        if (targetPath != null)
+                            File.WriteAllBytes(targetPath, data22);
+                        break;
+                    }
+                }
+            }
+            return configFilesPath;
         }
 
         #endregion
