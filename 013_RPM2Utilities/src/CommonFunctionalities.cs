@@ -360,7 +360,7 @@ namespace RPM2_Utilities
 
         public static int ConvertValueToPercent(int val, int max)
         {
-            double value = (double)val;
+            double value = val;
 
             return RoundPositiveNumber((value / max) * 100);
         }
@@ -1927,11 +1927,11 @@ namespace RPM2_Utilities
                     if ((child as FrameworkElement).Name.Equals(name))
                         obj = child;
                     else
-                        obj = (DependencyObject)GetChildOfTypeName<T>(child, name);
+                        obj = GetChildOfTypeName<T>(child, name);
                 }
                 else
                 {
-                    obj = (DependencyObject)GetChildOfTypeName<T>(child, name);
+                    obj = GetChildOfTypeName<T>(child, name);
                 }
                 if (obj != null)
                     return obj as T;
@@ -2505,7 +2505,7 @@ namespace RPM2_Utilities
                     dehashedFilePath += ".xmz";
                 }
                 fileStreamOut = new FileStream(dehashedFilePath, FileMode.Create, FileAccess.Write, FileShare.Read | FileShare.Inheritable);
-                fileStreamOut.Write(fileContents, 0, (int)fileContents.Length);
+                fileStreamOut.Write(fileContents, 0, fileContents.Length);
             }
             catch (Exception ex)
             {

@@ -328,14 +328,14 @@ namespace RPM2_Utilities
                    GetCustomAttributes(typeof(DescriptionAttribute), false);
                 string type1 = enum1.ToString();
                 if (attr1.Length > 0)
-                    type1 = ((DescriptionAttribute)attr1[0]).Description;
+                    type1 = attr1[0].Description;
 
                 var attr2 = (DescriptionAttribute[])enum2.GetType().
                    GetField(enum2.ToString()).
                    GetCustomAttributes(typeof(DescriptionAttribute), false);
                 string type2 = enum2.ToString();
                 if (attr2.Length > 0)
-                    type2 = ((DescriptionAttribute)attr2[0]).Description;
+                    type2 = attr2[0].Description;
 
 
                 return AlphaNumericSort(type1.ToLower(), type2.ToLower());

@@ -35,7 +35,7 @@ namespace Jalvelin.RPM.EventLog.ExceptionCheck
             if (0 == nRC)
             {
                 // get the associated error code
-                ErrorCodes actualError = (ErrorCodes)(int)Marshal.GetLastWin32Error();
+                ErrorCodes actualError = (ErrorCodes)Marshal.GetLastWin32Error();
 
                 // check if this was one of the error codes we are expecting from the call
                 bool isException = true;
