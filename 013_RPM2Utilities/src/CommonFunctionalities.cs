@@ -312,10 +312,10 @@ namespace RPM2_Utilities
                 return retVal;
             try
             {
-                ulong num = 0;
-                if (ulong.TryParse(value, out num))
+                ulong number = 0;
+                if (ulong.TryParse(value, out number))
                 {
-                    return num.ToString("X2", CultureInfo.CurrentUICulture);
+                    return number.ToString("X2", CultureInfo.CurrentUICulture);
                 }
                 if (value.Length > 0)
                 {
@@ -332,10 +332,10 @@ namespace RPM2_Utilities
                 return retVal;
             try
             {
-                ulong num = 0;
-                if (ulong.TryParse(value, NumberStyles.HexNumber, CultureInfo.CurrentUICulture, out num))
+                ulong number = 0;
+                if (ulong.TryParse(value, NumberStyles.HexNumber, CultureInfo.CurrentUICulture, out number))
                 {
-                    return num.ToString(CultureInfo.CurrentUICulture);
+                    return number.ToString(CultureInfo.CurrentUICulture);
                 }
                 if (value.Length > 0)
                 {
@@ -1700,9 +1700,9 @@ namespace RPM2_Utilities
             return field == null ? default(T) : (T)field.Field.GetRawConstantValue();
         }
 
-        public static void Swap(ObservableCollection<object> collection, int obj1, int obj2)
+        public static void Swap(ObservableCollection<object> collection, int firstIndex, int secondIndex)
         {
-            List<int> index = new List<int> { obj1, obj2 };
+            List<int> index = new List<int> { firstIndex, secondIndex };
             if (index[0] == index[1])
                 return;
             index.Sort();
@@ -1916,7 +1916,7 @@ namespace RPM2_Utilities
 
         public static T GetChildOfTypeName<T>(DependencyObject depObj, string name) where T : DependencyObject
         {
-            DependencyObject obj = null;
+            DependencyObject found = null;
             if (depObj == null) return null;
             var count = VisualTreeHelper.GetChildrenCount(depObj);
             for (int i = 0; i < count; i++)
@@ -1925,16 +1925,16 @@ namespace RPM2_Utilities
                 if (child is FrameworkElement)
                 {
                     if ((child as FrameworkElement).Name.Equals(name))
-                        obj = child;
+                        found = child;
                     else
-                        obj = GetChildOfTypeName<T>(child, name);
+                        found = GetChildOfTypeName<T>(child, name);
                 }
                 else
                 {
-                    obj = GetChildOfTypeName<T>(child, name);
+                    found = GetChildOfTypeName<T>(child, name);
                 }
-                if (obj != null)
-                    return obj as T;
+                if (found != null)
+                    return found as T;
             }
 
             return null;
@@ -2341,12 +2341,12 @@ namespace RPM2_Utilities
 
         public static string ConvertHexToStringP25WANPrivilege(string value)
         {
-            uint num = 0;
+            uint privilege = 0;
             uint.TryParse(value,
                          NumberStyles.HexNumber,
                          CultureInfo.CurrentUICulture,
-                         out num);
-            return num.ToString();
+                         out privilege);
+            return privilege.ToString();
         }
 
         public static bool IsOldPersonality(double compareVersion, string fileName)

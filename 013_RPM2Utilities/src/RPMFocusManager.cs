@@ -325,9 +325,9 @@ namespace RPM2_Utilities
             //Finds the UI element of the field name.
             if (viewControl != null)
             {
-                UIElement obj = viewControl.FindLogicalDescendentByName(columnName) as UIElement;
-                FocusControl = obj;
-                RPMFocusManager.FocusControl = obj;
+                UIElement fieldElement = viewControl.FindLogicalDescendentByName(columnName) as UIElement;
+                FocusControl = fieldElement;
+                RPMFocusManager.FocusControl = fieldElement;
 
 
                 if (FocusControl != null)
