@@ -2489,7 +2489,7 @@ namespace Jalvelin.MDO
                 bandCalStructTypeB.pad_16bits_2 = 0;
                 // Type B has a single band, numbered 1, unlike Type A's numbering from 0.
                 bandCalStructTypeB.band_id = 1;
-                string bandNameString = string.Format("Band 1", Array.Empty<object>());
+                string bandNameString = string.Format("Band 1");
                 byte[] bytes = Encoding.UTF8.GetBytes(bandNameString);
                 // The 6 UTF-8 bytes of "Band 1" are packed two per short into the first 3 shorts.
                 // The rest of the 16 stay zero.
