@@ -1071,8 +1071,8 @@ namespace RPM2_Utilities
 
             try
             {
-                System.Security.Cryptography.SHA1CryptoServiceProvider sha256 = new System.Security.Cryptography.SHA1CryptoServiceProvider();
-                byte[] hashValue = sha256.ComputeHash(vacData);
+                System.Security.Cryptography.SHA1CryptoServiceProvider sha1 = new System.Security.Cryptography.SHA1CryptoServiceProvider();
+                byte[] hashValue = sha1.ComputeHash(vacData);
 
                 List<byte> vacFileFData = new List<byte>();
                 vacFileFData.AddRange(hashValue);
