@@ -14,7 +14,7 @@ namespace ViewModel.Tests
 {
     /// <summary>
     /// The import wizard (ImportViewModel) reads the file, checks its rows against the ImportSchema
-    /// resource as the first commit's ImportBase reads it, and hands the rows to ImportBase.SetaData.
+    /// resource as ImportBase reads it, and hands the rows to ImportBase.SetaData.
     /// The wizard class and SetaData reach WPF types (the translation converter), which Mono lacks, so
     /// these tests follow the import up to the rows and the schema SetaData is given.
     /// </summary>
