@@ -51,8 +51,7 @@ namespace XgDriverIf
         {
             get
             {
-                bool retVal = (activePort != null);
-                return retVal;
+                return (activePort != null);
             }
         }
 

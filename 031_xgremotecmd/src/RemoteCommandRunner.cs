@@ -19,16 +19,13 @@ namespace xgremotecmd
 
         public static bool RunCommands(string[] cmds, bool displayGui)
         {
-            bool retval;
             string[] results;
-            retval = RunCommands(cmds, displayGui, out results);
-            return retval;
+            return RunCommands(cmds, displayGui, out results);
         }
 
         public static bool RunCommands(string[] cmds, out string[] results)
         {
-            var retval = RunCommands(cmds, false, out results);
-            return retval;
+            return RunCommands(cmds, false, out results);
         }
 
         public static bool RunCommands(string[] cmds, bool displayGui, out string[] results, 
