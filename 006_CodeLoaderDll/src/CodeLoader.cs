@@ -409,7 +409,7 @@ namespace CodeLoaderDll
                     {
                         feedbackPipe.Write(String.Format("Incorrect file/tag type... {0} for product {1}\r\n", (object)expectedTag, tempProductID));
 
-                        //NUT_REV2 : The changes are done to bring back radio/switcher to ECP/XGP after load code 
+                        // The changes are done to bring back radio/switcher to ECP/XGP after load code 
                         // ceases due to some exceptions (like LOAD JIG/EID/FCCID..., )
                         BootToEcp();
                         portHandler.ClosePort();
@@ -430,7 +430,7 @@ namespace CodeLoaderDll
                     {
                         feedbackPipe.Write(String.Format("CRC in header does not match calculated CRC...{0} for product {1}\r\n", (object)expectedTag, tempProductID));
 
-                        //NUT_REV2 : The changes are done to bring back radio/switcher to ECP/XGP after load code 
+                        // The changes are done to bring back radio/switcher to ECP/XGP after load code 
                         // ceases due to some exceptions (like LOAD JIG/EID/FCCID..., )
                         BootToEcp();
                         portHandler.ClosePort();
@@ -469,7 +469,7 @@ namespace CodeLoaderDll
                     {
                         feedbackPipe.Write(String.Format("Radio Type does not match with the BootApp code file type.....for product {0}\r\n", (object)tempProductID));
 
-                        //NUT_REV2 : The changes are done to bring back radio/switcher to ECP/XGP after load code 
+                        // The changes are done to bring back radio/switcher to ECP/XGP after load code 
                         // ceases due to some exceptions (like LOAD JIG/EID/FCCID..., )
                         BootToEcp();
                         portHandler.ClosePort();
@@ -570,7 +570,7 @@ namespace CodeLoaderDll
                     {
                         feedbackPipe.Write("Unsupported version reported for BurnApp. Please upgrade to a compatible version");
 
-                        // NUT_REV2 : The changes are done to bring back radio/switcher to ECP/XGP after load codes 
+                        // The changes are done to bring back radio/switcher to ECP/XGP after load codes 
                         // ceases due to some exceptions (like LOAD JIG/EID/FCCID..., )
                         BootToEcp(); //VerUpd changes
                         portHandler.ClosePort();
@@ -697,7 +697,7 @@ namespace CodeLoaderDll
                     if (portHandler.WaitForKnownReturnString(CmdErrorIndicator2, 2, null))
                     {
                         feedbackPipe.Write("BurnApp returned ERR upon header send.  Aborting.\r\n");
-                        // NUT_REV2 : The changes are done to bring back radio/switcher to ECP/XGP after load codes 
+                        // The changes are done to bring back radio/switcher to ECP/XGP after load codes 
                         // ceases due to some exceptions (like LOAD JIG/EID/FCCID..., )
                         BootToEcp(); //VerUpd changes
                         portHandler.ClosePort();
@@ -1081,7 +1081,7 @@ namespace CodeLoaderDll
                         }
                         break;
                 }
-                // NUT_REV2 : The changes are done to bring back the Other Modes Except XGP
+                // The changes are done to bring back the Other Modes Except XGP
                 if (mode == CodeMode.CODE_MODE_CAN_RHHC || mode == CodeMode.CODE_MODE_CAN_CH721 || mode == CodeMode.CODE_MODE_CAN_CH721 || CodeMode.CODE_MODE_MCU == mode)
                 {
                     feedbackPipe.Write("Download completed.\r\n");
@@ -1945,7 +1945,7 @@ namespace CodeLoaderDll
                     feedbackPipe.Write("Waiting for upgrade process to complete (this may take a while)...\r\n");
 
                     /* Mobile ECP/XG's and Canopus controllers don't use the post-load code... XGA? unity?. */
-                    // NUT_REV2 : The changes are done to bring back the Other Modes Except XGP
+                    // The changes are done to bring back the Other Modes Except XGP
                     if ((mode == CodeMode.CODE_MODE_CAN_RHHC) || (mode == CodeMode.CODE_MODE_CAN_CH721) || (mode == CodeMode.CODE_MODE_CAN_CH721))
                     {
                         if (!portHandler.WaitForAnyOfKnownReturnString(CHResponse, XG25MResponse, 60))
