@@ -33,7 +33,6 @@ namespace CodeLoaderDll
         // This lets us know which mode (currently) we're operating in, and we will raise events accordingly.
         protected CodeLoaderDll.CodeMode m_codeMode;
 
-        //VerUpd changes
         private Jalvelin.RPM.EventLog.EventViewerLog evtLogger;
 
         // The following three fields keep track of the three main artifacts of code loading -- device port, the path to the code, and the code itself.
@@ -522,7 +521,7 @@ namespace CodeLoaderDll
                         return false;
                     }
                 }
-                //VerUpd changes : Writining Radio Info to EventLog
+                // Writining Radio Info to EventLog
                 if (evtLogger.LoggerData == null)
                 {
                     evtLogger = new Jalvelin.RPM.EventLog.EventViewerLog();
@@ -543,7 +542,6 @@ namespace CodeLoaderDll
                 evtLogger.LoggerData.RadioConnectionStatus = "Success";
                 evtLogger.LoggerData.RadioESN = m_esn.Trim();
                 evtLogger.LoggerData.RadioType = expectedProduct;
-                //VerUpd changes
 
                 string csumResp;
                 int csum = 0;
@@ -572,7 +570,7 @@ namespace CodeLoaderDll
 
                         // The changes are done to bring back radio/switcher to ECP/XGP after load codes 
                         // ceases due to some exceptions (like LOAD JIG/EID/FCCID..., )
-                        BootToEcp(); //VerUpd changes
+                        BootToEcp();
                         portHandler.ClosePort();
                         if (ProgrammingDoneEvent != null)
                         {
@@ -612,7 +610,7 @@ namespace CodeLoaderDll
                         feedbackPipe.Write("*** Checking Header code dependencies ***\r\n\r\n");
                         if (!this.AllCodeDependenciesSatisfied())
                         {
-                            BootToEcp(); //VerUpd changes
+                            BootToEcp();
                             portHandler.ClosePort();
                             if (ProgrammingDoneEvent != null)
                             {
@@ -642,7 +640,7 @@ namespace CodeLoaderDll
                     if ((System.Boolean)!csumResp.Contains("GO"))
                     {
                         feedbackPipe.Write("Unexpected or no response from radio... Aborting.\r\n");
-                        BootToEcp(); //VerUpd changes
+                        BootToEcp();
                         portHandler.ClosePort();
                         if (ProgrammingDoneEvent != null)
                         {
@@ -699,7 +697,7 @@ namespace CodeLoaderDll
                         feedbackPipe.Write("BurnApp returned ERR upon header send.  Aborting.\r\n");
                         // The changes are done to bring back radio/switcher to ECP/XGP after load codes 
                         // ceases due to some exceptions (like LOAD JIG/EID/FCCID..., )
-                        BootToEcp(); //VerUpd changes
+                        BootToEcp();
                         portHandler.ClosePort();
                         if (ProgrammingDoneEvent != null)
                         {
@@ -851,7 +849,7 @@ namespace CodeLoaderDll
                 if (portHandler.WaitForKnownReturnString("DN", (int)100, null) == false)
                 {
                     feedbackPipe.Write("BurnApp failed to respond to download. Aborting.\r\n");
-                    BootToEcp(); //VerUpd changes
+                    BootToEcp();
                     portHandler.ClosePort();
                     if (ProgrammingDoneEvent != null)
                     {
@@ -887,7 +885,7 @@ namespace CodeLoaderDll
                         telemResp = telemResp.Substring(2, telemResp.IndexOf(")") - 2);
                     }
                     feedbackPipe.Write(String.Format("Checksum Validation failed -- PC: {0}, Radio: {1}\r\n", csum, telemResp));
-                    BootToEcp(); //VerUpd changes
+                    BootToEcp();
                     portHandler.ClosePort();
                     if (this.ProgrammingDoneEvent != null)
                     {
@@ -902,7 +900,7 @@ namespace CodeLoaderDll
                 if (csumResp.Contains(csum.ToString()) == false && csumResp.Contains("Checksum:")==false)
                 {
                     feedbackPipe.Write(String.Format("Unable to verify checksums -- calculated = {0}, radio returned {1} \r\n", csum, csumResp));
-                    BootToEcp(); //VerUpd changes
+                    BootToEcp();
                     portHandler.ClosePort();
                     if (this.ProgrammingDoneEvent != null)
                     {
@@ -944,7 +942,7 @@ namespace CodeLoaderDll
                     csumResp = IssueRadioCommandGetCleanResponse("**SHOWLASTERRMSG**", true);
                     feedbackPipe.Write(csumResp);
 
-                    BootToEcp(); //VerUpd changes
+                    BootToEcp();
                     portHandler.ClosePort();
 
                     if (this.ProgrammingDoneEvent != null)
@@ -1105,7 +1103,7 @@ namespace CodeLoaderDll
                 #endregion
 
                 // Invoke the Done event.
-                BootToEcp(); //VerUpd changes
+                BootToEcp();
                 portHandler.ClosePort();
                 if (ProgrammingDoneEvent != null)
                 {
@@ -1212,7 +1210,7 @@ namespace CodeLoaderDll
             File.Delete(loadAppTxtTmp);
 
             // BootToEcp closes the port, which the tool has already released.
-            BootToEcp(); //VerUpd changes
+            BootToEcp();
             // Invoke the Done event.
             if (ProgrammingDoneEvent != null)
             {
@@ -1994,7 +1992,7 @@ namespace CodeLoaderDll
                 }
 
             }
-            BootToEcp(); //VerUpd changes
+            BootToEcp();
 
             // Invoke the Done event.
             portHandler.ClosePort();
@@ -2123,7 +2121,7 @@ namespace CodeLoaderDll
             }
 
             // THEN, HEAL UP AND GO BACK WHERE YOU CAME FROM.
-            BootToEcp(); //VerUpd changes
+            BootToEcp();
             // The version read is logged after the radio has been sent back to ECP.
             LogReadVersionInfo(aacClientComponent);
             return cdVerList.ToArray();
@@ -2258,7 +2256,7 @@ namespace CodeLoaderDll
 
             BootToEcp();
             // The ati3 query for the load module list runs 2 s after the return to ECP.
-            Thread.Sleep(2000); // VerUpd changes
+            Thread.Sleep(2000);
 
             string lmVer = this.ReadRadioCodeVersion(CodeMode.CODE_MODE_NONE);
 
@@ -2406,7 +2404,7 @@ namespace CodeLoaderDll
             }
 
             // THEN, HEAL UP AND GO BACK WHERE YOU CAME FROM.
-            BootToEcp(); //VerUpd changes
+            BootToEcp();
 
             //And Finally Close the Port!!
             Thread.Sleep(3000);
@@ -2434,7 +2432,6 @@ namespace CodeLoaderDll
 
         private void LogReadVersionInfo(Jalvelin.AAC.AacClientComponent aacClientComponent)
         {
-            //VerUpd changes
             if (evtLogger.LoggerData == null)
             {
                 evtLogger = new Jalvelin.RPM.EventLog.EventViewerLog();
@@ -2550,7 +2547,7 @@ namespace CodeLoaderDll
             // already in progress on another thread.
             feedbackPipe.Write("Wait for some moments...\r\n");
 
-            BootToEcp(); //VerUpd changes
+            BootToEcp();
 
             // Now, here's what we're doing in Abort.  First, close any ports that may be still in use.
             portHandler.ClosePort();
