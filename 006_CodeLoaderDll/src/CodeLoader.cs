@@ -281,7 +281,7 @@ namespace CodeLoaderDll
 
                 portHandler.SendCommandOneChar("atz-1");
                 // The wait for the "BS" reply after atz-1 is allowed 60.
-                portHandler.WaitForKnownReturnString("BS", (int)60, statusFrm);
+                portHandler.WaitForKnownReturnString("BS", 60, statusFrm);
 
                 // In this case, we should have saved teh serial port, established communications with the radio, and detected the mode.
                 if (!InitRadioCommunications())
@@ -295,7 +295,7 @@ namespace CodeLoaderDll
                 {
                     if (statusFrm != null)
                     {
-                        statusFrm.ToggleErrorView((bool)true);
+                        statusFrm.ToggleErrorView(true);
                     }
                     portHandler.ClosePort();
                     feedbackPipe.Write(NotInitializeRadio);
@@ -398,7 +398,7 @@ namespace CodeLoaderDll
                         expectedTag = loadAppTXT.GetExpectedTag(tempProductID, mode);
                         expectedProduct = loadAppTXT.GetExpectedProduct(tempProductID, mode);
 
-                        if (!codeHandler.ValidateCode((byte)expectedTag))
+                        if (!codeHandler.ValidateCode(expectedTag))
                         {
                             rtn = false;
                         }
@@ -406,7 +406,7 @@ namespace CodeLoaderDll
 
                     if (!rtn)
                     {
-                        feedbackPipe.Write(String.Format("Incorrect file/tag type... {0} for product {1}\r\n", (object)expectedTag, tempProductID));
+                        feedbackPipe.Write(String.Format("Incorrect file/tag type... {0} for product {1}\r\n", expectedTag, tempProductID));
 
                         // The changes are done to bring back radio/switcher to ECP/XGP after load code 
                         // ceases due to some exceptions (like LOAD JIG/EID/FCCID..., )
@@ -425,9 +425,9 @@ namespace CodeLoaderDll
                     // BootApp verifies code header in its transportCode method
                     // We need to individually check the Byte Code for consistency
                     // Just Check the product type with the Code Mode.
-                    if (!codeHandler.DoVerifyCodeHeader(m_codePath, (byte)expectedTag))
+                    if (!codeHandler.DoVerifyCodeHeader(m_codePath, expectedTag))
                     {
-                        feedbackPipe.Write(String.Format("CRC in header does not match calculated CRC...{0} for product {1}\r\n", (object)expectedTag, tempProductID));
+                        feedbackPipe.Write(String.Format("CRC in header does not match calculated CRC...{0} for product {1}\r\n", expectedTag, tempProductID));
 
                         // The changes are done to bring back radio/switcher to ECP/XGP after load code 
                         // ceases due to some exceptions (like LOAD JIG/EID/FCCID..., )
@@ -466,7 +466,7 @@ namespace CodeLoaderDll
                     }
                     if (!isValidFile)
                     {
-                        feedbackPipe.Write(String.Format("Radio Type does not match with the BootApp code file type.....for product {0}\r\n", (object)tempProductID));
+                        feedbackPipe.Write(String.Format("Radio Type does not match with the BootApp code file type.....for product {0}\r\n", tempProductID));
 
                         // The changes are done to bring back radio/switcher to ECP/XGP after load code 
                         // ceases due to some exceptions (like LOAD JIG/EID/FCCID..., )
@@ -494,21 +494,21 @@ namespace CodeLoaderDll
                 // If the BurnApp does not answer WhoAreYou with "BA" within 60, communications are
                 // restarted with atz-1. The wait for "Processor" is longer for Unity Mobiles (120
                 // against 50). Then WhoAreYou gets one more try, with a wait of 15.
-                if ((System.Boolean)!portHandler.WaitForKnownReturnString("BA", (int)(60), null))
+                if (!portHandler.WaitForKnownReturnString("BA", 60, null))
                 {
                     feedbackPipe.Write("Waiting for BA (Burnapp Ack) from Processing Kernel\r\n");
                     InitRadioCommunications();
                     portHandler.SendCommandOneChar("atz-1");
                     if (IsUnityMobile(tempProductID))
                     {
-                        portHandler.WaitForKnownReturnString("Processor", (int)120, null);
+                        portHandler.WaitForKnownReturnString("Processor", 120, null);
                     }
                     else
                     {
-                        portHandler.WaitForKnownReturnString("Processor", (int)50, null);
+                        portHandler.WaitForKnownReturnString("Processor", 50, null);
                     }
                     portHandler.SendCommand("**WhoAreYou**");
-                    if ((System.Boolean)!portHandler.WaitForKnownReturnString("BA", (int)(15), null))
+                    if (!portHandler.WaitForKnownReturnString("BA", 15, null))
                     {
                         feedbackPipe.Write("Failed to receive proper response back from BurnApp.\r\n");
 
@@ -637,7 +637,7 @@ namespace CodeLoaderDll
 
                     // if we got something back, great.  if not, we haven't made it through the barrier of getting code which will burn in...
                     // after this point, all code between the radio and this machine must match in order to work.
-                    if ((System.Boolean)!csumResp.Contains("GO"))
+                    if (!csumResp.Contains("GO"))
                     {
                         feedbackPipe.Write("Unexpected or no response from radio... Aborting.\r\n");
                         BootToEcp();
@@ -846,7 +846,7 @@ namespace CodeLoaderDll
                 }
                 // Now waiting for the DN from the Processing kernel.
                 feedbackPipe.Write("Waiting for DN (done) from Processing Kernel before finishing\r\n");
-                if (portHandler.WaitForKnownReturnString("DN", (int)100, null) == false)
+                if (portHandler.WaitForKnownReturnString("DN", 100, null) == false)
                 {
                     feedbackPipe.Write("BurnApp failed to respond to download. Aborting.\r\n");
                     BootToEcp();
@@ -1871,7 +1871,7 @@ namespace CodeLoaderDll
 
             if (origOdd)
             {
-                raw[swapCount - 1] = (byte)0xCD;
+                raw[swapCount - 1] = 0xCD;
             }
 
             // Prepare a swapped buffer for the transfer!
@@ -2497,7 +2497,7 @@ namespace CodeLoaderDll
 
             // The multi-byte exit frame is tried at the default rate, then the fast rate, then
             // 38400. If none of these is acknowledged, the single-byte exit is skipped.
-            byte[] exitProgCmdsMrlp = { (byte)0x10, (byte)0x01, (byte)0xFF, (byte)0x1E, (byte)0x00, (byte)0x7F, (byte)0x1A, (byte)0x10, (byte)0x17, (byte)0x87, (byte)0xD5 };
+            byte[] exitProgCmdsMrlp = { 0x10, 0x01, 0xFF, 0x1E, 0x00, 0x7F, 0x1A, 0x10, 0x17, 0x87, 0xD5 };
             byte[] exitProgCmdsIC = { 0x1A };
 
             if (portHandler.SendCommandToExitProg(exitProgCmdsMrlp, false, true) == false)
