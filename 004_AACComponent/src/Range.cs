@@ -226,23 +226,23 @@ namespace AACComponent
             List<IRange> mergedList = new List<IRange>();
 
             // be sure the lists are always in ascending order
-            var stuff = list1.Union(list2).OrderBy(x => x);
+            var orderedRanges = list1.Union(list2).OrderBy(x => x);
 
             // if the collection is empty, there is nothing to do
-            int count = stuff.Count();
+            int count = orderedRanges.Count();
             // With zero or one range there are no neighbours to merge, so the else branch only
             // copies what is there.
             if (count > 1)
             {
                 IRange currentValue = null;
-                IRange previousValue = stuff.ElementAt(0);
+                IRange previousValue = orderedRanges.ElementAt(0);
                 // we don't have to process the last 2
                 // we will process the last two righ tnow, otherwise out of range exceptions will occur
                 // since we are refering to a future element i - 1
                 for (int i = 1, max = count - 1; i <= max; i++)
                 {
                     // can we merge?
-                    currentValue = stuff.ElementAt(i);
+                    currentValue = orderedRanges.ElementAt(i);
                     // The same overlap-or-adjacent test as Merge, applied to the running range;
                     // for example 1-5, 4-8 and 9-12 collapse to 1-12.
                     if (currentValue.Min <= previousValue.Max ||
@@ -280,7 +280,7 @@ namespace AACComponent
             }
             else // if we only have one or less elements, just copy the existing one
             {
-                foreach (IRange range in stuff)
+                foreach (IRange range in orderedRanges)
                 {
                     mergedList.Add((IRange)range.Clone());
                 }
