@@ -395,13 +395,13 @@ namespace VoiceAnnunciationUtilities
 
                     byte[] localData = new byte[FILE_HEADER_SIZE];
 
-                    byte[] array1 = BitConverter.GetBytes(messageID);
-                    byte[] array2 = BitConverter.GetBytes(headerID);
+                    byte[] messageIdBytes = BitConverter.GetBytes(messageID);
+                    byte[] headerIdBytes = BitConverter.GetBytes(headerID);
 
-                    byte[] headerData = new byte[array1.Length + array2.Length];
+                    byte[] headerData = new byte[messageIdBytes.Length + headerIdBytes.Length];
 
-                    Buffer.BlockCopy(array1, 0, headerData, 0, array1.Length);
-                    Buffer.BlockCopy(array2, 0, headerData, array1.Length, array2.Length);
+                    Buffer.BlockCopy(messageIdBytes, 0, headerData, 0, messageIdBytes.Length);
+                    Buffer.BlockCopy(headerIdBytes, 0, headerData, messageIdBytes.Length, headerIdBytes.Length);
 
                     // 16 minus the 8 ID bytes leaves 8 zero bytes of padding.
                     int size = FILE_HEADER_SIZE - headerData.Length;
