@@ -25,7 +25,7 @@ namespace RPM2_CLI
         internal static int FindTimeoutMs = 30000;
         internal static int OperationTimeoutMs = 3600000;
 
-        private readonly CommandLineArguments a;
+        private readonly CommandLineArguments arguments;
         private readonly ManualResetEventSlim ended = new ManualResetEventSlim();
         private RadioTaskProgress.ProgressStatusEnum endState;
         private string endMessage = string.Empty;
@@ -35,7 +35,7 @@ namespace RPM2_CLI
 
         public ActionRunner(CommandLineArguments arguments)
         {
-            a = arguments;
+            this.arguments = arguments;
         }
 
         public int Run()
@@ -55,16 +55,16 @@ namespace RPM2_CLI
             }
             string result = CliErrorCodes.GetErrorCodeStringForValue(code);
             Console.WriteLine(string.IsNullOrEmpty(status) ? result : result + ": " + status);
-            if (a.OutputEntered)
-                new History(a.OutputFilePath).AddNew(a.ESN, a.Action, code == CliErrorCodes.SUCCESS, start, DateTime.Now, a.InputArguments.Trim(),
-                    a.Verbose && !string.IsNullOrEmpty(status) ? result + " - " + status.Replace(Environment.NewLine, " ") : result);
+            if (arguments.OutputEntered)
+                new History(arguments.OutputFilePath).AddNew(arguments.ESN, arguments.Action, code == CliErrorCodes.SUCCESS, start, DateTime.Now, arguments.InputArguments.Trim(),
+                    arguments.Verbose && !string.IsNullOrEmpty(status) ? result + " - " + status.Replace(Environment.NewLine, " ") : result);
             return code;
         }
 
         private int Execute(out string status)
         {
             status = string.Empty;
-            if (a.Action == DeviceAction.SendAscii)
+            if (arguments.Action == DeviceAction.SendAscii)
                 return SendAscii(out status);
 
             PersonalityDistributor.IsFromCLI = true;
@@ -74,14 +74,14 @@ namespace RPM2_CLI
             try
             {
                 ConnectionManager cm = ConnectionManager.GetConnectionManager();
-                int found = string.IsNullOrEmpty(a.ESN) ? FindCOMRadio(cm) : FindUSBRadio(cm);
+                int found = string.IsNullOrEmpty(arguments.ESN) ? FindCOMRadio(cm) : FindUSBRadio(cm);
                 if (found != CliErrorCodes.SUCCESS)
                 {
                     status = endMessage;
                     return found;
                 }
                 Connection[] cons = { con };
-                switch (a.Action)
+                switch (arguments.Action)
                 {
                     case DeviceAction.GetRadioInfo:
                         Console.WriteLine($"ESN: {con.RadioSerialNumber}{Environment.NewLine}Type: {con.RadioName}{Environment.NewLine}Firmware: {con.FirmwareVersion} {con.FirmwareBuild}".TrimEnd());
@@ -90,10 +90,10 @@ namespace RPM2_CLI
                         return CliErrorCodes.SUCCESS;
                     case DeviceAction.GetPersonalityList:
                         var lines = (con.MissionPlanList ?? new List<string>()).Select(p => p + "," + (p == con.ActiveMissionPlan)).ToArray();
-                        if (string.IsNullOrWhiteSpace(a.GetPersListSavePath))
+                        if (string.IsNullOrWhiteSpace(arguments.GetPersListSavePath))
                             Array.ForEach(lines, Console.WriteLine);
                         else
-                            File.WriteAllLines(a.GetPersListSavePath, lines);
+                            File.WriteAllLines(arguments.GetPersListSavePath, lines);
                         return CliErrorCodes.SUCCESS;
                     case DeviceAction.ReadPersonality:
                         return ReadPersonality(cm, out status);
@@ -104,22 +104,22 @@ namespace RPM2_CLI
                         return WritePersonality(cm, out status);
                     case DeviceAction.ActivatePersonality:
                     case DeviceAction.RemovePersonality:
-                        bool activate = a.Action == DeviceAction.ActivatePersonality;
-                        return Await(() => cm.ActivateorRemoveFiles(type, cons, new[] { activate ? a.ActivatePersName : a.RemovePersName }, activate), out status);
+                        bool activate = arguments.Action == DeviceAction.ActivatePersonality;
+                        return Await(() => cm.ActivateorRemoveFiles(type, cons, new[] { activate ? arguments.ActivatePersName : arguments.RemovePersName }, activate), out status);
                     case DeviceAction.LoadCode:
                         // The CLI says HHC where the COM engine knows the CH731 HHC main app.
-                        string codeType = a.CodeType == "HHC" ? LoadCodeType.HHC731MainApp.ToString() : a.CodeType;
-                        return Await(() => cm.LoadCode(type, cons, new[] { a.LoadCodeFile }, string.IsNullOrEmpty(codeType) ? null : new[] { codeType }), out status);
+                        string codeType = arguments.CodeType == "HHC" ? LoadCodeType.HHC731MainApp.ToString() : arguments.CodeType;
+                        return Await(() => cm.LoadCode(type, cons, new[] { arguments.LoadCodeFile }, string.IsNullOrEmpty(codeType) ? null : new[] { codeType }), out status);
                     case DeviceAction.CH100Firmware:
-                        return Await(() => cm.LoadCode(type, cons, new[] { a.LoadCH100File }, new[] { LoadCodeType.CH100Firmware.ToString() }), out status);
+                        return Await(() => cm.LoadCode(type, cons, new[] { arguments.LoadCH100File }, new[] { LoadCodeType.CH100Firmware.ToString() }), out status);
                     case DeviceAction.LoadEncryptionModule:
-                        string[] modules = a.EncryptionModuleFiles;
+                        string[] modules = arguments.EncryptionModuleFiles;
                         return Await(() => cm.LoadCode(type, cons, modules, type == RadioConnType.COM ? modules.Select(m => LoadCodeType.XGEncryption.ToString()).ToArray() : null), out status);
                     case DeviceAction.WriteFeatureDataFile:
-                        return Await(() => cm.FeatureData(type, cons, new[] { a.WriteFeatureDataFile }), out status);
+                        return Await(() => cm.FeatureData(type, cons, new[] { arguments.WriteFeatureDataFile }), out status);
                     case DeviceAction.ReadFeatureDataFile:
-                        Directory.CreateDirectory(a.ReadFeatureDataFilePath);
-                        cm.FeatureDataPath = a.ReadFeatureDataFilePath;
+                        Directory.CreateDirectory(arguments.ReadFeatureDataFilePath);
+                        cm.FeatureDataPath = arguments.ReadFeatureDataFilePath;
                         return Await(() => cm.ReadFeatureData(type, cons), out status);
                 }
                 return CliErrorCodes.INVALID_ARGUMENT;
@@ -154,16 +154,16 @@ namespace RPM2_CLI
         private int FindUSBRadio(ConnectionManager cm)
         {
             type = RadioConnType.USB;
-            ConnectionManager.RadioNamesFromConsole = new[] { a.ESN };
+            ConnectionManager.RadioNamesFromConsole = new[] { arguments.ESN };
             var verified = new ManualResetEventSlim();
-            Action<string> onVerified = esn => { if (string.Equals(esn, a.ESN, StringComparison.OrdinalIgnoreCase)) verified.Set(); };
+            Action<string> onVerified = esn => { if (string.Equals(esn, arguments.ESN, StringComparison.OrdinalIgnoreCase)) verified.Set(); };
             cm.ConnectionToSpecificEsnVerified += onVerified;
             try
             {
-                cm.GetRadioInfo(type, a.ESN);
+                cm.GetRadioInfo(type, arguments.ESN);
                 if (!verified.Wait(FindTimeoutMs))
                 {
-                    endMessage = $"No USB radio with ESN {a.ESN} answered.";
+                    endMessage = $"No USB radio with ESN {arguments.ESN} answered.";
                     return cm.GetRadioCollection(type).Count > 0 ? CliErrorCodes.SPECIFIED_ESN_INVALID : CliErrorCodes.DEVICE_NOT_READY;
                 }
             }
@@ -171,7 +171,7 @@ namespace RPM2_CLI
             {
                 cm.ConnectionToSpecificEsnVerified -= onVerified;
             }
-            con = cm.GetRadioCollection(type).FirstOrDefault(c => string.Equals(c.RadioSerialNumber, a.ESN, StringComparison.OrdinalIgnoreCase));
+            con = cm.GetRadioCollection(type).FirstOrDefault(c => string.Equals(c.RadioSerialNumber, arguments.ESN, StringComparison.OrdinalIgnoreCase));
             return con != null ? CliErrorCodes.SUCCESS : CliErrorCodes.DEVICE_NOT_READY;
         }
 
@@ -179,7 +179,7 @@ namespace RPM2_CLI
         private int FindCOMRadio(ConnectionManager cm)
         {
             type = RadioConnType.COM;
-            string port = a.COMPort.StartsWith("COM") ? a.COMPort : "COM" + a.COMPort;
+            string port = arguments.COMPort.StartsWith("COM") ? arguments.COMPort : "COM" + arguments.COMPort;
             cm.AddCOMPorts();
             con = cm.GetRadioCollection(type).FirstOrDefault(c => string.Equals(((COMConnection)c).COMDevicePath, port, StringComparison.OrdinalIgnoreCase));
             if (con == null)
@@ -198,8 +198,8 @@ namespace RPM2_CLI
         /// <summary>The personality read arrives through the radio layer's extract events and is saved as .prsx under /path.</summary>
         private int ReadPersonality(ConnectionManager cm, out string status)
         {
-            string name = string.IsNullOrEmpty(a.ReadPersName) ? con.ActiveMissionPlan : a.ReadPersName;
-            string dir = a.Path;
+            string name = string.IsNullOrEmpty(arguments.ReadPersName) ? con.ActiveMissionPlan : arguments.ReadPersName;
+            string dir = arguments.Path;
             Directory.CreateDirectory(dir);
             string target = Path.Combine(dir, (string.IsNullOrEmpty(name) ? con.RadioSerialNumber : name) + ".prsx");
             RadioExtractDelegate onUsb = (XmlDocument doc, string sender, bool sound, Radios radio, ref bool ok, ref string error) =>
@@ -231,7 +231,7 @@ namespace RPM2_CLI
         /// <summary>/w, /wa, /wo, /wao: the .prsx loaded through PMHelper (with the radio's overrides row), written, then activated for /wa and /wao.</summary>
         private int WritePersonality(ConnectionManager cm, out string status)
         {
-            string file = a.WritePersFile;
+            string file = arguments.WritePersFile;
             if (!File.Exists(file))
                 throw new FileNotFoundException("Personality file not found.", file);
             using (var pm = new PMHelper())
@@ -246,19 +246,19 @@ namespace RPM2_CLI
                     throw new InvalidDataException(e.Message, e);
                 }
                 PersonalityModel model = pm.GetPersonalityModel();
-                if (a.Action == DeviceAction.WritePersonalityWithOverrides || a.Action == DeviceAction.WriteAndActivatePersonalityWithOverrides)
+                if (arguments.Action == DeviceAction.WritePersonalityWithOverrides || arguments.Action == DeviceAction.WriteAndActivatePersonalityWithOverrides)
                     LoadOverrides(model, con.RadioSerialNumber);
                 int code = Await(() => cm.WriteRadio(type, new[] { con }, new string[0], new[] { model.Name }, new ObservableCollection<object> { model }), out status);
-                if (code != CliErrorCodes.SUCCESS || (a.Action != DeviceAction.WriteAndActivatePersonality && a.Action != DeviceAction.WriteAndActivatePersonalityWithOverrides))
+                if (code != CliErrorCodes.SUCCESS || (arguments.Action != DeviceAction.WriteAndActivatePersonality && arguments.Action != DeviceAction.WriteAndActivatePersonalityWithOverrides))
                     return code;
-                return Await(() => cm.ActivateorRemoveFiles(type, new[] { con }, new[] { a.ActivatePersName }, true), out status);
+                return Await(() => cm.ActivateorRemoveFiles(type, new[] { con }, new[] { arguments.ActivatePersName }, true), out status);
             }
         }
 
         /// <summary>The overrides CSV row whose first column (COM/ESN) is this radio's ESN, checked and held as the GUI's CSV import holds it.</summary>
         private void LoadOverrides(PersonalityModel model, string esn)
         {
-            string file = a.WritePersOverridesFile;
+            string file = arguments.WritePersOverridesFile;
             if (!File.Exists(file))
                 throw new FileNotFoundException("Overrides file not found.", file);
             using (var reader = new CsvReader(file, Encoding.Default))
@@ -284,14 +284,14 @@ namespace RPM2_CLI
         private int SendAscii(out string status)
         {
             string[] results;
-            bool ok = xgremotecmd.RemoteCommandRunner.RunCommands(new[] { a.ESN, a.AsciiString }, false, out results, fromRpm2CLI: true);
+            bool ok = xgremotecmd.RemoteCommandRunner.RunCommands(new[] { arguments.ESN, arguments.AsciiString }, false, out results, fromRpm2CLI: true);
             status = string.Empty;
             if (!ok)
                 return CliErrorCodes.DEVICE_NOT_READY;
-            if (string.IsNullOrEmpty(a.AsciiOutputFile))
+            if (string.IsNullOrEmpty(arguments.AsciiOutputFile))
                 Array.ForEach(results, Console.WriteLine);
             else
-                File.WriteAllLines(a.AsciiOutputFile, results);
+                File.WriteAllLines(arguments.AsciiOutputFile, results);
             return CliErrorCodes.SUCCESS;
         }
 
