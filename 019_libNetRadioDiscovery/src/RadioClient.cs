@@ -1836,16 +1836,16 @@ namespace libNetRadioDiscovery
 		
 		private ushort GetXGRPayloadLength(ref byte[] headerData)
 		{
-			ushort p3 = (ushort)(payloadLengthMask(headerData[7], 0xff) << 8);
-			ushort p2 = payloadLengthMask(headerData[6], 0xff);
-			return((ushort)(p3 | p2));
+			ushort highByte = (ushort)(payloadLengthMask(headerData[7], 0xff) << 8);
+			ushort lowByte = payloadLengthMask(headerData[6], 0xff);
+			return((ushort)(highByte | lowByte));
 		}
 		
 		private ushort GetSessionPayloadLength(ref byte[] sessionData)
 		{
-			ushort p3 = (ushort)(payloadLengthMask(sessionData[5], 0xff) << 8);
-			ushort p2 = payloadLengthMask(sessionData[4], 0xff);
-			return((ushort)(p3 | p2));
+			ushort highByte = (ushort)(payloadLengthMask(sessionData[5], 0xff) << 8);
+			ushort lowByte = payloadLengthMask(sessionData[4], 0xff);
+			return((ushort)(highByte | lowByte));
 		}
 
 		private static byte[] GetXGRPayload(ref byte[] bytes, int offset, int payLoadLength)
