@@ -259,7 +259,7 @@ namespace RPM2_View.CustomControl
                 this.txtHexBox.Focus();
             }
 
-            ValidateHexBox();//TFSID-50174
+            ValidateHexBox();
             
             // Tag is "" or "ERR", never null here, because the XAML sets Tag="" and only ShowError
             // and ClearError change it.

@@ -62,11 +62,9 @@ namespace RPM2_View.Views.Main
             this.CodeDataGrid.MoreComboEditor.Visibility = Visibility.Collapsed;
             this.CodeDataGrid.ToolBarBorder.Visibility = Visibility.Collapsed;
             this.CodeDataGrid.EnableDragDrop = false;
-            //#Bug 121067 Fix
             this.CodeDataGrid.BrowseButtonVisibility = System.Windows.Visibility.Collapsed;
             this.RecentPersonalityUserProfileDataGrid.MoreComboEditor.SelectionChanged -= MoreComboEditor_SelectionChanged;
             this.RecentPersonalityUserProfileDataGrid.MoreComboEditor.SelectionChanged += MoreComboEditor_SelectionChanged;
-            ////#bug 114485 fix
             this.RecentPersonalityUserProfileDataGrid.btnDeleteClickHandler -= RecentDataDeleteHandler;
             this.RecentPersonalityUserProfileDataGrid.btnDeleteClickHandler += new RoutedEventHandler(RecentDataDeleteHandler);
             this.RecentPersonalityUserProfileDataGrid.BtnDuplicate.Click -= BtnDuplicate_Click;
@@ -537,7 +535,7 @@ namespace RPM2_View.Views.Main
 
             UserSettings.SaveSettingsFile();
             RPMShellView.RecentFilesManager.Load();
-            // Fixing bug 98845, If MRU File version is 0, old recent files are moved to new recent file manager
+            // If MRU File version is 0, old recent files are moved to new recent file manager
             if (fileType == RecentFilesManager.FileType.Personality && (int)RPMShellView.RecentFilesManager.RecentFilesVersion < 1)
             {
                 // A copy walked oldest first: AddFile moves each entry to the top, so the list keeps

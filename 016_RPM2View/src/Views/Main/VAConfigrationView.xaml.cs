@@ -37,7 +37,7 @@ namespace RPM2_View.Views.Main
             ((DataPresenterBase)AudioFilesDataGrid).Records.CollectionChanged += Records_CollectionChanged;
             ((DataPresenterBase)AudioFilesDataGrid).RecordsInViewChanged += new EventHandler<RecordsInViewChangedEventArgs>(AudioFilesDataGrid_RecordsInViewChanged);
 
-            // #2954 Delete active record from XamdataGrid in VoiceAnnunciation control window
+            // Delete active record from XamdataGrid in VoiceAnnunciation control window
             AudioFilesDataGrid.PreviewKeyDown += AudioFilesDataGrid_PreviewKeyDown;
 
             Loaded += VAConfigurationView_Loaded;
@@ -127,7 +127,7 @@ namespace RPM2_View.Views.Main
                 {
                     //subtract last from records
                     //eg. if user selects and delete last it then does not set the 
-                    //focus on the first row. Issue#630.
+                    //focus on the first row.
                     int s = 0;
                     if (AudioFilesDataGrid.Records.Count == e.OldStartingIndex && AudioFilesDataGrid.Records.Count > 0)
                     {
@@ -227,7 +227,6 @@ namespace RPM2_View.Views.Main
 
         /// <summary>
         /// Function to remove the selection and active cell for X-Datagrid selected row.
-        /// Issue #2907
         /// </summary>
         /// <paramname="sender"></param>
         /// <paramname="e"></param>

@@ -1106,7 +1106,7 @@ namespace RPM2_View.Views.Options
                 // they are removed even if the character class above would let them through.
                 switch (c)
                 {
-                    // CR0002 - 07 : Defect # 24454 - Remove ";" Semi colon & ":" colon value from Text Field for Canned Message Screen
+                    // Remove ";" Semi colon & ":" colon value from Text Field for Canned Message Screen
                     case ',':
                         text = text.Replace(c.ToString(), "");
                         break;

@@ -36,7 +36,7 @@ namespace RPM2_View.Views.Options
                 // Refresh the create state when the view appears.
                 ToneEncodeVM.NotifyOfPropertyChange("IsCreateReachedCount");
 
-                //PI1-3711 Handling 1050hz issue for 5/1 encode tone type.
+                //Handling 1050hz issue for 5/1 encode tone type.
                 if (ToneEncodeVM.SelectedToneSequence.ToneEncodeType.ToneFrequencyList != null && ToneEncodeVM.SelectedToneSequence.ToneEncodeType.SelectedToneEncodeType.ToString() == "5/1 ENCODE"
                     && ToneEncodeVM.SelectedToneSequence.ToneEncodeType.ToneFrequencyList.Count > 1)
                 {
@@ -58,7 +58,7 @@ namespace RPM2_View.Views.Options
         }
 
         /// <summary>
-        /// PI1-15470 Ends the edit mode for any open cell when the context menu is opened
+        /// Ends the edit mode for any open cell when the context menu is opened
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
@@ -71,7 +71,7 @@ namespace RPM2_View.Views.Options
             }
         }
 
-        //PI1-17651: Event Handler to handle the selection Changed event of Encode type when the another
+        //Event Handler to handle the selection Changed event of Encode type when the another
         //tone sequence is opened.
         private void cmboEncodeType_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {

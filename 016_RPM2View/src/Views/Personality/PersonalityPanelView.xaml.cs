@@ -83,7 +83,7 @@ namespace RPM2_View.Views.Personality
             {
                 model.VerifyPersonalityGlobalSets();
                 model.VerifyPersonalityGlobalLists();
-                model.VerifyVAFiles();  // For RPMx-2226
+                model.VerifyVAFiles();
                 // This ensures the global-modified pop-up is requested from now on, whatever its
                 // previous value.
                 if (!model.IsGlobalModifiedPopUpNeeded)
@@ -409,7 +409,6 @@ namespace RPM2_View.Views.Personality
                     var items = ((XamDataGrid)sender).SelectedItems.ToList();
                     if (items.Count > 0)
                     {
-                        //For RPMX-1548    --Starts
                         var esk = items.Cast<DataRecord>().Count(item1 => item1.DataItem is BaseSystem &&
                                                                         !string.IsNullOrWhiteSpace(((BaseSystem)item1.DataItem).SelectedEsk) &&
                                                                         ((BaseSystem)item1.DataItem).SelectedEsk.ToUpper() != "NONE");
@@ -422,7 +421,6 @@ namespace RPM2_View.Views.Personality
                         {
                             head.btnExport.IsEnabled = true;
                         }
-                        //For RPMX-1548    --Ends
                     }
                 }
             }
@@ -671,7 +669,7 @@ namespace RPM2_View.Views.Personality
                 }
                 SetsPrintEnableCase();
             }
-            else if ((ViewModelEnum)sender == ViewModelEnum.P25WideAreaNetwork)//For RPMx-1540
+            else if ((ViewModelEnum)sender == ViewModelEnum.P25WideAreaNetwork)
             {
                 head.l3.Tag = ViewModelEnum.P25WideAreaNetwork;
                 SetsPrintEnableCase();
@@ -1180,7 +1178,7 @@ namespace RPM2_View.Views.Personality
                         lvOptions.Visibility = Visibility.Visible;
                         DesktopOptions.IsSelected = true;
                     }
-                    //RPMX-2299: Mobile Programmable Buttons
+                    //Mobile Programmable Buttons
                     if (vmEnum == ViewModelEnum.MobileProgButtonOptns)
                     {
                         Option_Checked(sender, null);
@@ -1236,7 +1234,6 @@ namespace RPM2_View.Views.Personality
                         lvOptions.Visibility = Visibility.Visible;
                         ControlUnitKeypadOptions.IsSelected = true;
                     }
-                    //For RPMx-1523
                     if (vmEnum == ViewModelEnum.EmergencyCheckInTimer)
                     {
                         Option_Checked(sender, null);
@@ -1339,7 +1336,7 @@ namespace RPM2_View.Views.Personality
 
             if (lvSets.SelectedItems.Count == 0)
             {
-                lvSets.Visibility = Visibility.Visible;//For RPMX-1520
+                lvSets.Visibility = Visibility.Visible;
             }
 
             Zone.IsChecked = false;
@@ -1373,7 +1370,7 @@ namespace RPM2_View.Views.Personality
             if (lvSets.SelectedItems.Count == 0)
             {
                 ShowPersonality();
-                lvSets.Visibility = Visibility.Collapsed;      //For RPMX-1520
+                lvSets.Visibility = Visibility.Collapsed;
 
             }
             ErrSymbolHandle();
@@ -1386,7 +1383,7 @@ namespace RPM2_View.Views.Personality
             {
                 // The list is brought into view before it is made visible.
                 lvOptions.BringIntoView();
-                lvOptions.Visibility = Visibility.Visible; //For RPMX-1520
+                lvOptions.Visibility = Visibility.Visible;
             }
 
             if (Option.IsChecked == true)
@@ -1420,7 +1417,7 @@ namespace RPM2_View.Views.Personality
             {
                 ShowPersonality();
 
-                lvOptions.Visibility = Visibility.Collapsed;   //For RPMX-1520
+                lvOptions.Visibility = Visibility.Collapsed;
 
 
             }
@@ -1465,7 +1462,7 @@ namespace RPM2_View.Views.Personality
         {
             if (lvSystems.SelectedItems.Count == 0)
             {
-                lvSystems.Visibility = Visibility.Visible; //For RPMX-1520
+                lvSystems.Visibility = Visibility.Visible;
             }
 
             if (Systems.IsChecked == true)
@@ -1500,7 +1497,7 @@ namespace RPM2_View.Views.Personality
             {
                 ShowPersonality();
 
-                lvSystems.Visibility = Visibility.Collapsed;   //For RPMX-1520
+                lvSystems.Visibility = Visibility.Collapsed;
 
             }
             ErrSymbolHandle();
@@ -1537,7 +1534,7 @@ namespace RPM2_View.Views.Personality
             {
                 ShowPersonality();
 
-                lvLists.Visibility = Visibility.Collapsed;   //For RPMX-1520
+                lvLists.Visibility = Visibility.Collapsed;
 
             }
             ErrSymbolHandle();

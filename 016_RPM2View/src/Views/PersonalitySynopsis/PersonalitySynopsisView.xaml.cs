@@ -351,7 +351,6 @@ namespace RPM2_View.Views.PersonalitySynopsis
 
                 vm.SelectedRadiosBandSplits.Remove(deletedRadio);
 
-				//for bug CS1-139 
                 vm.RemoveErrorsForRadioType(deletedRadio.RadioName);
 				
                 // One radio type can have several band split rows. Its name leaves SelectedRadios
@@ -403,7 +402,6 @@ namespace RPM2_View.Views.PersonalitySynopsis
                     }
                 }
 
-                // Fix for Bug CS1-19 start
                 while (vm.SelectedRadiosBandSplits.Count == 0) //if bandsplit count is zero means all bandsplit are removed then we add a default bandsplit
                 {
                      vm.EffectiveBandSplit.Clear();
@@ -419,7 +417,6 @@ namespace RPM2_View.Views.PersonalitySynopsis
                          break;
                      }
                 }
-                // Fix for Bug CS1-19 end
 
                 vm.RadioSelectedTime = vm.RadioSelectedTime; // This will update the RadioSelcetedTime in combobox view model so that ref: first radio issue will be fixed
 

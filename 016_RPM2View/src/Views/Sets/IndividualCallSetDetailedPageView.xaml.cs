@@ -60,7 +60,7 @@ IndividualCallDetailedPageView_GlobalsetCheckGridHandler; }
         {
             IndividualCallDetailedPageView.FieldCollection["SelectedP25WanName"].Visibility = Visibility.Hidden;
         }
-        //Freezing issue fixed by resetting the AllowResize property FLEETSYNC-2421
+        //Freezing issue fixed by resetting the AllowResize property
         IndividualCallDetailedPageView.xamDataGrid1.FieldSettings.AllowResize = false;
 
     }

@@ -87,7 +87,7 @@ namespace RPM2_View.Views.Systems
         /// <param name="e">The <see cref="KeyEventArgs"/> instance containing the event data.</param>
         private void txt_PreviewKeyDown(object sender, KeyEventArgs e)
         {
-            //TFS7907, When putting red focus on a control and hitting the space bar the control 
+            //When putting red focus on a control and hitting the space bar the control 
             //automatically loses focus. This event will prevent that action.
             if (e.Key == Key.Space)
             {
@@ -128,7 +128,6 @@ namespace RPM2_View.Views.Systems
                         // counts as a match here.
                         if (item == value)
                         {
-                            // TFS 7778
                             // find the view model is it is null
                             if (_viewModel == null)
                             {

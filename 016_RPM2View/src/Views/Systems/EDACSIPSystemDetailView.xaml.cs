@@ -101,7 +101,6 @@ namespace RPM2_View.Views.Systems
                 _currentScreenViewModel.EDACSIPSystemData.SelectedSystemsNotBeingScanned.CollectionChanged += SelectedSystemsNotBeingScanned_CollectionChanged;
             }
 
-            //Amendment for issue number 15 and 27
             Sysname.Focus();
             RPMFocusManager.SetFocus();
         }
@@ -113,7 +112,6 @@ namespace RPM2_View.Views.Systems
         /// <param name="e">Arguments</param>
         private void SelectedSystemsNotBeingScanned_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            //Amendment for issue number 15 and 27
             if (_currentScreenViewModel != null)
             {
                 // Reassigning the property to itself runs its setter again with the current value.
@@ -150,7 +148,6 @@ namespace RPM2_View.Views.Systems
             // while it is invalid. Its text is selected so it can be retyped.
             if (Validation.GetHasError(sender as DependencyObject))
             {
-                //Amendment for issue number 15 and 27 
                 e.Handled = true;
                 (sender as TextBox).SelectAll();
             }
