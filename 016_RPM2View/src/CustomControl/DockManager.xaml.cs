@@ -208,7 +208,7 @@ namespace RPM2_View.CustomControl
                     ContentPane pane = item as ContentPane;
                     if (pane != null)
                     {
-                        if (pane.IsActiveDocument == true) return ((FrameworkElement)pane).DataContext;
+                        if (pane.IsActiveDocument == true) return pane.DataContext;
                     }
                 }
             }
@@ -408,7 +408,7 @@ namespace RPM2_View.CustomControl
 
         public object SelectedObject
         {
-            get { return (object)GetValue(SelectedObjectProperty); }
+            get { return GetValue(SelectedObjectProperty); }
             set { SetValue(SelectedObjectProperty, value); }
         }
 

@@ -2031,7 +2031,7 @@ namespace RPM2_View.CustomControl
             PersonalityPanelViewModel ViewModel = null;
             if (parent != null)
             {
-                ViewModel = (PersonalityPanelViewModel)ViewModelLocator.LocateForView(parent as UserControl);
+                ViewModel = (PersonalityPanelViewModel)ViewModelLocator.LocateForView(parent);
             }
             if (ViewModel != null)
             {

@@ -127,16 +127,16 @@ namespace RPM2_View.Views.Main
                     row = (DataGridRow)grdRadioTypeBandSplitDetails.ItemContainerGenerator.
                     ContainerFromIndex(defOpt._defaultid);
                 }
-                DataGridCellsPresenter presenter = (DataGridCellsPresenter)GetVisualChild<System.Windows.Controls.Primitives.DataGridCellsPresenter>(row);
+                DataGridCellsPresenter presenter = GetVisualChild<System.Windows.Controls.Primitives.DataGridCellsPresenter>(row);
                 if (presenter == null)
                 {
                     grdRadioTypeBandSplitDetails.ScrollIntoView(row, grdRadioTypeBandSplitDetails.Columns[2]);
-                    presenter = (DataGridCellsPresenter)GetVisualChild<System.Windows.Controls.Primitives.DataGridCellsPresenter>(row);
+                    presenter = GetVisualChild<System.Windows.Controls.Primitives.DataGridCellsPresenter>(row);
                 }
                 // Column index 2 is the Default button column, matching the column order declared
                 // in the XAML.
                 DataGridCell cell = (DataGridCell)presenter.ItemContainerGenerator.ContainerFromIndex(2);
-                Button btn = (Button)GetVisualChild<System.Windows.Controls.Button>(cell);
+                Button btn = GetVisualChild<System.Windows.Controls.Button>(cell);
                 // A disabled Default button marks the row that is currently the default.
                 if (btn != null)
                 {
@@ -363,18 +363,18 @@ namespace RPM2_View.Views.Main
                         // so the grid is scrolled again below before the cell lookup.
                         _inview = true;
                     }
-                    DataGridCellsPresenter presenter = (DataGridCellsPresenter)GetVisualChild<System.Windows.Controls.Primitives.DataGridCellsPresenter>(row);
+                    DataGridCellsPresenter presenter = GetVisualChild<System.Windows.Controls.Primitives.DataGridCellsPresenter>(row);
                     if (presenter == null)
                     {
                         grdRadioTypeBandSplitDetails.ScrollIntoView(row, grdRadioTypeBandSplitDetails.Columns[2]);
-                        presenter = (DataGridCellsPresenter)GetVisualChild<System.Windows.Controls.Primitives.DataGridCellsPresenter>(row);
+                        presenter = GetVisualChild<System.Windows.Controls.Primitives.DataGridCellsPresenter>(row);
                     }
                     if (_inview)
                     {
                         grdRadioTypeBandSplitDetails.ScrollIntoView(6, grdRadioTypeBandSplitDetails.Columns[2]);
                     }
                     DataGridCell cell = (DataGridCell)presenter.ItemContainerGenerator.ContainerFromIndex(2);
-                    Button btn = (Button)GetVisualChild<System.Windows.Controls.Button>(cell);
+                    Button btn = GetVisualChild<System.Windows.Controls.Button>(cell);
                     if (btn != null)
                     {
                         // Re-enables the previous default's button before the new default is
@@ -388,9 +388,9 @@ namespace RPM2_View.Views.Main
                 if (appref != null && appref.SelectedDefPrefRadioType.ToLowerInvariant().Equals("radio02"))
                 {
                     DataGridRow firstrow = (DataGridRow)grdRadioTypeBandSplitDetails.ItemContainerGenerator.ContainerFromIndex(0);
-                    DataGridCellsPresenter presenter = (DataGridCellsPresenter)GetVisualChild<System.Windows.Controls.Primitives.DataGridCellsPresenter>(firstrow);
+                    DataGridCellsPresenter presenter = GetVisualChild<System.Windows.Controls.Primitives.DataGridCellsPresenter>(firstrow);
                     DataGridCell cell = (DataGridCell)presenter.ItemContainerGenerator.ContainerFromIndex(2);
-                    Button btn = (Button)GetVisualChild<System.Windows.Controls.Button>(cell);
+                    Button btn = GetVisualChild<System.Windows.Controls.Button>(cell);
                     if (btn != null)
                     {
                         btn.IsEnabled = false;

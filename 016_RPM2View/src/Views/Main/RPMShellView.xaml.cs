@@ -1698,8 +1698,8 @@ namespace RPM2_View.Views.Main
         /// <param name="e"></param>
         private void RPMShellView_SourceInitialized(object sender, EventArgs e)
         {
-            ((HwndSource)HwndSource.FromHwnd
-                   (new WindowInteropHelper(this).Handle)).AddHook(WindowProc);
+            HwndSource.FromHwnd
+                   (new WindowInteropHelper(this).Handle).AddHook(WindowProc);
         }
 
         /// <summary>

@@ -1510,7 +1510,7 @@ namespace RPM2_View.Views.Main
                     overVM = ViewModelLocator.LocateForView(wndoverrideView) as OverrideViewModel;
                     if (overVM != null)
                     {
-                        _rpmShellViewModel.SetCurrentPersObjForOverrideToView((OverrideViewModel)overVM, personalityModel);
+                        _rpmShellViewModel.SetCurrentPersObjForOverrideToView(overVM, personalityModel);
                     }
                 }
                 else if (e.OriginalSource.GetType() == typeof(TextBlock) && ((TextBlock)(e.OriginalSource)).Text == Translate.Translate("Clear").ToString())

@@ -80,7 +80,7 @@ namespace RPM2_View.Views.Options
             // lookup.
             RPMFocusManager.SetFocus();
 
-            ((RPM2_View.CustomControl.RPMDataGrid)grdSiteCollection).xamDataGrid1.FieldSettings.AllowResize = false;
+            grdSiteCollection.xamDataGrid1.FieldSettings.AllowResize = false;
         }
 
         /// <summary>

@@ -345,7 +345,7 @@ namespace RPM2_View.Views.PersonalitySynopsis
 
                 // Expects the clicked row to be the grid's selected item. The radio name from that
                 // row drives every step below.
-                RadioBandSplitDefinitionViewModel deletedRadio = (RadioBandSplitDefinitionViewModel)grdRadioTypeBandSplitDetails.SelectedItem as RadioBandSplitDefinitionViewModel;
+                RadioBandSplitDefinitionViewModel deletedRadio = (RadioBandSplitDefinitionViewModel)grdRadioTypeBandSplitDetails.SelectedItem;
 
                 vm.PreviousRadioBandSplit = deletedRadio;
 

@@ -233,7 +233,7 @@ namespace RPM2_View.Views.Sets
             try
             {
                 if (vm != null)
-                    ((ViewModelBase)vm).ViewModelDeactivate();
+                    vm.ViewModelDeactivate();
 
                 BaseSetGrid.DataSource = null;
 

@@ -350,7 +350,7 @@ namespace RPM2_View.Views.Sets
             {
                 // Deferred to ApplicationIdle so the binding on the combo has finished pushing its
                 // value before the stored selection is re-applied.
-                Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.ApplicationIdle, new Action(() => this.SetComboThread((ComboBox)comboBox)));
+                Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.ApplicationIdle, new Action(() => this.SetComboThread(comboBox)));
             }
         }
 

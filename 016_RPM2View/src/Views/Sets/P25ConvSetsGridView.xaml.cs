@@ -65,7 +65,7 @@ namespace RPM2_View.Views.Sets
             // needs the view to be attached. All vm-dependent setup is skipped when it is null.
             vm = (P25ConvSetsGridViewModel)ViewModelLocator.LocateForView(this);
             if (vm != null)
-                ((Screen)vm).AttemptingDeactivation += new EventHandler<DeactivationEventArgs>(Closing);
+                vm.AttemptingDeactivation += new EventHandler<DeactivationEventArgs>(Closing);
             P25ConvFrqGridLimitted.DeleteHelpString = "Delete_P25CF.htm";
             P25ConvFrqGridLimitted.DuplicateHelpString = "Copy_P25CF.htm";
             P25ConvFrqGridDetailed.DeleteHelpString = "Delete_P25CF.htm";

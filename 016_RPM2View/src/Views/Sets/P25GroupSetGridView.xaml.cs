@@ -236,7 +236,7 @@ namespace RPM2_View.Views.Sets
                 if (_currentScreenViewModel != null)
                 {
                     _currentScreenViewModel.AttemptingDeactivation -= Closing;
-                    (this._currentScreenViewModel as ViewModelBase).ViewModelDeactivate();
+                    this._currentScreenViewModel.ViewModelDeactivate();
                 }
                 // Data sources are detached before each grid is unregistered and removed, so the
                 // grids stop holding rows and can be released.

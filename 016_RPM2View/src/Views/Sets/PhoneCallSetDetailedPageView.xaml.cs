@@ -144,7 +144,7 @@ namespace RPM2_View.Views.Sets
                 if (vm != null)
                 {
                     vm.AttemptingDeactivation -= Closing;
-                    (vm as ViewModelBase).ViewModelDeactivate();
+                    vm.ViewModelDeactivate();
                 }
                 // The grid's data is detached before it is unregistered and removed; the Contains
                 // check makes a second close harmless.

@@ -84,7 +84,7 @@ namespace RPM2_View.Views.Sets
                     tcvmodel.IsNpspacEnabledInPreference = RPM2_View.Properties.Settings.Default.UseNPSPAC;
                     tcvmodel.IsRangeNew = RPM2_View.Properties.Settings.Default.IsRangeNew;
                 }
-                ((Screen)trunkFreqDetailedPageVM).AttemptingDeactivation += new EventHandler<DeactivationEventArgs>(Closing);
+                trunkFreqDetailedPageVM.AttemptingDeactivation += new EventHandler<DeactivationEventArgs>(Closing);
             }
             Setname.Focus();
         }
@@ -556,7 +556,7 @@ namespace RPM2_View.Views.Sets
             {
                 if (trunkFreqDetailedPageVM != null)
                 {
-                    ((Screen)trunkFreqDetailedPageVM).AttemptingDeactivation -= Closing;
+                    trunkFreqDetailedPageVM.AttemptingDeactivation -= Closing;
                     trunkFreqDetailedPageVM.ViewModelDeactivate();
                 }
                 // Teardown order: the deactivation hook is removed first so Closing runs only

@@ -665,13 +665,13 @@ namespace RPM2_View.Views.Sets
 					this._currentScreenViewModel.ViewModelDeactivate();
 				}
 				this.P25groupGridView.DataSource = null;
-				if (this.grdP25grpOptGridView.Children.Contains((UIElement)P25groupGridView))
+				if (this.grdP25grpOptGridView.Children.Contains(P25groupGridView))
 				{
 					// The name registered for the grid is unregistered before the grid is removed
 					// from its parent, so the name scope does not keep pointing at a detached
 					// element.
 					this.grdP25grpOptGridView.UnregisterName("P25groupGridView");
-					this.grdP25grpOptGridView.Children.Remove((UIElement)this.P25groupGridView);
+					this.grdP25grpOptGridView.Children.Remove(this.P25groupGridView);
 				}
 				// The DataContext is cleared last so bindings stop updating the detached view
 				// model.

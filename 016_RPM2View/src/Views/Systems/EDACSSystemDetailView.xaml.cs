@@ -159,7 +159,7 @@ namespace RPM2_View.Views.Systems
         {
             // The help topic name comes from the translation table, so each language opens its own
             // topic in the same help file.
-            System.Windows.Forms.Help.ShowHelp(null, CommonFunctionalities.HelpFilePath("RPM2.chm"), ((object)Translator.Translate.Translate("ConvPriHelpDocName")).ToString());
+            System.Windows.Forms.Help.ShowHelp(null, CommonFunctionalities.HelpFilePath("RPM2.chm"), Translator.Translate.Translate("ConvPriHelpDocName").ToString());
         }
         #endregion
 

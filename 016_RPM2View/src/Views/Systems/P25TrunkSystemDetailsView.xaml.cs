@@ -175,7 +175,7 @@ namespace RPM2_View.Views.Systems
                 {
                     // SelectedItems is copied to a plain list so the view model gets a snapshot
                     // rather than the live selection.
-                    List<object> systemsNotBeingScanned = ((IList)listSystesmNotBeingScanned.SelectedItems).OfType<object>().ToList();
+                    List<object> systemsNotBeingScanned = listSystesmNotBeingScanned.SelectedItems.OfType<object>().ToList();
                     _viewModel.AddButtonDisableMethod(systemsNotBeingScanned);
                 }
 

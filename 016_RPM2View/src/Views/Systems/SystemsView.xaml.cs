@@ -119,7 +119,7 @@ namespace RPM2_View.Views.Systems
             // false does the reverse.
             Binding binding1 = new Binding();
             binding1.Converter = new BooleanToVisibilityConverter();
-            binding1.Source = (object)this.DataContext;
+            binding1.Source = this.DataContext;
             binding1.Path = new PropertyPath("ControlVisibilityOfTxPowerLevel");
             binding1.UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged;
 
@@ -146,8 +146,8 @@ namespace RPM2_View.Views.Systems
             }
 
             Binding binding2 = new Binding();
-            binding2.Converter = (IValueConverter)new Converters.InverseBoolToVisibilityConverter();
-            binding2.Source = (object)this.DataContext;
+            binding2.Converter = new Converters.InverseBoolToVisibilityConverter();
+            binding2.Source = this.DataContext;
             binding2.Path = new PropertyPath("ControlVisibilityOfTxPowerLevel");
             binding2.UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged;
 
@@ -192,7 +192,7 @@ namespace RPM2_View.Views.Systems
         private void ToggleButton_Checked(object sender, RoutedEventArgs e)
         {
             (sender as ToggleButton).ContextMenu.IsEnabled = true;
-            (sender as ToggleButton).ContextMenu.PlacementTarget = (UIElement)(sender as ToggleButton);
+            (sender as ToggleButton).ContextMenu.PlacementTarget = sender as ToggleButton;
             (sender as ToggleButton).ContextMenu.Placement = System.Windows.Controls.Primitives.PlacementMode.Bottom;
             (sender as ToggleButton).ContextMenu.IsOpen = true;
         }
@@ -217,13 +217,13 @@ namespace RPM2_View.Views.Systems
             if (this.handleSelection)
             {
                 if (this.MoreComboBoX != null)
-                    this.MoreComboBoX((object)this.SystemViewCombo.SelectedItem.ToString(), e);
+                    this.MoreComboBoX(this.SystemViewCombo.SelectedItem.ToString(), e);
                 ComboBox comboBox = (ComboBox)sender;
                 this.handleSelection = false;
                 if (e.RemovedItems.Count > 0)
                     comboBox.SelectedItem = e.RemovedItems[0];
                 else
-                    comboBox.SelectedItem = (object)null;
+                    comboBox.SelectedItem = null;
             }
             else
                 this.handleSelection = true;
@@ -239,13 +239,13 @@ namespace RPM2_View.Views.Systems
             if (this.handleSelection)
             {
                 if (this.MoreComboBoX != null)
-                    this.MoreComboBoX((object)this.SystemViewCombo1.SelectedItem.ToString(), e);
+                    this.MoreComboBoX(this.SystemViewCombo1.SelectedItem.ToString(), e);
                 ComboBox comboBox = (ComboBox)sender;
                 this.handleSelection = false;
                 if (e.RemovedItems.Count > 0)
                     comboBox.SelectedItem = e.RemovedItems[0];
                 else
-                    comboBox.SelectedItem = (object)null;
+                    comboBox.SelectedItem = null;
             }
             else
                 this.handleSelection = true;
@@ -298,7 +298,7 @@ namespace RPM2_View.Views.Systems
             {
                 Logger.Error(Logger.ScreenType.VIEW, "SystemsView", new object[]
                 {
-            (object) ex.Message.ToString()
+            ex.Message.ToString()
                 }
                 );
             }
