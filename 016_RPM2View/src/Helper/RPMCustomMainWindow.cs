@@ -1251,7 +1251,7 @@ namespace RPM2_View.Helper
                 RPM2_ViewModel.RPMMessageBox.Show(RPM2_Utilities.Properties.Resources.ShellCriticalIssue);
                 throw;
             }
-            return (IntPtr)0;
+            return IntPtr.Zero;
         }
 
         #endregion
@@ -1281,7 +1281,7 @@ namespace RPM2_View.Helper
         {
             ReleaseCapture();
             SendMessage(new WindowInteropHelper(this).Handle,
-                        0xA1, (IntPtr)0x2, (IntPtr)0);
+                        0xA1, (IntPtr)0x2, IntPtr.Zero);
             OnMouseLeftButtonUp(null, null);
         }
 
@@ -1319,7 +1319,7 @@ namespace RPM2_View.Helper
 
                 return new IntPtr(ret);
             }
-            return (IntPtr)0;
+            return IntPtr.Zero;
         }
         #endregion
     }
