@@ -381,18 +381,18 @@ namespace RPM2_View {
         /// <param name="sender"> For the instance of the rectangle</param>
         /// <param name="e">TO get the events of the instance</param>
         private void Rectangle_MouseDownEvent(object sender, MouseButtonEventArgs e) {
-            FrameworkElement obj = sender as FrameworkElement;
-            if (obj.ToolTip != null) {
+            FrameworkElement element = sender as FrameworkElement;
+            if (element.ToolTip != null) {
                 // Only plain tooltip content is wrapped here. ToolTip objects are left to WPF. Any
                 // previous popup is released first, so at most one stays open.
-                if (!(obj.ToolTip is ToolTip)) {
+                if (!(element.ToolTip is ToolTip)) {
                     if (null != _objToolTip) {
                         if (true == _objToolTip.IsOpen) {
                             _objToolTip.StaysOpen = false;
                         }
                         _objToolTip = null;
                     }
-                    _objToolTip = new ToolTip() { Content = obj.ToolTip, StaysOpen = true, IsOpen = true };
+                    _objToolTip = new ToolTip() { Content = element.ToolTip, StaysOpen = true, IsOpen = true };
                 }
             }
         }

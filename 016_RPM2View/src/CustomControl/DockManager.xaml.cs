@@ -468,9 +468,9 @@ namespace RPM2_View.CustomControl
             }
             else if (ActivePaneTab != null && activeobject is UserProfileViewModel)
             {
-                UserProfileViewModel obj = (UserProfileViewModel)activeobject;
-                if (obj != null)
-                    SetErrorImage((obj._errHandle.ListOfErrors.Count > 0));
+                UserProfileViewModel userProfile = (UserProfileViewModel)activeobject;
+                if (userProfile != null)
+                    SetErrorImage((userProfile._errHandle.ListOfErrors.Count > 0));
             }
         }
 

@@ -504,28 +504,28 @@ namespace RPM2_View.Views.Main
                     {
                         var valid = false;
                         var valid1 = false;
-                        var a = rec as DataRecord;
+                        var dataRecord = rec as DataRecord;
                         try
                         {
-                            bool b;
+                            bool typesCellMissing;
                             try
                             {
                                 // A record with no "Types" cell, or one that is not a DataRecord,
-                                // throws or yields null here; either way b marks it as having no
+                                // throws or yields null here; either way typesCellMissing marks it as having no
                                 // type.
-                                b = a == null || a.Cells["Types"] == null;
+                                typesCellMissing = dataRecord == null || dataRecord.Cells["Types"] == null;
                             }
                             catch
                             {
-                                b = true;
+                                typesCellMissing = true;
                             }
                             // A parent row (non-empty type) is checked only against parent
                             // columns, and a child row (empty type) only against child columns.
-                            if (!b && !String.IsNullOrEmpty(a.Cells["Types"].Value.ToString()) && parentdata.ContainsKey(data))
+                            if (!typesCellMissing && !String.IsNullOrEmpty(dataRecord.Cells["Types"].Value.ToString()) && parentdata.ContainsKey(data))
                             {
                                 valid = true;
                             }
-                            else if (!b && String.IsNullOrEmpty(a.Cells["Types"].Value.ToString()) && childData != null && childData.ContainsKey(data))
+                            else if (!typesCellMissing && String.IsNullOrEmpty(dataRecord.Cells["Types"].Value.ToString()) && childData != null && childData.ContainsKey(data))
                                 valid = true;
                             
                             // Every missing optional column gets the highlighted header style,
@@ -533,16 +533,16 @@ namespace RPM2_View.Views.Main
                             if (optionalcolumn.Contains(data))
                             {
                                 valid1 = true;
-                                a.FieldLayout.Fields[data].Settings.LabelPresenterStyle = (Style)FindResource("HighlightGridLabelStyle");
+                                dataRecord.FieldLayout.Fields[data].Settings.LabelPresenterStyle = (Style)FindResource("HighlightGridLabelStyle");
                             }
-                            if ((valid || valid1) && a.Cells[data] != null)
+                            if ((valid || valid1) && dataRecord.Cells[data] != null)
                             {
-                                var value = a.Cells[data].Value.ToString();
+                                var value = dataRecord.Cells[data].Value.ToString();
                                 // A cell is flagged when it is blank, was earlier marked "empty"
                                 // by the default fill, or belongs to a missing optional column.
                                 // The Tag marker keeps a cell flagged after a default value has
                                 // replaced its blank text.
-                                if (String.IsNullOrEmpty(value) || String.IsNullOrWhiteSpace(value) || (a.Cells[data].Tag != null && a.Cells[data].Tag.ToString() == "empty") || optionalcolumn.Contains(data))
+                                if (String.IsNullOrEmpty(value) || String.IsNullOrWhiteSpace(value) || (dataRecord.Cells[data].Tag != null && dataRecord.Cells[data].Tag.ToString() == "empty") || optionalcolumn.Contains(data))
                                 {
                                     // Styling is deferred at background priority so the cell
                                     // presenters exist after the grid finishes laying out the
@@ -563,8 +563,8 @@ namespace RPM2_View.Views.Main
                                                     // and the "empty" tag records that they were
                                                     // originally blank.
                                                     if (valid)
-                                                        a.Cells[data].Value = collectivedata[data].Defaultvalue;
-                                                    a.Cells[data].Tag = "empty";
+                                                        dataRecord.Cells[data].Value = collectivedata[data].Defaultvalue;
+                                                    dataRecord.Cells[data].Tag = "empty";
                                                 }
                                                 border = new Setter(BorderBrushProperty, Brushes.Orange);
                                                 if (optionalcolumn.Contains(data))
@@ -596,7 +596,7 @@ namespace RPM2_View.Views.Main
                                             else
                                             {
                                                 if (viewModel != null && viewModel.UseDefault)
-                                                    a.Cells[data].Tag = "empty";
+                                                    dataRecord.Cells[data].Tag = "empty";
                                                 border = new Setter(BorderBrushProperty, Brushes.Red);
                                                 var borderthick = new Setter(BorderThicknessProperty, new Thickness(1, 1, 1, 1));
                                                 style.Setters.Add(borderthick);
@@ -627,7 +627,7 @@ namespace RPM2_View.Views.Main
                                             {
                                                 Setter border;
                                                 Setter borderthick;
-                                                var type = a?.Cells["Types"].Value.ToString();
+                                                var type = dataRecord?.Cells["Types"].Value.ToString();
                                                 if (viewModel != null && viewModel.UseDefault)
                                                 {
                                                     var allowedSplCharacters = viewModel.IsGlobalImport

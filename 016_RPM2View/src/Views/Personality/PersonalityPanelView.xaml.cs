@@ -290,12 +290,12 @@ namespace RPM2_View.Views.Personality
         /// </summary>
         void SetComboThread(ComboBox comboBox)
         {
-            object obj = comboBox.DataContext;
-            if (obj != null && obj is PersonalityPanelViewModel)
+            object dataContext = comboBox.DataContext;
+            if (dataContext != null && dataContext is PersonalityPanelViewModel)
             {
                 // This assumes PersSynopsis is a PersonalitySynopsisViewModel. If it is not,
                 // context is null and the comparison below throws.
-                PersonalitySynopsisViewModel context = (obj as PersonalityPanelViewModel).PersSynopsis as PersonalitySynopsisViewModel;
+                PersonalitySynopsisViewModel context = (dataContext as PersonalityPanelViewModel).PersSynopsis as PersonalitySynopsisViewModel;
                 if (comboBox.SelectedItem != null)
                 {
                     // This is an object reference comparison, not Equals. Two equal but distinct

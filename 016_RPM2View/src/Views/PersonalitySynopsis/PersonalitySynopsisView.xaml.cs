@@ -355,17 +355,17 @@ namespace RPM2_View.Views.PersonalitySynopsis
 				
                 // One radio type can have several band split rows. Its name leaves SelectedRadios
                 // only when its last row is removed.
-                bool flag = false;
+                bool radioHasOtherRows = false;
                 foreach (RadioBandSplitDefinitionViewModel item in vm.SelectedRadiosBandSplits)
                 {
                     if (item.RadioName == deletedRadio.RadioName)
                     {
-                        flag = true;
+                        radioHasOtherRows = true;
                         break;
                     }
                 }
 
-                if (!flag)
+                if (!radioHasOtherRows)
                 {
                     vm.SelectedRadios.Remove(deletedRadio.RadioName);
                 }

@@ -141,8 +141,8 @@ namespace RPM2_View.Views.Sets
 #pragma warning disable 642
             // The view model is found through Caliburn.Micro rather than DataContext. When it is
             // not this screen's type, every later step that needs it is skipped.
-            object obj = Caliburn.Micro.ViewModelLocator.LocateForView(this);
-            _currentScreenViewModel = obj as P25GroupSetDetailedPageViewModel;
+            object viewModel = Caliburn.Micro.ViewModelLocator.LocateForView(this);
+            _currentScreenViewModel = viewModel as P25GroupSetDetailedPageViewModel;
 
             if (_currentScreenViewModel != null)
             {

@@ -201,11 +201,11 @@ namespace RPM2_View.Views.Systems
                 be.UpdateTarget();
                 if (null != objectComboBox)
                 {
-                    foreach (var obj in targetComboBox.ItemsSource)
+                    foreach (var item in targetComboBox.ItemsSource)
                     {
                         // Reference equality: the same instance must still be present in the
                         // refreshed items, otherwise nothing is reselected.
-                        if (obj == objectComboBox)
+                        if (item == objectComboBox)
                         {
                             if (null == _currentScreenViewModel)
                             {
@@ -218,7 +218,7 @@ namespace RPM2_View.Views.Systems
                                 // user edit; they are turned on again right after.
                                 _currentScreenViewModel.EDACSSystemData.FireRaisePropertyChange = false;
                             }
-                            targetComboBox.SelectedItem = obj;
+                            targetComboBox.SelectedItem = item;
                             if (null != _currentScreenViewModel.EDACSSystemData)
                             {
                                 _currentScreenViewModel.EDACSSystemData.FireRaisePropertyChange = true;
