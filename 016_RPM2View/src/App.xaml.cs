@@ -142,7 +142,7 @@ namespace RPM2_View {
         /// <summary>
         /// This handler is declared in App.xaml and runs after AppDispatcherUnhandledException.
         /// DoHandle is false unless it is set elsewhere, so by default the answer given in
-        /// AppDispatcherUnhandledException decides whether WPF ends the process. The stub flag makes sure the splash is ended only
+        /// AppDispatcherUnhandledException decides whether WPF ends the process. The EndedOnError flag makes sure the splash is ended only
         /// once.
         /// </summary>
         private void Application_DispatcherUnhandledException(object sender,
@@ -151,8 +151,8 @@ namespace RPM2_View {
                 RPMMessageBox.Show(e.Exception.Message, "Exception Caught", MessageBoxButton.OK);
                 e.Handled = true;
             } else {
-                if (!SplashWindowView.stub) {
-                    SplashWindowView.stub = true;
+                if (!SplashWindowView.EndedOnError) {
+                    SplashWindowView.EndedOnError = true;
                     SplashWindowView.EndSplash();
                 }
                 // e.Handled keeps the value set by AppDispatcherUnhandledException.

@@ -20,7 +20,7 @@ namespace RPM2_View.Views.Main
         public static bool IsInitatorCalled { get; private set; }
 
         /// <summary>Set once the splash has been ended for an unhandled exception.</summary>
-        public static bool stub;
+        public static bool EndedOnError;
 
         public static void ShowNew(string text, bool modal, string title)
         {
