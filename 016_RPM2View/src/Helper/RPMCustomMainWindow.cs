@@ -81,7 +81,7 @@ namespace RPM2_View.Helper
         private RPM2_ViewModel.RPMShellViewModel rpmShellViewmodel;
         private MenuItem fssmainMenu;
         private MenuItem splashScreenMainMenu;
-        private MenuItem mainMenu3;
+        private MenuItem saveAllToolMenuItem;
         private MenuItem mainMenuerror;
         private const double _winButtonsize = 30d;
       
@@ -196,7 +196,7 @@ namespace RPM2_View.Helper
         #endregion
 
         #region Public Methods
-        private MenuItem mainMenu1;
+        private MenuItem saveToolMenuItem;
         public override void OnApplyTemplate()
         {
             base.OnApplyTemplate();
@@ -217,36 +217,36 @@ namespace RPM2_View.Helper
         /// </summary>
         public void SaveAllButtonEnableDisable(bool isEnable)
         {
-            mainMenu3 = (MenuItem)GetTemplateChild("SaveAllTool");
+            saveAllToolMenuItem = (MenuItem)GetTemplateChild("SaveAllTool");
 
-            MenuItem fssmainMenu = (MenuItem)GetTemplateChild("SaveAll");
+            MenuItem menuItemSaveAll = (MenuItem)GetTemplateChild("SaveAll");
 
             isEnable = isEnable && !(rpmShellViewmodel.IsReadOperationInProgress);
-            mainMenu3.IsEnabled = isEnable;
-            fssmainMenu.IsEnabled = isEnable;
+            saveAllToolMenuItem.IsEnabled = isEnable;
+            menuItemSaveAll.IsEnabled = isEnable;
 
             if (isEnable)
             {
-                mainMenu3.Opacity = 1.0;
-                fssmainMenu.Opacity = 1.0;
-                mainMenu3.ToolTip =
+                saveAllToolMenuItem.Opacity = 1.0;
+                menuItemSaveAll.Opacity = 1.0;
+                saveAllToolMenuItem.ToolTip =
                     Translate.Translate("SaveAllS")
                     .ToString();
-                fssmainMenu.ToolTip = null;
+                menuItemSaveAll.ToolTip = null;
             }
             else
             {
-                mainMenu3.Opacity = 0.6;
-                fssmainMenu.Opacity = 0.6;
+                saveAllToolMenuItem.Opacity = 0.6;
+                menuItemSaveAll.Opacity = 0.6;
 
                 if (rpmShellViewmodel.IsReadOperationInProgress)
                 {
-                    mainMenu3.ToolTip = fssmainMenu.ToolTip =
+                    saveAllToolMenuItem.ToolTip = menuItemSaveAll.ToolTip =
                     Translate.Translate("ReadOpInProgress").ToString();
                 }
                 else
                 {
-                    mainMenu3.ToolTip = fssmainMenu.ToolTip = null;
+                    saveAllToolMenuItem.ToolTip = menuItemSaveAll.ToolTip = null;
                 }
                 
             }
@@ -291,13 +291,13 @@ namespace RPM2_View.Helper
                     // Shift is down. Only save all can fire for this key press.
                     if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
                     {
-                        // mainMenu3 and mainMenu1 are assigned only when
+                        // saveAllToolMenuItem and saveToolMenuItem are assigned only when
                         // SaveAllButtonEnableDisable and SaveButtonEnableDisable have run. Before
                         // that, these shortcuts dereference null. MenuItemClick must have a
                         // subscriber.
-                        if (mainMenu3.IsEnabled == true)
+                        if (saveAllToolMenuItem.IsEnabled == true)
                         {
-                            this.SelectedMenuItem = mainMenu3.Name.ToString();
+                            this.SelectedMenuItem = saveAllToolMenuItem.Name.ToString();
                             this.MenuItemClick(sender, e);
                             e.Handled = true;
                         }
@@ -312,9 +312,9 @@ namespace RPM2_View.Helper
                 if (Keyboard.IsKeyDown(Key.LeftCtrl) || Keyboard.IsKeyDown(Key.RightCtrl))
                 {
 
-                    if (mainMenu1.IsEnabled == true)
+                    if (saveToolMenuItem.IsEnabled == true)
                     {
-                        this.SelectedMenuItem = mainMenu1.Name.ToString();
+                        this.SelectedMenuItem = saveToolMenuItem.Name.ToString();
                         this.MenuItemClick(sender, e);
                         e.Handled = true;
                     }
@@ -328,12 +328,12 @@ namespace RPM2_View.Helper
             {
                 if (Keyboard.IsKeyDown(Key.LeftCtrl) || Keyboard.IsKeyDown(Key.RightCtrl))
                 {
-                    MenuItem fssmainMenu = (MenuItem)GetTemplateChild("OpenPersonality");
-                    if (fssmainMenu != null)
+                    MenuItem menuItemOpenPersonality = (MenuItem)GetTemplateChild("OpenPersonality");
+                    if (menuItemOpenPersonality != null)
                     {
                         // Open goes only through the virtual MenuandToolBarItemClick hook. It does
                         // not raise MenuItemClick.
-                        MenuandToolBarItemClick(fssmainMenu, e);
+                        MenuandToolBarItemClick(menuItemOpenPersonality, e);
                         e.Handled = true;
                     }
                 }
@@ -384,26 +384,26 @@ namespace RPM2_View.Helper
         {
             #region get all menu items
 
-            MenuItem fssmainMenu = (MenuItem)GetTemplateChild("Save");
-            mainMenu1 = (MenuItem)GetTemplateChild("SaveTool");
+            MenuItem menuItemSave = (MenuItem)GetTemplateChild("Save");
+            saveToolMenuItem = (MenuItem)GetTemplateChild("SaveTool");
             MenuItem menuItemSaveAs = (MenuItem)GetTemplateChild("SaveAs");
             MenuItem menuItemOverrideLid = (MenuItem)GetTemplateChild("OverrideLidAndSaveAs");
-            MenuItem fssmainMenu2 = (MenuItem)GetTemplateChild("SaveAll");
+            MenuItem menuItemSaveAll = (MenuItem)GetTemplateChild("SaveAll");
             MenuItem menuItemSaveAllTool = (MenuItem)GetTemplateChild("SaveAllTool");
             #endregion
 
             #region isEnable settings
-            menuItemSaveAllTool.IsEnabled = fssmainMenu2.IsEnabled = isEnable;
-            menuItemSaveAs.IsEnabled = mainMenu1.IsEnabled = fssmainMenu.IsEnabled = isEnable;
+            menuItemSaveAllTool.IsEnabled = menuItemSaveAll.IsEnabled = isEnable;
+            menuItemSaveAs.IsEnabled = saveToolMenuItem.IsEnabled = menuItemSave.IsEnabled = isEnable;
             menuItemOverrideLid.IsEnabled = isEnable && isOverrideNotLocked;
             #endregion
 
             #region isEnable opacity
 
-            menuItemOverrideLid.Opacity = fssmainMenu.Opacity = isEnable ? 1.0 : 0.6;
+            menuItemOverrideLid.Opacity = menuItemSave.Opacity = isEnable ? 1.0 : 0.6;
             menuItemSaveAllTool.Opacity = isEnable ? 1.0 : 0.6;
-            fssmainMenu2.Opacity = isEnable ? 1.0 : 0.6;
-            mainMenu1.Opacity = menuItemSaveAs.Opacity = isEnable ? 1.0 : 0.6;
+            menuItemSaveAll.Opacity = isEnable ? 1.0 : 0.6;
+            saveToolMenuItem.Opacity = menuItemSaveAs.Opacity = isEnable ? 1.0 : 0.6;
             // The override item's opacity is set a second time here so that it follows its own
             // enabled state. This replaces the isEnable-only value set a few lines above.
             menuItemOverrideLid.Opacity = (isEnable && isOverrideNotLocked) ? 1.0 : 0.6;
