@@ -103,11 +103,11 @@ namespace RPM2_View.MVVMFramework
             pane.BorderThickness = new Thickness(0);
             // Any location other than "Right", "Bottom" or "Top" (null included) docks the pane on
             // the left.
-            var location1 = InitialPaneLocation.DockedLeft;
+            var initialLocation = InitialPaneLocation.DockedLeft;
 
             if(location == "Right")
             {
-                location1 = InitialPaneLocation.DockedRight;
+                initialLocation = InitialPaneLocation.DockedRight;
                 // Each branch allows docking only at the pane's own edge; the right pane may not
                 // be re-docked anywhere.
                 pane.AllowDockingLeft = false;
@@ -117,14 +117,14 @@ namespace RPM2_View.MVVMFramework
             }
             else if(location == "Bottom")
             {
-                location1 = InitialPaneLocation.DockedBottom;
+                initialLocation = InitialPaneLocation.DockedBottom;
                 pane.AllowDockingLeft = false;
                 pane.AllowDockingRight = false;
                 pane.AllowDockingTop = false;
             }
             else if(location == "Top")
             {
-                location1 = InitialPaneLocation.DockedTop;
+                initialLocation = InitialPaneLocation.DockedTop;
                 pane.AllowDockingLeft = false;
                 pane.AllowDockingRight = false;
                 pane.AllowDockingBottom = false;
@@ -143,7 +143,7 @@ namespace RPM2_View.MVVMFramework
 
             var splitPane = XamDockManagerHelper.FindSplitPaneWithLocationOrCreate(
                 this.GetDockingManager(_window),
-                location1);
+                initialLocation);
 
             // A newly created split pane has no children, so a tab group is added to hold the
             // pane; later panes at the same location share Panes[0].
@@ -158,7 +158,7 @@ namespace RPM2_View.MVVMFramework
             pane.IsPinned = false;
             pane.WindowPositionMenuVisibility = Visibility.Collapsed;
 
-            if(location1 == InitialPaneLocation.DockedRight)
+            if(initialLocation == InitialPaneLocation.DockedRight)
             {
                 ((TabGroupPane)splitPane.Panes[0]).Margin = new Thickness(0, 4, 0, 0);
             }

@@ -198,22 +198,22 @@ namespace RPM2_View.Views.Main
 
                 var childData = ImportBase.GetChildDetails(viewModel.CurrentChildType);
                 var parentdata = ImportBase.GetParentDetails(viewModel.CurrType);
-                var dt = new DataTable();
-                var dt1 = new DataTable();
+                var parentTable = new DataTable();
+                var childTable = new DataTable();
                 foreach (var col in parentdata.Keys)
-                    dt.Columns.Add(col);
+                    parentTable.Columns.Add(col);
                 if (childData != null)
                 {
-                    dt1.Columns.Add("Name");
+                    childTable.Columns.Add("Name");
                     // The child table gets the same "Name" then "Types" lead columns as the
                     // parent, so both share the first column used as the relation key.
-                    dt1.Columns.Add("Types").SetOrdinal(1);
+                    childTable.Columns.Add("Types").SetOrdinal(1);
                     foreach (var col in childData.Keys)
-                        dt1.Columns.Add(col);
+                        childTable.Columns.Add(col);
                 }
                 // "Types" is moved to ordinal 1 so the parent columns match the preview rows'
                 // layout, where ImportRow copies values by column name and row[1] holds the type.
-                dt.Columns.Add("Types").SetOrdinal(1);
+                parentTable.Columns.Add("Types").SetOrdinal(1);
                 foreach (DataRow row in viewModel.PreviewSourceBase.Rows)
                 {
                     // Column 2 of every preview row is passed through the band-split validation
@@ -224,30 +224,30 @@ namespace RPM2_View.Views.Main
                     // but only when the current type has child details; otherwise it stays in the
                     // parent table.
                     if (row[1].ToString() == "" && childData != null)
-                        dt1.ImportRow(row);
+                        childTable.ImportRow(row);
                     else
-                        dt.ImportRow(row);
+                        parentTable.ImportRow(row);
                 }
-                dSet.Tables.Add(dt);
+                dSet.Tables.Add(parentTable);
                 // The child table and the relation are added only when there is at least one
                 // parent row; with no parents the child rows are left out of the grid.
-                if (childData != null && dt.Rows.Count > 0)
+                if (childData != null && parentTable.Rows.Count > 0)
                 {
-                    dSet.Tables.Add(dt1);
+                    dSet.Tables.Add(childTable);
                     try
                     {
                         // The relation links parent column 0 to child column 0, so each child row
                         // nests under the parent with the same first-column value. Adding it
                         // throws if a child key has no matching parent, and the grid then shows
                         // the parent rows without nesting.
-                        dSet.Relations.Add(new DataRelation("master2detail", dt.Columns[0], dt1.Columns[0]));
+                        dSet.Relations.Add(new DataRelation("master2detail", parentTable.Columns[0], childTable.Columns[0]));
                     }
                     catch { }
 
                 }
                 // The view is created through the DataSet's view manager so the grid can follow
                 // the relation and build a second field layout for the child rows.
-                ScanGrid.DataSource = dSet.DefaultViewManager.CreateDataView(dt);
+                ScanGrid.DataSource = dSet.DefaultViewManager.CreateDataView(parentTable);
 
             }
             else

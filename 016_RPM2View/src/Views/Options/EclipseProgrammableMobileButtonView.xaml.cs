@@ -65,8 +65,8 @@ namespace RPM2_View.Views.Options
                     // arrow-key behaviour.
                     if (editor.GetType() != null && editor.GetType() == typeof(XamTextEditor))
                     {
-                        var e1 = Infragistics.Windows.DataPresenter.CellValuePresenter.FromCell(grdMobButtons.ActiveCell).Editor as XamTextEditor;
-                        XamDataGridTabFocus.FocusXamDataGrid_CellCtrls(e1);
+                        var textEditor = Infragistics.Windows.DataPresenter.CellValuePresenter.FromCell(grdMobButtons.ActiveCell).Editor as XamTextEditor;
+                        XamDataGridTabFocus.FocusXamDataGrid_CellCtrls(textEditor);
                     }
                 }
             }

@@ -1172,11 +1172,11 @@ namespace RPM2_View.Views.Options
             // The wheel event is marked handled and raised again as a fresh MouseWheelEvent on the
             // grid itself, so the grid's own scrolling does not consume it and the enclosing
             // ScrollViewer can scroll the page instead.
-            var e2 = new MouseWheelEventArgs(e.MouseDevice, e.Timestamp, e.Delta)
+            var wheelArgs = new MouseWheelEventArgs(e.MouseDevice, e.Timestamp, e.Delta)
             {
                 RoutedEvent = MouseWheelEvent
             };
-            control.RaiseEvent(e2);
+            control.RaiseEvent(wheelArgs);
         }
         #endregion
     }
