@@ -86,7 +86,7 @@ namespace RPM2_ViewModel
         }
         #endregion
 
-        //Task 14568: Changes to EDACS blank personality database defaults
+        //Changes to EDACS blank personality database defaults
         #region Agency Selection
         string _noOfAgencies;
         /// <summary>
@@ -442,7 +442,6 @@ namespace RPM2_ViewModel
                 for (int i = 0; i < int.Parse(CurrentAgencyDataOptionsIPModel.NoOfAgencies); i++)
                 {
                     // In case the value for this fleet does not exist in the list, then pick the largest available value
-                    //TFS Bug Id 6073579
                     if ((!string.IsNullOrEmpty(_agencyNumberSource[i].SelectedFleets)) && (!_fleetsSource.Contains(_agencyNumberSource[i].SelectedFleets)))
                     {
                         if (!fleetsWarningDisp)
@@ -539,7 +538,6 @@ namespace RPM2_ViewModel
                 for (int i = 0; i < newAgenciesVal; i++)
                 {
                     // In case the value for this fleet does not exist in the list, then pick the largest available value
-                    //TFS Bug Id 6073579
                     if ((!string.IsNullOrEmpty(_agencyNumberSource[i].SelectedFleets)) && (!_fleetsSource.Contains(_agencyNumberSource[i].SelectedFleets)))
                     {
                         if (!FleetsWarningDisp)

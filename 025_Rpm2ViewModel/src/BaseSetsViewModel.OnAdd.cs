@@ -263,7 +263,7 @@ namespace RPM2_ViewModel
                         lTfsetViewModel.CreatedDate = DateTime.Now.ToShortDateString() + "  " + DateTime.Now.ToShortTimeString();
                         lTfsetViewModel.ModifiedDate = DateTime.Now.ToShortDateString() + "  " + DateTime.Now.ToShortTimeString();
 
-                        // For getting the radio name for which a set will be created in the FirmwareFeatures dialog(Defect ID 2296)
+                        // For getting the radio name for which a set will be created in the FirmwareFeatures dialog
                         lTfsetViewModel.RadioTypeForGS = (string)personalitySynopsisVM.SelectedRadioType;
                     }
 
@@ -341,7 +341,7 @@ namespace RPM2_ViewModel
                         cfsetViewModel.CreatedDate = DateTime.Now.ToShortDateString() + "  " + DateTime.Now.ToShortTimeString();
                         cfsetViewModel.ModifiedDate = DateTime.Now.ToShortDateString() + "  " + DateTime.Now.ToShortTimeString();
 
-                        // For getting the radio name for which a set will be created in the FirmwareFeatures dialog(Defect ID 2296)
+                        // For getting the radio name for which a set will be created in the FirmwareFeatures dialog
                         cfsetViewModel.RadioTypeForGS = (string)personalitySynopsisVM.SelectedRadioType;
 
                         // For storing radio type in ConvSetModel
@@ -384,7 +384,7 @@ namespace RPM2_ViewModel
                         p25GroupSetViewModel.CreatedDate = DateTime.Now.ToShortDateString() + "  " + DateTime.Now.ToShortTimeString();
                         p25GroupSetViewModel.ModifiedDate = DateTime.Now.ToShortDateString() + "  " + DateTime.Now.ToShortTimeString();
 
-                        // For forcing support of all radios (Defect ID 2173)
+                        // For forcing support of all radios
                         p25GroupSetViewModel.RadioTypeForGS = "All";
                     }
 
@@ -425,7 +425,7 @@ namespace RPM2_ViewModel
                         iCallSetViewModel.CreatedDate = DateTime.Now.ToShortDateString() + "  " + DateTime.Now.ToShortTimeString();
                         iCallSetViewModel.ModifiedDate = DateTime.Now.ToShortDateString() + "  " + DateTime.Now.ToShortTimeString();
 
-                        // Defect fix 2452: Whenever individual call set is added from Global VM, the global radio type need be set as "All" by default
+                        // Whenever individual call set is added from Global VM, the global radio type need be set as "All" by default
                         iCallSetViewModel.RadioTypeForGS = "All";
                     }
 
@@ -486,7 +486,7 @@ namespace RPM2_ViewModel
                         p25cfsetViewModel.CreatedDate = DateTime.Now.ToShortDateString() + "  " + DateTime.Now.ToShortTimeString();
                         p25cfsetViewModel.ModifiedDate = DateTime.Now.ToShortDateString() + "  " + DateTime.Now.ToShortTimeString();
 
-                        // For getting the radio name for which a set will be created in the FirmwareFeatures dialog(Defect ID 2296)
+                        // For getting the radio name for which a set will be created in the FirmwareFeatures dialog
                         p25cfsetViewModel.RadioTypeForGS = (string)personalitySynopsisVM.SelectedRadioType;
                     }
 
@@ -530,7 +530,7 @@ namespace RPM2_ViewModel
                         phoneCallSetViewModel.CreatedDate = DateTime.Now.ToShortDateString() + "  " + DateTime.Now.ToShortTimeString();
                         phoneCallSetViewModel.ModifiedDate = DateTime.Now.ToShortDateString() + "  " + DateTime.Now.ToShortTimeString();
 
-                        // Defect fix 2452: Whenever phone call set is added from Global VM, the global radio type need be set as "All" by default
+                        // Whenever phone call set is added from Global VM, the global radio type need be set as "All" by default
                         phoneCallSetViewModel.RadioTypeForGS = "All";
                     }
 
@@ -570,7 +570,7 @@ namespace RPM2_ViewModel
                         defaultIdenViewModel.CreatedDate = DateTime.Now.ToShortDateString() + "  " + DateTime.Now.ToShortTimeString();
                         defaultIdenViewModel.ModifiedDate = DateTime.Now.ToShortDateString() + "  " + DateTime.Now.ToShortTimeString();
 
-                        // Defect fix 2452: Whenever iden set is added from Global VM, the global radio type need be set as "All" by default
+                        // Whenever iden set is added from Global VM, the global radio type need be set as "All" by default
                         defaultIdenViewModel.RadioTypeForGS = "All";
                     }
 
@@ -609,7 +609,7 @@ namespace RPM2_ViewModel
                         edacsGroupSetViewModel.CreatedDate = DateTime.Now.ToShortDateString() + "  " + DateTime.Now.ToShortTimeString();
                         edacsGroupSetViewModel.ModifiedDate = DateTime.Now.ToShortDateString() + "  " + DateTime.Now.ToShortTimeString();
 
-                        // For forcing support of all radios (Defect ID 2296)
+                        // For forcing support of all radios
                         string EdacsGlobalSetSupportedRadios = RPM2_Utilities.Translator.Translate.Translate("EdacsGlobalSetSupportedRadios").ToString();
 
                         // In the Import scenario, we need to force selection of all radios for the EDACS Group Set
@@ -651,7 +651,7 @@ namespace RPM2_ViewModel
                         EIpGroupSetViewModel.CreatedDate = DateTime.Now.ToShortDateString() + "  " + DateTime.Now.ToShortTimeString();
                         EIpGroupSetViewModel.ModifiedDate = DateTime.Now.ToShortDateString() + "  " + DateTime.Now.ToShortTimeString();
 
-                        // For forcing support of all radios (Defect ID 2296)
+                        // For forcing support of all radios
                         EIpGroupSetViewModel.RadioTypeForGS = "All";
                     }
 

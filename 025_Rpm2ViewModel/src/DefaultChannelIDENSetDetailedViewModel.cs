@@ -334,7 +334,7 @@ namespace RPM2_ViewModel
 
                     ProgressBar.StopProgressbar();
 
-                    // fix for issue- added if condition - for not shwoing message when cancel is clicked on new global IDEN set
+                    // added if condition - for not shwoing message when cancel is clicked on new global IDEN set
                     if (!System.IO.File.Exists(CommonFunctionalities.DefaultGlobalSetDir + @"\" + selectedIDENSet.Name + ".dcx"))
                     {
                         RPMMessageBox.Show("The newly created Global Set is Deleted.", "Global Cancel",
