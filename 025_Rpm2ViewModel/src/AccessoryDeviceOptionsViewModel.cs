@@ -60,19 +60,18 @@ namespace RPM2_ViewModel
 		public AccessoryDeviceOptionsViewModel(PersonalityModel options, OptionsBase option, IDockAwareWindowManagers windowManager)
 			: base(options, option, windowManager)
 		{
-			// If the model lookup or initialisation throws, flag stays false and the finally block
+			// If the model lookup or initialisation throws, constructed stays false and the finally block
 			// disposes the half-built instance before the exception leaves the constructor.
-			bool flag = false;
+			bool constructed = false;
 			try
 			{
 				this._currentAccessoryDeviceOptionsModel = options.GetOption<AccessoryDeviceOptionsModel>(ViewModelEnum.ACCESSORY_DEVICE_OPTION);
 				InitDefaultValues();
-				flag = true;
+				constructed = true;
 			}
 			finally
 			{
-				bool flag2 = !flag;
-				if (flag2)
+				if (!constructed)
 				{
 					base.Dispose(true);
 				}
@@ -81,7 +80,7 @@ namespace RPM2_ViewModel
 
 		public AccessoryDeviceOptionsViewModel()
 		{
-			bool flag = false;
+			bool constructed = false;
 			try
 			{
 				// This parameterless form builds its own option and sets the error panel fields.
@@ -93,12 +92,11 @@ namespace RPM2_ViewModel
 				base.CurrentElement = this._currentAccessoryDeviceOptionsModel;
 				InitDefaultValues();
 				SetDefaultErrorFields();
-				flag = true;
+				constructed = true;
 			}
 			finally
 			{
-				bool flag2 = !flag;
-				if (flag2)
+				if (!constructed)
 				{
 					base.Dispose(true);
 				}
@@ -248,8 +246,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				bool flag = string.IsNullOrEmpty(value);
-				if (flag)
+				if (string.IsNullOrEmpty(value))
 				{
 					// A null or empty value falls back to BOTH.
 					value = "BOTH";
@@ -279,8 +276,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				bool flag = string.IsNullOrEmpty(value);
-				if (flag)
+				if (string.IsNullOrEmpty(value))
 				{
 					// A null or empty value falls back to ON.
 					value = "ON";
@@ -310,8 +306,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				bool flag = string.IsNullOrEmpty(value);
-				if (flag)
+				if (string.IsNullOrEmpty(value))
 				{
 					// A null or empty value falls back to TOP.
 					value = "TOP";
@@ -340,12 +335,12 @@ namespace RPM2_ViewModel
 			{
 				// True for UnityXGP20 and for any radio ID that CommonFunctionalities reports as
 				// XL or XG portable.
-				var flag = CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID
+				var isPortableType = CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID
 					== Convert.ToInt32(Radios.UnityXGP20) ||
 					CommonFunctionalities.IsXLPortable(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID) ||
 					CommonFunctionalities.IsXGPortableType(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID);
 
-				return ((byte)(flag ? 1 : 0)) != 0;
+				return isPortableType;
 			}
 		}
 		#endregion
@@ -398,8 +393,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				bool flag = string.IsNullOrEmpty(value);
-				if (flag)
+				if (string.IsNullOrEmpty(value))
 				{
 					value = "TOP";
 				}
@@ -456,8 +450,7 @@ namespace RPM2_ViewModel
 					
 					foreach (VoiceDataProgramInfo dataProgramInfo in vACollections)
 					{
-						bool flag = CurrentAccessoryDeviceOptionsModel.FRSMFailureVA != null && CurrentAccessoryDeviceOptionsModel.FRSMFailureVA.Index == dataProgramInfo.Index;
-						if (flag)
+						if (CurrentAccessoryDeviceOptionsModel.FRSMFailureVA != null && CurrentAccessoryDeviceOptionsModel.FRSMFailureVA.Index == dataProgramInfo.Index)
 						{
 							return dataProgramInfo;
 						}

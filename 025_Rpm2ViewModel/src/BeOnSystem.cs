@@ -2285,8 +2285,7 @@ namespace RPM2_ViewModel
                     strMinuteMax = "0" + " " + "min(s)  ";
                 }
 
-                string str = strMinuteMax + strSecondMin;
-                return str;
+                return strMinuteMax + strSecondMin;
             }
             set
             {
@@ -2338,8 +2337,7 @@ namespace RPM2_ViewModel
                     strMinuteFre = "0" + " " + "min(s)  ";
                 }
 
-                string str = strMinuteFre + strSecondFre;
-                return str;
+                return strMinuteFre + strSecondFre;
 
             }
             set

@@ -1278,8 +1278,7 @@ namespace RPM2_ViewModel
 		{
 			get
 			{
-				int num = (CurrentConvChannelModel != null && CurrentConvChannelModel.HasPropertyError("TxCG") != null) ? 1 : 0;
-				return num != 0;
+				return CurrentConvChannelModel != null && CurrentConvChannelModel.HasPropertyError("TxCG") != null;
 			}
 			// The assigned value is ignored. The flag is recomputed from the model's TxCG property
 			// error, and the getter never reads _isTxCGError.
@@ -1294,8 +1293,7 @@ namespace RPM2_ViewModel
 		{
 			get
 			{
-				int num = (CurrentConvChannelModel != null && CurrentConvChannelModel.HasPropertyError("RxCG") != null) ? 1 : 0;
-				return num != 0;
+				return CurrentConvChannelModel != null && CurrentConvChannelModel.HasPropertyError("RxCG") != null;
 			}
 			// The assigned value is ignored here as well. IsSTEEnable is raised because the STE
 			// state depends on the CG errors.
@@ -2674,8 +2672,7 @@ namespace RPM2_ViewModel
 		{
 			get
 			{
-				int num = (!bRule.EnableConventionalSetControls((uint)SetControlsID.VoiceMode, 0, 0)) ? 1 : 0;
-				return num != 0;
+				return !bRule.EnableConventionalSetControls((uint)SetControlsID.VoiceMode, 0, 0);
 			}
 		}
 		[YamlSerializeAttribute(YamlSerializeMethod.Never)]
@@ -2684,8 +2681,7 @@ namespace RPM2_ViewModel
 			get
 			{
 				bool isVoiceEnable = true;
-				int num = (bRule.EnableConventionalSetControls((uint)SetControlsID.VoiceMode, 0, 0) && Data == isVoiceEnable) ? 1 : 0;
-				return num != 0;
+				return bRule.EnableConventionalSetControls((uint)SetControlsID.VoiceMode, 0, 0) && Data == isVoiceEnable;
 			}
 		}
 		[YamlSerializeAttribute(YamlSerializeMethod.Never)]
@@ -3192,8 +3188,7 @@ namespace RPM2_ViewModel
 		{
 			get
 			{
-				int num = (!CommonFunctionalities.IsUnityMobile(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID)) ? 1 : 0;
-				return num != 0;
+				return !CommonFunctionalities.IsUnityMobile(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID);
 			}
 		}
 		[YamlSerializeAttribute(YamlSerializeMethod.Never)]
@@ -3211,8 +3206,7 @@ namespace RPM2_ViewModel
 			{
 				// The page is global only when a base set has been assigned and reports
 				// IsGlobalPage. A null BaseSet reads as not global.
-				int num = (BaseSet != null && ((BaseSetsViewModel)BaseSet).IsGlobalPage) ? 1 : 0;
-				return num != 0;
+				return BaseSet != null && ((BaseSetsViewModel)BaseSet).IsGlobalPage;
 			}
 		}
 		[YamlSerializeAttribute(YamlSerializeMethod.Never)]
@@ -3247,8 +3241,7 @@ namespace RPM2_ViewModel
 		{
 			get
 			{
-				int num = (CurrentPersonalityModel.PersonalitySynopsisModel != null && CommonFunctionalities.IsXLType(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID)) ? 1 : 0;
-				return num != 0;
+				return CurrentPersonalityModel.PersonalitySynopsisModel != null && CommonFunctionalities.IsXLType(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID);
 			}
 		}
 		[YamlSerializeAttribute(YamlSerializeMethod.Never)]
@@ -3256,8 +3249,7 @@ namespace RPM2_ViewModel
 		{
 			get
 			{
-				int num = (CommonFunctionalities.IsXLPortable(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID)) ? 1 : 0;
-				return num != 0;
+				return CommonFunctionalities.IsXLPortable(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID);
 			}
 		}
 		[YamlSerializeAttribute(YamlSerializeMethod.Never)]
@@ -3335,8 +3327,7 @@ namespace RPM2_ViewModel
 			{
 				AudioSettingsModel audioSettings = CurrentPersonalityModel.GetOption<AudioSettingsModel>(ViewModelEnum.AudioSettings);
 				// A missing AudioSettings option counts as logging recorder off.
-				int num = (audioSettings != null && audioSettings.LoggingRecorder == true) ? 1 : 0;
-				return num != 0;
+				return audioSettings != null && audioSettings.LoggingRecorder == true;
 			}
 		}
 		public ConvChannelModel CurrentConvChannelModel

@@ -389,8 +389,7 @@ namespace RPM2_ViewModel
             // returned.
             get
             {
-                string temp = CurrentCustomScansModel.ChannelCollections.Count.ToString();
-                return temp;
+                return CurrentCustomScansModel.ChannelCollections.Count.ToString();
             }
             set
             {
