@@ -83,7 +83,7 @@ namespace RPM2_ViewModel
         /// only unsubscribes from the event aggregator, so this handler stays registered.
         /// </summary>
         public BaseSetViewModel(SetModel set)
-            : base((DataElementModel)(object)set)
+            : base((DataElementModel)set)
         {
             // Set the current Set Model to globalmodel.
             this.CurrentSetModel = set;

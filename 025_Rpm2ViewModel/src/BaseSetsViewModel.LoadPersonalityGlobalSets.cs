@@ -152,7 +152,7 @@ namespace RPM2_ViewModel
                     // The reference comparison skips the set that raised the event, so keeping its
                     // own name is not a conflict. The as-cast gives null for an element of another
                     // type; null differs from the sender, so Name is then read on null.
-                    if ((object)localViewModel != viewModel)
+                    if (localViewModel != viewModel)
                     {
                         // Only Compare returning 0 counts as a duplicate, under InvariantCulture.
                         // Case and culture-sensitive differences are not folded together.
@@ -170,7 +170,7 @@ namespace RPM2_ViewModel
                 {
                     ConvSetViewModel localViewModel = _convFreqSetsList[i] as ConvSetViewModel;
 
-                    if ((object)localViewModel != viewModel)
+                    if (localViewModel != viewModel)
                     {
                         if (string.Compare(args.Name, localViewModel.Name, StringComparison.InvariantCulture) == 0)
                         {
@@ -186,7 +186,7 @@ namespace RPM2_ViewModel
                 {
                     P25ConvSetViewModel localViewModel = _p25ConvSets[i] as P25ConvSetViewModel;
 
-                    if ((object)localViewModel != viewModel)
+                    if (localViewModel != viewModel)
                     {
                         if (string.Compare(args.Name, localViewModel.Name, StringComparison.InvariantCulture) == 0)
                         {
@@ -203,7 +203,7 @@ namespace RPM2_ViewModel
                 {
                     PhoneCallSet localViewModel = _pPhoneCallSets[i] as PhoneCallSet;
 
-                    if ((object)localViewModel != viewModel)
+                    if (localViewModel != viewModel)
                     {
                         if (string.Compare(args.Name, localViewModel.Name, StringComparison.InvariantCulture) == 0)
                         {
@@ -220,7 +220,7 @@ namespace RPM2_ViewModel
                 {
                     IndividualCallSet localViewModel = _individualCallSets[i] as IndividualCallSet;
 
-                    if ((object)localViewModel != viewModel)
+                    if (localViewModel != viewModel)
                     {
                         if (string.Compare(args.Name, localViewModel.Name, StringComparison.InvariantCulture) == 0)
                         {
@@ -237,7 +237,7 @@ namespace RPM2_ViewModel
                 {
                     IdenSetViewModel localViewModel = _idenSets[i] as IdenSetViewModel;
 
-                    if ((object)localViewModel != viewModel)
+                    if (localViewModel != viewModel)
                     {
                         if (string.Compare(args.Name, localViewModel.Name, StringComparison.InvariantCulture) == 0)
                         {
@@ -255,7 +255,7 @@ namespace RPM2_ViewModel
                 {
                     EdacsIpGroupSet localViewModel = _edacsIpGroupSets[i];
 
-                    if ((object)localViewModel != viewModel)
+                    if (localViewModel != viewModel)
                     {
                         if (string.Compare(args.Name, localViewModel.Name, StringComparison.InvariantCulture) == 0)
                         {
@@ -269,7 +269,7 @@ namespace RPM2_ViewModel
                 {
                     EDACSGroupSet localViewModel = _eDACSGroupSets[i];
 
-                    if ((object)localViewModel != viewModel)
+                    if (localViewModel != viewModel)
                     {
                         if (string.Compare(args.Name, localViewModel.Name, StringComparison.InvariantCulture) == 0)
                         {
@@ -283,7 +283,7 @@ namespace RPM2_ViewModel
                 {
                     P25GroupSet localViewModel = _p25GroupSets[i];
 
-                    if ((object)localViewModel != viewModel)
+                    if (localViewModel != viewModel)
                     {
                         if (string.Compare(args.Name, localViewModel.Name, StringComparison.InvariantCulture) == 0)
                         {

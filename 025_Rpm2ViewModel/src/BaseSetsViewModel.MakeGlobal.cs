@@ -61,7 +61,7 @@ namespace RPM2_ViewModel
                 // gets one message and no selected set is processed for any set type.
                 if (!IsMakeLocalSelection && !IsMakeGlobalLocalSelection)
                 {
-					string globalTranslated = ((object)Translate.Translate("AllGlobalMsg")).ToString();
+					string globalTranslated = Translate.Translate("AllGlobalMsg").ToString();
 					RPMMessageBox.Show(globalTranslated);
                 }
 				else {
@@ -131,7 +131,7 @@ namespace RPM2_ViewModel
                         // This second pass runs only if at least one target file existed and the
                         // user answered Yes. On No nothing more is done for those sets.
                         if (FileAlreadyMsg != null) {
-                            FileAlreadyMsg.Insert(0, ((object)Translate.Translate("FileAlreadyExistGlobalSet")).ToString() + "\n");
+                            FileAlreadyMsg.Insert(0, Translate.Translate("FileAlreadyExistGlobalSet").ToString() + "\n");
                             if (RPMMessageBox.Show(FileAlreadyMsg.ToString(), "Global Set", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                             {
                                 // Scope and the file-name check were already passed in the first
@@ -158,7 +158,7 @@ namespace RPM2_ViewModel
                         {
                             // The same header key is used for every set type that reports
                             // non-editable sets, not only trunk sets.
-                            AACSetGlobal.Insert(0, ((object)Translate.Translate("AACSetGlobalTrunk")).ToString() + "\n");
+                            AACSetGlobal.Insert(0, Translate.Translate("AACSetGlobalTrunk").ToString() + "\n");
                             RPMMessageBox.Show(AACSetGlobal.ToString(), "AAC Global Set", MessageBoxButton.OK);
                         }
 
@@ -166,7 +166,7 @@ namespace RPM2_ViewModel
                         // AAC message.
                         if (errMsgInvalidName != null && errMsgInvalidName.ToString().Trim().Length > 0)
                         {
-                            errMsgInvalidName.Insert(0, ((object)Translate.Translate("GlobalSetInvalid")).ToString() + "\n");
+                            errMsgInvalidName.Insert(0, Translate.Translate("GlobalSetInvalid").ToString() + "\n");
                             RPMMessageBox.Show(errMsgInvalidName.ToString(), "", MessageBoxButton.OK);
                         }
 
@@ -213,7 +213,7 @@ namespace RPM2_ViewModel
                             }
                         }
                         if (FileAlreadyMsg != null) {
-                            FileAlreadyMsg.Insert(0, ((object)Translate.Translate("FileAlreadyExistGlobalSet")).ToString() + "\n");
+                            FileAlreadyMsg.Insert(0, Translate.Translate("FileAlreadyExistGlobalSet").ToString() + "\n");
                             // Only in this case is the progress bar stopped before the Yes/No
                             // prompt is shown.
                             ProgressBar.StopProgressbar();
@@ -235,7 +235,7 @@ namespace RPM2_ViewModel
 
                         if (errMsgInvalidName != null && errMsgInvalidName.ToString().Trim().Length > 0)
                         {
-                            errMsgInvalidName.Insert(0, ((object)Translate.Translate("GlobalSetInvalid")).ToString() + "\n");
+                            errMsgInvalidName.Insert(0, Translate.Translate("GlobalSetInvalid").ToString() + "\n");
                             RPMMessageBox.Show(errMsgInvalidName.ToString(), "", MessageBoxButton.OK);
                         }
 
@@ -295,7 +295,7 @@ namespace RPM2_ViewModel
                         }
                         if (FileAlreadyMsg != null)
                         {
-                            FileAlreadyMsg.Insert(0, ((object)Translate.Translate("FileAlreadyExistGlobalSet")).ToString() + "\n");
+                            FileAlreadyMsg.Insert(0, Translate.Translate("FileAlreadyExistGlobalSet").ToString() + "\n");
                             if (RPMMessageBox.Show(FileAlreadyMsg.ToString(), "Global Set", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                             {
                                 foreach (EDACSGroupSet edacsSet in objCollError)
@@ -317,12 +317,12 @@ namespace RPM2_ViewModel
                         }
                         if (AACSetGlobal != null)
                         {
-                            AACSetGlobal.Insert(0, ((object)Translate.Translate("AACSetGlobalTrunk")).ToString() + "\n");
+                            AACSetGlobal.Insert(0, Translate.Translate("AACSetGlobalTrunk").ToString() + "\n");
                             RPMMessageBox.Show(AACSetGlobal.ToString(), "AAC Global Set", MessageBoxButton.OK);
                         }
                         if (errMsgInvalidName != null && errMsgInvalidName.ToString().Trim().Length > 0)
                         {
-                            errMsgInvalidName.Insert(0, ((object)Translate.Translate("GlobalSetInvalid")).ToString() + "\n");
+                            errMsgInvalidName.Insert(0, Translate.Translate("GlobalSetInvalid").ToString() + "\n");
                             RPMMessageBox.Show(errMsgInvalidName.ToString(), "", MessageBoxButton.OK);
                         }
 
@@ -371,7 +371,7 @@ namespace RPM2_ViewModel
                         }
                         if (FileAlreadyMsg != null)
                         {
-                            FileAlreadyMsg.Insert(0, ((object)Translate.Translate("FileAlreadyExistGlobalSet")).ToString() + "\n");
+                            FileAlreadyMsg.Insert(0, Translate.Translate("FileAlreadyExistGlobalSet").ToString() + "\n");
                             if (RPMMessageBox.Show(FileAlreadyMsg.ToString(), "Global Set", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                             {
                                 foreach (PhoneCallSet phoneCallSet in objCollError)
@@ -389,7 +389,7 @@ namespace RPM2_ViewModel
                         }
                         if (errMsgInvalidName != null && errMsgInvalidName.ToString().Trim().Length > 0)
                         {
-                            errMsgInvalidName.Insert(0, ((object)Translate.Translate("GlobalSetInvalid")).ToString() + "\n");
+                            errMsgInvalidName.Insert(0, Translate.Translate("GlobalSetInvalid").ToString() + "\n");
                             RPMMessageBox.Show(errMsgInvalidName.ToString(), "", MessageBoxButton.OK);
                         }
                         break;
@@ -442,7 +442,7 @@ namespace RPM2_ViewModel
                         }
                         if (FileAlreadyMsg != null)
                         {
-                            FileAlreadyMsg.Insert(0, ((object)Translate.Translate("FileAlreadyExistGlobalSet")).ToString() + "\n");
+                            FileAlreadyMsg.Insert(0, Translate.Translate("FileAlreadyExistGlobalSet").ToString() + "\n");
                             if (RPMMessageBox.Show(FileAlreadyMsg.ToString(), "Global Set", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                             {
                                 foreach (IndividualCallSet indvlSet in objCollError)
@@ -464,12 +464,12 @@ namespace RPM2_ViewModel
                         }
                         if (AACSetGlobal != null)
                         {
-                            AACSetGlobal.Insert(0, ((object)Translate.Translate("AACSetGlobalTrunk")).ToString() + "\n");
+                            AACSetGlobal.Insert(0, Translate.Translate("AACSetGlobalTrunk").ToString() + "\n");
                             RPMMessageBox.Show(AACSetGlobal.ToString(), "AAC Global Set", MessageBoxButton.OK);
                         }
                         if (errMsgInvalidName != null && errMsgInvalidName.ToString().Trim().Length > 0)
                         {
-                            errMsgInvalidName.Insert(0, ((object)Translate.Translate("GlobalSetInvalid")).ToString() + "\n");
+                            errMsgInvalidName.Insert(0, Translate.Translate("GlobalSetInvalid").ToString() + "\n");
                             RPMMessageBox.Show(errMsgInvalidName.ToString(), "", MessageBoxButton.OK);
                         }
                         break;
@@ -495,7 +495,7 @@ namespace RPM2_ViewModel
                                 // block.
                                 if (p25ConvSet.P25GroupSetData != null && !((SetModel)p25ConvSet.P25GroupSetData).Scope)
                                 {
-                                    RPMMessageBox.Show(((object)Translate.Translate("MakeGlobalErr")).ToString(), "Global Set", MessageBoxButton.OK);
+                                    RPMMessageBox.Show(Translate.Translate("MakeGlobalErr").ToString(), "Global Set", MessageBoxButton.OK);
                                     continue;
                                 }
                                 if (!string.IsNullOrEmpty(CommonFunctionalities.DefaultGlobalSetDir))
@@ -534,7 +534,7 @@ namespace RPM2_ViewModel
                         }
                         if (FileAlreadyMsg != null)
                         {
-                            FileAlreadyMsg.Insert(0, ((object)Translate.Translate("FileAlreadyExistGlobalSet")).ToString() + "\n");
+                            FileAlreadyMsg.Insert(0, Translate.Translate("FileAlreadyExistGlobalSet").ToString() + "\n");
                             if (RPMMessageBox.Show(FileAlreadyMsg.ToString(), "Global Set", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                             {
                                 foreach (P25ConvSetViewModel p25ConvSet in objCollError)
@@ -553,7 +553,7 @@ namespace RPM2_ViewModel
                         }
                         if (errMsgInvalidName != null && errMsgInvalidName.ToString().Trim().Length > 0)
                         {
-                            errMsgInvalidName.Insert(0, ((object)Translate.Translate("GlobalSetInvalid")).ToString() + "\n");
+                            errMsgInvalidName.Insert(0, Translate.Translate("GlobalSetInvalid").ToString() + "\n");
                             RPMMessageBox.Show(errMsgInvalidName.ToString(), "", MessageBoxButton.OK);
                         }
                         break;
@@ -608,7 +608,7 @@ namespace RPM2_ViewModel
                                         // include these names.
                                         if (strBuilderP25Err.Length > 0)
                                         {
-                                            string globalSetStatus = string.Format(((object)Translate.Translate("MakeGlobalP25GroupSetMsg")).ToString(), strBuilderP25Err.ToString());
+                                            string globalSetStatus = string.Format(Translate.Translate("MakeGlobalP25GroupSetMsg").ToString(), strBuilderP25Err.ToString());
                                             RPMMessageBox.Show(globalSetStatus, "Global Set", MessageBoxButton.OK);
                                             strBuilderP25Err.Clear();
                                             list.Clear();
@@ -659,7 +659,7 @@ namespace RPM2_ViewModel
                         }
                         if (FileAlreadyMsg != null)
                         {
-                            FileAlreadyMsg.Insert(0, ((object)Translate.Translate("FileAlreadyExistGlobalSet")).ToString() + "\n");
+                            FileAlreadyMsg.Insert(0, Translate.Translate("FileAlreadyExistGlobalSet").ToString() + "\n");
                             if (RPMMessageBox.Show(FileAlreadyMsg.ToString(), "Global Set", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                             {
                                 foreach (P25GroupSet p25GroupSet in objCollError)
@@ -681,12 +681,12 @@ namespace RPM2_ViewModel
                         }
                         if (AACSetGlobal != null)
                         {
-                            AACSetGlobal.Insert(0, ((object)Translate.Translate("AACSetGlobalTrunk")).ToString() + "\n");
+                            AACSetGlobal.Insert(0, Translate.Translate("AACSetGlobalTrunk").ToString() + "\n");
                             RPMMessageBox.Show(AACSetGlobal.ToString(), "AAC Global Set", MessageBoxButton.OK);
                         }
                         if (errMsgInvalidName != null && errMsgInvalidName.ToString().Trim().Length > 0)
                         {
-                            errMsgInvalidName.Insert(0, ((object)Translate.Translate("GlobalSetInvalid")).ToString() + "\n");
+                            errMsgInvalidName.Insert(0, Translate.Translate("GlobalSetInvalid").ToString() + "\n");
                             RPMMessageBox.Show(errMsgInvalidName.ToString(), "", MessageBoxButton.OK);
                         }
                         break;
@@ -740,7 +740,7 @@ namespace RPM2_ViewModel
                         }
                         if (FileAlreadyMsg != null)
                         {
-                            FileAlreadyMsg.Insert(0, ((object)Translate.Translate("FileAlreadyExistGlobalSet")).ToString() + "\n");
+                            FileAlreadyMsg.Insert(0, Translate.Translate("FileAlreadyExistGlobalSet").ToString() + "\n");
                             if (RPMMessageBox.Show(FileAlreadyMsg.ToString(), "Global Set", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                             {
                                 foreach (EdacsIpGroupSet edacsSet in objCollError)
@@ -762,12 +762,12 @@ namespace RPM2_ViewModel
                         }
                         if (AACSetGlobal != null)
                         {
-                            AACSetGlobal.Insert(0, ((object)Translate.Translate("AACSetGlobalTrunk")).ToString() + "\n");
+                            AACSetGlobal.Insert(0, Translate.Translate("AACSetGlobalTrunk").ToString() + "\n");
                             RPMMessageBox.Show(AACSetGlobal.ToString(), "AAC Global Set", MessageBoxButton.OK);
                         }
                         if (errMsgInvalidName != null && errMsgInvalidName.ToString().Trim().Length > 0)
                         {
-                            errMsgInvalidName.Insert(0, ((object)Translate.Translate("GlobalSetInvalid")).ToString() + "\n");
+                            errMsgInvalidName.Insert(0, Translate.Translate("GlobalSetInvalid").ToString() + "\n");
                             RPMMessageBox.Show(errMsgInvalidName.ToString(), "", MessageBoxButton.OK);
                         }
                         break;
@@ -826,7 +826,7 @@ namespace RPM2_ViewModel
                             }
                             if (FileAlreadyMsg != null)
                             {
-                                FileAlreadyMsg.Insert(0, ((object)Translate.Translate("FileAlreadyExistGlobalSet")).ToString() + "\n");
+                                FileAlreadyMsg.Insert(0, Translate.Translate("FileAlreadyExistGlobalSet").ToString() + "\n");
                                 if (RPMMessageBox.Show(FileAlreadyMsg.ToString(), "Global Set", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                                 {
                                     foreach (IdenSetViewModel idenSet in objCollError)
@@ -848,12 +848,12 @@ namespace RPM2_ViewModel
                             }
                             if (AACSetGlobal != null)
                             {
-                                AACSetGlobal.Insert(0, ((object)Translate.Translate("AACSetGlobalTrunk")).ToString() + "\n");
+                                AACSetGlobal.Insert(0, Translate.Translate("AACSetGlobalTrunk").ToString() + "\n");
                                 RPMMessageBox.Show(AACSetGlobal.ToString(), "AAC Global Set", MessageBoxButton.OK);
                             }
                             if (errMsgInvalidName != null && errMsgInvalidName.ToString().Trim().Length > 0)
                             {
-                                errMsgInvalidName.Insert(0, ((object)Translate.Translate("GlobalSetInvalid")).ToString() + "\n");
+                                errMsgInvalidName.Insert(0, Translate.Translate("GlobalSetInvalid").ToString() + "\n");
                                 RPMMessageBox.Show(errMsgInvalidName.ToString(), "", MessageBoxButton.OK);
                             }
                         }

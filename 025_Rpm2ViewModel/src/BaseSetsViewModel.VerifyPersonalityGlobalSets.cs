@@ -449,7 +449,7 @@ namespace RPM2_ViewModel
                                         // building it added to the personality is taken out again.
                                         CurrentPersonalityModel.RemoveSet<TrunkSetModel>(globalTrunkSetViewModel.CurrentTrunkSetModel);
 
-                                        ((object)globalTrunkSetModel as IDisposable)?.Dispose();
+                                        (globalTrunkSetModel as IDisposable)?.Dispose();
                                         (tmpObjectTrunkSetModel as IDisposable)?.Dispose();
 
                                         tmpObjectTrunkSetModel = null;
@@ -484,7 +484,7 @@ namespace RPM2_ViewModel
 
                                         CurrentPersonalityModel.RemoveSet<ConvSetModel>(globalConvSetViewModel.CurrentConvSetModel);
 
-                                        ((object)globalConvSetModel as IDisposable)?.Dispose();
+                                        (globalConvSetModel as IDisposable)?.Dispose();
                                         (tmpObjectConvSetModel as IDisposable)?.Dispose();
 
                                         tmpObjectConvSetModel = null;
@@ -517,7 +517,7 @@ namespace RPM2_ViewModel
 
                                         CurrentPersonalityModel.RemoveSet<EdacsGroupSetModel>(globalEDACSGroupSetView.CurrentEdacsGroupSetModel);
 
-                                        ((object)globalEDACSGroupSetModel as IDisposable)?.Dispose();
+                                        (globalEDACSGroupSetModel as IDisposable)?.Dispose();
                                         (tmpObjectedacsgroupModel as IDisposable)?.Dispose();
 
                                         tmpObjectedacsgroupModel = null;
@@ -551,7 +551,7 @@ namespace RPM2_ViewModel
 
                                         CurrentPersonalityModel.RemoveSet<PhoneCallSetModel>(globalPhonecallSetView.CurrentPCallSetModel);
 
-                                        ((object)globalPhonecallSetModel as IDisposable)?.Dispose();
+                                        (globalPhonecallSetModel as IDisposable)?.Dispose();
                                         (tmpobjPCalGlobal as IDisposable)?.Dispose();
 
                                         tmpobjPCalGlobal = null;
@@ -585,7 +585,7 @@ namespace RPM2_ViewModel
 
                                         CurrentPersonalityModel.RemoveSet<IndividualCallSetModel>(globalIndividualCallSetView.CurrentICallSetModel);
 
-                                        ((object)globalIndividualCallSetModel as IDisposable)?.Dispose();
+                                        (globalIndividualCallSetModel as IDisposable)?.Dispose();
                                         (tmpObjICalModel as IDisposable)?.Dispose();
 
                                         tmpObjICalModel = null;
@@ -628,7 +628,7 @@ namespace RPM2_ViewModel
                                         CurrentPersonalityModel.RemoveSet<P25ConvSetModel>(globalP25ConvSetViewModel.CurrentP25ConvSetModel);
 
                                         (tmpObjectP25ConvSetModel as IDisposable)?.Dispose();
-                                        ((object)globalP25ConvSetModel as IDisposable)?.Dispose();
+                                        (globalP25ConvSetModel as IDisposable)?.Dispose();
 
                                         tmpObjectP25ConvSetModel = null;
 
@@ -661,7 +661,7 @@ namespace RPM2_ViewModel
 
                                         CurrentPersonalityModel.RemoveSet<P25GroupSetModel>(globalP25GroupSetView.CurrentP25GroupSetModel);
 
-                                        ((object)globalP25GroupSetModel as IDisposable)?.Dispose();
+                                        (globalP25GroupSetModel as IDisposable)?.Dispose();
                                         (tmpObjectP25GroupSetModel as IDisposable)?.Dispose();
 
                                         tmpObjectP25GroupSetModel = null;
@@ -694,7 +694,7 @@ namespace RPM2_ViewModel
 
                                         CurrentPersonalityModel.RemoveSet<EdacsIpGroupSetModel>(globalEdacsIPGroupSetView.CurrentIPEdacsGroupSetModel);
 
-                                        ((object)globalEdacsIPGroupSetModel as IDisposable)?.Dispose();
+                                        (globalEdacsIPGroupSetModel as IDisposable)?.Dispose();
                                         (tmpObjectEdacsIPGroupSetModel as IDisposable)?.Dispose();
 
                                         tmpObjectEdacsIPGroupSetModel = null;
@@ -730,7 +730,7 @@ namespace RPM2_ViewModel
                                         tmpLCDCIdenSetView.Scope = true;
                                         CurrentPersonalityModel.RemoveSet<DefaultChannelIdenSetModel>(globalDefaultChannelIdenSetView.CurrentIdenSetModel);
 
-                                        ((object)globalDefaultChannelIdenSetModel as IDisposable)?.Dispose();
+                                        (globalDefaultChannelIdenSetModel as IDisposable)?.Dispose();
                                         (tmpObjectDCIdenSetModel as IDisposable)?.Dispose();
 
                                         tmpObjectDCIdenSetModel = null;

@@ -111,7 +111,7 @@ namespace RPM2_ViewModel
 				{
 					"ConvSetViewModel(const ConvSetViewModel^ copyset,String^ name): BaseSetViewModel(copyset,name)"
 				});
-				_nameHolder.@object = (Object)(object)this;
+				_nameHolder.@object = (Object)this;
 				_noOfSystemRef = 0;
 				SetDefaultErrorFields();
 				_eventAggregator = PersonalityDistributor._currentPersViewModel._eventAggregator;
@@ -141,7 +141,7 @@ namespace RPM2_ViewModel
 					while (enumerator.MoveNext())
 					{
 						ConvChannelViewModel convChannelViewModel = new ConvChannelViewModel((ConvChannelViewModel)enumerator.Current, _nameHolder);
-						_convChannels.Add((object)convChannelViewModel);
+						_convChannels.Add(convChannelViewModel);
 					}
 				}
 				finally
@@ -160,26 +160,26 @@ namespace RPM2_ViewModel
 					// source list. This relies on the copied channels being in the same order as
 					// copyset._convChannels. A selected channel that is not in that list gives
 					// IndexOf -1, which throws here.
-					_selectedPriority1Channel = (ConvChannelViewModel)_convChannels[copyset._convChannels.IndexOf((object)selectedPriority1Channel)];
+					_selectedPriority1Channel = (ConvChannelViewModel)_convChannels[copyset._convChannels.IndexOf(selectedPriority1Channel)];
 				}
 				ConvChannelViewModel selectedPriority2Channel = copyset._selectedPriority2Channel;
 				if (selectedPriority2Channel != null)
 				{
-					_selectedPriority2Channel = (ConvChannelViewModel)_convChannels[copyset._convChannels.IndexOf((object)selectedPriority2Channel)];
+					_selectedPriority2Channel = (ConvChannelViewModel)_convChannels[copyset._convChannels.IndexOf(selectedPriority2Channel)];
 				}
 				ConvChannelViewModel selectedAlternatePTTChannel = copyset._selectedAlternatePTTChannel;
 				if (selectedAlternatePTTChannel != null)
 				{
-					_selectedAlternatePTTChannel = (ConvChannelViewModel)_convChannels[copyset._convChannels.IndexOf((object)selectedAlternatePTTChannel)];
+					_selectedAlternatePTTChannel = (ConvChannelViewModel)_convChannels[copyset._convChannels.IndexOf(selectedAlternatePTTChannel)];
 				}
 				ConvChannelViewModel selectedChannel = copyset._selectedChannel;
 				if (selectedChannel != null)
 				{
-					_selectedChannel = (ConvChannelViewModel)_convChannels[copyset._convChannels.IndexOf((object)selectedChannel)];
+					_selectedChannel = (ConvChannelViewModel)_convChannels[copyset._convChannels.IndexOf(selectedChannel)];
 				}
 				_selectedConvChannels = new ObservableCollection<object>();
 				int count = copyset._convChannels.Count;
-				ItemsCount = count.ToString((string)null, (IFormatProvider)(object)CultureInfo.InvariantCulture);
+				ItemsCount = count.ToString((string)null, (IFormatProvider)CultureInfo.InvariantCulture);
 				SubscribeEvents();
 				IsSetDuplicate = false;
 				Logger.TraceExitMethod(Logger.ScreenType.Sets, "ConvSetViewModel", new Object[1]
@@ -246,9 +246,9 @@ namespace RPM2_ViewModel
 				});
 				// The new set is registered with the personality through AddSet, and then the
 				// model's personality link is cleared.
-				ConvSetModel convSetModel = (ConvSetModel)(object)CurrentPersonalityModel.AddSet<ConvSetModel>("CONV", false);
+				ConvSetModel convSetModel = (ConvSetModel)CurrentPersonalityModel.AddSet<ConvSetModel>("CONV", false);
 				_currentConvSetModel = convSetModel;
-				CurrentSetModel = (SetModel)(object)convSetModel;
+				CurrentSetModel = (SetModel)convSetModel;
 				((DataElementModel)_currentConvSetModel).CurrentPersonalityModel = null;
 				CurrentElement = CurrentConvSetModel;
 				_convChannels = new ObservableCollection<object>();
@@ -364,7 +364,7 @@ namespace RPM2_ViewModel
 			_errorPanelFields.Element = "Conventional Frequency";
 			_errorPanelFields.Name = Name;
 			_errorPanelFields.Guid = Guid;
-			_errorPanelFields.ErrObject = (Object)(object)this;
+			_errorPanelFields.ErrObject = (Object)this;
 			_errorPanelFields.ChildGuid = "";
 			_errorPanelFields.ErrChildObject = null;
 			_errorPanelFields.Field = "";
@@ -399,11 +399,11 @@ namespace RPM2_ViewModel
 			{
 				while (enumerator.MoveNext())
 				{
-					ConvChannelModel convChannelModel = (ConvChannelModel)(object)enumerator.Current;
+					ConvChannelModel convChannelModel = (ConvChannelModel)enumerator.Current;
 					ConvChannelViewModel convChannelViewModel = new ConvChannelViewModel(convChannelModel);
 					convChannelViewModel.ParentObject = this;
-					ConvChannels.Add((object)convChannelViewModel);
-					((ChildDataElementModel)convChannelModel).ParentModel = (DataElementModel)(object)CurrentConvSetModel;
+					ConvChannels.Add(convChannelViewModel);
+					((ChildDataElementModel)convChannelModel).ParentModel = (DataElementModel)CurrentConvSetModel;
 					((DataElementModel)convChannelModel).CurrentPersonalityModel = CurrentPersonalityModel;
 					convChannelModel.RunBusinessRule();
 				}
@@ -442,15 +442,15 @@ namespace RPM2_ViewModel
 				while (enumerator3.MoveNext())
 				{
 					ChildDataElementModel current = enumerator3.Current;
-					if (SelectedPriority1ChannelData != null && ((DataElementModel)(ConvChannelModel)SelectedPriority1ChannelData).Order.Equals(((DataElementModel)(ConvChannelModel)(object)current).Order))
+					if (SelectedPriority1ChannelData != null && ((DataElementModel)(ConvChannelModel)SelectedPriority1ChannelData).Order.Equals(((DataElementModel)(ConvChannelModel)current).Order))
 					{
 						SelectedPriority1ChannelData = current;
 					}
-					if (SelectedPriority2ChannelData != null && ((DataElementModel)(ConvChannelModel)SelectedPriority2ChannelData).Order.Equals(((DataElementModel)(ConvChannelModel)(object)current).Order))
+					if (SelectedPriority2ChannelData != null && ((DataElementModel)(ConvChannelModel)SelectedPriority2ChannelData).Order.Equals(((DataElementModel)(ConvChannelModel)current).Order))
 					{
 						SelectedPriority2ChannelData = current;
 					}
-					if (SelectedAlternatePTTChannelData != null && ((DataElementModel)(ConvChannelModel)SelectedAlternatePTTChannelData).Order.Equals(((DataElementModel)(ConvChannelModel)(object)current).Order))
+					if (SelectedAlternatePTTChannelData != null && ((DataElementModel)(ConvChannelModel)SelectedAlternatePTTChannelData).Order.Equals(((DataElementModel)(ConvChannelModel)current).Order))
 					{
 						SelectedAlternatePTTChannelData = current;
 					}
@@ -489,9 +489,9 @@ namespace RPM2_ViewModel
 				{
 					while (enumerator.MoveNext())
 					{
-						ConvChannelModel val = (ConvChannelModel)(object)enumerator.Current;
+						ConvChannelModel val = (ConvChannelModel)enumerator.Current;
 						((DataElementModel)val).CurrentPersonalityModel = CurrentPersonalityModel;
-						((ChildDataElementModel)val).ParentModel = (DataElementModel)(object)CurrentConvSetModel;
+						((ChildDataElementModel)val).ParentModel = (DataElementModel)CurrentConvSetModel;
 						ConvChannelViewModel convChannelViewModel = new ConvChannelViewModel(val);
 						convChannelViewModel.UnSubscribeEvents();
 						convChannelViewModel.RadioTypeForGS = RadioTypeForGS;
@@ -535,7 +535,7 @@ namespace RPM2_ViewModel
 				SubscribeEvents();
 				CurrentConvSetModel.ValidateVoteScan();
 				int count = _convChannels.Count;
-				ItemsCount = count.ToString((string)null, (IFormatProvider)(object)CultureInfo.InvariantCulture);
+				ItemsCount = count.ToString((string)null, (IFormatProvider)CultureInfo.InvariantCulture);
 			}
 			catch (Exception)
 			{
@@ -634,7 +634,7 @@ namespace RPM2_ViewModel
 		{
 			get
 			{
-				return ((object)Translate.Translate("BanSpltAddRad")).ToString();
+				return Translate.Translate("BanSpltAddRad").ToString();
 			}
 		}
 
@@ -777,7 +777,7 @@ namespace RPM2_ViewModel
 				_selectedPriority1Channel = value;
 				if (value != null)
 				{
-					CurrentConvSetModel.SelectedPriority1Channel = (ChildDataElementModel)(object)value.CurrentConvChannelModel;
+					CurrentConvSetModel.SelectedPriority1Channel = (ChildDataElementModel)value.CurrentConvChannelModel;
 				}
 				RaisePropertyChanged("SelectedPriority1Channel");
 				NotifyOfPropertyChange("Priority1Channel");
@@ -795,7 +795,7 @@ namespace RPM2_ViewModel
 				_selectedPriority2Channel = value;
 				if (value != null)
 				{
-					CurrentConvSetModel.SelectedPriority2Channel = (ChildDataElementModel)(object)value.CurrentConvChannelModel;
+					CurrentConvSetModel.SelectedPriority2Channel = (ChildDataElementModel)value.CurrentConvChannelModel;
 				}
 				RaisePropertyChanged("SelectedPriority2Channel");
 				NotifyOfPropertyChange("Priority2Channel");
@@ -813,7 +813,7 @@ namespace RPM2_ViewModel
 				_selectedAlternatePTTChannel = value;
 				if (value != null)
 				{
-					CurrentConvSetModel.SelectedAlternatePTTChannel = (ChildDataElementModel)(object)value.CurrentConvChannelModel;
+					CurrentConvSetModel.SelectedAlternatePTTChannel = (ChildDataElementModel)value.CurrentConvChannelModel;
 				}
 				else
 				{
@@ -855,10 +855,10 @@ namespace RPM2_ViewModel
 						{
 							while (enumerator.MoveNext())
 							{
-								ConvChannelModel val = (ConvChannelModel)(object)enumerator.Current;
-								if (((DataElementModel)val).Name == (String)(object)value)
+								ConvChannelModel val = (ConvChannelModel)enumerator.Current;
+								if (((DataElementModel)val).Name == (String)value)
 								{
-									SelectedPriority1ChannelData = (ChildDataElementModel)(object)val;
+									SelectedPriority1ChannelData = (ChildDataElementModel)val;
 									break;
 								}
 							}
@@ -884,7 +884,7 @@ namespace RPM2_ViewModel
 		{
 			get
 			{
-				return ((object)Translate.Translate("VotScnOpEnbl")).ToString() + " and " + ((object)Translate.Translate("Priority1ChannelInfo")).ToString();
+				return Translate.Translate("VotScnOpEnbl").ToString() + " and " + Translate.Translate("Priority1ChannelInfo").ToString();
 			}
 		}
 
@@ -914,10 +914,10 @@ namespace RPM2_ViewModel
 						{
 							while (enumerator.MoveNext())
 							{
-								ConvChannelModel val = (ConvChannelModel)(object)enumerator.Current;
-								if (((DataElementModel)val).Name == (String)(object)value)
+								ConvChannelModel val = (ConvChannelModel)enumerator.Current;
+								if (((DataElementModel)val).Name == (String)value)
 								{
-									SelectedPriority2ChannelData = (ChildDataElementModel)(object)val;
+									SelectedPriority2ChannelData = (ChildDataElementModel)val;
 									break;
 								}
 							}
@@ -996,10 +996,10 @@ namespace RPM2_ViewModel
 						{
 							while (enumerator.MoveNext())
 							{
-								ConvChannelModel val = (ConvChannelModel)(object)enumerator.Current;
-								if (((DataElementModel)val).Name == (String)(object)value)
+								ConvChannelModel val = (ConvChannelModel)enumerator.Current;
+								if (((DataElementModel)val).Name == (String)value)
 								{
-									SelectedAlternatePTTChannelData = (ChildDataElementModel)(object)val;
+									SelectedAlternatePTTChannelData = (ChildDataElementModel)val;
 									break;
 								}
 							}
@@ -1150,7 +1150,7 @@ namespace RPM2_ViewModel
 				}
 				else
 				{
-					result = ((object)Translate.Translate("VotScnOpDisbl")).ToString();
+					result = Translate.Translate("VotScnOpDisbl").ToString();
 				}
 				return result;
 			}
@@ -1177,7 +1177,7 @@ namespace RPM2_ViewModel
 		{
 			get
 			{
-				return ((object)Translate.Translate("TherSholdToolTip")).ToString();
+				return Translate.Translate("TherSholdToolTip").ToString();
 			}
 		}
 
@@ -1441,7 +1441,7 @@ namespace RPM2_ViewModel
 			get
 			{
 				Int32 count = ((SetModel)CurrentConvSetModel).ListOfChannelOrGroup.Count;
-				string result = count.ToString((string)null, (IFormatProvider)(object)CultureInfo.InvariantCulture);
+				string result = count.ToString((string)null, (IFormatProvider)CultureInfo.InvariantCulture);
 				_itemsCount = result;
 				return result;
 			}
@@ -1552,27 +1552,27 @@ namespace RPM2_ViewModel
 				// instead of a new channel.
 				if (_convChannels.Count < 1000)
 				{
-					ConvChannelModel val = CurrentPersonalityModel.AddChannel<ConvChannelModel>((SetModel)(object)CurrentConvSetModel) as ConvChannelModel;
+					ConvChannelModel val = CurrentPersonalityModel.AddChannel<ConvChannelModel>((SetModel)CurrentConvSetModel) as ConvChannelModel;
 					((SetChildItemBase)val).VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)VoiceAnnunciationUtility.Instance;
-					ConvChannelViewModel convChannelViewModel = new ConvChannelViewModel((ConvChannelModel)(object)val);
+					ConvChannelViewModel convChannelViewModel = new ConvChannelViewModel((ConvChannelModel)val);
 					convChannelViewModel.BaseSet = BaseSet;
 					convChannelViewModel.CurrentPersonalityModel = CurrentPersonalityModel;
 					convChannelViewModel.ParentObject = this;
-					_convChannels.Add((object)convChannelViewModel);
+					_convChannels.Add(convChannelViewModel);
 					_eventAggregator.Publish((object)new EventConvEmerOptions(false));
 					// Order is the channel's 1-based position padded to four digits. The 5th
 					// channel becomes "0005".
 					if (_convChannels.Count > 0)
 					{
 						int count = _convChannels.Count;
-						convChannelViewModel.Order = count.ToString("0000", (IFormatProvider)(object)CultureInfo.InvariantCulture);
+						convChannelViewModel.Order = count.ToString("0000", (IFormatProvider)CultureInfo.InvariantCulture);
 					}
 					else
 					{
 						convChannelViewModel.Order = "0001";
 					}
 					convChannelViewModel.ChannelName = "";
-					_itemsCount = _convChannels.Count.ToString((string)null, (IFormatProvider)(object)CultureInfo.InvariantCulture);
+					_itemsCount = _convChannels.Count.ToString((string)null, (IFormatProvider)CultureInfo.InvariantCulture);
 					if (((BaseSetsViewModel)BaseSet).IsGlobalPage)
 					{
 						convChannelViewModel.RadioTypeForGS = RadioTypeForGS;
@@ -1612,7 +1612,7 @@ namespace RPM2_ViewModel
 						"Exceeded the Channel limit: 1000"
 					});
 					IsItemsCountExceeded = true;
-					ItemsCountExceededMsg = ((object)Translate.Translate("ConChaLimit")).ToString();
+					ItemsCountExceededMsg = Translate.Translate("ConChaLimit").ToString();
 					RaisePropertyChanged("IsChannelsCountReached");
 				}
 				Logger.TraceExitMethod(Logger.ScreenType.Sets, "ConvSetViewModel", new Object[1]
@@ -1647,7 +1647,7 @@ namespace RPM2_ViewModel
 				});
 				if (SelectedConvChannel != null && _convChannels.Count > 0)
 				{
-					int num = _convChannels.IndexOf((object)SelectedConvChannel);
+					int num = _convChannels.IndexOf(SelectedConvChannel);
 					ConvChannelViewModel selectedConvChannel = SelectedConvChannel;
 					// Frequencies are tracked in the personality-wide unique list only while a
 					// system references this set.
@@ -1658,8 +1658,8 @@ namespace RPM2_ViewModel
 					}
 					// The model is removed before the view model, and the view model is disposed
 					// only after the event has been published.
-					CurrentPersonalityModel.RemoveChannel<ConvChannelModel>((SetModel)(object)CurrentConvSetModel, (ChildDataElementModel)(object)selectedConvChannel.CurrentConvChannelModel);
-					_convChannels.Remove((object)selectedConvChannel);
+					CurrentPersonalityModel.RemoveChannel<ConvChannelModel>((SetModel)CurrentConvSetModel, (ChildDataElementModel)selectedConvChannel.CurrentConvChannelModel);
+					_convChannels.Remove(selectedConvChannel);
 					Logger.Info(Logger.ScreenType.Sets, "ConvSetViewModel", new Object[4]
 					{
 						"OnRemove(Object^ object)",
@@ -1672,7 +1672,7 @@ namespace RPM2_ViewModel
 					{
 						((IDisposable)selectedConvChannel).Dispose();
 					}
-					_itemsCount = ConvChannels.Count.ToString((string)null, (IFormatProvider)(object)CultureInfo.InvariantCulture);
+					_itemsCount = ConvChannels.Count.ToString((string)null, (IFormatProvider)CultureInfo.InvariantCulture);
 					RaisePropertyChanged("IsChannelsCountReached");
 					// If the removed row was the last one, selection moves to the new last row.
 					// Otherwise it stays at the same index. Index 0 also falls through to the
@@ -1732,7 +1732,7 @@ namespace RPM2_ViewModel
 				if (CommonFunctionalities.PersTimeLoggingEnable)
 				{
 					DateTime now = DateTime.Now;
-					Logger.Log(RPMLogType.Info, "Conv channel delete start time : ", now.ToString("HH:mm:ss.fff", (IFormatProvider)(object)CultureInfo.InvariantCulture));
+					Logger.Log(RPMLogType.Info, "Conv channel delete start time : ", now.ToString("HH:mm:ss.fff", (IFormatProvider)CultureInfo.InvariantCulture));
 				}
 				Logger.TraceEnterMethod(Logger.ScreenType.Sets, "ConvSetViewModel", new Object[1]
 				{
@@ -1741,7 +1741,7 @@ namespace RPM2_ViewModel
 				// Nothing is removed unless the user confirms in the delete dialog.
 				if (SelectedConvChannels != null && SelectedConvChannels.Count > 0 && ((BaseSetsViewModel)BaseSet).DeleteConfirmationDialogHandle())
 				{
-					int num = ConvChannels.IndexOf((object)SelectedConvChannel);
+					int num = ConvChannels.IndexOf(SelectedConvChannel);
 					ProgressBar.ShowProgressBar("Deleting Selected Channel(s)");
 					try
 					{
@@ -1754,8 +1754,8 @@ namespace RPM2_ViewModel
 								PersonalityDistributor._currentPersViewModel.RemoveFrmUniqueFrequencyCollection(Convert.ToDouble(convChannelViewModel.TxFreq), ",Conventional Set," + Name + "," + convChannelViewModel.ChannelName + ",Tx Frequency");
 								PersonalityDistributor._currentPersViewModel.RemoveFrmUniqueFrequencyCollection(Convert.ToDouble(convChannelViewModel.RxFreq), ",Conventional Set," + Name + "," + convChannelViewModel.ChannelName + ",Rx Frequency");
 							}
-							CurrentPersonalityModel.RemoveChannel<ConvChannelModel>((SetModel)(object)CurrentConvSetModel, (ChildDataElementModel)(object)convChannelViewModel.CurrentConvChannelModel);
-							_convChannels.Remove((object)convChannelViewModel);
+							CurrentPersonalityModel.RemoveChannel<ConvChannelModel>((SetModel)CurrentConvSetModel, (ChildDataElementModel)convChannelViewModel.CurrentConvChannelModel);
+							_convChannels.Remove(convChannelViewModel);
 							Logger.Info(Logger.ScreenType.Sets, "ConvSetViewModel", new Object[4]
 							{
 								"OnAdd()",
@@ -1802,7 +1802,7 @@ namespace RPM2_ViewModel
 				if (CommonFunctionalities.PersTimeLoggingEnable)
 				{
 					DateTime now = DateTime.Now;
-					Logger.Log(RPMLogType.Info, "Conv channel duplicate end time : ", now.ToString("HH:mm:ss.fff", (IFormatProvider)(object)CultureInfo.InvariantCulture));
+					Logger.Log(RPMLogType.Info, "Conv channel duplicate end time : ", now.ToString("HH:mm:ss.fff", (IFormatProvider)CultureInfo.InvariantCulture));
 				}
 				Logger.TraceExitMethod(Logger.ScreenType.Sets, "ConvSetViewModel", new Object[1]
 				{
@@ -1837,7 +1837,7 @@ namespace RPM2_ViewModel
 				if (CommonFunctionalities.PersTimeLoggingEnable)
 				{
 					DateTime now = DateTime.Now;
-					Logger.Log(RPMLogType.Info, "Conv channel duplicate start time : ", now.ToString("HH:mm:ss.fff", (IFormatProvider)(object)CultureInfo.InvariantCulture));
+					Logger.Log(RPMLogType.Info, "Conv channel duplicate start time : ", now.ToString("HH:mm:ss.fff", (IFormatProvider)CultureInfo.InvariantCulture));
 				}
 				Logger.TraceEnterMethod(Logger.ScreenType.Sets, "ConvSetViewModel", new Object[1]
 				{
@@ -1849,7 +1849,7 @@ namespace RPM2_ViewModel
 					{
 						int num = _convChannels.IndexOf((Object)SelectedConvChannel);
 						convChannelViewModel2 = (_convChannels[num] as ConvChannelViewModel);
-						val = CurrentPersonalityModel.DuplicateChannel<ConvChannelModel>((SetModel)(object)CurrentConvSetModel, (ChildDataElementModel)(object)SelectedConvChannel.CurrentConvChannelModel, ImportViewModel.ImportInitiated);
+						val = CurrentPersonalityModel.DuplicateChannel<ConvChannelModel>((SetModel)CurrentConvSetModel, (ChildDataElementModel)SelectedConvChannel.CurrentConvChannelModel, ImportViewModel.ImportInitiated);
 						convChannelModel = (val as ConvChannelModel);
 						((SetChildItemBase)convChannelModel).SetEventAggregator = CurrentPersonalityModel.PersonalityEventAggregator;
 						((SetChildItemBase)convChannelModel).VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)VoiceAnnunciationUtility.Instance;
@@ -1860,7 +1860,7 @@ namespace RPM2_ViewModel
 							// The duplicate is appended, so its order is the new count. With 4
 							// channels it becomes "0005".
 							int count = _convChannels.Count + 1;
-							convChannelViewModel.Order = count.ToString("0000", (IFormatProvider)(object)CultureInfo.InvariantCulture);
+							convChannelViewModel.Order = count.ToString("0000", (IFormatProvider)CultureInfo.InvariantCulture);
 						}
 						else
 						{
@@ -1873,7 +1873,7 @@ namespace RPM2_ViewModel
 							PersonalityDistributor._currentPersViewModel.AddToUniqueFrequencyCollection(Convert.ToDouble(convChannelViewModel.RxFreq), ",Conventional Set," + Name + "," + convChannelViewModel.ChannelName + ",Rx Frequency");
 						}
 						_convChannels.Add((Object)convChannelViewModel);
-						_itemsCount = _convChannels.Count.ToString((string)null, (IFormatProvider)(object)CultureInfo.InvariantCulture);
+						_itemsCount = _convChannels.Count.ToString((string)null, (IFormatProvider)CultureInfo.InvariantCulture);
 						RaisePropertyChanged("IsChannelsCountReached");
 						SelectedConvChannel = (_convChannels[_convChannels.Count - 1] as ConvChannelViewModel);
 						NotifyOfPropertyChange("ConvChannelModelList");
@@ -1888,7 +1888,7 @@ namespace RPM2_ViewModel
 				}
 				else
 				{
-					RPMMessageBox.Show(((object)Translate.Translate("ConChaLimit")).ToString());
+					RPMMessageBox.Show(Translate.Translate("ConChaLimit").ToString());
 					Logger.Info(Logger.ScreenType.Sets, "ConvSetViewModel", new Object[2]
 					{
 						"OnDuplicate(Object^ object)",
@@ -1926,7 +1926,7 @@ namespace RPM2_ViewModel
 			if (CommonFunctionalities.PersTimeLoggingEnable)
 			{
 				DateTime now = DateTime.Now;
-				Logger.Log(RPMLogType.Info, "Conv channel duplicate start time : ", now.ToString("HH:mm:ss.fff", (IFormatProvider)(object)CultureInfo.InvariantCulture));
+				Logger.Log(RPMLogType.Info, "Conv channel duplicate start time : ", now.ToString("HH:mm:ss.fff", (IFormatProvider)CultureInfo.InvariantCulture));
 			}
 			Logger.TraceEnterMethod(Logger.ScreenType.Sets, "ConvSetViewModel", new Object[1]
 			{
@@ -1957,7 +1957,7 @@ namespace RPM2_ViewModel
 							while (enumerator.MoveNext())
 							{
 								convChannelViewModel = (ConvChannelViewModel)enumerator.Current;
-								val = CurrentPersonalityModel.DuplicateChannel<ConvChannelModel>((SetModel)(object)CurrentConvSetModel, (ChildDataElementModel)(object)convChannelViewModel.CurrentConvChannelModel, ImportViewModel.ImportInitiated);
+								val = CurrentPersonalityModel.DuplicateChannel<ConvChannelModel>((SetModel)CurrentConvSetModel, (ChildDataElementModel)convChannelViewModel.CurrentConvChannelModel, ImportViewModel.ImportInitiated);
 								convChannelModel = (val as ConvChannelModel);
 								((SetChildItemBase)convChannelModel).SetEventAggregator = CurrentPersonalityModel.PersonalityEventAggregator;
 								((SetChildItemBase)convChannelModel).VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)VoiceAnnunciationUtility.Instance;
@@ -1966,7 +1966,7 @@ namespace RPM2_ViewModel
 								if (_convChannels.Count > 0)
 								{
 									int count = _convChannels.Count + 1;
-									convChannelViewModel3.Order = count.ToString("0000", (IFormatProvider)(object)CultureInfo.InvariantCulture);
+									convChannelViewModel3.Order = count.ToString("0000", (IFormatProvider)CultureInfo.InvariantCulture);
 								}
 								else
 								{
@@ -1998,7 +1998,7 @@ namespace RPM2_ViewModel
 						}
 						ProgressBar.StopProgressbar();
 						int count2 = _convChannels.Count;
-						_itemsCount = count2.ToString((string)null, (IFormatProvider)(object)CultureInfo.InvariantCulture);
+						_itemsCount = count2.ToString((string)null, (IFormatProvider)CultureInfo.InvariantCulture);
 					}
 					catch (Exception ex2)
 					{
@@ -2014,7 +2014,7 @@ namespace RPM2_ViewModel
 				}
 				else
 				{
-					RPMMessageBox.Show(((object)Translate.Translate("ConChaLimit")).ToString());
+					RPMMessageBox.Show(Translate.Translate("ConChaLimit").ToString());
 					Logger.Debug(Logger.ScreenType.Sets, "ConvSetViewModel", new Object[2]
 					{
 						"DuplicateChannels()",
@@ -2031,7 +2031,7 @@ namespace RPM2_ViewModel
 			if (CommonFunctionalities.PersTimeLoggingEnable)
 			{
 				DateTime now = DateTime.Now;
-				Logger.Log(RPMLogType.Info, "Conv channel duplicate end time : ", now.ToString("HH:mm:ss.fff", (IFormatProvider)(object)CultureInfo.InvariantCulture));
+				Logger.Log(RPMLogType.Info, "Conv channel duplicate end time : ", now.ToString("HH:mm:ss.fff", (IFormatProvider)CultureInfo.InvariantCulture));
 			}
 			Logger.TraceExitMethod(Logger.ScreenType.Sets, "ConvSetViewModel", new Object[1]
 			{
@@ -2143,7 +2143,7 @@ namespace RPM2_ViewModel
 						if (num > 0 || num < _convChannels.Count)
 						{
 							int count = num;
-							convChannelViewModel.Order = count.ToString("0000", (IFormatProvider)(object)CultureInfo.InvariantCulture);
+							convChannelViewModel.Order = count.ToString("0000", (IFormatProvider)CultureInfo.InvariantCulture);
 						}
 					}
 				}
@@ -2279,7 +2279,7 @@ namespace RPM2_ViewModel
 			if (pSetData != null)
 			{
 				pSetData.Add(Name);
-				pSetData.Add(((object)Translate.Translate("ConvFreqSet")).ToString());
+				pSetData.Add(Translate.Translate("ConvFreqSet").ToString());
 				pSetData.Add(BandSplit);
 				if (SelectedPriority1ChannelData != null && !String.IsNullOrEmpty(((DataElementModel)(ChildDataElementModel)SelectedPriority1ChannelData).Name) && !String.IsNullOrWhiteSpace(((DataElementModel)(ChildDataElementModel)SelectedPriority1ChannelData).Name))
 				{
@@ -2361,41 +2361,41 @@ namespace RPM2_ViewModel
 			bool result = false;
 			if (pChannelHeader != null)
 			{
-				pChannelHeader.Add(((object)Translate.Translate("ChanName")).ToString());
-				pChannelHeader.Add(((object)Translate.Translate("TranFreqMhz")).ToString());
-				pChannelHeader.Add(((object)Translate.Translate("RecevFreqMhz")).ToString());
-				pChannelHeader.Add(((object)Translate.Translate("VoiceAnnunciation")).ToString());
-				pChannelHeader.Add(((object)Translate.Translate("ChnLngName")).ToString());
-				pChannelHeader.Add(((object)Translate.Translate("TranAdrs")).ToString());
-				pChannelHeader.Add(((object)Translate.Translate("RecAdrs")).ToString());
-				pChannelHeader.Add(((object)Translate.Translate("TranChaGuard")).ToString());
-				pChannelHeader.Add(((object)Translate.Translate("RecChaGuard")).ToString());
-				pChannelHeader.Add(((object)Translate.Translate("Pow")).ToString());
-				pChannelHeader.Add(((object)Translate.Translate("BW")).ToString());
-				pChannelHeader.Add(((object)Translate.Translate("IntelligentLighting")).ToString());
-				pChannelHeader.Add(((object)Translate.Translate("VoiMode")).ToString());
-				pChannelHeader.Add(((object)Translate.Translate("None")).ToString());
-				pChannelHeader.Add(((object)Translate.Translate("ToneEncode")).ToString());
-				pChannelHeader.Add(((object)Translate.Translate("GSTAROpts")).ToString());
-				pChannelHeader.Add(((object)Translate.Translate("G_STARSTE")).ToString());
-				pChannelHeader.Add(((object)Translate.Translate("G_STARCG")).ToString());
-				pChannelHeader.Add(((object)Translate.Translate("MDC")).ToString());
-				pChannelHeader.Add(((object)Translate.Translate("MDCSTE")).ToString());
-				pChannelHeader.Add(((object)Translate.Translate("T99DCod")).ToString());
-				pChannelHeader.Add(((object)Translate.Translate("Dat")).ToString());
-				pChannelHeader.Add(((object)Translate.Translate("PttPolty")).ToString());
-				pChannelHeader.Add(((object)Translate.Translate("CCT")).ToString());
-				pChannelHeader.Add(((object)Translate.Translate("FixPow")).ToString());
-				pChannelHeader.Add(((object)Translate.Translate("EnableMan")).ToString());
-				pChannelHeader.Add(((object)Translate.Translate("ScanOptions")).ToString());
-				pChannelHeader.Add(((object)Translate.Translate("STE")).ToString());
-				pChannelHeader.Add(((object)Translate.Translate("NPSPAC")).ToString());
-				pChannelHeader.Add(((object)Translate.Translate("BakLit")).ToString());
-				pChannelHeader.Add(((object)Translate.Translate("AlTon")).ToString());
-				pChannelHeader.Add(((object)Translate.Translate("AllowTalkaround")).ToString());
-				pChannelHeader.Add(((object)Translate.Translate("TxBsy")).ToString());
-				pChannelHeader.Add(((object)Translate.Translate("TxBusyOverride")).ToString());
-				pChannelHeader.Add(((object)Translate.Translate("ChannelIndex")).ToString());
+				pChannelHeader.Add(Translate.Translate("ChanName").ToString());
+				pChannelHeader.Add(Translate.Translate("TranFreqMhz").ToString());
+				pChannelHeader.Add(Translate.Translate("RecevFreqMhz").ToString());
+				pChannelHeader.Add(Translate.Translate("VoiceAnnunciation").ToString());
+				pChannelHeader.Add(Translate.Translate("ChnLngName").ToString());
+				pChannelHeader.Add(Translate.Translate("TranAdrs").ToString());
+				pChannelHeader.Add(Translate.Translate("RecAdrs").ToString());
+				pChannelHeader.Add(Translate.Translate("TranChaGuard").ToString());
+				pChannelHeader.Add(Translate.Translate("RecChaGuard").ToString());
+				pChannelHeader.Add(Translate.Translate("Pow").ToString());
+				pChannelHeader.Add(Translate.Translate("BW").ToString());
+				pChannelHeader.Add(Translate.Translate("IntelligentLighting").ToString());
+				pChannelHeader.Add(Translate.Translate("VoiMode").ToString());
+				pChannelHeader.Add(Translate.Translate("None").ToString());
+				pChannelHeader.Add(Translate.Translate("ToneEncode").ToString());
+				pChannelHeader.Add(Translate.Translate("GSTAROpts").ToString());
+				pChannelHeader.Add(Translate.Translate("G_STARSTE").ToString());
+				pChannelHeader.Add(Translate.Translate("G_STARCG").ToString());
+				pChannelHeader.Add(Translate.Translate("MDC").ToString());
+				pChannelHeader.Add(Translate.Translate("MDCSTE").ToString());
+				pChannelHeader.Add(Translate.Translate("T99DCod").ToString());
+				pChannelHeader.Add(Translate.Translate("Dat").ToString());
+				pChannelHeader.Add(Translate.Translate("PttPolty").ToString());
+				pChannelHeader.Add(Translate.Translate("CCT").ToString());
+				pChannelHeader.Add(Translate.Translate("FixPow").ToString());
+				pChannelHeader.Add(Translate.Translate("EnableMan").ToString());
+				pChannelHeader.Add(Translate.Translate("ScanOptions").ToString());
+				pChannelHeader.Add(Translate.Translate("STE").ToString());
+				pChannelHeader.Add(Translate.Translate("NPSPAC").ToString());
+				pChannelHeader.Add(Translate.Translate("BakLit").ToString());
+				pChannelHeader.Add(Translate.Translate("AlTon").ToString());
+				pChannelHeader.Add(Translate.Translate("AllowTalkaround").ToString());
+				pChannelHeader.Add(Translate.Translate("TxBsy").ToString());
+				pChannelHeader.Add(Translate.Translate("TxBusyOverride").ToString());
+				pChannelHeader.Add(Translate.Translate("ChannelIndex").ToString());
 				result = true;
 			}
 			return result;
@@ -2404,7 +2404,7 @@ namespace RPM2_ViewModel
 		public override bool AddChannelData(ViewModelBase pChn, List<string> pChannelData)
 		{
 			bool result = false;
-			ConvChannelViewModel convChannelViewModel = (ConvChannelViewModel)(object)pChn;
+			ConvChannelViewModel convChannelViewModel = (ConvChannelViewModel)pChn;
 			if (convChannelViewModel != null && pChannelData != null)
 			{
 				// The values must keep the same order as the headers in AddChannelGridHeader.
@@ -2597,7 +2597,7 @@ namespace RPM2_ViewModel
 				{
 					pChannelData.Add("FALSE");
 				}
-				pChannelData.Add(Convert.ToString(convChannelViewModel.Order, (IFormatProvider)(object)CultureInfo.InvariantCulture));
+				pChannelData.Add(Convert.ToString(convChannelViewModel.Order, (IFormatProvider)CultureInfo.InvariantCulture));
 				result = true;
 			}
 			return result;
@@ -2611,8 +2611,8 @@ namespace RPM2_ViewModel
 			{
 				while (enumerator.MoveNext())
 				{
-					ConvChannelModel convChannelModel = (ConvChannelModel)(object)enumerator.Current;
-					ConvChannels.Add((object)new ConvChannelViewModel(convChannelModel));
+					ConvChannelModel convChannelModel = (ConvChannelModel)enumerator.Current;
+					ConvChannels.Add(new ConvChannelViewModel(convChannelModel));
 				}
 			}
 			finally
@@ -2638,7 +2638,7 @@ namespace RPM2_ViewModel
 				int countBefore = _convChannels.Count;
 				OnAdd();
 				int count = _convChannels.Count;
-				ItemsCount = count.ToString((string)null, (IFormatProvider)(object)CultureInfo.InvariantCulture);
+				ItemsCount = count.ToString((string)null, (IFormatProvider)CultureInfo.InvariantCulture);
 				result = count == countBefore ? null : _convChannels[_convChannels.Count - 1];
 			}
 			catch (Exception value)
@@ -2665,7 +2665,7 @@ namespace RPM2_ViewModel
 				SelectedConvChannels = ((PersonalityViewModel)data).cfsIndexGridView.ConvFreqSetsList[0].ConvChannels;
 				DuplicateChannels(true);
 				int count = _convChannels.Count;
-				ItemsCount = count.ToString((string)null, (IFormatProvider)(object)CultureInfo.InvariantCulture);
+				ItemsCount = count.ToString((string)null, (IFormatProvider)CultureInfo.InvariantCulture);
 				_eventAggregator.Publish((Object)PersonalityDistributor._currentPersViewModel.optGeneralOpts);
 				ConvSetViewModel result = ((PersonalityViewModel)data).cfsIndexGridView.ConvFreqSetsList[0];
 				if (result != null)
@@ -2706,11 +2706,11 @@ namespace RPM2_ViewModel
 				}
 				if (status)
 				{
-					RPMMessageBox.Show(((object)Translate.Translate("AllowTalkaroundAllChannels")).ToString());
+					RPMMessageBox.Show(Translate.Translate("AllowTalkaroundAllChannels").ToString());
 				}
 				else
 				{
-					RPMMessageBox.Show(((object)Translate.Translate("DisallowTalkaroundAllChannels")).ToString());
+					RPMMessageBox.Show(Translate.Translate("DisallowTalkaroundAllChannels").ToString());
 				}
 				if (_convChannels == null)
 				{
@@ -2765,7 +2765,7 @@ namespace RPM2_ViewModel
 				// The value is written when validation forces it or when it has changed.
 				if (_validationflag || IsGlobalSetModified(SelectedPriority1ChannelData, value))
 				{
-					CurrentConvSetModel.SelectedPriority1Channel = (ChildDataElementModel)(object)value;
+					CurrentConvSetModel.SelectedPriority1Channel = (ChildDataElementModel)value;
 					if (FireRaisePropertyChange)
 					{
 						RaisePropertyChanged("SelectedPriority1ChannelData");
@@ -2789,7 +2789,7 @@ namespace RPM2_ViewModel
 			{
 				if (_validationflag || IsGlobalSetModified(SelectedPriority2ChannelData, value))
 				{
-					CurrentConvSetModel.SelectedPriority2Channel = (ChildDataElementModel)(object)value;
+					CurrentConvSetModel.SelectedPriority2Channel = (ChildDataElementModel)value;
 					if (FireRaisePropertyChange)
 					{
 						RaisePropertyChanged("SelectedPriority2ChannelData");
@@ -2813,7 +2813,7 @@ namespace RPM2_ViewModel
 			{
 				if (_validationflag || IsGlobalSetModified(SelectedAlternatePTTChannelData, value))
 				{
-					CurrentConvSetModel.SelectedAlternatePTTChannel = (ChildDataElementModel)(object)value;
+					CurrentConvSetModel.SelectedAlternatePTTChannel = (ChildDataElementModel)value;
 					if (FireRaisePropertyChange)
 					{
 						RaisePropertyChanged("SelectedAlternatePTTChannelData");
