@@ -590,9 +590,9 @@ namespace RPM2_ViewModel
 		/// Unsubscribe runs inside try so that base disposal happens even if unsubscribing throws.
 		/// </summary>
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose(bool A_0)
+		protected override void Dispose(bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				try
 				{

@@ -15,7 +15,7 @@ namespace RPM2_ViewModel
 {
     public partial class BaseSetsViewModel : ViewModelBase
     {
-        public void OnRemove(object A_0)
+        public void OnRemove(object gridName)
         {
             try
             {
@@ -23,7 +23,7 @@ namespace RPM2_ViewModel
                 // The command parameter picks the source list: "SETS" works on the mixed selection
                 // in _selectedSets, and "TRUNKSET" works on _selectedTrunkSets. Any other value,
                 // including null, deletes nothing but still raises the property change below.
-                if ((A_0 as string) == "SETS")
+                if ((gridName as string) == "SETS")
                 {
                     if (_selectedSets != null && _selectedSets.Count > 0)
                     {
@@ -279,7 +279,7 @@ namespace RPM2_ViewModel
                         }
                     }
                 }
-                else if ((A_0 as string) == "TRUNKSET")
+                else if ((gridName as string) == "TRUNKSET")
                 {
                     if (_selectedTrunkSets != null && _selectedTrunkSets.Count > 0)
                     {
@@ -354,7 +354,7 @@ namespace RPM2_ViewModel
             return false;
         }
 
-        public void OnDuplicate(object A_0)
+        public void OnDuplicate(object gridName)
         {
             // count holds how many per-type limits the duplication would break. errorMsg keeps the
             // text of the last one that fails.
@@ -362,7 +362,7 @@ namespace RPM2_ViewModel
             string errorMsg = null;
             try
             {
-                if ((A_0 as string) == "SETS")
+                if ((gridName as string) == "SETS")
                 {
                     if (_selectedSets != null && _selectedSets.Count > 0)
                     {
@@ -508,7 +508,7 @@ namespace RPM2_ViewModel
                     }
 
                 }
-                else if ((A_0 as string) == "TRUNKSET")
+                else if ((gridName as string) == "TRUNKSET")
                 {
                     if (_selectedTrunkSets != null && _selectedTrunkSets.Count > 0)
                     {

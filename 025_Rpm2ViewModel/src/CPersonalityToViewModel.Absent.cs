@@ -13,7 +13,7 @@ namespace RPM2_ViewModel
         private static NotSupportedException NativeAbsent() => new NotSupportedException("The native personality library is not available.");
 
         /// <summary>Destructor body: releases the XML parser this converter created.</summary>
-        private void rwp()
+        private void ReleaseXmlParser()
         {
             if (_xmlParser != null)
             {

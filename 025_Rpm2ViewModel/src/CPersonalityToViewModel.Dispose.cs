@@ -8,7 +8,7 @@ namespace RPM2_ViewModel
             // Cleanup runs only on an explicit Dispose; a false argument does nothing.
             if (disposing)
             {
-                this.rwp();
+                this.ReleaseXmlParser();
             }
         }
         public void Dispose()

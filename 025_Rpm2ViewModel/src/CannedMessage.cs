@@ -611,11 +611,11 @@ namespace RPM2_ViewModel
         /// This method is to dispose of as many resources used by program.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
-        protected override unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // Only a disposing call frees the native record; a finalizer-path call goes straight
             // to the base class and leaves it allocated.
-            if (!A_0)
+            if (!disposing)
             {
                 base.Dispose(false);
                 return;

@@ -1599,14 +1599,14 @@ namespace RPM2_ViewModel
 
         /// <summary>
         /// Dispose is marked so that corrupted-state exceptions raised during teardown reach this
-        /// method's handlers instead of bypassing them. On an explicit dispose (A_0 true), the
+        /// method's handlers instead of bypassing them. On an explicit dispose (disposing true), the
         /// event subscriptions are removed first. The finally block makes sure base disposal still
         /// runs if Destructor throws.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose(bool A_0)
+        protected override void Dispose(bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 try
                 {
