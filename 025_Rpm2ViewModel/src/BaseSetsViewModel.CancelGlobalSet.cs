@@ -391,7 +391,7 @@ namespace RPM2_ViewModel
         /// </summary>
         public void LoadP25GroupSetsFromDir()
         {
-            bool flag = false;
+            bool trunkSetsLoaded = false;
             try
             {
                 string[] vFilter = { "pgx" };
@@ -420,7 +420,7 @@ namespace RPM2_ViewModel
                         if (_GlobalViewModelObj.GlobalSetsViewModelObj.CurrentPersonalityModel.GetSets<TrunkSetModel>().Count == 0)
                         {
                             _GlobalViewModelObj.GlobalSetsViewModelObj.LoadTrunkSetsFromDir();
-                            flag = true;
+                            trunkSetsLoaded = true;
                         }
 
                         P25GroupSet p25GroupSet = new P25GroupSet(currentModel);
@@ -448,7 +448,7 @@ namespace RPM2_ViewModel
                         (p25GroupSet as IDisposable)?.Dispose();
 
 
-                        if (flag)
+                        if (trunkSetsLoaded)
                         {
                             foreach (TrunkSetModel trunkSetModel in _GlobalViewModelObj.GlobalSetsViewModelObj.CurrentPersonalityModel.GetSets<TrunkSetModel>())
                             {

@@ -44,7 +44,7 @@ namespace RPM2_ViewModel
                 }
                 foreach (ChildDataElementModel sgrpB in _list)
                 {
-                    bool flag = false;
+                    bool orderFound = false;
                     // Order is the only key used to pair an existing element with a copy element.
                     // If two copy elements share an Order, only the first one is used.
                     foreach (ChildDataElementModel sgrpA in copy.CurrentPCallSetModel.ListOfChannelOrGroup)
@@ -70,12 +70,12 @@ namespace RPM2_ViewModel
                             // therefore differ from the copy's own order.
                             lstphonecalls.Add(p);
 
-                            flag = true;
+                            orderFound = true;
                             break;
                         }
                     }
                     // An existing element with no Order in the copy is dropped from the set.
-                    if (!flag)
+                    if (!orderFound)
                     {
                         set.CurrentPCallSetModel.ListOfChannelOrGroup.Remove(sgrpB);
                     }
@@ -100,17 +100,17 @@ namespace RPM2_ViewModel
                         p = new PhoneCall(sgrpA as PhoneCallModel);
                         p.CurrentPCallModel.ParentModel = set.CurrentPCallSetModel;
                         p.CurrentPCallModel.CurrentPersonalityModel = set.CurrentPCallSetModel.CurrentPersonalityModel;
-                        bool flag = false;
+                        bool orderFound = false;
                         foreach (ChildDataElementModel sgrpB in _list)
                         {
                             if (sgrpA.Order == sgrpB.Order)
                             {
-                                flag = true;
+                                orderFound = true;
 
                                 break;
                             }
                         }
-                        if (!flag)
+                        if (!orderFound)
                         {
                             // The copy's own model object is added, not a clone, so it gets a new
                             // owner here while the copy is disposed later.
@@ -173,7 +173,7 @@ namespace RPM2_ViewModel
                 }
                 foreach (ChildDataElementModel sgrpB in _list)
                 {
-                    bool flag = false;
+                    bool orderFound = false;
                     foreach (ChildDataElementModel sgrpA in copy.CurrentEdacsGroupSetModel.ListOfChannelOrGroup)
                     {
                         if (sgrpA.CurrentPersonalityModel == null)
@@ -194,11 +194,11 @@ namespace RPM2_ViewModel
 
                             lstgrps.Add(p);
 
-                            flag = true;
+                            orderFound = true;
                             break;
                         }
                     }
-                    if (!flag)
+                    if (!orderFound)
                     {
                         set.CurrentEdacsGroupSetModel.ListOfChannelOrGroup.Remove(sgrpB);
                     }
@@ -221,17 +221,17 @@ namespace RPM2_ViewModel
                         p.CurrentEdacsGroupModel.ParentModel = set.CurrentEdacsGroupSetModel;
                         p.CurrentEdacsGroupModel.CurrentPersonalityModel = set.CurrentEdacsGroupSetModel.CurrentPersonalityModel;
                         p.IsGroupIdPresent += new EventHandler<ValidateSubGroupOfMGEventArgs>(set.IsGroupIdPresent);
-                        bool flag = false;
+                        bool orderFound = false;
                         foreach (ChildDataElementModel sgrpB in _list)
                         {
                             if (sgrpA.Order == sgrpB.Order)
                             {
-                                flag = true;
+                                orderFound = true;
 
                                 break;
                             }
                         }
-                        if (!flag)
+                        if (!orderFound)
                         {
                             set.CurrentEdacsGroupSetModel.ListOfChannelOrGroup.Add(sgrpA);
                             lstgrps.Add(p);
@@ -300,7 +300,7 @@ namespace RPM2_ViewModel
                 }
                 foreach (ChildDataElementModel sgrpB in _list)
                 {
-                    bool flag = false;
+                    bool orderFound = false;
                     foreach (ChildDataElementModel sgrpA in copy.CurrentIPEdacsGroupSetModel.ListOfChannelOrGroup)
                     {
                         if (sgrpA.CurrentPersonalityModel == null)
@@ -318,12 +318,12 @@ namespace RPM2_ViewModel
                             p.IsGroupIdPresent += new EventHandler<ValidateSubGroupOfMGEventArgs>(set.IsGroupIdPresent);
                             lstgrps.Add(p);
 
-                            flag = true;
+                            orderFound = true;
 
                             break;
                         }
                     }
-                    if (!flag)
+                    if (!orderFound)
                     {
                         set.CurrentIPEdacsGroupSetModel.ListOfChannelOrGroup.Remove(sgrpB);
                     }
@@ -346,17 +346,17 @@ namespace RPM2_ViewModel
                         p.CurrentEdacsIPGroupModel.ParentModel = set.CurrentIPEdacsGroupSetModel;
                         p.CurrentEdacsIPGroupModel.CurrentPersonalityModel = set.CurrentIPEdacsGroupSetModel.CurrentPersonalityModel;
                         p.IsGroupIdPresent += new EventHandler<ValidateSubGroupOfMGEventArgs>(set.IsGroupIdPresent);
-                        bool flag = false;
+                        bool orderFound = false;
                         foreach (ChildDataElementModel sgrpB in _list)
                         {
                             if (sgrpA.Order == sgrpB.Order)
                             {
-                                flag = true;
+                                orderFound = true;
 
                                 break;
                             }
                         }
-                        if (!flag)
+                        if (!orderFound)
                         {
                             set.CurrentIPEdacsGroupSetModel.ListOfChannelOrGroup.Add(sgrpA);
                             lstgrps.Add(p);

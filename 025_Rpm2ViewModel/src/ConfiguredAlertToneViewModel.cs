@@ -31,18 +31,18 @@ namespace RPM2_ViewModel
         {
             // If any step below throws, the half-built instance is disposed so its base state is
             // released before the exception leaves.
-            bool flag = false;
+            bool constructed = false;
             try
             {
                 this.CurrentPersonalityModel = toneModel.CurrentPersonalityModel;
                 this._curToneModel = toneModel;
                 this.CurrentElement = toneModel;
                 this._vACollections = VoiceAnnunciationUtility.AudioFiles;
-                flag = true;
+                constructed = true;
             }
             finally
             {
-                if ((flag == false))
+                if ((constructed == false))
                 {
                     base.Dispose(true);
                 }
@@ -51,7 +51,7 @@ namespace RPM2_ViewModel
         
         public ConfiguredAlertToneViewModel()
         {
-            bool flag = false;
+            bool constructed = false;
             try
             {
                 // CurrentPersonalityModel is read before this constructor assigns it, so the tone
@@ -70,11 +70,11 @@ namespace RPM2_ViewModel
                 // The audio list is loaded even when no tone model was created, leaving
                 // CurrentConfigAlertToneModel null.
                 this._vACollections = VoiceAnnunciationUtility.AudioFiles;
-                flag = true;
+                constructed = true;
             }
             finally
             {
-                if ((flag == false))
+                if ((constructed == false))
                 {
                     base.Dispose(true);
                 }

@@ -982,10 +982,10 @@ namespace RPM2_ViewModel
 				{
 					CurrentConvChannelModel.TxFreq = value;
 
-					double num2 = 0, num = 0;
-					Double.TryParse(oldTxFreq, out num2);
-					Double.TryParse(value, out num);
-					raise_FrequencyChanged(this, new FrequencyChangedEventArgs(num2, num, "Tx Frequency"));
+					double oldFreq = 0, newFreq = 0;
+					Double.TryParse(oldTxFreq, out oldFreq);
+					Double.TryParse(value, out newFreq);
+					raise_FrequencyChanged(this, new FrequencyChangedEventArgs(oldFreq, newFreq, "Tx Frequency"));
 
 					RaisePropertyChanged("TxFreq");
 					RaisePropertyChanged("RxFreq");
@@ -1015,16 +1015,16 @@ namespace RPM2_ViewModel
 			// The event is raised after the model is updated, so handlers read the new RxFreq.
 			set
 			{
-				string oldTxFreq = CurrentConvChannelModel.RxFreq;
+				string oldRxFreq = CurrentConvChannelModel.RxFreq;
 
 				if (ParentObject == null || (ParentObject as ConvSetViewModel).IsGlobalSetModified(CurrentConvChannelModel.RxFreq, value))
 				{
 					CurrentConvChannelModel.RxFreq = value;
 
-					double num2 = 0, num = 0;
-					Double.TryParse(oldTxFreq, out num2);
-					Double.TryParse(value, out num);
-					FrequencyChangedEventArgs reFrequencyChanged = new FrequencyChangedEventArgs(num2, num, "Rx Frequency");
+					double oldFreq = 0, newFreq = 0;
+					Double.TryParse(oldRxFreq, out oldFreq);
+					Double.TryParse(value, out newFreq);
+					FrequencyChangedEventArgs reFrequencyChanged = new FrequencyChangedEventArgs(oldFreq, newFreq, "Rx Frequency");
 					raise_FrequencyChanged(this, reFrequencyChanged);
 
 					RaisePropertyChanged("RxFreq");

@@ -104,7 +104,7 @@ namespace RPM2_ViewModel
 		{
 			// The flag only becomes true after the last step. If any step throws, the finally
 			// block disposes the partly built base object.
-			bool flag = false;
+			bool constructed = false;
 			try
 			{
 				Logger.TraceEnterMethod(Logger.ScreenType.Sets, "ConvSetViewModel", new Object[1]
@@ -186,11 +186,11 @@ namespace RPM2_ViewModel
 				{
 					"ConvSetViewModel(const ConvSetViewModel^ copyset,String^ name): BaseSetViewModel(copyset,name)"
 				});
-				flag = true;
+				constructed = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!constructed)
 				{
 					base.Dispose(true);
 				}
@@ -200,7 +200,7 @@ namespace RPM2_ViewModel
 		public ConvSetViewModel(SetModel set)
 			: base(set)
 		{
-			bool flag = false;
+			bool constructed = false;
 			try
 			{
 				_currentConvSetModel = set as ConvSetModel;
@@ -224,11 +224,11 @@ namespace RPM2_ViewModel
 				_selectedConvChannels = new ObservableCollection<object>();
 				base.DerivedSetName = "Conventional Frequency";
 				EnableCreateNewButton = true;
-				flag = true;
+				constructed = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!constructed)
 				{
 					base.Dispose(true);
 				}
@@ -237,7 +237,7 @@ namespace RPM2_ViewModel
 
 		public ConvSetViewModel()
 		{
-			bool flag = false;
+			bool constructed = false;
 			try
 			{
 				Logger.TraceEnterMethod(Logger.ScreenType.Sets, "ConvSetViewModel", new Object[1]
@@ -257,11 +257,11 @@ namespace RPM2_ViewModel
 				{
 					"ConvSetViewModel()"
 				});
-				flag = true;
+				constructed = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!constructed)
 				{
 					base.Dispose(true);
 				}
@@ -675,8 +675,8 @@ namespace RPM2_ViewModel
 			{
 				// Only the whole-MHz part is kept. For example, "136.5" is stored as "136". A
 				// value that is not a number throws a FormatException.
-				int num = (int)Convert.ToDouble(value);
-				CurrentConvSetModel.TxMinFreq = num.ToString();
+				int wholeMHz = (int)Convert.ToDouble(value);
+				CurrentConvSetModel.TxMinFreq = wholeMHz.ToString();
 				if (_validationFlag)
 				{
 					NotifyOfPropertyChange("TxMinFreq");
@@ -701,8 +701,8 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				int num = (int)Convert.ToDouble(value);
-				CurrentConvSetModel.TxMaxFreq = num.ToString();
+				int wholeMHz = (int)Convert.ToDouble(value);
+				CurrentConvSetModel.TxMaxFreq = wholeMHz.ToString();
 				if (_validationFlag)
 				{
 					NotifyOfPropertyChange("TxMaxFreq");
@@ -727,8 +727,8 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				int num = (int)Convert.ToDouble(value);
-				CurrentConvSetModel.RxMinFreq = num.ToString();
+				int wholeMHz = (int)Convert.ToDouble(value);
+				CurrentConvSetModel.RxMinFreq = wholeMHz.ToString();
 				if (_validationFlag)
 				{
 					NotifyOfPropertyChange("RxMinFreq");
@@ -753,8 +753,8 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				int num = (int)Convert.ToDouble(value);
-				CurrentConvSetModel.RxMaxFreq = num.ToString();
+				int wholeMHz = (int)Convert.ToDouble(value);
+				CurrentConvSetModel.RxMaxFreq = wholeMHz.ToString();
 				if (_validationFlag)
 				{
 					NotifyOfPropertyChange("RxMaxFreq");
@@ -1464,30 +1464,30 @@ namespace RPM2_ViewModel
 		public void RaiseErrorsChangedChild(String propname)
 		{
 			Dictionary<string, string> errors = _errors;
-			int num;
+			int incomplete;
 			if (errors != null && errors.Count > 0)
 			{
-				num = 1;
+				incomplete = 1;
 			}
 			else
 			{
-				num = 0;
+				incomplete = 0;
 			}
 			// The event is published only when the incomplete state flips, so listeners are not
 			// flooded on every change to the error count.
-			if (_inComplete != (num != 0))
+			if (_inComplete != (incomplete != 0))
 			{
 				errors = _errors;
-				int num2;
+				int stillIncomplete;
 				if (errors != null && errors.Count > 0)
 				{
-					num2 = 1;
+					stillIncomplete = 1;
 				}
 				else
 				{
-					num2 = 0;
+					stillIncomplete = 0;
 				}
-				_inComplete = num2 != 0;
+				_inComplete = stillIncomplete != 0;
 				_eventAggregator.Publish((object)this);
 			}
 			NotifyOfPropertyChange("InComplete");
@@ -1647,7 +1647,7 @@ namespace RPM2_ViewModel
 				});
 				if (SelectedConvChannel != null && _convChannels.Count > 0)
 				{
-					int num = _convChannels.IndexOf(SelectedConvChannel);
+					int index = _convChannels.IndexOf(SelectedConvChannel);
 					ConvChannelViewModel selectedConvChannel = SelectedConvChannel;
 					// Frequencies are tracked in the personality-wide unique list only while a
 					// system references this set.
@@ -1677,13 +1677,13 @@ namespace RPM2_ViewModel
 					// If the removed row was the last one, selection moves to the new last row.
 					// Otherwise it stays at the same index. Index 0 also falls through to the
 					// first row.
-					if (num == ConvChannels.Count)
+					if (index == ConvChannels.Count)
 					{
-						num--;
+						index--;
 					}
-					if (ConvChannels.Count > num && num > 0)
+					if (ConvChannels.Count > index && index > 0)
 					{
-						SelectedConvChannel = ConvChannels[num] as ConvChannelViewModel;
+						SelectedConvChannel = ConvChannels[index] as ConvChannelViewModel;
 					}
 					else if (ConvChannels.Count > 0)
 					{
@@ -1741,7 +1741,7 @@ namespace RPM2_ViewModel
 				// Nothing is removed unless the user confirms in the delete dialog.
 				if (SelectedConvChannels != null && SelectedConvChannels.Count > 0 && ((BaseSetsViewModel)BaseSet).DeleteConfirmationDialogHandle())
 				{
-					int num = ConvChannels.IndexOf(SelectedConvChannel);
+					int index = ConvChannels.IndexOf(SelectedConvChannel);
 					ProgressBar.ShowProgressBar("Deleting Selected Channel(s)");
 					try
 					{
@@ -1771,15 +1771,15 @@ namespace RPM2_ViewModel
 							// A negative index, meaning no selected channel, is treated as 0.
 							// After each removal the selection moves to that index, or to the last
 							// row if the index is now past the end.
-							num = ((num >= 0) ? num : 0);
+							index = ((index >= 0) ? index : 0);
 							if (ConvChannels.Count <= 0)
 							{
 								continue;
 							}
 							ConvChannelViewModel convChannelViewModel2 = null;
-							if (ConvChannels.Count > num)
+							if (ConvChannels.Count > index)
 							{
-								convChannelViewModel2 = (ConvChannels[num] as ConvChannelViewModel);
+								convChannelViewModel2 = (ConvChannels[index] as ConvChannelViewModel);
 							}
 							else
 							{
@@ -1847,8 +1847,8 @@ namespace RPM2_ViewModel
 				{
 					if (SelectedConvChannel != null && _convChannels.Count > 0)
 					{
-						int num = _convChannels.IndexOf((Object)SelectedConvChannel);
-						convChannelViewModel2 = (_convChannels[num] as ConvChannelViewModel);
+						int index = _convChannels.IndexOf((Object)SelectedConvChannel);
+						convChannelViewModel2 = (_convChannels[index] as ConvChannelViewModel);
 						val = CurrentPersonalityModel.DuplicateChannel<ConvChannelModel>((SetModel)CurrentConvSetModel, (ChildDataElementModel)SelectedConvChannel.CurrentConvChannelModel, ImportViewModel.ImportInitiated);
 						convChannelModel = (val as ConvChannelModel);
 						((SetChildItemBase)convChannelModel).SetEventAggregator = CurrentPersonalityModel.PersonalityEventAggregator;
@@ -1932,13 +1932,13 @@ namespace RPM2_ViewModel
 			{
 				"DuplicateChannels()"
 			});
-			int num = _convChannels.Count;
+			int channelCount = _convChannels.Count;
 			if (SelectedConvChannels != null && SelectedConvChannels.Count > 0)
 			{
 				// The check is made for the whole selection at once. Either all channels are
 				// duplicated or none are. With 995 channels and 6 selected, the total of 1001 is
 				// refused.
-				if (num < 1000 && SelectedConvChannels.Count + num <= 1000)
+				if (channelCount < 1000 && SelectedConvChannels.Count + channelCount <= 1000)
 				{
 					try
 					{
@@ -2054,12 +2054,12 @@ namespace RPM2_ViewModel
 				});
 				if (SelectedConvChannel != null)
 				{
-					int num = _convChannels.IndexOf((Object)SelectedConvChannel);
-					if (num < _convChannels.Count - 1)
+					int index = _convChannels.IndexOf((Object)SelectedConvChannel);
+					if (index < _convChannels.Count - 1)
 					{
-						int num2 = num + 1;
-						_convChannels.Move(num, num2);
-						((SetModel)CurrentConvSetModel).ListOfChannelOrGroup.Move(num, num2);
+						int newIndex = index + 1;
+						_convChannels.Move(index, newIndex);
+						((SetModel)CurrentConvSetModel).ListOfChannelOrGroup.Move(index, newIndex);
 						ResetOrder(false);
 						ValidateChannelOptionButtons();
 					}
@@ -2091,12 +2091,12 @@ namespace RPM2_ViewModel
 				});
 				if (SelectedConvChannel != null)
 				{
-					int num = _convChannels.IndexOf((Object)SelectedConvChannel);
-					if (num > 0)
+					int index = _convChannels.IndexOf((Object)SelectedConvChannel);
+					if (index > 0)
 					{
-						int num2 = num - 1;
-						_convChannels.Move(num, num2);
-						((SetModel)CurrentConvSetModel).ListOfChannelOrGroup.Move(num, num2);
+						int newIndex = index - 1;
+						_convChannels.Move(index, newIndex);
+						((SetModel)CurrentConvSetModel).ListOfChannelOrGroup.Move(index, newIndex);
 						ResetOrder(false);
 						ValidateChannelOptionButtons();
 					}
@@ -2138,11 +2138,11 @@ namespace RPM2_ViewModel
 						Object current = enumerator.Current;
 						ConvChannelViewModel convChannelViewModel = (ConvChannelViewModel)current;
 						convChannelViewModel.ParentObject = this;
-						int num = _convChannels.IndexOf(current) + 1;
+						int index = _convChannels.IndexOf(current) + 1;
 						// Order is the 1-based list index padded to four digits.
-						if (num > 0 || num < _convChannels.Count)
+						if (index > 0 || index < _convChannels.Count)
 						{
-							int count = num;
+							int count = index;
 							convChannelViewModel.Order = count.ToString("0000", (IFormatProvider)CultureInfo.InvariantCulture);
 						}
 					}
@@ -2159,14 +2159,14 @@ namespace RPM2_ViewModel
 				if (dragandDropSupport)
 				{
 					List<ChildDataElementModel> val = ((SetModel)_currentConvSetModel).OrderByListOfChannelOrGroup();
-					Int32 num2 = 0;
+					Int32 nextIndex = 0;
 					List<ChildDataElementModel>.Enumerator enumerator3 = val.GetEnumerator();
 					while (enumerator3.MoveNext())
 					{
 						ChildDataElementModel current2 = enumerator3.Current;
-						int num3 = num2;
-						num2 = num2 + 1;
-						((SetModel)_currentConvSetModel).ListOfChannelOrGroup[num3] = current2;
+						int index = nextIndex;
+						nextIndex = nextIndex + 1;
+						((SetModel)_currentConvSetModel).ListOfChannelOrGroup[index] = current2;
 					}
 				}
 			}
@@ -2191,11 +2191,11 @@ namespace RPM2_ViewModel
 			// The button states follow the selected row's position: no move up at the top, no move
 			// down at the bottom, and neither when there is only one channel. Create and duplicate
 			// are turned off once 1000 channels are reached.
-			int num = _convChannels.IndexOf((Object)_selectedChannel);
-			if (num >= 0)
+			int index = _convChannels.IndexOf((Object)_selectedChannel);
+			if (index >= 0)
 			{
 				EnableDeleteButton = true;
-				if (num == 0)
+				if (index == 0)
 				{
 					if (_convChannels.Count > 1)
 					{
@@ -2216,7 +2216,7 @@ namespace RPM2_ViewModel
 						}
 					}
 				}
-				else if (num > 0 && num == _convChannels.Count - 1)
+				else if (index > 0 && index == _convChannels.Count - 1)
 				{
 					EnableMoveUpButton = true;
 					EnableMoveDownButton = false;
@@ -2942,28 +2942,28 @@ namespace RPM2_ViewModel
 		private void CheckInComplete()
 		{
 			Dictionary<string, string> errors = _errors;
-			int num;
+			int incomplete;
 			if (errors != null && errors.Count > 0)
 			{
-				num = 1;
+				incomplete = 1;
 			}
 			else
 			{
-				num = 0;
+				incomplete = 0;
 			}
-			if (_inComplete != (num != 0))
+			if (_inComplete != (incomplete != 0))
 			{
 				errors = _errors;
-				int num2;
+				int stillIncomplete;
 				if (errors != null && errors.Count > 0)
 				{
-					num2 = 1;
+					stillIncomplete = 1;
 				}
 				else
 				{
-					num2 = 0;
+					stillIncomplete = 0;
 				}
-				_inComplete = num2 != 0;
+				_inComplete = stillIncomplete != 0;
 				_eventAggregator.Publish((Object)this);
 			}
 			NotifyOfPropertyChange("InComplete");

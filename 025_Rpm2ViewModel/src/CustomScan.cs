@@ -1826,7 +1826,7 @@ namespace RPM2_ViewModel
             // cleared, and clearing it also clears its channel.
             if (PrioritySelectedSystem1Data != null)
             {
-                bool flag = false;
+                bool inList = false;
 
                 if (systemList != null && systemList.Count > 0)
                 {
@@ -1834,19 +1834,19 @@ namespace RPM2_ViewModel
                     {
                         if (sys == PrioritySelectedSystem1Data)
                         {
-                            flag = true;
+                            inList = true;
                             break;
                         }
                     }
                 }
-                if (!flag)
+                if (!inList)
                 {
                     PrioritySelectedSystem1Data = null;
                 }
             }
             if (PrioritySelectedSystem2Data != null)
             {
-                bool flag = false;
+                bool inList = false;
 
                 if (systemList != null && systemList.Count > 0)
                 {
@@ -1854,12 +1854,12 @@ namespace RPM2_ViewModel
                     {
                         if (sys == PrioritySelectedSystem2Data)
                         {
-                            flag = true;
+                            inList = true;
                             break;
                         }
                     }
                 }
-                if (!flag)
+                if (!inList)
                 {
                     PrioritySelectedSystem2Data = null;
                 }
