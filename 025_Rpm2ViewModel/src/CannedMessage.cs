@@ -603,8 +603,8 @@ namespace RPM2_ViewModel
             _errorPanelFields.AdditionalErrorString = " for Row 000";
             _errorPanelFields.Guid = this.Guid;
             _errorPanelFields.ChildGuid = this.Guid;
-            _errorPanelFields.ErrObject = ((object)this);
-            _errorPanelFields.ErrChildObject = ((object)this);
+            _errorPanelFields.ErrObject = this;
+            _errorPanelFields.ErrChildObject = this;
 
         }
         /// <summary>

@@ -111,7 +111,7 @@ namespace RPM2_ViewModel
 				{
 					"ConvSetViewModel(const ConvSetViewModel^ copyset,String^ name): BaseSetViewModel(copyset,name)"
 				});
-				_nameHolder.@object = (Object)this;
+				_nameHolder.@object = this;
 				_noOfSystemRef = 0;
 				SetDefaultErrorFields();
 				_eventAggregator = PersonalityDistributor._currentPersViewModel._eventAggregator;
@@ -364,7 +364,7 @@ namespace RPM2_ViewModel
 			_errorPanelFields.Element = "Conventional Frequency";
 			_errorPanelFields.Name = Name;
 			_errorPanelFields.Guid = Guid;
-			_errorPanelFields.ErrObject = (Object)this;
+			_errorPanelFields.ErrObject = this;
 			_errorPanelFields.ChildGuid = "";
 			_errorPanelFields.ErrChildObject = null;
 			_errorPanelFields.Field = "";
@@ -856,7 +856,7 @@ namespace RPM2_ViewModel
 							while (enumerator.MoveNext())
 							{
 								ConvChannelModel val = (ConvChannelModel)enumerator.Current;
-								if (((DataElementModel)val).Name == (String)value)
+								if (((DataElementModel)val).Name == value)
 								{
 									SelectedPriority1ChannelData = (ChildDataElementModel)val;
 									break;
@@ -915,7 +915,7 @@ namespace RPM2_ViewModel
 							while (enumerator.MoveNext())
 							{
 								ConvChannelModel val = (ConvChannelModel)enumerator.Current;
-								if (((DataElementModel)val).Name == (String)value)
+								if (((DataElementModel)val).Name == value)
 								{
 									SelectedPriority2ChannelData = (ChildDataElementModel)val;
 									break;
@@ -997,7 +997,7 @@ namespace RPM2_ViewModel
 							while (enumerator.MoveNext())
 							{
 								ConvChannelModel val = (ConvChannelModel)enumerator.Current;
-								if (((DataElementModel)val).Name == (String)value)
+								if (((DataElementModel)val).Name == value)
 								{
 									SelectedAlternatePTTChannelData = (ChildDataElementModel)val;
 									break;
