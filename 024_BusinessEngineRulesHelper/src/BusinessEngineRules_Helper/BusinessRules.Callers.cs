@@ -5,7 +5,7 @@ using RPM2_Utilities;
 namespace BusinessEngineRules_Helper
 {
     // The constructors and the rules the models and view models call that neither this class nor
-    // 025's first-commit copy (moved in BusinessRules.025.cs) holds, written from their callers.
+    // 025's first-commit copy (moved in BusinessRules.TooltipsAndNpspac.cs) holds, written from their callers.
     public unsafe partial class BusinessRules
     {
         public BusinessRules()
