@@ -49,7 +49,7 @@ namespace RPM2_Model
         /// Gets or sets the Code of Incident Command Service.
         /// </summary>
         [CompareProperty("Code", 1)]
-        [Field(FieldName = "Code", SupportedRadios = (ErrorHandlingForRadios)522240)]
+        [Field(FieldName = "Code", SupportedRadios = ErrorHandlingForRadios.eXLType)]
         [System.ComponentModel.DefaultValue("0")]
         public int Code
         {
@@ -77,7 +77,7 @@ namespace RPM2_Model
         /// Gets or sets the appliance of Incident Command Service.
         /// </summary>
         [CompareProperty("Appliance", 2)]
-        [Field(FieldName = "Appliance", SupportedRadios = (ErrorHandlingForRadios)522240)]
+        [Field(FieldName = "Appliance", SupportedRadios = ErrorHandlingForRadios.eXLType)]
         [System.ComponentModel.DefaultValue("")]
         public string Appliance
         {

@@ -67,7 +67,7 @@ namespace RPM2_Model
         /// Gets or sets the Sensor of Incident Command Service.
         /// </summary>
         [CompareProperty("ICS Sensor", 1)]
-        [Field(FieldName = "ICS Sensor", SupportedRadios = (ErrorHandlingForRadios)522240)]
+        [Field(FieldName = "ICS Sensor", SupportedRadios = ErrorHandlingForRadios.eXLType)]
         [System.ComponentModel.DefaultValue("")]
         public string Sensor
         {
@@ -88,7 +88,7 @@ namespace RPM2_Model
         /// Gets or sets the Unit of Incident Command Service.
         /// </summary>
         [CompareProperty("ICS Unit", 2)]
-        [Field(FieldName = "ICS Unit", SupportedRadios = (ErrorHandlingForRadios)522240)]
+        [Field(FieldName = "ICS Unit", SupportedRadios = ErrorHandlingForRadios.eXLType)]
         [System.ComponentModel.DefaultValue("")]
         public string Unit
         {
@@ -106,7 +106,7 @@ namespace RPM2_Model
         /// Gets or sets the code of Incident Command Service.
         /// </summary>
         [CompareProperty("ICS Code", 3)]
-        [Field(FieldName = "ICS Code", SupportedRadios = (ErrorHandlingForRadios)522240)]
+        [Field(FieldName = "ICS Code", SupportedRadios = ErrorHandlingForRadios.eXLType)]
         [System.ComponentModel.DefaultValue("")]
         public string Code
         {
@@ -124,7 +124,7 @@ namespace RPM2_Model
         /// Gets or sets the Sensor Enabled of Incident Command Service.
         /// </summary>
         [CompareProperty("Sensor Enabled", 4)]
-        [Field(FieldName = "Sensor Enabled", SupportedRadios = (ErrorHandlingForRadios)522240)]
+        [Field(FieldName = "Sensor Enabled", SupportedRadios = ErrorHandlingForRadios.eXLType)]
         [System.ComponentModel.DefaultValue(false)]
         public bool IsSensorEnabled
         {
@@ -148,7 +148,7 @@ namespace RPM2_Model
         /// Gets or sets the Warning of Incident Command Service.
         /// </summary>
         [CompareProperty("ICS Warning", 5)]
-        [Field(FieldName = "ICS Warning", SupportedRadios = (ErrorHandlingForRadios)522240)]
+        [Field(FieldName = "ICS Warning", SupportedRadios = ErrorHandlingForRadios.eXLType)]
         [System.ComponentModel.DefaultValue("")]
         public string Warning
         {
@@ -169,7 +169,7 @@ namespace RPM2_Model
         /// Gets or sets the critical of Incident Command Service.
         /// </summary>
         [CompareProperty("ICS Critical", 6)]
-        [Field(FieldName = "ICS Critical", SupportedRadios = (ErrorHandlingForRadios)522240)]
+        [Field(FieldName = "ICS Critical", SupportedRadios = ErrorHandlingForRadios.eXLType)]
         [System.ComponentModel.DefaultValue("")]
         public string Critical
         {
@@ -188,7 +188,7 @@ namespace RPM2_Model
         /// Gets or sets the range of Incident Command Service.
         /// </summary>
         [CompareProperty("ICS Range", 7)]
-        [Field(FieldName = "ICS Range", SupportedRadios = (ErrorHandlingForRadios)522240)]
+        [Field(FieldName = "ICS Range", SupportedRadios = ErrorHandlingForRadios.eXLType)]
         [System.ComponentModel.DefaultValue("")]
         public string Range
         {
