@@ -51,7 +51,7 @@ namespace RPM2.Tests.Options
             Assert.AreEqual(0, wlanConfigModel.ChannelNumber);
             Assert.AreEqual("JalvelinWifiRouter", wlanConfigModel.SSID);
             Assert.AreEqual("Access Point Configuration 1", wlanConfigModel.AccessPointConfig);
-            Assert.AreEqual((WlanCountryCode)234, wlanConfigModel.SelectedCountrycode);
+            Assert.AreEqual(WlanCountryCode.USA, wlanConfigModel.SelectedCountrycode);
             // Both WMM lists start empty, so the per-class tests below supply their own items.
             Assert.AreEqual(0, wlanConfigModel.WmmOptionItems.Count);
             Assert.AreEqual(0, wlanConfigModel.DefaultWmmOptionItems.Count);
@@ -89,7 +89,7 @@ namespace RPM2.Tests.Options
             Assert.AreEqual(0, wlanConfigModel.ChannelNumber);
             Assert.AreEqual("JalvelinWifiRouter", wlanConfigModel.SSID);
             Assert.AreEqual("Access Point Configuration 1", wlanConfigModel.AccessPointConfig);
-            Assert.AreEqual((WlanCountryCode)234, wlanConfigModel.SelectedCountrycode);
+            Assert.AreEqual(WlanCountryCode.USA, wlanConfigModel.SelectedCountrycode);
             Assert.AreEqual(0, wlanConfigModel.WmmOptionItems.Count);
             Assert.AreEqual(0, wlanConfigModel.DefaultWmmOptionItems.Count);
 
