@@ -569,7 +569,7 @@ namespace RPM2_Model
             }
             set
             {
-                //Issue fix: if Key string is provided less than 16bys, when remaining bytes will be added from the upper side of the provided key string.
+                //If Key string is provided less than 16bys, when remaining bytes will be added from the upper side of the provided key string.
                 _keyValue = "";
                 if (!string.IsNullOrEmpty(value))
                 {
