@@ -19,7 +19,7 @@ namespace BusinessEngineRules_Helper
 
         // The radio type of the personality, taken from the synopsis this object was built with
         // (0 without one).
-        private int bxs(CPersonality* pPers)
+        private int GetRadioType(CPersonality* pPers)
         {
             return (PersSynopsis != null && PersSynopsis.ActiveRadioTypeBandSplit != null) ? PersSynopsis.ActiveRadioTypeBandSplit.RadioID : 0;
         }
@@ -195,7 +195,7 @@ namespace BusinessEngineRules_Helper
         /// </summary>
         public bool EnableConventionalSetControls(uint controlId, double txFreq, double rxFreq)
         {
-            Radios radio = (Radios)bxs(null);
+            Radios radio = (Radios)GetRadioType(null);
             switch (controlId)
             {
                 case 0:

@@ -560,20 +560,20 @@ namespace BusinessEngineRules_Helper
         public bool IsRadioTypeUnityModel(CPersonality* pPers)
         {
             bool flag;
-            // bxs is evaluated again for each comparison until one matches. The ID set is
+            // GetRadioType is evaluated again for each comparison until one matches. The ID set is
             // the same as in IsRadioTypeUnity, so a change to one list has to be mirrored in the
             // other.
-            flag = bxs(pPers) == 126
-                 || bxs(pPers) == 146
-                 || bxs(pPers) == 146
-                 || bxs(pPers) == 199
-                 || bxs(pPers) == 265
-                 || bxs(pPers) == 153
-                 || bxs(pPers) == 151
-                 || bxs(pPers) == 272
-                 || bxs(pPers) == 273
-                 || bxs(pPers) == 125
-                 || bxs(pPers) == 131;
+            flag = GetRadioType(pPers) == 126
+                 || GetRadioType(pPers) == 146
+                 || GetRadioType(pPers) == 146
+                 || GetRadioType(pPers) == 199
+                 || GetRadioType(pPers) == 265
+                 || GetRadioType(pPers) == 153
+                 || GetRadioType(pPers) == 151
+                 || GetRadioType(pPers) == 272
+                 || GetRadioType(pPers) == 273
+                 || GetRadioType(pPers) == 125
+                 || GetRadioType(pPers) == 131;
 
             return flag;
 
