@@ -559,11 +559,10 @@ namespace BusinessEngineRules_Helper
 
         public bool IsRadioTypeUnityModel(CPersonality* pPers)
         {
-            bool flag;
             // GetRadioType is evaluated again for each comparison until one matches. The ID set is
             // the same as in IsRadioTypeUnity, so a change to one list has to be mirrored in the
             // other.
-            flag = GetRadioType(pPers) == 126
+            return GetRadioType(pPers) == 126
                  || GetRadioType(pPers) == 146
                  || GetRadioType(pPers) == 146
                  || GetRadioType(pPers) == 199
@@ -574,8 +573,6 @@ namespace BusinessEngineRules_Helper
                  || GetRadioType(pPers) == 273
                  || GetRadioType(pPers) == 125
                  || GetRadioType(pPers) == 131;
-
-            return flag;
 
 
         }
