@@ -3,8 +3,7 @@ using Jalvelin.PersonalityComparer.ModelComparer;
 using RPM2_Utilities;
 using System;
 using System.ComponentModel;
-using YamlSerializer = System.Yaml.Serialization.YamlSerializeAttribute;
-using YamlMethod = System.Yaml.Serialization.YamlSerializeMethod;
+using System.Yaml.Serialization;
 using static RPM2_Utilities.Translator;
 
 
@@ -124,7 +123,7 @@ namespace RPM2_Model
         /// only through DestinationIp0..3. With null octets it still joins to "..." without
         /// throwing.
         /// </summary>
-        [YamlSerializer(YamlMethod.Never)]
+        [YamlSerialize(YamlSerializeMethod.Never)]
         [CompareProperty("Destination Ip", 6, false, "", "", false)]
         public string DestinationIp
             {
@@ -206,7 +205,7 @@ namespace RPM2_Model
         /// This value is built from the four octets and is never serialized, so a load restores it
         /// only through SourceIp0..3.
         /// </summary>
-        [YamlSerializer(YamlMethod.Never)]
+        [YamlSerialize(YamlSerializeMethod.Never)]
         [CompareProperty("Source Ip", 2, false, "", "", false)]
         public string SourceIp
             {

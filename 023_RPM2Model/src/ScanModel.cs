@@ -3,8 +3,6 @@ using System.ComponentModel;
 using RPM2_Utilities;
 using Jalvelin.PersonalityComparer.ModelComparer;
 using System.Linq;
-using YamlSerializer = System.Yaml.Serialization.YamlSerializeAttribute;
-using YamlMethod = System.Yaml.Serialization.YamlSerializeMethod;
 using static RPM2_Utilities.Translator;
 
 namespace RPM2_Model
