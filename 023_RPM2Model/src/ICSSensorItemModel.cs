@@ -292,10 +292,10 @@ namespace RPM2_Model
             // so any limit other than 0 fails the range check.
             int lowerValue = 0, upperValue = 0;
             string lowerUpperValueSet = string.Empty;
-            // flag and flag1 record range failures on Warning and Critical. The ordering check
-            // runs only when neither failed.
-            bool flag = false;
-            bool flag1 = false;
+            // isWarningOutOfRange and isCriticalOutOfRange record range failures on Warning and
+            // Critical. The ordering check runs only when neither failed.
+            bool isWarningOutOfRange = false;
+            bool isCriticalOutOfRange = false;
             if (CurrentPersonalityModel != null)
             {
                 // Both errors are cleared up front, so turning the sensor off or fixing one limit
@@ -357,17 +357,17 @@ namespace RPM2_Model
                     if (string.IsNullOrEmpty(_warning) || !BRule.ValidateRange(_warning, upperValue, lowerValue))
                     {
                         SetDataError("Warning", lowerUpperValueSet, "ICSSensorTableGrid", false);
-                        flag = true;
+                        isWarningOutOfRange = true;
                     }
                     if (string.IsNullOrEmpty(_critical) || !BRule.ValidateRange(_critical, upperValue, lowerValue))
                     {
                         SetDataError("Critical", lowerUpperValueSet, "ICSSensorTableGrid", false);
-                        flag1 = true;
+                        isCriticalOutOfRange = true;
                     }
 
                     // Both limits must pass their range check and be numeric before they are
                     // converted and compared.
-                    if (!flag && !flag1 && BRule.ValidateOnlyNumericsForFloatValue(_warning, true) && BRule.ValidateOnlyNumericsForFloatValue(_critical, true))
+                    if (!isWarningOutOfRange && !isCriticalOutOfRange && BRule.ValidateOnlyNumericsForFloatValue(_warning, true) && BRule.ValidateOnlyNumericsForFloatValue(_critical, true))
                     {
                         int warning = Convert.ToInt32(_warning);
                         int critical = Convert.ToInt32(_critical);

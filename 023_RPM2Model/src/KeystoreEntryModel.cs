@@ -416,28 +416,28 @@ namespace RPM2_Model
 					{
 						// Each bad octet gets its own error. The flag adds one combined error on
 						// the dotted address if any octet is outside 0 to 255.
-						bool flag = false;
+						bool hasInvalidOctet = false;
 						if (KMFIPAddress0 < 0 || KMFIPAddress0 > 255)
 						{
-							flag = true;
+							hasInvalidOctet = true;
 							SetDataError("KMFIPAddress0", string.Format(Translate.Translate("AddressValidRange").ToString()), "KMFIPAddress0");
 						}
 						if (KMFIPAddress1 < 0 || KMFIPAddress1 > 255)
 						{
-							flag = true;
+							hasInvalidOctet = true;
 							SetDataError("KMFIPAddress1", string.Format(Translate.Translate("AddressValidRange").ToString()), "KMFIPAddress1");
 						}
 						if (KMFIPAddress2 < 0 || KMFIPAddress2 > 255)
 						{
-							flag = true;
+							hasInvalidOctet = true;
 							SetDataError("KMFIPAddress2", string.Format(Translate.Translate("AddressValidRange").ToString()), "KMFIPAddress2");
 						}
 						if (KMFIPAddress3 < 0 || KMFIPAddress3 > 255)
 						{
-							flag = true;
+							hasInvalidOctet = true;
 							SetDataError("KMFIPAddress3", string.Format(Translate.Translate("AddressValidRange").ToString()), "KMFIPAddress3");
 						}
-						if (flag)
+						if (hasInvalidOctet)
 						{
 							SetDataError("KMFIPAddress", string.Format(Translate.Translate("IPAddressValidRange").ToString()), "KMFIPAddress");
 						}

@@ -122,7 +122,7 @@ namespace RPM2_Model
             if (CurrentPersonalityModel != null)
             {
                 RemoveError("StatusName");
-                bool flag = false;
+                bool isDuplicate = false;
                 if (StatusName != "NONE")
                 {
                     // Each icon is checked only against the list it belongs to: top or front.
@@ -142,7 +142,7 @@ namespace RPM2_Model
 
                                 SetDataError("StatusName", string.Format(Translate.Translate("IdDupIconmsg").ToString()), "StatusGrid", ErrorHandlingForRadios.XL_Portable | ErrorHandlingForRadios.XTL_2500 | ErrorHandlingForRadios.XTL_5000_Original | ErrorHandlingForRadios.XTL_5000_PHC);
 
-                                flag = true;
+                                isDuplicate = true;
                             }
                         }
 
@@ -160,7 +160,7 @@ namespace RPM2_Model
                             {
 
                                 SetDataError("StatusName", string.Format(Translate.Translate("IdDupIconmsg").ToString()), "MessageGrid", ErrorHandlingForRadios.XL_Portable | ErrorHandlingForRadios.XTL_2500 | ErrorHandlingForRadios.XTL_5000_PHC);
-                                flag = true;
+                                isDuplicate = true;
                             }
                         }
 
@@ -168,7 +168,7 @@ namespace RPM2_Model
                     }
                     // ValidateGPSAntennaDetached starts by removing the StatusName error. Running
                     // it after a duplicate was found would wipe that duplicate error.
-                    if (!flag)
+                    if (!isDuplicate)
                     {
                         ValidateGPSAntennaDetached();
                     }
@@ -191,7 +191,7 @@ namespace RPM2_Model
                     if (CommonFunctionalities.IsXLMobile(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID))
                     {
                 RemoveError("StatusNameForMobile");
-                bool flag = false;
+                bool isDuplicate = false;
                 // The mobile list is a front display, so the error text should say "Front
                 // Display".
                 isTop = false;
@@ -206,13 +206,13 @@ namespace RPM2_Model
                         {
 
                             SetDataError("StatusNameForMobile", string.Format(Translate.Translate("IdDupIconmsg").ToString()), "MessageGridMobile", ErrorHandlingForRadios.XL_Mobile);
-                            flag = true;
+                            isDuplicate = true;
                         }
                     }
 
                     // The next check removes the StatusNameForMobile error first. It is skipped so
                     // a duplicate error found here is not lost.
-                    if (!flag)
+                    if (!isDuplicate)
                     {
                         ValidateStatusNameAgainstMobileType();
                     }

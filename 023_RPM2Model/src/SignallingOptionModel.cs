@@ -162,13 +162,13 @@ namespace RPM2_Model
             {
                 ErrorHandlingForRadios radio = ErrorHandlingForRadios.None;
                 RemoveError("Display");
-                bool flag = false;
+                bool isDisplayEmpty = false;
                 // Only an empty or null display is an error. Any other text is accepted.
                 if (_display == "" || _display == null)
                 {
-                    flag = true;
+                    isDisplayEmpty = true;
                 }
-                if (flag)
+                if (isDisplayEmpty)
                 {
                     SetDataError("Display", Translate.Translate("DispType").ToString(), "Display", radio);
                 }

@@ -161,7 +161,7 @@ namespace RPM2_Model
         {
             if (CurrentPersonalityModel != null)
             {
-                bool flag = false;
+                bool isWanListFound = false;
                 RemoveError("SelectedWanList");
                 P25WanListGridModel _p25WanListModel = CurrentPersonalityModel.GetList<P25WanListGridModel>(ModelListType.P25WAN);
                 if (_p25WanListModel != null)
@@ -171,11 +171,11 @@ namespace RPM2_Model
                         if (item.Name == _selectedWanList)
                         {
                             SelectedWanListforWAN = item;
-                            flag = true;
+                            isWanListFound = true;
                             break;
                         }
                     }
-                    if (!flag)
+                    if (!isWanListFound)
                     {
                         _selectedWanList = null;
                         SelectedWanListforWAN = null;
@@ -199,7 +199,7 @@ namespace RPM2_Model
                     }
                     // On the global page, an error is raised only when a network was found by name
                     // in this call, the file still exists and that network has its own error.
-                    if ((CurrentPersonalityModel.IsGlobalPage && _selectedWanListforWAN != null) && _selectedWanListforWAN.HasError && flag)
+                    if ((CurrentPersonalityModel.IsGlobalPage && _selectedWanListforWAN != null) && _selectedWanListforWAN.HasError && isWanListFound)
                     {
                         SetDataError("SelectedWanList", Translator.Translate.Translate("P25WanListErr").ToString(), "P25WANList");
                     }
