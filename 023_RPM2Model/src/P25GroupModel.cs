@@ -383,19 +383,19 @@ namespace RPM2_Model
                 {
                     if (!CommonFunctionalities.AtleastOneAlphaNumeric(_longName))
                     {
-                        SetDataError("LongName", string.Format(((object)Translate.Translate("LongNameError")).ToString()), "txtLongName");
+                        SetDataError("LongName", string.Format(Translate.Translate("LongNameError").ToString()), "txtLongName");
                     }
                     // A name that is too long skips the special character check. The alphanumeric
                     // check above still runs, so two LongName errors are possible.
                     if (_longName.Length > CommonFunctionalities.LongNameLength)
                     {
-                        SetDataError("LongName", ((object)Translate.Translate("LongName")).ToString(), "txtLongName");
+                        SetDataError("LongName", Translate.Translate("LongName").ToString(), "txtLongName");
                     }
                     else
                     {
                         if (!CommonFunctionalities.ValidateSpecialCharacters(_longName))
                         {
-                            SetDataError("LongName", string.Format(((object)Translate.Translate("UnsupportedCharacters")).ToString()), "txtLongName");
+                            SetDataError("LongName", string.Format(Translate.Translate("UnsupportedCharacters").ToString()), "txtLongName");
                         }
                     }
                 }
@@ -446,7 +446,7 @@ namespace RPM2_Model
                                                 string AACValidRange = CurrentPersonalityModel.AACUtility.GetTalkGroupIdRangeInModel(trunkSystem.SelectedWAN.WacnHexBase, trunkSystem.SelectedWAN.SystemIDHexBase);
                                                 if (!string.IsNullOrEmpty(AACValidRange))
                                                 {
-                                                    GrpIdErrMsg = string.Format(((object)Translate.Translate("TalkGrpIDAACValidRng")).ToString(), AACValidRange);
+                                                    GrpIdErrMsg = string.Format(Translate.Translate("TalkGrpIDAACValidRng").ToString(), AACValidRange);
                                                     break;
                                                 }
                                             }
@@ -469,7 +469,7 @@ namespace RPM2_Model
                 // GroupId error is set.
                 if (IsGrpIdError)
                 {
-                    string GrpIdMsg = string.Format(((object)Translate.Translate("GrpIdMsg")).ToString());
+                    string GrpIdMsg = string.Format(Translate.Translate("GrpIdMsg").ToString());
                     SetDataError("GroupId", GrpIdMsg, "txtGrpID");
                 }
                 else
@@ -493,7 +493,7 @@ namespace RPM2_Model
                     {
                         if (_keyNumber == 0)
                         {
-                            SetDataError("KeyNumber", string.Format(((object)Translate.Translate("KeyNoEncTypeMsg")).ToString()), "txtKeyNo");
+                            SetDataError("KeyNumber", string.Format(Translate.Translate("KeyNoEncTypeMsg").ToString()), "txtKeyNo");
                         }
                     }
                 }
@@ -505,7 +505,7 @@ namespace RPM2_Model
                         // check but fails the one above.
                         if (_keyNumber < 0 || _keyNumber > 4095)
                         {
-                            SetDataError("KeyNumber", string.Format(((object)Translate.Translate("DESCFBKeyErr")).ToString()), "txtKeyNo");
+                            SetDataError("KeyNumber", string.Format(Translate.Translate("DESCFBKeyErr").ToString()), "txtKeyNo");
                         }
                     }
                 }
@@ -515,7 +515,7 @@ namespace RPM2_Model
                 {
                     if (_keyNumber < 0 || _keyNumber > 4095)
                     {
-                        SetDataError("KeyNumber", string.Format(((object)Translate.Translate("KeyNoMsg")).ToString()), "txtKeyNo");
+                        SetDataError("KeyNumber", string.Format(Translate.Translate("KeyNoMsg").ToString()), "txtKeyNo");
                     }
                 }
             }
@@ -603,7 +603,7 @@ namespace RPM2_Model
 
                 if (IsConventionalFallBackByChannel && _trunkedFrequencySet == null)
                 {
-                    SetDataError("TrunkedFrequencySet", ((object)Translate.Translate("TrnkFreqSetSysErr")).ToString(), "cmbTrunkedFrequencySet");
+                    SetDataError("TrunkedFrequencySet", Translate.Translate("TrnkFreqSetSysErr").ToString(), "cmbTrunkedFrequencySet");
                 }
             }
         }
@@ -676,7 +676,7 @@ namespace RPM2_Model
                         // and in this order.
                         _isNotifyTrunkSet = false;
 
-                        SetDataError("TrunkedFrequencyChannel", ((object)Translate.Translate("TrunkedChannelRequiredErr")).ToString(), "cmbTrunkedFrequencyChannel");
+                        SetDataError("TrunkedFrequencyChannel", Translate.Translate("TrunkedChannelRequiredErr").ToString(), "cmbTrunkedFrequencyChannel");
                         _isNotifyTrunkSet = true;
                     }
                 }
@@ -686,7 +686,7 @@ namespace RPM2_Model
                     // is on.
                     if (IsConventionalFallBackByChannel)
                     {
-                        SetDataError("TrunkedFrequencyChannel", ((object)Translate.Translate("TrunkedChannelRequiredErr")).ToString(), "cmbTrunkedFrequencyChannel");
+                        SetDataError("TrunkedFrequencyChannel", Translate.Translate("TrunkedChannelRequiredErr").ToString(), "cmbTrunkedFrequencyChannel");
                     }
                 }
             }
