@@ -1602,7 +1602,7 @@ namespace RPM2_Model
         public void AssignRefIdOnSelectedSystem()
         {
             // A ref of 0 stands for no selection.
-            this._SelectedSystemRef = !(bool)(this._selectedSystem == null) ? this._selectedSystem.RefID : 0;
+            this._SelectedSystemRef = !(this._selectedSystem == null) ? this._selectedSystem.RefID : 0;
         }
 
         /// <summary>
@@ -1626,7 +1626,7 @@ namespace RPM2_Model
         /// </summary>
         public void AssignRefIdOnSelectedChannelGroup()
         {
-            this._selectedChannelGroupRef = !(bool)(this._selectedChannelGroup == null) ? this._selectedChannelGroup.RefID : 0;
+            this._selectedChannelGroupRef = !(this._selectedChannelGroup == null) ? this._selectedChannelGroup.RefID : 0;
         }
 
         /// <summary>
@@ -1634,7 +1634,7 @@ namespace RPM2_Model
         /// </summary>
         public void AssignRefIdOnSelectedZoneGroup()
         {
-            this._SelectedZoneRef = !(bool)(this._selectedZone == null) ? this._selectedZone.RefID : 0;
+            this._SelectedZoneRef = !(this._selectedZone == null) ? this._selectedZone.RefID : 0;
         }
 
         /// <summary>
@@ -1642,7 +1642,7 @@ namespace RPM2_Model
         /// </summary>
         public void AssignRefIdOnSelectedZoneChanGroup()
         {
-            this._SelectedZoneChannelGroupRef = !(bool)(this._selectedZoneChannelGroup == null) ? this._selectedZoneChannelGroup.RefID : 0;
+            this._SelectedZoneChannelGroupRef = !(this._selectedZoneChannelGroup == null) ? this._selectedZoneChannelGroup.RefID : 0;
         }
 
         /// <summary>
