@@ -68,7 +68,7 @@ namespace RPM2_Model
             {
                 // RegisterEvent is called before the field changes, so it still sees the old
                 // system and can move the validation hook from the old one to the new one.
-                RegisterEvent((SystemModel)value, _selectedSystem, ValidateSelectedSystem);
+                RegisterEvent(value, _selectedSystem, ValidateSelectedSystem);
                 // A channel belongs to one system's set, so changing the system clears the
                 // channel. Assigning the same system again keeps it.
                 if (_selectedSystem != value)

@@ -682,7 +682,7 @@ namespace RPM2_Model
                     double value = BRule.ConvertToDouble(_fBT);
                     // The valid range is 0.5 to 30 in 0.5 steps. A value of 0 is rejected here,
                     // unlike the extra-condition timeouts.
-                    if (value < FRONTBRIGHTNESS_MIN || value > FRONTBRIGHTNESS_MAX || BRule.Mod((double)value, FRONTBRIGHTNESS_INCREMENT) != 0)
+                    if (value < FRONTBRIGHTNESS_MIN || value > FRONTBRIGHTNESS_MAX || BRule.Mod(value, FRONTBRIGHTNESS_INCREMENT) != 0)
                     {
                         // XL radios report the FTB message. All other radios report the general
                         // backlight message for the P25 portable group.
@@ -811,7 +811,7 @@ namespace RPM2_Model
 
                             // Same range as the front timeout: 0.5 to 30 in 0.5 steps. For
                             // example, "15" passes and "0" or "30.5" fails.
-                            if (value < FRONTBRIGHTNESS_MIN || value > FRONTBRIGHTNESS_MAX || BRule.Mod((double)value, FRONTBRIGHTNESS_INCREMENT) != 0)
+                            if (value < FRONTBRIGHTNESS_MIN || value > FRONTBRIGHTNESS_MAX || BRule.Mod(value, FRONTBRIGHTNESS_INCREMENT) != 0)
                             {
                                 SetDataError("TBT", string.Format(Translate.Translate("FTBRangeValidation").ToString()), "txtTBT", false, _topLight);
                             }                            
@@ -853,7 +853,7 @@ namespace RPM2_Model
 
                         // A lower bound of 0 is used here instead of FRONTBRIGHTNESS_MIN, so that
                         // 0 remains a valid setting.
-                        if (value < 0 || value > FRONTBRIGHTNESS_MAX || BRule.Mod((double)value, FRONTBRIGHTNESS_INCREMENT) != 0)
+                        if (value < 0 || value > FRONTBRIGHTNESS_MAX || BRule.Mod(value, FRONTBRIGHTNESS_INCREMENT) != 0)
                         {
                             SetDataError("TRBT", string.Format(Translate.Translate("TBRangeValidation").ToString()), "txtTRBT");
                         }
@@ -887,7 +887,7 @@ namespace RPM2_Model
                     {
                         double value = BRule.ConvertToDouble(_rBT);
 
-                        if (value < 0 || value > FRONTBRIGHTNESS_MAX || BRule.Mod((double)value, FRONTBRIGHTNESS_INCREMENT) != 0)
+                        if (value < 0 || value > FRONTBRIGHTNESS_MAX || BRule.Mod(value, FRONTBRIGHTNESS_INCREMENT) != 0)
                         {
                             SetDataError("RBT", string.Format(Translate.Translate("TBRangeValidation").ToString()), "txtRBT");
                         }
@@ -921,7 +921,7 @@ namespace RPM2_Model
                     {
                         double value = BRule.ConvertToDouble(_erBT);
 
-                        if (value < 0 || value > FRONTBRIGHTNESS_MAX || BRule.Mod((double)value, FRONTBRIGHTNESS_INCREMENT) != 0)
+                        if (value < 0 || value > FRONTBRIGHTNESS_MAX || BRule.Mod(value, FRONTBRIGHTNESS_INCREMENT) != 0)
                         {
                             SetDataError("ERBT", string.Format(Translate.Translate("TBRangeValidation").ToString()), "txtERBT");
                         }
@@ -954,7 +954,7 @@ namespace RPM2_Model
                     {
                         double value = BRule.ConvertToDouble(_otBT);
 
-                        if (value < 0 || value > FRONTBRIGHTNESS_MAX || BRule.Mod((double)value, FRONTBRIGHTNESS_INCREMENT) != 0)
+                        if (value < 0 || value > FRONTBRIGHTNESS_MAX || BRule.Mod(value, FRONTBRIGHTNESS_INCREMENT) != 0)
                         {
                             SetDataError("OTBT", string.Format(Translate.Translate("TBRangeValidation").ToString()), "txtOTBT");
                         }
@@ -987,7 +987,7 @@ namespace RPM2_Model
                     {
                         double value = BRule.ConvertToDouble(_orBT);
 
-                        if (value < 0 || value > FRONTBRIGHTNESS_MAX || BRule.Mod((double)value, FRONTBRIGHTNESS_INCREMENT) != 0)
+                        if (value < 0 || value > FRONTBRIGHTNESS_MAX || BRule.Mod(value, FRONTBRIGHTNESS_INCREMENT) != 0)
                         {
                             SetDataError("ORBT", string.Format(Translate.Translate("TBRangeValidation").ToString()), "txtORBT");
                         }
@@ -1020,7 +1020,7 @@ namespace RPM2_Model
                     {
                         double value = BRule.ConvertToDouble(_fsmBT);
 
-                        if (value < 0 || value > FRONTBRIGHTNESS_MAX || BRule.Mod((double)value, FRONTBRIGHTNESS_INCREMENT) != 0)
+                        if (value < 0 || value > FRONTBRIGHTNESS_MAX || BRule.Mod(value, FRONTBRIGHTNESS_INCREMENT) != 0)
                         {
                             SetDataError("FSMBT", string.Format(Translate.Translate("TBRangeValidation").ToString()), "txtFSMBT");
                         }

@@ -158,7 +158,7 @@ namespace RPM2_Model
                 var data = CurrentPersonalityModel.GetSets<EdacsGroupSetModel>().Cast<DataElementModel>()
                     .Concat(CurrentPersonalityModel.GetSets<EdacsIpGroupSetModel>()).Cast<DataElementModel>()
                     .Concat(CurrentPersonalityModel.GetSets<P25GroupSetModel>()).ToList();
-                CurrentPersonalityModel.ValidateDataElementName(this, (List<DataElementModel>)data.ToList(), 8);
+                CurrentPersonalityModel.ValidateDataElementName(this, data.ToList(), 8);
             }
         }
 

@@ -319,12 +319,12 @@ namespace RPM2_Model
                     // min is below max.
                     if (!isTrueForMinMaxCompare)
                     {
-                        if (minVal < (int)minLimit || minVal > (int)maxLimit)
+                        if (minVal < minLimit || minVal > maxLimit)
                             SetDataError(minProperty, errMsg, minCtrlName, false, "");
                     }
                     if (!isTrueForOutOfRangeCheck)
                     {
-                        if (maxVal > (int)maxLimit || maxVal < (int)minLimit)
+                        if (maxVal > maxLimit || maxVal < minLimit)
                             SetDataError(maxProperty, errMsg, maxCtrlName, false, "");
                     }
                 }

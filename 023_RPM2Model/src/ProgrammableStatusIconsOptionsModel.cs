@@ -224,7 +224,7 @@ namespace RPM2_Model
                 // Indices past the end of a short list are skipped.
                 if (j >= _frontDisplay.Count)
                     continue;
-                _frontDisplay.Remove(_frontDisplay[(int)j]);
+                _frontDisplay.Remove(_frontDisplay[j]);
             }
         }
         #endregion
