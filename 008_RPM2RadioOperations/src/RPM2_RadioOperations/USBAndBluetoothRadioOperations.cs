@@ -375,7 +375,7 @@ namespace RPM2_RadioOperations
         #endregion to extract event logs
 
         #region Retrive the Radio Info using retrive info of multiple radio
-#if STALE_MULTIPLERADIOGETINFO // second copy of MultipleRadioGetInfo; the built one is in USBAndBluetoothRadioOperations.4.cs
+#if STALE_MULTIPLERADIOGETINFO // second copy of MultipleRadioGetInfo; the built one is in USBAndBluetoothRadioOperations.GetInfo.cs
         public async void MultipleRadioGetInfo(bool isRefresh = false, string[] radioNames = null)
         {
             IProgress<RadioTaskAsyncExProgress>[] progressJob = null;
