@@ -496,7 +496,7 @@ namespace RPM2_RadioOperations
             }
 
         }
-        //US22400,US22397 - For radio log extract - do not dispose radio object when invoked for radio list refresh
+        //For radio log extract - do not dispose radio object when invoked for radio list refresh
         public void RemoveandDisposeSpecificRadio(RadioConnType type, string Radioname)
         {
             // Removes only USB entries that hold a non-null connection. The connection is not
@@ -557,7 +557,7 @@ namespace RPM2_RadioOperations
             {
                 List<string> ListToDeleteConn = new List<string>();
                 foreach (Connection con in radios[RadioConnType.USBRadioConnection].Values.ToList())
-                {   //US22400 - only dispose radio object when radio log extract is not in progress
+                {   //only dispose radio object when radio log extract is not in progress
                     if (con != null && !Taskcollection.ContainsKey(con.RadioSerialNumber))
                     {
                         ListToDeleteConn.Add(con.RadioSerialNumber);
@@ -670,10 +670,9 @@ namespace RPM2_RadioOperations
         }
 
         /// <summary>
-        /// US22349  -  XL mobile OP issue (when XLFixedType is not defined)  - OP not updated when radio is inserted into the port.
+        /// XL mobile OP (when XLFixedType is not defined)  - OP not updated when radio is inserted into the port.
         /// Radio02.XL is added by default to emulate XL support. Since we added Radio02 exclusively for XL support in client, we need to ensure its not removed when radio refresh is performed (Radio info and COM port retrievals).
         /// When radio refresh is performed, we will add this radio if XL radio type is set, we remove it if XL radio type is not set.
-        /// Related to XG100P apps client version US22349 and  US22285
         /// </summary>
         public void AddRadio02()
         {
@@ -1337,7 +1336,7 @@ namespace RPM2_RadioOperations
                     case RadioConnType.USBRadioConnection:
                         if (usbRadio == null)
                             usbRadio = new USBAndBluetoothRadioOperations(this);
-                        //US22400 - When refreshing radio list initiate radio log extraction
+                        //When refreshing radio list initiate radio log extraction
                         if (!this.radios.ContainsKey(RadioConnType.USBRadioConnection))
                             this.radios.Add(RadioConnType.USBRadioConnection, new Dictionary<string, Connection>());
 

@@ -415,7 +415,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                     }
                 case RPM2_Utilities.ActionType.MissionTool:
                     {
-                        FlushGC(); // Fix for Defect id <929>
+                        FlushGC();
                         List<XmlDocument> missionPlans = new List<XmlDocument>();
                         List<string> missionNames = new List<string>();
                         foreach (string md in m_tempMissionFilePaths)
@@ -491,7 +491,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                             {
                                 if (!m_isMobile)
                                 {
-                                    DeleteFile(xmlFileName);//Defect 427 - in mobile radio it needed for recovery
+                                    DeleteFile(xmlFileName);//in mobile radio it needed for recovery
                                 }
                             }
                             StreamReader fsCopy2 = null;
