@@ -604,59 +604,59 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
             switch (m_actionType)
             {
                 case RPM2_Utilities.ActionType.GetInfo:
-                    m_stateMachine.AsyncStateInput(XGProgrammingEngineSM.Input.StartPRI_GetInfo);
+                    m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_GET_RADIO_INFO);
                     break;
                 case RPM2_Utilities.ActionType.ViewConfig:
-                    m_stateMachine.AsyncStateInput(XGProgrammingEngineSM.Input.StartPRI_ViewConfig);
+                    m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_GET_USER_PROFILE_INFO);
                     break;
                 case RPM2_Utilities.ActionType.ExtractMissionFile:
                 case RPM2_Utilities.ActionType.InstallMissionFile:
-                    m_stateMachine.AsyncStateInput(XGProgrammingEngineSM.Input.StartPRI_AddPresets);
+                    m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_EXTRACT_FILES);
                     break;
                 case RPM2_Utilities.ActionType.AddON_UnityXGi:
-                    m_stateMachine.AsyncStateInput(XGProgrammingEngineSM.Input.StartPRI_AddOnUnityXGi);
+                    m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_ACTIVATE_UP_FILE);
                     break;
                 case RPM2_Utilities.ActionType.DVMissionPlanTool_XGi:
-                    m_stateMachine.AsyncStateInput(XGProgrammingEngineSM.Input.StartPRI_DVMissionPlanTool);
+                    m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_DEACTIVATE_UP_FILE);
                     break;
                 case RPM2_Utilities.ActionType.MissionTool:
-                    m_stateMachine.AsyncStateInput(XGProgrammingEngineSM.Input.StartPRI_MissionTool);
+                    m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_EXTRACTUP_FILES);
                     break;
                 case RPM2_Utilities.ActionType.Voice_Annunciation:
-                    m_stateMachine.AsyncStateInput(XGProgrammingEngineSM.Input.StartPRI_VoiceAnnunciation);
+                    m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_REMOVE_UP_FILES);
                     break;
                 case RPM2_Utilities.ActionType.EndUserMissionPlanTool_XGi:
-                    m_stateMachine.AsyncStateInput(XGProgrammingEngineSM.Input.StartPRI_GetPersonality);
+                    m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_SENDUP_FILES);
                     break;
                 case RPM2_Utilities.ActionType.GetPersonality:
-                    m_stateMachine.AsyncStateInput(XGProgrammingEngineSM.Input.StartPRI_PersonalityOnly);
+                    m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_GET_PERSONALITY_LIST);
                     break;
                 case RPM2_Utilities.ActionType.GetFeatures:
-                    m_stateMachine.AsyncStateInput(XGProgrammingEngineSM.Input.StartPRI_GetFeatures);
+                    m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_EXTRACT_FEATURE_DATA);
                     break;
                 case RPM2_Utilities.ActionType.SetFeatures:
-                    m_stateMachine.AsyncStateInput(XGProgrammingEngineSM.Input.StartPRI_SetFeatures);
+                    m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_SEND_FEATURE_DATA);
                     break;
                 case RPM2_Utilities.ActionType.Personality_Both:
-                    m_stateMachine.AsyncStateInput(XGProgrammingEngineSM.Input.StartPRI_PersonalityBoth);
+                    m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_SEND_FILES);
                     break;
                 case RPM2_Utilities.ActionType.GetFriendlyName:
-                    m_stateMachine.AsyncStateInput(XGProgrammingEngineSM.Input.StartPRI_GetFriendlyName);
+                    m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_SEND_FRIENDLY_NAME);
                     break;
                 case RPM2_Utilities.ActionType.SetFriendlyName:
-                    m_stateMachine.AsyncStateInput(XGProgrammingEngineSM.Input.StartPRI_SetFriendlyName);
+                    m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_SEND_SPLASH_SCREEN);
                     break;
                 case RPM2_Utilities.ActionType.InstallandSetPersonality:
-                    m_stateMachine.AsyncStateInput(XGProgrammingEngineSM.Input.StartPRI_InstallAndSetPersonality);
+                    m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_REVERT_TO_DEFAULT_FILL);
                     break;
                 case RPM2_Utilities.ActionType.SetActiveMission:
-                    m_stateMachine.AsyncStateInput(XGProgrammingEngineSM.Input.StartPRI_SetActiveMission);
+                    m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_ACTIVATE_FILE);
                     break;
                 case RPM2_Utilities.ActionType.DeleteMissionFile:
-                    m_stateMachine.AsyncStateInput(XGProgrammingEngineSM.Input.StartPRI_DeleteMissionFile);
+                    m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_REMOVE_FILES);
                     break;
                 case RPM2_Utilities.ActionType.Upgrade:
-                    m_stateMachine.AsyncStateInput(XGProgrammingEngineSM.Input.StartPRI_Upgrade);
+                    m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_SEND_FIRMWARE);
                     break;
                 default:
                     break;
@@ -709,7 +709,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
         /// </summary>
         public void ShutdownComplete()
         {
-            m_stateMachine.AsyncStateInput(XGProgrammingEngineSM.Input.EngineCleanup);
+            m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_COMMUNICATION_COMPLETE);
         }
 
         public void ShutdownComplete_A()
@@ -733,7 +733,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
         /// <param name="reason"></param>
         public void SessionInitializeFailure(EngineInitFailure reason)
         {
-            m_stateMachine.AsyncStateInput(XGProgrammingEngineSM.Input.EngineRelated_SessionInitializationFailure);
+            m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_FATAL_ERROR);
         }
 
         #endregion IProgrammingSessionNotification Members

@@ -786,7 +786,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
         /// </summary>
         public void Abort()
         {
-            this.m_stateMachine.AsyncStateInput(XGProgrammingEngineSM.XGProgrammingEngineExtraInput.Cancel, null);
+            this.m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_ABORT, null);
         }
 
         public void AsyncCallerFatalError(String message, String stack)

@@ -42,38 +42,6 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
             PP_DEACTIVATE_UP_FILE,
         }
 
-        /// <summary>
-        /// The names the engine feeds the state machine under, joined to the inputs above.
-        /// </summary>
-        public static class Input
-        {
-            public const int StartPRI_GetInfo = (int)PP_StateInput.PP_GET_RADIO_INFO,
-                StartPRI_ViewConfig = (int)PP_StateInput.PP_GET_USER_PROFILE_INFO,
-                StartPRI_AddPresets = (int)PP_StateInput.PP_EXTRACT_FILES,
-                StartPRI_AddOnUnityXGi = (int)PP_StateInput.PP_ACTIVATE_UP_FILE,
-                StartPRI_DVMissionPlanTool = (int)PP_StateInput.PP_DEACTIVATE_UP_FILE,
-                StartPRI_MissionTool = (int)PP_StateInput.PP_EXTRACTUP_FILES,
-                StartPRI_VoiceAnnunciation = (int)PP_StateInput.PP_REMOVE_UP_FILES,
-                StartPRI_GetPersonality = (int)PP_StateInput.PP_SENDUP_FILES,
-                StartPRI_PersonalityOnly = (int)PP_StateInput.PP_GET_PERSONALITY_LIST,
-                StartPRI_GetFeatures = (int)PP_StateInput.PP_EXTRACT_FEATURE_DATA,
-                StartPRI_SetFeatures = (int)PP_StateInput.PP_SEND_FEATURE_DATA,
-                StartPRI_PersonalityBoth = (int)PP_StateInput.PP_SEND_FILES,
-                StartPRI_GetFriendlyName = (int)PP_StateInput.PP_SEND_FRIENDLY_NAME,
-                StartPRI_SetFriendlyName = (int)PP_StateInput.PP_SEND_SPLASH_SCREEN,
-                StartPRI_InstallAndSetPersonality = (int)PP_StateInput.PP_REVERT_TO_DEFAULT_FILL,
-                StartPRI_SetActiveMission = (int)PP_StateInput.PP_ACTIVATE_FILE,
-                StartPRI_DeleteMissionFile = (int)PP_StateInput.PP_REMOVE_FILES,
-                StartPRI_Upgrade = (int)PP_StateInput.PP_SEND_FIRMWARE,
-                EngineCleanup = (int)PP_StateInput.PP_COMMUNICATION_COMPLETE,
-                EngineRelated_SessionInitializationFailure = (int)PP_StateInput.PP_FATAL_ERROR;
-        }
-
-        public static class XGProgrammingEngineExtraInput
-        {
-            public const int Cancel = (int)PP_StateInput.PP_ABORT;
-        }
-
         #endregion // STATE_INPUTS
 
         public void AsyncStateInput(int inputID)
