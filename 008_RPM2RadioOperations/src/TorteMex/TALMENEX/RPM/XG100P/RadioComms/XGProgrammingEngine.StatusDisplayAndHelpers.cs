@@ -41,9 +41,9 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
 
         public void FatalError(string infoText)
         {
-            // The text is not used. Every fatal error feeds the same input, 11, to the state
-            // machine.
-            m_stateMachine.AsyncStateInput(11, null);
+            // The text is not used. Every fatal error feeds the same input, PP_FATAL_ERROR, to
+            // the state machine.
+            m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_FATAL_ERROR, null);
         }
 
         public void FatalError_A(string infoText)
