@@ -612,7 +612,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                 m_actionType != ActionType.ReadEncrypted)
             {
                 // Read profile is not available on versions prior to 2.40/3.40 on XGR,XG25. (also XG100P/XL Series)
-                if (CommonFunctionalities.IsXLType(XGConnection.RadioName) && m_actionType == ActionType.GetInfo && (int)XGConnection.RadioName != 151 && CommonFunctionalities.IsUserProfileSupported(XGConnection.FirmwareDate, XGConnection.FirmwareBuild) && !ConnectionManager.IsConsole)
+                if (CommonFunctionalities.IsXLType(XGConnection.RadioName) && m_actionType == ActionType.GetInfo && XGConnection.RadioName != Radios.ID_XLCH200_Radio && CommonFunctionalities.IsUserProfileSupported(XGConnection.FirmwareDate, XGConnection.FirmwareBuild) && !ConnectionManager.IsConsole)
                 {
                     // We do need the Radio to be in the USB mode; However what is being sent to the Radio is the status containing USB info. 
                     // Without forcing Radio into USB the Read, Write, Read Profile will fail. Therefore repeat config with radio being in USB mode
