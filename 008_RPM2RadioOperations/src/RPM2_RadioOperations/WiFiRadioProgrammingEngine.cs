@@ -541,7 +541,7 @@ namespace RPM2_RadioOperations
 		public void AcquireHandler(string radioID, ushort responseType, ushort responsePayload)
 		{
 
-			if (responseType == (ushort)0)
+			if (responseType == 0)
 			{
 				if (WiFiRadioOperation.discoveredRadiosList.ContainsKey(radioID))
 				{
@@ -603,7 +603,7 @@ namespace RPM2_RadioOperations
 		public void ReleaseHandler(string radioID, ushort responseType, ushort responsePayload)
 		{
 
-			if (responseType == (ushort)0)
+			if (responseType == 0)
 			{
 				if (WiFiRadioOperation.discoveredRadiosList.ContainsKey(radioID))
 				{
