@@ -120,7 +120,7 @@ namespace RPM2_RadioOperations
         private int _exitprogrammodenumber;
         private bool _savebinaryfile;
 
-        private bool isWifiEnabled;//271300
+        private bool isWifiEnabled;
         private static bool isMoreFileToRead = false;
         private static bool isMoreFileToRemove = false;
         private static int readCount = 0;
@@ -753,7 +753,7 @@ namespace RPM2_RadioOperations
                 {
                     // A Wi-Fi radio already busy is left out so another operation on it can
                     // continue in parallel.
-                    if (!(IsWifiEnabled && (this[RadioConnType.WiFiRadioConnection].Contains(fileName)) && this[fileName, RadioConnType.WiFiRadioConnection].IsBusy))//273407 exclude busy radio to allow parallel operations
+                    if (!(IsWifiEnabled && (this[RadioConnType.WiFiRadioConnection].Contains(fileName)) && this[fileName, RadioConnType.WiFiRadioConnection].IsBusy))//exclude busy radio to allow parallel operations
                     {
                         CancellationTokenSource cancelToken = new CancellationTokenSource();
 
@@ -790,7 +790,7 @@ namespace RPM2_RadioOperations
 
                 if (!Taskcollection.ContainsKey(name))//Adding becauese only one wifi allowed but the progress should be done for all the other radios
                 {
-                    if (!(IsWifiEnabled && (this[RadioConnType.WiFiRadioConnection].Contains(name)) && this[name, RadioConnType.WiFiRadioConnection].IsBusy))//273407 exclude busy radio to allow parallel operations
+                    if (!(IsWifiEnabled && (this[RadioConnType.WiFiRadioConnection].Contains(name)) && this[name, RadioConnType.WiFiRadioConnection].IsBusy))//exclude busy radio to allow parallel operations
                     {
                         TaskCurrentCollection taskCurrentCollectionnew = new TaskCurrentCollection(new CancellationTokenSource(), type);
 
@@ -978,9 +978,9 @@ namespace RPM2_RadioOperations
         {
             // When Wi-Fi is turned off, discovery stops and the Wi-Fi list is cleared only if no
             // Wi-Fi operation is registered in Taskcollection.
-            if (!IsWifiEnabled)//259461 added below lines to fix the discovery error on cancel
+            if (!IsWifiEnabled)//added below lines to fix the discovery error on cancel
             {
-                //JIRA Id-455(271300) sometimes it gets stuck, it should not stop the discovery until when its true
+                //sometimes it gets stuck, it should not stop the discovery until when its true
                 bool isradType = true;
                 foreach (var val in Taskcollection.Values)
                 {
@@ -1001,7 +1001,7 @@ namespace RPM2_RadioOperations
             {
                 // When Wi-Fi is on and discovery is not running, the radios are marked retrieved
                 // and get-info starts.
-                if (!WiFiRadioProgrammingEngine.discoveryStarted)//#273523
+                if (!WiFiRadioProgrammingEngine.discoveryStarted)
                 {
                     if (!IsWIFIRadiosRetrieved)
                     {
@@ -1053,7 +1053,7 @@ namespace RPM2_RadioOperations
                             if (!this._conListInMissProc.Contains(con.RadioSerialNumber))
                                 _conListInMissProc.Add(con.RadioSerialNumber);
                             con.AvailableForMISSCmd = false;
-                            //259461 start timer to enable cmd every time
+                            //start timer to enable cmd every time
                             con.GetMissWait.Stop();
                             con.GetMissWait.Start();
                             // ElapsedMissDataTimer re-enables the command if the radio has not
@@ -1078,7 +1078,7 @@ namespace RPM2_RadioOperations
         }
         private void ElapsedMissDataTimer(System.Timers.Timer timer, WIFIConnection con)
         {
-            timer.Stop(); //259461 enable if no response after 30 seconds
+            timer.Stop(); //enable if no response after 30 seconds
             con.AvailableForMISSCmd = true;
         }
 
@@ -1520,7 +1520,7 @@ namespace RPM2_RadioOperations
             else if (radioType == RadioConnType.WiFiRadioConnection)
             {
                 needToAdd = AddTaskCollection(radioConnection, radioType);
-            }//271029
+            }
             else if (radioType == RadioConnType.USBRadioConnection)
             {
                 // USB operations are never registered in Taskcollection here.
@@ -2128,7 +2128,7 @@ namespace RPM2_RadioOperations
         /// <summary>
         /// Confirm wheather this is already displayed
         /// </summary>
-        public static bool IsConnectionVisible = true;//231077
+        public static bool IsConnectionVisible = true;
 
 
         private static string[] selectedUPFilesTotal = null;
@@ -2497,7 +2497,7 @@ namespace RPM2_RadioOperations
                 }
                 if (args.CurrentRadioType == RadioConnType.WiFiRadioConnection && !ConnectionManager.GetConnectionManager().IsWifiEnabled)
                 {
-                    //271300 - We should stop discovery only for error and complete states of operations
+                    //We should stop discovery only for error and complete states of operations
                     if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Done || procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Error)
                     {
                         ConnectionManager.GetConnectionManager().StopWIFIDiscovery();
@@ -2516,7 +2516,7 @@ namespace RPM2_RadioOperations
                         ConnectionManager.GetConnectionManager().RemoveTaskfromCollection(radioESN);
                     }
                 }
-                //296662 (Cancel in Progress tab leaves the operation in a bad state)
+                //Cancel in Progress tab leaves the operation in a bad state
                 readCount = 0;
                 return;
             }
@@ -2702,7 +2702,7 @@ namespace RPM2_RadioOperations
 
                 if (args.CurrentRadioType == RadioConnType.WiFiRadioConnection && !ConnectionManager.GetConnectionManager().IsWifiEnabled)
                 {
-                    //271300 - We should stop discovery only for error and complete states of operations
+                    //We should stop discovery only for error and complete states of operations
                     if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Done || procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Error)
                     {
                         ConnectionManager.GetConnectionManager().StopWIFIDiscovery();
@@ -2764,7 +2764,7 @@ namespace RPM2_RadioOperations
                             args.ProgressPercentage = 0;
                             args.CurrentIndex = readCount + 1;//Set to the current executing index
                             progress.Report(args);
-                            args.AsyncTimer.Interval = 200;//231043
+                            args.AsyncTimer.Interval = 200;
                             args.AsyncTimer.Start();
                             // After an error or cancel, the progress view is reset but no next
                             // file is started.
@@ -2822,7 +2822,7 @@ namespace RPM2_RadioOperations
 
                 if (args.CurrentRadioType == RadioConnType.WiFiRadioConnection && !ConnectionManager.GetConnectionManager().IsWifiEnabled)
                 {
-                    //271300 - We should stop discovery only for error and complete states of operations
+                    //We should stop discovery only for error and complete states of operations
                     if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Done || procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Error)
                     {
                         ConnectionManager.GetConnectionManager().StopWIFIDiscovery();
@@ -2915,7 +2915,7 @@ namespace RPM2_RadioOperations
                     ConnectionManager.GetConnectionManager().wifiRadio.UnRegisterProgressChangedEvent(progress as Progress<RadioTaskAsyncExProgress>, args);
                     if (!ConnectionManager.GetConnectionManager().IsWifiEnabled)
                     {
-                        //271300 - We should stop discovery only for error and complete states of operations
+                        //We should stop discovery only for error and complete states of operations
                         if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Done || procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Error)
                         {
                             ConnectionManager.GetConnectionManager().StopWIFIDiscovery();
