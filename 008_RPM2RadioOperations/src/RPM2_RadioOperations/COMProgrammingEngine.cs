@@ -223,7 +223,7 @@ namespace RPM2_RadioOperations
         /// </summary>
         public void GetXGRadioInfo()
         {
-            Boolean flag = false;
+            Boolean isRadioInfoRead = false;
             string Msg = string.Empty;
             string msg = string.Empty;
             bool isfailed = false;                  //Firmware Ver. Read failure flag
@@ -233,13 +233,13 @@ namespace RPM2_RadioOperations
 
             connection.Currentprogress.ErrorString = Translate.Translate("RetrieveRadioResponseText").ToString();
 
-            flag = Managedconn.GetRadioInfo((connection).COMDevicePath, ref Msg, true);
-            connection.IsCOMPortAvailable = flag;
+            isRadioInfoRead = Managedconn.GetRadioInfo((connection).COMDevicePath, ref Msg, true);
+            connection.IsCOMPortAvailable = isRadioInfoRead;
 
             // The radio reports its type as a hexadecimal string, so it is parsed in base 16
             // before the cast to the Radios enum. For example, "1A" becomes 26.
             Radios r = (Radios)(Convert.ToInt32(Managedconn.RadioType, 16));
-            if (flag)
+            if (isRadioInfoRead)
             {
                 if (r == Radios.EVOLVEX86 || r == Radios.TALVIMEXENDURA || r == Radios.JALVELIN_LIBERATE)
                 {
@@ -254,7 +254,7 @@ namespace RPM2_RadioOperations
                 // result here therefore means the model is not handled by this engine.
                 if (!CheckUnSupportedRadios(r))
                 {
-                    flag = false;
+                    isRadioInfoRead = false;
                     // The enum field's Description attribute gives the display name used in the
                     // "UnSupportedRadios" message. A Radios value without that attribute would
                     // make this line throw.
@@ -264,7 +264,7 @@ namespace RPM2_RadioOperations
             }
             
             //Dotnet wrapper changes
-            if (flag)
+            if (isRadioInfoRead)
             {
                 CodeLoader loader = new CodeLoader();
                 loader.feedbackPipe = new EventStream.EventStream();
@@ -282,7 +282,7 @@ namespace RPM2_RadioOperations
                 loader.PortName = connection.COMDevicePath;
 
                 // If the port cannot be taken for a status check, the version read is skipped and
-                // marked failed. The radio info gathered above is still kept, because flag is not
+                // marked failed. The radio info gathered above is still kept, because isRadioInfoRead is not
                 // changed here.
                 if (!loader.portHandler.CheckRadioStatus())
                 {
@@ -353,7 +353,7 @@ namespace RPM2_RadioOperations
                 }
             }
 
-            if (flag)
+            if (isRadioInfoRead)
             {
                 RadioInfo.RadioSerialNumber = Managedconn.RadioSerialNumber;
                 RadioInfo.RadioType = Managedconn.RadioType;
@@ -389,9 +389,9 @@ namespace RPM2_RadioOperations
                     else
                         XGConnection.Currentprogress.ErrorString = Convert.ToString(Translate.Translate(Msg)) + "." + Environment.NewLine;
 
-                    // This writes false again, because this branch only runs when flag is false.
+                    // This writes false again, because this branch only runs when isRadioInfoRead is false.
                     // It overrides the availability value set after GetRadioInfo.
-                    connection.IsCOMPortAvailable = flag;
+                    connection.IsCOMPortAvailable = isRadioInfoRead;
                 }
             }
 
@@ -399,7 +399,7 @@ namespace RPM2_RadioOperations
             {
                 // This always fires, on success or failure, so listeners can end the GetRadioInfo
                 // action either way.
-                COMPortInfoRetrieved(this, m_actionType, flag ? ActionResult.SUCCESS : ActionResult.FAILURE, false);
+                COMPortInfoRetrieved(this, m_actionType, isRadioInfoRead ? ActionResult.SUCCESS : ActionResult.FAILURE, false);
             }
         }
 
@@ -1433,7 +1433,7 @@ namespace RPM2_RadioOperations
         /// </summary>
         public void FormatFlashDriveCOM()
         {
-            bool flag = false;         //flag to hold result of  format flash on device
+            bool isFormatted = false;         //result of  format flash on device
             bool bCheck = false;        // flag to ask for format PERS ERC device
             string Msg1 = string.Empty; // to get responsetext
             string Msg4 = string.Empty;
@@ -1448,8 +1448,8 @@ namespace RPM2_RadioOperations
                 // object.
                 ConnectionManager.StatusInprogress(10, connection.Currentprogress, connection.Report);
                 // Both flags are true for format, unlike the other validation calls.
-                flag = Managedconn.ValidateCOMPort(connection.COMDevicePath, ref Msg1, true, true);
-                if (flag)
+                isFormatted = Managedconn.ValidateCOMPort(connection.COMDevicePath, ref Msg1, true, true);
+                if (isFormatted)
                 {
                     Radios r = (Radios)(Convert.ToInt32(Managedconn.RadioType, 16));
                     connection.RadioName = r;
@@ -1457,12 +1457,12 @@ namespace RPM2_RadioOperations
                     if (r == Radios.EVOLVEX86) r = Radios.TALVIMEXENDURA;
                     if (!CheckUnSupportedRadios(r))
                     {
-                        flag = false;
+                        isFormatted = false;
                         Msg4 = ((DescriptionAttribute)Attribute.GetCustomAttribute(r.GetType().GetField(r.ToString()), typeof(DescriptionAttribute))).Description;
                         Msg1 = "UnSupportedRadios";
                     }
 
-                    if (flag)
+                    if (isFormatted)
                     {
                         // There is a 5 second pause before formatting a supported radio.
                         Thread.Sleep(5000);
@@ -1479,17 +1479,17 @@ namespace RPM2_RadioOperations
 
                             if (bCheck)
                             {
-                                flag = Managedconn.FormatFlashDrive((connection).COMDevicePath, ref Msg1);
+                                isFormatted = Managedconn.FormatFlashDrive((connection).COMDevicePath, ref Msg1);
                             }
                             else
                             {
                                 // A declined confirmation is reported as a failure with no error
                                 // text.
-                                flag = false;
+                                isFormatted = false;
                             }
                         }
                         else
-                            flag = Managedconn.FormatFlashDrive((connection).COMDevicePath, ref Msg1);
+                            isFormatted = Managedconn.FormatFlashDrive((connection).COMDevicePath, ref Msg1);
                     }
                 }
                 XGConnection.Currentprogress.ErrorString = string.Empty;
@@ -1504,9 +1504,9 @@ namespace RPM2_RadioOperations
                 if (ProgressChanged != null)        //to indicate progress change
                 {
                     ProgressChanged(this, m_actionType, string.Empty,
-                                    (flag ? ActionResult.SUCCESS : ActionResult.FAILURE), string.Empty, 0, 0);
+                                    (isFormatted ? ActionResult.SUCCESS : ActionResult.FAILURE), string.Empty, 0, 0);
                 }
-                if (!flag)
+                if (!isFormatted)
                 {
                     ReportFailure();
                 }
@@ -2018,7 +2018,7 @@ namespace RPM2_RadioOperations
         private void ExitFromProgrammingMode(string comDevicePath,EvtSerialPortHandler portHandler)
         {
 
-            bool flag1 = false;
+            bool isExitFailed = false;
             byte[] command = { 0x10, 0x01, 0xFF, 0x1E, 0x00, 0x7F, 0x1A, 0x10, 0x17, 0x87, 0xD5 };
             byte[] command1 = { 0x1A };
             
@@ -2032,22 +2032,22 @@ namespace RPM2_RadioOperations
                     portHandler.SetSerialPortBaudRate(38400);
                     if (!portHandler.SendCommandToExitProg(command, false, true))
                     {                        
-                        flag1 = true;
+                        isExitFailed = true;
                     }
                 }
             }
             // The port rate is restored before the follow-up byte is sent, whatever rate
             // succeeded.
             portHandler.SetSerialPortBaudRate(false);
-            if (!flag1)
+            if (!isExitFailed)
             {
                 if (!portHandler.SendCommandToExitProg(command1, false, true))
                 {
-                    flag1 = true;
+                    isExitFailed = true;
                 }                                              
             }
 
-            if (flag1)
+            if (isExitFailed)
             {
                 // If any step failed, a single empty character is sent as a fallback. Both paths
                 // then wait 2 seconds.
