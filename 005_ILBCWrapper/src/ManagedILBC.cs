@@ -6,24 +6,24 @@ namespace ILBCWrapper {
     public class ManagedILBC : System.IDisposable {
         private unsafe CILBCEncodeDecode* pILBC;
         public unsafe ManagedILBC() {
-            CILBCEncodeDecode* s = (CILBCEncodeDecode*)Module1.@new(6496u);
+            CILBCEncodeDecode* memory = (CILBCEncodeDecode*)Module1.@new(6496u);
             bool success = false;
-            CILBCEncodeDecode* t;
+            CILBCEncodeDecode* codec;
             try {
-                if (s != null) {
-                    t = Module1.eg(s);
+                if (memory != null) {
+                    codec = Module1.ConstructILBCEncodeDecode(memory);
                 } else {
-                    t = null;
+                    codec = null;
                 }
                 success = true;
             } finally {
                 // If construction throws, the raw allocation is freed here; on success pILBC owns
                 // it.
                 if (!success) {
-                    Module1.delete((void*)s);
+                    Module1.delete((void*)memory);
                 }
             }
-            pILBC = t;
+            pILBC = codec;
         }
         /// <summary>
         /// Encodes the WAV file to "NAME.ILBC" (name upper-cased) in the same folder; returns that
@@ -50,10 +50,10 @@ namespace ILBCWrapper {
             }
         }
         private unsafe void ReleaseNative() {
-            CILBCEncodeDecode* s = pILBC;
-            if (s != null) {
-                Module1.ef(s);
-                Module1.delete((void*)s);
+            CILBCEncodeDecode* codec = pILBC;
+            if (codec != null) {
+                Module1.DestroyILBCEncodeDecode(codec);
+                Module1.delete((void*)codec);
                 // Cleared so a repeated Dispose skips freeing the engine twice.
                 pILBC = null;
             }

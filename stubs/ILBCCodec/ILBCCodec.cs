@@ -24,10 +24,10 @@ internal static unsafe class Module1
     }
 
     /// <summary>CILBCEncodeDecode constructor.</summary>
-    public static CILBCEncodeDecode* eg(CILBCEncodeDecode* p) => p;
+    public static CILBCEncodeDecode* ConstructILBCEncodeDecode(CILBCEncodeDecode* p) => p;
 
     /// <summary>CILBCEncodeDecode destructor: nothing held.</summary>
-    public static void ef(CILBCEncodeDecode* p)
+    public static void DestroyILBCEncodeDecode(CILBCEncodeDecode* p)
     {
     }
 
