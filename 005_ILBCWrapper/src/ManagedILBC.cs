@@ -20,7 +20,7 @@ namespace ILBCWrapper {
                 // If construction throws, the raw allocation is freed here; on success pILBC owns
                 // it.
                 if (!success) {
-                    Module1.delete((void*)memory);
+                    Module1.delete(memory);
                 }
             }
             pILBC = codec;
@@ -53,7 +53,7 @@ namespace ILBCWrapper {
             CILBCEncodeDecode* codec = pILBC;
             if (codec != null) {
                 Module1.DestroyILBCEncodeDecode(codec);
-                Module1.delete((void*)codec);
+                Module1.delete(codec);
                 // Cleared so a repeated Dispose skips freeing the engine twice.
                 pILBC = null;
             }
