@@ -544,7 +544,7 @@ namespace RPM2_RadioOperations
             m_actionType = ActionType.Extract;
             // The XGREAD operation status is set at the start and cleared at the end of this
             // method, and both steps run on every path.
-            ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(true, connection.COMDevicePath, RadioConnType.XGREAD);
+            ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(true, connection.COMDevicePath, RadioConnType.COM);
             UpdateProgressSequencePercentage(50);
             connection.Currentprogress.ErrorString = Translate.Translate("RetrieveRadioResponseText").ToString();
 
@@ -637,7 +637,7 @@ namespace RPM2_RadioOperations
                 PersonalityActionCompleted(this, m_actionType,
                                             isRetrieve ? ActionResult.SUCCESS : ActionResult.FAILURE, personalityName, Managedconn.RadioSerialNumber, isComPortAvailable);
             }
-            ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, connection.COMDevicePath, RadioConnType.XGREAD);
+            ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, connection.COMDevicePath, RadioConnType.COM);
         }
         /// <summary>
         /// Validates the radio personality.
@@ -1410,7 +1410,7 @@ namespace RPM2_RadioOperations
             if (ActionCompleted != null)
             {
                 ActionCompleted(this, m_actionType, ActionResult.FAILURE, false);
-                ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, connection.COMDevicePath, RadioConnType.XGREAD);
+                ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, connection.COMDevicePath, RadioConnType.COM);
                 PerformCleanup();
             }
         }
@@ -1826,7 +1826,7 @@ namespace RPM2_RadioOperations
                 // The overall result is reported through TaskClearence and the progress objects.
                 // The return value is always true.
                 TaskClearence(connection.COMDevicePath, !isfailed, errors, IfsuccessCount);
-                ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, connection.COMDevicePath, RadioConnType.XGREAD);
+                ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, connection.COMDevicePath, RadioConnType.COM);
 
                 if (!isfailed && ConnectionManager.GetConnectionManager().ComRadio.loadCodeCOMSuccessSound)
                 {

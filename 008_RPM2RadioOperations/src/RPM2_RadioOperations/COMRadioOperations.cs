@@ -320,7 +320,7 @@ namespace RPM2_RadioOperations
                         else
                         {
                             this.comPollPortCount++;
-                            ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, eventCOMConn.COMDevicePath, RadioConnType.None);//Lock is removed from Connection manager object
+                            ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, eventCOMConn.COMDevicePath, RadioConnType.NONE);//Lock is removed from Connection manager object
                         }
 
                     }
@@ -350,7 +350,7 @@ namespace RPM2_RadioOperations
                             ConnectionManager.Taskcollection[eventCOMConn.COMDevicePath].Taskcancel.Cancel();
                             ConnectionManager.Taskcollection.Remove(eventCOMConn.COMDevicePath);
                         }
-                        ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, eventCOMConn.COMDevicePath, RadioConnType.None);//Lock is removed from Connection manager object
+                        ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, eventCOMConn.COMDevicePath, RadioConnType.NONE);//Lock is removed from Connection manager object
                         this.comPollPortCount++;
                         if (eventCOMConn != null)
                         {
@@ -377,7 +377,7 @@ namespace RPM2_RadioOperations
                         this.comPollPortCount++;
                         eventCOMConn.IsCOMPortAvailable = false;
                         eventCOMConn.IsPollPortRequested = false;
-                        ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, eventCOMConn.COMDevicePath, RadioConnType.None);//Lock is removed from Connection manager object
+                        ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, eventCOMConn.COMDevicePath, RadioConnType.NONE);//Lock is removed from Connection manager object
                     }
                     else if (action == RPM2_Utilities.ActionType.COMGetInfo)
                     {
@@ -406,7 +406,7 @@ namespace RPM2_RadioOperations
                             ConnectionManager.Taskcollection.Remove(eventCOMConn.COMDevicePath);
                         }
 
-                        ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, eventCOMConn.COMDevicePath, RadioConnType.None);//Lock is removed from Connection manager object
+                        ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, eventCOMConn.COMDevicePath, RadioConnType.NONE);//Lock is removed from Connection manager object
                         this.comPollPortCount++;
                         if (eventCOMConn != null)
                         {
@@ -524,7 +524,7 @@ namespace RPM2_RadioOperations
                             ReadErrCode = Convert.ToString(Translate.Translate(ReadErrCode));
                         }
                     }
-                    ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, eventCOMConn.COMDevicePath, RadioConnType.None);//Lock is removed from Connection manager object
+                    ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, eventCOMConn.COMDevicePath, RadioConnType.NONE);//Lock is removed from Connection manager object
 
                 }
                 string logFilePath = string.Empty;
@@ -593,7 +593,7 @@ namespace RPM2_RadioOperations
                             ConnectionManager.Taskcollection[eventCOMConn.COMDevicePath].Taskcancel.Cancel();
                             ConnectionManager.Taskcollection.Remove(eventCOMConn.COMDevicePath);
                         }
-                        ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, eventCOMConn.COMDevicePath, RadioConnType.None);//Lock is removed from Connection manager object
+                        ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, eventCOMConn.COMDevicePath, RadioConnType.NONE);//Lock is removed from Connection manager object
 
                         if (eventCOMConn != null)
                         {
@@ -646,7 +646,7 @@ namespace RPM2_RadioOperations
                         {
                             this._operations.EventLogForRadioOperations(eventCOMConn.Currentprogress.ErrorString, !string.IsNullOrEmpty(eventCOMConn.RadioSerialNumber) ? eventCOMConn.RadioSerialNumber : (!string.IsNullOrEmpty(eventCOMConn.RadioSerialNumberForLog) ? eventCOMConn.RadioSerialNumberForLog : eventCOMConn.COMDevicePath), ((System.ComponentModel.DescriptionAttribute[])eventCOMConn.RadioName.GetType().GetField(eventCOMConn.RadioName.ToString()).GetCustomAttributes(typeof(System.ComponentModel.DescriptionAttribute), false))[0].Description, eventCOMConn.COMDevicePath.ToString(), "ExtractFiles", persoanlityName, string.Empty, string.Empty, strCompleted, System.Diagnostics.EventLogEntryType.Information);
                         }
-                        ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, eventCOMConn.COMDevicePath, RadioConnType.None);//Lock is removed from Connection manager object
+                        ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, eventCOMConn.COMDevicePath, RadioConnType.NONE);//Lock is removed from Connection manager object
                     }
 
                     if (COMPlaySound)
@@ -674,7 +674,7 @@ namespace RPM2_RadioOperations
                             ConnectionManager.Taskcollection[eventCOMConn.COMDevicePath].Taskcancel.Cancel();
                             ConnectionManager.Taskcollection.Remove(eventCOMConn.COMDevicePath);
                         }
-                        ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, eventCOMConn.COMDevicePath, RadioConnType.None);//Lock is removed from Connection manager object
+                        ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, eventCOMConn.COMDevicePath, RadioConnType.NONE);//Lock is removed from Connection manager object
 
                         if (eventCOMConn != null)
                         {
@@ -700,7 +700,7 @@ namespace RPM2_RadioOperations
                             ConnectionManager.Taskcollection[eventCOMConn.COMDevicePath].Taskcancel.Cancel();
                             ConnectionManager.Taskcollection.Remove(eventCOMConn.COMDevicePath);
                         }
-                        ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, eventCOMConn.COMDevicePath, RadioConnType.None);//Lock is removed from Connection manager object
+                        ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, eventCOMConn.COMDevicePath, RadioConnType.NONE);//Lock is removed from Connection manager object
                         if (eventCOMConn != null)
                         {
                             this._operations.EventLogForRadioOperations(eventCOMConn.Currentprogress.ErrorString, !string.IsNullOrEmpty(eventCOMConn.RadioSerialNumber) ? eventCOMConn.RadioSerialNumber : (!string.IsNullOrEmpty(eventCOMConn.RadioSerialNumberForLog) ? eventCOMConn.RadioSerialNumberForLog : eventCOMConn.COMDevicePath), ((System.ComponentModel.DescriptionAttribute[])eventCOMConn.RadioName.GetType().GetField(eventCOMConn.RadioName.ToString()).GetCustomAttributes(typeof(System.ComponentModel.DescriptionAttribute), false))[0].Description, eventCOMConn.COMDevicePath.ToString(), "ExtractFiles", persoanlityName, string.Empty, string.Empty, strFailed, System.Diagnostics.EventLogEntryType.Error);
@@ -761,7 +761,7 @@ namespace RPM2_RadioOperations
                     {
                         this.ConnectionUpdate(null, null);
                     }
-                    ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, item.COMDevicePath, RadioConnType.None);//Lock is removed from Connection manager object
+                    ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, item.COMDevicePath, RadioConnType.NONE);//Lock is removed from Connection manager object
                 }
             }
         }
@@ -1027,9 +1027,9 @@ namespace RPM2_RadioOperations
                 conn.FriendlyName = null;
                 conn.RadioName = Radios.NoRadio;
             }
-            // A null path with RadioConnType.None is passed for the lock release, rather than one
+            // A null path with RadioConnType.NONE is passed for the lock release, rather than one
             // call per connection.
-            ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, null, RadioConnType.None);
+            ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, null, RadioConnType.NONE);
         }
         #endregion
 
@@ -1282,7 +1282,7 @@ namespace RPM2_RadioOperations
                                     ConnectionManager.Taskcollection.Remove(((COMConnection)eventCOMConn).COMDevicePath);
                                 }
 
-                                ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, ((COMConnection)eventCOMConn).COMDevicePath, RadioConnType.None);//Lock is removed from Connection manager object
+                                ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, ((COMConnection)eventCOMConn).COMDevicePath, RadioConnType.NONE);//Lock is removed from Connection manager object
 
                                 // Raised after formatting so that views of the radio's contents
                                 // are refreshed.
@@ -1359,7 +1359,7 @@ namespace RPM2_RadioOperations
                                     ConnectionManager.Taskcollection[((COMConnection)eventCOMConn).COMDevicePath].Taskcancel.Cancel();
                                     ConnectionManager.Taskcollection.Remove(((COMConnection)eventCOMConn).COMDevicePath);
                                 }
-                                ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, ((COMConnection)eventCOMConn).COMDevicePath, RadioConnType.None);//Lock is removed from Connection manager object
+                                ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, ((COMConnection)eventCOMConn).COMDevicePath, RadioConnType.NONE);//Lock is removed from Connection manager object
                                 // Only operations that change the radio's audio content raise
                                 // VAProgramCompleted.
                                 if (action == RPM2_Utilities.ActionType.COMProgram || action == RPM2_Utilities.ActionType.COMRemoveSinglePlugins)
@@ -1527,7 +1527,7 @@ namespace RPM2_RadioOperations
                             ConnectionManager.Taskcollection[((COMConnection)eventCOMConn).COMDevicePath].Taskcancel.Cancel();
                             ConnectionManager.Taskcollection.Remove(((COMConnection)eventCOMConn).COMDevicePath);
                         }
-                        ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, ((COMConnection)eventCOMConn).COMDevicePath, RadioConnType.None);//Lock is removed from Connection manager object
+                        ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, ((COMConnection)eventCOMConn).COMDevicePath, RadioConnType.NONE);//Lock is removed from Connection manager object
 
                         // VAProgramCompleted is raised on a failed program or remove only when the
                         // engine reports the radio model through CheckUnSupportedRadios.

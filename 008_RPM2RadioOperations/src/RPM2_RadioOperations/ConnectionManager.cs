@@ -282,10 +282,10 @@ namespace RPM2_RadioOperations
             // lazily by GetRadioInfo, AddCOMPorts and DiscoverAndPollPort, and indexing
             // radios[COMRadioConnection] before that throws KeyNotFoundException.
             radios = new Dictionary<RadioConnType, Dictionary<string, Connection>>();
-            if (!radios.ContainsKey(RadioConnType.WiFiRadioConnection))
-                radios.Add(RadioConnType.WiFiRadioConnection, new Dictionary<string, Connection>());
-            if (!radios.ContainsKey(RadioConnType.USBRadioConnection))
-                radios.Add(RadioConnType.USBRadioConnection, new Dictionary<string, Connection>());
+            if (!radios.ContainsKey(RadioConnType.WIFI))
+                radios.Add(RadioConnType.WIFI, new Dictionary<string, Connection>());
+            if (!radios.ContainsKey(RadioConnType.USB))
+                radios.Add(RadioConnType.USB, new Dictionary<string, Connection>());
 
             // Serial numbers (or COM paths) of radios with a running operation. ClearRadioList
             // uses it to keep those connections alive.
@@ -314,7 +314,7 @@ namespace RPM2_RadioOperations
                 return;
             // The Wi-Fi progress entry is found by connection reference. No match means no
             // operation is tracked for this radio, so there is nothing to mark.
-            RadioTaskAsyncExProgress progressAsyncArgs = currentArgsList.Where(ca => ca.CurrentRadioType == RadioConnType.WiFiRadioConnection && ca.currentCon == currentConn).FirstOrDefault();
+            RadioTaskAsyncExProgress progressAsyncArgs = currentArgsList.Where(ca => ca.CurrentRadioType == RadioConnType.WIFI && ca.currentCon == currentConn).FirstOrDefault();
             if (progressAsyncArgs == null)
                 return;
             RadioTaskProgress.ProcessCollection processItem = progressAsyncArgs.ProcessCollections.Where(pro => pro.sprocess.ToUpper() == upName.ToUpper()).FirstOrDefault();
@@ -342,7 +342,7 @@ namespace RPM2_RadioOperations
             Connection currentConn = sender as Connection;
             if (currentConn == null)
                 return;
-            RadioTaskAsyncExProgress progressAsyncArgs = currentArgsList.Where(ca => ca.CurrentRadioType == RadioConnType.WiFiRadioConnection && ca.currentCon == currentConn).FirstOrDefault();
+            RadioTaskAsyncExProgress progressAsyncArgs = currentArgsList.Where(ca => ca.CurrentRadioType == RadioConnType.WIFI && ca.currentCon == currentConn).FirstOrDefault();
             if (progressAsyncArgs == null)
                 return;
 
@@ -376,13 +376,13 @@ namespace RPM2_RadioOperations
         {
             // A COM connection update is reported as a removal with no radio name, so listeners
             // refresh the whole COM list.
-            RadioRemoved?.Invoke(null, RadioConnType.COMRadioConnection);
+            RadioRemoved?.Invoke(null, RadioConnType.COM);
 
         }
 
         private void comRadio_PollportUpdate(object sender, EventArgs e)
         {
-            RadioPollPort?.Invoke(null, RadioConnType.COMRadioConnection);
+            RadioPollPort?.Invoke(null, RadioConnType.COM);
         }
 
         private void usbRadio_FeatureDataProgress(Connection sender, RadioTaskAsyncExProgress radioTaskAsyncExProgress)
@@ -409,7 +409,7 @@ namespace RPM2_RadioOperations
             // The sender is the radio serial number, as added in GetMissData.
             if (_conListInMissProc.Contains(sender.ToString()))
                 _conListInMissProc.Remove(sender.ToString());
-            MissionPlanListChanged?.Invoke(sender, RadioConnType.WiFiRadioConnection);
+            MissionPlanListChanged?.Invoke(sender, RadioConnType.WIFI);
 
             // The event is set only when no radio is still awaiting its mission plan reply.
             if (_conListInMissProc.Count == 0)
@@ -501,7 +501,7 @@ namespace RPM2_RadioOperations
         {
             // Removes only USB entries that hold a non-null connection. The connection is not
             // disposed here, so a radio log extract that still holds it keeps working.
-            if (radios.ContainsKey(type) && (radios[type].ContainsKey(Radioname) && type == RadioConnType.USBRadioConnection) && radios[type][Radioname] != null)
+            if (radios.ContainsKey(type) && (radios[type].ContainsKey(Radioname) && type == RadioConnType.USB) && radios[type][Radioname] != null)
             {
                 radios[type].Remove(Radioname);
             }
@@ -553,10 +553,10 @@ namespace RPM2_RadioOperations
             
             // USB: radios with a Taskcollection entry (for example a running log extract) are
             // neither disposed nor removed.
-            if (radioType == RadioConnType.USBRadioConnection && (radios != null) && (radios[RadioConnType.USBRadioConnection] != null) && (radios[RadioConnType.USBRadioConnection].Values!=null))
+            if (radioType == RadioConnType.USB && (radios != null) && (radios[RadioConnType.USB] != null) && (radios[RadioConnType.USB].Values!=null))
             {
                 List<string> ListToDeleteConn = new List<string>();
-                foreach (Connection con in radios[RadioConnType.USBRadioConnection].Values.ToList())
+                foreach (Connection con in radios[RadioConnType.USB].Values.ToList())
                 {   //only dispose radio object when radio log extract is not in progress
                     if (con != null && !Taskcollection.ContainsKey(con.RadioSerialNumber))
                     {
@@ -568,12 +568,12 @@ namespace RPM2_RadioOperations
                 }
                 foreach (string skey in ListToDeleteConn)
                 {
-                    radios[RadioConnType.USBRadioConnection].Remove(skey);
+                    radios[RadioConnType.USB].Remove(skey);
                 }
             }
-            else if (radioType == RadioConnType.WiFiRadioConnection && (radios != null) && (radios[RadioConnType.WiFiRadioConnection] != null) && (radios[RadioConnType.WiFiRadioConnection].Values!=null))
+            else if (radioType == RadioConnType.WIFI && (radios != null) && (radios[RadioConnType.WIFI] != null) && (radios[RadioConnType.WIFI].Values!=null))
             {
-                foreach (Connection con in radios[RadioConnType.WiFiRadioConnection].Values.ToList())
+                foreach (Connection con in radios[RadioConnType.WIFI].Values.ToList())
                 {
                     // Wi-Fi: connections in RadiosInProgress are kept. The bucket is emptied only
                     // when no radio is in progress.
@@ -583,20 +583,20 @@ namespace RPM2_RadioOperations
                 if (this.RadiosInProgress.Count > 0)
                 {
                     List<string> ListToDeleteConn = new List<string>();
-                    foreach (Connection con in radios[RadioConnType.WiFiRadioConnection].Values)
+                    foreach (Connection con in radios[RadioConnType.WIFI].Values)
                         if (!this.RadiosInProgress.ContainsKey(con.RadioSerialNumber))
                             ListToDeleteConn.Add(con.RadioSerialNumber);
                     if (ListToDeleteConn.Count > 0)
                         foreach (string skey in ListToDeleteConn)
-                            this.radios[RadioConnType.WiFiRadioConnection].Remove(skey);
+                            this.radios[RadioConnType.WIFI].Remove(skey);
                 }
                 else
-                    radios[RadioConnType.WiFiRadioConnection].Clear();
+                    radios[RadioConnType.WIFI].Clear();
             }
-            else if (radioType == RadioConnType.COMRadioConnection && (radios != null) && (radios[RadioConnType.COMRadioConnection] != null) && (radios[RadioConnType.COMRadioConnection].Values!=null))//skipping modem
+            else if (radioType == RadioConnType.COM && (radios != null) && (radios[RadioConnType.COM] != null) && (radios[RadioConnType.COM].Values!=null))//skipping modem
             {
                 List<string> ListToDeleteConn = new List<string>();
-                foreach (Connection con in radios[RadioConnType.COMRadioConnection].Values)
+                foreach (Connection con in radios[RadioConnType.COM].Values)
                 {
                     // COM connections are keyed by device path, so that path is checked against
                     // RadiosInProgress.
@@ -611,10 +611,10 @@ namespace RPM2_RadioOperations
                 {
                     if (ListToDeleteConn.Count > 0)
                         foreach (string skey in ListToDeleteConn)
-                            this.radios[RadioConnType.COMRadioConnection].Remove(skey);
+                            this.radios[RadioConnType.COM].Remove(skey);
                 }
                 else
-                    radios[RadioConnType.COMRadioConnection].Clear();
+                    radios[RadioConnType.COM].Clear();
             }
         }
 
@@ -641,7 +641,7 @@ namespace RPM2_RadioOperations
                     for (int i = 1; i <= IsUsingMimicRadio; i++)
                     {
 
-                        if (!radios[RadioConnType.USBRadioConnection].ContainsKey("Virtual Radio " + i))
+                        if (!radios[RadioConnType.USB].ContainsKey("Virtual Radio " + i))
                         {
 
                             USBConnection con = new USBConnection();
@@ -655,7 +655,7 @@ namespace RPM2_RadioOperations
                             con.RadioName = CommonFunctionalities.VirtualRadioType;
                             con.ProgEngine.XGConnection = con;
                             con.Programmer.ProgEngine.XGConnection = con.ProgEngine.XGConnection;
-                            this.radios[RadioConnType.USBRadioConnection].Add("Virtual Radio " + i, con);
+                            this.radios[RadioConnType.USB].Add("Virtual Radio " + i, con);
                             
                         }
                     }
@@ -680,7 +680,7 @@ namespace RPM2_RadioOperations
             {
                 // A single entry under the fixed key "Virtual Radio", separate from the numbered
                 // mimic keys.
-                if (!radios[RadioConnType.USBRadioConnection].ContainsKey("Virtual Radio"))
+                if (!radios[RadioConnType.USB].ContainsKey("Virtual Radio"))
                 {
                     USBConnection con = new USBConnection();
 
@@ -692,7 +692,7 @@ namespace RPM2_RadioOperations
                     con.RadioName = Radios.Radio02XL;
                     con.ProgEngine.XGConnection = con;
                     con.Programmer.ProgEngine.XGConnection = con.ProgEngine.XGConnection;
-                    this.radios[RadioConnType.USBRadioConnection].Add("Virtual Radio", con);
+                    this.radios[RadioConnType.USB].Add("Virtual Radio", con);
 
                 }
             }
@@ -708,9 +708,9 @@ namespace RPM2_RadioOperations
         {
             try
             {
-                if (radios[RadioConnType.USBRadioConnection].ContainsKey("Virtual Radio"))
+                if (radios[RadioConnType.USB].ContainsKey("Virtual Radio"))
                 {
-                    this.radios[RadioConnType.USBRadioConnection].Remove("Virtual Radio");
+                    this.radios[RadioConnType.USB].Remove("Virtual Radio");
                 }
             }
             catch (Exception ex)
@@ -753,7 +753,7 @@ namespace RPM2_RadioOperations
                 {
                     // A Wi-Fi radio already busy is left out so another operation on it can
                     // continue in parallel.
-                    if (!(IsWifiEnabled && (this[RadioConnType.WiFiRadioConnection].Contains(fileName)) && this[fileName, RadioConnType.WiFiRadioConnection].IsBusy))//exclude busy radio to allow parallel operations
+                    if (!(IsWifiEnabled && (this[RadioConnType.WIFI].Contains(fileName)) && this[fileName, RadioConnType.WIFI].IsBusy))//exclude busy radio to allow parallel operations
                     {
                         CancellationTokenSource cancelToken = new CancellationTokenSource();
 
@@ -778,7 +778,7 @@ namespace RPM2_RadioOperations
             string name = string.Empty;
             foreach (Connection con in radionames)
             {
-                if (type == RadioConnType.COMRadioConnection)
+                if (type == RadioConnType.COM)
                 {
                     // COM radios are keyed by device path, everything else by serial number.
                     name = ((COMConnection)con).COMDevicePath;
@@ -790,11 +790,11 @@ namespace RPM2_RadioOperations
 
                 if (!Taskcollection.ContainsKey(name))//Adding becauese only one wifi allowed but the progress should be done for all the other radios
                 {
-                    if (!(IsWifiEnabled && (this[RadioConnType.WiFiRadioConnection].Contains(name)) && this[name, RadioConnType.WiFiRadioConnection].IsBusy))//exclude busy radio to allow parallel operations
+                    if (!(IsWifiEnabled && (this[RadioConnType.WIFI].Contains(name)) && this[name, RadioConnType.WIFI].IsBusy))//exclude busy radio to allow parallel operations
                     {
                         TaskCurrentCollection taskCurrentCollectionnew = new TaskCurrentCollection(new CancellationTokenSource(), type);
 
-                        if (type == RadioConnType.USBRadioConnection)
+                        if (type == RadioConnType.USB)
                         {
                             // USB entries also carry the transport id.
                             taskCurrentCollectionnew.radID = ((USBConnection)con).TransportID;
@@ -853,7 +853,7 @@ namespace RPM2_RadioOperations
                 // call here also re-applies the virtual radio rule.
                 if (radio < GetRadioCollection(type).Count)
                 {
-                    if (type == RadioConnType.COMRadioConnection)
+                    if (type == RadioConnType.COM)
                     {
                         consList.Add(((COMConnection)(GetRadioCollection(type))[radio]).COMDevicePath);
                     }
@@ -984,7 +984,7 @@ namespace RPM2_RadioOperations
                 bool isradType = true;
                 foreach (var val in Taskcollection.Values)
                 {
-                    if (val.radtype == RadioConnType.WiFiRadioConnection)
+                    if (val.radtype == RadioConnType.WIFI)
                     {
                         isradType = false;
                         break;
@@ -993,7 +993,7 @@ namespace RPM2_RadioOperations
                 if (isradType)
                 {
                     wifiRadio.StopRadioDiscovery();
-                    this.ClearRadioList(RadioConnType.WiFiRadioConnection);
+                    this.ClearRadioList(RadioConnType.WIFI);
                 }
 
             }
@@ -1038,7 +1038,7 @@ namespace RPM2_RadioOperations
         {
             try
             {
-                if (radioType == RadioConnType.WiFiRadioConnection)
+                if (radioType == RadioConnType.WIFI)
                 {
                     foreach (WIFIConnection con in inputCons)
                     {
@@ -1066,7 +1066,7 @@ namespace RPM2_RadioOperations
                         else
                             _conListInMissProc.Remove(con.RadioSerialNumber);
                         else
-                            MissionPlanListChanged?.Invoke(con.RadioSerialNumber, RadioConnType.WiFiRadioConnection);
+                            MissionPlanListChanged?.Invoke(con.RadioSerialNumber, RadioConnType.WIFI);
                     }
                 }
             }
@@ -1112,7 +1112,7 @@ namespace RPM2_RadioOperations
 
             // USB and Wi-Fi reads use the file-by-file progress mode
             // (ReadStatusStart/ReadStatusEnd).
-            if (radioType == RadioConnType.USBRadioConnection || radioType == RadioConnType.WiFiRadioConnection)
+            if (radioType == RadioConnType.USB || radioType == RadioConnType.WIFI)
             {
                 updateProgressSequence = true;
             }
@@ -1175,7 +1175,7 @@ namespace RPM2_RadioOperations
         public void ReadPersonalityFromRadio(RadioConnType radioType, string[] selectedPers)
         {
             selectedPers = selectedPers.Where(x => x != null && !String.IsNullOrEmpty(x)).ToArray();
-            if (radioType == RadioConnType.COMRadioConnection)
+            if (radioType == RadioConnType.COM)
             {
                 // Only COM registers tasks here. The radio list shrinks to radios that are not
                 // busy, and an empty result skips the read.
@@ -1189,14 +1189,14 @@ namespace RPM2_RadioOperations
 
                     switch (radioType)
                     {
-                        case RadioConnType.USBRadioConnection:
+                        case RadioConnType.USB:
                             usbRadio.ExtractRadio(GetRadioNameFromRadioName(radioserialsForReadOperation, radioType), selectedPers, readCount, false, isMoreFileToRead);
                             break;
-                        case RadioConnType.COMRadioConnection:
+                        case RadioConnType.COM:
                             comRadio.ExitProgramModeNumber = ExitProgramModeNumber;
                             comRadio.ReadPersonality(GetRadioNameFromRadioName(radioserialsForReadOperation, radioType), selectedPers, false);
                             break;
-                        case RadioConnType.WiFiRadioConnection:
+                        case RadioConnType.WIFI:
                             wifiRadio.ExtractRadio(radioserialsForReadOperation, selectedPers, readCount, isMoreFileToRead, false, false);
                             break;
                     }
@@ -1216,7 +1216,7 @@ namespace RPM2_RadioOperations
                 if (!Taskcollection.ContainsKey(comDevicePath))
                 {
                     CancellationTokenSource cancelToken = new CancellationTokenSource();
-                    Taskcollection.Add(comDevicePath, new TaskCurrentCollection(cancelToken, RadioConnType.COMRadioConnection));
+                    Taskcollection.Add(comDevicePath, new TaskCurrentCollection(cancelToken, RadioConnType.COM));
                 }
                 else
                 {
@@ -1225,7 +1225,7 @@ namespace RPM2_RadioOperations
                 }
                 AddSelectedPersReadCountData(comDevicePath, Convert.ToInt16(selectedPers.ToList().Count));
                 List<Connection> selectedRadios = new List<Connection>();
-                selectedRadios.Add(this[comDevicePath, RadioConnType.COMRadioConnection]);
+                selectedRadios.Add(this[comDevicePath, RadioConnType.COM]);
                 comRadio.ExitProgramModeNumber = ExitProgramModeNumber;
                 comRadio.ReadPersonality(selectedRadios.ToArray(), selectedPers, false);
             }
@@ -1243,10 +1243,10 @@ namespace RPM2_RadioOperations
                 {
                     switch (radioType)
                     {
-                        case RadioConnType.USBRadioConnection:
+                        case RadioConnType.USB:
                             usbRadio.ExtractFeatureData(inputCons);
                             break;
-                        case RadioConnType.WiFiRadioConnection:
+                        case RadioConnType.WIFI:
                             UpdateMultipleRadioOperationStatus(true, inputCons, radioType);
                             wifiRadio.ReadFeatureData(inputCons);
                             break;
@@ -1276,14 +1276,14 @@ namespace RPM2_RadioOperations
                     radiosForLogExtraction.Add(con.RadioSerialNumber);
                     switch (con.RadioType)
                     {
-                        case RadioConnType.USBRadioConnection:
+                        case RadioConnType.USB:
                             // Mobile radios only get a message, and no extract starts for them.
                             if (CommonFunctionalities.IsXLMobile(con.RadioInfo.RadioType)) //Mobile handling.
                                 ConnectionManager.ShowMessageBox("Mobile radios do not support event logging.", "Radio Event Logs", MessageBoxButton.OK);
                             else
                                 usbRadio.ExtractRadioEventLog(con);
                             break;
-                        case RadioConnType.WiFiRadioConnection:
+                        case RadioConnType.WIFI:
                             break;
                     }
                 }
@@ -1315,7 +1315,7 @@ namespace RPM2_RadioOperations
             if (radiosForLogExtraction.Count == 0)
                 usbRadio.RadioLogExtractCompleted -= UsbRadio_RadioLogExtractCompleted;
             // Clears the in-progress mark for this radio whether or not the copy succeeded.
-            this.UpdateRadioOperationStatus(false, esn, RadioConnType.USBRadioConnection);
+            this.UpdateRadioOperationStatus(false, esn, RadioConnType.USB);
             return;
         }
 
@@ -1333,12 +1333,12 @@ namespace RPM2_RadioOperations
                 ConnectionManager.radioTypeInProcess = radioType;
                 switch (radioType)
                 {
-                    case RadioConnType.USBRadioConnection:
+                    case RadioConnType.USB:
                         if (usbRadio == null)
                             usbRadio = new USBAndBluetoothRadioOperations(this);
                         //When refreshing radio list initiate radio log extraction
-                        if (!this.radios.ContainsKey(RadioConnType.USBRadioConnection))
-                            this.radios.Add(RadioConnType.USBRadioConnection, new Dictionary<string, Connection>());
+                        if (!this.radios.ContainsKey(RadioConnType.USB))
+                            this.radios.Add(RadioConnType.USB, new Dictionary<string, Connection>());
 
                         if (!String.IsNullOrEmpty(specificESN)) // For BtVerifySingleConnectionForEsn
                         {
@@ -1362,18 +1362,18 @@ namespace RPM2_RadioOperations
                         else if (!CommonFunctionalities.IsRadio02Export)
                             RemoveRadio02();
                         break;
-                    case RadioConnType.COMRadioConnection:
+                    case RadioConnType.COM:
                         if (comRadio == null)
                             comRadio = new COMRadioOperations(this);
-                        if (!this.radios.ContainsKey(RadioConnType.COMRadioConnection))
-                            this.radios.Add(RadioConnType.COMRadioConnection, new Dictionary<string, Connection>());
+                        if (!this.radios.ContainsKey(RadioConnType.COM))
+                            this.radios.Add(RadioConnType.COM, new Dictionary<string, Connection>());
                         comRadio.RetrieveCOMPorts(false);
                         break;
-                    case RadioConnType.WiFiRadioConnection:
+                    case RadioConnType.WIFI:
                         // A Wi-Fi refresh forgets pending mission plan replies.
                         _conListInMissProc.Clear();
-                        if (!this.radios.ContainsKey(RadioConnType.WiFiRadioConnection))
-                            this.radios.Add(RadioConnType.WiFiRadioConnection, new Dictionary<string, Connection>());
+                        if (!this.radios.ContainsKey(RadioConnType.WIFI))
+                            this.radios.Add(RadioConnType.WIFI, new Dictionary<string, Connection>());
                         wifiRadio.MultipleRadioGetInfo(false, true);
                         break;
                 }
@@ -1388,9 +1388,9 @@ namespace RPM2_RadioOperations
         {
             this.usbRadio.ConnectionToSpecificEsnVerified -= UsbRadio_ConnectionToSpecificEsnVerified;
             // The ESN is the dictionary key. An existing entry is kept rather than replaced.
-            if (!this.radios[RadioConnType.USBRadioConnection].ContainsKey(esn))//esn is the key of the dictionary
+            if (!this.radios[RadioConnType.USB].ContainsKey(esn))//esn is the key of the dictionary
             {
-                this.radios[RadioConnType.USBRadioConnection].Add(esn, conn);
+                this.radios[RadioConnType.USB].Add(esn, conn);
             }
             this.ConnectionToSpecificEsnVerified?.Invoke(esn);
         }
@@ -1402,7 +1402,7 @@ namespace RPM2_RadioOperations
                 Connection[] connections = new Connection[1];
                 connections[0] = con;
 
-                this.GetMissData(RadioConnType.WiFiRadioConnection, connections);
+                this.GetMissData(RadioConnType.WIFI, connections);
             }
         }
 
@@ -1410,8 +1410,8 @@ namespace RPM2_RadioOperations
         {
             if (comRadio == null)
                 comRadio = new COMRadioOperations(this);
-            if (!this.radios.ContainsKey(RadioConnType.COMRadioConnection))
-                this.radios.Add(RadioConnType.COMRadioConnection, new Dictionary<string, Connection>());
+            if (!this.radios.ContainsKey(RadioConnType.COM))
+                this.radios.Add(RadioConnType.COM, new Dictionary<string, Connection>());
             comRadio.FindCOMPorts();
         }
 
@@ -1419,8 +1419,8 @@ namespace RPM2_RadioOperations
         {
             if (comRadio == null)
                 comRadio = new COMRadioOperations(this);
-            if (!this.radios.ContainsKey(RadioConnType.COMRadioConnection))
-                this.radios.Add(RadioConnType.COMRadioConnection, new Dictionary<string, Connection>());
+            if (!this.radios.ContainsKey(RadioConnType.COM))
+                this.radios.Add(RadioConnType.COM, new Dictionary<string, Connection>());
             comRadio.RetrieveCOMPorts(true);
         }
 
@@ -1433,7 +1433,7 @@ namespace RPM2_RadioOperations
                 // serial number. Only the device path is registered.
                 if (!Taskcollection.ContainsKey(((COMConnection)con).COMDevicePath) && !Taskcollection.ContainsKey(((COMConnection)con).RadioSerialNumber))
                 {
-                    TaskCurrentCollection taskCurrentCollectionnew = new TaskCurrentCollection(new CancellationTokenSource(), RadioConnType.COMRadioConnection);
+                    TaskCurrentCollection taskCurrentCollectionnew = new TaskCurrentCollection(new CancellationTokenSource(), RadioConnType.COM);
                     Taskcollection.Add(((COMConnection)con).COMDevicePath, taskCurrentCollectionnew);
                     selectedCons.Add(con);
                 }
@@ -1473,14 +1473,14 @@ namespace RPM2_RadioOperations
             {
                 switch (radioType)
                 {
-                    case RadioConnType.USBRadioConnection:
+                    case RadioConnType.USB:
                         if (usbRadio == null)
                             usbRadio = new USBAndBluetoothRadioOperations(this);
                         usbRadio.MultipleRadioGetInfo(false);//VA info retrieval
                         break;
-                    case RadioConnType.COMRadioConnection:
+                    case RadioConnType.COM:
                         break;
-                    case RadioConnType.WiFiRadioConnection:
+                    case RadioConnType.WIFI:
                         break;
                 }
             }
@@ -1494,13 +1494,13 @@ namespace RPM2_RadioOperations
         {
             // radioKey is kept in a field. ExtractVA and DeleteVA use it afterwards for COM
             // radios.
-            radioKey = radioType == RadioConnType.COMRadioConnection ? ((COMConnection)radioConnection).COMDevicePath : radioConnection.RadioSerialNumber;
+            radioKey = radioType == RadioConnType.COM ? ((COMConnection)radioConnection).COMDevicePath : radioConnection.RadioSerialNumber;
             if (this[radioKey, radioType] == null)
             {
                 return false;
             }
             bool needToAdd = false;
-            if (radioType == RadioConnType.COMRadioConnection)
+            if (radioType == RadioConnType.COM)
             {
                 // For COM, the device path of the first input connection replaces the key found
                 // above.
@@ -1509,7 +1509,7 @@ namespace RPM2_RadioOperations
                 if (!Taskcollection.ContainsKey(radioKey))
                 {
                     CancellationTokenSource cancelToken = new CancellationTokenSource();
-                    Taskcollection.Add(radioKey, new TaskCurrentCollection(cancelToken, RadioConnType.COMRadioConnection));
+                    Taskcollection.Add(radioKey, new TaskCurrentCollection(cancelToken, RadioConnType.COM));
                     needToAdd = true;
                 }
                 else
@@ -1517,11 +1517,11 @@ namespace RPM2_RadioOperations
                     return false;
                 }
             }
-            else if (radioType == RadioConnType.WiFiRadioConnection)
+            else if (radioType == RadioConnType.WIFI)
             {
                 needToAdd = AddTaskCollection(radioConnection, radioType);
             }
-            else if (radioType == RadioConnType.USBRadioConnection)
+            else if (radioType == RadioConnType.USB)
             {
                 // USB operations are never registered in Taskcollection here.
                 needToAdd = true;
@@ -1532,19 +1532,19 @@ namespace RPM2_RadioOperations
                 {
                     switch (radioType)
                     {
-                        case RadioConnType.USBRadioConnection:
+                        case RadioConnType.USB:
                             if (usbRadio == null)
                                 usbRadio = new USBAndBluetoothRadioOperations(this);
 
                             usbRadio.VASingleRadioGetInfo(radioType, radioConnection);//VA info retrieval
 
                             break;
-                        case RadioConnType.COMRadioConnection:
+                        case RadioConnType.COM:
                             if (comRadio == null)
                                 comRadio = new COMRadioOperations(this);
                             comRadio.VASingleRadioGetInfo(radioType, radioConnection, inputCons);
                             break;
-                        case RadioConnType.WiFiRadioConnection:
+                        case RadioConnType.WIFI:
                             break;
                     }
                 }
@@ -1560,14 +1560,14 @@ namespace RPM2_RadioOperations
         {
             switch (radioType)
             {
-                case RadioConnType.USBRadioConnection:
+                case RadioConnType.USB:
                     if (usbRadio == null)
                         usbRadio = new USBAndBluetoothRadioOperations(this);
 
                     usbRadio.UPSingleRadioGetInfo(radioType, radioConnection);//VA info retrieval
 
                     break;
-                case RadioConnType.WiFiRadioConnection:
+                case RadioConnType.WIFI:
                     wifiRadio.UPSingleRadioGetInfo(((WIFIConnection)radioConnection).WifiClient);
                     break;
                 default:
@@ -1582,14 +1582,14 @@ namespace RPM2_RadioOperations
         /// <param name="selectedPers">Selected Personality from the tree list</param>
         public void ExtractVA(RadioConnType radioType, Connection[] inputCons, string[] files)
         {
-            if (radioType == RadioConnType.COMRadioConnection)
+            if (radioType == RadioConnType.COM)
             {
                 // ExtractVA relies on radioKey set by an earlier GetVASingleRadioInfo,
                 // FormatFlashDrive or ProgramVAFiles call.
                 if (!Taskcollection.ContainsKey(radioKey))
                 {
                     CancellationTokenSource cancelToken = new CancellationTokenSource();
-                    Taskcollection.Add(radioKey, new TaskCurrentCollection(cancelToken, RadioConnType.COMRadioConnection));
+                    Taskcollection.Add(radioKey, new TaskCurrentCollection(cancelToken, RadioConnType.COM));
                 }
                 else
                 {
@@ -1602,13 +1602,13 @@ namespace RPM2_RadioOperations
                 {
                     switch (radioType)
                     {
-                        case RadioConnType.USBRadioConnection:
+                        case RadioConnType.USB:
                             usbRadio.ExtractVAFiles(inputCons, files);
                             break;
-                        case RadioConnType.COMRadioConnection:
+                        case RadioConnType.COM:
                             comRadio.ExtractVAFiles(inputCons, files);
                             break;
-                        case RadioConnType.WiFiRadioConnection:
+                        case RadioConnType.WIFI:
                             break;
                     }
                 }
@@ -1628,7 +1628,7 @@ namespace RPM2_RadioOperations
             if (!Taskcollection.ContainsKey(radioKey))
             {
                 CancellationTokenSource cancelToken = new CancellationTokenSource();
-                Taskcollection.Add(radioKey, new TaskCurrentCollection(cancelToken, RadioConnType.COMRadioConnection));
+                Taskcollection.Add(radioKey, new TaskCurrentCollection(cancelToken, RadioConnType.COM));
             }
             else
             {
@@ -1656,13 +1656,13 @@ namespace RPM2_RadioOperations
         /// <param name="fileNames">files to remove</param>
         public void DeleteVA(RadioConnType radioType, Connection[] inputCons, string[] files)
         {
-            if (radioType == RadioConnType.COMRadioConnection)
+            if (radioType == RadioConnType.COM)
             {
 
                 if (!Taskcollection.ContainsKey(radioKey))
                 {
                     CancellationTokenSource cancelToken = new CancellationTokenSource();
-                    Taskcollection.Add(radioKey, new TaskCurrentCollection(cancelToken, RadioConnType.COMRadioConnection));
+                    Taskcollection.Add(radioKey, new TaskCurrentCollection(cancelToken, RadioConnType.COM));
                 }
                 else
                 {
@@ -1675,13 +1675,13 @@ namespace RPM2_RadioOperations
                 {
                     switch (radioType)
                     {
-                        case RadioConnType.USBRadioConnection:
+                        case RadioConnType.USB:
                             usbRadio.RemoveVAFiles(inputCons, files);
                             break;
-                        case RadioConnType.COMRadioConnection:
+                        case RadioConnType.COM:
                             comRadio.RemoveVAFiles(inputCons, files);
                             break;
-                        case RadioConnType.WiFiRadioConnection:
+                        case RadioConnType.WIFI:
                             break;
                     }
                 }
@@ -1700,14 +1700,14 @@ namespace RPM2_RadioOperations
         /// <param name="fileNames">Files to Program</param>
         public void ProgramVAFiles(RadioConnType radioType, Connection[] inputCons, string[] files)
         {
-            if (radioType == RadioConnType.COMRadioConnection)
+            if (radioType == RadioConnType.COM)
             {
                 if (inputCons.Any())
                     radioKey = ((COMConnection)inputCons[0]).COMDevicePath;
                 if (!Taskcollection.ContainsKey(radioKey))
                 {
                     CancellationTokenSource cancelToken = new CancellationTokenSource();
-                    Taskcollection.Add(radioKey, new TaskCurrentCollection(cancelToken, RadioConnType.COMRadioConnection));
+                    Taskcollection.Add(radioKey, new TaskCurrentCollection(cancelToken, RadioConnType.COM));
                 }
                 else
                 {
@@ -1720,13 +1720,13 @@ namespace RPM2_RadioOperations
                 {
                     switch (radioType)
                     {
-                        case RadioConnType.USBRadioConnection:
+                        case RadioConnType.USB:
                             usbRadio.ProgramVA(inputCons, files);
                             break;
-                        case RadioConnType.COMRadioConnection:
+                        case RadioConnType.COM:
                             comRadio.ProgramVA(inputCons, files);
                             break;
-                        case RadioConnType.WiFiRadioConnection:
+                        case RadioConnType.WIFI:
                             break;
                     }
                 }
@@ -1740,14 +1740,14 @@ namespace RPM2_RadioOperations
 
         public void WriteRadio(RadioConnType radioType, Connection[] inputCons, string[] Selectedradio, string[] SelectedPers, ObservableCollection<object> selectedperslist)
         {
-            if (radioType == RadioConnType.COMRadioConnection)
+            if (radioType == RadioConnType.COM)
             {
                 // For COM, inputCons must hold at least one entry, because element 0 is read
                 // before the length check.
                 if (!Taskcollection.ContainsKey(((COMConnection)inputCons[0]).COMDevicePath))
                 {
                     CancellationTokenSource cancelToken = new CancellationTokenSource();
-                    Taskcollection.Add(((COMConnection)inputCons[0]).COMDevicePath, new TaskCurrentCollection(cancelToken, RadioConnType.COMRadioConnection));
+                    Taskcollection.Add(((COMConnection)inputCons[0]).COMDevicePath, new TaskCurrentCollection(cancelToken, RadioConnType.COM));
                 }
                 else
                 {
@@ -1760,7 +1760,7 @@ namespace RPM2_RadioOperations
                 {
                     switch (radioType)
                     {
-                        case RadioConnType.USBRadioConnection:
+                        case RadioConnType.USB:
                             {
                                 updateProgressSequence = true;
                                 selectedFilesForRead = SelectedPers.ToList();
@@ -1768,10 +1768,10 @@ namespace RPM2_RadioOperations
                                 readCount++;
                             }
                             break;
-                        case RadioConnType.COMRadioConnection:
+                        case RadioConnType.COM:
                             comRadio.WritePersonality(inputCons, Selectedradio, SelectedPers, selectedperslist);
                             break;
-                        case RadioConnType.WiFiRadioConnection:
+                        case RadioConnType.WIFI:
                             if (_conListInMissProc.Count > 0)
                             {
                                 // Waits at most 10 s for outstanding mission plan replies, then
@@ -1781,7 +1781,7 @@ namespace RPM2_RadioOperations
                             }
                             wifiRadio.ProgramRadio(inputCons, SelectedPers, selectedperslist, false);
                             break;
-                        case RadioConnType.USBRadioConnectionWriteToRadio:
+                        case RadioConnType.File:
                             {
                                 updateProgressSequence = true;
                                 selectedFilesForRead = SelectedPers.ToList();
@@ -1805,7 +1805,7 @@ namespace RPM2_RadioOperations
             bool isValid = true;
             // USB deactivation is not registered in Taskcollection; other types return early when
             // already busy.
-            if (radioType != RadioConnType.USBRadioConnection)
+            if (radioType != RadioConnType.USB)
             {
                 isValid = AddTaskCollection(radio, radioType);
             }
@@ -1815,10 +1815,10 @@ namespace RPM2_RadioOperations
                 {
                     switch (radioType)
                     {
-                        case RadioConnType.USBRadioConnection:
+                        case RadioConnType.USB:
                             usbRadio.Deactivate(radio);
                             break;
-                        case RadioConnType.WiFiRadioConnection:
+                        case RadioConnType.WIFI:
                             WiFiRadio.Deactivate(radio);
                             break;
                     }
@@ -1839,7 +1839,7 @@ namespace RPM2_RadioOperations
                 {
                     switch (radioType)
                     {
-                        case RadioConnType.USBRadioConnection:
+                        case RadioConnType.USB:
                             selectedFilesForRead = selectedfiles.ToList();
                             // With several files, all are passed with index 0. The files after the
                             // first are kept in selectedFilesTotal for the sequence.
@@ -1862,7 +1862,7 @@ namespace RPM2_RadioOperations
                                 readCount++;
                             }
                             break;
-                        case RadioConnType.WiFiRadioConnection:
+                        case RadioConnType.WIFI:
                             UpdateMultipleRadioOperationStatus(true, radios, radioType);
                             WiFiRadio.ActivateOrRemoveFiles(radios, selectedfiles, bActivate, isUP);
                             break;
@@ -1910,16 +1910,16 @@ namespace RPM2_RadioOperations
                 {
                     switch (radioType)
                     {
-                        case RadioConnType.USBRadioConnection:
+                        case RadioConnType.USB:
                             updateProgressSequence = true;
                             if (selectedFilesForRead != null)
                                 selectedFilesForRead.Clear();
                             usbRadio.WriteFriendlyName(conns.ToList(), friendlynames.Values.ToArray());
                             readCount++;
                             break;
-                        case RadioConnType.COMRadioConnection:
+                        case RadioConnType.COM:
                             break;
-                        case RadioConnType.WiFiRadioConnection:
+                        case RadioConnType.WIFI:
                             break;
                     }
                 }
@@ -1934,7 +1934,7 @@ namespace RPM2_RadioOperations
         {
             try
             {
-                if (radioType == RadioConnType.COMRadioConnection)
+                if (radioType == RadioConnType.COM)
                 {
                     inputCons = AddTaskCollection(inputCons, radioType);
                 }
@@ -1942,7 +1942,7 @@ namespace RPM2_RadioOperations
                 {
                     switch (radioType)
                     {
-                        case RadioConnType.USBRadioConnection:
+                        case RadioConnType.USB:
                             selectedFilesForRead = null;
                             // isLoadCode makes ReadStatusStart use the load code timer intervals.
                             ConnectionManager.isLoadCode = true;
@@ -1950,10 +1950,10 @@ namespace RPM2_RadioOperations
                             usbRadio.LoadCode(inputCons, SelectedCode);
                             loadCodeCount++;
                             break;
-                        case RadioConnType.COMRadioConnection:
+                        case RadioConnType.COM:
                             comRadio.LoadCode(inputCons, SelectedCode, CodeType, waitForUpgrade);
                             break;
-                        case RadioConnType.WiFiRadioConnection:
+                        case RadioConnType.WIFI:
                             wifiRadio.LoadCode(inputCons, SelectedCode);
                             break;
                     }
@@ -1974,16 +1974,16 @@ namespace RPM2_RadioOperations
             {
                 switch (radioType)
                 {
-                    case RadioConnType.USBRadioConnection:
+                    case RadioConnType.USB:
                         usbRadio.InstallSplashScreen(inputCons, fileNames);
                         break;
-                    case RadioConnType.WiFiRadioConnection:
+                    case RadioConnType.WIFI:
                         UpdateMultipleRadioOperationStatus(true, inputCons, radioType);
                         wifiRadio.InstallSplashScreen(inputCons, fileNames);
                         break;
-                    case RadioConnType.COMRadioConnection:
+                    case RadioConnType.COM:
                         break;
-                    case RadioConnType.Unknown:
+                    case RadioConnType.NONE:
                         break;
                 }
             }
@@ -2004,10 +2004,10 @@ namespace RPM2_RadioOperations
                 {
                     switch (radioType)
                     {
-                        case RadioConnType.USBRadioConnection:
+                        case RadioConnType.USB:
                             usbRadio.FeatureData(inputCons, fileNames);
                             break;
-                        case RadioConnType.WiFiRadioConnection:
+                        case RadioConnType.WIFI:
                             UpdateMultipleRadioOperationStatus(true, inputCons, radioType);
                             wifiRadio.WriteFeatureData(inputCons, fileNames);
                             break;
@@ -2075,8 +2075,8 @@ namespace RPM2_RadioOperations
                 if (usbRadio == null)
                     usbRadio = new USBAndBluetoothRadioOperations(this);
 
-                if (!this.radios.ContainsKey(RadioConnType.USBRadioConnection))
-                    this.radios.Add(RadioConnType.USBRadioConnection, new Dictionary<string, Connection>());
+                if (!this.radios.ContainsKey(RadioConnType.USB))
+                    this.radios.Add(RadioConnType.USB, new Dictionary<string, Connection>());
 
                 // Existing USB radios are unconfigured before the radios are discovered again.
                 usbRadio.UnConfigureUSBRadios();
@@ -2168,7 +2168,7 @@ namespace RPM2_RadioOperations
             }
             // COM always uses the plain timer. Other types use the file sequence only while
             // updateProgressSequence is set.
-            if (args.CurrentRadioType == RadioConnType.COMRadioConnection)
+            if (args.CurrentRadioType == RadioConnType.COM)
             {
                 return RadioOperationsStatusStart(args, progress, taskDescription, progEngine, conn, subprocesslist, subprocessdescription, timerinterval);
             }
@@ -2186,7 +2186,7 @@ namespace RPM2_RadioOperations
                              IBaseEngine progEngine, Connection conn, List<string> subprocesslist, string subprocessdescription, int timerinterval)
         {
             // The fix for getting data status info on USB. Leave this call in this method even tho it's associated with USB
-            if (args.CurrentRadioType == RadioConnType.USBRadioConnection && (args.currentCon != null && ((USBConnection)args.currentCon).ProgEngine != null))
+            if (args.CurrentRadioType == RadioConnType.USB && (args.currentCon != null && ((USBConnection)args.currentCon).ProgEngine != null))
             {
                 ((XGProgrammingEngine)((USBConnection)args.currentCon).ProgEngine).currentactionresult = ActionResult.ActionInProgress;
             }
@@ -2219,18 +2219,18 @@ namespace RPM2_RadioOperations
             args.AsyncTimer.AsyncProgress = progress;
             switch (args.CurrentRadioType)
             {
-                case RadioConnType.WiFiRadioConnection:
+                case RadioConnType.WIFI:
                     // Animation tick in ms: Wi-Fi 50, USB write/activate 100, other USB 150, COM
                     // 250.
                     args.AsyncTimer.Interval = 50;
                     break;
-                case RadioConnType.USBRadioConnection:
+                case RadioConnType.USB:
                     if (args.CurrentAction == ActionType.WriteToRadio || args.CurrentAction == ActionType.Windows_OperationModeGeneric_Request) //Added condition for activate operation.
                         args.AsyncTimer.Interval = 100;
                     else
                         args.AsyncTimer.Interval = 150;
                     break;
-                case RadioConnType.COMRadioConnection:
+                case RadioConnType.COM:
                     args.AsyncTimer.Interval = 250;
                     break;
             }
@@ -2260,7 +2260,7 @@ namespace RPM2_RadioOperations
                      IBaseEngine progEngine, Connection conn, List<string> subprocesslist, string subprocessdescription, int timerinterval)
         {
             // The fix for getting data status info on USB. Leave this call in this method even tho it's associated with USB
-            if (args.CurrentRadioType == RadioConnType.USBRadioConnection && (args.currentCon != null && ((USBConnection)args.currentCon).ProgEngine != null))
+            if (args.CurrentRadioType == RadioConnType.USB && (args.currentCon != null && ((USBConnection)args.currentCon).ProgEngine != null))
             {
                 ((XGProgrammingEngine)((USBConnection)args.currentCon).ProgEngine).currentactionresult = ActionResult.ActionInProgress;
             }
@@ -2309,7 +2309,7 @@ namespace RPM2_RadioOperations
                 args.AsyncTimer = new RadioTaskAsyncTimer();
                 args.AsyncTimer.AsyncArgs = args;
                 args.AsyncTimer.AsyncProgress = progress;
-                if (args.CurrentRadioType == RadioConnType.WiFiRadioConnection)
+                if (args.CurrentRadioType == RadioConnType.WIFI)
                 {
                     args.AsyncTimer.Interval = 50;
                 }
@@ -2376,7 +2376,7 @@ namespace RPM2_RadioOperations
                     StatusEnded?.Invoke(args, progress, procState, args.CurrentRadioType, radioESN, taskDescription); //Testing for mdc CRI00144974 - Update RMT Console logs for Mdc tool 
                 }
 
-                if (args.CurrentRadioType == RadioConnType.COMRadioConnection)
+                if (args.CurrentRadioType == RadioConnType.COM)
                 {
                     RadioOperationsEnd(args, progress, procState, taskDescription, radioESN, clearCollection);
                 }
@@ -2390,7 +2390,7 @@ namespace RPM2_RadioOperations
                     {
                         // USB personality writes and write-to-file operations end through
                         // WriteStatusEnd.
-                        if (((args != null && args.currentCon != null && args.CurrentRadioType == RadioConnType.USBRadioConnection && args.CurrentAction == ActionType.WriteRadio) || (args.CurrentRadioType == RadioConnType.USBRadioConnectionWriteToRadio)))
+                        if (((args != null && args.currentCon != null && args.CurrentRadioType == RadioConnType.USB && args.CurrentAction == ActionType.WriteRadio) || (args.CurrentRadioType == RadioConnType.File)))
                         {
                             WriteStatusEnd(args, progress, procState, taskDescription, radioESN, clearCollection);
                             if (args.Contype.Contains("File Writer"))
@@ -2495,7 +2495,7 @@ namespace RPM2_RadioOperations
                 {
                     currentArgsList.Remove(args);
                 }
-                if (args.CurrentRadioType == RadioConnType.WiFiRadioConnection && !ConnectionManager.GetConnectionManager().IsWifiEnabled)
+                if (args.CurrentRadioType == RadioConnType.WIFI && !ConnectionManager.GetConnectionManager().IsWifiEnabled)
                 {
                     //We should stop discovery only for error and complete states of operations
                     if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Done || procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Error)
@@ -2530,7 +2530,7 @@ namespace RPM2_RadioOperations
             {
                 // Runs even after an exception, so the USB engine always returns to
                 // ActionInProgress.
-                if (args.CurrentRadioType == RadioConnType.USBRadioConnection && (args.currentCon != null && ((USBConnection)args.currentCon).ProgEngine != null))
+                if (args.CurrentRadioType == RadioConnType.USB && (args.currentCon != null && ((USBConnection)args.currentCon).ProgEngine != null))
                 {
                     ((XGProgrammingEngine)((USBConnection)args.currentCon).ProgEngine).currentactionresult = ActionResult.ActionInProgress;
                 }
@@ -2540,7 +2540,7 @@ namespace RPM2_RadioOperations
                     Logger.Log(RPMLogType.Info, "RadioOperationsEnd", "Status Ends for Install Splash Screen");
                 }
 
-                if (args.CurrentRadioType == RadioConnType.WiFiRadioConnection)
+                if (args.CurrentRadioType == RadioConnType.WIFI)
                     GetConnectionManager().wifiRadio.UnRegisterProgressChangedEvent(progress as Progress<RadioTaskAsyncExProgress>, args);
                 else
                     GetConnectionManager().usbRadio.UnRegisterProgressChangedEvent(progress as Progress<RadioTaskAsyncExProgress>, args);
@@ -2694,13 +2694,13 @@ namespace RPM2_RadioOperations
                 args.AsyncTimer.Stop();
                 if (unregisterEvent)
                 {
-                    if (args.CurrentRadioType == RadioConnType.WiFiRadioConnection)
+                    if (args.CurrentRadioType == RadioConnType.WIFI)
                         GetConnectionManager().wifiRadio.UnRegisterProgressChangedEvent(progress as Progress<RadioTaskAsyncExProgress>, args);
                     else
                         GetConnectionManager().usbRadio.UnRegisterProgressChangedEvent(progress as Progress<RadioTaskAsyncExProgress>, args);
                 }
 
-                if (args.CurrentRadioType == RadioConnType.WiFiRadioConnection && !ConnectionManager.GetConnectionManager().IsWifiEnabled)
+                if (args.CurrentRadioType == RadioConnType.WIFI && !ConnectionManager.GetConnectionManager().IsWifiEnabled)
                 {
                     //We should stop discovery only for error and complete states of operations
                     if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Done || procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Error)
@@ -2731,7 +2731,7 @@ namespace RPM2_RadioOperations
             {
                 if (args.currentCon != null && args.currentCon.ProgEngine != null)
                 {
-                    if (args.CurrentRadioType == RadioConnType.USBRadioConnection)
+                    if (args.CurrentRadioType == RadioConnType.USB)
                     {
                         if (((XGProgrammingEngine)((USBConnection)args.currentCon).ProgEngine).m_actionType == ActionType.WriteUserProfile && procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Error && procState != RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Canceled)
                         {
@@ -2754,7 +2754,7 @@ namespace RPM2_RadioOperations
 
                     // Starts the next file of a pending USB read, remove or user profile read
                     // sequence.
-                    if ((isMoreFileToRead == true && args.CurrentRadioType == RadioConnType.USBRadioConnection) || isMoreFileToRemove == true || isMoreUPFileToRead == true)//USB (Other that WIFI and COM) ways handles only one file at a time
+                    if ((isMoreFileToRead == true && args.CurrentRadioType == RadioConnType.USB) || isMoreFileToRemove == true || isMoreUPFileToRead == true)//USB (Other that WIFI and COM) ways handles only one file at a time
                     {
                         // Remove the first selected and find additional files
                         selectedFilesTotal = args.ProcessCollections.Select((pc, idx) => new { idx, pc }).Where(pc => pc.idx > args.CurrentIndex - 1).Select(pst => pst.pc.sprocess).ToArray();
@@ -2813,14 +2813,14 @@ namespace RPM2_RadioOperations
                 readCount = 0;
 
                 //Unregister events
-                if (args.CurrentRadioType == RadioConnType.WiFiRadioConnection)
+                if (args.CurrentRadioType == RadioConnType.WIFI)
                     GetConnectionManager().wifiRadio.UnRegisterProgressChangedEvent(progress as Progress<RadioTaskAsyncExProgress>, args);
                 else
                     GetConnectionManager().usbRadio.UnRegisterProgressChangedEvent(progress as Progress<RadioTaskAsyncExProgress>, args);
 
                 updateProgressSequence = false;
 
-                if (args.CurrentRadioType == RadioConnType.WiFiRadioConnection && !ConnectionManager.GetConnectionManager().IsWifiEnabled)
+                if (args.CurrentRadioType == RadioConnType.WIFI && !ConnectionManager.GetConnectionManager().IsWifiEnabled)
                 {
                     //We should stop discovery only for error and complete states of operations
                     if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Done || procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Error)
@@ -2910,7 +2910,7 @@ namespace RPM2_RadioOperations
                 progress.Report(args);
                 Task.Delay(500).Wait();
                 args.AsyncTimer.Stop();
-                if (args.CurrentRadioType == RadioConnType.WiFiRadioConnection)
+                if (args.CurrentRadioType == RadioConnType.WIFI)
                 {
                     ConnectionManager.GetConnectionManager().wifiRadio.UnRegisterProgressChangedEvent(progress as Progress<RadioTaskAsyncExProgress>, args);
                     if (!ConnectionManager.GetConnectionManager().IsWifiEnabled)
@@ -2969,7 +2969,7 @@ namespace RPM2_RadioOperations
         {
             // In sequence mode the increment is not applied. The arguments are stored for
             // FailedStatusUpdate, and the timer drives the bar.
-            if (args.CurrentRadioType == RadioConnType.COMRadioConnection || !updateProgressSequence)
+            if (args.CurrentRadioType == RadioConnType.COM || !updateProgressSequence)
             {
                 args.ProgressPercentage = args.ProgressPercentage + increment;
                 progress.Report(args);
@@ -3039,12 +3039,12 @@ namespace RPM2_RadioOperations
                 {
                     switch (radioType)
                     {
-                        case RadioConnType.USBRadioConnection:
+                        case RadioConnType.USB:
                             if (usbRadio == null)
                                 usbRadio = new USBAndBluetoothRadioOperations(this);
                             usbRadio.ProgramUPRadio(inputCons, SelectedUP, selectedUPlist);
                             break;
-                        case RadioConnType.WiFiRadioConnection:
+                        case RadioConnType.WIFI:
                             if (_conListInMissProc.Count > 0)
                             {
                                 CompleteMissCommandMRE.WaitOne(10000);
@@ -3054,7 +3054,7 @@ namespace RPM2_RadioOperations
                             wifiRadio.ProgramRadio(inputCons, SelectedUP, selectedUPlist, true);
 
                             break;
-                        case RadioConnType.USBRadioConnectionWriteToRadio:
+                        case RadioConnType.File:
                             {
                                 updateProgressSequence = true;
                                 selectedFilesForRead = SelectedUP.ToList();
@@ -3089,7 +3089,7 @@ namespace RPM2_RadioOperations
                     selectedFilesForRead = selectedFilesForUPRead;
                     switch (radioType)
                     {
-                        case RadioConnType.USBRadioConnection:
+                        case RadioConnType.USB:
                             // This will read only the first UP file from collection
                             if (files.Count() > 1)
                             {
@@ -3112,7 +3112,7 @@ namespace RPM2_RadioOperations
                             // Advances the 1-based position used by the progress handlers.
                             readCount++;
                             break;
-                        case RadioConnType.WiFiRadioConnection:
+                        case RadioConnType.WIFI:
                             if (files.Count() > 1)
                             {
                                 isMoreUPFileToRead = true;
@@ -3145,13 +3145,13 @@ namespace RPM2_RadioOperations
         /// The updateOperationStatus method is used to change the radio operation status.
         /// </summary>
         /// <param name="isRadioOperationInProgress">True, when radio operations are in progress.</param>
-        public void UpdateRadioOperationStatus(bool isRadioOperationInProgress, string radioSerialName = null, RadioConnType radioType = RadioConnType.Unknown)
+        public void UpdateRadioOperationStatus(bool isRadioOperationInProgress, string radioSerialName = null, RadioConnType radioType = RadioConnType.NONE)
         {
             // Without a radio name, only the completion event is raised.
             if (!String.IsNullOrEmpty(radioSerialName))
             {
                 if (isRadioOperationInProgress && !RadiosInProgress.ContainsKey(radioSerialName))
-                    RadiosInProgress.Add(radioSerialName, radioType == RadioConnType.Unknown ? ConnectionManager.radioTypeInProcess : radioType);
+                    RadiosInProgress.Add(radioSerialName, radioType == RadioConnType.NONE ? ConnectionManager.radioTypeInProcess : radioType);
                 else if (!isRadioOperationInProgress && RadiosInProgress.Count > 0 && RadiosInProgress.ContainsKey(radioSerialName))
                     RadiosInProgress.Remove(radioSerialName);
             }
@@ -3159,7 +3159,7 @@ namespace RPM2_RadioOperations
             RadioOperationCompleted?.Invoke(isRadioOperationInProgress ? RadioOperation.ReadOperation : RadioOperation.LiveOperation, ConnectionManager.radioTypeInProcess, radioSerialName);
             
             // A finished USB operation also refreshes that radio's Wi-Fi status.
-            if(radioType == RadioConnType.USBRadioConnection && !isRadioOperationInProgress  && wifiRadio != null)
+            if(radioType == RadioConnType.USB && !isRadioOperationInProgress  && wifiRadio != null)
             {
                 wifiRadio.UpdateUSB_WIFIRadioStatus(radioSerialName);
             }

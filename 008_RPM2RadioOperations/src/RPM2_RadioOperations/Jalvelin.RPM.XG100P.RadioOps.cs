@@ -47,7 +47,7 @@ namespace RPM2_RadioOperations
                     // This produces, for example, "P1 : " followed by the COM device path, or the
                     // radio type followed by " : " and the serial number.
                     string s = CurrentRadioType.ToString() + " : ";
-                    if (CurrentRadioType == RadioConnType.P1)
+                    if (CurrentRadioType == RadioConnType.COM)
                     {
                         // For P1 the connection is cast to COMConnection, so any other Connection
                         // type here throws InvalidCastException.

@@ -177,7 +177,7 @@ namespace RPM2_RadioOperations
                             if (UserProfileDiscovered != null)
                             {
                                 if (result == ActionResult.Success)
-                                    UserProfileDiscovered(programingEngine.XGConnection, RadioConnType.Blue);
+                                    UserProfileDiscovered(programingEngine.XGConnection, RadioConnType.BlueTooth);
                             }
 
                             // Skips the general result handling below; the finally block still
@@ -244,7 +244,7 @@ namespace RPM2_RadioOperations
                                     // Keeps the user-profile grid icon in step with the new state.
                                     if (UserProfileDiscovered != null)
                                     {
-                                        UserProfileDiscovered(programingEngine.XGConnection, RadioConnType.Blue);
+                                        UserProfileDiscovered(programingEngine.XGConnection, RadioConnType.BlueTooth);
                                     }
                                 }
                                 break;
@@ -455,7 +455,7 @@ namespace RPM2_RadioOperations
                                     // if RadioView is in UserProfile State i.e., ViewState.UserProfile.
                                     if (UserProfileDiscovered != null)
                                     {
-                                        UserProfileDiscovered(programingEngine.XGConnection, RadioConnType.Blue);
+                                        UserProfileDiscovered(programingEngine.XGConnection, RadioConnType.BlueTooth);
                                     }
                                     // A discovery does not end the job status. It only refreshes
                                     // the profile view and writes the audit entry.
@@ -517,7 +517,7 @@ namespace RPM2_RadioOperations
                                     // Triggered after Radio not able to Remove UserProfile.
                                     if (UserProfileDiscovered != null)
                                     {
-                                        UserProfileDiscovered(programingEngine.XGConnection, RadioConnType.Blue);
+                                        UserProfileDiscovered(programingEngine.XGConnection, RadioConnType.BlueTooth);
                                     }
                                     // Profile removal failure is reported only after the profile
                                     // view has been refreshed.
@@ -896,7 +896,7 @@ namespace RPM2_RadioOperations
                                 // The radio stays busy while any item is still in progress. An
                                 // empty or null collection counts as not busy.
                                 bool deviceBusy = tXGProgrammingEngine.XGConnection.Currentprogress?.ProcessCollections?.Count > 0 ? tXGProgrammingEngine.XGConnection.Currentprogress.ProcessCollections.Any(x => x.processstatus == RadioTaskProgress.ProgressStatusEnum.inprogress.ToString()) : false;
-                                ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(deviceBusy, tXGProgrammingEngine.XGConnection.RadioSerialNumber, RadioConnType.Blue);
+                                ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(deviceBusy, tXGProgrammingEngine.XGConnection.RadioSerialNumber, RadioConnType.BlueTooth);
                             }
 
                             // A firmware action returns the engine to RadioStop with no result.
@@ -915,7 +915,7 @@ namespace RPM2_RadioOperations
                     {
                         tXGProgrammingEngine.GetRadioInfo();// Get information about radio after firmware install/ Refresh radio connection
                         if (USBConnectionChanged != null)
-                            USBConnectionChanged(RadioConnectionOperation.Refreshed, RadioConnType.Blue, string.Empty, true);
+                            USBConnectionChanged(RadioConnectionOperation.Refreshed, RadioConnType.BlueTooth, string.Empty, true);
                     }
                 }
             }

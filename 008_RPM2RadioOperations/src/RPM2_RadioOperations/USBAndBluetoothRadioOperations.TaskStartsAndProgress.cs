@@ -84,7 +84,7 @@ namespace RPM2_RadioOperations
         public void ProgramRadio(Connection[] cons, string[] selectedRadio, string[] selectedPers, ObservableCollection<object> selectedperslist)
         {
             Start(cons, ProgramRadioProgressChanged, (p, e) =>
-                RadioAsyncTaskExecution.ProgramRadio(p, e, cons.ToList(), selectedPers, selectedperslist, false, RadioConnType.XG100PUSB));
+                RadioAsyncTaskExecution.ProgramRadio(p, e, cons.ToList(), selectedPers, selectedperslist, false, RadioConnType.USB));
         }
 
         /// <summary>Writes to a file instead of a radio (the virtual radio's write path).</summary>
@@ -93,40 +93,40 @@ namespace RPM2_RadioOperations
             Start(cons, ProgramRadioProgressChanged, (p, e) =>
             {
                 if (isUP)
-                    RadioAsyncTaskExecution.ProgramUPRadio(p, e, cons.ToList(), selectedPers, selectedperslist, RadioConnType.USBRadioConnectionWriteToRadio);
+                    RadioAsyncTaskExecution.ProgramUPRadio(p, e, cons.ToList(), selectedPers, selectedperslist, RadioConnType.File);
                 else
-                    RadioAsyncTaskExecution.ProgramRadio(p, e, cons.ToList(), selectedPers, selectedperslist, false, RadioConnType.USBRadioConnectionWriteToRadio);
+                    RadioAsyncTaskExecution.ProgramRadio(p, e, cons.ToList(), selectedPers, selectedperslist, false, RadioConnType.File);
             });
         }
 
         public void ProgramUPRadio(Connection[] cons, string[] selectedUP, ObservableCollection<object> selectedUPlist)
         {
             Start(cons, ProgramRadioProgressChanged, (p, e) =>
-                RadioAsyncTaskExecution.ProgramUPRadio(p, e, cons.ToList(), selectedUP, selectedUPlist, RadioConnType.XG100PUSB));
+                RadioAsyncTaskExecution.ProgramUPRadio(p, e, cons.ToList(), selectedUP, selectedUPlist, RadioConnType.USB));
         }
 
         public void WriteFriendlyName(List<Connection> cons, string[] friendlyNames)
         {
             Start(cons.ToArray(), ProgramRadioProgressChanged, (p, e) =>
-                RadioAsyncTaskExecution.WriteFriendlyName(p, e, cons, friendlyNames, RadioConnType.XG100PUSB));
+                RadioAsyncTaskExecution.WriteFriendlyName(p, e, cons, friendlyNames, RadioConnType.USB));
         }
 
         public void LoadCode(Connection[] cons, string[] selectedCode)
         {
             Start(cons, LoadCodeProgressChanged, (p, e) =>
-                RadioAsyncTaskExecution.LoadCode(p, 0, e, cons.ToList(), selectedCode, RadioConnType.XG100PUSB, null, true));
+                RadioAsyncTaskExecution.LoadCode(p, 0, e, cons.ToList(), selectedCode, RadioConnType.USB, null, true));
         }
 
         public void InstallSplashScreen(Connection[] cons, string[] fileNames)
         {
             Start(cons, InstallSplashScreenProgressChanged, (p, e) =>
-                RadioAsyncTaskExecution.InstallSplashScreen(p, 0, e, cons.ToList(), fileNames, RadioConnType.XG100PUSB));
+                RadioAsyncTaskExecution.InstallSplashScreen(p, 0, e, cons.ToList(), fileNames, RadioConnType.USB));
         }
 
         public void FeatureData(Connection[] cons, string[] fileNames)
         {
             Start(cons, FeatureDataProgressChanged, (p, e) =>
-                RadioAsyncTaskExecution.FeatureData(p, 0, e, cons.ToList(), fileNames, RadioConnType.XG100PUSB));
+                RadioAsyncTaskExecution.FeatureData(p, 0, e, cons.ToList(), fileNames, RadioConnType.USB));
         }
 
         /// <summary>One Progress and the XG engine of each radio, then the job.</summary>
@@ -254,7 +254,7 @@ namespace RPM2_RadioOperations
         #region Progress handlers
         private void Forward(RadioTaskAsyncExProgress e)
         {
-            if (RadioEventProgress != null && e.currentCon != null && _operations[RadioConnType.XG100PUSB].Count > 0)
+            if (RadioEventProgress != null && e.currentCon != null && _operations[RadioConnType.USB].Count > 0)
                 RadioEventProgress(e.currentCon, e);
         }
 

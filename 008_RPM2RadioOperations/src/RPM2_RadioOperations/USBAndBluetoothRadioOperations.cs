@@ -129,7 +129,7 @@ namespace RPM2_RadioOperations
         {
             // Does nothing unless at least one USB radio is registered and both the radio list and
             // the file list are non-empty.
-            if ((_operations[RadioConnType.XG100PUSB].Count != 0) && (index != null && index.Length > 0 && selectedRadio != null && selectedRadio.Length > 0))
+            if ((_operations[RadioConnType.USB].Count != 0) && (index != null && index.Length > 0 && selectedRadio != null && selectedRadio.Length > 0))
             {
                 // Stored on the instance so progress handlers can tell whether another read pass
                 // follows this one.
@@ -157,7 +157,7 @@ namespace RPM2_RadioOperations
                 }
                 // Runs even if the loop above threw, so the arrays may be only partly filled at
                 // this point.
-                RadioAsyncTaskExecution.ExtractRadio(progressJob, progEngines, index.ToList(), selectedRadio, RadioConnType.XG100PUSB, isVA, readCount, isMoreFileAvailableToRead);
+                RadioAsyncTaskExecution.ExtractRadio(progressJob, progEngines, index.ToList(), selectedRadio, RadioConnType.USB, isVA, readCount, isMoreFileAvailableToRead);
             }
 
         }
@@ -169,7 +169,7 @@ namespace RPM2_RadioOperations
         {
             // Feature data extraction uses the same ProgEngine as personality extraction, but has
             // its own progress handler.
-            if ((_operations[RadioConnType.XG100PUSB].Count != 0) && (index != null && index.Length > 0))
+            if ((_operations[RadioConnType.USB].Count != 0) && (index != null && index.Length > 0))
             {
                 IProgress<RadioTaskAsyncExProgress>[] progressJob = new Progress<RadioTaskAsyncExProgress>[index.Length];
                 List<IBaseEngine> progEngines = new List<IBaseEngine>();
@@ -187,7 +187,7 @@ namespace RPM2_RadioOperations
                 {
                     ConnectionManager.DisplayExceptionMessage("Exception occured in extract feature data operation", ex);
                 }
-                RadioAsyncTaskExecution.ExtractFeatureData(progressJob, progEngines, index.ToList(), RadioConnType.XG100PUSB);
+                RadioAsyncTaskExecution.ExtractFeatureData(progressJob, progEngines, index.ToList(), RadioConnType.USB);
             }
 
         }
@@ -201,7 +201,7 @@ namespace RPM2_RadioOperations
         {
             // Resets the VA event log so each VA operation starts with an empty list of entries.
             usbVAEventLog = new List<Tuple<string, string>>();
-            if ((_operations[RadioConnType.XG100PUSB].Count != 0) && (index != null && index.Length > 0))
+            if ((_operations[RadioConnType.USB].Count != 0) && (index != null && index.Length > 0))
             {
                 IProgress<RadioTaskAsyncExProgress>[] progressJob = new Progress<RadioTaskAsyncExProgress>[index.Length];
                 List<IBaseEngine> progEngines = new List<IBaseEngine>();
@@ -221,7 +221,7 @@ namespace RPM2_RadioOperations
                 {
                     ConnectionManager.DisplayExceptionMessage(Translator.Translate.Translate("VAExtractError").ToString(), ex);
                 }
-                RadioAsyncTaskExecution.ExtractRadio(progressJob, progEngines, index.ToList(), audioFiles, RadioConnType.XG100PUSB, true);
+                RadioAsyncTaskExecution.ExtractRadio(progressJob, progEngines, index.ToList(), audioFiles, RadioConnType.USB, true);
             }
 
         }
@@ -234,7 +234,7 @@ namespace RPM2_RadioOperations
         {
 
             // Unlike ExtractRadio, an empty or null userProfiles array is not rejected here.
-            if ((_operations[RadioConnType.XG100PUSB].Count != 0) && (index != null && index.Length > 0))
+            if ((_operations[RadioConnType.USB].Count != 0) && (index != null && index.Length > 0))
             {
                 IProgress<RadioTaskAsyncExProgress>[] progressJob = new Progress<RadioTaskAsyncExProgress>[index.Length];
                 List<IBaseEngine> progEngines = new List<IBaseEngine>();
@@ -254,7 +254,7 @@ namespace RPM2_RadioOperations
                 }
                 // The trailing true marks this call as a user-profile extraction to the shared
                 // ExtractRadio path.
-                RadioAsyncTaskExecution.ExtractRadio(progressJob, progEngines, index.ToList(), userProfiles, RadioConnType.XG100PUSB, false, readCount,isMoreUpFileToRead, true);
+                RadioAsyncTaskExecution.ExtractRadio(progressJob, progEngines, index.ToList(), userProfiles, RadioConnType.USB, false, readCount,isMoreUpFileToRead, true);
             }
 
         }
@@ -269,7 +269,7 @@ namespace RPM2_RadioOperations
         {
             // Fresh VA event log for this removal batch.
             usbVAEventLog = new List<Tuple<string, string>>();
-            if ((_operations[RadioConnType.XG100PUSB].Count != 0) && (index != null && index.Length > 0))
+            if ((_operations[RadioConnType.USB].Count != 0) && (index != null && index.Length > 0))
             {
                 IProgress<RadioTaskAsyncExProgress>[] progressJob = new Progress<RadioTaskAsyncExProgress>[index.Length];
                 List<IBaseEngine> progEngines = new List<IBaseEngine>();
@@ -287,7 +287,7 @@ namespace RPM2_RadioOperations
                 {
                     ConnectionManager.DisplayExceptionMessage(Translator.Translate.Translate("VADeleteError").ToString(), ex);
                 }
-                RadioAsyncTaskExecution.RemoveRadio(progressJob, progEngines, index.ToList(), audioFiles, RadioConnType.XG100PUSB, true);
+                RadioAsyncTaskExecution.RemoveRadio(progressJob, progEngines, index.ToList(), audioFiles, RadioConnType.USB, true);
             }
 
         }
@@ -303,7 +303,7 @@ namespace RPM2_RadioOperations
         public async void ProgramVA(Connection[] index, string[] audioFiles)
         {
             usbVAEventLog = new List<Tuple<string, string>>();
-            if ((_operations[RadioConnType.XG100PUSB].Count != 0) && (index != null && index.Length > 0))
+            if ((_operations[RadioConnType.USB].Count != 0) && (index != null && index.Length > 0))
             {
                 IProgress<RadioTaskAsyncExProgress>[] progressJob = new Progress<RadioTaskAsyncExProgress>[index.Length];
                 List<IBaseEngine> progEngines = new List<IBaseEngine>();
@@ -340,7 +340,7 @@ namespace RPM2_RadioOperations
                 }
                 // The null argument and true select the VA programming path in the shared
                 // ProgramRadio routine.
-                RadioAsyncTaskExecution.ProgramRadio(progressJob, progEngines, index.ToList(), audioFiles, null, true, RadioConnType.XG100PUSB);
+                RadioAsyncTaskExecution.ProgramRadio(progressJob, progEngines, index.ToList(), audioFiles, null, true, RadioConnType.USB);
             }
 
         }
@@ -370,7 +370,7 @@ namespace RPM2_RadioOperations
                 ConnectionManager.DisplayExceptionMessage("Error Extracting Radio Event Log", ex);
             }
             // A single empty file name is passed as the selection for the event-log extraction.
-            RadioAsyncTaskExecution.ExtractRadio(progressJob, progEngines, new List<Connection>() { conn }, new string[] { "" }, RadioConnType.XG100PUSB);
+            RadioAsyncTaskExecution.ExtractRadio(progressJob, progEngines, new List<Connection>() { conn }, new string[] { "" }, RadioConnType.USB);
         }
         #endregion to extract event logs
 
@@ -388,9 +388,9 @@ namespace RPM2_RadioOperations
 
             // A refresh always runs, even with no registered USB radios. Otherwise it runs only
             // when USB radios exist.
-            if ((_operations[RadioConnType.XG100PUSB].Count != 0 && isRefresh == false) || isRefresh == true)
+            if ((_operations[RadioConnType.USB].Count != 0 && isRefresh == false) || isRefresh == true)
             {
-                List<Connection> conList = _operations[RadioConnType.XG100PUSB];
+                List<Connection> conList = _operations[RadioConnType.USB];
                 progressJob = new Progress<RadioTaskAsyncExProgress>[conList.Count];
                 List<IBaseEngine> progEngines = new List<IBaseEngine>();
                 for (int i = 0; i < conList.Count; i++)
@@ -403,7 +403,7 @@ namespace RPM2_RadioOperations
                 // RadioGetInfo is moved off the UI thread. Progress reports still return to the
                 // thread that created each Progress object.
                 await Task.Run(() =>
-                { RadioAsyncTaskExecution.RadioGetInfo(progressJob, progEngines, isRefresh, radioNames, RadioConnType.XG100PUSB); });
+                { RadioAsyncTaskExecution.RadioGetInfo(progressJob, progEngines, isRefresh, radioNames, RadioConnType.USB); });
             }
         }
 #endif
@@ -475,7 +475,7 @@ namespace RPM2_RadioOperations
         /// <param name="radioConnection"></param>
         public async void Deactivate(Connection radioConnection)
         {
-            if ((_operations[RadioConnType.XG100PUSB].Count != 0) && radioConnection != null)
+            if ((_operations[RadioConnType.USB].Count != 0) && radioConnection != null)
             {
                 IProgress<RadioTaskAsyncExProgress>[] progressJob = new Progress<RadioTaskAsyncExProgress>[1];
                 List<IBaseEngine> progEngines = new List<IBaseEngine>();
@@ -491,7 +491,7 @@ namespace RPM2_RadioOperations
                 {
                     ConnectionManager.DisplayExceptionMessage(Translator.Translate.Translate("DeactivateUserProfileFailed").ToString(), ex);
                 }
-                RadioAsyncTaskExecution.Deactivate(progressJob, progEngines, radioConnection, RadioConnType.XG100PUSB);
+                RadioAsyncTaskExecution.Deactivate(progressJob, progEngines, radioConnection, RadioConnType.USB);
             }
         }
         #endregion Deactivation of User Profiles
@@ -503,7 +503,7 @@ namespace RPM2_RadioOperations
         /// </summary>
         public async void ActivateOrRemoveFiles(Connection[] index, string[] selectedFiles, bool isActivate, int readCount, bool isUP = false)
         {
-            if ((_operations[RadioConnType.XG100PUSB].Count != 0) && (index != null && index.Length > 0))
+            if ((_operations[RadioConnType.USB].Count != 0) && (index != null && index.Length > 0))
             {
                 IProgress<RadioTaskAsyncExProgress>[] progressJob = new Progress<RadioTaskAsyncExProgress>[index.Length];
                 List<IBaseEngine> progEngines = new List<IBaseEngine>();
@@ -521,7 +521,7 @@ namespace RPM2_RadioOperations
                 {
                     ConnectionManager.DisplayExceptionMessage(Translator.Translate.Translate("ActivateOrRemoveFileException").ToString(), ex);
                 }
-                RadioAsyncTaskExecution.ActivateOrRemoveFiles(progressJob, progEngines, index.ToList(), selectedFiles, RadioConnType.XG100PUSB, isActivate, readCount, isUP);
+                RadioAsyncTaskExecution.ActivateOrRemoveFiles(progressJob, progEngines, index.ToList(), selectedFiles, RadioConnType.USB, isActivate, readCount, isUP);
             }
         }
         #endregion activate file
@@ -562,9 +562,9 @@ namespace RPM2_RadioOperations
             {
                 // The radio is removed from the manager before listeners are told. Handlers of
                 // USBConnectionChanged therefore no longer find it in the list.
-                ConnectionManager.GetConnectionManager().RemoveSpecificRadioFromRadioList(RadioConnType.XG100PUSB, radioName);
+                ConnectionManager.GetConnectionManager().RemoveSpecificRadioFromRadioList(RadioConnType.USB, radioName);
                 if (USBConnectionChanged != null)
-                    USBConnectionChanged(RadioConnectionOperation.Removed, RadioConnType.XG100PUSB, radioName, false);
+                    USBConnectionChanged(RadioConnectionOperation.Removed, RadioConnType.USB, radioName, false);
                         
                 if (progress != null)
                 {
@@ -621,13 +621,13 @@ namespace RPM2_RadioOperations
                     radioName = string.IsNullOrEmpty(radio.ChInfo.ChSerialNumber) == false ? radio.ChInfo.ChSerialNumber : radio.Name;
                     // A radio already registered under this key is passed in, so its existing
                     // details are merged rather than replaced.
-                    if (!_operations[RadioConnType.XG100PUSB].Contains(radioName))
+                    if (!_operations[RadioConnType.USB].Contains(radioName))
                     {
                         USBRadio.SetRadioDetails(radio, (XGProgrammingEngine)sender);
                     }
                     else
                     {
-                        USBRadio.SetRadioDetails(radio, (XGProgrammingEngine)sender, true, _operations[radioName, RadioConnType.XG100PUSB]);
+                        USBRadio.SetRadioDetails(radio, (XGProgrammingEngine)sender, true, _operations[radioName, RadioConnType.USB]);
                     }
                     
                     // For the XG100P_M model the serial number is taken from the chassis info,
@@ -646,7 +646,7 @@ namespace RPM2_RadioOperations
                     curRadio.CurrentTimer.Stop();
                     // Stores or overwrites the connection under the serial-based key, so a
                     // reconnected radio replaces its old entry.
-                    _operations[radioName, RadioConnType.XG100PUSB] = (Connection)USBRadio;
+                    _operations[radioName, RadioConnType.USB] = (Connection)USBRadio;
                     // Counts radios that have answered. When every connection in connectionList
                     // has reported, the batch is marked successful and the count restarts at zero.
                     // Example: with 3 connections, the third callback triggers the completion
@@ -695,7 +695,7 @@ namespace RPM2_RadioOperations
             // Added is raised only when a radio was actually matched and not held back by an LTE
             // request.
             if (USBConnectionChanged != null & addRadio)
-            { USBConnectionChanged(RadioConnectionOperation.Added, RadioConnType.XG100PUSB, radioName, false); }
+            { USBConnectionChanged(RadioConnectionOperation.Added, RadioConnType.USB, radioName, false); }
             // Reached for unmatched radios too, so the progress bar stops even when no connection
             // matched.
             RPM2_Utilities.ProgressBar.StopProgressbar();
@@ -715,13 +715,13 @@ namespace RPM2_RadioOperations
                     // Same key rule as the USB callback: chassis serial first, then the radio
                     // name.
                     string radioName = string.IsNullOrEmpty(radio.ChInfo.ChSerialNumber) == false ? radio.ChInfo.ChSerialNumber : radio.Name;
-                    if (!_operations[RadioConnType.XG100PUSB].Contains(radioName))
+                    if (!_operations[RadioConnType.USB].Contains(radioName))
                     {
                         USBRadio.SetVARadioDetails(radio, (VAProgrammingEngine)sender);
                     }
                     else
                     {
-                        USBRadio.SetVARadioDetails(radio, (VAProgrammingEngine)sender, true, _operations[radioName, RadioConnType.XG100PUSB]);
+                        USBRadio.SetVARadioDetails(radio, (VAProgrammingEngine)sender, true, _operations[radioName, RadioConnType.USB]);
                     }
                     Logger.Info(Logger.ScreenType.VoiceAnnunciation, nameof(USBAndBluetoothRadioOperations), "m_programmingEngine_VARadioInfoRetrieved(object sender, RadioInformation radio)", "Radio Operations", "VA Radio Information Retrieved successfully");
                     break;

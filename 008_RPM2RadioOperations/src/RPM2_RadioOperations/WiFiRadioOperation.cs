@@ -197,21 +197,21 @@ namespace RPM2_RadioOperations
             {
                 if (!isVA)
                 {
-                    foreach (string rad in ConnectionManager.GetConnectionManager()[RadioConnType.WIFI_RADIO])
+                    foreach (string rad in ConnectionManager.GetConnectionManager()[RadioConnType.WIFI])
                     {
 
                         // Radios that an operation is still using keep their unresponsive timer
                         // running; only idle radios have it stopped before the list is cleared.
                         if (!ConnectionManager.GetConnectionManager().RadiosInProgress.ContainsKey(rad))
                         {
-                            ((WIFIConnection)ConnectionManager.GetConnectionManager()[rad, RadioConnType.WIFI_RADIO]).UnresponsiveTimer.Stop();
+                            ((WIFIConnection)ConnectionManager.GetConnectionManager()[rad, RadioConnType.WIFI]).UnresponsiveTimer.Stop();
                         }
                     }
                     // Clearing the list and raising Refreshed before discovery restarts lets
                     // subscribers empty their view, so radios found again are added as new
                     // entries.
-                    ConnectionManager.GetConnectionManager().ClearRadioList(RadioConnType.WIFI_RADIO);
-                    if (WIFIConnectionChanged != null) { WIFIConnectionChanged(RadioConnectionOperation.Refreshed, RadioConnType.WIFI_RADIO, string.Empty, false); }
+                    ConnectionManager.GetConnectionManager().ClearRadioList(RadioConnType.WIFI);
+                    if (WIFIConnectionChanged != null) { WIFIConnectionChanged(RadioConnectionOperation.Refreshed, RadioConnType.WIFI, string.Empty, false); }
                     // Task.Delay is not awaited here, so no pause takes place and discovery is
                     // stopped and restarted straight away.
                     Task.Delay(500);
@@ -273,10 +273,10 @@ namespace RPM2_RadioOperations
         {
             // Asks the engine for data from every Wi-Fi radio known to the connection manager, not
             // only the selected ones, and passes an empty argument string.
-            foreach (var selectedRadio in _operations[RadioConnType.WIFI_RADIO])
+            foreach (var selectedRadio in _operations[RadioConnType.WIFI])
             {
                 var args = "";
-                eng.GetMissData(((WIFIConnection)(_operations[selectedRadio, RadioConnType.WIFI_RADIO])).WifiClient, args);
+                eng.GetMissData(((WIFIConnection)(_operations[selectedRadio, RadioConnType.WIFI])).WifiClient, args);
             }
         }
 
@@ -287,7 +287,7 @@ namespace RPM2_RadioOperations
         {
             // Nothing runs unless at least one Wi-Fi radio is connected and both arrays are
             // non-empty.
-            if (_operations[RadioConnType.WIFI_RADIO].Count > 0 && index != null && index.Length > 0 && selectedRadio != null && selectedRadio.Length > 0)
+            if (_operations[RadioConnType.WIFI].Count > 0 && index != null && index.Length > 0 && selectedRadio != null && selectedRadio.Length > 0)
             {
                 Logger.TraceEnterMethod(Logger.ScreenType.RADIO, "WiFiRadioOperation", "ExtractRadio(string[] index, string[] selectedRadio, bool isVA = false)");
 
@@ -304,12 +304,12 @@ namespace RPM2_RadioOperations
                         System.Progress<RadioTaskAsyncExProgress> progress_report = new System.Progress<RadioTaskAsyncExProgress>();
                         // Each pass adds the connection for index[i], so lstSelRadio holds one
                         // radio for each progress reporter.
-                        lstSelRadio.Add(ConnectionManager.GetConnectionManager()[index[i], RadioConnType.WIFI_RADIO]);
+                        lstSelRadio.Add(ConnectionManager.GetConnectionManager()[index[i], RadioConnType.WIFI]);
                         // The in-progress flag is set only on the first read of a sequence
                         // (readCount of zero), and always for the first radio in the list.
                         if (readCount == 0 && lstSelRadio.Count > 0)
                         {
-                            ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(true, lstSelRadio[0].RadioSerialNumber, RadioConnType.WIFI_RADIO);
+                            ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(true, lstSelRadio[0].RadioSerialNumber, RadioConnType.WIFI);
                         }
                         radioEngine.Add(eng);
                         progress[i] = progress_report;
@@ -321,7 +321,7 @@ namespace RPM2_RadioOperations
                     ConnectionManager.DisplayExceptionMessage("exception occured in wifi radio extract radio initialization", ex);
                 }
                 // This call is not awaited, so the exit trace is written before the work is done.
-                RadioAsyncTaskExecution.ExtractRadio(progress, radioEngine, lstSelRadio, selectedRadio, RadioConnType.WIFI_RADIO, isVA, readCount, isMoreFileToRead, isUP);
+                RadioAsyncTaskExecution.ExtractRadio(progress, radioEngine, lstSelRadio, selectedRadio, RadioConnType.WIFI, isVA, readCount, isMoreFileToRead, isUP);
                 Logger.TraceExitMethod(Logger.ScreenType.RADIO, "WiFiRadioOperation", "ExtractRadio(string[] index, string[] selectedRadio, bool isVA = false)");
             }
         }
@@ -339,7 +339,7 @@ namespace RPM2_RadioOperations
         public async void ActivateOrRemoveFiles(Connection[] conlist, string[] selectedFiles, bool isActivate, bool isUP = false)
         {
             // selectedFiles is not checked here and can reach the task execution as null.
-            if (_operations[RadioConnType.WIFI_RADIO].Count > 0 && conlist != null && conlist.Length > 0)
+            if (_operations[RadioConnType.WIFI].Count > 0 && conlist != null && conlist.Length > 0)
             {
                 Logger.TraceEnterMethod(Logger.ScreenType.RADIO, "WiFiRadioOperation", "ActivateOrRemoveFiles(Connection[] conlist, string[] selectedPers, bool isActivate,bool isUP)");
                 IProgress<RadioTaskAsyncExProgress>[] progress = new System.Progress<RadioTaskAsyncExProgress>[conlist.Length];
@@ -359,7 +359,7 @@ namespace RPM2_RadioOperations
                     ConnectionManager.DisplayExceptionMessage(Translate.Translate("ActivateOrRemoveFileWiFiException").ToString(), ex);
                 }
 
-                RadioAsyncTaskExecution.ActivateOrRemoveFiles(progress, nonEng, conlist.ToList(), selectedFiles, RadioConnType.WIFI_RADIO, isActivate, 0, isUP);
+                RadioAsyncTaskExecution.ActivateOrRemoveFiles(progress, nonEng, conlist.ToList(), selectedFiles, RadioConnType.WIFI, isActivate, 0, isUP);
 
                 Logger.TraceExitMethod(Logger.ScreenType.RADIO, "WiFiRadioOperation", "ActivateOrRemoveFiles(Connection[] conlist, string[] selectedPers, bool isActivate,bool isUP)");
             }
@@ -367,7 +367,7 @@ namespace RPM2_RadioOperations
 
         public async void Deactivate(Connection radioConnection)
         {
-            if (_operations[RadioConnType.WIFI_RADIO].Count > 0 && radioConnection != null)
+            if (_operations[RadioConnType.WIFI].Count > 0 && radioConnection != null)
             {
                 Logger.TraceEnterMethod(Logger.ScreenType.RADIO, "WiFiRadioOperation", "Deactivate(Connection radioConnection)");
                 // Deactivate always uses one progress reporter, because it handles a single
@@ -386,7 +386,7 @@ namespace RPM2_RadioOperations
                     ConnectionManager.DisplayExceptionMessage(Translate.Translate("DeactivateUserProfileFailed").ToString(), ex);
                 }
 
-                RadioAsyncTaskExecution.Deactivate(progress, nonEng, radioConnection, RadioConnType.WIFI_RADIO);
+                RadioAsyncTaskExecution.Deactivate(progress, nonEng, radioConnection, RadioConnType.WIFI);
 
                 Logger.TraceExitMethod(Logger.ScreenType.RADIO, "WiFiRadioOperation", "Deactivate(Connection radioConnection)");
             }
@@ -399,7 +399,7 @@ namespace RPM2_RadioOperations
         public async void ProgramRadio(Connection[] con, string[] selectedPers, ObservableCollection<Object> selectedperslist, bool isUP = false)
         {
             // con is not null-checked; a null array throws at con.Length before the try block.
-            if (_operations[RadioConnType.WIFI_RADIO].Count > 0 && selectedperslist != null && selectedperslist.Count > 0)
+            if (_operations[RadioConnType.WIFI].Count > 0 && selectedperslist != null && selectedperslist.Count > 0)
             {
                 Logger.TraceEnterMethod(Logger.ScreenType.RADIO, "WiFiRadioOperation", "ProgramRadio(Connection[] con, string[] selectedPers, System.Collections.ObjectModel.ObservableCollection<object> selectedperslist, bool isUP = false)");
                 IProgress<RadioTaskAsyncExProgress>[] progress = new System.Progress<RadioTaskAsyncExProgress>[con.Length];
@@ -426,11 +426,11 @@ namespace RPM2_RadioOperations
                 // used with its boolean argument set to false.
                 if (isUP)
                 {
-                    RadioAsyncTaskExecution.ProgramUPRadio(progress, radioEng, con.ToList(), selectedPers, selectedperslist, RadioConnType.WIFI_RADIO);
+                    RadioAsyncTaskExecution.ProgramUPRadio(progress, radioEng, con.ToList(), selectedPers, selectedperslist, RadioConnType.WIFI);
                 }
                 else
                 {
-                    RadioAsyncTaskExecution.ProgramRadio(progress, radioEng, con.ToList(), selectedPers, selectedperslist, false, RadioConnType.WIFI_RADIO);
+                    RadioAsyncTaskExecution.ProgramRadio(progress, radioEng, con.ToList(), selectedPers, selectedperslist, false, RadioConnType.WIFI);
                 }
                 Logger.TraceExitMethod(Logger.ScreenType.RADIO, "WiFiRadioOperation", "ProgramRadio(Connection[] con, string[] selectedPers, System.Collections.ObjectModel.ObservableCollection<object> selectedperslist, bool isUP = false)");
             }
@@ -439,7 +439,7 @@ namespace RPM2_RadioOperations
         public async void InstallSplashScreen(Connection[] con, string[] fileNames)
         {
             // con is not null-checked; only fileNames is validated.
-            if (_operations[RadioConnType.WIFI_RADIO].Count > 0 && fileNames != null && fileNames.Length > 0)
+            if (_operations[RadioConnType.WIFI].Count > 0 && fileNames != null && fileNames.Length > 0)
             {
                 Logger.TraceEnterMethod(Logger.ScreenType.RADIO, "WiFiRadioOperation", "InstallSplashScreen(Connection[] con, string[] fileNames)");
                 IProgress<RadioTaskAsyncExProgress>[] progress = new System.Progress<RadioTaskAsyncExProgress>[con.Length];
@@ -459,7 +459,7 @@ namespace RPM2_RadioOperations
                 WiFiRadioProgrammingEngine.writeRadioCount = con.Length;
 
                 // The 0 is passed as the starting value for the task runner.
-                RadioAsyncTaskExecution.InstallSplashScreen(progress, 0, radioEngine, con.ToList(), fileNames, RadioConnType.WIFI_RADIO);
+                RadioAsyncTaskExecution.InstallSplashScreen(progress, 0, radioEngine, con.ToList(), fileNames, RadioConnType.WIFI);
 
                 Logger.TraceExitMethod(Logger.ScreenType.RADIO, "WiFiRadioOperation", "InstallSplashScreen(Connection[] con, string[] fileNames)");
             }
@@ -468,7 +468,7 @@ namespace RPM2_RadioOperations
 
         public async void WriteFeatureData(Connection[] con, string[] fileNames)
         {
-            if (_operations[RadioConnType.WIFI_RADIO].Count > 0 && fileNames != null && fileNames.Length > 0)
+            if (_operations[RadioConnType.WIFI].Count > 0 && fileNames != null && fileNames.Length > 0)
             {
                 // The trace uses the GSM screen type, not RADIO, although this is the Wi-Fi path.
                 Logger.TraceEnterMethod(Logger.ScreenType.GSM, "WiFiRadioOperation", "WriteFeatureData(Connection[] con, string[] fileNames)");
@@ -491,7 +491,7 @@ namespace RPM2_RadioOperations
                 }
                 WiFiRadioProgrammingEngine.writeRadioCount = con.Length;
 
-                RadioAsyncTaskExecution.FeatureData(progress, 0, radioEngine, con.ToList(), fileNames, RadioConnType.WIFI_RADIO);
+                RadioAsyncTaskExecution.FeatureData(progress, 0, radioEngine, con.ToList(), fileNames, RadioConnType.WIFI);
 
                 Logger.TraceExitMethod(Logger.ScreenType.GSM, "WiFiRadioOperation", "WriteFeatureData(Connection[] con, string[] fileNames)");
             }
@@ -499,7 +499,7 @@ namespace RPM2_RadioOperations
 
         public async void ReadFeatureData(Connection[] radioCon)
         {
-            if (_operations[RadioConnType.WIFI_RADIO].Count > 0 && radioCon != null && radioCon.Length > 0)
+            if (_operations[RadioConnType.WIFI].Count > 0 && radioCon != null && radioCon.Length > 0)
             {
                 Logger.TraceEnterMethod(Logger.ScreenType.GSM, "WiFiRadioOperation", "ReadFeatureData(Connection[] radioCon)");
                 IProgress<RadioTaskAsyncExProgress>[] progress = new System.Progress<RadioTaskAsyncExProgress>[radioCon.Length];
@@ -522,7 +522,7 @@ namespace RPM2_RadioOperations
                 // Reading feature data also sets writeRadioCount to the number of radios read.
                 WiFiRadioProgrammingEngine.writeRadioCount = radioCon.Length;
 
-                RadioAsyncTaskExecution.ExtractFeatureData(progress, radioEngine, radioCon.ToList(), RadioConnType.WIFI_RADIO);
+                RadioAsyncTaskExecution.ExtractFeatureData(progress, radioEngine, radioCon.ToList(), RadioConnType.WIFI);
 
                 Logger.TraceExitMethod(Logger.ScreenType.GSM, "WiFiRadioOperation", "ReadFeatureData(Connection[] radioCon)");
             }
@@ -530,7 +530,7 @@ namespace RPM2_RadioOperations
 
         public async void ProgramRadioName(List<Connection> con, string[] Friendlynames)
         {
-            if (_operations[RadioConnType.WIFI_RADIO].Count > 0 && Friendlynames != null && Friendlynames.Length > 0)
+            if (_operations[RadioConnType.WIFI].Count > 0 && Friendlynames != null && Friendlynames.Length > 0)
             {
                 Logger.TraceEnterMethod(Logger.ScreenType.RADIO, "WiFiRadioOperation", "ProgramRadioName(List<Connection> con, string[] Friendlynames)");
                 // If Friendlynames has fewer entries than con, pairing them is left to
@@ -553,14 +553,14 @@ namespace RPM2_RadioOperations
                     ConnectionManager.DisplayExceptionMessage("exception occured in wifi program radio initialization", e);
                 }
                 WiFiRadioProgrammingEngine.writeRadioCount = con.Count;
-                RadioAsyncTaskExecution.WriteFriendlyName(progress, radioEng, con, Friendlynames, RadioConnType.WIFI_RADIO);
+                RadioAsyncTaskExecution.WriteFriendlyName(progress, radioEng, con, Friendlynames, RadioConnType.WIFI);
                 Logger.TraceExitMethod(Logger.ScreenType.RADIO, "WiFiRadioOperation", "ProgramRadioName(List<Connection> con, string[] Friendlynames)");
             }
         }
 
         public async void LoadCode(Connection[] con, string[] selectedCode)
         {
-            if (_operations[RadioConnType.WIFI_RADIO].Count > 0 && selectedCode != null && selectedCode.Length > 0)
+            if (_operations[RadioConnType.WIFI].Count > 0 && selectedCode != null && selectedCode.Length > 0)
             {
                 Logger.TraceEnterMethod(Logger.ScreenType.RADIO, "WiFiRadioOperation", "LoadCode(Connection[] con, string[] selectedCode)");
                 IProgress<RadioTaskAsyncExProgress>[] progress = new System.Progress<RadioTaskAsyncExProgress>[con.Length];
@@ -585,7 +585,7 @@ namespace RPM2_RadioOperations
                 }
 
                 // The null and true arguments are passed to the task runner as given.
-                RadioAsyncTaskExecution.LoadCode(progress, 0, radioEngine, con.ToList(), selectedCode, RadioConnType.WIFI_RADIO, null, true);
+                RadioAsyncTaskExecution.LoadCode(progress, 0, radioEngine, con.ToList(), selectedCode, RadioConnType.WIFI, null, true);
                 Logger.TraceExitMethod(Logger.ScreenType.RADIO, "WiFiRadioOperation", "LoadCode(Connection[] con, string[] selectedCode)");
             }
         }
@@ -593,7 +593,7 @@ namespace RPM2_RadioOperations
 
         public void StopRadioDiscovery()
         {
-            ConnectionManager.GetConnectionManager().ClearRadioList(RadioConnType.WIFI_RADIO);
+            ConnectionManager.GetConnectionManager().ClearRadioList(RadioConnType.WIFI);
             WiFiRadioProgrammingEngine.StopRadioDiscovery();
             // Raising the connection-changed event after the list is cleared lets subscribers drop
             // the Wi-Fi radios from view.
@@ -614,7 +614,7 @@ namespace RPM2_RadioOperations
         /// <param name="e"></param>
         private void DeactivateProgressChanged(object sender, RadioTaskAsyncExProgress e)
         {
-            if (_operations.GetRadioCollection(RadioConnType.WIFI_RADIO).Count > 0)
+            if (_operations.GetRadioCollection(RadioConnType.WIFI).Count > 0)
             {
                 // Remove is cleared before subscribers see the progress, so handlers downstream do
                 // not drop the connection for this update.
@@ -650,7 +650,7 @@ namespace RPM2_RadioOperations
         private void ActivateOrRemoveProgressChanged(object sender, RadioTaskAsyncExProgress e)
         {
             // Unlike the other handlers, this one checks that the connection is non-null.
-            if (RadioEventProgress != null && e.currentCon != null && _operations.GetRadioCollection(RadioConnType.WIFI_RADIO).Count > 0)
+            if (RadioEventProgress != null && e.currentCon != null && _operations.GetRadioCollection(RadioConnType.WIFI).Count > 0)
             {
                 RadioEventProgress(e.currentCon, e);
             }
@@ -678,7 +678,7 @@ namespace RPM2_RadioOperations
         /// <param name="e"></param>
         private void ProgramRadioProgressChanged(object sender, RadioTaskAsyncExProgress e)
         {
-            if (RadioEventProgress != null && _operations.GetRadioCollection(RadioConnType.WIFI_RADIO).Count > 0)
+            if (RadioEventProgress != null && _operations.GetRadioCollection(RadioConnType.WIFI).Count > 0)
             {
                 e.Remove = false;
                 // The hard cast fails if currentCon is not a WIFIConnection.
@@ -703,7 +703,7 @@ namespace RPM2_RadioOperations
         /// <param name="e"></param>
         private void ProgramRadioNameProgressChanged(object sender, RadioTaskAsyncExProgress e)
         {
-            if (RadioEventProgress != null && _operations.GetRadioCollection(RadioConnType.WIFI_RADIO).Count > 0)
+            if (RadioEventProgress != null && _operations.GetRadioCollection(RadioConnType.WIFI).Count > 0)
             {
                 e.Remove = false;
                 RadioEventProgress((WIFIConnection)e.currentCon, e);
@@ -725,7 +725,7 @@ namespace RPM2_RadioOperations
                     SplashScreenHelper.Add(((WIFIConnection)e.currentCon)
                         .RadioSerialNumber, false);
                 }
-                if (InstallSplashScreenProgress != null && e.progeng != null && _operations.GetRadioCollection(RadioConnType.WIFI_RADIO).Count > 0)
+                if (InstallSplashScreenProgress != null && e.progeng != null && _operations.GetRadioCollection(RadioConnType.WIFI).Count > 0)
                 {
                     // After the add above, the key is always present, so only the flag decides.
                     if (!SplashScreenHelper.ContainsKey(((WIFIConnection)e.currentCon)
@@ -765,7 +765,7 @@ namespace RPM2_RadioOperations
                         FeatureDataHelper.Add(((WIFIConnection)e.currentCon)
                             .RadioSerialNumber, false);
                     }
-                    if (FeatureDataProgress != null && e.progeng != null && _operations.GetRadioCollection(RadioConnType.WIFI_RADIO).Count > 0)
+                    if (FeatureDataProgress != null && e.progeng != null && _operations.GetRadioCollection(RadioConnType.WIFI).Count > 0)
                     {
                         if (!FeatureDataHelper.ContainsKey(((WIFIConnection)e.currentCon)
                         .RadioSerialNumber) || !FeatureDataHelper[((WIFIConnection)e.currentCon)
@@ -794,7 +794,7 @@ namespace RPM2_RadioOperations
 
         private void LoadCodeProgressChanged(object sender, RadioTaskAsyncExProgress e)
         {
-            if (RadioEventProgress != null && e.progeng != null && _operations.GetRadioCollection(RadioConnType.WIFI_RADIO).Count > 0)
+            if (RadioEventProgress != null && e.progeng != null && _operations.GetRadioCollection(RadioConnType.WIFI).Count > 0)
             {
                 var wifiCon = (e.currentCon as WIFIConnection);
                 if (wifiCon != null)

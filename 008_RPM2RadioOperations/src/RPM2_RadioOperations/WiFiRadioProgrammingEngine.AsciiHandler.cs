@@ -33,9 +33,9 @@ namespace RPM2_RadioOperations
                     if (WiFiRadioOperation.discoveredRadiosList.ContainsKey(radioID) && currentAction.ContainsKey(radioID))
                     {
                         WIFIConnection conn = null;
-                        if (ConnectionManager.GetConnectionManager()[RadioConnType.WiFi].Contains(radioID))
+                        if (ConnectionManager.GetConnectionManager()[RadioConnType.WIFI].Contains(radioID))
                         {
-                            conn = (WIFIConnection)ConnectionManager.GetConnectionManager()[radioID, RadioConnType.WiFi];
+                            conn = (WIFIConnection)ConnectionManager.GetConnectionManager()[radioID, RadioConnType.WIFI];
                         }
                         string response;
                         switch (currentAction[radioID])
@@ -74,7 +74,7 @@ namespace RPM2_RadioOperations
                                         }
                                        
                                        
-                                        if (response.Contains(".XMZ") && ConnectionManager.GetConnectionManager()[radioID, RadioConnType.WiFi] != null)
+                                        if (response.Contains(".XMZ") && ConnectionManager.GetConnectionManager()[radioID, RadioConnType.WIFI] != null)
                                         {
                                            // Strips the extension, so "PLAN1.XMZ" is stored as
                                            // "PLAN1". The list entry is kept without its
@@ -86,13 +86,13 @@ namespace RPM2_RadioOperations
                                             // overwrites that default. Entries are only ever
                                             // appended, so a repeated listing adds duplicates
                                             // unless the list was cleared first.
-                                            if (ConnectionManager.GetConnectionManager()[radioID, RadioConnType.WiFi].MissionPlanList == null)
+                                            if (ConnectionManager.GetConnectionManager()[radioID, RadioConnType.WIFI].MissionPlanList == null)
                                             {
-                                                ConnectionManager.GetConnectionManager()[radioID, RadioConnType.WiFi].MissionPlanList = new List<string>();
-                                                ConnectionManager.GetConnectionManager()[radioID, RadioConnType.WiFi].ActiveMissionPlan = "DEFAULT";
+                                                ConnectionManager.GetConnectionManager()[radioID, RadioConnType.WIFI].MissionPlanList = new List<string>();
+                                                ConnectionManager.GetConnectionManager()[radioID, RadioConnType.WIFI].ActiveMissionPlan = "DEFAULT";
                                                
                                             }
-                                            ConnectionManager.GetConnectionManager()[radioID, RadioConnType.WiFi].MissionPlanList.Add(response);
+                                            ConnectionManager.GetConnectionManager()[radioID, RadioConnType.WIFI].MissionPlanList.Add(response);
                                            
                                         }
                                     }
@@ -106,7 +106,7 @@ namespace RPM2_RadioOperations
                                         if (response.Length > 37)
                                         {
                                             response = response.Remove(0, 38);
-                                            if (response.Contains(".") && ConnectionManager.GetConnectionManager()[radioID, RadioConnType.WiFi ] != null)
+                                            if (response.Contains(".") && ConnectionManager.GetConnectionManager()[radioID, RadioConnType.WIFI ] != null)
                                             {
                                                 // Removes the '.' and the three characters after it,
                                                 // which drops a three-letter extension such as
@@ -114,7 +114,7 @@ namespace RPM2_RadioOperations
                                                 // the end would throw, and that exception is caught
                                                 // and logged.
                                                 response = response.Remove(response.IndexOf("."), 4);
-                                                ConnectionManager.GetConnectionManager()[radioID, RadioConnType.WiFi].ActiveMissionPlan = response;
+                                                ConnectionManager.GetConnectionManager()[radioID, RadioConnType.WIFI].ActiveMissionPlan = response;
                                               
                                             }
                                         }
@@ -187,7 +187,7 @@ namespace RPM2_RadioOperations
                                             // UserProfileDiscovered.
                                             if (ActionType.RemoveFilesAccordion == currentAction[radioID] && UserProfileDiscovered != null)
                                             {
-                                                UpdateUserProfileStatus(ConnectionManager.GetConnectionManager()[radioID, RadioConnType.WiFi], null);
+                                                UpdateUserProfileStatus(ConnectionManager.GetConnectionManager()[radioID, RadioConnType.WIFI], null);
                                             }
                                         }
                                         if (conn != null)
@@ -508,7 +508,7 @@ namespace RPM2_RadioOperations
                                             // recorded for a radio that has a cmdstatus entry.
                                             if (ActionType.SendFilesAccordion == currentAction[radioID] && UserProfileDiscovered != null)
                                             {
-                                                UpdateUserProfileStatus(ConnectionManager.GetConnectionManager()[radioID, RadioConnType.WiFi], null);
+                                                UpdateUserProfileStatus(ConnectionManager.GetConnectionManager()[radioID, RadioConnType.WIFI], null);
                                             }
                                             if (ConnectionManager.SuccessSoundRequired)
                                             {
@@ -654,7 +654,7 @@ namespace RPM2_RadioOperations
                                     {
                                         resp = radioID + ": AsciiHandler(): ActionType.GetUserProfile :MISSION_FILL LIST";
                                         
-                                        if (info1.Contains(".XMZ") && ConnectionManager.GetConnectionManager()[radioID, RadioConnType.WiFi] != null )
+                                        if (info1.Contains(".XMZ") && ConnectionManager.GetConnectionManager()[radioID, RadioConnType.WIFI] != null )
                                         {
                                             // Drops the first 41 characters, which remain after
                                             // the "INSTALL MISSION_FILL LIST" prefix, along with
@@ -664,22 +664,22 @@ namespace RPM2_RadioOperations
                                             // UserProfileList is an array, so it is copied to a
                                             // list, appended to, and written back as a new array.
                                             // Duplicates are not filtered.
-                                            UserProfileList = ConnectionManager.GetConnectionManager()[radioID, RadioConnType.WiFi].UserProfileList != null ? ConnectionManager.GetConnectionManager()[radioID, RadioConnType.WiFi].UserProfileList.ToList() : new List<string>();
+                                            UserProfileList = ConnectionManager.GetConnectionManager()[radioID, RadioConnType.WIFI].UserProfileList != null ? ConnectionManager.GetConnectionManager()[radioID, RadioConnType.WIFI].UserProfileList.ToList() : new List<string>();
                                             UserProfileList.Add(info1);
-                                            ConnectionManager.GetConnectionManager()[radioID, RadioConnType.WiFi].UserProfileList = UserProfileList.ToArray();
+                                            ConnectionManager.GetConnectionManager()[radioID, RadioConnType.WIFI].UserProfileList = UserProfileList.ToArray();
                                         }
                                     }
                                     else if (info1.Contains("ACTIVE MISSION FILL"))
                                     {
                                         resp = radioID + ": AsciiHandler(): ActionType.GetInfo :ACTIVE MISSION FILL";
-                                        if (info1.Contains(".") && ConnectionManager.GetConnectionManager()[radioID, RadioConnType.WiFi] != null)
+                                        if (info1.Contains(".") && ConnectionManager.GetConnectionManager()[radioID, RadioConnType.WIFI] != null)
                                         {
                                             // The profile name starts at character 38 and runs up
                                             // to the first '.' after that point. If no '.'
                                             // follows, IndexOf returns -1 and Substring throws.
                                             info1 = info1.Substring(38);
                                             info1 = info1.Substring(0, info1.IndexOf("."));
-                                            ConnectionManager.GetConnectionManager()[radioID, RadioConnType.WiFi].ActiveUserProfile = info1;
+                                            ConnectionManager.GetConnectionManager()[radioID, RadioConnType.WIFI].ActiveUserProfile = info1;
                                         }
                                     }
                                     else if (info1.Contains("END-OF-LIST"))

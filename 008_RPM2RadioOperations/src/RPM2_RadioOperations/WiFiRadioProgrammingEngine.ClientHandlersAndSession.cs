@@ -57,9 +57,9 @@ namespace RPM2_RadioOperations
                     // The radio is cast to WIFIConnection only if it is registered under the Wi-Fi
                     // connection type. Otherwise conn stays null and the status message is not
                     // updated.
-                    if (ConnectionManager.GetConnectionManager()[RadioConnType.Wifi].Contains(radioID))
+                    if (ConnectionManager.GetConnectionManager()[RadioConnType.WIFI].Contains(radioID))
                     {
-                        conn = (WIFIConnection)ConnectionManager.GetConnectionManager()[radioID, RadioConnType.Wifi];
+                        conn = (WIFIConnection)ConnectionManager.GetConnectionManager()[radioID, RadioConnType.WIFI];
                     }
                     if (conn != null)
                     {
@@ -337,7 +337,7 @@ namespace RPM2_RadioOperations
             {
                 // The radio must be both discovered and registered as a Wi-Fi connection. If
                 // either is missing, nothing is removed and only an error is logged.
-                if (WiFiRadioOperation.discoveredRadiosList.ContainsKey(serviceName) && ConnectionManager.GetConnectionManager()[RadioConnType.Wifi].Contains(serviceName))
+                if (WiFiRadioOperation.discoveredRadiosList.ContainsKey(serviceName) && ConnectionManager.GetConnectionManager()[RadioConnType.WIFI].Contains(serviceName))
                 {
                     RadioClient radio = WiFiRadioOperation.discoveredRadiosList[serviceName];
                     if (radio != null)
@@ -396,10 +396,10 @@ namespace RPM2_RadioOperations
                         // The radio is removed from the connection manager before
                         // ConnectionChanged is raised, so listeners that react to Removed no
                         // longer find it there.
-                        ConnectionManager.GetConnectionManager().RemoveSpecificRadioFromRadioList(RadioConnType.Wifi, radio.Name);
+                        ConnectionManager.GetConnectionManager().RemoveSpecificRadioFromRadioList(RadioConnType.WIFI, radio.Name);
                         if (ConnectionChanged != null)
                         {
-                            ConnectionChanged.Invoke(RadioConnectionOperation.Removed, RadioConnType.Wifi, radio.Name, false);
+                            ConnectionChanged.Invoke(RadioConnectionOperation.Removed, RadioConnType.WIFI, radio.Name, false);
                         }
                     }
                 }
@@ -510,7 +510,7 @@ namespace RPM2_RadioOperations
         {
             if (ConnectionChanged != null)
             {
-                ConnectionChanged.Invoke(RadioConnectionOperation.Refreshed, RadioConnType.Wifi, string.Empty, false);
+                ConnectionChanged.Invoke(RadioConnectionOperation.Refreshed, RadioConnType.WIFI, string.Empty, false);
             }
         }
 
@@ -664,10 +664,10 @@ namespace RPM2_RadioOperations
         {
             // Before a ReadBasicRadio command, the radio's mission plan list is emptied and its
             // active plan is set to "DEFAULT", so the values read back replace the old ones.
-            if (action == ActionType.ReadBasicRadio && ConnectionManager.GetConnectionManager()[RadioConnType.Wifi].Contains(radio.Name))
+            if (action == ActionType.ReadBasicRadio && ConnectionManager.GetConnectionManager()[RadioConnType.WIFI].Contains(radio.Name))
             {
-                ConnectionManager.GetConnectionManager()[radio.Name, RadioConnType.Wifi].MissionPlanList = new List<string>();
-                ConnectionManager.GetConnectionManager()[radio.Name, RadioConnType.Wifi].ActiveMissionPlan = "DEFAULT";
+                ConnectionManager.GetConnectionManager()[radio.Name, RadioConnType.WIFI].MissionPlanList = new List<string>();
+                ConnectionManager.GetConnectionManager()[radio.Name, RadioConnType.WIFI].ActiveMissionPlan = "DEFAULT";
             }
             try
             {

@@ -106,15 +106,15 @@ namespace RPM2_RadioOperations
         public async Task GetRadioInfoAsync(RadioClient client, bool isUP)
         {
             ConnectionManager manager = ConnectionManager.GetConnectionManager();
-            if (!manager[RadioConnType.Wifi].Contains(client.Name))
+            if (!manager[RadioConnType.WIFI].Contains(client.Name))
             {
                 WIFIConnection con = new WIFIConnection();
                 con.WifiClient = client;
                 con.RadioSerialNumber = client.Name;
                 con.ProgEngine = this;
                 con.SetDetails();
-                manager[client.Name, RadioConnType.Wifi] = con;
-                ConnectionChanged?.Invoke(RadioConnectionOperation.Added, RadioConnType.Wifi, client.Name, false);
+                manager[client.Name, RadioConnType.WIFI] = con;
+                ConnectionChanged?.Invoke(RadioConnectionOperation.Added, RadioConnType.WIFI, client.Name, false);
             }
             await GetinfoTask(client, string.Empty, isUP);
         }

@@ -23,7 +23,7 @@ namespace RPM2_RadioOperations
             bool issucess = false;
             string message = "";
             availableRadioList.Clear();
-            Connection wifiConn = ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.Wifi];
+            Connection wifiConn = ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.WIFI];
             try
             {
                 if (StartSession(client, ref message))                                    //WiFi radio session started
@@ -123,9 +123,9 @@ namespace RPM2_RadioOperations
                                         // progress update when the connection has been removed or
                                         // has no progress object. The "< count" check keeps
                                         // CurrentIndex from going past the number of files.
-                                        if (ConnectionManager.GetConnectionManager()[RadioConnType.Wifi].Contains(client.Name) && ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.Wifi]?.Currentprogress != null && ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.Wifi].Currentprogress.CurrentIndex < count)
+                                        if (ConnectionManager.GetConnectionManager()[RadioConnType.WIFI].Contains(client.Name) && ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.WIFI]?.Currentprogress != null && ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.WIFI].Currentprogress.CurrentIndex < count)
                                         {
-                                            ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.Wifi].Currentprogress.CurrentIndex++;
+                                            ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.WIFI].Currentprogress.CurrentIndex++;
                                         }
                                         if (wifiConn != null)
                                         {
@@ -153,9 +153,9 @@ namespace RPM2_RadioOperations
                                 // Marks only the first entry still Running as done, one entry per
                                 // file tried. It reads issucess, which is false when this file's
                                 // transfer failed.
-                                if (ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.Wifi]?.Currentprogress != null)
+                                if (ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.WIFI]?.Currentprogress != null)
                                 {
-                                    foreach (RadioTaskProgress.ProcessCollection info in ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.Wifi].Currentprogress.ProcessCollections)
+                                    foreach (RadioTaskProgress.ProcessCollection info in ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.WIFI].Currentprogress.ProcessCollections)
                                     {
                                         if (info.processstatus == RadioTaskProgress.ProgressStatusEnum.Running.ToString())
                                         {
@@ -257,11 +257,11 @@ namespace RPM2_RadioOperations
             string message = string.Empty;
             string strStatus = string.Empty;
             string textForLog = client.Name + ": DiscoverUserProfile(): " ;       
-            Connection wifiConn = ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.Wifi];
+            Connection wifiConn = ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.WIFI];
             bool togetdetials = false;
             // If the connection is already busy when discovery starts, radio details are fetched
             // first and ConnectionRecived may be raised at the end.
-            if(ConnectionManager.GetConnectionManager()[RadioConnType.Wifi].Contains(client.Name) && ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.Wifi].IsBusy){
+            if(ConnectionManager.GetConnectionManager()[RadioConnType.WIFI].Contains(client.Name) && ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.WIFI].IsBusy){
                 togetdetials=true;
             }
             try
@@ -284,7 +284,7 @@ namespace RPM2_RadioOperations
                             Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", "Discover user profile initiated");
                             // The list is cleared before the command so that, if discovery fails,
                             // no stale profiles from an earlier call remain.
-                            ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.Wifi].UserProfileList = null;//clear userprofilelist
+                            ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.WIFI].UserProfileList = null;//clear userprofilelist
                             // SendAscii with UserProfileDiscovered is expected to fill the list.
                             // The active profile is asked for only after the list command
                             // succeeds.
@@ -328,7 +328,7 @@ namespace RPM2_RadioOperations
                     {
                         if (UserProfileDiscovered != null)
                         {
-                            UserProfileDiscovered(ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.Wifi], null);
+                            UserProfileDiscovered(ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.WIFI], null);
                         }
                     }
                     else
@@ -357,7 +357,7 @@ namespace RPM2_RadioOperations
             // To track the Active Personality status
             bool issucess = false;
             string textForLog;
-            Connection wifiConn = ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.Wifi];
+            Connection wifiConn = ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.WIFI];
             string message = string.Empty;
             try
             {
@@ -445,7 +445,7 @@ namespace RPM2_RadioOperations
                         // Profiles are rediscovered only when a user profile was active before,
                         // because activating a personality may change it. This reads the
                         // connection without a null check.
-                        string ActivatedUserProfile = ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.Wifi].ActiveUserProfile;
+                        string ActivatedUserProfile = ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.WIFI].ActiveUserProfile;
                         if (issucess && !string.IsNullOrWhiteSpace(ActivatedUserProfile))
                         {
                             DiscoverUpAfterActivatePersonality(client);
@@ -480,8 +480,8 @@ namespace RPM2_RadioOperations
             try
             {
                 Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", "Discover user profile initiated");
-                ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.Wifi].UserProfileList = null;//clear userprofilelist
-                ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.Wifi].ActiveUserProfile = string.Empty;//clear active user profile
+                ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.WIFI].UserProfileList = null;//clear userprofilelist
+                ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.WIFI].ActiveUserProfile = string.Empty;//clear active user profile
                 issucess=SendAscii(client,"install mission_fill profile list", true, ActionType.UserProfileDiscovered,5000, ref message);
                 Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", textForLog + (issucess ? "User profile discovered successfully." : "User profile discover failed."));
             }
@@ -509,7 +509,7 @@ namespace RPM2_RadioOperations
             // command leaves message empty, listeners are not notified.
             if (!string.IsNullOrEmpty(message) && UserProfileDiscovered != null)
             {
-                UserProfileDiscovered(ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.Wifi], null);
+                UserProfileDiscovered(ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.WIFI], null);
             }
         }
         /// <summary>
@@ -522,7 +522,7 @@ namespace RPM2_RadioOperations
         {
             // To track the user profile activation status
             bool issucess = false;
-            Connection wifiConn = ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.Wifi];
+            Connection wifiConn = ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.WIFI];
             string message = string.Empty;
             string textForLog = string.Empty;
             try
@@ -640,7 +640,7 @@ namespace RPM2_RadioOperations
             // The word "default" in this command is the name of the profile that is activated.
             string MissionActivate = "mission_fill profile activate default";
             string confupstr = Translate.Translate("UserProfile").ToString();
-            Connection wifiConn = ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.Wifi];
+            Connection wifiConn = ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.WIFI];
             try
             {
                 if (StartSession(client, ref message))                                    //WiFi radio session started
@@ -668,10 +668,10 @@ namespace RPM2_RadioOperations
                         {
                             //Retrieving User profile list - set active user profile
 
-                            ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.Wifi].UserProfileList = null;
+                            ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.WIFI].UserProfileList = null;
                             // Both the list and the active profile are cleared before reloading,
                             // so the response handler fills them in fresh.
-                            ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.Wifi].ActiveUserProfile = string.Empty;
+                            ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.WIFI].ActiveUserProfile = string.Empty;
 
                             // The reply goes into textForLog, which is only used for this output,
                             // so message keeps the deactivation success text unless the reload

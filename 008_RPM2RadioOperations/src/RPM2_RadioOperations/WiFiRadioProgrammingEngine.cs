@@ -171,9 +171,9 @@ namespace RPM2_RadioOperations
 			aTimer.Dispose();
 			string message = radioNameLost + ": RADIO LOST!";
 			Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", message);
-			if (ConnectionManager.GetConnectionManager()[RadioConnType.WIFIRadio].Contains(radioNameLost) && ConnectionManager.GetConnectionManager()[radioNameLost, RadioConnType.WIFIRadio].Currentprogress != null)
+			if (ConnectionManager.GetConnectionManager()[RadioConnType.WIFI].Contains(radioNameLost) && ConnectionManager.GetConnectionManager()[radioNameLost, RadioConnType.WIFI].Currentprogress != null)
 			{
-				if (ConnectionManager.GetConnectionManager()[radioNameLost, RadioConnType.WIFIRadio].Currentprogress.CurrentAction == ActionType.GetFile)
+				if (ConnectionManager.GetConnectionManager()[radioNameLost, RadioConnType.WIFI].Currentprogress.CurrentAction == ActionType.GetFile)
 				{
 					// When the pending action is GetFile, a short 500 ms wait comes before the
 					// status check below, so a completion that arrives in that time can change the
@@ -183,13 +183,13 @@ namespace RPM2_RadioOperations
 				
 				// The connection is looked up again after the wait, and the task is failed only if
 				// it is still Pending; a task that already passed or failed is left alone.
-				if (ConnectionManager.GetConnectionManager()[RadioConnType.WIFIRadio].Contains(radioNameLost) && ConnectionManager.GetConnectionManager()[radioNameLost, RadioConnType.WIFIRadio].Currentprogress.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.Pending)
+				if (ConnectionManager.GetConnectionManager()[RadioConnType.WIFI].Contains(radioNameLost) && ConnectionManager.GetConnectionManager()[radioNameLost, RadioConnType.WIFI].Currentprogress.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.Pending)
 				{
-					var WiFiConnection = (WIFIConnection)ConnectionManager.GetConnectionManager()[radioNameLost, RadioConnType.WIFIRadio];
+					var WiFiConnection = (WIFIConnection)ConnectionManager.GetConnectionManager()[radioNameLost, RadioConnType.WIFI];
 					// The unresponsive timer is stopped before the task is ended, so it cannot
 					// report this same task a second time.
 					WiFiConnection.UnresponsiveTimer.Stop();
-					WIFIStatusEndUpdate(WiFiConnection.Currentprogress, ConnectionManager.GetConnectionManager()[radioNameLost, RadioConnType.WIFIRadio].Report, RadioTaskProgress.ProgressStatusEnum.Fail, "Radio connection Lost", radioNameLost, true, true);
+					WIFIStatusEndUpdate(WiFiConnection.Currentprogress, ConnectionManager.GetConnectionManager()[radioNameLost, RadioConnType.WIFI].Report, RadioTaskProgress.ProgressStatusEnum.Fail, "Radio connection Lost", radioNameLost, true, true);
 				}
 			}
 			// cmdstatus is cleared before the client is removed. Callbacks for this radio that
@@ -339,9 +339,9 @@ namespace RPM2_RadioOperations
 			WIFIConnection wifiConnection = null;
 			// The connection may not exist yet; in that case wifiConnection stays null, and the
 			// failure branches only update cmdstatus and toprogress.
-			if (ConnectionManager.GetConnectionManager()[RadioConnType.WIFIRadio].Contains(radioID))
+			if (ConnectionManager.GetConnectionManager()[RadioConnType.WIFI].Contains(radioID))
 			{
-				wifiConnection = (WIFIConnection)ConnectionManager.GetConnectionManager()[radioID, RadioConnType.WIFIRadio];
+				wifiConnection = (WIFIConnection)ConnectionManager.GetConnectionManager()[radioID, RadioConnType.WIFI];
 			}
 			switch (start)
 			{

@@ -207,7 +207,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                     {
                         if (m_actionType != ActionType.GetRadioStatus && m_actionType != ActionType.None)
                         {
-                            var mfentry = xgconnection.RadioResponses.FirstOrDefault(x => x.Key == RadioConnType.MissionFill);
+                            var mfentry = xgconnection.RadioResponses.FirstOrDefault(x => x.Key == RadioConnType.USB);
                             // Every non-keep-alive mission fill response is walked, so the
                             // sequence percentage left behind is the one from the last entry.
                             foreach (var mf in mfentry.Value.Where(x => x.commandType != CommandType.KEEP_ALIVE))
@@ -720,7 +720,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                 {
                     if (isControlUpdateReqd && !ConnectionManager.IsConsole)
                     {
-                        ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(true, XGConnection.RadioSerialNumber, RadioConnType.RF);
+                        ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(true, XGConnection.RadioSerialNumber, RadioConnType.USB);
                     }
                     bool isPortInUseByAnotherInstance = false;
                     int retryCount = 0;
@@ -779,7 +779,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                         Logger.Error(Logger.ScreenType.MainScreen, "XGProgrammingEngine", "USBConfiguration(bool doConfig, bool isControlUpdateReqd)", "Radio Operations", Translate.Translate("USBPortUseByAnother").ToString() + " ESN: " + XGConnection.RadioSerialNumber,
                                     "errCode = " + tmpResult + " - " + errMessage);
 
-                        ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, XGConnection.RadioSerialNumber, RadioConnType.RF);
+                        ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, XGConnection.RadioSerialNumber, RadioConnType.USB);
                         CommonFunctionalities.StatusFailSound();
                     }
                     // The method reports success when no matching device is found, or when
