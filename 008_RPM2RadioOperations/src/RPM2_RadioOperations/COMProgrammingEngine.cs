@@ -227,7 +227,7 @@ namespace RPM2_RadioOperations
             string Msg = string.Empty;
             string msg = string.Empty;
             bool isfailed = false;                  //Firmware Ver. Read failure flag
-            m_actionType = ActionType.GetRadioInfo;
+            m_actionType = ActionType.GetInfo;
 
             UpdateProgressSequencePercentage(50);
 
@@ -301,7 +301,7 @@ namespace RPM2_RadioOperations
                             var loadcodes = connection.RadioResponses.FirstOrDefault(con => con.Key == RadioConnType.COM);                           
                             foreach (var cond in loadcodes.Value)
                             {
-                                if (cond.CurrentAction == ActionType.GetRadioInfo && arg.msgToDispaly.Contains(cond.RadioResponseText))
+                                if (cond.CurrentAction == ActionType.GetInfo && arg.msgToDispaly.Contains(cond.RadioResponseText))
                                 {
                                     res = cond.RadioOperationSequencePercentage;
                                     break;
@@ -541,7 +541,7 @@ namespace RPM2_RadioOperations
             string Personality = string.Empty;
             string personalityName = string.Empty;
 
-            m_actionType = ActionType.Extract;
+            m_actionType = ActionType.ExtractFiles;
             // The XGREAD operation status is set at the start and cleared at the end of this
             // method, and both steps run on every path.
             ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(true, connection.COMDevicePath, RadioConnType.COM);
@@ -833,7 +833,7 @@ namespace RPM2_RadioOperations
             bool isFailureOccured = false;
             string audioFileName = string.Empty;
             string responseText = string.Empty;
-            m_actionType = ActionType.Extract;
+            m_actionType = ActionType.ExtractFiles;
             // The selected names are stored so the caller can see what this run was asked for.
             m_audioFileNames = selectedAudioFiles;
 
@@ -929,7 +929,7 @@ namespace RPM2_RadioOperations
                 XGConnection.Currentprogress.ErrorString = responseText;
             }
             // If the voice files are extracted properly, copy the same to the User directory
-            if (m_actionType == ActionType.Extract)
+            if (m_actionType == ActionType.ExtractFiles)
             {
                 // Only files that were extracted successfully are in this list. They are moved
                 // into AudioConfigPath even when a later file failed.
@@ -1229,7 +1229,7 @@ namespace RPM2_RadioOperations
             bool isComPortAvailable = false;
             string responseText = string.Empty;
             string flashSize = string.Empty;
-            m_actionType = ActionType.GetRadioInfo;
+            m_actionType = ActionType.GetInfo;
             
             if (!connection.IsCOMPortAvailable || connection.RadioSerialNumber.Length == 0)
             {

@@ -2290,7 +2290,7 @@ namespace RPM2_RadioOperations
             }
             // A running multi-file sequence resumes at readCount. Load code, friendly name writes
             // and radio reads start at item 1.
-            if (readCount > 0 && string.Compare(taskDescription, "Load Code", true) != 0 && string.Compare(taskDescription, RPM2_Utilities.Translator.Translate.Translate("WriteRadName").ToString()) != 0 && args.CurrentAction != ActionType.ReadRadio)
+            if (readCount > 0 && string.Compare(taskDescription, "Load Code", true) != 0 && string.Compare(taskDescription, RPM2_Utilities.Translator.Translate.Translate("WriteRadName").ToString()) != 0 && args.CurrentAction != ActionType.ExtractFiles)
             {
                 args.CurrentIndex = readCount;
             }
@@ -2390,7 +2390,7 @@ namespace RPM2_RadioOperations
                     {
                         // USB personality writes and write-to-file operations end through
                         // WriteStatusEnd.
-                        if (((args != null && args.currentCon != null && args.CurrentRadioType == RadioConnType.USB && args.CurrentAction == ActionType.WriteRadio) || (args.CurrentRadioType == RadioConnType.File)))
+                        if (((args != null && args.currentCon != null && args.CurrentRadioType == RadioConnType.USB && args.CurrentAction == ActionType.SendFiles) || (args.CurrentRadioType == RadioConnType.File)))
                         {
                             WriteStatusEnd(args, progress, procState, taskDescription, radioESN, clearCollection);
                             if (args.Contype.Contains("File Writer"))
@@ -2400,7 +2400,7 @@ namespace RPM2_RadioOperations
                                     int i = 0;
 
                                     var sb = new StringBuilder();
-                                    string msg = args.CurrentAction == ActionType.WriteUserProfile ? "User Profile - " : "Personality - ";
+                                    string msg = args.CurrentAction == ActionType.SendUPFiles ? "User Profile - " : "Personality - ";
                                     foreach (RPM2_Utilities.RadioTaskProgress.ProcessCollection process in args.ProcessCollections)
                                     {
                                         sb.Append(process.sprocess);
@@ -2410,7 +2410,7 @@ namespace RPM2_RadioOperations
                                         if (++i < args.ProcessCollections.Count)
                                         {
                                             sb.Append(", ");
-                                            msg = args.CurrentAction == ActionType.WriteUserProfile ? "User Profiles - " : "Personalities - ";
+                                            msg = args.CurrentAction == ActionType.SendUPFiles ? "User Profiles - " : "Personalities - ";
                                         }
                                     }
 
@@ -2733,11 +2733,11 @@ namespace RPM2_RadioOperations
                 {
                     if (args.CurrentRadioType == RadioConnType.USB)
                     {
-                        if (((XGProgrammingEngine)((USBConnection)args.currentCon).ProgEngine).m_actionType == ActionType.WriteUserProfile && procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Error && procState != RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Canceled)
+                        if (((XGProgrammingEngine)((USBConnection)args.currentCon).ProgEngine).m_actionType == ActionType.SendUPFiles && procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Error && procState != RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Canceled)
                         {
                             ConnectionManager.isMoreUPFileToWrite = false;
                         }
-                        else if (((XGProgrammingEngine)((USBConnection)args.currentCon).ProgEngine).m_actionType == ActionType.ReadUserProfile && procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Error && procState != RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Canceled)
+                        else if (((XGProgrammingEngine)((USBConnection)args.currentCon).ProgEngine).m_actionType == ActionType.ExtractUPFiles && procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Error && procState != RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Canceled)
                         {
                             ConnectionManager.isMoreUPFileToRead = false;
                         }

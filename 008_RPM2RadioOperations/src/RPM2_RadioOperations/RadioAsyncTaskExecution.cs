@@ -143,7 +143,7 @@ namespace RPM2_RadioOperations
             RadioConnType type, bool isVA = false, int readCount = 0, bool isMoreFileToRead = false, bool isUP = false)
         {
             bool isEventLog = files.Length == 1 && string.IsNullOrEmpty(files[0]);
-            ActionType action = isVA ? ActionType.ExtractAudio : isUP ? ActionType.ReadUserProfile : isEventLog ? ActionType.GetRadioEventLog : ActionType.ReadRadio;
+            ActionType action = isVA ? ActionType.ExtractAudio : isUP ? ActionType.ExtractUPFiles : isEventLog ? ActionType.GetRadioEventLog : ActionType.ExtractFiles;
             string description = Text(isVA ? "ExtractAudio" : isUP ? "ExrtUPread" : "ExrtRadioread");
             Run(progress, engines, cons, type, action, description, isEventLog ? null : files.ToList(), (engine, con, args, prog, i) =>
             {
@@ -164,7 +164,7 @@ namespace RPM2_RadioOperations
 
         public static void ExtractFeatureData(IProgress<RadioTaskAsyncExProgress>[] progress, List<IBaseEngine> engines, List<Connection> cons, RadioConnType type)
         {
-            Run(progress, engines, cons, type, ActionType.ReadRadioFeatureData, Text("ExtractFeatureData"), null, (engine, con, args, prog, i) =>
+            Run(progress, engines, cons, type, ActionType.ExtractFeatureData, Text("ExtractFeatureData"), null, (engine, con, args, prog, i) =>
             {
                 if (engine is XGProgrammingEngine)
                     ((XGProgrammingEngine)engine).ExtractFeatureData();
@@ -180,13 +180,13 @@ namespace RPM2_RadioOperations
             List<IBaseEngine> engines = cons.Select(c => c is USBConnection
                 ? (isVA ? (IBaseEngine)((USBConnection)c).Programmer.VAProgEngine : ((USBConnection)c).Programmer.ProgEngine)
                 : c is COMConnection ? (IBaseEngine)((COMConnection)c).COMEngine : c.ProgEngine).ToList();
-            RunInfo(progress, engines, cons, type, isVA ? ActionType.GetSupportedAudioFileNames : ActionType.GetRadioInfo, (engine, con) => GetInfo(engine, isVA, isUP));
+            RunInfo(progress, engines, cons, type, isVA ? ActionType.GetSupportedAudioFileNames : ActionType.GetInfo, (engine, con) => GetInfo(engine, isVA, isUP));
         }
 
         public static void RadioGetInfo(IProgress<RadioTaskAsyncExProgress>[] progress, List<IBaseEngine> engines, bool isRefresh, string[] radioNames, RadioConnType type)
         {
             List<Connection> cons = engines.Select(e => e?.XGConnection).ToList();
-            RunInfo(progress, engines, cons, type, ActionType.GetRadioInfo, (engine, con) =>
+            RunInfo(progress, engines, cons, type, ActionType.GetInfo, (engine, con) =>
             {
                 if (radioNames == null || radioNames.Contains(con.RadioSerialNumber))
                     GetInfo(engine, engine is VAProgrammingEngine, false);
@@ -223,7 +223,7 @@ namespace RPM2_RadioOperations
         public static void ProgramRadio(IProgress<RadioTaskAsyncExProgress>[] progress, List<IBaseEngine> engines, List<Connection> cons, string[] selectedPers,
             ObservableCollection<object> selectedperslist, bool isVA, RadioConnType type)
         {
-            Run(progress, engines, cons, type, isVA ? ActionType.ProgramVA : ActionType.WriteRadio, Text(isVA ? "ProgramVA" : "WritePersonality"), selectedPers.ToList(), (engine, con, args, prog, i) =>
+            Run(progress, engines, cons, type, isVA ? ActionType.ProgramVA : ActionType.SendFiles, Text(isVA ? "ProgramVA" : "WritePersonality"), selectedPers.ToList(), (engine, con, args, prog, i) =>
             {
                 if (engine is VAProgrammingEngine)
                 {
@@ -260,7 +260,7 @@ namespace RPM2_RadioOperations
         public static void ProgramUPRadio(IProgress<RadioTaskAsyncExProgress>[] progress, List<IBaseEngine> engines, List<Connection> cons, string[] selectedUP,
             ObservableCollection<object> selectedUPlist, RadioConnType type)
         {
-            Run(progress, engines, cons, type, ActionType.WriteUserProfile, Text("WriteUP"), selectedUP.ToList(), (engine, con, args, prog, i) =>
+            Run(progress, engines, cons, type, ActionType.SendUPFiles, Text("WriteUP"), selectedUP.ToList(), (engine, con, args, prog, i) =>
             {
                 string folder = CommonFunctionalities.GetAccessiblePath() + con.RadioSerialNumber;
                 Directory.CreateDirectory(folder);
@@ -341,7 +341,7 @@ namespace RPM2_RadioOperations
 
         public static void FeatureData(IProgress<RadioTaskAsyncExProgress>[] progress, int start, List<IBaseEngine> engines, List<Connection> cons, string[] files, RadioConnType type)
         {
-            Run(progress, engines, cons, type, ActionType.WriteRadioFeatureData, Text("SendFeatureData"), files.ToList(), (engine, con, args, prog, i) =>
+            Run(progress, engines, cons, type, ActionType.SendFeatureData, Text("SendFeatureData"), files.ToList(), (engine, con, args, prog, i) =>
             {
                 string file = i < files.Length ? files[i] : files[0];
                 if (engine is XGProgrammingEngine)
@@ -378,7 +378,7 @@ namespace RPM2_RadioOperations
         public static void ActivateOrRemoveFiles(IProgress<RadioTaskAsyncExProgress>[] progress, List<IBaseEngine> engines, List<Connection> cons, string[] files,
             RadioConnType type, bool isActivate, int readCount, bool isUP = false)
         {
-            ActionType action = isActivate ? (isUP ? ActionType.ActivateUserProfile : ActionType.ActivatePersonality) : (isUP ? ActionType.RemoveUserProfile : ActionType.RemovePersonality);
+            ActionType action = isActivate ? (isUP ? ActionType.ActivateUPFile : ActionType.ActivateFile) : (isUP ? ActionType.RemoveUPFiles : ActionType.RemoveFiles);
             string description = Text(isActivate ? (isUP ? "ActivateUP" : "ActivatePersonality") : (isUP ? "RemoveUP" : "RemovePersonality"));
             Run(progress, engines, cons, type, action, description, files.ToList(), (engine, con, args, prog, i) =>
             {
@@ -403,7 +403,7 @@ namespace RPM2_RadioOperations
 
         public static void Deactivate(IProgress<RadioTaskAsyncExProgress>[] progress, List<IBaseEngine> engines, Connection con, RadioConnType type)
         {
-            Run(progress, engines, new List<Connection> { con }, type, ActionType.DeactivateUserProfile, Text("DeactivateUP"), null, (engine, c, args, prog, i) =>
+            Run(progress, engines, new List<Connection> { con }, type, ActionType.DeactivateUPFile, Text("DeactivateUP"), null, (engine, c, args, prog, i) =>
             {
                 if (engine is XGProgrammingEngine)
                     ((XGProgrammingEngine)engine).DeactivateUPFile();

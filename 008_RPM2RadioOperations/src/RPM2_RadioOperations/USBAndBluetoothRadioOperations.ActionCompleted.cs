@@ -42,8 +42,8 @@ namespace RPM2_RadioOperations
                     // An ActivatePersonality sent with IsOverriteWithActivate set is handled like
                     // a personality write. It shares the cleanup, audit and StatusEnd path below,
                     // and its success and failure messages are separate.
-                    if (action == ActionType.SendPersonality ||
-                        (action == ActionType.ActivatePersonality &&
+                    if (action == ActionType.SendFiles ||
+                        (action == ActionType.ActivateFile &&
                         programingEngine.IsOverriteWithActivate == true))
                     {
                         // Only Success and Fail finish a personality write. Any other result falls
@@ -135,11 +135,11 @@ namespace RPM2_RadioOperations
                                 // write plus activate or a plain write.
                                 if (result == ActionResult.Success)
                                 {
-                                    errStr = action == ActionType.ActivatePersonality && programingEngine.IsOverriteWithActivate == true ? Translator.Translate.Translate("SuccRadioProgAndActivate").ToString() : Translator.Translate.Translate("SuccRadioProg").ToString();
+                                    errStr = action == ActionType.ActivateFile && programingEngine.IsOverriteWithActivate == true ? Translator.Translate.Translate("SuccRadioProgAndActivate").ToString() : Translator.Translate.Translate("SuccRadioProg").ToString();
                                 }
                                 else if (result == ActionResult.Fail)
                                 {
-                                    if (action == ActionType.ActivatePersonality && programingEngine.IsOverriteWithActivate == true)
+                                    if (action == ActionType.ActivateFile && programingEngine.IsOverriteWithActivate == true)
                                     {
                                         errStr = Translator.Translate.Translate("FailRadioWriteActivate").ToString();
                                     }
@@ -148,7 +148,7 @@ namespace RPM2_RadioOperations
                                         errStr = Translator.Translate.Translate("FailRadioWrite").ToString();
                                         // If we get the bad filename message, it is likely because the radio os on the
                                         // CRP generation and RMS is trying to send Generic 3 file.
-                                        if (action == ActionType.SendPersonality && ((XGProgrammingEngine)sender).AtomicProgressStatus.Contains("Bad Filename"))
+                                        if (action == ActionType.SendFiles && ((XGProgrammingEngine)sender).AtomicProgressStatus.Contains("Bad Filename"))
                                         {
                                             // A "Bad Filename" reply from a plain personality send
                                             // adds a suffix to the failure text. It is detected by
@@ -193,9 +193,9 @@ namespace RPM2_RadioOperations
                         {
                             // Only one item is marked success per callback: the first one still in
                             // progress.
-                            case ActionType.RemovePersonality:
-                            case ActionType.ActivatePersonality:
-                            case ActionType.SelectProfile:
+                            case ActionType.RemoveFiles:
+                            case ActionType.ActivateFile:
+                            case ActionType.RevertToDefaultFill:
                                 foreach (RadioTaskProgress.ProcessCollection tItem in programingEngine.XGConnection.Currentprogress.ProcessCollections)
                                 {
                                     if (tItem.processstatus == RadioTaskProgress.ProgressStatusEnum.inprogress.ToString())
@@ -206,15 +206,15 @@ namespace RPM2_RadioOperations
                                         // These lines also carry wording for RemoveUserProfile;
                                         // the other actions get fixed English category and
                                         // description texts.
-                                        if (action == ActionType.RemoveUserProfile)
+                                        if (action == ActionType.RemoveUPFiles)
                                         {
                                             eventName = Translator.Translate.Translate("RemoveUserProfiles").ToString();
                                             eventLogString = Translator.Translate.Translate("RemoveUPAlter").ToString();
                                         }
                                         else
                                         {
-                                            eventName = action == ActionType.ActivatePersonality ? "Activate Personality" : action == ActionType.SelectProfile ? "Select Profile" : "Remove Personality";//Event Viewer Category
-                                            eventLogString = action == ActionType.ActivatePersonality ? "Radio personality activated and parameters likely altered" : action == ActionType.SelectProfile ? "Radio profile selected and parameters likely altered" : "Radio Personality removed and parameters likely altered";//EventViewer description
+                                            eventName = action == ActionType.ActivateFile ? "Activate Personality" : action == ActionType.RevertToDefaultFill ? "Select Profile" : "Remove Personality";//Event Viewer Category
+                                            eventLogString = action == ActionType.ActivateFile ? "Radio personality activated and parameters likely altered" : action == ActionType.RevertToDefaultFill ? "Radio profile selected and parameters likely altered" : "Radio Personality removed and parameters likely altered";//EventViewer description
                                         }
                                         if (connection != null)
                                         {
@@ -228,13 +228,13 @@ namespace RPM2_RadioOperations
                                     // The job is ended as success after the item update, even when
                                     // no item was still in progress.
                                     string prsActiveRemoveStatus = string.Empty;
-                                    if (action == ActionType.RemoveUserProfile)
+                                    if (action == ActionType.RemoveUPFiles)
                                     {
                                         prsActiveRemoveStatus = Translator.Translate.Translate("RemoveUserProfileSuccess").ToString();
                                     }
                                     else
                                     {
-                                        prsActiveRemoveStatus = action == ActionType.ActivatePersonality ? Translator.Translate.Translate("PersonalityActivatedSuccess").ToString() : action == ActionType.SelectProfile ? "Profile selected successfully." : Translator.Translate.Translate("PersonalityRemovedSuccess").ToString();
+                                        prsActiveRemoveStatus = action == ActionType.ActivateFile ? Translator.Translate.Translate("PersonalityActivatedSuccess").ToString() : action == ActionType.RevertToDefaultFill ? "Profile selected successfully." : Translator.Translate.Translate("PersonalityRemovedSuccess").ToString();
                                     }
                                     ConnectionManager.StatusEnd(programingEngine.XGConnection.Currentprogress, programingEngine.XGConnection.Report, RadioTaskProgress.ProgressStatusEnum.success, prsActiveRemoveStatus, programingEngine.XGConnection.RadioSerialNumber, true);
                                     // The rmvxg200p3 radio is re-read after activate, remove or
@@ -248,7 +248,7 @@ namespace RPM2_RadioOperations
                                     }
                                 }
                                 break;
-                            case ActionType.SendFirmwarePackage:
+                            case ActionType.SendFirmware:
                                 {
                                     string firmwareInstallationCompleted = Translator.Translate.Translate("LoadCodeSuccess").ToString();
                                     RadioTaskProgress.ProgressStatusEnum radioSendFileStatus = RadioTaskProgress.ProgressStatusEnum.success;
@@ -356,8 +356,8 @@ namespace RPM2_RadioOperations
                                     }
                                 }
                                 break;
-                            case ActionType.WriteRadioFeatureData:
-                            case ActionType.ReadRadioFeatureData:
+                            case ActionType.SendFeatureData:
+                            case ActionType.ExtractFeatureData:
                                 {
                                     //to abort the communication
                                     ((XGProgrammingEngine)sender).AbortCommunication();
@@ -367,7 +367,7 @@ namespace RPM2_RadioOperations
                                     connection.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.success;
                                     connection.Currentprogress.ProgressPercentage = 99;
                                     // Fixed English text; only the read and write variants differ.
-                                    connection.Currentprogress.ErrorString = action == ActionType.ReadRadioFeatureData ? "Read feature data operation has completed successfully." : "Write feature data operation has completed successfully.";
+                                    connection.Currentprogress.ErrorString = action == ActionType.ExtractFeatureData ? "Read feature data operation has completed successfully." : "Write feature data operation has completed successfully.";
                                     connection.Report.Report(connection.Currentprogress);
                                     connection.CurrentTimer.Stop();
 
@@ -416,37 +416,37 @@ namespace RPM2_RadioOperations
                                     this.ClearTaskCollection(connection);
                                 }
                                 break;
-                            case ActionType.DeactivateUserProfile:
-                            case ActionType.DiscoverUserProfile:
-                            case ActionType.WriteUserProfile:
-                            case ActionType.ActivateUserProfile:
-                            case ActionType.RemoveUserProfile:
+                            case ActionType.DeactivateUPFile:
+                            case ActionType.GetUserProfile:
+                            case ActionType.SendUPFiles:
+                            case ActionType.ActivateUPFile:
+                            case ActionType.RemoveUPFiles:
                                 {
                                     // Each profile action maps to its own translated text and
                                     // audit category.
                                     string status = string.Empty;
                                     string eventHeader = string.Empty;
-                                    if (action == ActionType.DeactivateUserProfile)
+                                    if (action == ActionType.DeactivateUPFile)
                                     {
                                         status = Translator.Translate.Translate("DeactivateUserProfileSuccess").ToString();
                                         eventHeader = "DeactivateUP";
                                     }
-                                    else if (action == ActionType.DiscoverUserProfile)
+                                    else if (action == ActionType.GetUserProfile)
                                     {
                                         status = Translator.Translate.Translate("DiscoverUPSuccess").ToString();
                                         eventHeader = "GetUP";
                                     }
-                                    else if (action == ActionType.WriteUserProfile)
+                                    else if (action == ActionType.SendUPFiles)
                                     {
                                         status = Translator.Translate.Translate("WriteUPSuccess").ToString();
                                         eventHeader = "WriteUP";
                                     }
-                                    else if (action == ActionType.ActivateUserProfile)
+                                    else if (action == ActionType.ActivateUPFile)
                                     {
                                         status = Translator.Translate.Translate("ActivateUserProfileSuccess").ToString();
                                         eventHeader = "ActivateUP";
                                     }
-                                    else if (action == ActionType.RemoveUserProfile)
+                                    else if (action == ActionType.RemoveUPFiles)
                                     {
                                         status = Translator.Translate.Translate("RemoveUserProfileSuccess").ToString();
                                         eventHeader = "RemoveUP";
@@ -459,7 +459,7 @@ namespace RPM2_RadioOperations
                                     }
                                     // A discovery does not end the job status. It only refreshes
                                     // the profile view and writes the audit entry.
-                                    if (programingEngine.m_actionType != ActionType.DiscoverUserProfile)
+                                    if (programingEngine.m_actionType != ActionType.GetUserProfile)
                                     {
                                         ConnectionManager.StatusEnd(programingEngine.XGConnection.Currentprogress, programingEngine.XGConnection.Report, RadioTaskProgress.ProgressStatusEnum.success, status, programingEngine.XGConnection.RadioSerialNumber,false);
                                     }
@@ -469,7 +469,7 @@ namespace RPM2_RadioOperations
                                     }
                                 }
                                 break;
-                            case ActionType.ReadRadioLogs:
+                            case ActionType.ExtractEventLog:
                                 {
                                     //to abort the communication
                                     ((XGProgrammingEngine)sender).AbortCommunication();
@@ -505,14 +505,14 @@ namespace RPM2_RadioOperations
                             // A failed UnKnown action stands for a failed information read. The
                             // progress bar stops, the busy flag is cleared and listeners are told
                             // with null arguments.
-                            case ActionType.UnKnown:
+                            case ActionType.GetInfo:
                                 this.ClearTaskCollection(connection);
                                 ProgressBar.StopProgressbar();
                                 isgetinfoinprogress = false;
                                 if (RadioGetInfoFailed != null)
                                     RadioGetInfoFailed(null, null);
                                 break;
-                            case ActionType.RemoveUserProfile:
+                            case ActionType.RemoveUPFiles:
                                 {
                                     // Triggered after Radio not able to Remove UserProfile.
                                     if (UserProfileDiscovered != null)
@@ -525,31 +525,31 @@ namespace RPM2_RadioOperations
 
                                 }
                                 break;
-                            case ActionType.RemovePersonality:
-                            case ActionType.ActivatePersonality:
-                            case ActionType.ActivateUserProfile:
+                            case ActionType.RemoveFiles:
+                            case ActionType.ActivateFile:
+                            case ActionType.ActivateUPFile:
                                 // A failed activate or remove does not abort communication or stop
                                 // the timer here, unlike the feature-data and splash-screen cases.
                                 string errStr = string.Empty;
-                                if (action == ActionType.RemoveUserProfile || action == ActionType.ActivateUserProfile)
+                                if (action == ActionType.RemoveUPFiles || action == ActionType.ActivateUPFile)
                                 {
-                                    errStr = action == ActionType.ActivateUserProfile ? Translator.Translate.Translate("ActivateUserProfileFailed").ToString() : Translator.Translate.Translate("RemoveUserProfileFailed").ToString();
+                                    errStr = action == ActionType.ActivateUPFile ? Translator.Translate.Translate("ActivateUserProfileFailed").ToString() : Translator.Translate.Translate("RemoveUserProfileFailed").ToString();
                                 }
                                 else
                                 {
-                                    errStr = action == ActionType.ActivatePersonality ? Translator.Translate.Translate("ActivatePersonalityFailed").ToString() : Translator.Translate.Translate("RemovePersonalityFailed").ToString();
+                                    errStr = action == ActionType.ActivateFile ? Translator.Translate.Translate("ActivatePersonalityFailed").ToString() : Translator.Translate.Translate("RemovePersonalityFailed").ToString();
                                 }
                                 string eventHeader = string.Empty;
                                 // RemovePersonality is logged under the "RemoveUP" category.
-                                if (action == ActionType.RemovePersonality)
+                                if (action == ActionType.RemoveFiles)
                                 {
                                     eventHeader = "RemoveUP";
                                 }
-                                else if (action == ActionType.ActivateUserProfile)
+                                else if (action == ActionType.ActivateUPFile)
                                 {
                                     eventHeader = "ActivateUP";
                                 }
-                                else if (action == ActionType.ActivatePersonality)
+                                else if (action == ActionType.ActivateFile)
                                 {
                                     eventHeader = "ActivateFile";
                                 }
@@ -573,15 +573,15 @@ namespace RPM2_RadioOperations
                                         tItem.processstatus = RadioTaskProgress.ProgressStatusEnum.fail.ToString();
                                         string prsActiveRemoveStatus = string.Empty;
                                         string eventName = string.Empty;
-                                        if (action == ActionType.RemoveUserProfile || action == ActionType.ActivateUserProfile)
+                                        if (action == ActionType.RemoveUPFiles || action == ActionType.ActivateUPFile)
                                         {
-                                            eventName = action == ActionType.ActivateUserProfile ? Translator.Translate.Translate("ActivateUserProfile").ToString() : Translator.Translate.Translate("RemoveUserProfiles").ToString();
-                                            prsActiveRemoveStatus = action == ActionType.ActivateUserProfile ? Translator.Translate.Translate("RadioActivateUserProfileFailed").ToString() : Translator.Translate.Translate("RadioRemoveUserProfileFailed").ToString();
+                                            eventName = action == ActionType.ActivateUPFile ? Translator.Translate.Translate("ActivateUserProfile").ToString() : Translator.Translate.Translate("RemoveUserProfiles").ToString();
+                                            prsActiveRemoveStatus = action == ActionType.ActivateUPFile ? Translator.Translate.Translate("RadioActivateUserProfileFailed").ToString() : Translator.Translate.Translate("RadioRemoveUserProfileFailed").ToString();
                                         }
                                         else
                                         {
-                                            eventName = action == ActionType.ActivatePersonality ? strActivatePersonality : strRemovePersonality;//Event Viewer Category
-                                            prsActiveRemoveStatus = action == ActionType.ActivatePersonality ? "Radio personality activation failed" : "Radio Personality remove failed";
+                                            eventName = action == ActionType.ActivateFile ? strActivatePersonality : strRemovePersonality;//Event Viewer Category
+                                            prsActiveRemoveStatus = action == ActionType.ActivateFile ? "Radio personality activation failed" : "Radio Personality remove failed";
                                         }
 
                                         if (connection != null)
@@ -625,7 +625,7 @@ namespace RPM2_RadioOperations
                                     }
                                 }
                                 break;
-                            case ActionType.SendFirmwarePackage:
+                            case ActionType.SendFirmware:
                                 // Temporary files are removed on failure too, exactly as on
                                 // success.
                                 foreach (RadioTaskProgress.ProcessCollection tItem in programingEngine.XGConnection.Currentprogress.ProcessCollections)
@@ -714,8 +714,8 @@ namespace RPM2_RadioOperations
                                     this.ClearTaskCollection(connection);
                                 }
                                 break;
-                            case ActionType.WriteRadioFeatureData:
-                            case ActionType.ReadRadioFeatureData:
+                            case ActionType.SendFeatureData:
+                            case ActionType.ExtractFeatureData:
                                 {
                                     // Sender was already cast at the top, so this is the same
                                     // engine.
@@ -733,9 +733,9 @@ namespace RPM2_RadioOperations
                                         // An aborted write session is reported as lost
                                         // communication, and a failed one as a write failure.
                                         // Reads always keep the default text.
-                                        if ((XGPengine.m_lastSessionResult == TorteMex.FillLoaderEngine.ProgSessionCompleteResult.Aborted) && (action == ActionType.WriteRadioFeatureData))
+                                        if ((XGPengine.m_lastSessionResult == TorteMex.FillLoaderEngine.ProgSessionCompleteResult.Aborted) && (action == ActionType.SendFeatureData))
                                             connection.Currentprogress.ErrorString = Translator.Translate.Translate("FeatureDataWriteFailedCommLost").ToString();
-                                        else if ((XGPengine.m_lastSessionResult == TorteMex.FillLoaderEngine.ProgSessionCompleteResult.Failed) && (action == ActionType.WriteRadioFeatureData))
+                                        else if ((XGPengine.m_lastSessionResult == TorteMex.FillLoaderEngine.ProgSessionCompleteResult.Failed) && (action == ActionType.SendFeatureData))
                                             connection.Currentprogress.ErrorString = Translator.Translate.Translate("FeatureFileWriteFailed").ToString();
                                         connection.Report.Report(connection.Currentprogress);
                                         connection.CurrentTimer.Stop();
@@ -786,33 +786,33 @@ namespace RPM2_RadioOperations
                                     }
                                 }
                                 break;
-                            case ActionType.DiscoverUserProfile:
-                            case ActionType.WriteUserProfile:
-                            case ActionType.DeactivateUserProfile:
-                            case ActionType.ReadUserProfile:
+                            case ActionType.GetUserProfile:
+                            case ActionType.SendUPFiles:
+                            case ActionType.DeactivateUPFile:
+                            case ActionType.ExtractUPFiles:
                             case ActionType.RadioStart:
-                            case ActionType.ReadRadioLogs:
+                            case ActionType.ExtractEventLog:
                                 {
                                     string status = string.Empty;
                                     // Assigns the eventHeader declared in the ActivateUserProfile
                                     // case above; switch sections share one scope.
                                     eventHeader = string.Empty;
-                                    if (action == ActionType.DeactivateUserProfile)
+                                    if (action == ActionType.DeactivateUPFile)
                                     {
                                         status = Translator.Translate.Translate("DeactivateUserProfileFailed").ToString();
                                         eventHeader = "DeactivateUP";
                                     }
-                                    else if (action == ActionType.DiscoverUserProfile)
+                                    else if (action == ActionType.GetUserProfile)
                                     {
                                         status = Translator.Translate.Translate("UPDiscoverFailed").ToString();
                                         eventHeader = "GetUP";
                                     }
-                                    else if (action == ActionType.WriteUserProfile)
+                                    else if (action == ActionType.SendUPFiles)
                                     {
                                         status = Translator.Translate.Translate("WritingUPFailed").ToString();
                                         eventHeader = "WriteUP";
                                     }
-                                    else if (action == ActionType.ReadUserProfile)
+                                    else if (action == ActionType.ExtractUPFiles)
                                     {
                                         status = Translator.Translate.Translate("UPExtractFailed").ToString();
                                         eventHeader = "ReadUP";
@@ -826,7 +826,7 @@ namespace RPM2_RadioOperations
                                         // files.
                                         isMoreFileAvailableToRead = false;
                                     }
-                                    else if (action == ActionType.ReadRadioLogs)
+                                    else if (action == ActionType.ExtractEventLog)
                                     {
                                         status = Translator.Translate.Translate("ReadEventLogFail").ToString();
                                         eventHeader = "ExtractFiles";
@@ -836,7 +836,7 @@ namespace RPM2_RadioOperations
                                     }
                                     // Discovery failures are not shown in the event box; they are
                                     // only written to the event log.
-                                    if (programingEngine.m_actionType != ActionType.DiscoverUserProfile)
+                                    if (programingEngine.m_actionType != ActionType.GetUserProfile)
                                         // For UserProfile Read Screen: Hide Error Message in Event box since the same event is logged in Event Manager
                                     {
                                         ConnectionManager.StatusEnd(programingEngine.XGConnection.Currentprogress, programingEngine.XGConnection.Report, RadioTaskProgress.ProgressStatusEnum.fail, status, programingEngine.XGConnection.RadioSerialNumber, false);
@@ -891,7 +891,7 @@ namespace RPM2_RadioOperations
                         {
                             // UnKnown and DiscoverUserProfile do not change the radio's busy
                             // status.
-                            if (tXGProgrammingEngine.m_actionType != ActionType.UnKnown && tXGProgrammingEngine.m_actionType != ActionType.DiscoverUserProfile)
+                            if (tXGProgrammingEngine.m_actionType != ActionType.GetInfo && tXGProgrammingEngine.m_actionType != ActionType.GetUserProfile)
                             {
                                 // The radio stays busy while any item is still in progress. An
                                 // empty or null collection counts as not busy.
@@ -902,7 +902,7 @@ namespace RPM2_RadioOperations
                             // A firmware action returns the engine to RadioStop with no result.
                             // This happens unless an LTE request is still Accepted or Skipped, in
                             // which case the engine keeps running the firmware action.
-                            if ((tXGProgrammingEngine.m_actionType == ActionType.SendFirmwarePackage && tXGProgrammingEngine.XGConnection.LteRequest == LTEPEMRequest.None) || (tXGProgrammingEngine.m_actionType == ActionType.SendFirmwarePackage && tXGProgrammingEngine.XGConnection.LteRequest != LTEPEMRequest.None && tXGProgrammingEngine.XGConnection.LteResult != LTEPEMResult.Accepted && tXGProgrammingEngine.XGConnection.LteResult != LTEPEMResult.Skipped))
+                            if ((tXGProgrammingEngine.m_actionType == ActionType.SendFirmware && tXGProgrammingEngine.XGConnection.LteRequest == LTEPEMRequest.None) || (tXGProgrammingEngine.m_actionType == ActionType.SendFirmware && tXGProgrammingEngine.XGConnection.LteRequest != LTEPEMRequest.None && tXGProgrammingEngine.XGConnection.LteResult != LTEPEMResult.Accepted && tXGProgrammingEngine.XGConnection.LteResult != LTEPEMResult.Skipped))
                             {
                                 tXGProgrammingEngine.currentactionresult = ActionResult.NotResult;
                                 tXGProgrammingEngine.m_actionType = ActionType.RadioStop;

@@ -118,23 +118,23 @@ namespace RPM2_RadioOperations
             // a value, for example LoadCode shows 85 for both activating and activation success.
             // Some messages are fixed English text and will not be translated.
             List<RadioResponseCollection> RadioResponse = new List<RadioResponseCollection> {                 
-                 new RadioResponseCollection(ActionType.GetPersonality, Translate.Translate("ConnectingRadioResponseText").ToString(),5),
-                 new RadioResponseCollection(ActionType.GetPersonality, Translate.Translate("PreparingRadioResponseText").ToString(),50),
-                 new RadioResponseCollection(ActionType.GetPersonality, Translate.Translate("InstallFileSuccessRadioResponseText").ToString(),80),
-                 new RadioResponseCollection(ActionType.GetPersonality, Translate.Translate("ExtractingRadioResponseText").ToString(),85),
-                 new RadioResponseCollection(ActionType.GetPersonality, Translate.Translate("GetFileSuccessRadioResponseText").ToString(),90),
+                 new RadioResponseCollection(ActionType.GetPersonalityList, Translate.Translate("ConnectingRadioResponseText").ToString(),5),
+                 new RadioResponseCollection(ActionType.GetPersonalityList, Translate.Translate("PreparingRadioResponseText").ToString(),50),
+                 new RadioResponseCollection(ActionType.GetPersonalityList, Translate.Translate("InstallFileSuccessRadioResponseText").ToString(),80),
+                 new RadioResponseCollection(ActionType.GetPersonalityList, Translate.Translate("ExtractingRadioResponseText").ToString(),85),
+                 new RadioResponseCollection(ActionType.GetPersonalityList, Translate.Translate("GetFileSuccessRadioResponseText").ToString(),90),
 
-                new RadioResponseCollection(ActionType.RemovePersonality, Translate.Translate("ConnectingRadioResponseText").ToString(),5),
-                new RadioResponseCollection(ActionType.RemovePersonality, Translate.Translate("RemovingRadioResponseText").ToString(),50),
-                new RadioResponseCollection(ActionType.RemovePersonality, Translate.Translate("RemoveSuccessRadioResponseText").ToString(), 80),
-                new RadioResponseCollection(ActionType.RemovePersonality, Translate.Translate("PreparingPersonalitylistRadioResponseText").ToString(), 85),
-                new RadioResponseCollection(ActionType.RemovePersonality, Translate.Translate("GetpersonalitySuccessRadioResponseText").ToString(), 90),
+                new RadioResponseCollection(ActionType.RemoveFiles, Translate.Translate("ConnectingRadioResponseText").ToString(),5),
+                new RadioResponseCollection(ActionType.RemoveFiles, Translate.Translate("RemovingRadioResponseText").ToString(),50),
+                new RadioResponseCollection(ActionType.RemoveFiles, Translate.Translate("RemoveSuccessRadioResponseText").ToString(), 80),
+                new RadioResponseCollection(ActionType.RemoveFiles, Translate.Translate("PreparingPersonalitylistRadioResponseText").ToString(), 85),
+                new RadioResponseCollection(ActionType.RemoveFiles, Translate.Translate("GetpersonalitySuccessRadioResponseText").ToString(), 90),
 
-                new RadioResponseCollection(ActionType.ActivatePersonality, Translate.Translate("ConnectingRadioResponseText").ToString(),5),
-                new RadioResponseCollection(ActionType.ActivatePersonality, Translate.Translate("ActivatingRadioResponseText").ToString(),50),
-                new RadioResponseCollection(ActionType.ActivatePersonality, Translate.Translate("ActivationSuccessRadioResponseText").ToString(), 80),
-                new RadioResponseCollection(ActionType.ActivatePersonality, Translate.Translate("PreparingPersonalitylistRadioResponseText").ToString(), 85),
-                new RadioResponseCollection(ActionType.ActivatePersonality, Translate.Translate("GetpersonalitySuccessRadioResponseText").ToString(), 90),
+                new RadioResponseCollection(ActionType.ActivateFile, Translate.Translate("ConnectingRadioResponseText").ToString(),5),
+                new RadioResponseCollection(ActionType.ActivateFile, Translate.Translate("ActivatingRadioResponseText").ToString(),50),
+                new RadioResponseCollection(ActionType.ActivateFile, Translate.Translate("ActivationSuccessRadioResponseText").ToString(), 80),
+                new RadioResponseCollection(ActionType.ActivateFile, Translate.Translate("PreparingPersonalitylistRadioResponseText").ToString(), 85),
+                new RadioResponseCollection(ActionType.ActivateFile, Translate.Translate("GetpersonalitySuccessRadioResponseText").ToString(), 90),
 
                 new RadioResponseCollection(ActionType.LoadCode, Translate.Translate("ConnectingRadioResponseText").ToString(),5),
                 new RadioResponseCollection(ActionType.LoadCode, Translate.Translate("SendingRadioResponseText").ToString(),40),

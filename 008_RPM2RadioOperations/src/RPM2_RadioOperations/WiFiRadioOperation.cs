@@ -657,7 +657,7 @@ namespace RPM2_RadioOperations
 
             // The profile refresh does not check whether a RadioEventProgress subscriber exists or
             // whether radios are connected, and it casts currentCon without a null check.
-            if ((e.CurrentAction == ActionType.REMOVE_USERPROFILE || e.CurrentAction == ActionType.ACTIVATE_USERPROFILE))
+            if ((e.CurrentAction == ActionType.RemoveUPFiles || e.CurrentAction == ActionType.ActivateUPFile))
             {
                 // get user profile after success
                 if (e.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.SUCCEED)
@@ -685,7 +685,7 @@ namespace RPM2_RadioOperations
                 RadioEventProgress((WIFIConnection)e.currentCon, e);
 
                 //update the UP status 
-                if (e.CurrentAction == ActionType.ADD_USERPROFILE && e.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.SUCCEED)
+                if (e.CurrentAction == ActionType.SendUPFiles && e.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.SUCCEED)
                 {
                     if (UserProfileDiscovered != null)
                     {
@@ -838,54 +838,54 @@ namespace RPM2_RadioOperations
                 switch (e.CurrentAction)
                 {
                     case ActionType.EXTRACT_MISSIONPLAN:
-                    case ActionType.EXTRACT_RADIO:
+                    case ActionType.ExtractFiles:
                         {
                             progress.ProgressChanged -= new EventHandler<RadioTaskAsyncExProgress>(ExtractRadioProgressChanged);
                             break;
                         }
-                    case ActionType.REMOVE_MISSIONPLAN:
-                    case ActionType.ACTIVATE_MISSIONPLAN:
-                    case ActionType.REMOVE_USERPROFILE:
-                    case ActionType.ACTIVATE_USERPROFILE:
+                    case ActionType.RemoveFiles:
+                    case ActionType.ActivateFile:
+                    case ActionType.RemoveUPFiles:
+                    case ActionType.ActivateUPFile:
                         {
                             progress.ProgressChanged -= new EventHandler<RadioTaskAsyncExProgress>(ActivateOrRemoveProgressChanged);
                             break;
                         }
                     // UPGRADE_EMAIL is the action tied to the Deactivate handler.
-                    case ActionType.UPGRADE_EMAIL:
+                    case ActionType.DeactivateUPFile:
                         {
                             progress.ProgressChanged -= new EventHandler<RadioTaskAsyncExProgress>(DeactivateProgressChanged);
                             break;
                         }
-                    case ActionType.LOAD_CODE:
+                    case ActionType.LoadRadioCode:
                         {
                             progress.ProgressChanged -= new EventHandler<RadioTaskAsyncExProgress>(LoadCodeProgressChanged);
                             break;
                         }
-                    case ActionType.INSTALL_SPLASH:
+                    case ActionType.InstallSplashScreen:
                         {
                             progress.ProgressChanged -= new EventHandler<RadioTaskAsyncExProgress>(InstallSplashScreenProgressChanged);
                             break;
                         }
-                    case ActionType.FRIENDLY_NAME:
+                    case ActionType.WriteFriendlyName:
                         {
                             progress.ProgressChanged -= new EventHandler<RadioTaskAsyncExProgress>(ProgramRadioNameProgressChanged);
                             break;
                         }
-                    case ActionType.ADD_USERPROFILE:
-                    case ActionType.PROGRAM_MISSIONPLAN:
+                    case ActionType.SendUPFiles:
+                    case ActionType.SendFiles:
                         {
                             progress.ProgressChanged -= new EventHandler<RadioTaskAsyncExProgress>(ProgramRadioProgressChanged);
                             break;
                         }
-                    case ActionType.WRITE_DATA:
+                    case ActionType.SendFeatureData:
                         {
                             progress.ProgressChanged -= new EventHandler<RadioTaskAsyncExProgress>(FeatureDataProgressChanged);
                             break;
                         }
                     // Reads and writes of feature data share one handler, so both cases remove the
                     // same delegate.
-                    case ActionType.READ_DATA:
+                    case ActionType.ExtractFeatureData:
                         {
                             progress.ProgressChanged -= new EventHandler<RadioTaskAsyncExProgress>(FeatureDataProgressChanged);
                             break;

@@ -156,19 +156,19 @@ namespace RPM2_RadioOperations
             {
                 string path = plans[i].FullPath;
                 return SendFileCmd(path, client, 1000000, ref msgRef.Value)
-                    && SendAscii(client, "Install " + Path.GetFileName(path), true, ActionType.Send, 700000, ref msgRef.Value);
+                    && SendAscii(client, "Install " + Path.GetFileName(path), true, ActionType.SendFiles, 700000, ref msgRef.Value);
             });
         }
 
         public void RemoveFiles(string[] names, RadioClient client, bool isUP)
         {
             RunCommands(client, names.Length, (msgRef, i) =>
-                SendAscii(client, (isUP ? "install mission_fill profile remove " : "Install mission_fill remove ") + names[i] + ".xmz", true, ActionType.Remove, 50000, ref msgRef.Value));
+                SendAscii(client, (isUP ? "install mission_fill profile remove " : "Install mission_fill remove ") + names[i] + ".xmz", true, ActionType.RemoveFiles, 50000, ref msgRef.Value));
         }
 
         public void WriteFriendlyName(string name, RadioClient client)
         {
-            RunCommands(client, 1, (msgRef, i) => SendAscii(client, "RADIO NAME " + name, true, ActionType.FriendlyNameWrite, 20000, ref msgRef.Value));
+            RunCommands(client, 1, (msgRef, i) => SendAscii(client, "RADIO NAME " + name, true, ActionType.WriteFriendlyName, 20000, ref msgRef.Value));
         }
 
         private class MessageRef { public string Value = string.Empty; }

@@ -377,7 +377,7 @@ namespace RPM2_RadioOperations
                         try
                         {
                             Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", "Personality Activate Initiated..");
-                            if (SendAscii(client, cmd, true, ActionType.ActivatePersonality, 50000, ref message))                        // Wifi Personality activate successfully
+                            if (SendAscii(client, cmd, true, ActionType.ActivateFile, 50000, ref message))                        // Wifi Personality activate successfully
                             {
                                 message = "Successfully activated the personality";
                                 textForLog = client.Name + ": ActivatePersonality(): " + message;

@@ -336,13 +336,13 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                         }
                         break;
                     }
-                case RPM2_Utilities.ActionType.GetFriendlyName:
+                case RPM2_Utilities.ActionType.WriteFriendlyName:
                     {
                         string FriendlyName = m_currentScript.GetRequestByID(1).RXdResponse.ResponseText;
                         XGConnection.RadioInfo.FriendlyName = FriendlyName;
                         break;
                     }
-                case RPM2_Utilities.ActionType.GetFeatures:
+                case RPM2_Utilities.ActionType.ExtractFeatureData:
                     {
                         // To Retrieve Feature Info from Radio
                         string tempFolderPath = RPM2_Utilities.CommonFunctionalities.GetAccessiblePath() + XGConnection.RadioSerialNumber + "\\" + RPM2_Utilities.CommonFunctionalities.ExtractFeatureFileName;
@@ -354,10 +354,10 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                         File.Copy(tempFolderPath, SDCardFolderPath);
                         break;
                     }
-                case RPM2_Utilities.ActionType.GetPersonality:
-                case RPM2_Utilities.ActionType.Personality_Both:
-                case RPM2_Utilities.ActionType.InstallandSetPersonality:
-                case RPM2_Utilities.ActionType.Upgrade:
+                case RPM2_Utilities.ActionType.GetPersonalityList:
+                case RPM2_Utilities.ActionType.SendFiles:
+                case RPM2_Utilities.ActionType.RevertToDefaultFill:
+                case RPM2_Utilities.ActionType.SendFirmware:
                     {
                         string[] MFData = Regex.Split(m_currentScript.GetRequestByID(GetPersoanlityRequestId).RXdResponse.ResponseText, "\r\n\r\r\n");
                         XGConnection.MissionPlanList.Clear();
@@ -370,8 +370,8 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                             else if (s.Contains("MISSION_FILL LIST"))
                                 XGConnection.MissionPlanList.Add(s.Remove(0, s.LastIndexOf(":") + 4).Replace(".XMZ", "").Replace(".XML", ""));
                         }
-                        if (RPM2_Utilities.CommonFunctionalities.IsXLType(XGConnection.RadioName) && (m_actionType == RPM2_Utilities.ActionType.Personality_Both
-                            || m_actionType == RPM2_Utilities.ActionType.InstallandSetPersonality || m_actionType == RPM2_Utilities.ActionType.GetPersonality)
+                        if (RPM2_Utilities.CommonFunctionalities.IsXLType(XGConnection.RadioName) && (m_actionType == RPM2_Utilities.ActionType.SendFiles
+                            || m_actionType == RPM2_Utilities.ActionType.RevertToDefaultFill || m_actionType == RPM2_Utilities.ActionType.GetPersonalityList)
                             && UserProfileRequestGetID != -1)
                         {
                             FillUserProfile();
@@ -380,23 +380,23 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                         break;
                     }
 
-                case RPM2_Utilities.ActionType.AddON_UnityXGi:
-                case RPM2_Utilities.ActionType.ViewConfig:
-                case RPM2_Utilities.ActionType.DVMissionPlanTool_XGi:
-                case RPM2_Utilities.ActionType.EndUserMissionPlanTool_XGi:
-                case RPM2_Utilities.ActionType.Voice_Annunciation:
+                case RPM2_Utilities.ActionType.ActivateUPFile:
+                case RPM2_Utilities.ActionType.GetUserProfile:
+                case RPM2_Utilities.ActionType.DeactivateUPFile:
+                case RPM2_Utilities.ActionType.SendUPFiles:
+                case RPM2_Utilities.ActionType.RemoveUPFiles:
                     {
                         FillUserProfile();
                         break;
                     }
-                case RPM2_Utilities.ActionType.InstallMissionFile:
+                case RPM2_Utilities.ActionType.ExtractEventLog:
                     {
                         string missionFileName = m_tempMissionFilePaths[0];
 
                         string eventLogPath = RPM2_Utilities.CommonFunctionalities.GetAccessiblePath() + XGConnection.RadioSerialNumber + "-Read" + Path.DirectorySeparatorChar + "Event_logs.txt";
                         break;
                     }
-                case RPM2_Utilities.ActionType.ExtractMissionFile:
+                case RPM2_Utilities.ActionType.ExtractFiles:
                     {
                         FlushGC();
                         List<XmlDocument> missionPlans = new List<XmlDocument>();
@@ -413,7 +413,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                         }
                         break;
                     }
-                case RPM2_Utilities.ActionType.MissionTool:
+                case RPM2_Utilities.ActionType.ExtractUPFiles:
                     {
                         FlushGC();
                         List<XmlDocument> missionPlans = new List<XmlDocument>();
@@ -582,7 +582,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                 }
 
                 // Saving payload binary is only enabled by setting option in settings
-                if ((ConnectionManager.GetConnectionManager().SaveBinaryFile == false || !(XGConnection?.Currentprogress?.CurrentAction == ActionType.GetPersonality || XGConnection?.Currentprogress?.CurrentAction == ActionType.ExtractMissionFile)) && !string.IsNullOrEmpty(esnSpecificTempFolder) && Directory.Exists(esnSpecificTempFolder))
+                if ((ConnectionManager.GetConnectionManager().SaveBinaryFile == false || !(XGConnection?.Currentprogress?.CurrentAction == ActionType.GetPersonalityList || XGConnection?.Currentprogress?.CurrentAction == ActionType.ExtractFiles)) && !string.IsNullOrEmpty(esnSpecificTempFolder) && Directory.Exists(esnSpecificTempFolder))
                 {
                     CommonFunctionalities.DeleteFolder(esnSpecificTempFolder);
                 }
@@ -606,56 +606,56 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                 case RPM2_Utilities.ActionType.GetInfo:
                     m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_GET_RADIO_INFO);
                     break;
-                case RPM2_Utilities.ActionType.ViewConfig:
+                case RPM2_Utilities.ActionType.GetUserProfile:
                     m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_GET_USER_PROFILE_INFO);
                     break;
-                case RPM2_Utilities.ActionType.ExtractMissionFile:
-                case RPM2_Utilities.ActionType.InstallMissionFile:
+                case RPM2_Utilities.ActionType.ExtractFiles:
+                case RPM2_Utilities.ActionType.ExtractEventLog:
                     m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_EXTRACT_FILES);
                     break;
-                case RPM2_Utilities.ActionType.AddON_UnityXGi:
+                case RPM2_Utilities.ActionType.ActivateUPFile:
                     m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_ACTIVATE_UP_FILE);
                     break;
-                case RPM2_Utilities.ActionType.DVMissionPlanTool_XGi:
+                case RPM2_Utilities.ActionType.DeactivateUPFile:
                     m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_DEACTIVATE_UP_FILE);
                     break;
-                case RPM2_Utilities.ActionType.MissionTool:
+                case RPM2_Utilities.ActionType.ExtractUPFiles:
                     m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_EXTRACTUP_FILES);
                     break;
-                case RPM2_Utilities.ActionType.Voice_Annunciation:
+                case RPM2_Utilities.ActionType.RemoveUPFiles:
                     m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_REMOVE_UP_FILES);
                     break;
-                case RPM2_Utilities.ActionType.EndUserMissionPlanTool_XGi:
+                case RPM2_Utilities.ActionType.SendUPFiles:
                     m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_SENDUP_FILES);
                     break;
-                case RPM2_Utilities.ActionType.GetPersonality:
+                case RPM2_Utilities.ActionType.GetPersonalityList:
                     m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_GET_PERSONALITY_LIST);
                     break;
-                case RPM2_Utilities.ActionType.GetFeatures:
+                case RPM2_Utilities.ActionType.ExtractFeatureData:
                     m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_EXTRACT_FEATURE_DATA);
                     break;
-                case RPM2_Utilities.ActionType.SetFeatures:
+                case RPM2_Utilities.ActionType.SendFeatureData:
                     m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_SEND_FEATURE_DATA);
                     break;
-                case RPM2_Utilities.ActionType.Personality_Both:
+                case RPM2_Utilities.ActionType.SendFiles:
                     m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_SEND_FILES);
                     break;
-                case RPM2_Utilities.ActionType.GetFriendlyName:
+                case RPM2_Utilities.ActionType.WriteFriendlyName:
                     m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_SEND_FRIENDLY_NAME);
                     break;
-                case RPM2_Utilities.ActionType.SetFriendlyName:
+                case RPM2_Utilities.ActionType.InstallSplashScreen:
                     m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_SEND_SPLASH_SCREEN);
                     break;
-                case RPM2_Utilities.ActionType.InstallandSetPersonality:
+                case RPM2_Utilities.ActionType.RevertToDefaultFill:
                     m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_REVERT_TO_DEFAULT_FILL);
                     break;
-                case RPM2_Utilities.ActionType.SetActiveMission:
+                case RPM2_Utilities.ActionType.ActivateFile:
                     m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_ACTIVATE_FILE);
                     break;
-                case RPM2_Utilities.ActionType.DeleteMissionFile:
+                case RPM2_Utilities.ActionType.RemoveFiles:
                     m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_REMOVE_FILES);
                     break;
-                case RPM2_Utilities.ActionType.Upgrade:
+                case RPM2_Utilities.ActionType.SendFirmware:
                     m_stateMachine.AsyncStateInput((int)XGProgrammingEngineSM.PP_StateInput.PP_SEND_FIRMWARE);
                     break;
                 default:

@@ -600,7 +600,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
 
             // The && terms bind tighter than ||, so any of the four LTE requests completes the
             // session here whatever the action type or radio.
-            if (CommonFunctionalities.IsXLType(XGConnection.RadioName) && m_actionType == ActionType.Activate && ConnectionManager.IsConsole ||
+            if (CommonFunctionalities.IsXLType(XGConnection.RadioName) && m_actionType == ActionType.ActivateFile && ConnectionManager.IsConsole ||
                 (XGConnection.LteRequest == LTEPEMRequest.Activate || XGConnection.LteRequest == LTEPEMRequest.ActiveOnly ||
                  XGConnection.LteRequest == LTEPEMRequest.EncryptCustomerKey || XGConnection.LteRequest == LTEPEMRequest.EncryptOnly))
             {

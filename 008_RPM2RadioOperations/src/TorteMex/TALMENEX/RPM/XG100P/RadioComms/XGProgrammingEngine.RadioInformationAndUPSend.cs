@@ -445,7 +445,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
             // is changed and nothing is sent.
             if (USBConfiguration(true, true))
             {
-                this.m_actionType = ActionType.SEND_USER_PROFILE;
+                this.m_actionType = ActionType.SendUPFiles;
                 // These fields must be set before Initialize_A, because the session reads them
                 // when it builds the script.
                 m_missionPlans = missionPlanList;

@@ -509,7 +509,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
         {
             if (USBConfiguration(true, false))
             {
-                this.m_actionType = ActionType.GetUserProfileInfo;
+                this.m_actionType = ActionType.GetUserProfile;
                 this.m_progSession.Initialize_A(this);
             }
         }
@@ -523,7 +523,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
         {
             if (USBConfiguration(true, true))
             {
-                this.m_actionType = ActionType.Send;
+                this.m_actionType = ActionType.SendFiles;
                 this.m_missionPlans = missionPlanList;
                 this.m_isMobile = isMobile;
 
@@ -562,11 +562,11 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                 // named Extract.
                 if (missionPlanNameList.Length == 0 || (missionPlanNameList.Length == 1 && string.IsNullOrEmpty(missionPlanNameList[0])))
                 {
-                    this.m_actionType = ActionType.IBIWriteExtract;
+                    this.m_actionType = ActionType.ExtractEventLog;
                 }
                 else
                 {
-                    this.m_actionType = ActionType.Extract;
+                    this.m_actionType = ActionType.ExtractFiles;
                 }
                 this.m_missionPlanNames = missionPlanNameList;
                 this.m_isMobile = isMobile;
@@ -599,7 +599,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
 
             if (isRaddioCapturedForRead)
             {
-                this.m_actionType = ActionType.UPExtract;
+                this.m_actionType = ActionType.ExtractUPFiles;
                 this.m_missionPlanNames = missionPlanNameList;
                 this.m_isMobile = isMobile;
 
@@ -649,7 +649,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
         {
             if (USBConfiguration(true, true))
             {
-                this.m_actionType = ActionType.Remove;
+                this.m_actionType = ActionType.RemoveFiles;
                 this.m_missionPlanNames = missionPlanNameList;
                 this.m_isMobile = isMobile;
 
@@ -666,7 +666,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
         {
             if (USBConfiguration(true, true))
             {
-                this.m_actionType = ActionType.Activate;
+                this.m_actionType = ActionType.ActivateFile;
                 this.m_missionPlanToActivate = misisonPlanToActivate;
                 this.m_isMobile = isMobile;
 
@@ -682,7 +682,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
         {
             if (USBConfiguration(true, true))
             {
-                this.m_actionType = ActionType.RevertToDefault;
+                this.m_actionType = ActionType.RevertToDefaultFill;
                 this.m_isMobile = isMobile;
 
                 this.m_progSession.Initialize_A(this);
@@ -699,7 +699,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
         {
             if (USBConfiguration(true, true))
             {
-                this.m_actionType = ActionType.FriendlyNameWrite;
+                this.m_actionType = ActionType.WriteFriendlyName;
 
                 this._friendlyName = name;
 
@@ -766,7 +766,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
         {
             if (USBConfiguration(true, true))
             {
-                this.m_actionType = ActionType.SendSplashScreen;
+                this.m_actionType = ActionType.InstallSplashScreen;
                 this.m_pathToSplashScreen = strSplashScreenPath;
                 this.m_isMobile = false;
 
@@ -803,7 +803,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
         {
             if (USBConfiguration(true, true))
             {
-                this.m_actionType = ActionType.UPActivate;
+                this.m_actionType = ActionType.ActivateUPFile;
                 this.m_missionPlanToActivate = misisonPlanToActivate;
                 this.m_isMobile = isMobile;
 
@@ -818,7 +818,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
         {
             if (USBConfiguration(true, true))
             {
-                this.m_actionType = ActionType.DeactivateUP;
+                this.m_actionType = ActionType.DeactivateUPFile;
 
                 this.m_progSession.Initialize_A(this);
             }
@@ -833,7 +833,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
         {
             if (USBConfiguration(true, true))
             {
-                this.m_actionType = ActionType.UPRemove;
+                this.m_actionType = ActionType.RemoveUPFiles;
                 this.m_missionPlanNames = missionPlanNameList;
                 this.m_isMobile = isMobile;
 
