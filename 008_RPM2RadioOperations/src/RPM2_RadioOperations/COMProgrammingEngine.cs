@@ -399,7 +399,7 @@ namespace RPM2_RadioOperations
             {
                 // This always fires, on success or failure, so listeners can end the GetRadioInfo
                 // action either way.
-                COMPortInfoRetrieved(this, m_actionType, isRadioInfoRead ? ActionResult.SUCCESS : ActionResult.FAILURE, false);
+                COMPortInfoRetrieved(this, m_actionType, isRadioInfoRead ? ActionResult.Success : ActionResult.Failure, false);
             }
         }
 
@@ -419,7 +419,7 @@ namespace RPM2_RadioOperations
 
             if (COMPortInfoRetrieved != null)
             {
-                COMPortInfoRetrieved(this, m_actionType, connection.IsCOMPortAvailable ? ActionResult.SUCCESS : ActionResult.FAILURE, false);
+                COMPortInfoRetrieved(this, m_actionType, connection.IsCOMPortAvailable ? ActionResult.Success : ActionResult.Failure, false);
             }
         }
 
@@ -635,7 +635,7 @@ namespace RPM2_RadioOperations
             if (PersonalityActionCompleted != null)
             {
                 PersonalityActionCompleted(this, m_actionType,
-                                            isRetrieve ? ActionResult.SUCCESS : ActionResult.FAILURE, personalityName, Managedconn.RadioSerialNumber, isComPortAvailable);
+                                            isRetrieve ? ActionResult.Success : ActionResult.Failure, personalityName, Managedconn.RadioSerialNumber, isComPortAvailable);
             }
             ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, connection.COMDevicePath, RadioConnType.COM);
         }
@@ -791,7 +791,7 @@ namespace RPM2_RadioOperations
             if (PersonalityActionCompleted != null)
             {
                 PersonalityActionCompleted(this, m_actionType,
-                                            (isSuccessful ? ActionResult.SUCCESS : ActionResult.FAILURE), currentPersName, Managedconn.RadioSerialNumber, isComPortAvailable);
+                                            (isSuccessful ? ActionResult.Success : ActionResult.Failure), currentPersName, Managedconn.RadioSerialNumber, isComPortAvailable);
             }
             ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, connection.COMDevicePath, RadioConnType.COM);
         }
@@ -905,7 +905,7 @@ namespace RPM2_RadioOperations
                         {
                             // The file name sent to listeners has ".VAC" removed. This is
                             // case-sensitive, so ".vac" stays.
-                            ProgressChanged(this, m_actionType, progressUpdate, ActionResult.SUCCESS, audioFileName1.Replace(".VAC", string.Empty), 0, 0);
+                            ProgressChanged(this, m_actionType, progressUpdate, ActionResult.Success, audioFileName1.Replace(".VAC", string.Empty), 0, 0);
 
                         }
                     }
@@ -913,7 +913,7 @@ namespace RPM2_RadioOperations
                     {
                         if (ProgressChanged != null)
                         {
-                            ProgressChanged(this, m_actionType, responseText, ActionResult.FAILURE, string.Empty, 0, 0);
+                            ProgressChanged(this, m_actionType, responseText, ActionResult.Failure, string.Empty, 0, 0);
                         }
                         if (isFailureOccured)
                         {
@@ -1102,7 +1102,7 @@ namespace RPM2_RadioOperations
                             }
                             if (ProgressChanged != null)
                             {
-                                ProgressChanged(this, m_actionType, progressUpdate, isSucceded ? ActionResult.SUCCESS : ActionResult.FAILURE, audioFileName, 0, 0);
+                                ProgressChanged(this, m_actionType, progressUpdate, isSucceded ? ActionResult.Success : ActionResult.Failure, audioFileName, 0, 0);
 
                             }
                             if (isSucceded)
@@ -1344,7 +1344,7 @@ namespace RPM2_RadioOperations
             {
                 if (ProgressChanged != null)
                 {
-                    ProgressChanged(this, m_actionType, responseText, ActionResult.FAILURE, string.Empty, 0, 0);
+                    ProgressChanged(this, m_actionType, responseText, ActionResult.Failure, string.Empty, 0, 0);
                 }
                 ReportFailure();
             }
@@ -1395,7 +1395,7 @@ namespace RPM2_RadioOperations
             {
                 if (ProgressChanged != null)
                 {
-                    ProgressChanged(this, m_actionType, responseText, ActionResult.FAILURE, string.Empty, 0, 0);
+                    ProgressChanged(this, m_actionType, responseText, ActionResult.Failure, string.Empty, 0, 0);
                 }
                 ReportFailure();
             }
@@ -1409,7 +1409,7 @@ namespace RPM2_RadioOperations
         {
             if (ActionCompleted != null)
             {
-                ActionCompleted(this, m_actionType, ActionResult.FAILURE, false);
+                ActionCompleted(this, m_actionType, ActionResult.Failure, false);
                 ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, connection.COMDevicePath, RadioConnType.COM);
                 PerformCleanup();
             }
@@ -1423,7 +1423,7 @@ namespace RPM2_RadioOperations
         {
             if (ActionCompleted != null)
             {
-                ActionCompleted(this, m_actionType, ActionResult.SUCCESS, false);
+                ActionCompleted(this, m_actionType, ActionResult.Success, false);
                 PerformCleanup();
             }
         }
@@ -1504,7 +1504,7 @@ namespace RPM2_RadioOperations
                 if (ProgressChanged != null)        //to indicate progress change
                 {
                     ProgressChanged(this, m_actionType, string.Empty,
-                                    (isFormatted ? ActionResult.SUCCESS : ActionResult.FAILURE), string.Empty, 0, 0);
+                                    (isFormatted ? ActionResult.Success : ActionResult.Failure), string.Empty, 0, 0);
                 }
                 if (!isFormatted)
                 {
@@ -1566,7 +1566,7 @@ namespace RPM2_RadioOperations
                     if (ProgressChanged != null)
                     {
                         ProgressChanged(this, m_actionType, progressUpdate,
-                                        (isSucceded ? ActionResult.SUCCESS : ActionResult.FAILURE), strAudioFileName, 0, 0);
+                                        (isSucceded ? ActionResult.Success : ActionResult.Failure), strAudioFileName, 0, 0);
                     }
                     if (responseText.Length > 0)
                     {

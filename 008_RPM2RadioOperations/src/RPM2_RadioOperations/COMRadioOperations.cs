@@ -299,7 +299,7 @@ namespace RPM2_RadioOperations
                 if (eventCOMConn == null)
                     return;
 
-                if (result == RPM2_Utilities.ActionResult.success)
+                if (result == RPM2_Utilities.ActionResult.Success)
                 {
                     #region Success Action
                     // Marks the port available. If the user asked for a poll, the request flag is
@@ -367,7 +367,7 @@ namespace RPM2_RadioOperations
                         CommonFunctionalities.StatusPlaySound();
                     #endregion Success Action
                 }
-                else if (result == RPM2_Utilities.ActionResult.fail)
+                else if (result == RPM2_Utilities.ActionResult.Failure)
                 {
                     #region Failed Action
                     if (action == RPM2_Utilities.ActionType.COMPollPort)
@@ -487,7 +487,7 @@ namespace RPM2_RadioOperations
                     return;
                 string ReadErrCode = string.Empty;
 
-                if (action == RPM2_Utilities.ActionType.COMRead && result == RPM2_Utilities.ActionResult.success)
+                if (action == RPM2_Utilities.ActionType.COMRead && result == RPM2_Utilities.ActionResult.Success)
                 {
                     // Only the digits of the port name are kept. "COM7" gives 7. TryParse leaves 0
                     // if there are no digits or the value is above Int16.MaxValue (32767).
@@ -503,7 +503,7 @@ namespace RPM2_RadioOperations
                     if (!isSuccessStatus)
                     {
                         eventCOMConn.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Fail;
-                        result = RPM2_Utilities.ActionResult.fail;
+                        result = RPM2_Utilities.ActionResult.Failure;
                     }
                     if (ReadErrCode.Length > 0)
                     {
@@ -557,7 +557,7 @@ namespace RPM2_RadioOperations
                 }
 
 
-                if (result == RPM2_Utilities.ActionResult.success)
+                if (result == RPM2_Utilities.ActionResult.Success)
                 {
                     #region Success Action
                     if (action == RPM2_Utilities.ActionType.COMProgram)
@@ -653,7 +653,7 @@ namespace RPM2_RadioOperations
                         CommonFunctionalities.StatusPlaySound();
                     #endregion Success Action
                 }
-                else if (result == RPM2_Utilities.ActionResult.fail)
+                else if (result == RPM2_Utilities.ActionResult.Failure)
                 {
                     #region Failed Action
                     if (action == RPM2_Utilities.ActionType.COMProgram)
@@ -1166,7 +1166,7 @@ namespace RPM2_RadioOperations
                 COMConnection commonConnection = (COMConnection)eventCOMConn;
 
                 string log = string.Empty;
-                if (result == RPM2_Utilities.ActionResult.success)
+                if (result == RPM2_Utilities.ActionResult.Success)
                 {
                     #region Success Action
                     switch (action)
@@ -1376,7 +1376,7 @@ namespace RPM2_RadioOperations
                         CommonFunctionalities.StatusPlaySound();
                     #endregion Success Action
                 }
-                else if (result == RPM2_Utilities.ActionResult.fail)
+                else if (result == RPM2_Utilities.ActionResult.Failure)
                 {
                     #region Failed Action
                     // Without progress data there is nothing to report, so the failure returns
@@ -1595,7 +1595,7 @@ namespace RPM2_RadioOperations
                             {
                                 if (item.processstatus == RadioTaskProgress.ProgressStatusEnum.Running.ToString())
                                 {
-                                    item.processstatus = result == RPM2_Utilities.ActionResult.success ? RadioTaskProgress.ProgressStatusEnum.Success.ToString() : RadioTaskProgress.ProgressStatusEnum.Fail.ToString();
+                                    item.processstatus = result == RPM2_Utilities.ActionResult.Success ? RadioTaskProgress.ProgressStatusEnum.Success.ToString() : RadioTaskProgress.ProgressStatusEnum.Fail.ToString();
                                     break;
                                 }
                             }
@@ -1624,7 +1624,7 @@ namespace RPM2_RadioOperations
                 {
                     case RPM2_Utilities.ActionType.COMGetInfo:
                     case RPM2_Utilities.ActionType.COMLoadVAConfig:
-                        if (result == RPM2_Utilities.ActionResult.fail)
+                        if (result == RPM2_Utilities.ActionResult.Failure)
                             eventCOMConn.Currentprogress.ErrorString = status;
                         break;
                     case RPM2_Utilities.ActionType.COMProgram:

@@ -49,7 +49,7 @@ namespace RPM2_RadioOperations
                         // Only Success and Fail finish a personality write. Any other result falls
                         // through to the general block below, which also handles only Success and
                         // Fail, so nothing changes for it.
-                        if (result == ActionResult.Fail || result == ActionResult.Success)
+                        if (result == ActionResult.Failure || result == ActionResult.Success)
                         {
                             bool isAllProcessStatus = false;
                             int oCount = 0;
@@ -110,7 +110,7 @@ namespace RPM2_RadioOperations
                                     // CurrentIndex is 1-based here, because oCount is incremented
                                     // before this point. The second item gives CurrentIndex 2.
                                     connection.Currentprogress.CurrentIndex = oCount;
-                                    tItem.processstatus = result == ActionResult.Fail ? RadioTaskProgress.ProgressStatusEnum.fail.ToString() : RadioTaskProgress.ProgressStatusEnum.success.ToString();
+                                    tItem.processstatus = result == ActionResult.Failure ? RadioTaskProgress.ProgressStatusEnum.fail.ToString() : RadioTaskProgress.ProgressStatusEnum.success.ToString();
                                     if (connection != null)
                                     {
                                         // The display name comes from the DescriptionAttribute on
@@ -137,7 +137,7 @@ namespace RPM2_RadioOperations
                                 {
                                     errStr = action == ActionType.ActivateFile && programingEngine.IsOverriteWithActivate == true ? Translator.Translate.Translate("SuccRadioProgAndActivate").ToString() : Translator.Translate.Translate("SuccRadioProg").ToString();
                                 }
-                                else if (result == ActionResult.Fail)
+                                else if (result == ActionResult.Failure)
                                 {
                                     if (action == ActionType.ActivateFile && programingEngine.IsOverriteWithActivate == true)
                                     {
@@ -497,7 +497,7 @@ namespace RPM2_RadioOperations
                                 break;
                         }
                     }
-                    else if (result == ActionResult.Fail)
+                    else if (result == ActionResult.Failure)
                     {
 
                         switch (action)

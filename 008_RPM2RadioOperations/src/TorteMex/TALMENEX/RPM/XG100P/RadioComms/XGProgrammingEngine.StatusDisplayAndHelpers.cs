@@ -199,7 +199,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                     // file successful: ALPHA" gives "ALPHA". This depends on the response texts
                     // built in PrepareRemoveUPScript, which join the name with ": ". A status text
                     // with no colon would throw here.
-                    UpdateProgress(m_actionType,strStatus,ActionResult.SUCCESS,(strStatus.Split(':')[1]).Trim());
+                    UpdateProgress(m_actionType,strStatus,ActionResult.Success,(strStatus.Split(':')[1]).Trim());
                 }
                 if (xgconnection != null)
                 {
@@ -494,7 +494,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                         {
                             if (file.processstatus == ProgressStatusEnum.NOTSTARTED.ToString())
                             {
-                                file.processstatus = result == ActionResult.SUCCESS ? ProgressStatusEnum.SUCCESSFUL.ToString() : ProgressStatusEnum.FAILED.ToString();
+                                file.processstatus = result == ActionResult.Success ? ProgressStatusEnum.SUCCESSFUL.ToString() : ProgressStatusEnum.FAILED.ToString();
                                 if (action == ActionType.UserProfileRemove)
                                 {                                   
                                     // A removed profile is also taken out of the cached list and
@@ -625,7 +625,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                 // was aborted. Any result other than SUCCESS is reported as a failure.
                 if ((m_actionType != ActionType.UpdateCodePlug) && (currentactionresult != ActionResult.ABORTED))
                 {
-                    if (currentactionresult == ActionResult.SUCCESS)
+                    if (currentactionresult == ActionResult.Success)
                     {
                         ConnectionManager.StatusEnd(XGConnection.Currentprogress, XGConnection.Report, ProgressStatusEnum.SUCCESSFUL, Translate.Translate("LoadCodeSuccess").ToString(), XGConnection.RadioSerialNumber, false);
                     }
