@@ -1792,7 +1792,7 @@ namespace RPM2_RadioOperations
                             {
                                 // ProcessCollections must have an entry for every item index, or
                                 // this line throws.
-                                connection.Currentprogress.ProcessCollections[i].processstatus = RadioTaskProgress.ProgressStatusEnum.Completed.ToString();
+                                connection.Currentprogress.ProcessCollections[i].processstatus = RadioTaskProgress.ProgressStatusEnum.Successful.ToString();
                                 ConnectionManager.GetConnectionManager()[connection.COMDevicePath, RadioConnType.COM].Report.Report(ConnectionManager.GetConnectionManager()[connection.COMDevicePath, RadioConnType.COM].Currentprogress);
                             }
                         }
@@ -1850,14 +1850,14 @@ namespace RPM2_RadioOperations
                         COMConnection conn = ((COMConnection)connect);
                         // StatusEnd runs before the entry states are updated, and the final Report
                         // call below sends the updated states.
-                        ConnectionManager.StatusEnd(connect.Currentprogress, connect.Report, RadioTaskProgress.ProgressStatusEnum.Completed, error, ((COMConnection)connect).COMDevicePath,true);
+                        ConnectionManager.StatusEnd(connect.Currentprogress, connect.Report, RadioTaskProgress.ProgressStatusEnum.Successful, error, ((COMConnection)connect).COMDevicePath,true);
                         foreach (RadioTaskProgress.ProcessCollection processind in connect.Currentprogress.ProcessCollections)
                         {
-                            if( processind.processstatus == RadioTaskProgress.ProgressStatusEnum.Inprogress.ToString() )
+                            if( processind.processstatus == RadioTaskProgress.ProgressStatusEnum.InProgress.ToString() )
                             {
                                 if(count == 0)
                                 {
-                                    processind.processstatus = RadioTaskProgress.ProgressStatusEnum.Completed.ToString();
+                                    processind.processstatus = RadioTaskProgress.ProgressStatusEnum.Successful.ToString();
                                 }
                                 else
                                 {
@@ -1892,7 +1892,7 @@ namespace RPM2_RadioOperations
                         COMConnection conn = ((COMConnection)connect);                        
                         foreach (RadioTaskProgress.ProcessCollection processind in connect.Currentprogress.ProcessCollections)
                         {
-                            if (processind.processstatus == RadioTaskProgress.ProgressStatusEnum.Inprogress.ToString())
+                            if (processind.processstatus == RadioTaskProgress.ProgressStatusEnum.InProgress.ToString())
                             {
                                 // On failure, count starts as the number of items loaded.
                                 // In-progress entries at positions before that number are marked
@@ -1904,7 +1904,7 @@ namespace RPM2_RadioOperations
                                 }
                                 else
                                 {
-                                    processind.processstatus = RadioTaskProgress.ProgressStatusEnum.Completed.ToString();
+                                    processind.processstatus = RadioTaskProgress.ProgressStatusEnum.Successful.ToString();
                                 }
                             }
                             if (conn != null)

@@ -332,12 +332,12 @@ namespace RPM2_RadioOperations
                         // percent. Reaching 100 is left to whoever consumes the report.
                         foreach (var item in eventCOMConn.Currentprogress.ProcessCollections)
                         {
-                            item.processstatus = RadioTaskProgress.ProgressStatusEnum.Success.ToString();
+                            item.processstatus = RadioTaskProgress.ProgressStatusEnum.Successful.ToString();
                         }
                         eventCOMConn.Currentprogress.CurrentIndex = 1;
                         eventCOMConn.CurrentTimer.Stop();
                         eventCOMConn.Currentprogress.ProgressPercentage = 99;
-                        eventCOMConn.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Success;
+                        eventCOMConn.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Successful;
                         if (eventCOMConn.Currentprogress.AsyncTimer != null)
                             eventCOMConn.Currentprogress.AsyncTimer.Stop();
                         eventCOMConn.Currentprogress.ErrorString = Convert.ToString(Translate.Translate("ReadVersionInfoSuccess"));
@@ -385,11 +385,11 @@ namespace RPM2_RadioOperations
 
                         foreach (var item in eventCOMConn.Currentprogress.ProcessCollections)
                         {
-                            item.processstatus = RadioTaskProgress.ProgressStatusEnum.Fail.ToString();
+                            item.processstatus = RadioTaskProgress.ProgressStatusEnum.Failed.ToString();
                         }
                         eventCOMConn.Currentprogress.CurrentIndex = 1;
                         eventCOMConn.CurrentTimer.Stop();
-                        eventCOMConn.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Fail;
+                        eventCOMConn.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Failed;
                         if (eventCOMConn.Currentprogress.AsyncTimer != null)
                             eventCOMConn.Currentprogress.AsyncTimer.Stop();
                         // The failure prefix is added only when the engine left a message, so an
@@ -502,7 +502,7 @@ namespace RPM2_RadioOperations
                     // branch below run for a read the engine considered successful.
                     if (!isSuccessStatus)
                     {
-                        eventCOMConn.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Fail;
+                        eventCOMConn.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Failed;
                         result = RPM2_Utilities.ActionResult.Failure;
                     }
                     if (ReadErrCode.Length > 0)
@@ -564,12 +564,12 @@ namespace RPM2_RadioOperations
                     {
                         foreach (var item in eventCOMConn.Currentprogress.ProcessCollections)
                         {
-                            item.processstatus = RadioTaskProgress.ProgressStatusEnum.Success.ToString();
+                            item.processstatus = RadioTaskProgress.ProgressStatusEnum.Successful.ToString();
                         }
                         eventCOMConn.Currentprogress.CurrentIndex = 1;
                         eventCOMConn.CurrentTimer.Stop();
                         eventCOMConn.Currentprogress.ProgressPercentage = 99;
-                        eventCOMConn.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Success;
+                        eventCOMConn.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Successful;
                         eventCOMConn.Currentprogress.ErrorString = Convert.ToString(Translate.Translate("SuccRadioProg"));
                         eventCOMConn.Report.Report(eventCOMConn.Currentprogress);
 
@@ -604,12 +604,12 @@ namespace RPM2_RadioOperations
                     {
                         foreach (var item in eventCOMConn.Currentprogress.ProcessCollections)
                         {
-                            item.processstatus = RadioTaskProgress.ProgressStatusEnum.Success.ToString();
+                            item.processstatus = RadioTaskProgress.ProgressStatusEnum.Successful.ToString();
                         }
                         eventCOMConn.Currentprogress.CurrentIndex = 1;
                         eventCOMConn.CurrentTimer.Stop();
                         eventCOMConn.Currentprogress.ProgressPercentage = 99;
-                        eventCOMConn.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Success;
+                        eventCOMConn.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Successful;
                         eventCOMConn.Currentprogress.ErrorString = Convert.ToString(Translate.Translate("ReadPersSuccess"));
                         eventCOMConn.Report.Report(eventCOMConn.Currentprogress);
 
@@ -660,10 +660,10 @@ namespace RPM2_RadioOperations
                     {
                         foreach (var item in eventCOMConn.Currentprogress.ProcessCollections)
                         {
-                            item.processstatus = RadioTaskProgress.ProgressStatusEnum.Fail.ToString();
+                            item.processstatus = RadioTaskProgress.ProgressStatusEnum.Failed.ToString();
                         }
                         eventCOMConn.CurrentTimer.Stop();
-                        eventCOMConn.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Fail;
+                        eventCOMConn.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Failed;
                         // ReadErrCode is appended last. It is only filled for a COMRead, so on a
                         // write it adds nothing.
                         eventCOMConn.Currentprogress.ErrorString = Convert.ToString(Translate.Translate("FailRadioWrite")) + Environment.NewLine + eventCOMConn.Currentprogress.ErrorString + ReadErrCode;
@@ -685,10 +685,10 @@ namespace RPM2_RadioOperations
                     {
                         foreach (var item in eventCOMConn.Currentprogress.ProcessCollections)
                         {
-                            item.processstatus = RadioTaskProgress.ProgressStatusEnum.Fail.ToString();
+                            item.processstatus = RadioTaskProgress.ProgressStatusEnum.Failed.ToString();
                         }
                         eventCOMConn.CurrentTimer.Stop();
-                        eventCOMConn.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Fail;
+                        eventCOMConn.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Failed;
                         eventCOMConn.Currentprogress.ErrorString = Convert.ToString(Translate.Translate("ReadFailureGenericMessage"));
                         eventCOMConn.Report.Report(eventCOMConn.Currentprogress);
                         if (ConnectionManager.Taskcollection.ContainsKey(eventCOMConn.COMDevicePath))
@@ -1181,16 +1181,16 @@ namespace RPM2_RadioOperations
                             {
                                 foreach (var item in eventCOMConn.Currentprogress.ProcessCollections)
                                 {
-                                    if (item.processstatus == RadioTaskProgress.ProgressStatusEnum.Running.ToString())
+                                    if (item.processstatus == RadioTaskProgress.ProgressStatusEnum.InProgress.ToString())
                                     {
-                                        item.processstatus = RadioTaskProgress.ProgressStatusEnum.Success.ToString();
+                                        item.processstatus = RadioTaskProgress.ProgressStatusEnum.Successful.ToString();
                                     }
                                 }
 
                                 eventCOMConn.Currentprogress.CurrentIndex = 2;
                                 eventCOMConn.CurrentTimer.Stop();
                                 eventCOMConn.Currentprogress.ProgressPercentage = 99;
-                                eventCOMConn.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Success;
+                                eventCOMConn.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Successful;
                                 eventCOMConn.Currentprogress.ErrorString = Convert.ToString(Translate.Translate("DiscoverAudioFileSucc"));
                                 eventCOMConn.Report.Report(eventCOMConn.Currentprogress);
 
@@ -1209,7 +1209,7 @@ namespace RPM2_RadioOperations
                                     // configuration step stays running until the COMLoadVAConfig
                                     // completion arrives.
                                     if (item.processtype == Convert.ToString(Translate.Translate("RetrieveAudioFiles")))
-                                        item.processstatus = RadioTaskProgress.ProgressStatusEnum.Success.ToString();
+                                        item.processstatus = RadioTaskProgress.ProgressStatusEnum.Successful.ToString();
                                 }
 
                                 eventCOMConn.Currentprogress.CurrentIndex = 1;
@@ -1237,13 +1237,13 @@ namespace RPM2_RadioOperations
                             foreach (var item in eventCOMConn.Currentprogress.ProcessCollections)
                             {
                                 if (item.processtype == Convert.ToString(Translate.Translate("UpdateAudioConfig")))
-                                    item.processstatus = RadioTaskProgress.ProgressStatusEnum.Success.ToString();
+                                    item.processstatus = RadioTaskProgress.ProgressStatusEnum.Successful.ToString();
                             }
 
                             eventCOMConn.Currentprogress.CurrentIndex = 2;
                             eventCOMConn.CurrentTimer.Stop();
                             eventCOMConn.Currentprogress.ProgressPercentage = 99;
-                            eventCOMConn.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Success;
+                            eventCOMConn.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Successful;
                             eventCOMConn.Currentprogress.ErrorString = Convert.ToString(Translate.Translate("DiscoverAudioFileSucc"));
                             // AsyncTimer is used here without a null check, unlike in
                             // COMPortInfomationRetrieved. The same applies to the format and
@@ -1271,7 +1271,7 @@ namespace RPM2_RadioOperations
                                 eventCOMConn.Currentprogress.CurrentIndex = 1;
                                 eventCOMConn.CurrentTimer.Stop();
                                 eventCOMConn.Currentprogress.ProgressPercentage = 99;
-                                eventCOMConn.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Success;
+                                eventCOMConn.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Successful;
                                 eventCOMConn.Currentprogress.ErrorString = Convert.ToString(Translate.Translate("FormatFlashDriveSuccess"));
                                 eventCOMConn.Currentprogress.AsyncTimer.Stop();
                                 eventCOMConn.Report.Report(eventCOMConn.Currentprogress);
@@ -1350,7 +1350,7 @@ namespace RPM2_RadioOperations
                                 }
                                 eventCOMConn.CurrentTimer.Stop();
                                 eventCOMConn.Currentprogress.ProgressPercentage = 99;
-                                eventCOMConn.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Success;
+                                eventCOMConn.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Successful;
                                 eventCOMConn.Currentprogress.ErrorString = log;
                                 eventCOMConn.Currentprogress.AsyncTimer.Stop();
                                 eventCOMConn.Report.Report(eventCOMConn.Currentprogress);
@@ -1390,8 +1390,8 @@ namespace RPM2_RadioOperations
                             {
                                 foreach (var item in eventCOMConn.Currentprogress.ProcessCollections)
                                 {
-                                    if (item.processstatus == RadioTaskProgress.ProgressStatusEnum.Running.ToString())
-                                        item.processstatus = RadioTaskProgress.ProgressStatusEnum.Fail.ToString();
+                                    if (item.processstatus == RadioTaskProgress.ProgressStatusEnum.InProgress.ToString())
+                                        item.processstatus = RadioTaskProgress.ProgressStatusEnum.Failed.ToString();
                                 }
                                 if (ConnectionManager.Taskcollection.ContainsKey(((COMConnection)eventCOMConn).COMDevicePath))
                                 {
@@ -1422,8 +1422,8 @@ namespace RPM2_RadioOperations
                                 {
                                     foreach (var item in eventCOMConn.Currentprogress.ProcessCollections)
                                     {
-                                        if (item.processstatus == RadioTaskProgress.ProgressStatusEnum.Running.ToString())
-                                            item.processstatus = RadioTaskProgress.ProgressStatusEnum.Fail.ToString();
+                                        if (item.processstatus == RadioTaskProgress.ProgressStatusEnum.InProgress.ToString())
+                                            item.processstatus = RadioTaskProgress.ProgressStatusEnum.Failed.ToString();
                                     }
 
                                     log = Convert.ToString(Translate.Translate("ExtractAudioFailure"));
@@ -1445,8 +1445,8 @@ namespace RPM2_RadioOperations
                                 {
                                     foreach (var item in eventCOMConn.Currentprogress.ProcessCollections)
                                     {
-                                        if (item.processstatus == RadioTaskProgress.ProgressStatusEnum.Running.ToString())
-                                            item.processstatus = RadioTaskProgress.ProgressStatusEnum.Fail.ToString();
+                                        if (item.processstatus == RadioTaskProgress.ProgressStatusEnum.InProgress.ToString())
+                                            item.processstatus = RadioTaskProgress.ProgressStatusEnum.Failed.ToString();
                                     }
 
                                     if (action == RPM2_Utilities.ActionType.COMProgram)
@@ -1489,8 +1489,8 @@ namespace RPM2_RadioOperations
                                     {
                                         foreach (var item in eventCOMConn.Currentprogress.ProcessCollections)
                                         {
-                                            if (item.processstatus == RadioTaskProgress.ProgressStatusEnum.Running.ToString())
-                                                item.processstatus = RadioTaskProgress.ProgressStatusEnum.Fail.ToString();
+                                            if (item.processstatus == RadioTaskProgress.ProgressStatusEnum.InProgress.ToString())
+                                                item.processstatus = RadioTaskProgress.ProgressStatusEnum.Failed.ToString();
                                         }
 
                                         log = Convert.ToString(Translate.Translate("FormatFlashFailure"));
@@ -1510,7 +1510,7 @@ namespace RPM2_RadioOperations
                         eventCOMConn.CurrentTimer.Stop();
                         if (eventCOMConn.Currentprogress != null)
                         {
-                            eventCOMConn.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Fail;
+                            eventCOMConn.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Failed;
                             // For formatting, the failure text is appended to the engine's own
                             // message. Every other action replaces that message with the failure
                             // text.
@@ -1593,16 +1593,16 @@ namespace RPM2_RadioOperations
                             // not alter its recorded result.
                             if (item.sprocess.ToUpper() == fileName.ToUpper())
                             {
-                                if (item.processstatus == RadioTaskProgress.ProgressStatusEnum.Running.ToString())
+                                if (item.processstatus == RadioTaskProgress.ProgressStatusEnum.InProgress.ToString())
                                 {
-                                    item.processstatus = result == RPM2_Utilities.ActionResult.Success ? RadioTaskProgress.ProgressStatusEnum.Success.ToString() : RadioTaskProgress.ProgressStatusEnum.Fail.ToString();
+                                    item.processstatus = result == RPM2_Utilities.ActionResult.Success ? RadioTaskProgress.ProgressStatusEnum.Successful.ToString() : RadioTaskProgress.ProgressStatusEnum.Failed.ToString();
                                     break;
                                 }
                             }
                         }
                         // Steps with an empty name are not counted as completed, but they still
                         // count toward the total in so.
-                        completed = eventCOMConn.Currentprogress.ProcessCollections.Count(radioTaskProgress => (radioTaskProgress.sprocess != string.Empty) && ((radioTaskProgress.processstatus == RadioTaskProgress.ProgressStatusEnum.Success.ToString()) || (radioTaskProgress.processstatus == RadioTaskProgress.ProgressStatusEnum.Fail.ToString())));
+                        completed = eventCOMConn.Currentprogress.ProcessCollections.Count(radioTaskProgress => (radioTaskProgress.sprocess != string.Empty) && ((radioTaskProgress.processstatus == RadioTaskProgress.ProgressStatusEnum.Successful.ToString()) || (radioTaskProgress.processstatus == RadioTaskProgress.ProgressStatusEnum.Failed.ToString())));
                         so = eventCOMConn.Currentprogress.ProcessCollections.Count;
                         // Integer division. 3 of 4 done gives 75. 4 of 4 gives 100, which is
                         // capped at 99 so the bar reaches its end only through the completion
@@ -1737,14 +1737,14 @@ namespace RPM2_RadioOperations
                             if (RadioEventProgress != null)
                                 RadioEventProgress((COMConnection)e.progeng.XGConnection, e);
 
-                            if (e.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.Success)
+                            if (e.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.Successful)
                             {
                                 // Records the outcome against the firmware path and radio model.
                                 // Reports that are neither success nor failure do not call
                                 // SetLoadCode.
                                 ConnectionManager.SetLoadCode(((COMProgrammingEngine)e.progeng).PathToFirmware, true, ((COMConnection)e.progeng.XGConnection).RadioName);
                             }
-                            else if (e.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.Fail)
+                            else if (e.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.Failed)
                             {
                                 ConnectionManager.SetLoadCode(((COMProgrammingEngine)e.progeng).PathToFirmware, false, ((COMConnection)e.progeng.XGConnection).RadioName);
                             }

@@ -354,7 +354,7 @@ namespace RPM2_RadioOperations
                 // Done and advances CurrentIndex to 2.
                 int index = progressAsyncArgs.CurrentIndex > 0 ? progressAsyncArgs.CurrentIndex - 1 : 0;
                 if (progressAsyncArgs.ProcessCollections[index].processstatus == RadioTaskProgress.ProgressStatusEnum.InProgress.ToString())
-                    progressAsyncArgs.ProcessCollections[index].processstatus = RadioTaskProgress.ProgressStatusEnum.Done.ToString();
+                    progressAsyncArgs.ProcessCollections[index].processstatus = RadioTaskProgress.ProgressStatusEnum.Successful.ToString();
                 // Shows 99 % for the finished item, then resets to 0 for the next one. The 100 ms
                 // pauses let the UI show both values.
                 progressAsyncArgs.ProgressPercentage = 99;
@@ -2473,12 +2473,12 @@ namespace RPM2_RadioOperations
                 {
                     procState = RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.COMError;
                 }
-                if (procCount == args.ProcessCollections.Count && procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Done)
+                if (procCount == args.ProcessCollections.Count && procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Successful)
                 {
                     args.ProgressPercentage = 99;
                     args.ProgressStatus = procState;
                 }
-                else if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Error ||
+                else if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Failed ||
                     procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Canceled ||
                     procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.COMError)
                 {
@@ -2498,13 +2498,13 @@ namespace RPM2_RadioOperations
                 if (args.CurrentRadioType == RadioConnType.WIFI && !ConnectionManager.GetConnectionManager().IsWifiEnabled)
                 {
                     //We should stop discovery only for error and complete states of operations
-                    if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Done || procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Error)
+                    if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Successful || procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Failed)
                     {
                         ConnectionManager.GetConnectionManager().StopWIFIDiscovery();
                     }
                 }
-                if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Done ||
-                    procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Error ||
+                if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Successful ||
+                    procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Failed ||
                     procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Canceled ||
                     procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.COMError)
                 {
@@ -2561,7 +2561,7 @@ namespace RPM2_RadioOperations
             if (progress != null && progressArgs != null && progressArgs.ProgressStatus == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.InProgress)
             {
                 progressArgs.ErrorString = errorMsg;
-                progressArgs.ProgressStatus = RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Error;
+                progressArgs.ProgressStatus = RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Failed;
                 if (progressArgs.AsyncTimer != null)
                 {
                     progressArgs.AsyncTimer.Stop();
@@ -2572,7 +2572,7 @@ namespace RPM2_RadioOperations
                     {
                         if (collection.processstatus == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.InProgress.ToString())
                         {
-                            collection.processstatus = RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Error.ToString();
+                            collection.processstatus = RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Failed.ToString();
                         }
                     }
                 }
@@ -2621,13 +2621,13 @@ namespace RPM2_RadioOperations
                 }
                 else
                 {
-                    if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Error)
+                    if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Failed)
                     {
                         foreach (RPM2_Utilities.RadioTaskProgress.ProcessCollection collection in args.ProcessCollections)
                         {
                             if (collection.processstatus == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.InProgress.ToString())
                             {
-                                collection.processstatus = RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Error.ToString();
+                                collection.processstatus = RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Failed.ToString();
                             }
                         }
                     }
@@ -2646,7 +2646,7 @@ namespace RPM2_RadioOperations
                         }
                     }
                 }
-                if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Done)
+                if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Successful)
                 {
                     args.ProgressPercentage = 99;
                     progress.Report(args);
@@ -2658,11 +2658,11 @@ namespace RPM2_RadioOperations
                         currentArgsList.Remove(args);
                     // On error readCount jumps to Index, ending the sequence; otherwise it follows
                     // CurrentIndex.
-                    readCount = procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Error
+                    readCount = procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Failed
                         ? args.Index : args.CurrentIndex;
                 }
                 bool unregisterEvent = false;
-                if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Done)
+                if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Successful)
                 {
                     unregisterEvent = EndStatusBar(args, procState);
                     Int16 selectedFilesCount = 0;
@@ -2680,7 +2680,7 @@ namespace RPM2_RadioOperations
                         }
                     }
                 }
-                else if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Error ||
+                else if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Failed ||
                     procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Canceled ||
                     procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.COMError)
                 {
@@ -2703,13 +2703,13 @@ namespace RPM2_RadioOperations
                 if (args.CurrentRadioType == RadioConnType.WIFI && !ConnectionManager.GetConnectionManager().IsWifiEnabled)
                 {
                     //We should stop discovery only for error and complete states of operations
-                    if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Done || procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Error)
+                    if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Successful || procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Failed)
                     {
                         ConnectionManager.GetConnectionManager().StopWIFIDiscovery();
                     }
                 }
-                if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Done ||
-                    procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Error ||
+                if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Successful ||
+                    procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Failed ||
                     procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Canceled ||
                     procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.COMError)
                 {
@@ -2733,11 +2733,11 @@ namespace RPM2_RadioOperations
                 {
                     if (args.CurrentRadioType == RadioConnType.USB)
                     {
-                        if (((XGProgrammingEngine)((USBConnection)args.currentCon).ProgEngine).m_actionType == ActionType.SendUPFiles && procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Error && procState != RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Canceled)
+                        if (((XGProgrammingEngine)((USBConnection)args.currentCon).ProgEngine).m_actionType == ActionType.SendUPFiles && procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Failed && procState != RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Canceled)
                         {
                             ConnectionManager.isMoreUPFileToWrite = false;
                         }
-                        else if (((XGProgrammingEngine)((USBConnection)args.currentCon).ProgEngine).m_actionType == ActionType.ExtractUPFiles && procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Error && procState != RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Canceled)
+                        else if (((XGProgrammingEngine)((USBConnection)args.currentCon).ProgEngine).m_actionType == ActionType.ExtractUPFiles && procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Failed && procState != RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Canceled)
                         {
                             ConnectionManager.isMoreUPFileToRead = false;
                         }
@@ -2768,7 +2768,7 @@ namespace RPM2_RadioOperations
                             args.AsyncTimer.Start();
                             // After an error or cancel, the progress view is reset but no next
                             // file is started.
-                            if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Canceled || procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Error)
+                            if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Canceled || procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Failed)
                             {
                             }
                             else
@@ -2801,7 +2801,7 @@ namespace RPM2_RadioOperations
                     args.CurrentIndex = args.ProcessCollections.Count;
                     procCount++;
                 }
-                if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Done)
+                if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Successful)
                 {
                     args.ProgressPercentage = 99;
                 }
@@ -2823,13 +2823,13 @@ namespace RPM2_RadioOperations
                 if (args.CurrentRadioType == RadioConnType.WIFI && !ConnectionManager.GetConnectionManager().IsWifiEnabled)
                 {
                     //We should stop discovery only for error and complete states of operations
-                    if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Done || procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Error)
+                    if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Successful || procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Failed)
                     {
                         ConnectionManager.GetConnectionManager().StopWIFIDiscovery();
                     }
                 }
-                if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Done ||
-                    procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Error ||
+                if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Successful ||
+                    procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Failed ||
                     procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Canceled)
                 {
                     if (Taskcollection.ContainsKey(radioESN))
@@ -2867,13 +2867,13 @@ namespace RPM2_RadioOperations
                 }
                 else
                 {
-                    if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Error)
+                    if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Failed)
                     {
                         foreach (RPM2_Utilities.RadioTaskProgress.ProcessCollection collection in args.ProcessCollections)
                         {
                             if (collection.processstatus == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.InProgress.ToString())
                             {
-                                collection.processstatus = RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Error.ToString();
+                                collection.processstatus = RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Failed.ToString();
                             }
                         }
                     }
@@ -2891,7 +2891,7 @@ namespace RPM2_RadioOperations
                         }
                     }
                 }
-                if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Done)
+                if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Successful)
                 {
                     args.ProgressPercentage = 99;
                     progress.Report(args);
@@ -2902,7 +2902,7 @@ namespace RPM2_RadioOperations
                         currentArgsList.Remove(args);
                 }
                 args.ProgressStatus = procState;
-                if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Done)
+                if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Successful)
                 {
                     // A finished load code stays visible for an extra second.
                     Thread.Sleep(1000);
@@ -2916,7 +2916,7 @@ namespace RPM2_RadioOperations
                     if (!ConnectionManager.GetConnectionManager().IsWifiEnabled)
                     {
                         //We should stop discovery only for error and complete states of operations
-                        if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Done || procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Error)
+                        if (procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Successful || procState == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Failed)
                         {
                             ConnectionManager.GetConnectionManager().StopWIFIDiscovery();
                         }
@@ -2993,7 +2993,7 @@ namespace RPM2_RadioOperations
                 RadioTaskAsyncExProgress progressArgs = timer.AsyncArgs;
                 // Progress stops rising at the radio's response percentage and at 95 %, and never
                 // rises after an error.
-                if (progressArgs != null && progressArgs.ProgressStatus != RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Error && progressArgs.ProgressPercentage < progressArgs.RadioResponseSequencePercentage
+                if (progressArgs != null && progressArgs.ProgressStatus != RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Failed && progressArgs.ProgressPercentage < progressArgs.RadioResponseSequencePercentage
                     && progressArgs.ProgressPercentage < MaxProgressPercentage)
                 {
                     progressArgs.ProgressPercentage = progressArgs.ProgressPercentage + progressArgs.IncrementalValue;
@@ -3376,11 +3376,11 @@ namespace RPM2_RadioOperations
             List<RPM2_Utilities.RadioTaskProgress> radioTaskAsyncExProgresses = null;
             switch (val)
             {
-                case RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Error:
-                    radioTaskAsyncExProgresses = StatusPanelProgressList.Where(r => r.ProgressStatus == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Error).ToList();
+                case RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Failed:
+                    radioTaskAsyncExProgresses = StatusPanelProgressList.Where(r => r.ProgressStatus == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Failed).ToList();
                     break;
-                case RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Done:
-                    radioTaskAsyncExProgresses = StatusPanelProgressList.Where(r => r.ProgressStatus == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Done).ToList();
+                case RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Successful:
+                    radioTaskAsyncExProgresses = StatusPanelProgressList.Where(r => r.ProgressStatus == RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Successful).ToList();
                     break;
                 case RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.All:
                     // All removes every task that is not InProgress, including cancelled ones.

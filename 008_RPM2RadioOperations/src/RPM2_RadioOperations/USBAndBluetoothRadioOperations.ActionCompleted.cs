@@ -96,7 +96,7 @@ namespace RPM2_RadioOperations
 
                                 // Only the item still marked in progress is the one this callback
                                 // reports on.
-                                if (tItem.processstatus == RadioTaskProgress.ProgressStatusEnum.inprogress.ToString())
+                                if (tItem.processstatus == RadioTaskProgress.ProgressStatusEnum.InProgress.ToString())
                                 {
                                     var prsMPName = string.Empty;
                                     // The audit entry records "Success" in the mission-plan column
@@ -110,7 +110,7 @@ namespace RPM2_RadioOperations
                                     // CurrentIndex is 1-based here, because oCount is incremented
                                     // before this point. The second item gives CurrentIndex 2.
                                     connection.Currentprogress.CurrentIndex = oCount;
-                                    tItem.processstatus = result == ActionResult.Failure ? RadioTaskProgress.ProgressStatusEnum.fail.ToString() : RadioTaskProgress.ProgressStatusEnum.success.ToString();
+                                    tItem.processstatus = result == ActionResult.Failure ? RadioTaskProgress.ProgressStatusEnum.Failed.ToString() : RadioTaskProgress.ProgressStatusEnum.Successful.ToString();
                                     if (connection != null)
                                     {
                                         // The display name comes from the DescriptionAttribute on
@@ -162,7 +162,7 @@ namespace RPM2_RadioOperations
                                 // Ends the job with the overall result of this last callback,
                                 // whatever the earlier items reported.
                                 ConnectionManager.StatusEnd(connection.Currentprogress, connection.Report,
-                                    result == ActionResult.Success ? RadioTaskProgress.ProgressStatusEnum.success : RadioTaskProgress.ProgressStatusEnum.fail, errStr, connection.RadioSerialNumber,true);
+                                    result == ActionResult.Success ? RadioTaskProgress.ProgressStatusEnum.Successful : RadioTaskProgress.ProgressStatusEnum.Failed, errStr, connection.RadioSerialNumber,true);
                                 // The job timer stops only when the whole job has ended.
                                 // Intermediate items leave it running.
                                 connection.CurrentTimer.Stop();
@@ -198,9 +198,9 @@ namespace RPM2_RadioOperations
                             case ActionType.RevertToDefaultFill:
                                 foreach (RadioTaskProgress.ProcessCollection tItem in programingEngine.XGConnection.Currentprogress.ProcessCollections)
                                 {
-                                    if (tItem.processstatus == RadioTaskProgress.ProgressStatusEnum.inprogress.ToString())
+                                    if (tItem.processstatus == RadioTaskProgress.ProgressStatusEnum.InProgress.ToString())
                                     {
-                                        tItem.processstatus = RadioTaskProgress.ProgressStatusEnum.success.ToString();
+                                        tItem.processstatus = RadioTaskProgress.ProgressStatusEnum.Successful.ToString();
                                         string eventName = string.Empty;
                                         string eventLogString = string.Empty;
                                         // These lines also carry wording for RemoveUserProfile;
@@ -236,7 +236,7 @@ namespace RPM2_RadioOperations
                                     {
                                         prsActiveRemoveStatus = action == ActionType.ActivateFile ? Translator.Translate.Translate("PersonalityActivatedSuccess").ToString() : action == ActionType.RevertToDefaultFill ? "Profile selected successfully." : Translator.Translate.Translate("PersonalityRemovedSuccess").ToString();
                                     }
-                                    ConnectionManager.StatusEnd(programingEngine.XGConnection.Currentprogress, programingEngine.XGConnection.Report, RadioTaskProgress.ProgressStatusEnum.success, prsActiveRemoveStatus, programingEngine.XGConnection.RadioSerialNumber, true);
+                                    ConnectionManager.StatusEnd(programingEngine.XGConnection.Currentprogress, programingEngine.XGConnection.Report, RadioTaskProgress.ProgressStatusEnum.Successful, prsActiveRemoveStatus, programingEngine.XGConnection.RadioSerialNumber, true);
                                     // The rmvxg200p3 radio is re-read after activate, remove or
                                     // profile selection.
                                     if (programingEngine.XGConnection.RadioName == RadioName.rmvxg200p3)
@@ -251,7 +251,7 @@ namespace RPM2_RadioOperations
                             case ActionType.SendFirmware:
                                 {
                                     string firmwareInstallationCompleted = Translator.Translate.Translate("LoadCodeSuccess").ToString();
-                                    RadioTaskProgress.ProgressStatusEnum radioSendFileStatus = RadioTaskProgress.ProgressStatusEnum.success;
+                                    RadioTaskProgress.ProgressStatusEnum radioSendFileStatus = RadioTaskProgress.ProgressStatusEnum.Successful;
                                     // LTE module requests change both the outcome and the message
                                     // of a firmware install.
                                     if (connection.LteRequest != LTEPEMRequest.None)
@@ -271,7 +271,7 @@ namespace RPM2_RadioOperations
                                             // The firmware transfer itself succeeded, but the job
                                             // is reported as failed because the LTE step could not
                                             // run.
-                                            radioSendFileStatus = RadioTaskProgress.ProgressStatusEnum.fail;
+                                            radioSendFileStatus = RadioTaskProgress.ProgressStatusEnum.Failed;
                                             if (connection.LteResult == LTEPEMResult.IncorrectLte)
                                                 firmwareInstallationCompleted = Translator.Translate.Translate("LTEPEMNotSupported").ToString();
                                             else if (connection.LteResult == LTEPEMResult.LteNotOn)
@@ -326,7 +326,7 @@ namespace RPM2_RadioOperations
                                         // and the index are left as they are.
                                         if (!programingEngine.isdisposetriggered)
                                         {
-                                            tItem.processstatus = RadioTaskProgress.ProgressStatusEnum.success.ToString();
+                                            tItem.processstatus = RadioTaskProgress.ProgressStatusEnum.Successful.ToString();
                                             // CurrentIndex is capped at the item count. For
                                             // example, with 2 items and index 1, the first pass
                                             // makes it 2 and later passes leave it at 2.
@@ -364,7 +364,7 @@ namespace RPM2_RadioOperations
                                     // Setting CurrentIndex to Index marks the whole job as
                                     // reached. The progress bar is left at 99 rather than 100.
                                     connection.Currentprogress.CurrentIndex = connection.Currentprogress.Index;
-                                    connection.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.success;
+                                    connection.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Successful;
                                     connection.Currentprogress.ProgressPercentage = 99;
                                     // Fixed English text; only the read and write variants differ.
                                     connection.Currentprogress.ErrorString = action == ActionType.ExtractFeatureData ? "Read feature data operation has completed successfully." : "Write feature data operation has completed successfully.";
@@ -373,7 +373,7 @@ namespace RPM2_RadioOperations
 
                                     foreach (RadioTaskProgress.ProcessCollection tItem in connection.Currentprogress.ProcessCollections)
                                     {
-                                        tItem.processstatus = RadioTaskProgress.ProgressStatusEnum.success.ToString();
+                                        tItem.processstatus = RadioTaskProgress.ProgressStatusEnum.Successful.ToString();
                                     }
                                     // The diagnostic log line repeats the text just reported.
                                     string rString = connection.RadioName.ToString() + ": m_programmingEngine_ActionCompleted(): " + action.ToString() + ": " + connection.Currentprogress.ErrorString;
@@ -385,7 +385,7 @@ namespace RPM2_RadioOperations
                                     {
                                         _operations.EventLogForRadioOperations((Translator.Translate.Translate("ExtractSendFeatureData")).ToString(), connection.RadioSerialNumber, ((System.ComponentModel.DescriptionAttribute)connection.RadioName.GetType().GetField(connection.RadioName.ToString()).GetCustomAttributes(typeof(System.ComponentModel.DescriptionAttribute), false)[0]).Description, connection.RadioType.ToString(), action.ToString(), string.Empty, string.Empty, string.Empty, (result == ActionResult.Success) ? strCompleted : strFailed, EventLogEntryType.Information);
                                     }
-                                    Logger.Info(Logger.ScreenType.RadioInitialization, "USBAndBluetoothRadioOperations", new object[] { "m_programmingEngine_ActionCompleted(object sender, XGProgrammingEngine.ActionType action, XGProgrammingEngine.ActionResult result)", "Radio Operations", (result == ActionResult.Success) ? RadioTaskProgress.ProgressStatusEnum.success.ToString() : RadioTaskProgress.ProgressStatusEnum.fail.ToString(), "Extract/Send Feature Data Successfully" });
+                                    Logger.Info(Logger.ScreenType.RadioInitialization, "USBAndBluetoothRadioOperations", new object[] { "m_programmingEngine_ActionCompleted(object sender, XGProgrammingEngine.ActionType action, XGProgrammingEngine.ActionResult result)", "Radio Operations", (result == ActionResult.Success) ? RadioTaskProgress.ProgressStatusEnum.Successful.ToString() : RadioTaskProgress.ProgressStatusEnum.Failed.ToString(), "Extract/Send Feature Data Successfully" });
                                 }
                                 break;
                             case ActionType.InstallSplashScreen:
@@ -393,7 +393,7 @@ namespace RPM2_RadioOperations
                                     //to abort the communication
                                     ((XGProgrammingEngine)sender).AbortCommunication();
                                     connection.Currentprogress.CurrentIndex = connection.Currentprogress.Index;
-                                    connection.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.success;
+                                    connection.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Successful;
                                     connection.Currentprogress.ProgressPercentage = 99;
                                     // Inside this case the action is always InstallSplashScreen,
                                     // so the success text is always used.
@@ -403,7 +403,7 @@ namespace RPM2_RadioOperations
 
                                     foreach (RadioTaskProgress.ProcessCollection tItem in connection.Currentprogress.ProcessCollections)
                                     {
-                                        tItem.processstatus = RadioTaskProgress.ProgressStatusEnum.success.ToString();
+                                        tItem.processstatus = RadioTaskProgress.ProgressStatusEnum.Successful.ToString();
                                     }
                                     string rString = connection.RadioName.ToString() + ": m_programmingEngine_ActionCompleted(): " + action.ToString() + ": " + connection.Currentprogress.ErrorString;
                                     Logger.Log(RPMLogType.info, "USBAndBluetoothRadioOperations", rString);
@@ -461,7 +461,7 @@ namespace RPM2_RadioOperations
                                     // the profile view and writes the audit entry.
                                     if (programingEngine.m_actionType != ActionType.GetUserProfile)
                                     {
-                                        ConnectionManager.StatusEnd(programingEngine.XGConnection.Currentprogress, programingEngine.XGConnection.Report, RadioTaskProgress.ProgressStatusEnum.success, status, programingEngine.XGConnection.RadioSerialNumber,false);
+                                        ConnectionManager.StatusEnd(programingEngine.XGConnection.Currentprogress, programingEngine.XGConnection.Report, RadioTaskProgress.ProgressStatusEnum.Successful, status, programingEngine.XGConnection.RadioSerialNumber,false);
                                     }
                                     if (connection != null)
                                     {
@@ -474,7 +474,7 @@ namespace RPM2_RadioOperations
                                     //to abort the communication
                                     ((XGProgrammingEngine)sender).AbortCommunication();
                                     connection.Currentprogress.CurrentIndex = connection.Currentprogress.Index;
-                                    connection.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.success;
+                                    connection.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Successful;
                                     connection.Currentprogress.ProgressPercentage = 99;
                                     connection.Currentprogress.ErrorString = "Read radio event logs operation has completed successfully.";
                                     connection.Report.Report(connection.Currentprogress);
@@ -482,7 +482,7 @@ namespace RPM2_RadioOperations
 
                                     foreach (RadioTaskProgress.ProcessCollection tItem in connection.Currentprogress.ProcessCollections)
                                     {
-                                        tItem.processstatus = RadioTaskProgress.ProgressStatusEnum.success.ToString();
+                                        tItem.processstatus = RadioTaskProgress.ProgressStatusEnum.Successful.ToString();
                                     }
                                     string rString = connection.RadioName.ToString() + ": m_programmingEngine_ActionCompleted(): " + action.ToString() + ": " + connection.Currentprogress.ErrorString;
                                     Logger.Log(RPMLogType.info, "USBAndBluetoothRadioOperations", rString);
@@ -491,7 +491,7 @@ namespace RPM2_RadioOperations
                                     {
                                         _operations.EventLogForRadioOperations(Translator.Translate.Translate("EvtLogExtractSuccess").ToString(), connection.RadioSerialNumber, ((System.ComponentModel.DescriptionAttribute)connection.RadioName.GetType().GetField(connection.RadioName.ToString()).GetCustomAttributes(typeof(System.ComponentModel.DescriptionAttribute), false)[0]).Description, connection.RadioType.ToString(), "GetEvtLog", string.Empty, string.Empty, string.Empty, (result == ActionResult.Success) ? strCompleted : strFailed, EventLogEntryType.Information);
                                     }
-                                    UpdateReadStatus(connection, "Event logs", RadioTaskProgress.ProgressStatusEnum.success, "Successfully extracted from the radio", "Completed", " read successfully");
+                                    UpdateReadStatus(connection, "Event logs", RadioTaskProgress.ProgressStatusEnum.Successful, "Successfully extracted from the radio", "Completed", " read successfully");
                                     RadioLogExtractCompleted?.Invoke(connection.RadioSerialNumber, true);
                                 }
                                 break;
@@ -521,7 +521,7 @@ namespace RPM2_RadioOperations
                                     }
                                     // Profile removal failure is reported only after the profile
                                     // view has been refreshed.
-                                    ConnectionManager.StatusEnd(programingEngine.XGConnection.Currentprogress, programingEngine.XGConnection.Report, RadioTaskProgress.ProgressStatusEnum.fail, Translator.Translate.Translate("RemoveUserProfileFailed").ToString(), programingEngine.XGConnection.RadioSerialNumber, true);
+                                    ConnectionManager.StatusEnd(programingEngine.XGConnection.Currentprogress, programingEngine.XGConnection.Report, RadioTaskProgress.ProgressStatusEnum.Failed, Translator.Translate.Translate("RemoveUserProfileFailed").ToString(), programingEngine.XGConnection.RadioSerialNumber, true);
 
                                 }
                                 break;
@@ -561,16 +561,16 @@ namespace RPM2_RadioOperations
                                 // Marks the job as reached to its end with a fail status before
                                 // the item that was running is updated.
                                 connection.Currentprogress.CurrentIndex = programingEngine.XGConnection.Currentprogress.Index;
-                                connection.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.fail;
+                                connection.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Failed;
                                 connection.Currentprogress.ErrorString = errStr;
 
                                 foreach (RadioTaskProgress.ProcessCollection tItem in programingEngine.XGConnection.Currentprogress.ProcessCollections)
                                 {
                                     // Only the first in-progress item is marked failed and
                                     // audited.
-                                    if (tItem.processstatus == RadioTaskProgress.ProgressStatusEnum.inprogress.ToString())
+                                    if (tItem.processstatus == RadioTaskProgress.ProgressStatusEnum.InProgress.ToString())
                                     {
-                                        tItem.processstatus = RadioTaskProgress.ProgressStatusEnum.fail.ToString();
+                                        tItem.processstatus = RadioTaskProgress.ProgressStatusEnum.Failed.ToString();
                                         string prsActiveRemoveStatus = string.Empty;
                                         string eventName = string.Empty;
                                         if (action == ActionType.RemoveUPFiles || action == ActionType.ActivateUPFile)
@@ -607,7 +607,7 @@ namespace RPM2_RadioOperations
                                     // The friendly name is copied from the engine even though the
                                     // action failed, and the job is reported as success.
                                     connection.FriendlyName = ((XGProgrammingEngine)sender)._friendlyName;
-                                    connection.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.success;
+                                    connection.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Successful;
                                     connection.Currentprogress.ProgressPercentage = 99;
                                     connection.Currentprogress.ErrorString = Translator.Translate.Translate("SuccessRadioNameWrite").ToString();
                                     connection.Report.Report(connection.Currentprogress);
@@ -615,7 +615,7 @@ namespace RPM2_RadioOperations
 
                                     foreach (RadioTaskProgress.ProcessCollection tItem in connection.Currentprogress.ProcessCollections)
                                     {
-                                        tItem.processstatus = RadioTaskProgress.ProgressStatusEnum.success.ToString();
+                                        tItem.processstatus = RadioTaskProgress.ProgressStatusEnum.Successful.ToString();
                                     }
                                     string rString = connection.RadioName.ToString() + ": m_programmingEngine_ActionCompleted(): " + action.ToString() + ": " + connection.Currentprogress.ErrorString;
                                     Logger.Log(RPMLogType.info, "USBAndBluetoothRadioOperations", rString);
@@ -647,7 +647,7 @@ namespace RPM2_RadioOperations
                                 if (!programingEngine.isdisposetriggered)
                                 {
                                     connection.Currentprogress.CurrentIndex = programingEngine.XGConnection.Currentprogress.Index;
-                                    connection.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.fail;
+                                    connection.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Failed;
                                     connection.CurrentTimer.Stop();
                                 }
 
@@ -689,15 +689,15 @@ namespace RPM2_RadioOperations
                                     // becomes 1 and item 0 is marked failed.
                                     connection.Currentprogress.CurrentIndex = 1;
                                     // Needs at least one item in the collection.
-                                    connection.Currentprogress.ProcessCollections[0].processstatus = RadioTaskProgress.ProgressStatusEnum.fail.ToString();
+                                    connection.Currentprogress.ProcessCollections[0].processstatus = RadioTaskProgress.ProgressStatusEnum.Failed.ToString();
                                     connection.Report.Report(programingEngine.XGConnection.Currentprogress);
                                 }
 
                                 if ((!programingEngine.isdisposetriggered) && (programingEngine.XGConnection.Currentprogress.ProcessCollections.Count > 0))
                                 {
-                                    if (programingEngine.XGConnection.Currentprogress.ProcessCollections[0].processstatus == RadioTaskProgress.ProgressStatusEnum.inprogress.ToString())
+                                    if (programingEngine.XGConnection.Currentprogress.ProcessCollections[0].processstatus == RadioTaskProgress.ProgressStatusEnum.InProgress.ToString())
                                     {
-                                        programingEngine.XGConnection.Currentprogress.ProcessCollections[0].processstatus = RadioTaskProgress.ProgressStatusEnum.fail.ToString();
+                                        programingEngine.XGConnection.Currentprogress.ProcessCollections[0].processstatus = RadioTaskProgress.ProgressStatusEnum.Failed.ToString();
                                         string firmwareInstallationCompleted = Translator.Translate.Translate("LoadCodeInstallFailed").ToString();
                                         if (connection != null)
                                         {
@@ -725,7 +725,7 @@ namespace RPM2_RadioOperations
                                         //to abort the communication
                                         XGPengine.AbortCommunication();
                                         connection.Currentprogress.CurrentIndex = connection.Currentprogress.Index;
-                                        connection.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.fail;
+                                        connection.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Failed;
                                         connection.Currentprogress.ProgressPercentage = 99;
                                         // Default failure text; write failures are refined below
                                         // using the last session result.
@@ -742,7 +742,7 @@ namespace RPM2_RadioOperations
 
                                         foreach (RadioTaskProgress.ProcessCollection tItem in connection.Currentprogress.ProcessCollections)
                                         {
-                                            tItem.processstatus = RadioTaskProgress.ProgressStatusEnum.fail.ToString();
+                                            tItem.processstatus = RadioTaskProgress.ProgressStatusEnum.Failed.ToString();
                                         }
                                         string rString = connection.RadioName.ToString() + ": m_programmingEngine_ActionCompleted(): " + action.ToString() + ": " + connection.Currentprogress.ErrorString;
                                         Logger.Log(RPMLogType.info, "USBAndBluetoothRadioOperations", rString);
@@ -763,7 +763,7 @@ namespace RPM2_RadioOperations
                                         //to abort the communication
                                         XGPengine.AbortCommunication();
                                         connection.Currentprogress.CurrentIndex = connection.Currentprogress.Index;
-                                        connection.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.fail;
+                                        connection.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Failed;
                                         connection.Currentprogress.ProgressPercentage = 99;
                                         // Inside this case the action is always
                                         // InstallSplashScreen, so this text is always used.
@@ -773,7 +773,7 @@ namespace RPM2_RadioOperations
 
                                         foreach (RadioTaskProgress.ProcessCollection tItem in connection.Currentprogress.ProcessCollections)
                                         {
-                                            tItem.processstatus = RadioTaskProgress.ProgressStatusEnum.fail.ToString();
+                                            tItem.processstatus = RadioTaskProgress.ProgressStatusEnum.Failed.ToString();
                                         }
                                         string rString = connection.RadioName.ToString() + ": m_programmingEngine_ActionCompleted(): " + action.ToString() + ": " + connection.Currentprogress.ErrorString;
                                         Logger.Log(RPMLogType.info, "USBAndBluetoothRadioOperations", rString);
@@ -839,7 +839,7 @@ namespace RPM2_RadioOperations
                                     if (programingEngine.m_actionType != ActionType.GetUserProfile)
                                         // For UserProfile Read Screen: Hide Error Message in Event box since the same event is logged in Event Manager
                                     {
-                                        ConnectionManager.StatusEnd(programingEngine.XGConnection.Currentprogress, programingEngine.XGConnection.Report, RadioTaskProgress.ProgressStatusEnum.fail, status, programingEngine.XGConnection.RadioSerialNumber, false);
+                                        ConnectionManager.StatusEnd(programingEngine.XGConnection.Currentprogress, programingEngine.XGConnection.Report, RadioTaskProgress.ProgressStatusEnum.Failed, status, programingEngine.XGConnection.RadioSerialNumber, false);
                                     }
                                     string rString = connection.RadioName.ToString() + ": m_programmingEngine_ActionCompleted(): " + action.ToString() + ": " + connection.Currentprogress.ErrorString;
                                     // Logs the status text.
@@ -895,7 +895,7 @@ namespace RPM2_RadioOperations
                             {
                                 // The radio stays busy while any item is still in progress. An
                                 // empty or null collection counts as not busy.
-                                bool deviceBusy = tXGProgrammingEngine.XGConnection.Currentprogress?.ProcessCollections?.Count > 0 ? tXGProgrammingEngine.XGConnection.Currentprogress.ProcessCollections.Any(x => x.processstatus == RadioTaskProgress.ProgressStatusEnum.inprogress.ToString()) : false;
+                                bool deviceBusy = tXGProgrammingEngine.XGConnection.Currentprogress?.ProcessCollections?.Count > 0 ? tXGProgrammingEngine.XGConnection.Currentprogress.ProcessCollections.Any(x => x.processstatus == RadioTaskProgress.ProgressStatusEnum.InProgress.ToString()) : false;
                                 ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(deviceBusy, tXGProgrammingEngine.XGConnection.RadioSerialNumber, RadioConnType.BlueTooth);
                             }
 

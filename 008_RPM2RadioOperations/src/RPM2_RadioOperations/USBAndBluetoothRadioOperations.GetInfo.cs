@@ -213,7 +213,7 @@ namespace RPM2_RadioOperations
                                     {
                                         // The shared progress bar stops on the first radio that
                                         // completes without error, not after all of them.
-                                        if (e.ProgressStatus == ProgressStatusEnum.Completed_NoError)
+                                        if (e.ProgressStatus == ProgressStatusEnum.Successful)
                                             ProgressBar.StopProgressbar();
                                     };
                                 }

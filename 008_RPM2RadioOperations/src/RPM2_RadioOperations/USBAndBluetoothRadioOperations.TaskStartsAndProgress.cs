@@ -294,7 +294,7 @@ namespace RPM2_RadioOperations
         {
             e.Remove = false;
             Forward(e);
-            if (e.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.SUCCEED && loadCodeSuccessSound)
+            if (e.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.Successful && loadCodeSuccessSound)
                 CommonFunctionalities.StatusPlaySound();
         }
         #endregion

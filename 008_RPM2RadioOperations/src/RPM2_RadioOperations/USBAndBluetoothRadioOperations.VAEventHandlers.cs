@@ -89,7 +89,7 @@ namespace RPM2_RadioOperations
                                 // added to the event log twice.
                                 if (radioTaskProgress.processstatus == RadioTaskProgress.ProgressStatusEnum.Idle.ToString())
                                 {
-                                    radioTaskProgress.processstatus = result == ActionResult.Success ? RadioTaskProgress.ProgressStatusEnum.Complete.ToString() : RadioTaskProgress.ProgressStatusEnum.Failure.ToString();
+                                    radioTaskProgress.processstatus = result == ActionResult.Success ? RadioTaskProgress.ProgressStatusEnum.Successful.ToString() : RadioTaskProgress.ProgressStatusEnum.Failed.ToString();
                                     if (connection == null)
                                         break;
                                     this.usbVAEventLog.Add(new Tuple<string, string>(fileName, result.ToString()));
@@ -99,7 +99,7 @@ namespace RPM2_RadioOperations
                         }
                         // Step entries inserted below have an empty sprocess, so they never count
                         // towards these totals.
-                        count = connection.Currentprogress.ProcessCollections.Count(radioTaskProgress => radioTaskProgress.sprocess != string.Empty && (radioTaskProgress.processstatus == RadioTaskProgress.ProgressStatusEnum.Complete.ToString() || radioTaskProgress.processstatus == RadioTaskProgress.ProgressStatusEnum.Failure.ToString()));
+                        count = connection.Currentprogress.ProcessCollections.Count(radioTaskProgress => radioTaskProgress.sprocess != string.Empty && (radioTaskProgress.processstatus == RadioTaskProgress.ProgressStatusEnum.Successful.ToString() || radioTaskProgress.processstatus == RadioTaskProgress.ProgressStatusEnum.Failed.ToString()));
                         countRemaining = connection.Currentprogress.ProcessCollections.Count(radioTaskProgress => radioTaskProgress.sprocess != string.Empty);
                         // The percentage counts only file entries (non-empty sprocess) that are
                         // Complete or Failure. For example, 3 finished out of 4 gives 3 * 100 / 4
@@ -125,12 +125,12 @@ namespace RPM2_RadioOperations
                         // Each Insert(0) goes in front of the previous one, so the list ends up
                         // with RetrieveAudioFiles first and then the delete or extract step. These
                         // rows are added already Complete.
-                        connection.Currentprogress.ProcessCollections.Insert(0, new RadioTaskProgress.ProcessCollection(string.Empty, RadioTaskProgress.ProgressStatusEnum.Complete.ToString(), textLstring));
-                        connection.Currentprogress.ProcessCollections.Insert(0, new RadioTaskProgress.ProcessCollection(string.Empty, RadioTaskProgress.ProgressStatusEnum.Complete.ToString(), Translate.Translate("RetrieveAudioFiles").ToString()));
+                        connection.Currentprogress.ProcessCollections.Insert(0, new RadioTaskProgress.ProcessCollection(string.Empty, RadioTaskProgress.ProgressStatusEnum.Successful.ToString(), textLstring));
+                        connection.Currentprogress.ProcessCollections.Insert(0, new RadioTaskProgress.ProcessCollection(string.Empty, RadioTaskProgress.ProgressStatusEnum.Successful.ToString(), Translate.Translate("RetrieveAudioFiles").ToString()));
                     }
                     else if (status.IndexOf("GetConfigInfo Completed") >= 0)
                     {
-                        connection.Currentprogress.ProcessCollections.Insert(0, new RadioTaskProgress.ProcessCollection(string.Empty, RadioTaskProgress.ProgressStatusEnum.Complete.ToString(), Translate.Translate("UpdateAudioConfig").ToString()));
+                        connection.Currentprogress.ProcessCollections.Insert(0, new RadioTaskProgress.ProcessCollection(string.Empty, RadioTaskProgress.ProgressStatusEnum.Successful.ToString(), Translate.Translate("UpdateAudioConfig").ToString()));
                     }
                 }
 				
@@ -142,7 +142,7 @@ namespace RPM2_RadioOperations
                         // catches an entry that is still Idle.
                         if (radioTaskProgress.processstatus == RadioTaskProgress.ProgressStatusEnum.Idle.ToString() && radioTaskProgress.sprocess == fileName)
                         {
-                            radioTaskProgress.processstatus = RadioTaskProgress.ProgressStatusEnum.Failure.ToString();
+                            radioTaskProgress.processstatus = RadioTaskProgress.ProgressStatusEnum.Failed.ToString();
                             break;
                         }
                     }
@@ -203,7 +203,7 @@ namespace RPM2_RadioOperations
                                     // Clearing the operation status here is what lets the finally
                                     // block skip this case without leaving the radio marked busy.
                                     ConnectionManager.GetConnectionManager().UpdateRadioOperationStatus(false, connection.RadioSerialNumber, RadioConnType.USB);
-                                    ConnectionManager.StatusEnd(connection.Currentprogress, connection.Report, RadioTaskProgress.ProgressStatusEnum.Complete, Translate.Translate("DiscoverAudioFileSucc").ToString(), connection.RadioSerialNumber, true);
+                                    ConnectionManager.StatusEnd(connection.Currentprogress, connection.Report, RadioTaskProgress.ProgressStatusEnum.Successful, Translate.Translate("DiscoverAudioFileSucc").ToString(), connection.RadioSerialNumber, true);
                                 }
                                 else
                                 {
@@ -211,7 +211,7 @@ namespace RPM2_RadioOperations
                                     {
                                         if (Collection.processtype == Translate.Translate("RetrieveAudioFiles").ToString())
                                         {
-                                            Collection.processstatus = RadioTaskProgress.ProgressStatusEnum.Complete.ToString();
+                                            Collection.processstatus = RadioTaskProgress.ProgressStatusEnum.Successful.ToString();
                                         }
                                         // This call sits inside the loop, so one
                                         // "RetrieveAudioFiles" event-log entry is written per
@@ -239,7 +239,7 @@ namespace RPM2_RadioOperations
                                 {
                                     if (Collection.processtype == Translate.Translate("UpdateAudioConfig").ToString())
                                     {
-                                        Collection.processstatus = RadioTaskProgress.ProgressStatusEnum.Complete.ToString();
+                                        Collection.processstatus = RadioTaskProgress.ProgressStatusEnum.Successful.ToString();
                                     }
                                 }
                                 connection.Currentprogress.CurrentIndex = 2;
@@ -247,7 +247,7 @@ namespace RPM2_RadioOperations
                                 // The discovery result is held at 99 together with the Complete
                                 // status, matching the cap used in the progress handler.
                                 connection.Currentprogress.ProgressPercentage = 99;
-                                connection.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Complete;
+                                connection.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Successful;
                                 connection.Currentprogress.ErrorString = Translate.Translate("DiscoverAudioFileSucc").ToString();
                                 connection.Report.Report(connection.Currentprogress);
                                 ClearTaskCollection(connection);
@@ -263,7 +263,7 @@ namespace RPM2_RadioOperations
                                     // Default is true only when no entry failed. If any file
                                     // failed, the last ErrorString from the progress handler is
                                     // appended to the success text.
-                                    bool Default = connection.Currentprogress.ProcessCollections.Count(st => st.processstatus == RadioTaskProgress.ProgressStatusEnum.Failure.ToString()) == 0;
+                                    bool Default = connection.Currentprogress.ProcessCollections.Count(st => st.processstatus == RadioTaskProgress.ProgressStatusEnum.Failed.ToString()) == 0;
                                     strResult = Translate.Translate("SuccProg").ToString() + (!Default ? " " + connection.Currentprogress.ErrorString : string.Empty);
                                     strSuccessMessage = "ProgramVA";
                                 }
@@ -308,7 +308,7 @@ namespace RPM2_RadioOperations
                                 // This blocks the calling thread for one second while the report
                                 // still shows 99, before the final Complete state is reported.
                                 Thread.Sleep(1000);                                
-                                connection.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Complete;
+                                connection.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Successful;
                                 connection.Currentprogress.ErrorString = strResult;
                                 connection.Report.Report(connection.Currentprogress);
                                 // Task collections are cleared only after the final report, so the
@@ -336,7 +336,7 @@ namespace RPM2_RadioOperations
                                     // failed.
                                     if (Collection.processstatus == RadioTaskProgress.ProgressStatusEnum.Idle.ToString())
                                     {
-                                        Collection.processstatus = RadioTaskProgress.ProgressStatusEnum.Failure.ToString();
+                                        Collection.processstatus = RadioTaskProgress.ProgressStatusEnum.Failed.ToString();
                                     }
                                 }
                                 strResult = Translate.Translate("DiscoverAudioFilesFailed").ToString();
@@ -348,20 +348,20 @@ namespace RPM2_RadioOperations
                                 // below skips them. Because each goes in at index 0, the final
                                 // order is UpdateAudioConfig, RetrieveAudioFiles, then
                                 // DeleteOldVACFile if present, then WriteAudioFiles.
-                                connection.Currentprogress.ProcessCollections.Insert(0, new RadioTaskProgress.ProcessCollection(string.Empty, RadioTaskProgress.ProgressStatusEnum.Failure.ToString(), Translate.Translate("WriteAudioFiles").ToString()));
+                                connection.Currentprogress.ProcessCollections.Insert(0, new RadioTaskProgress.ProcessCollection(string.Empty, RadioTaskProgress.ProgressStatusEnum.Failed.ToString(), Translate.Translate("WriteAudioFiles").ToString()));
                                 // The old-VAC deletion step appears only when the engine reports
                                 // that it was removing an old VAC file.
                                 if (vaProgrammingEngine.IsOldVACRemoving)
-                                    connection.Currentprogress.ProcessCollections.Insert(0, new RadioTaskProgress.ProcessCollection(string.Empty, RadioTaskProgress.ProgressStatusEnum.Failure.ToString(), Translate.Translate("DeleteOldVACFile").ToString()));
-                                connection.Currentprogress.ProcessCollections.Insert(0, new RadioTaskProgress.ProcessCollection(string.Empty, RadioTaskProgress.ProgressStatusEnum.Failure.ToString(), Translate.Translate("RetrieveAudioFiles").ToString()));
-                                connection.Currentprogress.ProcessCollections.Insert(0, new RadioTaskProgress.ProcessCollection(string.Empty, RadioTaskProgress.ProgressStatusEnum.Failure.ToString(), Translate.Translate("UpdateAudioConfig").ToString()));
+                                    connection.Currentprogress.ProcessCollections.Insert(0, new RadioTaskProgress.ProcessCollection(string.Empty, RadioTaskProgress.ProgressStatusEnum.Failed.ToString(), Translate.Translate("DeleteOldVACFile").ToString()));
+                                connection.Currentprogress.ProcessCollections.Insert(0, new RadioTaskProgress.ProcessCollection(string.Empty, RadioTaskProgress.ProgressStatusEnum.Failed.ToString(), Translate.Translate("RetrieveAudioFiles").ToString()));
+                                connection.Currentprogress.ProcessCollections.Insert(0, new RadioTaskProgress.ProcessCollection(string.Empty, RadioTaskProgress.ProgressStatusEnum.Failed.ToString(), Translate.Translate("UpdateAudioConfig").ToString()));
                                 // One error event-log entry is written for each remaining Idle
                                 // entry, and each entry carries the whole file list.
                                 foreach (RadioTaskProgress.ProcessCollection Collection in connection.Currentprogress.ProcessCollections)
                                 {
                                     if (Collection.processstatus == RadioTaskProgress.ProgressStatusEnum.Idle.ToString())
                                     {
-                                        Collection.processstatus = RadioTaskProgress.ProgressStatusEnum.Failure.ToString();
+                                        Collection.processstatus = RadioTaskProgress.ProgressStatusEnum.Failed.ToString();
                                         if (connection != null)
                                         {
                                             string fileNames = string.Empty;
@@ -384,14 +384,14 @@ namespace RPM2_RadioOperations
                             {
                                 // The final order is UpdateAudioConfig, RetrieveAudioFiles,
                                 // DeleteAudioFiles. These rows are inserted already marked failed.
-                                connection.Currentprogress.ProcessCollections.Insert(0, new RadioTaskProgress.ProcessCollection(string.Empty, RadioTaskProgress.ProgressStatusEnum.Failure.ToString(), Translate.Translate("DeleteAudioFiles").ToString()));
-                                connection.Currentprogress.ProcessCollections.Insert(0, new RadioTaskProgress.ProcessCollection(string.Empty, RadioTaskProgress.ProgressStatusEnum.Failure.ToString(), Translate.Translate("RetrieveAudioFiles").ToString()));
-                                connection.Currentprogress.ProcessCollections.Insert(0, new RadioTaskProgress.ProcessCollection(string.Empty, RadioTaskProgress.ProgressStatusEnum.Failure.ToString(), Translate.Translate("UpdateAudioConfig").ToString()));
+                                connection.Currentprogress.ProcessCollections.Insert(0, new RadioTaskProgress.ProcessCollection(string.Empty, RadioTaskProgress.ProgressStatusEnum.Failed.ToString(), Translate.Translate("DeleteAudioFiles").ToString()));
+                                connection.Currentprogress.ProcessCollections.Insert(0, new RadioTaskProgress.ProcessCollection(string.Empty, RadioTaskProgress.ProgressStatusEnum.Failed.ToString(), Translate.Translate("RetrieveAudioFiles").ToString()));
+                                connection.Currentprogress.ProcessCollections.Insert(0, new RadioTaskProgress.ProcessCollection(string.Empty, RadioTaskProgress.ProgressStatusEnum.Failed.ToString(), Translate.Translate("UpdateAudioConfig").ToString()));
                                 foreach (RadioTaskProgress.ProcessCollection Collection in connection.Currentprogress.ProcessCollections)
                                 {
                                     if (Collection.processstatus == RadioTaskProgress.ProgressStatusEnum.Idle.ToString())
                                     {
-                                        Collection.processstatus = RadioTaskProgress.ProgressStatusEnum.Failure.ToString();
+                                        Collection.processstatus = RadioTaskProgress.ProgressStatusEnum.Failed.ToString();
                                         if (connection != null)
                                         {
                                             string fileNames = string.Empty;
@@ -418,7 +418,7 @@ namespace RPM2_RadioOperations
                                 {
                                     if (Collection.processstatus == RadioTaskProgress.ProgressStatusEnum.Idle.ToString())
                                     {
-                                        Collection.processstatus = RadioTaskProgress.ProgressStatusEnum.Failure.ToString();
+                                        Collection.processstatus = RadioTaskProgress.ProgressStatusEnum.Failed.ToString();
                                         if (connection != null)
                                         {
                                             string fileNames = string.Empty;
@@ -448,7 +448,7 @@ namespace RPM2_RadioOperations
                         connection.CurrentTimer.Stop();
                         if (connection.Currentprogress != null)
                         {
-                            connection.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Failure;
+                            connection.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Failed;
                             connection.Currentprogress.ErrorString = strResult;
                         }
                         if (connection.Report != null)

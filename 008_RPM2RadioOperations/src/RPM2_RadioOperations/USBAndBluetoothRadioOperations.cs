@@ -659,13 +659,13 @@ namespace RPM2_RadioOperations
                     {
                         inforetrivedcount = 0;
                         curRadio.Currentprogress.CurrentIndex = 1;
-                        curRadio.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Success;
+                        curRadio.Currentprogress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Successful;
                         // Held at 99 rather than 100, and marked Success through ProgressStatus.
                         curRadio.Currentprogress.ProgressPercentage = 99;
                         curRadio.Currentprogress.ErrorString = Translator.Translate.Translate("RadiogetInfo").ToString(); ;
                         foreach (var process in curRadio.Currentprogress.ProcessCollections)
                         {
-                            process.processstatus = RadioTaskProgress.ProgressStatusEnum.Success.ToString();
+                            process.processstatus = RadioTaskProgress.ProgressStatusEnum.Successful.ToString();
                         }
                         curRadio.Report.Report(curRadio.Currentprogress);
                         // Reads the enum member's DescriptionAttribute for the log. A RadioNames

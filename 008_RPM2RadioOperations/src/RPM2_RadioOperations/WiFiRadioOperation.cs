@@ -621,7 +621,7 @@ namespace RPM2_RadioOperations
                 e.Remove = false;
                 if (RadioEventProgress != null) { RadioEventProgress((WIFIConnection)e.currentCon, e); }
                 // get user profile after success
-                if (e.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.SUCCEED)
+                if (e.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.Successful)
                 {
                     if (UserProfileDiscovered != null)
                     {
@@ -660,7 +660,7 @@ namespace RPM2_RadioOperations
             if ((e.CurrentAction == ActionType.RemoveUPFiles || e.CurrentAction == ActionType.ActivateUPFile))
             {
                 // get user profile after success
-                if (e.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.SUCCEED)
+                if (e.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.Successful)
                 {
                     if (UserProfileDiscovered != null)
                     {
@@ -685,7 +685,7 @@ namespace RPM2_RadioOperations
                 RadioEventProgress((WIFIConnection)e.currentCon, e);
 
                 //update the UP status 
-                if (e.CurrentAction == ActionType.SendUPFiles && e.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.SUCCEED)
+                if (e.CurrentAction == ActionType.SendUPFiles && e.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.Successful)
                 {
                     if (UserProfileDiscovered != null)
                     {
@@ -738,7 +738,7 @@ namespace RPM2_RadioOperations
                         InstallSplashScreenProgress((WIFIConnection)e.currentCon, null);
                         // On success, the event is raised a second time for the same radio before
                         // the radio is marked done.
-                        if (e.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.SUCCEED
+                        if (e.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.Successful
                             || e.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.ALREADY_EXIST)
                         {
                             InstallSplashScreenProgress((WIFIConnection)e.currentCon, null);
@@ -775,7 +775,7 @@ namespace RPM2_RadioOperations
                             // Unlike the splash handler, this one passes the progress object on to
                             // subscribers.
                             FeatureDataProgress((WIFIConnection)e.currentCon, e);
-                            if (e.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.SUCCEED
+                            if (e.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.Successful
                                 || e.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.ALREADY_EXIST)
                             {
                                 FeatureDataProgress((WIFIConnection)e.currentCon, e);
@@ -802,7 +802,7 @@ namespace RPM2_RadioOperations
 
                     e.Remove = false;
                     RadioEventProgress(wifiCon, e);
-                    if (e.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.SUCCEED)
+                    if (e.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.Successful)
                     {                        
                         // The sound plays only when loadCodeSuccessSound is set, which the
                         // settings table controls.

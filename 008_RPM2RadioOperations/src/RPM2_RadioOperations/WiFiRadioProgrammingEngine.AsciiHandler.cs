@@ -129,10 +129,10 @@ namespace RPM2_RadioOperations
                                         // listeners can refresh the list.
                                         if (cmdstatus.ContainsKey(radioID))
                                         {
-                                            cmdstatus[radioID] = ProgressStatusEnum.COMPLETE;
+                                            cmdstatus[radioID] = ProgressStatusEnum.Successful;
                                             if (toprogress != null)
                                             {
-                                                toprogress(ProgressStatusEnum.COMPLETE, radioID);
+                                                toprogress(ProgressStatusEnum.Successful, radioID);
                                             }
                                         }
                                         if (MissionPlanListChanged != null)
@@ -176,10 +176,10 @@ namespace RPM2_RadioOperations
                                         Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
                                         if (cmdstatus.ContainsKey(radioID))
                                         {
-                                            cmdstatus[radioID] = ProgressStatusEnum.COMPLETE;
+                                            cmdstatus[radioID] = ProgressStatusEnum.Successful;
                                             if (toprogress != null)
                                             {
-                                                toprogress(ProgressStatusEnum.COMPLETE, radioID);
+                                                toprogress(ProgressStatusEnum.Successful, radioID);
                                             }
                                             // For the accordion variant, the radio's user-profile
                                             // status is refreshed only after completion has been
@@ -202,10 +202,10 @@ namespace RPM2_RadioOperations
                                         Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
                                         if (cmdstatus.ContainsKey(radioID))
                                         {
-                                            cmdstatus[radioID] = ProgressStatusEnum.COMPLETE;
+                                            cmdstatus[radioID] = ProgressStatusEnum.Successful;
                                             if (toprogress != null)
                                             {
-                                                toprogress(ProgressStatusEnum.COMPLETE, radioID);
+                                                toprogress(ProgressStatusEnum.Successful, radioID);
                                             }
                                         }
                                         if (conn != null)
@@ -243,10 +243,10 @@ namespace RPM2_RadioOperations
                                         Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
                                         if (cmdstatus.ContainsKey(radioID))
                                         {
-                                            cmdstatus[radioID] = ProgressStatusEnum.COMPLETE;
+                                            cmdstatus[radioID] = ProgressStatusEnum.Successful;
                                             if (toprogress != null)
                                             {
-                                                toprogress(ProgressStatusEnum.COMPLETE, radioID);
+                                                toprogress(ProgressStatusEnum.Successful, radioID);
                                             }
                                         }
                                         if (conn != null)
@@ -271,10 +271,10 @@ namespace RPM2_RadioOperations
                                     // logged.
                                     if (cmdstatus.ContainsKey(radioID))
                                     {
-                                        cmdstatus[radioID] = ProgressStatusEnum.FAIL;
+                                        cmdstatus[radioID] = ProgressStatusEnum.Failed;
                                         if (toprogress != null)
                                         {
-                                            toprogress(ProgressStatusEnum.FAIL, radioID);
+                                            toprogress(ProgressStatusEnum.Failed, radioID);
                                         }
                                     }
                                     string err = "Error in WiFiRadioProgrammingEngine.AsciiHandler() : ExtractFiles\n" + innerEx.Message + "\nInner Exception :\n" + innerEx.InnerException
@@ -299,10 +299,10 @@ namespace RPM2_RadioOperations
                                         Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
                                         if (cmdstatus.ContainsKey(radioID))
                                         {
-                                            cmdstatus[radioID] = ProgressStatusEnum.COMPLETE;
+                                            cmdstatus[radioID] = ProgressStatusEnum.Successful;
                                             if (toprogress != null)
                                             {
-                                                toprogress(ProgressStatusEnum.COMPLETE, radioID);
+                                                toprogress(ProgressStatusEnum.Successful, radioID);
                                             }
                                         }
                                     }
@@ -312,10 +312,10 @@ namespace RPM2_RadioOperations
                                         Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
                                         if (cmdstatus.ContainsKey(radioID))
                                         {
-                                            cmdstatus[radioID] = ProgressStatusEnum.FAIL;
+                                            cmdstatus[radioID] = ProgressStatusEnum.Failed;
                                             if (toprogress != null)
                                             {
-                                                toprogress(ProgressStatusEnum.FAIL, radioID);
+                                                toprogress(ProgressStatusEnum.Failed, radioID);
                                             }
                                         }
                                     }
@@ -330,10 +330,10 @@ namespace RPM2_RadioOperations
                                         Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
                                         if (cmdstatus.ContainsKey(radioID))
                                         {
-                                            cmdstatus[radioID] = ProgressStatusEnum.FAIL;
+                                            cmdstatus[radioID] = ProgressStatusEnum.Failed;
                                             if (toprogress != null)
                                             {
-                                                toprogress(ProgressStatusEnum.FAIL, radioID);
+                                                toprogress(ProgressStatusEnum.Failed, radioID);
                                             }
                                         }
                                     }
@@ -363,10 +363,10 @@ namespace RPM2_RadioOperations
                                             Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
                                             if (cmdstatus.ContainsKey(radioID))
                                             {
-                                                cmdstatus[radioID] = ProgressStatusEnum.FAIL;
+                                                cmdstatus[radioID] = ProgressStatusEnum.Failed;
                                                 if (toprogress != null)
                                                 {
-                                                    toprogress(ProgressStatusEnum.FAIL, radioID);
+                                                    toprogress(ProgressStatusEnum.Failed, radioID);
                                                 }
                                             }
                                         }
@@ -377,10 +377,10 @@ namespace RPM2_RadioOperations
                                             Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
                                             if (cmdstatus.ContainsKey(radioID))
                                             {
-                                                cmdstatus[radioID] = ProgressStatusEnum.COMPLETE;
+                                                cmdstatus[radioID] = ProgressStatusEnum.Successful;
                                                 if (toprogress != null)
                                                 {
-                                                    toprogress(ProgressStatusEnum.COMPLETE, radioID);
+                                                    toprogress(ProgressStatusEnum.Successful, radioID);
                                                 }
                                             }
                                         }
@@ -406,10 +406,10 @@ namespace RPM2_RadioOperations
                                             Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
                                             if (cmdstatus.ContainsKey(radioID))
                                             {
-                                                cmdstatus[radioID] = ProgressStatusEnum.COMPLETE;
+                                                cmdstatus[radioID] = ProgressStatusEnum.Successful;
                                                 if (toprogress != null)
                                                 {
-                                                    toprogress(ProgressStatusEnum.COMPLETE, radioID);
+                                                    toprogress(ProgressStatusEnum.Successful, radioID);
                                                 }
                                             }
                                         }
@@ -419,10 +419,10 @@ namespace RPM2_RadioOperations
                                             Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
                                             if (cmdstatus.ContainsKey(radioID))
                                             {
-                                                cmdstatus[radioID] = ProgressStatusEnum.FAIL;
+                                                cmdstatus[radioID] = ProgressStatusEnum.Failed;
                                                 if (toprogress != null)
                                                 {
-                                                    toprogress(ProgressStatusEnum.FAIL, radioID);
+                                                    toprogress(ProgressStatusEnum.Failed, radioID);
                                                 }
                                             }
                                         }
@@ -439,10 +439,10 @@ namespace RPM2_RadioOperations
                                             Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
                                             if (cmdstatus.ContainsKey(radioID))
                                             {
-                                                cmdstatus[radioID] = ProgressStatusEnum.FAIL;
+                                                cmdstatus[radioID] = ProgressStatusEnum.Failed;
                                                 if (toprogress != null)
                                                 {
-                                                    toprogress(ProgressStatusEnum.FAIL, radioID);
+                                                    toprogress(ProgressStatusEnum.Failed, radioID);
                                                 }
                                             }
                                         }
@@ -455,10 +455,10 @@ namespace RPM2_RadioOperations
                                             Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
                                             if (cmdstatus.ContainsKey(radioID))
                                             {
-                                                cmdstatus[radioID] = ProgressStatusEnum.FAIL;
+                                                cmdstatus[radioID] = ProgressStatusEnum.Failed;
                                                 if (toprogress != null)
                                                 {
-                                                    toprogress(ProgressStatusEnum.FAIL, radioID);
+                                                    toprogress(ProgressStatusEnum.Failed, radioID);
                                                 }
                                             }
                                         }
@@ -467,10 +467,10 @@ namespace RPM2_RadioOperations
                                     {
                                         if (cmdstatus.ContainsKey(radioID))
                                         {
-                                            cmdstatus[radioID] = ProgressStatusEnum.FAIL;
+                                            cmdstatus[radioID] = ProgressStatusEnum.Failed;
                                             if (toprogress != null)
                                             {
-                                                toprogress(ProgressStatusEnum.FAIL, radioID);
+                                                toprogress(ProgressStatusEnum.Failed, radioID);
                                             }
                                         }
                                         info = "Error in WiFiRadioProgrammingEngine.AsciiHandler() : SendFeatureData\n" + innerEx.Message + "\nInner Exception :\n" + innerEx.InnerException
@@ -498,10 +498,10 @@ namespace RPM2_RadioOperations
                                        
                                         if (cmdstatus.ContainsKey(radioID))
                                         {
-                                            cmdstatus[radioID] = ProgressStatusEnum.COMPLETE;
+                                            cmdstatus[radioID] = ProgressStatusEnum.Successful;
                                             if (toprogress != null)
                                             {
-                                                toprogress(ProgressStatusEnum.COMPLETE, radioID);
+                                                toprogress(ProgressStatusEnum.Successful, radioID);
                                             }
                                             // Same accordion refresh as in RemoveFiles. The
                                             // success sound plays only when completion was
@@ -564,10 +564,10 @@ namespace RPM2_RadioOperations
                                         Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
                                         if (cmdstatus.ContainsKey(radioID))
                                         {
-                                            cmdstatus[radioID] = ProgressStatusEnum.COMPLETE;
+                                            cmdstatus[radioID] = ProgressStatusEnum.Successful;
                                             if (toprogress != null)
                                             {
-                                                toprogress(ProgressStatusEnum.COMPLETE, radioID);
+                                                toprogress(ProgressStatusEnum.Successful, radioID);
                                             }
                                         }
                                         if (conn != null)
@@ -583,10 +583,10 @@ namespace RPM2_RadioOperations
                                         // Unlike the other branches, this one writes cmdstatus
                                         // without checking ContainsKey first. The indexer setter
                                         // adds the entry if it is missing, so this never throws.
-                                        cmdstatus[radioID] = ProgressStatusEnum.COMPLETE;
+                                        cmdstatus[radioID] = ProgressStatusEnum.Successful;
                                         if (toprogress != null)
                                         {
-                                            toprogress(ProgressStatusEnum.COMPLETE, radioID);
+                                            toprogress(ProgressStatusEnum.Successful, radioID);
                                         }
                                         if (conn != null)
                                         {
@@ -599,10 +599,10 @@ namespace RPM2_RadioOperations
                                         Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
                                         // Same as the line above: the entry is added to cmdstatus
                                         // if it is not already present.
-                                        cmdstatus[radioID] = ProgressStatusEnum.COMPLETE;
+                                        cmdstatus[radioID] = ProgressStatusEnum.Successful;
                                         if (toprogress != null)
                                         {
-                                            toprogress(ProgressStatusEnum.COMPLETE, radioID);
+                                            toprogress(ProgressStatusEnum.Successful, radioID);
                                         }
                                         if (conn != null)
                                         {
@@ -615,10 +615,10 @@ namespace RPM2_RadioOperations
                                         Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
                                         if (cmdstatus.ContainsKey(radioID))
                                         {
-                                            cmdstatus[radioID] = ProgressStatusEnum.FAIL;
+                                            cmdstatus[radioID] = ProgressStatusEnum.Failed;
                                             if (toprogress != null)
                                             {
-                                                toprogress(ProgressStatusEnum.FAIL, radioID);
+                                                toprogress(ProgressStatusEnum.Failed, radioID);
                                             }
                                         }
                                         if (conn != null)
@@ -688,10 +688,10 @@ namespace RPM2_RadioOperations
                                        
                                         if (cmdstatus.ContainsKey(radioID))
                                         {
-                                            cmdstatus[radioID] = ProgressStatusEnum.COMPLETE;
+                                            cmdstatus[radioID] = ProgressStatusEnum.Successful;
                                             if (toprogress != null)
                                             {
-                                                toprogress(ProgressStatusEnum.COMPLETE, radioID);
+                                                toprogress(ProgressStatusEnum.Successful, radioID);
                                             }
                                         }
                                     }
@@ -739,10 +739,10 @@ namespace RPM2_RadioOperations
                 
                 if (cmdstatus.ContainsKey(radioID))
                 {
-                    cmdstatus[radioID] = ProgressStatusEnum.FAIL;
+                    cmdstatus[radioID] = ProgressStatusEnum.Failed;
                     if (toprogress != null)
                     {
-                        toprogress(ProgressStatusEnum.FAIL, radioID);
+                        toprogress(ProgressStatusEnum.Failed, radioID);
                     }
                 }
                 // Removing the pending task means no further completion is expected for this

@@ -45,10 +45,10 @@ namespace RPM2_RadioOperations
                     // a radio that never had a session started here only produces the log line.
                     if (cmdstatus.ContainsKey(radioID))
                     {
-                        cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.SUCCESS;
+                        cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Successful;
                         if (toprogress != null)
                         {
-                            toprogress.Invoke(RadioTaskProgress.ProgressStatusEnum.SUCCESS, radioID);
+                            toprogress.Invoke(RadioTaskProgress.ProgressStatusEnum.Successful, radioID);
                         }
                     }
 
@@ -99,7 +99,7 @@ namespace RPM2_RadioOperations
                             // The status stays INPROGRESS while the transfer runs. This also
                             // covers uploads started by the brand engine, which do not go through
                             // SendAscii.
-                            cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.INPROGRESS;
+                            cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.InProgress;
                         }
                         SetResultsTextAppend("Send File Started");
                         String logmsg = radioID + ": SendFileHandler(): SENDFILE_STARTED";
@@ -118,7 +118,7 @@ namespace RPM2_RadioOperations
                         //Incase of a brand2 file, we need this as the file upload is done by the brand engine..
                         if (cmdstatus.ContainsKey(radioID))
                         {
-                            cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.INPROGRESS;
+                            cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.InProgress;
                         }
                         // A logging failure on a percent update is caught here, so the percentage
                         // is still appended to the results text afterwards.
@@ -151,10 +151,10 @@ namespace RPM2_RadioOperations
                         {
                             // Completion is the only case here that reports SUCCESS through
                             // toprogress; STARTED and PERCENT only set the status.
-                            cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.SUCCESS;
+                            cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Successful;
                             if (toprogress != null)
                             {
-                                toprogress.Invoke(RadioTaskProgress.ProgressStatusEnum.SUCCESS, radioID);
+                                toprogress.Invoke(RadioTaskProgress.ProgressStatusEnum.Successful, radioID);
                             }
                         }
                         SetResultsTextAppend("Send File Completed");
@@ -183,10 +183,10 @@ namespace RPM2_RadioOperations
                         //Incase of a brand2 file, we need this as the file upload is done by the brand engine..
                         if (cmdstatus.ContainsKey(radioID))
                         {
-                            cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.FAIL;
+                            cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Failed;
                             if (toprogress != null)
                             {
-                                toprogress.Invoke(RadioTaskProgress.ProgressStatusEnum.FAIL, radioID);
+                                toprogress.Invoke(RadioTaskProgress.ProgressStatusEnum.Failed, radioID);
                             }
                         }
                         // The error payload is shown as hex. For example, bytes { 0x0A, 0xFF } are
@@ -235,10 +235,10 @@ namespace RPM2_RadioOperations
                     }
                     if (cmdstatus.ContainsKey(radioID))
                     {
-                        cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.SUCCESS;
+                        cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Successful;
                         if (toprogress != null)
                         {
-                            toprogress.Invoke(RadioTaskProgress.ProgressStatusEnum.SUCCESS, radioID);
+                            toprogress.Invoke(RadioTaskProgress.ProgressStatusEnum.Successful, radioID);
                         }
                     }
                     String logmsg = radioID + ": GetFileListHandler: Successful file retrieval";
@@ -249,10 +249,10 @@ namespace RPM2_RadioOperations
                     SetResultsTextAppend("No files available");
                     if (cmdstatus.ContainsKey(radioID))
                     {
-                        cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.FAIL;
+                        cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Failed;
                         if (toprogress != null)
                         {
-                            toprogress.Invoke(RadioTaskProgress.ProgressStatusEnum.FAIL, radioID);
+                            toprogress.Invoke(RadioTaskProgress.ProgressStatusEnum.Failed, radioID);
                         }
                     }
                     String logmsg = radioID + ": GetFileListHandler: No files available";
@@ -264,10 +264,10 @@ namespace RPM2_RadioOperations
                 Console.WriteLine("Error retriving file list");
                 if (cmdstatus.ContainsKey(radioID))
                 {
-                    cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.FAIL;
+                    cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Failed;
                     if (toprogress != null)
                     {
-                        toprogress.Invoke(RadioTaskProgress.ProgressStatusEnum.FAIL, radioID);
+                        toprogress.Invoke(RadioTaskProgress.ProgressStatusEnum.Failed, radioID);
                     }
                 }
                 String logmsg = radioID + ": GetFileListHandler: UNKNOWN_ERROR";
@@ -390,7 +390,7 @@ namespace RPM2_RadioOperations
                         // when it exists and has a Progress object.
                         if (ConnectionManager.Taskcollection.ContainsKey(radio.Name) && ConnectionManager.Taskcollection[radio.Name].Progress != null)
                         {
-                            ConnectionManager.Taskcollection[radio.Name].Progress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.FAIL;
+                            ConnectionManager.Taskcollection[radio.Name].Progress.ProgressStatus = RadioTaskProgress.ProgressStatusEnum.Failed;
                         }
                         #endregion
                         // The radio is removed from the connection manager before
@@ -529,11 +529,11 @@ namespace RPM2_RadioOperations
                 // response handlers above only update radios that already have an entry.
                 if (!cmdstatus.ContainsKey(radio.Name))
                 {
-                    cmdstatus.Add(radio.Name, RadioTaskProgress.ProgressStatusEnum.INPROGRESS);
+                    cmdstatus.Add(radio.Name, RadioTaskProgress.ProgressStatusEnum.InProgress);
                 }
                 else
                 {
-                    cmdstatus[radio.Name] = RadioTaskProgress.ProgressStatusEnum.INPROGRESS;
+                    cmdstatus[radio.Name] = RadioTaskProgress.ProgressStatusEnum.InProgress;
                 }
                 try
                 {
@@ -550,13 +550,13 @@ namespace RPM2_RadioOperations
                 }
                 // The status may already have changed while StartRadioClientSession ran. Only a
                 // status that is still INPROGRESS needs the wait of up to 10000 below.
-                if (cmdstatus[radio.Name] == RadioTaskProgress.ProgressStatusEnum.INPROGRESS)
+                if (cmdstatus[radio.Name] == RadioTaskProgress.ProgressStatusEnum.InProgress)
                 {
                     if (CommandWait(radio.Name, 10000, false))
                     {
                         // Once the wait ends, anything other than SUCCESS, including FAIL, is
                         // reported as failure (1).
-                        if (cmdstatus[radio.Name] == RadioTaskProgress.ProgressStatusEnum.SUCCESS)
+                        if (cmdstatus[radio.Name] == RadioTaskProgress.ProgressStatusEnum.Successful)
                         {
                             error = "Request to start network radio connection successful";
                             UpdateWIFIRadioStatus(radio.Name, false);
@@ -596,7 +596,7 @@ namespace RPM2_RadioOperations
                 }
                 else
                 {
-                    if (cmdstatus[radio.Name] == RadioTaskProgress.ProgressStatusEnum.SUCCESS)
+                    if (cmdstatus[radio.Name] == RadioTaskProgress.ProgressStatusEnum.Successful)
                     {
                         error = "Request to start network radio connection successful";
                         UpdateWIFIRadioStatus(radio.Name, false);
@@ -690,7 +690,7 @@ namespace RPM2_RadioOperations
                     // returns false.
                     if (cmdstatus.ContainsKey(radio.Name))
                     {
-                        cmdstatus[radio.Name] = RadioTaskProgress.ProgressStatusEnum.INPROGRESS;
+                        cmdstatus[radio.Name] = RadioTaskProgress.ProgressStatusEnum.InProgress;
                     }
                     try
                     {
@@ -699,12 +699,12 @@ namespace RPM2_RadioOperations
                         radio.SendAsciiCommand(ref sendString);
                         // As in StartSession, a response may arrive during SendAsciiCommand. The
                         // wait of up to waitsec runs only while the status is still INPROGRESS.
-                        if (cmdstatus[radio.Name] == RadioTaskProgress.ProgressStatusEnum.INPROGRESS)
+                        if (cmdstatus[radio.Name] == RadioTaskProgress.ProgressStatusEnum.InProgress)
                         {
                             RPM2_Utilities.Logger.Log(RPM2_Utilities.RPMLogType.ConsoleInfo, "WiFiRadioProgrammingEngine", "SendAscii(): Waiting for response from the RadioClient..");
                             if (CommandWait(radio.Name, waitsec, false))
                             {
-                                if (cmdstatus[radio.Name] == RadioTaskProgress.ProgressStatusEnum.SUCCESS)
+                                if (cmdstatus[radio.Name] == RadioTaskProgress.ProgressStatusEnum.Successful)
                                 {
                                     error = cmd.ToString() + " command successful";
                                     string msgres = radio.Name + ": SendAscii(): " + error;
@@ -729,7 +729,7 @@ namespace RPM2_RadioOperations
                         }
                         else
                         {
-                            if (cmdstatus[radio.Name] == RadioTaskProgress.ProgressStatusEnum.SUCCESS)
+                            if (cmdstatus[radio.Name] == RadioTaskProgress.ProgressStatusEnum.Successful)
                             {
                                 error = cmd.ToString() + " command successful";
                                 string msgress = radio.Name + ": SendAscii(): " + error;

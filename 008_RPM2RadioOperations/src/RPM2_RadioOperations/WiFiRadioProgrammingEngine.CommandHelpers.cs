@@ -23,14 +23,14 @@ namespace RPM2_RadioOperations
 
         private void SetInProgress(string radioName)
         {
-            cmdstatus[radioName] = RadioTaskProgress.ProgressStatusEnum.INPROGRESS;
+            cmdstatus[radioName] = RadioTaskProgress.ProgressStatusEnum.InProgress;
         }
 
         /// <summary>Waits until a response handler has set the radio's status, or the time is up.</summary>
         private bool CommandWait(string radioName, int waitms, bool keepWaiting)
         {
             DateTime end = DateTime.Now.AddMilliseconds(waitms);
-            while (cmdstatus.ContainsKey(radioName) && cmdstatus[radioName] == RadioTaskProgress.ProgressStatusEnum.INPROGRESS)
+            while (cmdstatus.ContainsKey(radioName) && cmdstatus[radioName] == RadioTaskProgress.ProgressStatusEnum.InProgress)
             {
                 if (!keepWaiting && DateTime.Now > end)
                     return false;
@@ -67,7 +67,7 @@ namespace RPM2_RadioOperations
         {
             SetInProgress(client.Name);
             if (client.SendFile(path) && CommandWait(client.Name, waitms, false)
-                && cmdstatus[client.Name] == RadioTaskProgress.ProgressStatusEnum.SUCCESS)
+                && cmdstatus[client.Name] == RadioTaskProgress.ProgressStatusEnum.Successful)
             {
                 message = Path.GetFileName(path) + " sent";
                 return true;

@@ -206,7 +206,7 @@ namespace RPM2_RadioOperations
 
                         if (processCollection != null && isSuccessCriteriaPassed)
                         {
-                            processCollection.processstatus = ProgressStatusEnum.Completed.ToString();
+                            processCollection.processstatus = ProgressStatusEnum.Successful.ToString();
                         }
                     }
                     foreach (ProcessCollection processcollections in ((WIFIConnection)conn).Currentprogress.ProcessCollections)
@@ -233,7 +233,7 @@ namespace RPM2_RadioOperations
                         {
                             if (isSuccessCriteriaPassed)
                             {
-                                processcollections.processstatus = ProgressStatusEnum.Completed.ToString();
+                                processcollections.processstatus = ProgressStatusEnum.Successful.ToString();
                             }
                             else
                             {
@@ -517,7 +517,7 @@ namespace RPM2_RadioOperations
                 {
                     if (conn != null && conn.Currentprogress != null)
                     {
-                        UpdateProcessStatus(Name, error, conn, index, ProgressStatusEnum.Completed);
+                        UpdateProcessStatus(Name, error, conn, index, ProgressStatusEnum.Successful);
                     }
                 }
                 catch (Exception ex)

@@ -157,11 +157,11 @@ namespace RPM2_RadioOperations
                                 {
                                     foreach (RadioTaskProgress.ProcessCollection info in ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.WIFI].Currentprogress.ProcessCollections)
                                     {
-                                        if (info.processstatus == RadioTaskProgress.ProgressStatusEnum.Running.ToString())
+                                        if (info.processstatus == RadioTaskProgress.ProgressStatusEnum.InProgress.ToString())
                                         {
                                             if (issucess == true)
                                             {
-                                                info.processstatus = RadioTaskProgress.ProgressStatusEnum.Success.ToString();
+                                                info.processstatus = RadioTaskProgress.ProgressStatusEnum.Successful.ToString();
                                             }
                                             else
                                             {

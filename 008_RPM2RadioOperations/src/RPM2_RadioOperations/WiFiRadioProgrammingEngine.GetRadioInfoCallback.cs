@@ -216,9 +216,9 @@ namespace RPM2_RadioOperations
                                 // entry, and only after every field has been set.
                                 if (cmdstatus.ContainsKey(radioID))
                                 {
-                                    cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Complete;
+                                    cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Successful;
                                     if (this.toprogress != null)
-                                        toprogress(RadioTaskProgress.ProgressStatusEnum.Complete, radioID);
+                                        toprogress(RadioTaskProgress.ProgressStatusEnum.Successful, radioID);
                                 }
 
                                 if (ConnectionChanged != null)

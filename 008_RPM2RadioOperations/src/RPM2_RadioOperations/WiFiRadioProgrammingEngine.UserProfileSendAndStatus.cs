@@ -309,7 +309,7 @@ namespace RPM2_RadioOperations
                     {
                         if (String.Compare(element.sprocess, file, true) == 0)
                         {
-                            if (element.processstatus == RadioTaskProgress.ProgressStatusEnum.Waiting.ToString())
+                            if (element.processstatus == RadioTaskProgress.ProgressStatusEnum.Unprocessed.ToString())
                             {
                                 element.processstatus = RadioTaskProgress.ProgressStatusEnum.Skipped.ToString();
                                 break;

@@ -183,13 +183,13 @@ namespace RPM2_RadioOperations
 				
 				// The connection is looked up again after the wait, and the task is failed only if
 				// it is still Pending; a task that already passed or failed is left alone.
-				if (ConnectionManager.GetConnectionManager()[RadioConnType.WIFI].Contains(radioNameLost) && ConnectionManager.GetConnectionManager()[radioNameLost, RadioConnType.WIFI].Currentprogress.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.Pending)
+				if (ConnectionManager.GetConnectionManager()[RadioConnType.WIFI].Contains(radioNameLost) && ConnectionManager.GetConnectionManager()[radioNameLost, RadioConnType.WIFI].Currentprogress.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.Unprocessed)
 				{
 					var WiFiConnection = (WIFIConnection)ConnectionManager.GetConnectionManager()[radioNameLost, RadioConnType.WIFI];
 					// The unresponsive timer is stopped before the task is ended, so it cannot
 					// report this same task a second time.
 					WiFiConnection.UnresponsiveTimer.Stop();
-					WIFIStatusEndUpdate(WiFiConnection.Currentprogress, ConnectionManager.GetConnectionManager()[radioNameLost, RadioConnType.WIFI].Report, RadioTaskProgress.ProgressStatusEnum.Fail, "Radio connection Lost", radioNameLost, true, true);
+					WIFIStatusEndUpdate(WiFiConnection.Currentprogress, ConnectionManager.GetConnectionManager()[radioNameLost, RadioConnType.WIFI].Report, RadioTaskProgress.ProgressStatusEnum.Failed, "Radio connection Lost", radioNameLost, true, true);
 				}
 			}
 			// cmdstatus is cleared before the client is removed. Callbacks for this radio that
@@ -226,10 +226,10 @@ namespace RPM2_RadioOperations
 						// means a command is being tracked; other radios are only logged.
 						if (cmdstatus.ContainsKey(radioID))
 						{
-							cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Pass;
+							cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Successful;
 							if (toprogress != null)
 							{
-								toprogress(RadioTaskProgress.ProgressStatusEnum.Pass, radioID);
+								toprogress(RadioTaskProgress.ProgressStatusEnum.Successful, radioID);
 							}
 						}
 						break;
@@ -249,7 +249,7 @@ namespace RPM2_RadioOperations
 						}
 						if (cmdstatus.ContainsKey(radioID))
 						{
-							cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Pending;
+							cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Unprocessed;
 						}
 						break;
 					}
@@ -268,7 +268,7 @@ namespace RPM2_RadioOperations
 						}
 						if (cmdstatus.ContainsKey(radioID))
 						{
-							cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Pending;
+							cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Unprocessed;
 						}
 						break;
 					}
@@ -288,10 +288,10 @@ namespace RPM2_RadioOperations
 
 						if (cmdstatus.ContainsKey(radioID))
 						{
-							cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Fail;
+							cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Failed;
 							if (toprogress != null)
 							{
-								toprogress(RadioTaskProgress.ProgressStatusEnum.Fail, radioID);
+								toprogress(RadioTaskProgress.ProgressStatusEnum.Failed, radioID);
 							}
 						}
 						break;
@@ -315,10 +315,10 @@ namespace RPM2_RadioOperations
 
 						if (cmdstatus.ContainsKey(radioID))
 						{
-							cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Fail;
+							cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Failed;
 							if (toprogress != null)
 							{
-								toprogress(RadioTaskProgress.ProgressStatusEnum.Fail, radioID);
+								toprogress(RadioTaskProgress.ProgressStatusEnum.Failed, radioID);
 							}
 						}
 						break;
@@ -351,10 +351,10 @@ namespace RPM2_RadioOperations
 						{
 							string message = radioID + ": SESSION_OPEN";
 							Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", message);
-							cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Pass;
+							cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Successful;
 							if (toprogress != null)
 							{
-								toprogress(RadioTaskProgress.ProgressStatusEnum.Pass, radioID);
+								toprogress(RadioTaskProgress.ProgressStatusEnum.Successful, radioID);
 							}
 						}
 						break;
@@ -365,10 +365,10 @@ namespace RPM2_RadioOperations
 						{
 							string message = radioID + ": SESSION_HB_REQ";
 							Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", message);
-							cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Pass;
+							cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Successful;
 							if (toprogress != null)
 							{
-								toprogress(RadioTaskProgress.ProgressStatusEnum.Pass, radioID);
+								toprogress(RadioTaskProgress.ProgressStatusEnum.Successful, radioID);
 							}
 						}
 						break;
@@ -379,10 +379,10 @@ namespace RPM2_RadioOperations
 						{
 							string message = radioID + ": SESSION_CLOSED";
 							Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", message);
-							cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Pass;
+							cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Successful;
 							if (toprogress != null)
 							{
-								toprogress(RadioTaskProgress.ProgressStatusEnum.Pass, radioID);
+								toprogress(RadioTaskProgress.ProgressStatusEnum.Successful, radioID);
 							}
 						}
 						break;
@@ -393,17 +393,17 @@ namespace RPM2_RadioOperations
 						{
 							string message = radioID + ": SESSION_DENY";
 							Logger.Log(RPMLogType.Error, "WiFiRadioProgrammingEngine", message);
-							cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Fail;
+							cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Failed;
 							if (toprogress != null)
 							{
-								toprogress(RadioTaskProgress.ProgressStatusEnum.Fail, radioID);
+								toprogress(RadioTaskProgress.ProgressStatusEnum.Failed, radioID);
 							}
 							UpdateWIFIRadioStatus(radioID, true);
 							if (wifiConnection != null && wifiConnection.Currentprogress != null)
 							{
 								if (wifiConnection.Report != null)
 								{
-									WIFIStatusEndUpdate(wifiConnection.Currentprogress, wifiConnection.Report, RadioTaskProgress.ProgressStatusEnum.Fail, sessionBusy, wifiConnection.RadioSerialNumber, true, true);
+									WIFIStatusEndUpdate(wifiConnection.Currentprogress, wifiConnection.Report, RadioTaskProgress.ProgressStatusEnum.Failed, sessionBusy, wifiConnection.RadioSerialNumber, true, true);
 								}
 							}
 						}
@@ -415,17 +415,17 @@ namespace RPM2_RadioOperations
 						{
 							string message = radioID + ": SESSION_ERROR";
 							Logger.Log(RPMLogType.Error, "WiFiRadioProgrammingEngine", message);
-							cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Fail;
+							cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Failed;
 							if (toprogress != null)
 							{
-								toprogress(RadioTaskProgress.ProgressStatusEnum.Fail, radioID);
+								toprogress(RadioTaskProgress.ProgressStatusEnum.Failed, radioID);
 							}
 							UpdateWIFIRadioStatus(radioID, true);
 							if (wifiConnection != null && wifiConnection.Currentprogress != null)
 							{
 								if (wifiConnection.Report != null)
 								{
-									WIFIStatusEndUpdate(wifiConnection.Currentprogress, wifiConnection.Report, RadioTaskProgress.ProgressStatusEnum.Fail, sessionBusy, wifiConnection.RadioSerialNumber, true, true);
+									WIFIStatusEndUpdate(wifiConnection.Currentprogress, wifiConnection.Report, RadioTaskProgress.ProgressStatusEnum.Failed, sessionBusy, wifiConnection.RadioSerialNumber, true, true);
 								}
 							}
 						}
@@ -443,17 +443,17 @@ namespace RPM2_RadioOperations
 						{
 							string message = radioID + ": SESSION_ERROR_CONN_FAILED";
 							Logger.Log(RPMLogType.Error, "WiFiRadioProgrammingEngine", message);
-							cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Fail;
+							cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Failed;
 							if (toprogress != null)
 							{
-								toprogress(RadioTaskProgress.ProgressStatusEnum.Fail, radioID);
+								toprogress(RadioTaskProgress.ProgressStatusEnum.Failed, radioID);
 							}
 							UpdateWIFIRadioStatus(radioID, true);
 							if (wifiConnection != null && wifiConnection.Currentprogress != null)
 							{
 								if (wifiConnection.Report != null)
 								{
-									WIFIStatusEndUpdate(wifiConnection.Currentprogress, wifiConnection.Report, RadioTaskProgress.ProgressStatusEnum.Fail, sessionBusy, wifiConnection.RadioSerialNumber, true, true);
+									WIFIStatusEndUpdate(wifiConnection.Currentprogress, wifiConnection.Report, RadioTaskProgress.ProgressStatusEnum.Failed, sessionBusy, wifiConnection.RadioSerialNumber, true, true);
 								}
 							}
 						}
@@ -469,10 +469,10 @@ namespace RPM2_RadioOperations
 						{
 							string message = radioID + ": SESSION_ERROR_LOST_CONN";
 							Logger.Log(RPMLogType.Error, "WiFiRadioProgrammingEngine", message);
-							cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Fail;
+							cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Failed;
 							if (toprogress != null)
 							{
-								toprogress(RadioTaskProgress.ProgressStatusEnum.Fail, radioID);
+								toprogress(RadioTaskProgress.ProgressStatusEnum.Failed, radioID);
 							}
 							// Unlike the other failure states, LOST_CONN does not call
 							// UpdateWIFIRadioStatus.
@@ -480,7 +480,7 @@ namespace RPM2_RadioOperations
 							{
 								if (wifiConnection.Report != null)
 								{
-									WIFIStatusEndUpdate(wifiConnection.Currentprogress, wifiConnection.Report, RadioTaskProgress.ProgressStatusEnum.Fail, Translate.Translate("FailRadioProg").ToString(), wifiConnection.RadioSerialNumber, true, true);
+									WIFIStatusEndUpdate(wifiConnection.Currentprogress, wifiConnection.Report, RadioTaskProgress.ProgressStatusEnum.Failed, Translate.Translate("FailRadioProg").ToString(), wifiConnection.RadioSerialNumber, true, true);
 								}
 							}
 						}
@@ -492,17 +492,17 @@ namespace RPM2_RadioOperations
 						{
 							string message = radioID + ": SESSION_ERROR_NO_CONN";
 							Logger.Log(RPMLogType.Error, "WiFiRadioProgrammingEngine", message);
-							cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Fail;
+							cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Failed;
 							if (toprogress != null)
 							{
-								toprogress(RadioTaskProgress.ProgressStatusEnum.Fail, radioID);
+								toprogress(RadioTaskProgress.ProgressStatusEnum.Failed, radioID);
 							}
 							UpdateWIFIRadioStatus(radioID, true);
 							if (wifiConnection != null && wifiConnection.Currentprogress != null)
 							{
 								if (wifiConnection.Report != null)
 								{
-									WIFIStatusEndUpdate(wifiConnection.Currentprogress, wifiConnection.Report, RadioTaskProgress.ProgressStatusEnum.Fail, sessionBusy, wifiConnection.RadioSerialNumber, true, true);
+									WIFIStatusEndUpdate(wifiConnection.Currentprogress, wifiConnection.Report, RadioTaskProgress.ProgressStatusEnum.Failed, sessionBusy, wifiConnection.RadioSerialNumber, true, true);
 								}
 							}
 						}
@@ -514,17 +514,17 @@ namespace RPM2_RadioOperations
 						{
 							string message = radioID + ": UNKNOWN SESSION ERROR";
 							Logger.Log(RPMLogType.Error, "WiFiRadioProgrammingEngine", message);
-							cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Fail;
+							cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Failed;
 							if (toprogress != null)
 							{
-								toprogress(RadioTaskProgress.ProgressStatusEnum.Fail, radioID);
+								toprogress(RadioTaskProgress.ProgressStatusEnum.Failed, radioID);
 							}
 							UpdateWIFIRadioStatus(radioID, true);
 							if (wifiConnection != null && wifiConnection.Currentprogress != null)
 							{
 								if (wifiConnection.Report != null)
 								{
-									WIFIStatusEndUpdate(wifiConnection.Currentprogress, wifiConnection.Report, RadioTaskProgress.ProgressStatusEnum.Fail, sessionBusy, wifiConnection.RadioSerialNumber, true, true);
+									WIFIStatusEndUpdate(wifiConnection.Currentprogress, wifiConnection.Report, RadioTaskProgress.ProgressStatusEnum.Failed, sessionBusy, wifiConnection.RadioSerialNumber, true, true);
 								}
 							}
 						}
@@ -555,11 +555,11 @@ namespace RPM2_RadioOperations
                     }
 					if (cmdstatus.ContainsKey(radioID))
 					{
-						cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Pass;
+						cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Successful;
 
 						if (toprogress != null)
 						{
-							toprogress(RadioTaskProgress.ProgressStatusEnum.Pass, radioID);
+							toprogress(RadioTaskProgress.ProgressStatusEnum.Successful, radioID);
 						}
 					}
 					string message = radioID + ": RADIO ACQUIRE SUCCESSFUL";
@@ -569,10 +569,10 @@ namespace RPM2_RadioOperations
 				{
 					if (cmdstatus.ContainsKey(radioID))
 					{
-						cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Fail;
+						cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Failed;
 						if (toprogress != null)
 						{
-							toprogress(RadioTaskProgress.ProgressStatusEnum.Fail, radioID);
+							toprogress(RadioTaskProgress.ProgressStatusEnum.Failed, radioID);
 						}
 					}
 					string message = "Radio not found in discoveredRadiosList inAcquireHandler()";
@@ -583,10 +583,10 @@ namespace RPM2_RadioOperations
 			{
 				if (cmdstatus.ContainsKey(radioID))
 				{
-					cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Fail;
+					cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Failed;
 					if (toprogress != null)
 					{
-						toprogress(RadioTaskProgress.ProgressStatusEnum.Fail, radioID);
+						toprogress(RadioTaskProgress.ProgressStatusEnum.Failed, radioID);
 					}
 				}
 				// The payload is appended after a literal "{0}", so the logged text contains that
@@ -617,10 +617,10 @@ namespace RPM2_RadioOperations
 					}
 					if (cmdstatus.ContainsKey(radioID))
 					{
-						cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Pass;
+						cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Successful;
 						if (toprogress != null)
 						{
-							toprogress(RadioTaskProgress.ProgressStatusEnum.Pass, radioID);
+							toprogress(RadioTaskProgress.ProgressStatusEnum.Successful, radioID);
 						}
 					}
 					string message = radioID + ": RADIO RELEASE SUCCESSFUL";
@@ -630,10 +630,10 @@ namespace RPM2_RadioOperations
 				{
 					if (cmdstatus.ContainsKey(radioID))
 					{
-						cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Fail;
+						cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Failed;
 						if (toprogress != null)
 						{
-							toprogress(RadioTaskProgress.ProgressStatusEnum.Fail, radioID);
+							toprogress(RadioTaskProgress.ProgressStatusEnum.Failed, radioID);
 						}
 					}
 					string message = "Radio not found in discoveredRadiosList inReleaseHandler()";
@@ -646,10 +646,10 @@ namespace RPM2_RadioOperations
 				Logger.Log(RPMLogType.Error, "WiFiRadioProgrammingEngine", message);
 				if (cmdstatus.ContainsKey(radioID))
 				{
-					cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Fail;
+					cmdstatus[radioID] = RadioTaskProgress.ProgressStatusEnum.Failed;
 					if (toprogress != null)
 					{
-						toprogress(RadioTaskProgress.ProgressStatusEnum.Fail, radioID);
+						toprogress(RadioTaskProgress.ProgressStatusEnum.Failed, radioID);
 					}
 				}
 			}

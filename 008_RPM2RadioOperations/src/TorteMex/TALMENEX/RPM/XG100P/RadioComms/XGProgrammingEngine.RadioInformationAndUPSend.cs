@@ -410,7 +410,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                     }
                     else if (CommonFunctionalities.IsRadio02ExportInitiated)
                     {
-                        ConnectionManager.StatusEnd(this.xgconnection.Currentprogress, this.xgconnection.Report, RadioTaskProgress.ProgressStatusEnum.Success, "Export to XMZ Successful", this.xgconnection.RadioSerialNumber, true);
+                        ConnectionManager.StatusEnd(this.xgconnection.Currentprogress, this.xgconnection.Report, RadioTaskProgress.ProgressStatusEnum.Successful, "Export to XMZ Successful", this.xgconnection.RadioSerialNumber, true);
                     }
                 }
                 catch (Exception ex)

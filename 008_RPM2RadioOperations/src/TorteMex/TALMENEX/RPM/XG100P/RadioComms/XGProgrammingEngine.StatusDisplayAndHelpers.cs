@@ -492,9 +492,9 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                     {
                         if (file.sprocess.ToUpper() == fileName.ToUpper())
                         {
-                            if (file.processstatus == ProgressStatusEnum.NOTSTARTED.ToString())
+                            if (file.processstatus == ProgressStatusEnum.Unprocessed.ToString())
                             {
-                                file.processstatus = result == ActionResult.Success ? ProgressStatusEnum.SUCCESSFUL.ToString() : ProgressStatusEnum.FAILED.ToString();
+                                file.processstatus = result == ActionResult.Success ? ProgressStatusEnum.Successful.ToString() : ProgressStatusEnum.Failed.ToString();
                                 if (action == ActionType.UserProfileRemove)
                                 {                                   
                                     // A removed profile is also taken out of the cached list and
@@ -509,7 +509,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
 
                     // The position is the number of finished non-empty entries plus one. For
                     // example, with 2 of 4 done, the index is 3 and the percentage is 300/4 = 75.
-                    currentIndex = connection.Currentprogress.ProcessCollections.Count(radioTaskProgress => radioTaskProgress.sprocess != string.Empty && (radioTaskProgress.processstatus == ProgressStatusEnum.SUCCESSFUL.ToString() || radioTaskProgress.processstatus == ProgressStatusEnum.FAILED.ToString())) + 1;
+                    currentIndex = connection.Currentprogress.ProcessCollections.Count(radioTaskProgress => radioTaskProgress.sprocess != string.Empty && (radioTaskProgress.processstatus == ProgressStatusEnum.Successful.ToString() || radioTaskProgress.processstatus == ProgressStatusEnum.Failed.ToString())) + 1;
                     count = connection.Currentprogress.ProcessCollections.Count;       
                     progressPercentage = (currentIndex * 100) / count;
                     // Unless the end condition holds, the bar shows 99 for half a second and is
@@ -627,11 +627,11 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                 {
                     if (currentactionresult == ActionResult.Success)
                     {
-                        ConnectionManager.StatusEnd(XGConnection.Currentprogress, XGConnection.Report, ProgressStatusEnum.SUCCESSFUL, Translate.Translate("LoadCodeSuccess").ToString(), XGConnection.RadioSerialNumber, false);
+                        ConnectionManager.StatusEnd(XGConnection.Currentprogress, XGConnection.Report, ProgressStatusEnum.Successful, Translate.Translate("LoadCodeSuccess").ToString(), XGConnection.RadioSerialNumber, false);
                     }
                     else
                     {
-                        ConnectionManager.StatusEnd(XGConnection.Currentprogress, XGConnection.Report, ProgressStatusEnum.FAILED, Translate.Translate("LoadCodeFailed").ToString(), XGConnection.RadioSerialNumber, false);
+                        ConnectionManager.StatusEnd(XGConnection.Currentprogress, XGConnection.Report, ProgressStatusEnum.Failed, Translate.Translate("LoadCodeFailed").ToString(), XGConnection.RadioSerialNumber, false);
                     }
                 }
                 // Communication is stopped before the objects below are released.
@@ -774,7 +774,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                     if (isPortInUseByAnotherInstance)
                     {
                         string errMessage = ((USBIOCOM_ERR_CODES)tmpResult).ToString("G");
-                        ConnectionManager.StatusEnd(XGConnection.Currentprogress, XGConnection.Report, ProgressStatusEnum.FAILED, errMessage, XGConnection.RadioSerialNumber, true);
+                        ConnectionManager.StatusEnd(XGConnection.Currentprogress, XGConnection.Report, ProgressStatusEnum.Failed, errMessage, XGConnection.RadioSerialNumber, true);
 
                         Logger.Error(Logger.ScreenType.MainScreen, "XGProgrammingEngine", "USBConfiguration(bool doConfig, bool isControlUpdateReqd)", "Radio Operations", Translate.Translate("USBPortUseByAnother").ToString() + " ESN: " + XGConnection.RadioSerialNumber,
                                     "errCode = " + tmpResult + " - " + errMessage);
@@ -800,7 +800,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
         /// </summary>
         private void UpdateModalDialogStatusMessage()
         {
-            xgconnection.Currentprogress.ProgressStatus = ProgressStatusEnum.FAILED;
+            xgconnection.Currentprogress.ProgressStatus = ProgressStatusEnum.Failed;
             xgconnection.Currentprogress.ProgressPercentage = 99;
             xgconnection.Currentprogress.ErrorString = Translate.Translate("USBPortUseByAnother").ToString();
             RPM2_Utilities.CommonFunctionalities.StatusFailSound();

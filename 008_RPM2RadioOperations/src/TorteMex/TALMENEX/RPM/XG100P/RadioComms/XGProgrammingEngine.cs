@@ -1228,11 +1228,11 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                     {
                         if (CommonFunctionalities.IsRadio02ExportInitiated == true)
                         {
-                            ConnectionManager.StatusEnd(xgconnection.Currentprogress, xgconnection.Report, RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.SUCCESS, "Export to XMZ Successful", xgconnection.RadioSerialNumber, true);
+                            ConnectionManager.StatusEnd(xgconnection.Currentprogress, xgconnection.Report, RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Successful, "Export to XMZ Successful", xgconnection.RadioSerialNumber, true);
                         }
                         else
                         {
-                            ConnectionManager.StatusEnd(xgconnection.Currentprogress, xgconnection.Report, RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.SUCCESS, "Virtual export/write sucessful", xgconnection.RadioSerialNumber, true);
+                            ConnectionManager.StatusEnd(xgconnection.Currentprogress, xgconnection.Report, RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Successful, "Virtual export/write sucessful", xgconnection.RadioSerialNumber, true);
                         }
                     }
                     Request getPersonalityReq = new Request();
