@@ -39,7 +39,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
             // and pass them unescaped.
             RequestResponse response1 = new RequestResponse(requestID, System.Text.RegularExpressions.Regex.Escape("* MISSIONFILLSTATUS: FILL COMPLETE"), ResponseType.RESULT_PASSED, "Activation Completed Successful");
             request.AddResponse(response1);
-            RequestResponse response2 = new RequestResponse(requestID, System.Text.RegularExpressions.Regex.Escape("* MISSIONFILLSTATUS: ACTIVATION FAILED"), ResponseType.RESULT_FAILED, "Activation Failed");
+            RequestResponse response2 = new RequestResponse(requestID, System.Text.RegularExpressions.Regex.Escape("* MISSIONFILLSTATUS: ACTIVATION FAILED"), ResponseType.Error, "Activation Failed");
             request.AddResponse(response2);
 
             m_currentScript.AddRequest(request);
@@ -95,7 +95,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
 
             RequestResponse response1 = new RequestResponse(requestID, "MISSIONFILLSTATUS: FILL COMPLETE", ResponseType.RESULT_PASSED, "Update Friendly Name Successful");
             request.AddResponse(response1);
-            RequestResponse response2 = new RequestResponse(requestID, "MISSIONFILLSTATUS: ACTIVATION FAILED", ResponseType.RESULT_FAILED, "Update Friendly Name Failed");
+            RequestResponse response2 = new RequestResponse(requestID, "MISSIONFILLSTATUS: ACTIVATION FAILED", ResponseType.Error, "Update Friendly Name Failed");
             request.AddResponse(response2);
 
             m_currentScript.AddRequest(request);
@@ -141,7 +141,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
 
             RequestResponse response1 = new RequestResponse(-1, "MISSIONFILLSTATUS: FILL COMPLETE", ResponseType.RESULT_PASSED, "Activation Successful");
             request.AddResponse(response1);
-            RequestResponse response2 = new RequestResponse(-1, "MISSIONFILLSTATUS: ACTIVATION FAILED", ResponseType.RESULT_FAILED, "Activation Failed");
+            RequestResponse response2 = new RequestResponse(-1, "MISSIONFILLSTATUS: ACTIVATION FAILED", ResponseType.Error, "Activation Failed");
             request.AddResponse(response2);
 
             m_currentScript.AddRequest(request);
@@ -167,7 +167,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
 
             RequestResponse response1 = new RequestResponse(-1, "MISSIONFILLSTATUS: FILL COMPLETE", ResponseType.RESULT_PASSED, "Activation Successful");
             request.AddResponse(response1);
-            RequestResponse response2 = new RequestResponse(-1, "MISSIONFILLSTATUS: ACTIVATION FAILED", ResponseType.RESULT_FAILED, "Activation Failed");
+            RequestResponse response2 = new RequestResponse(-1, "MISSIONFILLSTATUS: ACTIVATION FAILED", ResponseType.Error, "Activation Failed");
             request.AddResponse(response2);
 
             m_currentScript.AddRequest(request);

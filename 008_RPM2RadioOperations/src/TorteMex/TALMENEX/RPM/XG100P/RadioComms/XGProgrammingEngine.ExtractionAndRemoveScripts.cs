@@ -140,7 +140,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                     // Each response is built after the ID was post-incremented, so its RequestID
                     // names the next request in the script. This is how success moves the run on
                     // to the following step.
-                    RequestResponse sendFileResponse = new RequestResponse(requestID, "", ResponseType.SUCCESS, "Send File Successful");
+                    RequestResponse sendFileResponse = new RequestResponse(requestID, "", ResponseType.Success, "Send File Successful");
                     sendFileRequest.AddResponse(sendFileResponse);
 
                     m_currentScript.AddRequest(sendFileRequest);
@@ -163,9 +163,9 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                     // literally; the upper-cased name is escaped first and then the whole phrase,
                     // star included, is escaped again. Adding regex syntax to this string would
                     // have it matched as plain text.
-                    fileInstalledRequestResponse = new RequestResponse(requestID, Regex.Escape("* INSTALLSTATUS: FILL INSTALL COMPLETE: " + Regex.Escape(missionName.ToUpper())), ResponseType.SUCCESS, "Install File Successful");
+                    fileInstalledRequestResponse = new RequestResponse(requestID, Regex.Escape("* INSTALLSTATUS: FILL INSTALL COMPLETE: " + Regex.Escape(missionName.ToUpper())), ResponseType.Success, "Install File Successful");
                     installFileRequest.AddResponse(fileInstalledRequestResponse);
-                    RequestResponse fileInstallFailedRequestResponse = new RequestResponse(requestID, "SYNTAX ERROR", ResponseType.ABORT, "Install File Bad Filename");
+                    RequestResponse fileInstallFailedRequestResponse = new RequestResponse(requestID, "SYNTAX ERROR", ResponseType.Abort, "Install File Bad Filename");
                     installFileRequest.AddResponse(fileInstallFailedRequestResponse);
 
                     m_currentScript.AddRequest(installFileRequest);
@@ -182,12 +182,12 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                         activationRequest.Command = "MISSION_FILL ACTIVATE " + missionName.ToUpper();
                         activationRequest.CommandType = RequestCommandType.RawCommand;
 
-                        RequestResponse activatedResponse = new RequestResponse(requestID, "MISSIONFILLSTATUS: FILL COMPLETE", ResponseType.SUCCESS, "Activation Successful");
+                        RequestResponse activatedResponse = new RequestResponse(requestID, "MISSIONFILLSTATUS: FILL COMPLETE", ResponseType.Success, "Activation Successful");
                         activationRequest.AddResponse(activatedResponse);
 
                         // A failed activation maps to FAILURE rather than ABORT, while a SYNTAX
                         // ERROR on install maps to ABORT.
-                        RequestResponse failedActivationResponse = new RequestResponse(requestID, "MISSIONFILLSTATUS: ACTIVATION FAILED", ResponseType.FAILURE, "Activation Failed");
+                        RequestResponse failedActivationResponse = new RequestResponse(requestID, "MISSIONFILLSTATUS: ACTIVATION FAILED", ResponseType.Error, "Activation Failed");
                         activationRequest.AddResponse(failedActivationResponse);
 
                         m_currentScript.AddRequest(activationRequest);
@@ -202,7 +202,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                     getPersonalityListRequest.Command = "MISS";
                     getPersonalityListRequest.CommandType = RequestCommandType.RawCommand;
 
-                    getPersoanlityListRequestResponse = new RequestResponse(requestID, "END-OF-LIST", ResponseType.SUCCESS, RPM2_Utilities.Translator.Translate.Translate("GetpersonalitySuccessRadioResponseText").ToString());
+                    getPersoanlityListRequestResponse = new RequestResponse(requestID, "END-OF-LIST", ResponseType.Success, RPM2_Utilities.Translator.Translate.Translate("GetpersonalitySuccessRadioResponseText").ToString());
                     getPersonalityListRequest.AddResponse(getPersoanlityListRequestResponse);
                     m_currentScript.AddRequest(getPersonalityListRequest);
                     // The list request is the last step for this plan, so pointing its success
@@ -274,7 +274,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
             generateEventLogRequest.Command = "Install event_logs extract";
             generateEventLogRequest.CommandType = RequestCommandType.RawCommand;
 
-            RequestResponse extractFileResponse = new RequestResponse(requestID, "INSTALLSTATUS: EXTRACT COMPLETE:", ResponseType.SUCCESS, "File Extraction Successful");
+            RequestResponse extractFileResponse = new RequestResponse(requestID, "INSTALLSTATUS: EXTRACT COMPLETE:", ResponseType.Success, "File Extraction Successful");
             generateEventLogRequest.AddResponse(extractFileResponse);
 
             m_currentScript.AddRequest(generateEventLogRequest);
@@ -301,7 +301,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
 
             getEventLogRequest.CommandType = RequestCommandType.ReceiveFileFromRadio;
 
-            getFileRequestResponse = new RequestResponse(requestID, "", ResponseType.SUCCESS, "Get File Successful");
+            getFileRequestResponse = new RequestResponse(requestID, "", ResponseType.Success, "Get File Successful");
             getEventLogRequest.AddResponse(getFileRequestResponse);
 
             m_currentScript.AddRequest(getEventLogRequest);
@@ -345,7 +345,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                 fileExtractBuildRequest.Command = "Install mission_fill extract " + missionName + ".xmz";
                 fileExtractBuildRequest.CommandType = RequestCommandType.RawCommand;
 
-                RequestResponse extractFileResponse = new RequestResponse(requestID, "EXTRACT COMPLETE: " + Regex.Escape(missionName), ResponseType.SUCCESS, "Install File Successful");
+                RequestResponse extractFileResponse = new RequestResponse(requestID, "EXTRACT COMPLETE: " + Regex.Escape(missionName), ResponseType.Success, "Install File Successful");
                 fileExtractBuildRequest.AddResponse(extractFileResponse);
 
                 m_currentScript.AddRequest(fileExtractBuildRequest);
@@ -373,7 +373,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
 
                 getFileRequest.CommandType = RequestCommandType.ReceiveFileFromRadio;
 
-                getFileRequestResponse = new RequestResponse(requestID, "", ResponseType.SUCCESS, "Get File Successful");
+                getFileRequestResponse = new RequestResponse(requestID, "", ResponseType.Success, "Get File Successful");
                 getFileRequest.AddResponse(getFileRequestResponse);
 
                 m_currentScript.AddRequest(getFileRequest);
@@ -403,12 +403,12 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                 fileExtractBuildRequest.Command = "install mission_fill profile extract " + missionName + ".xmz";
                 fileExtractBuildRequest.CommandType = RequestCommandType.RawCommand;
 
-                RequestResponse extractFileResponse = new RequestResponse(requestID, "EXTRACT COMPLETE: " + Regex.Escape(missionName), ResponseType.SUCCESS, "Install File Successful");
+                RequestResponse extractFileResponse = new RequestResponse(requestID, "EXTRACT COMPLETE: " + Regex.Escape(missionName), ResponseType.Success, "Install File Successful");
                 fileExtractBuildRequest.AddResponse(extractFileResponse);
 
                 // Profile extraction also watches for an explicit failure reply, which plain
                 // mission extraction does not.
-                RequestResponse extractFileFailureResponse = new RequestResponse(requestID, "EXTRACT FAILED: " + Regex.Escape(missionName), ResponseType.FAILURE, "Install File Failed");
+                RequestResponse extractFileFailureResponse = new RequestResponse(requestID, "EXTRACT FAILED: " + Regex.Escape(missionName), ResponseType.Error, "Install File Failed");
                 fileExtractBuildRequest.AddResponse(extractFileFailureResponse);
 
                 m_currentScript.AddRequest(fileExtractBuildRequest);
@@ -436,7 +436,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
 
                 getFileRequest.CommandType = RequestCommandType.ReceiveFileFromRadio;
 
-                getFileRequestResponse = new RequestResponse(requestID, "", ResponseType.SUCCESS, "Get File Successful");
+                getFileRequestResponse = new RequestResponse(requestID, "", ResponseType.Success, "Get File Successful");
                 getFileRequest.AddResponse(getFileRequestResponse);
 
                 m_currentScript.AddRequest(getFileRequest);
@@ -467,7 +467,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
             generateFeatureDataRequest.Command = "Install feature extract";
             generateFeatureDataRequest.CommandType = RequestCommandType.RawCommand;
 
-            RequestResponse extractFileResponse = new RequestResponse(requestID, "INSTALLSTATUS: EXTRACT COMPLETE:", ResponseType.SUCCESS, "File Extraction Successful");
+            RequestResponse extractFileResponse = new RequestResponse(requestID, "INSTALLSTATUS: EXTRACT COMPLETE:", ResponseType.Success, "File Extraction Successful");
             generateFeatureDataRequest.AddResponse(extractFileResponse);
 
             m_currentScript.AddRequest(generateFeatureDataRequest);
@@ -493,7 +493,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
 
             getFeatureDataRequest.CommandType = RequestCommandType.ReceiveFileFromRadio;
 
-            getFileRequestResponse = new RequestResponse(requestID, "", ResponseType.SUCCESS, "Get File Successful");
+            getFileRequestResponse = new RequestResponse(requestID, "", ResponseType.Success, "Get File Successful");
             getFeatureDataRequest.AddResponse(getFileRequestResponse);
 
             m_currentScript.AddRequest(getFeatureDataRequest);
@@ -522,7 +522,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
             getPersonalityListRequest.Command = "MISS";
             getPersonalityListRequest.CommandType = RequestCommandType.RawCommand;
 
-            RequestResponse getPersoanlityListRequestResponse = new RequestResponse(requestID, "END-OF-LIST", ResponseType.SUCCESS, RPM2_Utilities.Translator.Translate.Translate("GetpersonalitySuccessRadioResponseText").ToString());
+            RequestResponse getPersoanlityListRequestResponse = new RequestResponse(requestID, "END-OF-LIST", ResponseType.Success, RPM2_Utilities.Translator.Translate.Translate("GetpersonalitySuccessRadioResponseText").ToString());
             getPersonalityListRequest.AddResponse(getPersoanlityListRequestResponse);
             m_currentScript.AddRequest(getPersonalityListRequest);
             getPersoanlityListRequestResponse.RequestID = -1; //Default to the end of the script
@@ -547,7 +547,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                 fileExtractBuildRequest.Command = "Install mission_fill extract " + missionName + ".xml";
                 fileExtractBuildRequest.CommandType = RequestCommandType.RawCommand;
 
-                RequestResponse extractFileResponse = new RequestResponse(requestID, "EXTRACT COMPLETE: " + Regex.Escape(missionName), ResponseType.SUCCESS, "Install File Successful");
+                RequestResponse extractFileResponse = new RequestResponse(requestID, "EXTRACT COMPLETE: " + Regex.Escape(missionName), ResponseType.Success, "Install File Successful");
                 fileExtractBuildRequest.AddResponse(extractFileResponse);
 
                 m_currentScript.AddRequest(fileExtractBuildRequest);
@@ -571,7 +571,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
 
                 getFileRequest.CommandType = RequestCommandType.ReceiveFileFromRadio;
 
-                getFileRequestResponse = new RequestResponse(requestID, "", ResponseType.SUCCESS, "Get File Successful");
+                getFileRequestResponse = new RequestResponse(requestID, "", ResponseType.Success, "Get File Successful");
                 getFileRequest.AddResponse(getFileRequestResponse);
 
                 m_currentScript.AddRequest(getFileRequest);
@@ -615,7 +615,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                 removalRequest.Command = "Install mission_fill remove " + missionName + ".xmz";
                 removalRequest.CommandType = RequestCommandType.RawCommand;
 
-                removedRequestResponse = new RequestResponse(requestID, "REMOVE COMPLETE: " + Regex.Escape(missionName), ResponseType.SUCCESS, "Removal Successful");
+                removedRequestResponse = new RequestResponse(requestID, "REMOVE COMPLETE: " + Regex.Escape(missionName), ResponseType.Success, "Removal Successful");
                 removalRequest.AddResponse(removedRequestResponse);
 
                 m_currentScript.AddRequest(removalRequest);
@@ -641,10 +641,10 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                 setDefaultMPRequest.Command = "Mission default";
                 setDefaultMPRequest.CommandType = RequestCommandType.RawCommand;
 
-                RequestResponse successResponse = new RequestResponse(requestID, "MISSIONFILLSTATUS: FILL COMPLETE", ResponseType.SUCCESS, "Activation Successful");
+                RequestResponse successResponse = new RequestResponse(requestID, "MISSIONFILLSTATUS: FILL COMPLETE", ResponseType.Success, "Activation Successful");
                 setDefaultMPRequest.AddResponse(successResponse);
 
-                RequestResponse failedResponse = new RequestResponse(requestID, "MISSIONFILLSTATUS: ACTIVATION FAILED", ResponseType.FAILURE, "Activation Failed");
+                RequestResponse failedResponse = new RequestResponse(requestID, "MISSIONFILLSTATUS: ACTIVATION FAILED", ResponseType.Error, "Activation Failed");
                 setDefaultMPRequest.AddResponse(failedResponse);
 
                 m_currentScript.AddRequest(setDefaultMPRequest);
@@ -659,7 +659,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
             getPersonalityListRequest.Command = "MISS";
             getPersonalityListRequest.CommandType = RequestCommandType.RawCommand;
 
-            RequestResponse getPersoanlityListRequestResponse = new RequestResponse(requestID, "END-OF-LIST", ResponseType.SUCCESS, RPM2_Utilities.Translator.Translate.Translate("GetpersonalitySuccessRadioResponseText").ToString());
+            RequestResponse getPersoanlityListRequestResponse = new RequestResponse(requestID, "END-OF-LIST", ResponseType.Success, RPM2_Utilities.Translator.Translate.Translate("GetpersonalitySuccessRadioResponseText").ToString());
             getPersonalityListRequest.AddResponse(getPersoanlityListRequestResponse);
             m_currentScript.AddRequest(getPersonalityListRequest);
 
@@ -696,7 +696,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                 removalRequest.Command = "Install mission_fill remove " + missionName + ".xml";
                 removalRequest.CommandType = RequestCommandType.RawCommand;
 
-                removedRequestResponse = new RequestResponse(requestID, "REMOVE COMPLETE: " + Regex.Escape(missionName), ResponseType.SUCCESS, "Removal Successful");
+                removedRequestResponse = new RequestResponse(requestID, "REMOVE COMPLETE: " + Regex.Escape(missionName), ResponseType.Success, "Removal Successful");
                 removalRequest.AddResponse(removedRequestResponse);
 
                 m_currentScript.AddRequest(removalRequest);
@@ -740,10 +740,10 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
             activationRequest.Command = "Mission activate " + m_missionPlanToActivate;
             activationRequest.CommandType = RequestCommandType.RawCommand;
 
-            RequestResponse activatedResponse = new RequestResponse(requestID, "MISSIONFILLSTATUS: FILL COMPLETE", ResponseType.SUCCESS, "Activation Successful");
+            RequestResponse activatedResponse = new RequestResponse(requestID, "MISSIONFILLSTATUS: FILL COMPLETE", ResponseType.Success, "Activation Successful");
             activationRequest.AddResponse(activatedResponse);
 
-            RequestResponse failedActivationResponse = new RequestResponse(requestID, "MISSIONFILLSTATUS: ACTIVATION FAILED", ResponseType.FAILURE, "Activation Failed");
+            RequestResponse failedActivationResponse = new RequestResponse(requestID, "MISSIONFILLSTATUS: ACTIVATION FAILED", ResponseType.Error, "Activation Failed");
             activationRequest.AddResponse(failedActivationResponse);
 
             m_currentScript.AddRequest(activationRequest);
@@ -758,7 +758,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
             getPersonalityListRequest.Command = "MISS";
             getPersonalityListRequest.CommandType = RequestCommandType.RawCommand;
 
-            RequestResponse getPersoanlityListRequestResponse = new RequestResponse(requestID, "END-OF-LIST", ResponseType.SUCCESS, RPM2_Utilities.Translator.Translate.Translate("GetpersonalitySuccessRadioResponseText").ToString());
+            RequestResponse getPersoanlityListRequestResponse = new RequestResponse(requestID, "END-OF-LIST", ResponseType.Success, RPM2_Utilities.Translator.Translate.Translate("GetpersonalitySuccessRadioResponseText").ToString());
             getPersonalityListRequest.AddResponse(getPersoanlityListRequestResponse);
             m_currentScript.AddRequest(getPersonalityListRequest);
             // A follow-on step continues from requestID, which is the ID after the list request,

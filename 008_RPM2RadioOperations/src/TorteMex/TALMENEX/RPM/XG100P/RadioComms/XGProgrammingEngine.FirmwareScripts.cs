@@ -57,7 +57,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
         rqenc1.Command = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(m_pathenc1ToFirmware));
         rqenc1.CommandType = Request.RequestCommandType.InputFile;
         //add expected responses
-        RequestResponse rrenc1 = new RequestResponse(requestID, "", ResponseType.Passed, "Send Firmware Successful");
+        RequestResponse rrenc1 = new RequestResponse(requestID, "", ResponseType.Success, "Send Firmware Successful");
         rqenc1.AddResponse(rrenc1);
         m_currentScript.AddRequest(rqenc1);
 
@@ -74,7 +74,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
         if (!string.IsNullOrEmpty(m_pathToFirmware) || !string.IsNullOrEmpty(m_pathenc2ToFirmware))
         {
           //if there are more firmware files to install , continue script execution
-          RequestResponse rrenc1install = new RequestResponse(requestID, "", ResponseType.Passed, "Send Firmware Successful");
+          RequestResponse rrenc1install = new RequestResponse(requestID, "", ResponseType.Success, "Send Firmware Successful");
           rqenc1install.AddResponse(rrenc1install);
         }
         else
@@ -82,7 +82,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
           //there are no more files to install , so the filename with install status
           string terminationResponse = "INSTALLSTATUS: INSTALL COMPLETE: " + Path.GetFileName(m_pathenc1ToFirmware).ToUpper();
           // A next ID of -1 ends the script once this reply arrives.
-          RequestResponse rrenc1installterm = new RequestResponse(-1, terminationResponse, ResponseType.Passed, "Send Firmware Successful");
+          RequestResponse rrenc1installterm = new RequestResponse(-1, terminationResponse, ResponseType.Success, "Send Firmware Successful");
           rqenc1install.AddResponse(rrenc1installterm);
         }
         m_currentScript.AddRequest(rqenc1install);
@@ -100,7 +100,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
         rqenc2.Command = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(m_pathenc2ToFirmware));
         rqenc2.CommandType = Request.RequestCommandType.InputFile;
         //add expected responses
-        RequestResponse rrenc2 = new RequestResponse(requestID, "", ResponseType.Passed, "Send Firmware Successful");
+        RequestResponse rrenc2 = new RequestResponse(requestID, "", ResponseType.Success, "Send Firmware Successful");
         rqenc2.AddResponse(rrenc2);
         m_currentScript.AddRequest(rqenc2);
 
@@ -116,14 +116,14 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
         if (!string.IsNullOrEmpty(m_pathToFirmware))
         {
           //if there are more firmware files to install , continue script execution
-          RequestResponse rrenc2install = new RequestResponse(requestID, "", ResponseType.Passed, "Send Firmware Successful");
+          RequestResponse rrenc2install = new RequestResponse(requestID, "", ResponseType.Success, "Send Firmware Successful");
           rqenc2install.AddResponse(rrenc2install);
         }
         else
         {
           //there are no more files to install , so the filename with install status
           string terminationResponse = "INSTALLSTATUS: INSTALL COMPLETE: " + Path.GetFileName(m_pathenc2ToFirmware).ToUpper();
-          RequestResponse rrenc2installterm = new RequestResponse(-1, terminationResponse, ResponseType.Passed, "Install File Successful");
+          RequestResponse rrenc2installterm = new RequestResponse(-1, terminationResponse, ResponseType.Success, "Install File Successful");
           rqenc2install.AddResponse(rrenc2installterm);
         }
         m_currentScript.AddRequest(rqenc2install);
@@ -143,7 +143,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
         rq.Command = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(m_pathToFirmware));
         rq.CommandType = Request.RequestCommandType.InputFile;
         //add expected responses
-        RequestResponse rr = new RequestResponse(requestID, "", ResponseType.Passed, "Send Firmware Successful");
+        RequestResponse rr = new RequestResponse(requestID, "", ResponseType.Success, "Send Firmware Successful");
         rq.AddResponse(rr);
         m_currentScript.AddRequest(rq);
 
@@ -157,15 +157,15 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
         rqed.CommandType = Request.RequestCommandType.String;
         // Success is keyed to the loader's own finished reply, not to the name of the file being
         // installed. Every response here uses -1, so the script ends on pass or failure.
-        RequestResponse rred = new RequestResponse(-1, "INSTALLSTATUS: INSTALL FINISHED: APPLOADER.BIN", ResponseType.Passed, "Install File Successful");
+        RequestResponse rred = new RequestResponse(-1, "INSTALLSTATUS: INSTALL FINISHED: APPLOADER.BIN", ResponseType.Success, "Install File Successful");
         rqed.AddResponse(rred);
         // These failure replies end the script with a failed result instead of waiting for the
         // receive timeout.
-        RequestResponse rrevf = new RequestResponse(-1, "INSTALLSTATUS: VERIFICATION FAILED", ResponseType.Failed, "Install File Failed");
+        RequestResponse rrevf = new RequestResponse(-1, "INSTALLSTATUS: VERIFICATION FAILED", ResponseType.Error, "Install File Failed");
         rqed.AddResponse(rrevf);
-        RequestResponse rreloaderrf = new RequestResponse(-1, "INSTALLSTATUS: INSTALL FAILED", ResponseType.Failed, "Install File Failed");
+        RequestResponse rreloaderrf = new RequestResponse(-1, "INSTALLSTATUS: INSTALL FAILED", ResponseType.Error, "Install File Failed");
         rqed.AddResponse(rreloaderrf);
-        RequestResponse rreloaderrif = new RequestResponse(-1, "INSTALLSTATUS: INVALID FILE", ResponseType.Failed, "Install File Failed");
+        RequestResponse rreloaderrif = new RequestResponse(-1, "INSTALLSTATUS: INVALID FILE", ResponseType.Error, "Install File Failed");
         rqed.AddResponse(rreloaderrif);
         m_currentScript.AddRequest(rqed);
       }
@@ -193,7 +193,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
         rqenc1.Command = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(m_pathenc1ToFirmware));
         rqenc1.CommandType = Request.RequestCommandType.InputFile;
         //add expected responses
-        RequestResponse rrenc1 = new RequestResponse(requestID, "", ResponseType.Passed, "Send Encryption Module Successful");
+        RequestResponse rrenc1 = new RequestResponse(requestID, "", ResponseType.Success, "Send Encryption Module Successful");
         rqenc1.AddResponse(rrenc1);
         m_currentScript.AddRequest(rqenc1);
 
@@ -210,13 +210,13 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
         if (!string.IsNullOrEmpty(m_pathToFirmware) || !string.IsNullOrEmpty(m_pathenc2ToFirmware) ||!string.IsNullOrEmpty(m_pathToCHfirmware))
         {
           //if there are more firmware files to install , continue script execution
-          RequestResponse rrenc1install = new RequestResponse(requestID, "/* MISSIONFILLSTATUS: FILL COMPLETE", ResponseType.Passed, "Install Module Successful");
+          RequestResponse rrenc1install = new RequestResponse(requestID, "/* MISSIONFILLSTATUS: FILL COMPLETE", ResponseType.Success, "Install Module Successful");
           rqenc1install.AddResponse(rrenc1install);
         }
         else
         {
           //there are no more files to install , so end the script when the fill completes
-          RequestResponse rrenc1installterm = new RequestResponse(-1, "/* MISSIONFILLSTATUS: FILL COMPLETE", ResponseType.Passed, "Install Module Successful");
+          RequestResponse rrenc1installterm = new RequestResponse(-1, "/* MISSIONFILLSTATUS: FILL COMPLETE", ResponseType.Success, "Install Module Successful");
           rqenc1install.AddResponse(rrenc1installterm);
         }
         m_currentScript.AddRequest(rqenc1install);
@@ -234,7 +234,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
         rqenc2.Command = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(m_pathenc2ToFirmware));
         rqenc2.CommandType = Request.RequestCommandType.InputFile;
         //add expected responses
-        RequestResponse rrenc2 = new RequestResponse(requestID, "", ResponseType.Passed, "Send Encryption Module Successful");
+        RequestResponse rrenc2 = new RequestResponse(requestID, "", ResponseType.Success, "Send Encryption Module Successful");
         rqenc2.AddResponse(rrenc2);
         m_currentScript.AddRequest(rqenc2);
 
@@ -250,13 +250,13 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
         if (!string.IsNullOrEmpty(m_pathToFirmware) || !string.IsNullOrEmpty(m_pathToCHfirmware))
         {
           //if there are more firmware files to install , continue script execution
-          RequestResponse rrenc2install = new RequestResponse(requestID, "/* MISSIONFILLSTATUS: FILL COMPLETE", ResponseType.Passed, "Install Module Successful");
+          RequestResponse rrenc2install = new RequestResponse(requestID, "/* MISSIONFILLSTATUS: FILL COMPLETE", ResponseType.Success, "Install Module Successful");
           rqenc2install.AddResponse(rrenc2install);
         }
         else
         {
           //there are no more files to install , so end the script when the fill completes
-          RequestResponse rrenc2installterm = new RequestResponse(-1, "/* MISSIONFILLSTATUS: FILL COMPLETE", ResponseType.Passed, "Install Module Successful");
+          RequestResponse rrenc2installterm = new RequestResponse(-1, "/* MISSIONFILLSTATUS: FILL COMPLETE", ResponseType.Success, "Install Module Successful");
           rqenc2install.AddResponse(rrenc2installterm);
         }
         m_currentScript.AddRequest(rqenc2install);
@@ -278,7 +278,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
           encrrqCH.CommandType = Request.RequestCommandType.String;
           // encrrqCH.ID + 1 equals requestID after the increment above, so this chains to the
           // control head send.
-          RequestResponse chencrrrmCH = new RequestResponse(encrrqCH.ID + 1, "", ResponseType.Passed, "Clean Complete");
+          RequestResponse chencrrrmCH = new RequestResponse(encrrqCH.ID + 1, "", ResponseType.Success, "Clean Complete");
           encrrqCH.AddResponse(chencrrrmCH);
           m_currentScript.AddRequest(encrrqCH);
 
@@ -291,7 +291,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
         rqCH.Command = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(m_pathToCHfirmware));
         rqCH.CommandType = Request.RequestCommandType.InputFile;
         //add expected responses
-        RequestResponse rrCH = new RequestResponse(requestID, "", ResponseType.Passed, "Send Firmware Successful");
+        RequestResponse rrCH = new RequestResponse(requestID, "", ResponseType.Success, "Send Firmware Successful");
         rqCH.AddResponse(rrCH);
         m_currentScript.AddRequest(rqCH);
 
@@ -318,16 +318,16 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
             rqedCH.AddResponse(rrextrCH);
             // The control head reboots after programming starts, so this reply is taken as the
             // pass rather than waiting for a completion reply.
-            RequestResponse rrprogrCH = new RequestResponse(requestID, Regex.Escape(@"FIRMWARE PROGRAM STARTED"), ResponseType.Passed, "Control head rebooting, Installation successful");
+            RequestResponse rrprogrCH = new RequestResponse(requestID, Regex.Escape(@"FIRMWARE PROGRAM STARTED"), ResponseType.Success, "Control head rebooting, Installation successful");
             rqedCH.AddResponse(rrprogrCH);
 
-            RequestResponse rrinstverfailCH = new RequestResponse(requestID, Regex.Escape(@"* INSTALLSTATUS: FIRMWARE VERIFICATION FAILED: ") + Path.GetFileName(m_pathToCHfirmware).ToUpper(), ResponseType.Failed, "Firmware file not valid. Installation has failed");
+            RequestResponse rrinstverfailCH = new RequestResponse(requestID, Regex.Escape(@"* INSTALLSTATUS: FIRMWARE VERIFICATION FAILED: ") + Path.GetFileName(m_pathToCHfirmware).ToUpper(), ResponseType.Error, "Firmware file not valid. Installation has failed");
             rqedCH.AddResponse(rrinstverfailCH);
             // These failure patterns carry no file name, so they match a failure reply for any
             // file.
-            RequestResponse rrloaderrfCH = new RequestResponse(requestID, @"INSTALLSTATUS: FIRMWARE INSTALL FAILED", ResponseType.Failed, "Install File Failed");
+            RequestResponse rrloaderrfCH = new RequestResponse(requestID, @"INSTALLSTATUS: FIRMWARE INSTALL FAILED", ResponseType.Error, "Install File Failed");
             rqedCH.AddResponse(rrloaderrfCH);
-            RequestResponse rrloaderInvFileCH = new RequestResponse(requestID, @"INSTALLSTATUS: FIRMWARE INVALID FILE", ResponseType.Failed, "Install File Failed");
+            RequestResponse rrloaderInvFileCH = new RequestResponse(requestID, @"INSTALLSTATUS: FIRMWARE INVALID FILE", ResponseType.Error, "Install File Failed");
             rqedCH.AddResponse(rrloaderInvFileCH);
 
         }
@@ -343,14 +343,14 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
             RequestResponse rrextrCH = new RequestResponse(-1, Regex.Escape(@"* INSTALLSTATUS: FIRMWARE EXTRACT STARTED: ") + Path.GetFileName(m_pathToCHfirmware).ToUpper(), ResponseType.Warning, "Control head reprogramming");
             rqedCH.AddResponse(rrextrCH);
             //final end of script
-            RequestResponse rrprogrCH = new RequestResponse(-1, Regex.Escape(@"FIRMWARE PROGRAM STARTED"), ResponseType.Passed, "Control head rebooting, Installation successful");
+            RequestResponse rrprogrCH = new RequestResponse(-1, Regex.Escape(@"FIRMWARE PROGRAM STARTED"), ResponseType.Success, "Control head rebooting, Installation successful");
             rqedCH.AddResponse(rrprogrCH);
 
-            RequestResponse rrinstverfailCH = new RequestResponse(-1, Regex.Escape(@"* INSTALLSTATUS: FIRMWARE VERIFICATION FAILED: ") + Path.GetFileName(m_pathToCHfirmware).ToUpper(), ResponseType.Failed, "Firmware file not valid. Installation has failed");
+            RequestResponse rrinstverfailCH = new RequestResponse(-1, Regex.Escape(@"* INSTALLSTATUS: FIRMWARE VERIFICATION FAILED: ") + Path.GetFileName(m_pathToCHfirmware).ToUpper(), ResponseType.Error, "Firmware file not valid. Installation has failed");
             rqedCH.AddResponse(rrinstverfailCH);
-            RequestResponse rrloaderrfCH = new RequestResponse(-1, @"INSTALLSTATUS: FIRMWARE INSTALL FAILED", ResponseType.Failed, "Install File Failed");
+            RequestResponse rrloaderrfCH = new RequestResponse(-1, @"INSTALLSTATUS: FIRMWARE INSTALL FAILED", ResponseType.Error, "Install File Failed");
             rqedCH.AddResponse(rrloaderrfCH);
-            RequestResponse rrloaderInvFileCH = new RequestResponse(-1, @"INSTALLSTATUS: FIRMWARE INVALID FILE", ResponseType.Failed, "Install File Failed");
+            RequestResponse rrloaderInvFileCH = new RequestResponse(-1, @"INSTALLSTATUS: FIRMWARE INVALID FILE", ResponseType.Error, "Install File Failed");
             rqedCH.AddResponse(rrloaderInvFileCH);
         }
 
@@ -371,7 +371,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
         encrrq.Command = "INSTALL CLEANUP";
         encrrq.CommandType = Request.RequestCommandType.String;
         // This points at the base firmware send request created next.
-        RequestResponse encrrrm = new RequestResponse(encrrq.ID + 1, "", ResponseType.Passed, "Clean Complete");
+        RequestResponse encrrrm = new RequestResponse(encrrq.ID + 1, "", ResponseType.Success, "Clean Complete");
         encrrq.AddResponse(encrrrm);
         m_currentScript.AddRequest(encrrq);
 
@@ -385,7 +385,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
         rq.Command = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(m_pathToFirmware));
         rq.CommandType = Request.RequestCommandType.InputFile;
         //add expected responses
-        RequestResponse rr = new RequestResponse(requestID, "", ResponseType.Passed, "Firmware sent successfully");
+        RequestResponse rr = new RequestResponse(requestID, "", ResponseType.Success, "Firmware sent successfully");
         rq.AddResponse(rr);
         m_currentScript.AddRequest(rq);
 
@@ -414,17 +414,17 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
         RequestResponse rrinstcomp = new RequestResponse(-1, "/* INSTALLSTATUS: MRU FIRMWARE INSTALL COMPLETE: " + Path.GetFileName(m_pathToFirmware).ToUpper(), ResponseType.Warning, "Programming radio. This will take some time. Please Wait. DO NOT power off the radio until programming has completed");
         rqed.AddResponse(rrinstcomp);
         //final end of script
-        RequestResponse rrfillcompleted = new RequestResponse(-1, "/* MISSIONFILLSTATUS: FILL COMPLETE", ResponseType.Passed, "Update complete!");
+        RequestResponse rrfillcompleted = new RequestResponse(-1, "/* MISSIONFILLSTATUS: FILL COMPLETE", ResponseType.Success, "Update complete!");
         rqed.AddResponse(rrfillcompleted);
 
-        RequestResponse rrmrvfail = new RequestResponse(-1, "/* INSTALLSTATUS: MRU FIRMWARE VERIFICATION FAILED: " + Path.GetFileName(m_pathToFirmware).ToUpper(), ResponseType.Failed, "Install File Failed (Verification)");
+        RequestResponse rrmrvfail = new RequestResponse(-1, "/* INSTALLSTATUS: MRU FIRMWARE VERIFICATION FAILED: " + Path.GetFileName(m_pathToFirmware).ToUpper(), ResponseType.Error, "Install File Failed (Verification)");
         rqed.AddResponse(rrmrvfail);
-        RequestResponse rrloaderrf = new RequestResponse(-1, @"/* INSTALLSTATUS: MRU FIRMWARE INSTALL FAILED: " + Path.GetFileName(m_pathToFirmware).ToUpper(), ResponseType.Failed, "Install File Failed");
+        RequestResponse rrloaderrf = new RequestResponse(-1, @"/* INSTALLSTATUS: MRU FIRMWARE INSTALL FAILED: " + Path.GetFileName(m_pathToFirmware).ToUpper(), ResponseType.Error, "Install File Failed");
         rqed.AddResponse(rrloaderrf);
 
         // An activation failure is reported as failed even though the firmware itself may already
         // be installed.
-        RequestResponse rrloaderrmacfail = new RequestResponse(-1, "/* MISSIONFILLSTATUS: ACTIVATION FAILED", ResponseType.Failed, "Mission activation failed, Update completed with errors, please verify update.");
+        RequestResponse rrloaderrmacfail = new RequestResponse(-1, "/* MISSIONFILLSTATUS: ACTIVATION FAILED", ResponseType.Error, "Mission activation failed, Update completed with errors, please verify update.");
         rqed.AddResponse(rrloaderrmacfail);
         m_currentScript.AddRequest(rqed);
       }

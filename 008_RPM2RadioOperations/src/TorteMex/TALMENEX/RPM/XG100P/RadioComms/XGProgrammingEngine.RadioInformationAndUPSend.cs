@@ -381,10 +381,10 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                     // matched literally.
                     ExpectedResponse = new RequestResponse(requestID,  @"INSTALL COMPLETE: " + Regex.Escape(fileName).ToUpper() , ResponseType.Success, "User profile install file successful: " + fileName);
                     r2.AddResponse(ExpectedResponse);                 
-                    unexpectedResponse = new RequestResponse(requestID, "INSTALL FAILED", ResponseType.Failure, "User profile install file failed: " + fileName);
+                    unexpectedResponse = new RequestResponse(requestID, "INSTALL FAILED", ResponseType.Error, "User profile install file failed: " + fileName);
                     r2.AddResponse(unexpectedResponse);
                     // A SYNTAX ERROR reply means the radio rejected the install file name.
-                    unexpectedResponse = new RequestResponse(requestID, "SYNTAX ERROR", ResponseType.Failure, "User Profile Install File Bad Filename");
+                    unexpectedResponse = new RequestResponse(requestID, "SYNTAX ERROR", ResponseType.Error, "User Profile Install File Bad Filename");
                     r2.AddResponse(unexpectedResponse); 
                     m_currentScript.AddRequest(r2);
 

@@ -435,7 +435,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                     // with that ID.
                     exp             = new RequestResponse(sequenceID, "PROFILE COMPLETE",  ResponseType.EXPECTED, "Activation Successful");
                     req.AddResponse(exp);
-                    fer = new RequestResponse(sequenceID, "PROFILE FAILED",  ResponseType.FAILED, "Activation Failed");
+                    fer = new RequestResponse(sequenceID, "PROFILE FAILED",  ResponseType.Error, "Activation Failed");
                     req.AddResponse(fer);
                 m_currentScript.AddRequest(req);
             GenerateUPGetInfoCommand(sequenceID);            
@@ -462,7 +462,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
             req.CommandType = CommandType.INSTALL_ROUTINE;
             exp = new RequestResponse(sequenceID, "PROFILE COMPLETE", ResponseType.EXPECTED, "Deactivation Successful");
             req.AddResponse(exp);
-            fer = new RequestResponse(sequenceID, "PROFILE FAILED", ResponseType.FAILED, "Deactivation Failed");
+            fer = new RequestResponse(sequenceID, "PROFILE FAILED", ResponseType.Error, "Deactivation Failed");
             req.AddResponse(fer);
             m_currentScript.AddRequest(req);
             GenerateUPGetInfoCommand(sequenceID);
@@ -567,7 +567,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                 // "Remove UP file successful" prefix must stay in step with the check there.
                 exp = new RequestResponse(seqNo, "REMOVE COMPLETE", ResponseType.EXPECTED, "Remove UP file successful: " + remNm);
                 req.AddResponse(exp);
-                fer = new RequestResponse(seqNo, "REMOVE FAILED", ResponseType.ERROR, "Remove UP file failed: " + remNm);
+                fer = new RequestResponse(seqNo, "REMOVE FAILED", ResponseType.Error, "Remove UP file failed: " + remNm);
                 req.AddResponse(fer);
                 m_currentScript.AddRequest(req);
 
@@ -591,7 +591,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                 req.CommandType = CommandType.INSTALL_ROUTINE;
                 exp = new RequestResponse(seqNo, "PROFILE COMPLETE", ResponseType.EXPECTED, "Activation Successful");
                 req.AddResponse(exp);
-                fer = new RequestResponse(seqNo, "PROFILE FAILED", ResponseType.FAILED, "Activation Failed");
+                fer = new RequestResponse(seqNo, "PROFILE FAILED", ResponseType.Error, "Activation Failed");
                 req.AddResponse(fer);
                 m_currentScript.AddRequest(req);
             }

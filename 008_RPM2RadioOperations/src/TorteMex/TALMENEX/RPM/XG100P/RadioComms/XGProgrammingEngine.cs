@@ -933,7 +933,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
 
             // The first request has an empty TX command and accepts any response. It acts as an
             // opening step before the profile queries.
-            resp = new RequestResponse(requestID, ".*", ResponseType.SUCCESS, "Test Command Successful.");
+            resp = new RequestResponse(requestID, ".*", ResponseType.Success, "Test Command Successful.");
             req.AddResponse(resp);
 
             m_currentScript.AddRequest(req);
@@ -948,7 +948,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
             req.Command = "install mission_fill profile list";
             req.CommandType = CommandType.TXRX;
 
-            resp = new RequestResponse(requestID, "END-OF-LIST", ResponseType.SUCCESS, "Retrieving User Profile Information Completed");
+            resp = new RequestResponse(requestID, "END-OF-LIST", ResponseType.Success, "Retrieving User Profile Information Completed");
             req.AddResponse(resp);
 
             m_currentScript.AddRequest(req);
@@ -961,7 +961,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
             req.Command = "mission_fill profile info";
             req.CommandType = CommandType.TXRX;
 
-            resp = new RequestResponse(requestID, "(?i)Active mission fill", ResponseType.SUCCESS, "Retrieving Active User Profile");
+            resp = new RequestResponse(requestID, "(?i)Active mission fill", ResponseType.Success, "Retrieving Active User Profile");
             req.AddResponse(resp);
 
             m_currentScript.AddRequest(req);
@@ -1168,7 +1168,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                         req.CommandType = CommandType.TransferFile;
 
                         // after send file, the radio does nothing, so any response counts as success
-                        RequestResponse resp = new RequestResponse(requestID, "", ResponseType.SUCCESS, "Send File Successful");
+                        RequestResponse resp = new RequestResponse(requestID, "", ResponseType.Success, "Send File Successful");
                         req.AddResponse(resp);
 
                         m_currentScript.AddRequest(req);
@@ -1185,13 +1185,13 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
 
                         // The pattern matches the radio's upper-case echo of the plan name.
                         // Regex.Escape keeps characters such as '.' or '+' in the name literal.
-                        finalSendResp = new RequestResponse(requestID, "INSTALL COMPLETE: " + Regex.Escape(missionPlanName).ToUpper(), ResponseType.SUCCESS, "Install File Successful");
+                        finalSendResp = new RequestResponse(requestID, "INSTALL COMPLETE: " + Regex.Escape(missionPlanName).ToUpper(), ResponseType.Success, "Install File Successful");
                         req.AddResponse(finalSendResp);
 
-                        RequestResponse error1 = new RequestResponse(requestID, "INSTALL FAILED:", ResponseType.ERROR, "Install File Failed");
+                        RequestResponse error1 = new RequestResponse(requestID, "INSTALL FAILED:", ResponseType.Error, "Install File Failed");
                         req.AddResponse(error1);
 
-                        RequestResponse error2 = new RequestResponse(requestID, "SYNTAX ERROR", ResponseType.ERROR, "Install File Bad Filename");
+                        RequestResponse error2 = new RequestResponse(requestID, "SYNTAX ERROR", ResponseType.Error, "Install File Bad Filename");
                         req.AddResponse(error2);
 
                         m_currentScript.AddRequest(req);
@@ -1213,10 +1213,10 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                             req.Command = "Mission activate " + missionPlanName.ToUpper();
                             req.CommandType = CommandType.TXRX;
 
-                            finalActivateResp = new RequestResponse(requestID, "MISSIONFILLSTATUS: FILL COMPLETE", ResponseType.SUCCESS, "Activation Successful");
+                            finalActivateResp = new RequestResponse(requestID, "MISSIONFILLSTATUS: FILL COMPLETE", ResponseType.Success, "Activation Successful");
                             req.AddResponse(finalActivateResp);
 
-                            RequestResponse FillRes = new RequestResponse(requestID, "MISSIONFILLSTATUS: ACTIVATION FAILED", ResponseType.FAIL, "Activation Failed");
+                            RequestResponse FillRes = new RequestResponse(requestID, "MISSIONFILLSTATUS: ACTIVATION FAILED", ResponseType.Error, "Activation Failed");
                             req.AddResponse(FillRes);
 
                             m_currentScript.AddRequest(req);
@@ -1245,7 +1245,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                     getPersonalityReq.CommandType = CommandType.TXRX;
 
                     RequestResponse personalityListReq = new RequestResponse(requestID, "END-OF-LIST",
-                        ResponseType.SUCCESS, Translator.Translate.Translate("GetpersonalitySuccessRadioResponseText").ToString());
+                        ResponseType.Success, Translator.Translate.Translate("GetpersonalitySuccessRadioResponseText").ToString());
                     getPersonalityReq.AddResponse(personalityListReq);
 
                     m_currentScript.AddRequest(getPersonalityReq);
