@@ -735,7 +735,7 @@ namespace RPM2_RadioOperations
                                         // Reads always keep the default text.
                                         if ((XGPengine.m_lastSessionResult == TorteMex.FillLoaderEngine.ProgSessionCompleteResult.Aborted) && (action == ActionType.SendFeatureData))
                                             connection.Currentprogress.ErrorString = Translator.Translate.Translate("FeatureDataWriteFailedCommLost").ToString();
-                                        else if ((XGPengine.m_lastSessionResult == TorteMex.FillLoaderEngine.ProgSessionCompleteResult.Failed) && (action == ActionType.SendFeatureData))
+                                        else if ((XGPengine.m_lastSessionResult == TorteMex.FillLoaderEngine.ProgSessionCompleteResult.GeneralError) && (action == ActionType.SendFeatureData))
                                             connection.Currentprogress.ErrorString = Translator.Translate.Translate("FeatureFileWriteFailed").ToString();
                                         connection.Report.Report(connection.Currentprogress);
                                         connection.CurrentTimer.Stop();

@@ -152,7 +152,7 @@ namespace VoiceAnnunciation
 
         public bool WasCommunicationSuccessful()
         {
-            return m_lastSessionResult == ProgSessionCompleteResult.PROGSESSION_COMPLETE_SUCCESS;
+            return m_lastSessionResult == ProgSessionCompleteResult.AllReqsProcessed;
         }
 
         public void ReportAnyGatheredInfo()

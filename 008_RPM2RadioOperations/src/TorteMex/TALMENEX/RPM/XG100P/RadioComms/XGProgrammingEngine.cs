@@ -851,22 +851,22 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
             // unknown values, gives false.
             switch ((ProgSessionCompleteResult)m_lastSessionResult)
             {
-                case ProgSessionCompleteResult.PROGSESSION_COMPLETE_SUCCESS:
+                case ProgSessionCompleteResult.AllReqsProcessed:
                     toReturn = true;
                     break;
-                case ProgSessionCompleteResult.PROGSESSION_COMPLETE_ABORTED:
+                case ProgSessionCompleteResult.Aborted:
                     toReturn = false;
                     break;
                 case ProgSessionCompleteResult.PROGSESSION_COMPLETE_USER_QUIT:
                     toReturn = false;
                     break;
-                case ProgSessionCompleteResult.PROGSESSION_COMPLETE_FAIL:
+                case ProgSessionCompleteResult.GeneralError:
                     toReturn = false;
                     break;
-                case ProgSessionCompleteResult.PROGSESSION_COMPLETE_NO_CONNECT:
+                case ProgSessionCompleteResult.CommsLost:
                 case ProgSessionCompleteResult.PROGSESSION_COMPLETE_NO_DATA:
                 case ProgSessionCompleteResult.PROGSESSION_COMPLETE_NO_RESPONSE:
-                case ProgSessionCompleteResult.PROGSESSION_COMPLETE_TIMEOUT:
+                case ProgSessionCompleteResult.Timeout:
                     toReturn = false;
                     break;
                 default:
