@@ -1804,7 +1804,7 @@ namespace RPM2_RadioOperations
             {
                 isfailed = true;
                 string logdetails = "Exception occured in COM Programming Engine Load Code \n" + e.Message + "\nInner Exception :\n" + e.InnerException + "\nStack Trace : \n" + e.StackTrace;
-                Logger.Log(RPMLogType.RPMError, "Radio Operations", logdetails);
+                Logger.Log(RPMLogType.Error, "Radio Operations", logdetails);
             }
             finally
             {

@@ -118,7 +118,7 @@ namespace RPM2_RadioOperations
         /// </summary>
         public async void RetrieveCOMPorts(bool isPollPortRequired = false)
         {
-            Logger.TraceEnterMethod(Logger.ScreenType.System, "COMRadioOperations", "RetrieveCOMPorts()");
+            Logger.TraceEnterMethod(Logger.ScreenType.Systems, "COMRadioOperations", "RetrieveCOMPorts()");
             List<Connection> discoverConnection = new List<Connection>();
             List<IProgress<RadioTaskAsyncExProgress>> progresslist = new List<IProgress<RadioTaskAsyncExProgress>>();
             // A call made while a discovery is already running is ignored silently. Only the enter
@@ -215,7 +215,7 @@ namespace RPM2_RadioOperations
                     ConnectionManager.DisplayExceptionMessage(Convert.ToString(Translate.Translate("DiscoverCOMFailed")), ex);
                 }
             }
-            Logger.TraceExitMethod(Logger.ScreenType.System, "COMRadioOperations", "RetrieveCOMPorts()");
+            Logger.TraceExitMethod(Logger.ScreenType.Systems, "COMRadioOperations", "RetrieveCOMPorts()");
         }
 
         /// <summary>
@@ -223,7 +223,7 @@ namespace RPM2_RadioOperations
         /// </summary>
         public async void FindCOMPorts()
         {
-            Logger.TraceEnterMethod(Logger.ScreenType.System, "COMRadioOperations", "FindCOMPorts()");
+            Logger.TraceEnterMethod(Logger.ScreenType.Systems, "COMRadioOperations", "FindCOMPorts()");
             // Shares the static flag with RetrieveCOMPorts, so the two discovery paths cannot
             // overlap.
             if (isCOMPortGetInfoInprogress)
@@ -274,7 +274,7 @@ namespace RPM2_RadioOperations
                 isCOMPortGetInfoInprogress = false;
                 ConnectionManager.DisplayExceptionMessage(Convert.ToString(Translate.Translate("DiscoverCOMFailed")), ex);
             }
-            Logger.TraceExitMethod(Logger.ScreenType.System, "COMRadioOperations", "FindCOMPorts()");
+            Logger.TraceExitMethod(Logger.ScreenType.Systems, "COMRadioOperations", "FindCOMPorts()");
         }
 
         /// <summary>
@@ -286,7 +286,7 @@ namespace RPM2_RadioOperations
         /// <param name="isrefreshed">Refreshed or not</param>
         private void COMPortInfomationRetrieved(object sender, RPM2_Utilities.ActionType action, RPM2_Utilities.ActionResult result, bool isrefreshed)
         {
-            Logger.TraceEnterMethod(Logger.ScreenType.System, "COMRadioOperations", "COMPortInfomationRetrieved(object sender, ActionType action, ActionResult result)");
+            Logger.TraceEnterMethod(Logger.ScreenType.Systems, "COMRadioOperations", "COMPortInfomationRetrieved(object sender, ActionType action, ActionResult result)");
             try
             {
                 // A direct cast, so a sender of any other type throws InvalidCastException and
@@ -463,7 +463,7 @@ namespace RPM2_RadioOperations
                 ConnectionManager.DisplayExceptionMessage(Convert.ToString(Translate.Translate("ReadVersionInfoException")), ex);
                 CommonFunctionalities.StatusFailSound();
             }
-            Logger.TraceExitMethod(Logger.ScreenType.System, "COMRadioOperations", "COMPortInfomationRetrieved(object sender, ActionType action, ActionResult result)");
+            Logger.TraceExitMethod(Logger.ScreenType.Systems, "COMRadioOperations", "COMPortInfomationRetrieved(object sender, ActionType action, ActionResult result)");
 
         }
 
@@ -476,7 +476,7 @@ namespace RPM2_RadioOperations
         /// <param name="isrefreshed">Refreshed or not</param>
         private void m_PersonalityActionCompleted(object sender, RPM2_Utilities.ActionType action, RPM2_Utilities.ActionResult result, string persoanlityName, string esn, bool isRefreshNeed)
         {
-            Logger.TraceEnterMethod(Logger.ScreenType.System, "COMRadioOperations", "m_PersonalityActionCompleted(object sender, ActionType action, ActionResult result)");
+            Logger.TraceEnterMethod(Logger.ScreenType.Systems, "COMRadioOperations", "m_PersonalityActionCompleted(object sender, ActionType action, ActionResult result)");
             try
             {
                 COMProgrammingEngine eventENginCOMInfo = (COMProgrammingEngine)sender;
@@ -720,7 +720,7 @@ namespace RPM2_RadioOperations
                 ConnectionManager.DisplayExceptionMessage(Convert.ToString(Translate.Translate("ErrorActionCompleteForCOM")), ex);
                 CommonFunctionalities.StatusFailSound();
             }
-            Logger.TraceExitMethod(Logger.ScreenType.System, "COMRadioOperations", "m_programmingEngine_ActionCompleted(object sender, ActionType action, ActionResult result)");
+            Logger.TraceExitMethod(Logger.ScreenType.Systems, "COMRadioOperations", "m_programmingEngine_ActionCompleted(object sender, ActionType action, ActionResult result)");
         }
 
 
@@ -869,7 +869,7 @@ namespace RPM2_RadioOperations
             // A new log list per extraction, so file results from an earlier VA run do not appear
             // in this run's event log entry.
             comVAEventLog = new List<Tuple<string, string>>();
-            Logger.TraceEnterMethod(Logger.ScreenType.System, "COMRadioOperations", "ExtractVAFiles(Connection[] connectionList, string[] audioFiles)");
+            Logger.TraceEnterMethod(Logger.ScreenType.Systems, "COMRadioOperations", "ExtractVAFiles(Connection[] connectionList, string[] audioFiles)");
             if (_operations[RadioConnType.COM].Count != 0 && connectionList != null && connectionList.Length > 0)
             {
                 IProgress<RadioTaskAsyncExProgress>[] progress;
@@ -897,7 +897,7 @@ namespace RPM2_RadioOperations
                 // same method with false.
                 RadioAsyncTaskExecution.ExtractRadio(progress, progengineList, connectionList.ToList(), audioFiles, RadioConnType.COM, true);
             }
-            Logger.TraceExitMethod(Logger.ScreenType.System, "COMRadioOperations", "ExtractVAFiles(Connection[] connectionList, string[] audioFiles)");
+            Logger.TraceExitMethod(Logger.ScreenType.Systems, "COMRadioOperations", "ExtractVAFiles(Connection[] connectionList, string[] audioFiles)");
 
 
         }
@@ -1074,7 +1074,7 @@ namespace RPM2_RadioOperations
         /// </summary>
         public async void VASingleRadioGetInfo(RadioConnType radioType, Connection radioConnection, Connection[] inputConnection)
         {
-            Logger.TraceEnterMethod(Logger.ScreenType.System, "COMRadioOperations", "VASingleRadioGetInfo(RadioConnType radioType, Connection radioConnection)");
+            Logger.TraceEnterMethod(Logger.ScreenType.Systems, "COMRadioOperations", "VASingleRadioGetInfo(RadioConnType radioType, Connection radioConnection)");
             try
             {
                 List<Connection> singleConnectionList = null;
@@ -1109,7 +1109,7 @@ namespace RPM2_RadioOperations
                         }
                         catch (Exception ex)
                         {
-                            Logger.Error(Logger.ScreenType.System, "COMRadioOperations", "VASingleRadioGetInfo(RadioConnType radioType, Connection radioConnection)", ex);
+                            Logger.Error(Logger.ScreenType.Systems, "COMRadioOperations", "VASingleRadioGetInfo(RadioConnType radioType, Connection radioConnection)", ex);
                         }
                     }
                 }
@@ -1142,7 +1142,7 @@ namespace RPM2_RadioOperations
             {
                 ConnectionManager.DisplayExceptionMessage(Convert.ToString(Translate.Translate("VAGetInfoError")), ex);
             }
-            Logger.TraceExitMethod(Logger.ScreenType.System, "COMRadioOperations", "VASingleRadioGetInfo(RadioConnType radioType, Connection radioConnection)");
+            Logger.TraceExitMethod(Logger.ScreenType.Systems, "COMRadioOperations", "VASingleRadioGetInfo(RadioConnType radioType, Connection radioConnection)");
         }
 
         /// <summary>
@@ -1154,7 +1154,7 @@ namespace RPM2_RadioOperations
         /// <param name="isrefreshed">Refreshed or not</param>
         private void VAActionCompleted(object sender, RPM2_Utilities.ActionType action, RPM2_Utilities.ActionResult result, bool isRefreshNeed)
         {
-            Logger.TraceEnterMethod(Logger.ScreenType.System, "COMRadioOperations", "VAActionCompleted(object sender, ActionType action, ActionResult result)");
+            Logger.TraceEnterMethod(Logger.ScreenType.Systems, "COMRadioOperations", "VAActionCompleted(object sender, ActionType action, ActionResult result)");
             try
             {
                 COMProgrammingEngine eventEngineCOM = (COMProgrammingEngine)sender;
@@ -1552,7 +1552,7 @@ namespace RPM2_RadioOperations
                 ConnectionManager.DisplayExceptionMessage(Convert.ToString(Translate.Translate("ExceptionVAActionComplete")), ex);
                 CommonFunctionalities.StatusFailSound();
             }
-            Logger.TraceExitMethod(Logger.ScreenType.System, "COMRadioOperations", "VAActionCompleted(object sender, ActionType action, ActionResult result)");
+            Logger.TraceExitMethod(Logger.ScreenType.Systems, "COMRadioOperations", "VAActionCompleted(object sender, ActionType action, ActionResult result)");
         }
 
         /// <summary>
@@ -1566,7 +1566,7 @@ namespace RPM2_RadioOperations
         /// <param name="max">current file</param>
         private void VAProgressChanged(object sender, RPM2_Utilities.ActionType action, string status, RPM2_Utilities.ActionResult result, string fileName, long value, long max)
         {
-            Logger.TraceEnterMethod(Logger.ScreenType.System, "COMRadioOperations", "VAProgressChanged(object sender, ActionType action, string status, ActionResult result, string fileName, long value, long max)");
+            Logger.TraceEnterMethod(Logger.ScreenType.Systems, "COMRadioOperations", "VAProgressChanged(object sender, ActionType action, string status, ActionResult result, string fileName, long value, long max)");
             try
             {
 
@@ -1657,7 +1657,7 @@ namespace RPM2_RadioOperations
             {
                 ConnectionManager.DisplayExceptionMessage("Exception occured in radio voice annuniciation progress update!", e);
             }
-            Logger.TraceExitMethod(Logger.ScreenType.System, "COMRadioOperations", "VAProgressChanged(object sender, ActionType action, string status, ActionResult result, string fileName, long value, long max)");
+            Logger.TraceExitMethod(Logger.ScreenType.Systems, "COMRadioOperations", "VAProgressChanged(object sender, ActionType action, string status, ActionResult result, string fileName, long value, long max)");
 
         }
 
@@ -1668,7 +1668,7 @@ namespace RPM2_RadioOperations
         /// </summary>
         private void VARadioInfoRetrieved(object sender)
         {
-            Logger.TraceEnterMethod(Logger.ScreenType.System, "COMRadioOperations", "VARadioInfoRetrieved(object sender)");
+            Logger.TraceEnterMethod(Logger.ScreenType.Systems, "COMRadioOperations", "VARadioInfoRetrieved(object sender)");
             COMProgrammingEngine eventEngineCOM = (COMProgrammingEngine)sender;
             if (eventEngineCOM == null)
                 return;
@@ -1679,7 +1679,7 @@ namespace RPM2_RadioOperations
                     item.AudioFiles = eventEngineCOM.AudioFilesList;
                 }
             }
-            Logger.TraceExitMethod(Logger.ScreenType.System, "COMRadioOperations", "VARadioInfoRetrieved(object sender)");
+            Logger.TraceExitMethod(Logger.ScreenType.Systems, "COMRadioOperations", "VARadioInfoRetrieved(object sender)");
 
 
         }

@@ -377,7 +377,7 @@ namespace RPM2_RadioOperations
                                     }
                                     // The diagnostic log line repeats the text just reported.
                                     string rString = connection.RadioName.ToString() + ": m_programmingEngine_ActionCompleted(): " + action.ToString() + ": " + connection.Currentprogress.ErrorString;
-                                    Logger.Log(RPMLogType.info, "USBAndBluetoothRadioOperations", rString);
+                                    Logger.Log(RPMLogType.Info, "USBAndBluetoothRadioOperations", rString);
                                     // Clears the task collection after the report so RadioView
                                     // sees the final status.
                                     this.ClearTaskCollection(connection);
@@ -406,7 +406,7 @@ namespace RPM2_RadioOperations
                                         tItem.processstatus = RadioTaskProgress.ProgressStatusEnum.Successful.ToString();
                                     }
                                     string rString = connection.RadioName.ToString() + ": m_programmingEngine_ActionCompleted(): " + action.ToString() + ": " + connection.Currentprogress.ErrorString;
-                                    Logger.Log(RPMLogType.info, "USBAndBluetoothRadioOperations", rString);
+                                    Logger.Log(RPMLogType.Info, "USBAndBluetoothRadioOperations", rString);
                                     if (connection != null)
                                     {
                                         _operations.EventLogForRadioOperations(Translator.Translate.Translate("InstallSplashScreenSuccess").ToString(), connection.RadioSerialNumber, ((System.ComponentModel.DescriptionAttribute)connection.RadioName.GetType().GetField(connection.RadioName.ToString()).GetCustomAttributes(typeof(System.ComponentModel.DescriptionAttribute), false)[0]).Description, connection.RadioType.ToString(), action.ToString(), string.Empty, string.Empty, string.Empty, (result == ActionResult.Success) ? strCompleted : strFailed, EventLogEntryType.Information);
@@ -485,7 +485,7 @@ namespace RPM2_RadioOperations
                                         tItem.processstatus = RadioTaskProgress.ProgressStatusEnum.Successful.ToString();
                                     }
                                     string rString = connection.RadioName.ToString() + ": m_programmingEngine_ActionCompleted(): " + action.ToString() + ": " + connection.Currentprogress.ErrorString;
-                                    Logger.Log(RPMLogType.info, "USBAndBluetoothRadioOperations", rString);
+                                    Logger.Log(RPMLogType.Info, "USBAndBluetoothRadioOperations", rString);
                                     this.ClearTaskCollection(connection);
                                     if (connection != null)
                                     {
@@ -618,7 +618,7 @@ namespace RPM2_RadioOperations
                                         tItem.processstatus = RadioTaskProgress.ProgressStatusEnum.Successful.ToString();
                                     }
                                     string rString = connection.RadioName.ToString() + ": m_programmingEngine_ActionCompleted(): " + action.ToString() + ": " + connection.Currentprogress.ErrorString;
-                                    Logger.Log(RPMLogType.info, "USBAndBluetoothRadioOperations", rString);
+                                    Logger.Log(RPMLogType.Info, "USBAndBluetoothRadioOperations", rString);
                                     if (connection != null)
                                     {
                                         _operations.EventLogForRadioOperations(Translator.Translate.Translate("SuccessRadioNameWrite").ToString(), connection.RadioSerialNumber, ((System.ComponentModel.DescriptionAttribute)connection.RadioName.GetType().GetField(connection.RadioName.ToString()).GetCustomAttributes(typeof(System.ComponentModel.DescriptionAttribute), false)[0]).Description, connection.RadioType.ToString(), "WriteFriendlyName", string.Empty, string.Empty, string.Empty, strCompleted, EventLogEntryType.Information);
@@ -679,7 +679,7 @@ namespace RPM2_RadioOperations
                                     }
 
                                     string rString = connection.RadioName.ToString() + ": m_programmingEngine_ActionCompleted(): " + action.ToString() + ": " + firmwareInstallationDescription;
-                                    Logger.Log(RPMLogType.info, "USBAndBluetoothRadioOperations", rString);
+                                    Logger.Log(RPMLogType.Info, "USBAndBluetoothRadioOperations", rString);
                                     if (connection != null)
                                     {
                                         _operations.EventLogForRadioOperations(firmwareInstallationDescription, connection.RadioSerialNumber, ((System.ComponentModel.DescriptionAttribute)connection.RadioName.GetType().GetField(connection.RadioName.ToString()).GetCustomAttributes(typeof(System.ComponentModel.DescriptionAttribute), false)[0]).Description, connection.RadioType.ToString(), "FirmwareInstall", string.Empty, string.Empty, string.Empty, (result == ActionResult.Success) ? strCompleted : strFailed, EventLogEntryType.Error);
@@ -745,7 +745,7 @@ namespace RPM2_RadioOperations
                                             tItem.processstatus = RadioTaskProgress.ProgressStatusEnum.Failed.ToString();
                                         }
                                         string rString = connection.RadioName.ToString() + ": m_programmingEngine_ActionCompleted(): " + action.ToString() + ": " + connection.Currentprogress.ErrorString;
-                                        Logger.Log(RPMLogType.info, "USBAndBluetoothRadioOperations", rString);
+                                        Logger.Log(RPMLogType.Info, "USBAndBluetoothRadioOperations", rString);
                                         if (connection != null)
                                         {
                                             _operations.EventLogForRadioOperations(Translator.Translate.Translate("ExtractSendFeatureDataFailed").ToString(), connection.RadioSerialNumber, ((System.ComponentModel.DescriptionAttribute)connection.RadioName.GetType().GetField(connection.RadioName.ToString()).GetCustomAttributes(typeof(System.ComponentModel.DescriptionAttribute), false)[0]).Description, connection.RadioType.ToString(), action.ToString(), string.Empty, string.Empty, string.Empty, (result == ActionResult.Success) ? strCompleted : strFailed, EventLogEntryType.Error);
@@ -776,7 +776,7 @@ namespace RPM2_RadioOperations
                                             tItem.processstatus = RadioTaskProgress.ProgressStatusEnum.Failed.ToString();
                                         }
                                         string rString = connection.RadioName.ToString() + ": m_programmingEngine_ActionCompleted(): " + action.ToString() + ": " + connection.Currentprogress.ErrorString;
-                                        Logger.Log(RPMLogType.info, "USBAndBluetoothRadioOperations", rString);
+                                        Logger.Log(RPMLogType.Info, "USBAndBluetoothRadioOperations", rString);
                                         if (connection != null)
                                         {
                                             _operations.EventLogForRadioOperations(Translator.Translate.Translate("InstallSplashScreenFailed").ToString(), connection.RadioSerialNumber, ((System.ComponentModel.DescriptionAttribute)connection.RadioName.GetType().GetField(connection.RadioName.ToString()).GetCustomAttributes(typeof(System.ComponentModel.DescriptionAttribute), false)[0]).Description, connection.RadioType.ToString(), action.ToString(), string.Empty, string.Empty, string.Empty, (result == ActionResult.Success) ? strCompleted : strFailed, EventLogEntryType.Error);
@@ -843,7 +843,7 @@ namespace RPM2_RadioOperations
                                     }
                                     string rString = connection.RadioName.ToString() + ": m_programmingEngine_ActionCompleted(): " + action.ToString() + ": " + connection.Currentprogress.ErrorString;
                                     // Logs the status text.
-                                    Logger.Log(RPMLogType.info, "USBAndBluetoothRadioOperations", status);
+                                    Logger.Log(RPMLogType.Info, "USBAndBluetoothRadioOperations", status);
                                     if (connection != null)
                                     {
                                         _operations.EventLogForRadioOperations(status, connection.RadioSerialNumber, ((System.ComponentModel.DescriptionAttribute)connection.RadioName.GetType().GetField(connection.RadioName.ToString()).GetCustomAttributes(typeof(System.ComponentModel.DescriptionAttribute), false)[0]).Description, connection.RadioType.ToString(), eventHeader, string.Empty, string.Empty, string.Empty, (result == ActionResult.Success) ? strCompleted : strFailed, EventLogEntryType.Error);

@@ -48,7 +48,7 @@ namespace RPM2_RadioOperations
                                     if (response.Contains("MISSION_FILL LIST"))
                                     {
                                         string info = radioID + ": AsciiHandler(): ActionType.GetInfo :MISSION_FILL LIST";
-                                        Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
+                                        Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", info);
                                         
                                         // With at most one '.', the name is taken as the text
                                         // after the last ':' minus two more characters, then
@@ -99,7 +99,7 @@ namespace RPM2_RadioOperations
                                     else if (response.Contains("ACTIVE MISSION FILL"))
                                     {
                                         string info = radioID + ": AsciiHandler(): ActionType.GetInfo :ACTIVE MISSION FILL";
-                                        Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
+                                        Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", info);
                                         // The plan name begins at character 38 of this reply.
                                         // Replies of 37 characters or fewer are ignored, and a
                                         // reply of exactly 38 leaves an empty string.
@@ -122,7 +122,7 @@ namespace RPM2_RadioOperations
                                     else if (response.Contains("END-OF-LIST"))
                                     {
                                         string info = radioID + ": AsciiHandler(): ActionType.GetInfo :END-OF-LIST";
-                                        Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
+                                        Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", info);
                                         // END-OF-LIST closes the GetInfo exchange. Completion is
                                         // reported only if the radio has a cmdstatus entry.
                                         // MissionPlanListChanged is still raised either way, so
@@ -173,7 +173,7 @@ namespace RPM2_RadioOperations
                                     if (response.Contains("INSTALLSTATUS: REMOVE COMPLETE:"))
                                     {
                                         string info = radioID + ": AsciiHandler(): ActionType.RemoveFiles :INSTALLSTATUS: REMOVE COMPLETE";
-                                        Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
+                                        Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", info);
                                         if (cmdstatus.ContainsKey(radioID))
                                         {
                                             cmdstatus[radioID] = ProgressStatusEnum.Successful;
@@ -199,7 +199,7 @@ namespace RPM2_RadioOperations
                                     else if (response.Contains("APP_CHANGE: MISSION LOAD COMPLETE"))
                                     {
                                         string info = radioID + ": AsciiHandler(): ActionType.RemoveFiles :APP_CHANGE: MISSION LOAD COMPLETE";
-                                        Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
+                                        Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", info);
                                         if (cmdstatus.ContainsKey(radioID))
                                         {
                                             cmdstatus[radioID] = ProgressStatusEnum.Successful;
@@ -240,7 +240,7 @@ namespace RPM2_RadioOperations
                                     if (response.Contains("* INSTALLSTATUS: EXTRACT COMPLETE:"))
                                     {
                                         string info = radioID + ": AsciiHandler(): ActionType.ExtractFiles :INSTALLSTATUS: EXTRACT COMPLETE";
-                                        Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
+                                        Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", info);
                                         if (cmdstatus.ContainsKey(radioID))
                                         {
                                             cmdstatus[radioID] = ProgressStatusEnum.Successful;
@@ -285,18 +285,18 @@ namespace RPM2_RadioOperations
                             case ActionType.CleanCH:
                                 {
                                     string info = radioID + ": AsciiHandler(): ActionType.CleanCH";
-                                    Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
+                                    Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", info);
                                 }
                                 break;
                             case ActionType.ExtractFeatureData:
                                 {
                                     string info = radioID + ": AsciiHandler(): ActionType.ExtractFeatureData";
-                                    Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
+                                    Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", info);
                                     response = Encoding.UTF8.GetString(responsePayload, 0, responsePayload.Length);
                                     if (response.Contains("INSTALLSTATUS: EXTRACT COMPLETE"))
                                     {
                                         info = radioID + ": AsciiHandler(): ActionType.ExtractFeatureData :" + Translate.Translate("ExtractFeatureDataSuccess").ToString();
-                                        Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
+                                        Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", info);
                                         if (cmdstatus.ContainsKey(radioID))
                                         {
                                             cmdstatus[radioID] = ProgressStatusEnum.Successful;
@@ -309,7 +309,7 @@ namespace RPM2_RadioOperations
                                     else if (response.Contains("INSTALLSTATUS: EXTRACT FAILED"))
                                     {
                                         info = radioID + ": AsciiHandler(): ActionType.ExtractFeatureData :" + Translate.Translate("ExtractFeatureDataFail").ToString();
-                                        Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
+                                        Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", info);
                                         if (cmdstatus.ContainsKey(radioID))
                                         {
                                             cmdstatus[radioID] = ProgressStatusEnum.Failed;
@@ -327,7 +327,7 @@ namespace RPM2_RadioOperations
                                         conn.Currentprogress.ErrorString = Translate.Translate("FeatureFileNotExist").ToString();
                                         conn.Report.Report(conn.Currentprogress);
                                         info = radioID + ": AsciiHandler(): ActionType.ExtractFeatureData :" + conn.Currentprogress.ErrorString;
-                                        Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
+                                        Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", info);
                                         if (cmdstatus.ContainsKey(radioID))
                                         {
                                             cmdstatus[radioID] = ProgressStatusEnum.Failed;
@@ -343,7 +343,7 @@ namespace RPM2_RadioOperations
                             case ActionType.GetFeatureDataList:
                                 {
                                     string info= radioID + ": AsciiHandler(): ActionType.GetPersonalityList";
-                                    Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
+                                    Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", info);
 
                                 }
                                 break;
@@ -360,7 +360,7 @@ namespace RPM2_RadioOperations
                                         {
                                             // Failed
                                             string info = radioID + ": AsciiHandler(): ActionType.InstallSplashScreen :" +"INSTALL SPLASH SCREEN FAILED";
-                                            Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
+                                            Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", info);
                                             if (cmdstatus.ContainsKey(radioID))
                                             {
                                                 cmdstatus[radioID] = ProgressStatusEnum.Failed;
@@ -374,7 +374,7 @@ namespace RPM2_RadioOperations
                                         {
                                             //Success
                                             string info = radioID + ": AsciiHandler(): ActionType.InstallSplashScreen :" + "INSTALL SPLASH SCREEN SUCCESSFUL";
-                                            Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
+                                            Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", info);
                                             if (cmdstatus.ContainsKey(radioID))
                                             {
                                                 cmdstatus[radioID] = ProgressStatusEnum.Successful;
@@ -403,7 +403,7 @@ namespace RPM2_RadioOperations
                                         if (response.Contains("INSTALLSTATUS: INSTALL COMPLETE"))
                                         {
                                             info = radioID + ": AsciiHandler(): ActionType.SendFeatureData :" + Translate.Translate("InstallFeatureDataSuccessCaps").ToString();
-                                            Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
+                                            Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", info);
                                             if (cmdstatus.ContainsKey(radioID))
                                             {
                                                 cmdstatus[radioID] = ProgressStatusEnum.Successful;
@@ -416,7 +416,7 @@ namespace RPM2_RadioOperations
                                         else if (response.Contains("INSTALLSTATUS: INSTALL FAILED"))
                                         {
                                             info = radioID + ": AsciiHandler(): ActionType.SendFeatureData :" + Translate.Translate("InstallFeatureDataFailCaps").ToString();
-                                            Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
+                                            Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", info);
                                             if (cmdstatus.ContainsKey(radioID))
                                             {
                                                 cmdstatus[radioID] = ProgressStatusEnum.Failed;
@@ -436,7 +436,7 @@ namespace RPM2_RadioOperations
                                             conn.Report.Report(conn.Currentprogress);
                                             
                                             info = radioID + ": AsciiHandler(): ActionType.SendFeatureData :" + Translate.Translate("FeatureFileWriteFailed").ToString();
-                                            Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
+                                            Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", info);
                                             if (cmdstatus.ContainsKey(radioID))
                                             {
                                                 cmdstatus[radioID] = ProgressStatusEnum.Failed;
@@ -452,7 +452,7 @@ namespace RPM2_RadioOperations
                                             conn.Currentprogress.ErrorString = Translate.Translate("FeatureFileBadName").ToString();
                                             conn.Report.Report(conn.Currentprogress);
                                             info = radioID + ": AsciiHandler(): ActionType.SendFeatureData :" + Translate.Translate("FeatureFileBadName").ToString();
-                                            Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
+                                            Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", info);
                                             if (cmdstatus.ContainsKey(radioID))
                                             {
                                                 cmdstatus[radioID] = ProgressStatusEnum.Failed;
@@ -482,7 +482,7 @@ namespace RPM2_RadioOperations
                             case ActionType.RevertToDefaultFill:
                                 {
                                     string info = radioID + ": AsciiHandler(): ActionType.RevertToDefaultFill";
-                                    Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
+                                    Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", info);
                                 }
                                 break;
                             case ActionType.SendFiles:
@@ -494,7 +494,7 @@ namespace RPM2_RadioOperations
                                     if (response.Contains("INSTALLSTATUS: INSTALL COMPLETE"))
                                     {
                                         string info = radioID + ": AsciiHandler(): ActionType.SendFiles :INSTALLSTATUS: INSTALL COMPLETE";
-                                        Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
+                                        Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", info);
                                        
                                         if (cmdstatus.ContainsKey(radioID))
                                         {
@@ -531,7 +531,7 @@ namespace RPM2_RadioOperations
                                         if (response.Contains("SYNTAX ERROR"))
                                         {
                                             string info = radioID + ": AsciiHandler(): ActionType.SendFiles :SYNTAX ERROR - potential Bad filename";
-                                            Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
+                                            Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", info);
                                         }
 
                                         if (conn != null)
@@ -561,7 +561,7 @@ namespace RPM2_RadioOperations
                                     {
                                     
                                         string info = radioID + ": AsciiHandler(): ActionType.SendFirmware :INSTALL FINISHED: APPLOADER.BIN";
-                                        Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
+                                        Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", info);
                                         if (cmdstatus.ContainsKey(radioID))
                                         {
                                             cmdstatus[radioID] = ProgressStatusEnum.Successful;
@@ -579,7 +579,7 @@ namespace RPM2_RadioOperations
                                     else if (response.Contains("INSTALLSTATUS: INSTALL COMPLETE: DES_CFB.CLM"))
                                     {
                                         string info = radioID + ": AsciiHandler(): ActionType.SendFirmware :INSTALL COMPLETE: DES_CFB.CLM";
-                                        Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
+                                        Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", info);
                                         // Unlike the other branches, this one writes cmdstatus
                                         // without checking ContainsKey first. The indexer setter
                                         // adds the entry if it is missing, so this never throws.
@@ -596,7 +596,7 @@ namespace RPM2_RadioOperations
                                     else if (response.Contains("INSTALLSTATUS: INSTALL COMPLETE: HALM.CLM"))
                                     {
                                         string info = radioID + ": AsciiHandler(): ActionType.SendFirmware :INSTALL COMPLETE: HALM.CLM";
-                                        Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
+                                        Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", info);
                                         // Same as the line above: the entry is added to cmdstatus
                                         // if it is not already present.
                                         cmdstatus[radioID] = ProgressStatusEnum.Successful;
@@ -612,7 +612,7 @@ namespace RPM2_RadioOperations
                                     else if (response.Contains("INSTALL FAILED"))
                                     {
                                         string info = radioID + ": AsciiHandler(): ActionType.SendFirmware :INSTALL FAILED";
-                                        Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", info);
+                                        Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", info);
                                         if (cmdstatus.ContainsKey(radioID))
                                         {
                                             cmdstatus[radioID] = ProgressStatusEnum.Failed;
@@ -697,7 +697,7 @@ namespace RPM2_RadioOperations
                                     }
                                     // resp stays empty when the reply matched none of the known
                                     // lines, so an empty message is logged in that case.
-                                    Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", resp);
+                                    Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", resp);
                                 }
                                 catch (Exception innerEx)
                                 {

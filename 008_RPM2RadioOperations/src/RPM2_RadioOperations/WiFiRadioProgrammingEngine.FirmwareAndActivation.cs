@@ -29,12 +29,12 @@ namespace RPM2_RadioOperations
                 if (StartSession(client, ref message))                                    //WiFi radio session started
                 {
                     string textForLog = client.Name + ": SendFirmware(): " + message;
-                    Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", textForLog);
+                    Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", textForLog);
 
                     if (AcquireRadio(client, ref message))                          // Wifi radio acquired
                     {
                         string textForLog1 = client.Name + ": SendFirmware(): " + message;
-                        Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", textForLog1);
+                        Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", textForLog1);
                         string lpkpath = string.Empty;
                         string cpfpath = string.Empty;
                         string clmpath = string.Empty;
@@ -103,7 +103,7 @@ namespace RPM2_RadioOperations
                                 if (SendFileCmd(srcpath, client, 1500000, ref message))                                   // Wifi Firmware image sent successfully
                                 {
                                     textForLog1 = client.Name + ": SendFirmware(): " + message;
-                                    Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", textForLog1);
+                                    Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", textForLog1);
 
                                     Thread.Sleep(10000);
                                     // The install command uses only the file name, not the full
@@ -113,7 +113,7 @@ namespace RPM2_RadioOperations
                                     {
                                         message = Translate.Translate("LoadCodeSuccessMessage").ToString();
                                         string textForLog2 = client.Name + ": SendFirmware(): " + message;
-                                        Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", textForLog2);
+                                        Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", textForLog2);
 
                                         // issucess shows only the result of the last file tried. A
                                         // success on a later file hides an earlier failed install
@@ -141,7 +141,7 @@ namespace RPM2_RadioOperations
                                     {
                                         message = "Failed to install the Firmware/encryption file";
                                         string textForLog2 = client.Name + ": SendFirmware(): " + message;
-                                        Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", textForLog2);
+                                        Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", textForLog2);
 
                                         issucess = false;
                                         if (wifiConn != null)
@@ -268,20 +268,20 @@ namespace RPM2_RadioOperations
             {
                 if (StartSession(client, ref message))
                 {
-                    Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", textForLog + message);
+                    Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", textForLog + message);
                     // acquirestatus is checked first so a radio that is already acquired is not
                     // acquired again. The || means AcquireRadio runs only when acquirestatus is
                     // false.
                     if (acquirestatus(client.Name) || AcquireRadio(client, ref message))
                     {
-                        Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", textForLog + message);
+                        Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", textForLog + message);
                         if(togetdetials)
                             await Task.Run(() => client.GetRadioInfo());
                      
 
                         try
                         {
-                            Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", "Discover user profile initiated");
+                            Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", "Discover user profile initiated");
                             // The list is cleared before the command so that, if discovery fails,
                             // no stale profiles from an earlier call remain.
                             ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.WIFI].UserProfileList = null;//clear userprofilelist
@@ -289,7 +289,7 @@ namespace RPM2_RadioOperations
                             // The active profile is asked for only after the list command
                             // succeeds.
                             issucess = SendAscii(client,"install mission_fill profile list", true, ActionType.UserProfileDiscovered, 7500, ref message);
-                            Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", textForLog + (issucess? "User profile discovered successfully.":"User profile discover failed."));
+                            Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", textForLog + (issucess? "User profile discovered successfully.":"User profile discover failed."));
                         }
                         catch (Exception excp)
                         {
@@ -301,9 +301,9 @@ namespace RPM2_RadioOperations
                         {
                             try
                             {
-                                Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", "Retrieving Active User Profile");
+                                Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", "Retrieving Active User Profile");
                                 issucess= SendAscii(client, "mission_fill profile info", true, ActionType.UserProfileDiscovered, 7500, ref message);
-                                Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", textForLog+(issucess ? "Fetched activated user profile information successfully." : "Fetched activated user profile information failed."));
+                                Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", textForLog+(issucess ? "Fetched activated user profile information successfully." : "Fetched activated user profile information failed."));
                             }
                             catch (Exception excp)
                             {
@@ -364,24 +364,24 @@ namespace RPM2_RadioOperations
                 if (StartSession(client, ref message))                                    //WiFi radio session started
                 {
                     textForLog = client.Name + ": ActivatePersonality(): " + message;
-                    Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", textForLog);
+                    Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", textForLog);
 
                     if (acquirestatus(client.Name) || AcquireRadio(client, ref message))                                   // Wifi radio acquired
                     {
                         textForLog = client.Name + ": ActivatePersonality(): " + message;
-                        Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", textForLog);
+                        Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", textForLog);
 
                         // The personality name goes into the command text as it is, with a 50000
                         // timeout.
                         string cmd = "Mission activate " + persname;
                         try
                         {
-                            Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", "Personality Activate Initiated..");
+                            Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", "Personality Activate Initiated..");
                             if (SendAscii(client, cmd, true, ActionType.ActivateFile, 50000, ref message))                        // Wifi Personality activate successfully
                             {
                                 message = "Successfully activated the personality";
                                 textForLog = client.Name + ": ActivatePersonality(): " + message;
-                                Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", textForLog);
+                                Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", textForLog);
 
                                 issucess = true;
                                 // The log line above uses the plain English text, while message is
@@ -397,7 +397,7 @@ namespace RPM2_RadioOperations
                             {
                                 message = "Failed to activate the personality in Radio";
                                 textForLog = client.Name + ": ActivatePersonality(): " + message;
-                                Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", textForLog);
+                                Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", textForLog);
 
                                 issucess = false;
                                 if (wifiConn != null)
@@ -424,13 +424,13 @@ namespace RPM2_RadioOperations
                                 if (SendAscii(client, "MISS", true, ActionType.GetResponse, 20000, ref responseStr))
                                 {
                                     string textForLog1 = client.Name + ": ActivatePersonality(): Successfully retrieved the Mission Plans";
-                                    Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", textForLog1);
+                                    Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", textForLog1);
                                     issucess = true;
                                 }
                                 else                                                                // Mission plan retrieval failed
                                 {
                                     string textForLog1 = client.Name + ": ActivatePersonality(): Failed to retrieve the Mission Plans";
-                                    Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", textForLog1);
+                                    Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", textForLog1);
                                     issucess = false;
                                 }
                             }
@@ -479,11 +479,11 @@ namespace RPM2_RadioOperations
             string textForLog = client.Name + ": DiscoverUserProfile(): ";
             try
             {
-                Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", "Discover user profile initiated");
+                Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", "Discover user profile initiated");
                 ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.WIFI].UserProfileList = null;//clear userprofilelist
                 ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.WIFI].ActiveUserProfile = string.Empty;//clear active user profile
                 issucess=SendAscii(client,"install mission_fill profile list", true, ActionType.UserProfileDiscovered,5000, ref message);
-                Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", textForLog + (issucess ? "User profile discovered successfully." : "User profile discover failed."));
+                Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", textForLog + (issucess ? "User profile discovered successfully." : "User profile discover failed."));
             }
             catch (Exception excp)
             {
@@ -494,10 +494,10 @@ namespace RPM2_RadioOperations
             {
                 try
                 {
-                    Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", "Retrieving Active User Profile");
+                    Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", "Retrieving Active User Profile");
                         
                     issucess = SendAscii(client, "mission_fill profile info", true, ActionType.UserProfileDiscovered, 7500, ref message);
-                    Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", textForLog + (issucess ? "Fetched activated user profile information successfully." : "Fetched activated user profile information failed."));
+                    Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", textForLog + (issucess ? "Fetched activated user profile information successfully." : "Fetched activated user profile information failed."));
                 }
                 catch (Exception excp)
                 {
@@ -530,22 +530,22 @@ namespace RPM2_RadioOperations
                 if (StartSession(client, ref message))                                    //WiFi radio session started
                 {
                     textForLog = client.Name + ": ActivateUserProfile(): " + message;
-                    Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", textForLog);
+                    Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", textForLog);
 
                     if (acquirestatus(client.Name) || AcquireRadio(client, ref message))                                   // Wifi radio acquired
                     {
                         textForLog = client.Name + ": ActivateUserProfile(): " + message;
-                        Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", textForLog);
+                        Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", textForLog);
 
                         string cmd = "mission_fill profile activate " + userProfilename;
                         try
                         {
-                            Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", "User profile Activate Initiated..");
+                            Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", "User profile Activate Initiated..");
                             if (SendAscii(client, cmd, true, ActionType.ActivateUP, 50000, ref message))                        // Wifi UP activate successfully
                             {
                                 message = Translate.Translate("UserprofileActivatedSuccess").ToString();
                                 textForLog = client.Name + ": ActivateUserProfile(): " + message;
-                                Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", textForLog);
+                                Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", textForLog);
 
                                 issucess = true;
                                 if (wifiConn != null)
@@ -559,7 +559,7 @@ namespace RPM2_RadioOperations
                                 // This log line is tagged ActivatePersonality() even though the
                                 // failure is in ActivateUserProfile.
                                 textForLog = client.Name + ": ActivatePersonality(): " + message;
-                                Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", textForLog);
+                                Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", textForLog);
 
                                 issucess = false;
                                 if (wifiConn != null)
@@ -588,14 +588,14 @@ namespace RPM2_RadioOperations
                                 if (SendAscii(client, "mission_fill profile info", true, ActionType.UserProfileDiscovered, 20000, ref responseStr))
                                 {
                                     textForLog = client.Name + ": ActivateUserProfile(): " + Translate.Translate("UserprofileRetriveSuccess");
-                                    Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", textForLog);
+                                    Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", textForLog);
                                     issucess = true;
                                 }
                                 else                                                                // User profile retrieval failed
                                 {
                                     message = Translate.Translate("UserprofileRetriveFail").ToString();
                                     textForLog = client.Name + ": ActivateUserProfile(): " + message;
-                                    Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", textForLog);
+                                    Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", textForLog);
                                     issucess = false;
                                 }
                             }
@@ -648,21 +648,21 @@ namespace RPM2_RadioOperations
                     if (acquirestatus(client.Name) || AcquireRadio(client, ref message))                                   // Wifi radio acquired
                     {
                         textForLog1 = client.Name + ": DeactivateUPFile(): " + message;
-                        Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", textForLog1);
+                        Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", textForLog1);
 
                         if (SendAscii(client, MissionActivate, true, ActionType.ActivateMissionDeleteUp, 20000, ref message))
                         {
                             issucess = true;
                             message = string.Format(Translate.Translate("DeactivateUserProfileSuccess").ToString(), confupstr);
                             textForLog1 = client.Name + ": DeactivateUPFile(): " + message;
-                            Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", textForLog1);
+                            Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", textForLog1);
                         }
                         else                                                                // Default user profile activation failed
                         {
                              
                             message = string.Format(Translate.Translate("DeactivateUserProfileFailed").ToString(), confupstr);
                             textForLog1 = client.Name + ": DeactivateUPFile(): " + Translate.Translate("MissionPlanDefaultFailed");
-                            Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", textForLog1);
+                            Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", textForLog1);
                         }
                         if(issucess)
                         {
@@ -679,7 +679,7 @@ namespace RPM2_RadioOperations
                             if (SendAscii(client, cmd, true, ActionType.UserProfileDiscovered, 20000, ref textForLog))
                             {
                                 textForLog1 = client.Name + ": DeactivateUPFile(): " + Translate.Translate("UserprofileRetriveSuccess");
-                                Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", textForLog1);
+                                Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", textForLog1);
                             }
                             else                                                                // User profile retrieval failed
                             {
@@ -687,7 +687,7 @@ namespace RPM2_RadioOperations
                                 // the event log records Completed with the retrieval failure text.
                                 message = Translate.Translate("UserprofileRetriveFail").ToString();
                                 textForLog1 = client.Name + ": DeactivateUPFile(): " + message;
-                                Logger.Log(RPMLogType.Information, "WiFiRadioProgrammingEngine", textForLog1);
+                                Logger.Log(RPMLogType.Info, "WiFiRadioProgrammingEngine", textForLog1);
 
                             }
                         }

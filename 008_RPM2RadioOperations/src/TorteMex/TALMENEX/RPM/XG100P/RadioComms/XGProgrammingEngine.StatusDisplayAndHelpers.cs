@@ -160,7 +160,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                         // number event is raised.
                         if (lteVersion.Contains("NONE"))
                         {
-                            xgconnection.LteResult = LTEPEMResult.NONE;
+                            xgconnection.LteResult = LTEPEMResult.None;
                         }
                         else
                         {
