@@ -635,7 +635,7 @@ namespace RPM2_RadioOperations
                     if (curRadio.RadioName == RadioNames.XG100P_M)
                         curRadio.RadioSerialNumber = radio.ChInfo.ChSerialNumber;
                     if (ConnectionToSpecificEsnVerified != null)
-                        ConnectionToSpecificEsnVerified(USBRadio.RadioSerialNumber, (Connection)USBRadio);
+                        ConnectionToSpecificEsnVerified(USBRadio.RadioSerialNumber, USBRadio);
                     // While an LTE request is pending, the method returns here. The timer keeps
                     // running, the radio is not stored in the manager, no Added event fires, and
                     // the progress bar is not stopped.
@@ -646,7 +646,7 @@ namespace RPM2_RadioOperations
                     curRadio.CurrentTimer.Stop();
                     // Stores or overwrites the connection under the serial-based key, so a
                     // reconnected radio replaces its old entry.
-                    _operations[radioName, RadioConnType.USB] = (Connection)USBRadio;
+                    _operations[radioName, RadioConnType.USB] = USBRadio;
                     // Counts radios that have answered. When every connection in connectionList
                     // has reported, the batch is marked successful and the count restarts at zero.
                     // Example: with 3 connections, the third callback triggers the completion

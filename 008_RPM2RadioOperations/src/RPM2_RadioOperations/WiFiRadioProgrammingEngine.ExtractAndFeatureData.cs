@@ -382,7 +382,7 @@ namespace RPM2_RadioOperations
                                             client.GetFile(flItem.fileName, sPath);
                                             if (CommandWait(client.Name, 10000, false))
                                             {
-                                                Connection conn = (Connection)ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.WIFI];
+                                                Connection conn = ConnectionManager.GetConnectionManager()[client.Name, RadioConnType.WIFI];
                                                 // The local name is built with an upper-case
                                                 // extension. Windows paths ignore case, so this
                                                 // opens the file fetched above.
@@ -499,7 +499,7 @@ namespace RPM2_RadioOperations
         {
             // The progress slot is zero-based and only follows the read count for the two read
             // task types. All other tasks use slot 0.
-            Connection conn = (Connection)ConnectionManager.GetConnectionManager()[Name, RadioConnType.WIFI];
+            Connection conn = ConnectionManager.GetConnectionManager()[Name, RadioConnType.WIFI];
             int index = 0;
             bool isToprog = false;
             if (conn != null && conn.Currentprogress != null)
