@@ -262,8 +262,7 @@ namespace RPM2_RadioOperations
         {
             // StartNew with an async lambda returns a Task<Task>, so the task returned here
             // finishes once GetRadioInfoAsync has started, not when it is done.
-            var task = Task.Factory.StartNew(() => eng.GetRadioInfoAsync(sender, false));
-            return task;
+            return Task.Factory.StartNew(() => eng.GetRadioInfoAsync(sender, false));
         }
 
         /// <summary>
