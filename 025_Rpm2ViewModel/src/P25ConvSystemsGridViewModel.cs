@@ -30,7 +30,7 @@ namespace RPM2_ViewModel
 
         private readonly IDockAwareWindowManagers _windowManager;
         private ObservableCollection<object> _p25ConvSystemsList = new ObservableCollection<object>();
-        private ObservableCollection<object> _selectedSystems; //RW#46681 - Fix for duplicate
+        private ObservableCollection<object> _selectedSystems;
         private SystemsViewModel _systemsViewModel;
         private P25ConvSystem _selectedSytem;
         private bool _showLimitedGridView;       
@@ -189,7 +189,7 @@ namespace RPM2_ViewModel
                 CurrentPersonalityModel.SystemsModel.SubscribeEvents();
                 this.RaisePropertyChanged("HasSystems");
 
-                //RW#43386 - Fix for missing Personality Setting tab after System Creation.
+                //Fix for missing Personality Setting tab after System Creation.
                 if (_systemsViewModel.P25ConvSystemsList.Count == 1)
                 {
                     _eventAggregator.Publish(new InitializeToolBarEA(ViewModelEnum.P25ConvSystemsTree));
@@ -216,7 +216,7 @@ namespace RPM2_ViewModel
                     Logger.Log(RPMLogType.Performance, "P25Conv system delete start time : ", currentTime.ToString("HH:mm:ss.fff", CultureInfo.InvariantCulture));
                 }
 
-                //RW#36325 - Use AACUtility for validating License
+                //Use AACUtility for validating License
                 if (!AACUtility.Instance.CheckForLicense()) 
                 {
                     RPMMessageBox.Show(Translate.Translate("AACSysDel").ToString(), "AAC Delete", System.Windows.MessageBoxButton.OK);
@@ -227,14 +227,13 @@ namespace RPM2_ViewModel
                 // personality.
                 bool bIsOpenSkySys = this.IsOpenSkySysDelete(SelectedSystems);
 
-                //RW#43474 -  AAC Delete Issue . Check for Openskies system exist in the Same personality.
+                //AAC Delete Issue . Check for Openskies system exist in the Same personality.
                 if (bIsOpenSkySys)
                 {
                     RPMMessageBox.Show(Translate.Translate("OpenSkyDelErrMsg").ToString(), "", System.Windows.MessageBoxButton.OK);
                     return;
                 }
 
-                //HC#42605
                 if (_systemsViewModel.DeleteConfirmationDialogHandle())
                 {
                     ProgressBar.ShowProgressBar("Deleting Selected System(s)");
@@ -249,7 +248,7 @@ namespace RPM2_ViewModel
                 // This notification runs whether or not the deletion was confirmed.
                 this.RaisePropertyChanged("HasSystems");
 
-                //RW#39406 - Un-Subscribe the P25ConvSysViewModel and P25ConvSysToolbarVM after last system is deleted.
+                //Un-Subscribe the P25ConvSysViewModel and P25ConvSysToolbarVM after last system is deleted.
                 if (_systemsViewModel.P25ConvSystemsList.Count == 0)
                 {
                     _eventAggregator.Publish(ViewModelEnum.Personality);
@@ -292,7 +291,7 @@ namespace RPM2_ViewModel
 
                     if (bImportOperation)
                     {
-                        //RW#45321 - Limiting the system count while importing multiple systems
+                        //Limiting the system count while importing multiple systems
                         var otherSysCount = this.CurrentPersonalityModel.GetOtherSystemCount(ModelSystemType.P25Conv);
                         // The four clauses pair up by the overwrite flag. With overwrite on, the
                         // imported count alone and together with the non-P25 conventional systems
@@ -478,7 +477,7 @@ namespace RPM2_ViewModel
                 pHeader.Add(Translate.Translate("AllowStd").ToString());
                 pHeader.Add(Translate.Translate("AllowAthu").ToString());
 
-                //RW#46284 - Using bandsplit for checking radio as also Used to find the xl/xls frequencies. 
+                //Using bandsplit for checking radio as also Used to find the xl/xls frequencies. 
                 //So not using this, menu file is required for showing exact WAN-003 band
                 if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(RPM2_Utilities.Radios.WAN003) &&
                     CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(RPM2_Utilities.Radios.VAN001) &&
@@ -510,16 +509,16 @@ namespace RPM2_ViewModel
                     pHeader.Add("Mobile 900 MHz High");
                 }
 
-                //RW#28487 - Addition of Use System Key and Use security Key in the Detail Set Text Export
+                //Addition of Use System Key and Use security Key in the Detail Set Text Export
                 pHeader.Add(Translate.Translate("UseSystemKey").ToString());
                 pHeader.Add(Translate.Translate("UseSecurityKey").ToString());
 
-                //RW#28596 - Addition of  System Index, Key Store Name and Data Inhibit in the Detailed Set and Print Preview Text Export
+                //Addition of  System Index, Key Store Name and Data Inhibit in the Detailed Set and Print Preview Text Export
                 pHeader.Add(Translate.Translate("SystemIndex").ToString());
                 pHeader.Add(Translate.Translate("KeystoreName").ToString());
                 pHeader.Add(Translate.Translate("DataInhibit").ToString());
 
-                //RW#31761 - Addition of RTT Retry, ERTT Retry Label in the Detailed Set and Print Preview Text Export
+                //Addition of RTT Retry, ERTT Retry Label in the Detailed Set and Print Preview Text Export
                 pHeader.Add(Translate.Translate("RTTRetryLabel").ToString());
                 pHeader.Add(Translate.Translate("ERTTRetryLabel").ToString());
 
@@ -597,7 +596,7 @@ namespace RPM2_ViewModel
                 // are copied onto that system and no new system is created for this entry.
                 if (ImportViewModel.ImportInitiated && ImportViewModel.ImportInitiated && ImportViewModel._overwrite && existingSystem != null)
                 {
-                    //RW#45487 - Override properties of Imported System to existing(non-persistent) system 
+                    //Override properties of Imported System to existing(non-persistent) system 
                     ImportBase.SetOverrideProperty(new P25ConvSystem(existingSystem), new P25ConvSystem(currentSystem.CurrentP25ConvSystemModel), (this.GetType()));
                     continue;
                 }
@@ -622,7 +621,7 @@ namespace RPM2_ViewModel
                 duplicatedSystemsList.Add(redoP25ConvSys);
             }
 
-            //RW#44633 - P25 conventional with invalid rx custom scan is not informing correctly while importing
+            //P25 conventional with invalid rx custom scan is not informing correctly while importing
             //Importing P25conventional system associated scan sets
             if (ImportViewModel.ImportInitiated)
             {
@@ -736,14 +735,14 @@ namespace RPM2_ViewModel
                 // of HasSystems refreshes the limit display.
                 if (_systemsViewModel.P25ConvSystemsList.Count > 0)
                 {
-                    //RW#44443 - Notify for SystemCount change
+                    //Notify for SystemCount change
                     NotifyOfPropertyChange("P25ConvSystemMaxCount");
                     NotifyOfPropertyChange("IsSystemsCountReached");
                     return true;
                 }
                 else
                 {
-                    //RW#44443 - Notify for SystemCount change
+                    //Notify for SystemCount change
                     NotifyOfPropertyChange("P25ConvSystemMaxCount");
                     NotifyOfPropertyChange("IsSystemsCountReached");
                     return false;                   
@@ -752,14 +751,14 @@ namespace RPM2_ViewModel
         }
 
         /// <summary>
-        /// RW#28397 - Get P25 Conv Systes Maximum Count
+        /// Get P25 Conv Systes Maximum Count
         /// </summary>
         [YamlSerialize(YamlSerializeMethod.Never)]
         public int P25ConvSystemMaxCount
         {
             get
             {
-                //RW#30264 - Limit conv sys to 512 minus avail sys
+                //Limit conv sys to 512 minus avail sys
                 if ((this.CurrentPersonalityModel.GetSystems<P25ConvSystemModel>() != null)&&(CurrentPersonalityModel.SystemsList != null))
                 {
                     // 512 is the cap on all systems. The P25 conventional maximum is the current
@@ -776,7 +775,7 @@ namespace RPM2_ViewModel
         }
 
         /// <summary>
-        /// RW#28397 - Get P25 Conv Systes Maximum Count flag based on maximum count
+        /// Get P25 Conv Systes Maximum Count flag based on maximum count
         /// </summary>
         [YamlSerialize(YamlSerializeMethod.Never)]
         public bool IsSystemsCountReached

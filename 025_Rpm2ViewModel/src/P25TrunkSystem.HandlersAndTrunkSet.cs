@@ -71,13 +71,13 @@ namespace RPM2_ViewModel
             NotifyOfPropertyChange(() => IsConfirmedTXEnable); // #635
             NotifyOfPropertyChange(() => IsAdaptiveFilterEnabled); // #631
             NotifyOfPropertyChange(() => IsRadioUnitMonitorEnabled); // #629
-            NotifyOfPropertyChange(() => IsDaytonaRadioType); // #25580
-            NotifyOfPropertyChange(() => RTTRetries); // #25586
-            NotifyOfPropertyChange(() => ERTTRetries); // #25586
+            NotifyOfPropertyChange(() => IsDaytonaRadioType);
+            NotifyOfPropertyChange(() => RTTRetries);
+            NotifyOfPropertyChange(() => ERTTRetries);
         }
 
         /// <summary>
-        /// #414212 - Validating the P25Trunk Custom Conventional Name Check
+        /// Validating the P25Trunk Custom Conventional Name Check
         /// </summary>
         public virtual void Handle(P25TrunkCustomConvCheckEA customConvCheck)
         {
@@ -669,13 +669,13 @@ namespace RPM2_ViewModel
                 if (NotScannedCount == 0 && CurrentPersonalityModel.GetSystems<RPM2_Model.P25TrunkSystemModel>().Count > 1)
                 {
                     SetNotScannedSystems();
-                    pSetData.Add(NotScannedCount.ToString());        //#25261
+                    pSetData.Add(NotScannedCount.ToString());
                 }
                 else
                 {
-                    pSetData.Add(NotScannedCount.ToString());           //#25261
+                    pSetData.Add(NotScannedCount.ToString());
                 }
-                pSetData.Add(ScannedCount.ToString());         //#25261
+                pSetData.Add(ScannedCount.ToString());
                 
                 // An empty priority system name is written as a single space, like LongName.
                 if (String.IsNullOrEmpty(SelectedScanPrioritySystemName))
@@ -721,7 +721,7 @@ namespace RPM2_ViewModel
                 pSetData.Add(SelectedBeOnSystemName);
                 pSetData.Add(EDataConfigName);
 
-                //WIN10 Changes -#25531 #25527 #25532
+                //WIN10 Changes
                 int PriodicityCount = 1;
                 // Position is 1-based among all systems in the personality model, not just P25
                 // trunk systems. If this system is third in SystemsList, "3" is written. If its
@@ -825,7 +825,6 @@ namespace RPM2_ViewModel
             }
         }
 
-        //CR 35658
         [DefaultValue("")]
         public string EfbLowFreq
         {

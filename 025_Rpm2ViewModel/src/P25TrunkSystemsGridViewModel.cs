@@ -642,7 +642,7 @@ namespace RPM2_ViewModel
 
             if (ImportViewModel.ImportInitiated)
             {
-                //To fix Defect 36442 - RPM: Importing of TRK system mismatches Field names if the system has Priority System assigned
+                //Importing of TRK system mismatches Field names if the system has Priority System assigned
                 foreach (P25TrunkSystem system in itemList)
                 {
                     // Reassigning each property to itself re-runs its setter, so the field names

@@ -75,7 +75,7 @@ namespace RPM2_ViewModel
         /// </summary>
         public string Level4Name;
 
-        public bool _validationflag = false; //VDLP#9683462
+        public bool _validationflag = false;
 
         private IDockAwareWindowManagers _windowManager;
 
@@ -538,7 +538,7 @@ namespace RPM2_ViewModel
                         EffectiveBandSplit.Clear();
                         // The bound is converted from Hz to MHz for display. Example: 136000000
                         // becomes 136.
-                        minRXLow = lowestTXLow / 1e6; //Bug 4559739 : Personality display issue : Need to convert to MHz
+                        minRXLow = lowestTXLow / 1e6; //Personality display issue : Need to convert to MHz
                         // Values under 100 MHz get a leading zero so the low bound shows three
                         // integer digits, and only the low bound is padded. Example: 30–50 MHz
                         // gives "030.00000 - 50.00000", and 136–174 MHz gives "136.00000 -
@@ -563,7 +563,7 @@ namespace RPM2_ViewModel
                     // This branch covers sets with no rigid or portable radio at all, and it uses
                     // the same overlap and formatting as the branch above.
                     EffectiveBandSplit.Clear();
-                    minRXLow = lowestTXLow / 1e6; //Bug 4559739 : Personality display issue : Need to convert to MHz
+                    minRXLow = lowestTXLow / 1e6; //Personality display issue : Need to convert to MHz
                     if ((int)(minRXLow / 100) == 0)
                     {
                         EffectiveBandSplit.Add("0" + minRXLow + ".00000" + " - " + (highestTXHigh / 1e6) + ".00000");
@@ -635,7 +635,7 @@ namespace RPM2_ViewModel
                 _effectiveBandSplit = EffectiveBandSplit;
                 ActiveRadioTypeBandSplit.EffectiveBandSplit = EffectiveBandSplit;
                 NotifyOfPropertyChange("EffectiveBandSplit");
-                NotifyOfPropertyChange("EffectiveBandSplitStr"); //Bug 5959604 : SAs are not getting released properly then import/export is Performed
+                NotifyOfPropertyChange("EffectiveBandSplitStr"); //SAs are not getting released properly then import/export is Performed
             }
         }
 
@@ -762,7 +762,7 @@ namespace RPM2_ViewModel
                     SelectedRadios = items;
                     // When the check fails and exactly one radio is left, that radio becomes the
                     // selected type.
-                    if (!result && SelectedRadios.Count == 1) //Bug 4049283 : If user presses cancel on Radio bandspilt confirmation window then none of the radios should remain on the personality rail
+                    if (!result && SelectedRadios.Count == 1) //If user presses cancel on Radio bandspilt confirmation window then none of the radios should remain on the personality rail
                     {
                         SelectedRadioType = SelectedRadios[0];
                     }
@@ -1011,7 +1011,7 @@ namespace RPM2_ViewModel
                 {
                     NotifyOfPropertyChange("EnableOverridesButton");
                 }
-                else//VDLP#9683462
+                else
                 {
                     RaisePropertyChanged("EnableOverridesButton");
                 }
@@ -1786,7 +1786,6 @@ namespace RPM2_ViewModel
                                 SelectedBandSplits.Remove(rdBandsplit);
                             }
                         }
-                        //VDLP#11516979,11527358,11108431
                         if (automaticXlRadioObject != null)
                         {
                             SelectedBandSplits.Add(automaticXlRadioObject);
@@ -1903,7 +1902,7 @@ namespace RPM2_ViewModel
                 // Changing the radios also notifies SelectedRadioType and SupportedRadioItem,
                 // because both are displayed from this list.
                 NotifyOfPropertyChange("SelectedRadioType");
-                NotifyOfPropertyChange("SupportedRadioItem");// VDLP#11499187 
+                NotifyOfPropertyChange("SupportedRadioItem");
             }
         }
         /// <summary>
@@ -2262,7 +2261,7 @@ namespace RPM2_ViewModel
                 // under lock-out and "NA" otherwise.
                 if (CurrentPersonalityModel != null && genModel != null && !string.IsNullOrEmpty(genModel.ESN))
                 {
-                    _eSN = genModel.ESN; //PR#60490143
+                    _eSN = genModel.ESN;
                 }
                 else if (CurrentPersonalityModel != null && genModel != null && genModel.PersonalityLockOut && string.IsNullOrEmpty(genModel.ESN))
                 {

@@ -133,7 +133,7 @@ namespace RPM2_ViewModel
             // must point to writable memory.
             int radio;
              int siteAliasInt=0;
-            // Bug 3359 Add validation check fiel=d
+            // Add validation check fiel=d
             if(isTrunk)
             {
                 siteAliasInt = Convert.ToInt32(ProgrammableMenusTrunkedList.Site);
@@ -143,7 +143,7 @@ namespace RPM2_ViewModel
                 // The error is raised only for a match on a radio other than ID_XG100M_CH721 and
                 // ID_XL200M_VCH. Those two radios pass silently.
                 radio = CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID;
-                // Bug 3359 Allow only  XGi and Mobile to show error message for changing site Alias to RSSI
+                // Allow only  XGi and Mobile to show error message for changing site Alias to RSSI
                 if (radio != Convert.ToInt32(Radios.ID_XG100M_CH721) && radio != Convert.ToInt32(Radios.ID_XL200M_VCH))
                 {
                     // The message is the translated SiteAliasErrMsg. Whether the error is flagged

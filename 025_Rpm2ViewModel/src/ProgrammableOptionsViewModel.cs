@@ -105,7 +105,7 @@ namespace RPM2_ViewModel
         private string _emergencycall;
         #endregion
 
-        #region "RPM Rqmt#12172 (Handling Event)"
+        #region "Handling Event"
         /// <summary>
         /// Handle action of RPM Event Aggregator
         /// </summary>

@@ -387,7 +387,7 @@ namespace RPM2_ViewModel
                     }
                     else
                     {
-                        CurrentPersonalityModel.isErrorUIUpdateNeeded = false; // @V7-Import Optimization
+                        CurrentPersonalityModel.isErrorUIUpdateNeeded = false; // Import Optimization
                         sitemodel = CurrentPersonalityModel.AddListItem<SiteModel>(this.CurrentSiteListModel, false, "") as SiteModel;
                     }
                     Site v_site = new Site(sitemodel);
@@ -410,7 +410,7 @@ namespace RPM2_ViewModel
                     _sites.Add(v_site);
                     if (ImportViewModel.ImportInitiated)
                     {
-                        CurrentPersonalityModel.isErrorUIUpdateNeeded = true; // @V7-Import Optimization
+                        CurrentPersonalityModel.isErrorUIUpdateNeeded = true; // Import Optimization
                     }
                     SelectedSite = v_site;
                     var count = _sites.Count;
@@ -1101,7 +1101,7 @@ namespace RPM2_ViewModel
                                         // If a site lost its WAN reference because of
                                         // re-resolution, the list is marked edited so the change
                                         // gets saved.
-                                        if (siteMoel.SelectedP25Wan == null && !IsEdited) //@v7: issue 49
+                                        if (siteMoel.SelectedP25Wan == null && !IsEdited)
                                             IsEdited = true;
                                     }
                                 }
@@ -1271,7 +1271,7 @@ namespace RPM2_ViewModel
         private P25NetworksViewModel _selectedWanListforWAN;
         private string _noErrName;
         private RPM2_Model.SiteListModel _currentSiteListModel;
-        private bool _itemsCountExceeded; // @V8-Sites count exceeded
+        private bool _itemsCountExceeded; // Sites count exceeded
         private string _itemsCountExceededMsg;
         private string _tempSelectedWanList;
         #endregion

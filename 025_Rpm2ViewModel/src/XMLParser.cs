@@ -928,7 +928,7 @@ namespace RPM2_ViewModel
 
 
         //****************** ACCESSORY DEVICE CONFIGURATION *******************//        
-        //cAccessoryDevice CR 31003
+        //cAccessoryDevice
         unsafe private void GetModelForAccessoryDevicesFromMandownXML(XmlNode mandownNode)
         {
             try
@@ -996,7 +996,7 @@ namespace RPM2_ViewModel
         }
 
         //****************** MANDOWN CONFIGURATION *******************//                
-        //cMandown CR 31003
+        //cMandown
         unsafe private void GetModelForMandownFromXML(XmlNode mandownNode)
         {
             try
