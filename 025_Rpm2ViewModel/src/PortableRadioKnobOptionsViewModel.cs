@@ -231,8 +231,7 @@ namespace RPM2_ViewModel
                 this.CurrentElement = this._currentPortableRadioKnobOptionsModel;
                 // The aggregator is taken from the current personality view model when one exists.
                 // Otherwise _eventAggregator stays null.
-                bool flag2 = PersonalityDistributor._currentPersViewModel != null;
-                if (flag2)
+                if (PersonalityDistributor._currentPersViewModel != null)
                 {
                     this._eventAggregator = PersonalityDistributor._currentPersViewModel._eventAggregator;
                 }
@@ -272,8 +271,7 @@ namespace RPM2_ViewModel
                     bool flag = this._systemGroupList[i].SelectedSystem == null || this._systemGroupList[i].SelectedSystemName == "";
                     if (flag)
                     {
-                        bool flag2 = this._systemGroupList[i].SelectedChannel == null || this._systemGroupList[i].SelectedChannelName == "";
-                        if (flag2)
+                        if (this._systemGroupList[i].SelectedChannel == null || this._systemGroupList[i].SelectedChannelName == "")
                         {
                             this._systemGroupList[i].SelectedSystem = pProgRadioKnobAddEventAgg.System;
                             this._systemGroupList[i].SelectedChannel = pProgRadioKnobAddEventAgg.Channel;
@@ -310,8 +308,7 @@ namespace RPM2_ViewModel
                     {
                         // A selected channel that is no longer in that entry's ChannelList is
                         // cleared. Entries with no selection are left alone.
-                        bool flag = ProRKE.SelectedChannel != null && !ProRKE.ChannelList.Contains(ProRKE.SelectedChannel);
-                        if (flag)
+                        if (ProRKE.SelectedChannel != null && !ProRKE.ChannelList.Contains(ProRKE.SelectedChannel))
                         {
                             ProRKE.SelectedChannel = null;
                         }
@@ -354,14 +351,12 @@ namespace RPM2_ViewModel
         {
             try
             {
-                bool flag = CurrentProtableRadioOptionsModel.SystemGroupList.Count == 0;
-                if (flag)
+                if (CurrentProtableRadioOptionsModel.SystemGroupList.Count == 0)
                 {
                     for (int i = 0; i < 32; i++)
                     {
                         PortableRadioKnobOptionModel portableRadioKnobOptionModel = new PortableRadioKnobOptionModel(base.CurrentPersonalityModel.AddCollections<PortableRadioKnobModel>(this.CurrentProtableRadioOptionsModel, this.CurrentProtableRadioOptionsModel.SystemGroupList) as PortableRadioKnobModel);
-                        bool flag3 = this._systemGroupList != null;
-                        if (flag3)
+                        if (this._systemGroupList != null)
                         {
                             // Order is the 1-based position. Formatting with "000" and parsing
                             // back yields the same number, for example the 7th entry gives "007"
@@ -380,8 +375,7 @@ namespace RPM2_ViewModel
                     while (enumerator.MoveNext())
                     {
                         PortableRadioKnobOptionModel portableRadioKnobOptionModel2 = new PortableRadioKnobOptionModel((PortableRadioKnobModel)enumerator.Current);
-                        bool flag4 = this._systemGroupList != null;
-                        if (flag4)
+                        if (this._systemGroupList != null)
                         {
                             portableRadioKnobOptionModel2.Order = Convert.ToInt16((this.SystemGroupList.Count + 1).ToString("000"));
                             this._systemGroupList.Add(portableRadioKnobOptionModel2);
@@ -408,8 +402,7 @@ namespace RPM2_ViewModel
             {
                 // Nothing happens unless there is a selection and the user confirms the delete
                 // dialog. The dialog is only shown when a selection exists.
-                bool flag = this._selectedsystemgroup != null && this._selectedsystemgroup.Count > 0 && PersonalityDistributor._currentPersViewModel.baseSetViewModel.DeleteConfirmationDialogHandleDelMsg();
-                if (flag)
+                if (this._selectedsystemgroup != null && this._selectedsystemgroup.Count > 0 && PersonalityDistributor._currentPersViewModel.baseSetViewModel.DeleteConfirmationDialogHandleDelMsg())
                 {
                     ProgressBar.ShowProgressBar("Selected System/Group(s)");
                     // Iterates the selection while removing from _systemGroupList, which is a
@@ -468,11 +461,9 @@ namespace RPM2_ViewModel
         /// </summary>
         public void ClearAllSystemGroupParameters()
         {
-            bool flag = this.SystemGroupList != null;
-            if (flag)
+            if (this.SystemGroupList != null)
             {
-                bool flag3 = 0 < this.SystemGroupList.Count;
-                if (flag3)
+                if (0 < this.SystemGroupList.Count)
                 {
                     int j = 0;
                     do
@@ -495,8 +486,7 @@ namespace RPM2_ViewModel
         {
             try
             {
-                bool flag = this._selectedsystemgroup != null && this._selectedsystemgroup.Count > 0;
-                if (flag)
+                if (this._selectedsystemgroup != null && this._selectedsystemgroup.Count > 0)
                 {
                     foreach (object obj in this._selectedsystemgroup)
                     {
@@ -542,21 +532,18 @@ namespace RPM2_ViewModel
                 for (int i = 0; i < 32; i++)
                 {
                     int num = 0;
-                    bool flag = SysGroupList != null;
-                    if (flag)
+                    if (SysGroupList != null)
                     {
                         // A position counts as empty only when both system and channel are null.
                         // Names are not checked here, unlike in Handle.
-                        bool flag2 = SysGroupList[i].SelectedSystem == null && SysGroupList[i].SelectedChannel == null;
-                        if (flag2)
+                        if (SysGroupList[i].SelectedSystem == null && SysGroupList[i].SelectedChannel == null)
                         {
                             bool found = false;
                             // Searches forward from i for the first filled position and copies its
                             // values into i. The source position keeps its values.
                             for (int j = i; j < 32; j++)
                             {
-                                bool flag3 = SysGroupList[j].SelectedSystem != null || SysGroupList[j].SelectedChannel != null;
-                                if (flag3)
+                                if (SysGroupList[j].SelectedSystem != null || SysGroupList[j].SelectedChannel != null)
                                 {
                                     num = j;
                                     found = true;
@@ -574,18 +561,15 @@ namespace RPM2_ViewModel
                                 SysGroupList[i].SelectedChannelData = SysGroupList[num].SelectedChannelData;
                             }
                         }
-                        bool flag4 = SysGroupList[i].SelectedSystem != null || SysGroupList[i].SelectedChannel != null;
-                        if (flag4)
+                        if (SysGroupList[i].SelectedSystem != null || SysGroupList[i].SelectedChannel != null)
                         {
                             // The last index, 31, has no following position to fill.
-                            bool flag5 = i < 31;
-                            if (flag5)
+                            if (i < 31)
                             {
                                 int num2 = i + 1;
                                 // A filled position copies its values into the next position when
                                 // that one is empty.
-                                bool flag6 = SysGroupList[num2].SelectedSystem == null && SysGroupList[num2].SelectedChannel == null;
-                                if (flag6)
+                                if (SysGroupList[num2].SelectedSystem == null && SysGroupList[num2].SelectedChannel == null)
                                 {
                                     SysGroupList[num2].Validationflag = true;
                                     SysGroupList[num2].SelectedSystem = SysGroupList[i].SelectedSystem;
@@ -625,8 +609,7 @@ namespace RPM2_ViewModel
                     flag = true;
                 }
             }
-            bool flag6 = flag;
-            if (flag6)
+            if (flag)
             {
                 // Unsubscribes by the type name of the entries, which covers every entry at once.
                 this._eventAggregator.BulkUnSubscribe(this.SystemGroupList[0].GetType().Name);

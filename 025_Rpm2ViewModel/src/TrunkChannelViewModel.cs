@@ -650,8 +650,7 @@ namespace RPM2_ViewModel
                 // The getter reloads the global UseNPSPAC setting every time it is read and stores
                 // it in the field. This means a value assigned through the setter lasts only until
                 // the next read.
-                bool flag = this.m_IsNpspacEnabledInPreference = RPM2_Utilities.CommonFunctionalities.UseNPSPAC;
-                return flag;
+                return this.m_IsNpspacEnabledInPreference = RPM2_Utilities.CommonFunctionalities.UseNPSPAC;
             }
             [param: MarshalAs(UnmanagedType.U1)]
             set
@@ -671,8 +670,7 @@ namespace RPM2_ViewModel
             {
                 // Reading InComplete also updates _inComplete. Because of that, CheckInComplete
                 // can see no difference and skip its notifications if this getter ran first.
-                bool flag = this._inComplete = (base._errors != null && base._errors.Count > 0);
-                return flag;
+                return this._inComplete = (base._errors != null && base._errors.Count > 0);
             }
         }
 
