@@ -402,9 +402,9 @@ namespace RPM2_ViewModel
         /// the finally even if cleanup throws.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose(bool A_0)
+        protected override void Dispose(bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 try
                 {

@@ -130,11 +130,11 @@ namespace RPM2_ViewModel
         /// cleanup still happens.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose(bool A_0)
+        protected override void Dispose(bool disposing)
         {
             // Only an explicit dispose runs rpj. A finalizer-driven call goes straight to the base
             // with false.
-            if (A_0)
+            if (disposing)
             {
                 // The try/finally makes sure base disposal always runs, even if rpj throws.
                 try

@@ -219,9 +219,9 @@ namespace RPM2_ViewModel
         }
 
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose(Boolean A_0)
+        protected override void Dispose(Boolean disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 try
                 {

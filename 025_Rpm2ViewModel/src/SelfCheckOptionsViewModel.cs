@@ -361,13 +361,13 @@ namespace RPM2_ViewModel
         /// <summary>
         /// This is a protected interface method used to unregister the EventAggregator.
         /// </summary>
-        #region protected override void Dispose(bool A_0)
+        #region protected override void Dispose(bool disposing)
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose(bool A_0)
+        protected override void Dispose(bool disposing)
         {
             // Unsubscribing first stops file events reaching a disposed instance. The finally
             // block ensures the base dispose still runs.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {
@@ -383,7 +383,7 @@ namespace RPM2_ViewModel
                 base.Dispose(false);
             }
         }
-        #endregion protected override void Dispose(bool A_0)
+        #endregion protected override void Dispose(bool disposing)
 
         #endregion Protected Interface
         #region Set Default Values

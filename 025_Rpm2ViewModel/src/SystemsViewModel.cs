@@ -215,14 +215,14 @@ namespace RPM2_ViewModel
         }
 
         #region Functions
-        public object CreateSystem(object A_0)
+        public object CreateSystem(object systemType)
         {
             string otype;
             try
             {
                 // The argument must be a string. Any other type makes the cast throw, and the
                 // exception is logged and rethrown.
-                otype = (string)A_0;
+                otype = (string)systemType;
                 if (otype == "BEON")
                 {
                     SystemModel systemModel = this.CurrentPersonalityModel.AddSystem<BeOnSystemModel>(otype);
@@ -317,14 +317,14 @@ namespace RPM2_ViewModel
             }
         }
 
-        public void CreateSystems(object A_0)
+        public void CreateSystems(object systemType)
         {
             try
             {
                 // Model events are paused while the system is created and resumed afterwards. If
                 // CreateSystem throws, they stay paused.
                 this.CurrentPersonalityModel.SystemsModel.UnSubscribeEvents();
-                this.CreateSystem(A_0);
+                this.CreateSystem(systemType);
                 this.CurrentPersonalityModel.SystemsModel.SubscribeEvents();
                 // The systems view is published only when this creation made the first system,
                 // which means the count went from 0 to 1.
@@ -729,9 +729,8 @@ namespace RPM2_ViewModel
         /// the length of that base name: for example, "OPSY" leaves 4 characters for the suffix.
         /// Existing model systems are collected so that their names are avoided.
         /// </summary>
-        public string GenerateUniqueSystemName(string A_0)
+        public string GenerateUniqueSystemName(string baseName)
         {
-            string baseName = A_0;
             ObservableCollection<object> observableCollection = new ObservableCollection<object>();
             IEnumerator<DataElementModel> enumerator = this.CurrentPersonalityModel.SystemsList.GetEnumerator();
             try
@@ -747,7 +746,7 @@ namespace RPM2_ViewModel
                 if (enumerator != null)
                     enumerator.Dispose();
             }
-            return CommonFunctionalities.GetUniqueName(observableCollection, baseName, 8 - A_0.Length);
+            return CommonFunctionalities.GetUniqueName(observableCollection, baseName, 8 - baseName.Length);
         }
 
         public void HyperLinkClick(object clicked)
@@ -846,15 +845,15 @@ namespace RPM2_ViewModel
         /// skipped by reference, so a system never conflicts with itself. The comparison is
         /// case-sensitive.
         /// </summary>
-        public void viewModel_IsNameUnique(object A_0, ValidStringEventArgs A_1)
+        public void viewModel_IsNameUnique(object sender, ValidStringEventArgs e)
         {
-            A_1.Valid = true;
+            e.Valid = true;
             for (int index = 0; index < this._systemsList.Count; ++index)
             {
                 BaseSystem obj = (BaseSystem)this._systemsList[index];
-                if (!ReferenceEquals((object)obj, (object)A_0) && string.Compare(A_1.Name, obj.Name, StringComparison.InvariantCulture) == 0)
+                if (!ReferenceEquals((object)obj, (object)sender) && string.Compare(e.Name, obj.Name, StringComparison.InvariantCulture) == 0)
                 {
-                    A_1.Valid = false;
+                    e.Valid = false;
                     break;
                 }
             }
@@ -1537,7 +1536,7 @@ namespace RPM2_ViewModel
         /// <summary>
         /// Only the IsHidden notification is raised for each system. No data changes here.
         /// </summary>
-        private void SecurityKeysChanged(object A_0, EventArgs A_1)
+        private void SecurityKeysChanged(object sender, EventArgs e)
         {
             IEnumerator<object> enumerator = this._systemsList.GetEnumerator();
             try

@@ -122,11 +122,11 @@ namespace RPM2_ViewModel
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-	    protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+	    protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 	    {
             // On an explicit dispose, unsubscribing runs first and the finally makes sure the base
             // still cleans up even if that throws.
-            if (A_0 == true)
+            if (disposing == true)
             {
                 try
                 {

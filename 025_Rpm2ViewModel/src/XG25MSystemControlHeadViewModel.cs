@@ -150,12 +150,12 @@ namespace RPM2_ViewModel
         /// base.Dispose.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // Only an explicit dispose unsubscribes from the aggregator. In both branches
             // base.Dispose still runs, and on the true branch the finally block runs it even if
             // unsubscribing throws.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {
@@ -163,12 +163,12 @@ namespace RPM2_ViewModel
                 }
                 finally
                 {
-                    base.Dispose(A_0);
+                    base.Dispose(disposing);
                 }
             }
             else
             {
-                base.Dispose(A_0);
+                base.Dispose(disposing);
             }
         }
         #endregion

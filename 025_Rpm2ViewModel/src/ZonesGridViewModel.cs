@@ -433,7 +433,7 @@ namespace RPM2_ViewModel
             }
         }
 
-        public void viewModel_IsNameUnique(Object A_0, ValidStringEventArgs A_1)
+        public void viewModel_IsNameUnique(Object sender, ValidStringEventArgs e)
         {
             try
             {
@@ -442,19 +442,19 @@ namespace RPM2_ViewModel
                 // A name is valid unless a different zone in the grid already has the same name
                 // under an exact, case-sensitive invariant comparison. The zone that raised the
                 // event is skipped, so keeping its own name stays valid.
-                A_1.Valid = true;
-                Logger.Debug(Logger.ScreenType.SYSTEM_WINDOW, "ZonesGridViewModel", "Zone " + A_1.Name + " is Unique");
+                e.Valid = true;
+                Logger.Debug(Logger.ScreenType.SYSTEM_WINDOW, "ZonesGridViewModel", "Zone " + e.Name + " is Unique");
 
                 Zone zoneRet = null;
                 for (int i = 0; i < _zonesList.Count; i++)
                 {
                     zoneRet = _zonesList[i] as Zone;
-                    if (zoneRet != A_0)
+                    if (zoneRet != sender)
                     {
-                        if (string.Compare(A_1.Name, zoneRet.Name, StringComparison.InvariantCulture) == 0)
+                        if (string.Compare(e.Name, zoneRet.Name, StringComparison.InvariantCulture) == 0)
                         {
-                            A_1.Valid = false;
-                            Logger.Debug(Logger.ScreenType.SYSTEM_WINDOW, "ZonesGridViewModel", "Zone " + A_1.Name + " is not Unique");
+                            e.Valid = false;
+                            Logger.Debug(Logger.ScreenType.SYSTEM_WINDOW, "ZonesGridViewModel", "Zone " + e.Name + " is not Unique");
                             break;
                         }
                     }
