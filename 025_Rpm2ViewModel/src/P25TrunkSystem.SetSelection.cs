@@ -93,7 +93,7 @@ namespace RPM2_ViewModel
             {
                 if (_trunkSet != null)
                 {
-                    return (object)_trunkSet;
+                    return _trunkSet;
                 }
                 else
                 {
@@ -427,7 +427,7 @@ namespace RPM2_ViewModel
             {
                 if (_pCallSet != null)
                 {
-                    return (object)_pCallSet;
+                    return _pCallSet;
                 }
                 else
                 {
@@ -517,7 +517,7 @@ namespace RPM2_ViewModel
             {
                 if (_iCallSet != null)
                 {
-                    return (object)_iCallSet;
+                    return _iCallSet;
                 }
                 else
                 {

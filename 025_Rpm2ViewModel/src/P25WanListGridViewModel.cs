@@ -615,7 +615,7 @@ namespace RPM2_ViewModel
 
         public override object DispNoSetSelectedErrMsg()
         {
-            return (object)Translate.Translate("NoP25WANListSelected");
+            return Translate.Translate("NoP25WANListSelected");
         }
 
         /// <summary>

@@ -259,13 +259,13 @@ namespace RPM2_ViewModel
                         // A single row means the file holds only the header and no ESN rows.
                         if(csvData.Count <= 1)
                         {
-                            RPMMessageBox.Show(((object)RPM2_Utilities.Translator.Translate.Translate("NoEsnCsv")).ToString(), MessageBoxButton.OK);
+                            RPMMessageBox.Show(RPM2_Utilities.Translator.Translate.Translate("NoEsnCsv").ToString(), MessageBoxButton.OK);
                         }
                         else
                         {
                             if (csvDuplicateESNs.Count >= 1)
                             {
-                                string errorMessage = ((object)RPM2_Utilities.Translator.Translate.Translate("DupEsnCsv")).ToString() + "{0}";
+                                string errorMessage = RPM2_Utilities.Translator.Translate.Translate("DupEsnCsv").ToString() + "{0}";
                                 MessageBox.Show(string.Format(errorMessage, duplicateESNs), "Warning", MessageBoxButton.OK, MessageBoxImage.Warning);
                             }
 
@@ -427,7 +427,7 @@ namespace RPM2_ViewModel
                     }
                     else
                     {
-                        RPMMessageBox.Show(((object)RPM2_Utilities.Translator.Translate.Translate("TemErrCsv")).ToString(), "RPM2", MessageBoxButton.OK);
+                        RPMMessageBox.Show(RPM2_Utilities.Translator.Translate.Translate("TemErrCsv").ToString(), "RPM2", MessageBoxButton.OK);
                     }
                 }
             }

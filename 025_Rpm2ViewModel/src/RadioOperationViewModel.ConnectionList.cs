@@ -26,7 +26,7 @@ namespace RPM2_ViewModel
 			ConnectionManager.GetConnectionManager().IsRefreshClickedonSerialPort = true;
 			try
 			{
-				Logger.TraceEnterMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", (object)"RefreshCOMConnections()");
+				Logger.TraceEnterMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "RefreshCOMConnections()");
 				if (_filteredConnectionList == null)
 				{
 					_filteredConnectionList = new System.Collections.ObjectModel.ObservableCollection<RadioConnection>();
@@ -48,7 +48,7 @@ namespace RPM2_ViewModel
 				{
 					RadioRefreshConnection(false);
 				}
-				Logger.TraceExitMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", (object)"RefreshConnections()");
+				Logger.TraceExitMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "RefreshConnections()");
 			}
 			catch (Exception ex)
 			{
@@ -60,14 +60,14 @@ namespace RPM2_ViewModel
 		{
 			try
 			{
-				Logger.TraceEnterMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", (object)"RefreshWIFIConnections()");
+				Logger.TraceEnterMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "RefreshWIFIConnections()");
 				// Set before the query so the Wi-Fi result handler can tell the result came from a
 				// refresh.
 				_refreshWifi = true;
 
 				ConnectionManager.GetConnectionManager().GetRadioInfo(RadioConnType.CONN_WIFI);
 
-				Logger.TraceExitMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", (object)"RefreshWIFIConnections()");
+				Logger.TraceExitMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "RefreshWIFIConnections()");
 			}
 			catch (Exception ex)
 			{
@@ -81,7 +81,7 @@ namespace RPM2_ViewModel
 			int radioIndex = -1;
 			try
 			{
-				Logger.TraceEnterMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", (object)"ClickRemoveAll()");
+				Logger.TraceEnterMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "ClickRemoveAll()");
 
 				Connection[] connection = new Connection[1];
 				listPersNames = new List<string>();
@@ -155,12 +155,12 @@ namespace RPM2_ViewModel
 					}
 					BindLoadCode();
 				}
-				Logger.TraceExitMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", (object)"ClickRemoveAll()");
+				Logger.TraceExitMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "ClickRemoveAll()");
 			}
 			catch (Exception ex)
 			{
 				RPMShellViewModel.Log(RPMLogType.SYSTEM_LOG, this.GetType().FullName, ex, string.Empty);
-				Logger.Error(Logger.ScreenType.Undefined, "RadioOperationViewModel", (object)"ClickRemoveAll()", (object)"throw Exception");
+				Logger.Error(Logger.ScreenType.Undefined, "RadioOperationViewModel", "ClickRemoveAll()", "throw Exception");
 				// Both remove handlers log and rethrow, unlike the refresh handlers, which log and
 				// swallow.
 				throw;
@@ -173,7 +173,7 @@ namespace RPM2_ViewModel
 			ReadRadioPersonalityInfo persInfo = null;
 			try
 			{
-				Logger.TraceEnterMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", (object)"ClickRemove(Object^ listItem)");
+				Logger.TraceEnterMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "ClickRemove(Object^ listItem)");
 				if (listItem != null)
 				{
 					if (Enum.Equals(RadioOperation, RadioOperationType.PresetOperation) || Enum.Equals(RadioOperation, RadioOperationType.UpdateOperation))
@@ -189,12 +189,12 @@ namespace RPM2_ViewModel
 						RemoveLoadCodeCollection(loadCodeInfo);
 					}
 				}
-				Logger.TraceExitMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", (object)"ClickRemove(Object^ listItem)");
+				Logger.TraceExitMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "ClickRemove(Object^ listItem)");
 			}
 			catch (Exception ex)
 			{
 				RPMShellViewModel.Log(RPMLogType.SYSTEM_LOG, this.GetType().FullName, ex, string.Empty);
-				Logger.Error(Logger.ScreenType.Undefined, "RadioOperationViewModel", (object)"ClickRemove(Object^ listItem)", (object)"throw Exception");
+				Logger.Error(Logger.ScreenType.Undefined, "RadioOperationViewModel", "ClickRemove(Object^ listItem)", "throw Exception");
 				throw;
 			}
 		}
@@ -203,15 +203,15 @@ namespace RPM2_ViewModel
 		{
 			try
 			{
-				Logger.TraceEnterMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", (object)"FilterConnection()");
+				Logger.TraceEnterMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "FilterConnection()");
 				BindConnections("");
 
-				Logger.TraceExitMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", (object)"FilterConnection()");
+				Logger.TraceExitMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "FilterConnection()");
 			}
 			catch (Exception ex)
 			{
 				RPMShellViewModel.Log(RPMLogType.SYSTEM_LOG, this.GetType().FullName, ex, string.Empty);
-				Logger.Error(Logger.ScreenType.Undefined, "RadioOperationViewModel", (object)"FilterConnection()", (object)"throw Exception");
+				Logger.Error(Logger.ScreenType.Undefined, "RadioOperationViewModel", "FilterConnection()", "throw Exception");
 				throw;
 			}
 		}
@@ -221,7 +221,7 @@ namespace RPM2_ViewModel
 			RadioConnection selected = null;
 			try
 			{
-				Logger.TraceEnterMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", (object)"ShowConnections()");
+				Logger.TraceEnterMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "ShowConnections()");
 				
 				_filteredConnectionList = new System.Collections.ObjectModel.ObservableCollection<RadioConnection>();
 				selected = null;
@@ -261,7 +261,7 @@ namespace RPM2_ViewModel
 				NotifyOfPropertyChange("FilteredConnectionList");
 				NotifyOfPropertyChange("ConnectionCount");
 
-				Logger.TraceExitMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", (object)"ShowConnections()");
+				Logger.TraceExitMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "ShowConnections()");
 			}
 			catch (Exception ex)
 			{
@@ -280,7 +280,7 @@ namespace RPM2_ViewModel
 			string[] fwSplit = null;
 			try
 			{
-				Logger.TraceEnterMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", (object)"ReadConnections()");
+				Logger.TraceEnterMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "ReadConnections()");
 				radioConn = null;
 				connList = null;
 				// The list and the per-type counts are rebuilt on every call, so each call lists
@@ -605,7 +605,7 @@ namespace RPM2_ViewModel
 					}
 				}
 
-				Logger.TraceExitMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", (object)"ReadConnections()");
+				Logger.TraceExitMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "ReadConnections()");
 			}
 			catch (Exception ex)
 			{

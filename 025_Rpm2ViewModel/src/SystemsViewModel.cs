@@ -309,9 +309,9 @@ namespace RPM2_ViewModel
             {
                 Logger.Error(Logger.ScreenType.PersonalityEdit, "SystemsViewModel", new object[3]
                 {
-          (object) "CreateSystem()",
-          (object) ex.Message,
-          (object) ex.StackTrace
+          "CreateSystem()",
+          ex.Message,
+          ex.StackTrace
                 });
                 throw;
             }
@@ -330,15 +330,15 @@ namespace RPM2_ViewModel
                 // which means the count went from 0 to 1.
                 if (this._systemsList.Count != 1)
                     return;
-                this._eventAggregator.Publish((object)ViewModelEnum.SystemsView);
+                this._eventAggregator.Publish(ViewModelEnum.SystemsView);
 
             }
             catch (Exception)
             {
                 Logger.Error(Logger.ScreenType.PersonalityEdit, "SystemsViewModel", new object[2]
                 {
-          (object) "CreateSystem(Object^ otype)",
-          (object) "throw Exception"
+          "CreateSystem(Object^ otype)",
+          "throw Exception"
                 });
                 throw;
             }
@@ -445,14 +445,14 @@ namespace RPM2_ViewModel
                     return;
                 }
 
-                this._eventAggregator.Publish((object)ViewModelEnum.DeleteSystems);
+                this._eventAggregator.Publish(ViewModelEnum.DeleteSystems);
             }
             catch
             {
                 Logger.Error(Logger.ScreenType.PersonalityEdit, "SystemsViewModel", new object[2]
                 {
-          (object) "DeleteSystems()",
-          (object) "throw Exception"
+          "DeleteSystems()",
+          "throw Exception"
                 });
 
                 throw;
@@ -532,10 +532,10 @@ namespace RPM2_ViewModel
             else if (baseSystem.Type == SystemType.P25CONV)
                 this._p25ConvSystemsList.Add(obj);
             else if (baseSystem.Type == SystemType.P25TRUNK)
-                this._p25TrunkSystemsList.Add((object)(P25TrunkSystem)obj);
+                this._p25TrunkSystemsList.Add((P25TrunkSystem)obj);
             else if (baseSystem.Type == SystemType.OpenSky)
                 this._openSkySystemsList.Add(obj);
-            this._eventAggregator.Publish((object)new EventConvEmerOptions(true));
+            this._eventAggregator.Publish(new EventConvEmerOptions(true));
             // Adding a P25 trunk system makes the scan model recalculate its Tx and Rx data
             // lockout values.
             if (baseSystem.Type == SystemType.P25TRUNK && this.CurrentPersonalityModel != null)
@@ -612,7 +612,7 @@ namespace RPM2_ViewModel
                 this.CurrentPersonalityModel.RemoveSystem<SystemModel>(baseSystem.CurrentSystemModel);
                 baseSystem.ViewModelDeactivate();
                 this.ValidateNoSystem();
-                this._eventAggregator.Publish((object)new EventConvEmerOptions(true));
+                this._eventAggregator.Publish(new EventConvEmerOptions(true));
                 // Scan lockout values are recalculated only when a trunk-type system was removed.
                 if (baseSystem.Type == SystemType.EDACS || baseSystem.Type == SystemType.EDACSIP || baseSystem.Type == SystemType.P25TRUNK)
                 {
@@ -635,9 +635,9 @@ namespace RPM2_ViewModel
             {
                 Logger.Error(Logger.ScreenType.PersonalityEdit, "SystemsViewModel", new object[3]
                 {
-          (object) "DeleteSystem()",
-          (object) ex.Message,
-          (object) ex.StackTrace
+          "DeleteSystem()",
+          ex.Message,
+          ex.StackTrace
                 });
                 throw;
             }
@@ -737,7 +737,7 @@ namespace RPM2_ViewModel
             {
                 while (enumerator.MoveNext())
                 {
-                    object current = (object)enumerator.Current;
+                    object current = enumerator.Current;
                     observableCollection.Add(current);
                 }
             }
@@ -771,42 +771,42 @@ namespace RPM2_ViewModel
                     // IsEventAttached is true only while the target view is being published. It is
                     // cleared before the system itself is sent to that view.
                     this.CurrentPersonalityModel.IsEventAttached = true;
-                    this._eventAggregator.Publish((object)ViewModelEnum.ConvSetsView);
+                    this._eventAggregator.Publish(ViewModelEnum.ConvSetsView);
                     this.CurrentPersonalityModel.IsEventAttached = false;
-                    this._eventAggregator.Publish((object)new ConSysHyperlinkEA(clicked));
+                    this._eventAggregator.Publish(new ConSysHyperlinkEA(clicked));
                 }
                 else if (baseSystem.Type == SystemType.EDACS)
                 {
                     this.CurrentPersonalityModel.IsEventAttached = true;
-                    this._eventAggregator.Publish((object)ViewModelEnum.EdacsDefFvp);
+                    this._eventAggregator.Publish(ViewModelEnum.EdacsDefFvp);
                     this.CurrentPersonalityModel.IsEventAttached = false;
-                    this._eventAggregator.Publish((object)new EDACSSysHyperlinkEA(clicked));
+                    this._eventAggregator.Publish(new EDACSSysHyperlinkEA(clicked));
                 }
                 else if (baseSystem.Type == SystemType.EDACSIP)
                 {
                     this.CurrentPersonalityModel.IsEventAttached = true;
-                    this._eventAggregator.Publish((object)ViewModelEnum.EdacsIpPsGroupView);
+                    this._eventAggregator.Publish(ViewModelEnum.EdacsIpPsGroupView);
                     this.CurrentPersonalityModel.IsEventAttached = false;
-                    this._eventAggregator.Publish((object)new EDACSIPSysHyperlinkEA(clicked));
+                    this._eventAggregator.Publish(new EDACSIPSysHyperlinkEA(clicked));
                 }
                 else if (baseSystem.Type == SystemType.P25CONV)
                 {
                     this.CurrentPersonalityModel.IsEventAttached = true;
-                    this._eventAggregator.Publish((object)ViewModelEnum.P25ConvSetsView);
+                    this._eventAggregator.Publish(ViewModelEnum.P25ConvSetsView);
                     this.CurrentPersonalityModel.IsEventAttached = false;
-                    this._eventAggregator.Publish((object)new P25ConSysHyperlinkEA(clicked));
+                    this._eventAggregator.Publish(new P25ConSysHyperlinkEA(clicked));
                 }
                 else if (baseSystem.Type == SystemType.P25TRUNK)
                 {
                     this.CurrentPersonalityModel.IsEventAttached = true;
-                    this._eventAggregator.Publish((object)ViewModelEnum.P25TrunkDefTgidView);
+                    this._eventAggregator.Publish(ViewModelEnum.P25TrunkDefTgidView);
                     this.CurrentPersonalityModel.IsEventAttached = false;
-                    this._eventAggregator.Publish((object)new P25TrunkSysHyperlinkEA(clicked));
+                    this._eventAggregator.Publish(new P25TrunkSysHyperlinkEA(clicked));
                 }
                 else if (baseSystem.Type == SystemType.BeOn)
                 {
                     this.CurrentPersonalityModel.IsEventAttached = true;
-                    this._eventAggregator.Publish((object)ViewModelEnum.BeOnDefIp);
+                    this._eventAggregator.Publish(ViewModelEnum.BeOnDefIp);
                     this.CurrentPersonalityModel.IsEventAttached = false;
                     // BeOn and MCPTT systems are sent as a new wrapper around the clicked model,
                     // while the other types are sent as the bare model.
@@ -818,7 +818,7 @@ namespace RPM2_ViewModel
                 else if (baseSystem.Type == SystemType.MCPTT)
                 {
                     this.CurrentPersonalityModel.IsEventAttached = true;
-                    this._eventAggregator.Publish((object)ViewModelEnum.MCPTTDefIpView);
+                    this._eventAggregator.Publish(ViewModelEnum.MCPTTDefIpView);
                     this.CurrentPersonalityModel.IsEventAttached = false;
                     MCPTTSystemModel csm = clicked as MCPTTSystemModel;
                     MCPTTSystem mSys = new MCPTTSystem(csm);
@@ -833,8 +833,8 @@ namespace RPM2_ViewModel
             {
                 Logger.Error(Logger.ScreenType.PersonalityEdit, "SystemsViewModel", new object[2]
                 {
-          (object) "HyperLinkClick(Object^ clicked)",
-          (object) "throw Exception"
+          "HyperLinkClick(Object^ clicked)",
+          "throw Exception"
                 });
                 throw;
             }
@@ -851,7 +851,7 @@ namespace RPM2_ViewModel
             for (int index = 0; index < this._systemsList.Count; ++index)
             {
                 BaseSystem obj = (BaseSystem)this._systemsList[index];
-                if (!ReferenceEquals((object)obj, (object)sender) && string.Compare(e.Name, obj.Name, StringComparison.InvariantCulture) == 0)
+                if (!ReferenceEquals(obj, sender) && string.Compare(e.Name, obj.Name, StringComparison.InvariantCulture) == 0)
                 {
                     e.Valid = false;
                     break;
@@ -1488,9 +1488,9 @@ namespace RPM2_ViewModel
                 Exception baseException = value.Exception.GetBaseException();
                 Logger.Error(Logger.ScreenType.PersonalityEdit, "SystemsViewModel", new object[3]
                 {
-          (object) "AsyncDuplicateSets()",
-          (object) baseException.Message,
-          (object) baseException.StackTrace
+          "AsyncDuplicateSets()",
+          baseException.Message,
+          baseException.StackTrace
                 });
                 _isDuplicating = false;
                 return;

@@ -584,19 +584,19 @@ namespace RPM2_ViewModel
                 // applies is shown, and an empty string means NPSPAC is available.
                 if (PersonalityDistributor.CurrentPersonalitySynopsisVM != null && PersonalityDistributor.CurrentPersonalitySynopsisVM.IsGlobalSetPage)
                 {
-                    return ((object)RPM2_Utilities.Translator.Translate.Translate("NPSPACGlobalerr")).ToString();
+                    return RPM2_Utilities.Translator.Translate.Translate("NPSPACGlobalerr").ToString();
                 }
                 if (!this.m_IsNpspacEnabledInPreference)
                 {
-                    return ((object)RPM2_Utilities.Translator.Translate.Translate("NPSPACerr")).ToString();
+                    return RPM2_Utilities.Translator.Translate.Translate("NPSPACerr").ToString();
                 }
                 if (!this.m_IsNpspacEnabledInOptions)
                 {
-                    return ((object)RPM2_Utilities.Translator.Translate.Translate("NPSPACOptionsErr")).ToString();
+                    return RPM2_Utilities.Translator.Translate.Translate("NPSPACOptionsErr").ToString();
                 }
                 if (!this.IsNpspacEnable)
                 {
-                    return ((object)RPM2_Utilities.Translator.Translate.Translate("BSpliterr")).ToString();
+                    return RPM2_Utilities.Translator.Translate.Translate("BSpliterr").ToString();
                 }
                 return "";
             }
@@ -607,7 +607,7 @@ namespace RPM2_ViewModel
         {
             get
             {
-                return string.Format(((object)RPM2_Utilities.Translator.Translate.Translate("RxFreqErrMsg")).ToString());
+                return string.Format(RPM2_Utilities.Translator.Translate.Translate("RxFreqErrMsg").ToString());
             }
         }
 
