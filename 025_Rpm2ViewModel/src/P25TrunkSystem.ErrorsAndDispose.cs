@@ -132,14 +132,14 @@ namespace RPM2_ViewModel
         [HandleProcessCorruptedStateExceptions]
         protected override void Dispose(bool disposing)
         {
-            // Only an explicit dispose runs rpj. A finalizer-driven call goes straight to the base
+            // Only an explicit dispose runs DeRegisterEventsOnDispose. A finalizer-driven call goes straight to the base
             // with false.
             if (disposing)
             {
-                // The try/finally makes sure base disposal always runs, even if rpj throws.
+                // The try/finally makes sure base disposal always runs, even if DeRegisterEventsOnDispose throws.
                 try
                 {
-                    rpj();
+                    DeRegisterEventsOnDispose();
                 }
                 finally
                 {

@@ -405,7 +405,7 @@ namespace RPM2_ViewModel
 
 
         
-        private void rpj()
+        private void DeRegisterEventsOnDispose()
         {
             DeRegisterEvents();
         }

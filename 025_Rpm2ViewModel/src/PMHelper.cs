@@ -2017,7 +2017,7 @@ namespace RPM2_ViewModel
          }
       }
 
-      private void rwv()
+      private void ReleaseManagedResources()
       {
       }
 
@@ -2030,7 +2030,7 @@ namespace RPM2_ViewModel
       {
          if (disposing)
          {
-            rwv();
+            ReleaseManagedResources();
          }
       }
 

@@ -1278,11 +1278,11 @@ namespace RPM2_ViewModel
         {
             get
             {
-                return rtr;
+                return _validationflagValue;
             }
             set
             {
-                rtr = value;
+                _validationflagValue = value;
             }
         }
 
@@ -1747,7 +1747,7 @@ namespace RPM2_ViewModel
 
         #region Fields
 
-        private Boolean rtr;
+        private Boolean _validationflagValue;
 
         public Boolean _validationflag;
 

@@ -79,12 +79,12 @@ namespace RPM2_ViewModel
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                this.rts = (EventHandler)Delegate.Combine(this.rts, value);
+                this._hideEvent = (EventHandler)Delegate.Combine(this._hideEvent, value);
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                this.rts = (EventHandler)Delegate.Remove(this.rts, value);
+                this._hideEvent = (EventHandler)Delegate.Remove(this._hideEvent, value);
             }
         }
 
@@ -95,7 +95,7 @@ namespace RPM2_ViewModel
         [SpecialName]
         protected virtual void raise_HideEvent(object value0, EventArgs value1)
         {
-            EventHandler hideEvent = this.rts;
+            EventHandler hideEvent = this._hideEvent;
             if (hideEvent != null)
             {
                 hideEvent(value0, value1);
@@ -617,7 +617,7 @@ namespace RPM2_ViewModel
             base.ViewModelDeactivate();
         }
 
-        private EventHandler rts;
+        private EventHandler _hideEvent;
 
         private ObservableCollection<PortableRadioKnobOptionModel> _systemGroupList;
 

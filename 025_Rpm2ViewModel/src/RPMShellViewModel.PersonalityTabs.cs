@@ -505,7 +505,7 @@ namespace RPM2_ViewModel
         #endregion 
 
         #region events
-        private RoutedEventHandler rwe;
+        private RoutedEventHandler _fileSaved;
 
         public event RoutedEventHandler FileSaved
         {
@@ -514,12 +514,12 @@ namespace RPM2_ViewModel
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                rwe = (RoutedEventHandler)Delegate.Combine(rwe, value);
+                _fileSaved = (RoutedEventHandler)Delegate.Combine(_fileSaved, value);
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                rwe = (RoutedEventHandler)Delegate.Remove(rwe, value);
+                _fileSaved = (RoutedEventHandler)Delegate.Remove(_fileSaved, value);
             }
         }
         #endregion
@@ -536,7 +536,7 @@ namespace RPM2_ViewModel
         {
             // The handler is copied to a local first so that a remove on another thread between
             // the null check and the call cannot leave a null delegate.
-            RoutedEventHandler eh = this.rwe;
+            RoutedEventHandler eh = this._fileSaved;
             if (eh != null)
             {
                 eh(value0, value1);

@@ -14,22 +14,22 @@ namespace RPM2_ViewModel
 {   
     public partial class RadioOperationViewModel : ViewModelBase, IDisposable
     {
-        private EventHandler rvn;
+        private EventHandler _updateRadioUserProfileList;
 
         public event EventHandler UpdateRadioUserProfileList
         {
             // The accessors are marked Synchronized, so adding or removing a handler locks on this
             // instance. Subscribers added from different threads cannot lose each other's delegate
-            // when Delegate.Combine or Delegate.Remove rebuilds rvn.
+            // when Delegate.Combine or Delegate.Remove rebuilds _updateRadioUserProfileList.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                rvn = (EventHandler)Delegate.Combine(rvn, value);
+                _updateRadioUserProfileList = (EventHandler)Delegate.Combine(_updateRadioUserProfileList, value);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                rvn = (EventHandler)Delegate.Remove(rvn, value);
+                _updateRadioUserProfileList = (EventHandler)Delegate.Remove(_updateRadioUserProfileList, value);
             }
         }
 
@@ -629,9 +629,9 @@ namespace RPM2_ViewModel
 
         protected void raise_UpdateRadioUserProfileList(System.Object value0, System.EventArgs value1)   
         {
-            // The handler is copied to a local first. A Remove on another thread could set rvn to
+            // The handler is copied to a local first. A Remove on another thread could set _updateRadioUserProfileList to
             // null between the null check and the call, and the copy keeps that from happening.
-            EventHandler handler = rvn;
+            EventHandler handler = _updateRadioUserProfileList;
             if (handler != null)
             {
                 handler(value0, value1);

@@ -173,7 +173,7 @@ namespace RPM2_ViewModel
             {
                 try
                 {
-                    rrf();
+                    DetachSelectionChangedHandlers();
                 }
                 finally
                 {
@@ -190,7 +190,7 @@ namespace RPM2_ViewModel
         /// <summary>
         /// Detaches the selection changed handlers
         /// </summary>
-        private void rrf()
+        private void DetachSelectionChangedHandlers()
         {
             _selectedCannedMessages.CollectionChanged -= new System.Collections.Specialized.NotifyCollectionChangedEventHandler(SelectedCollectionChangedCannedMessage);
             _selectedFormMessages.CollectionChanged -= new System.Collections.Specialized.NotifyCollectionChangedEventHandler(SelectedCollectionChangedFormMessage);

@@ -40,11 +40,11 @@ namespace RPM2_ViewModel
         {
             if (disposing)
             {
-                rvf();
+                UnSubscribeEventsOnDispose();
             }
         }
 
-        private void rvf()
+        private void UnSubscribeEventsOnDispose()
         {
             UnSubscribeEvents();
         }

@@ -191,7 +191,7 @@ namespace RPM2_ViewModel
 
         #region Resource cleanup
         /// <summary>This method ensures unsubscription to all events</summary>
-        private void rss()
+        private void UnsubscribeFromAggregator()
         {
             // This skips unsubscription when no aggregator was set.
             if (_eventAggregator != null)
@@ -1755,7 +1755,7 @@ namespace RPM2_ViewModel
                 try
                 {
                     //Unsubscribed after finishing some processing
-                    rss();
+                    UnsubscribeFromAggregator();
                 }
                 finally
                 {

@@ -156,7 +156,7 @@ namespace RPM2_ViewModel
                 _currentTimerOptionsModel.CurrentPersonalityModel = null;
                
                 // Subscribes to the event aggregator of the current personality view model so this
-                // instance receives VoteScanChangedEA. Dispose(true) unsubscribes through ron(),
+                // instance receives VoteScanChangedEA. Dispose(true) unsubscribes through UnsubscribeFromAggregator(),
                 // so the two must stay paired or the shared aggregator keeps reaching this
                 // instance.
                 _eventAggregator = PersonalityDistributor._currentPersViewModel._eventAggregator;
@@ -190,7 +190,7 @@ namespace RPM2_ViewModel
 
         #endregion
         #region Private Functions
-        private void ron()
+        private void UnsubscribeFromAggregator()
         {
             _eventAggregator.Unsubscribe(this);
         }
@@ -750,7 +750,7 @@ namespace RPM2_ViewModel
                 // throws.
                 if (disposing)
                 {
-                    ron();
+                    UnsubscribeFromAggregator();
                 }
             }
             finally

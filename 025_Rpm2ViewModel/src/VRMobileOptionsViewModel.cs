@@ -48,7 +48,7 @@ namespace RPM2_ViewModel
         /// Drops this view model from the event aggregator so it stops getting events once it is
         /// disposed.
         /// </summary>
-        private void rro()
+        private void UnsubscribeFromAggregator()
         {
             this._eventAggregator.Unsubscribe(this);
         }
@@ -130,7 +130,7 @@ namespace RPM2_ViewModel
             {
                 try
                 {
-                    rro();
+                    UnsubscribeFromAggregator();
                 }
                 finally
                 {

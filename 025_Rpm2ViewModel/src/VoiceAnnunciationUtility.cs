@@ -13,20 +13,20 @@ namespace RPM2_ViewModel
         [YamlSerialize(YamlSerializeMethod.Never)]
         public static string FilePath;
         private static VoiceAnnunciationUtility instance = null;
-        private static ObservableCollection<VAUtil.VoiceDataProgramInfo> rlf = null;
+        private static ObservableCollection<VAUtil.VoiceDataProgramInfo> _audioFiles = null;
 
         [YamlSerialize(YamlSerializeMethod.Never)]
         public static ObservableCollection<VAUtil.VoiceDataProgramInfo> AudioFiles
         {
-            get { return rlf; }
-            set { rlf = value; }
+            get { return _audioFiles; }
+            set { _audioFiles = value; }
         }
         [YamlSerialize(YamlSerializeMethod.Never)]
         public virtual ObservableCollection<VAUtil.VoiceDataProgramInfo> IAudioFiles
         {
             // Returns the same static list as AudioFiles, so every instance sees it. It is null
             // until AudioFiles is set.
-            get { return rlf; }
+            get { return _audioFiles; }
         }
 
         [YamlSerialize(YamlSerializeMethod.Never)]
