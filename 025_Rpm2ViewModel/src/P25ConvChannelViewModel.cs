@@ -1399,7 +1399,7 @@ namespace RPM2_ViewModel
                     // value at 0, so unparseable text and "0" are skipped by the inner check.
                     ushort txNacHexConverted = 0;
                     ushort rxNacHexConverted = 0;
-                    bool flag = false;
+                    bool txReset = false;
                     bool rxReset = false;
                     if (!ushort.TryParse(TxNacHex, System.Globalization.NumberStyles.HexNumber,
                     System.Globalization.CultureInfo.CurrentUICulture, out txNacHexConverted) || txNacHexConverted > 4095 || txNacHexConverted < 1)
@@ -1409,7 +1409,7 @@ namespace RPM2_ViewModel
                             string temp = TxNacHex;
                             TxNacHex = "0";
                             TxNacHex = temp;
-                            flag = true;
+                            txReset = true;
                         }
 
                     }
@@ -1426,7 +1426,7 @@ namespace RPM2_ViewModel
                     }
                     // When neither NAC was rewritten above, both are assigned to themselves so the
                     // model still receives a write.
-                    if (!rxReset && !flag)
+                    if (!rxReset && !txReset)
                     {
                         TxNacHex = TxNacHex;
                         RxNacHex = RxNacHex;

@@ -28,7 +28,7 @@ namespace RPM2_ViewModel
         /// </summary>
         public P25KeystoreViewModel(KeystoreEntryModel keystoreModel):base(keystoreModel)
         {
-            bool flag = false;
+            bool constructed = false;
             // The flag stays false if any step throws, and the finally block then disposes the
             // base before the exception leaves the constructor, so a half-built instance does not
             // keep its base resources.
@@ -43,11 +43,11 @@ namespace RPM2_ViewModel
                 ValidateErrors();
                 _validationflag = false;
                 NotifyOfPropertyChange(() => IsActionAllowed);
-                flag = true;
+                constructed = true;
             }
             finally
             {
-                if (!flag)
+                if (!constructed)
                 {
                     base.Dispose(true);
                 }
@@ -58,7 +58,7 @@ namespace RPM2_ViewModel
         /// </summary>
         public P25KeystoreViewModel()
         {
-            bool flag = false;
+            bool constructed = false;
             try
             {
                 // Built by the reader of a saved personality: adds a keystore entry to the OTAR
@@ -81,11 +81,11 @@ namespace RPM2_ViewModel
                 ValidateErrors();
                 _validationflag = false;
                 NotifyOfPropertyChange(() => IsActionAllowed);
-                flag = true;
+                constructed = true;
             }
             finally
             {
-                if (!flag)
+                if (!constructed)
                {
                     base.Dispose(true);
                }

@@ -611,10 +611,10 @@ namespace RPM2_ViewModel
         public string GenerateUniqueName()
         {
             var commonFunctionalities = new CommonFunctionalities();
-            string text = "P25NW";
+            string name = "P25NW";
             if (P25Networks.Count <= 0 && UnlicensedNetworks.Count <= 0)
             {
-                text += "001";
+                name += "001";
             }
             else
             {
@@ -630,9 +630,9 @@ namespace RPM2_ViewModel
                         collection.Add(network);
                     }
                 }
-                text = CommonFunctionalities.GetUniqueName(collection, text, 3);
+                name = CommonFunctionalities.GetUniqueName(collection, name, 3);
             }
-            return text;
+            return name;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -1535,7 +1535,7 @@ namespace RPM2_ViewModel
                 // instance.
                 if (value != null && value.Count > 0 && _openOldPers)
                 {
-                    bool flag = false;
+                    bool found = false;
                     var listToBRemoved = new ObservableCollection<P25NetworkModel>();
                     foreach (P25NetworkModel model in CurrentP25NetworksModel.ListItem)
                     {
@@ -1543,15 +1543,15 @@ namespace RPM2_ViewModel
                         {
                             if ((wan.CurrentP25NetworkModel).RefID == model.RefID)
                             {
-                                flag = true;
+                                found = true;
                                 break;
                             }
                         }
-                        if (!flag)
+                        if (!found)
                         {
                             listToBRemoved.Add(model);
                         }
-                        flag = false;
+                        found = false;
                     }
                     // Removal walks from the last collected item to the first. With three orphans,
                     // items 2, 1 and 0 are removed in that order.
@@ -1795,11 +1795,11 @@ namespace RPM2_ViewModel
                     {
                         if (ImportViewModel.ImportInitiated == false)
                         {
-                            bool flag = true;
+                            bool previousFileExists = true;
                             var name = _nameHolder;
                             if (name != null && name._prviousName != null)
                             {
-                                flag = File.Exists(CommonFunctionalities.DefaultGlobalSetDir + "\\" +
+                                previousFileExists = File.Exists(CommonFunctionalities.DefaultGlobalSetDir + "\\" +
                                                    _nameHolder._prviousName +
                                                    ".wanx");
                             }
@@ -1808,7 +1808,7 @@ namespace RPM2_ViewModel
                                 !(String.IsNullOrEmpty(_nameHolder._prviousName))
                                 && name?._prviousName != name?._currentName
                                 && RaiseIsNameUnique(_currentP25NetworkModel.Name) &&
-                                CommonFunctionalities.IsInSupportedLanguage(_nameHolder._prviousName) && flag)
+                                CommonFunctionalities.IsInSupportedLanguage(_nameHolder._prviousName) && previousFileExists)
                             {
                                 NameChangeValidation(value, isEdited, previousName);
                             }

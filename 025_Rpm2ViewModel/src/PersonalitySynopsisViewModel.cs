@@ -971,14 +971,14 @@ namespace RPM2_ViewModel
         {
             // This returns false when the personality had no override view model. The new instance
             // created then is passed only to the overrides window.
-            bool flag = true;
+            bool hadOverrideViewModel = true;
             PersonalityModel perModel = CurrentPersonalityModel;
             var ovv = perModel.OverridePersonality as OverrideViewModel;
 
             if (ovv == null)
             {
                 ovv = new OverrideViewModel();
-                flag = false;
+                hadOverrideViewModel = false;
             }
             if (string.IsNullOrEmpty(ovv.PersonalityName))
             {
@@ -990,7 +990,7 @@ namespace RPM2_ViewModel
             overridesViewModel.EnableOverrides += OnOverridesViewWindowClose;
             EnableOverridesButton = false;
             _windowManager.ShowFloatingWindow(overridesViewModel, null, true);
-            return flag;
+            return hadOverrideViewModel;
         }
 
 

@@ -191,7 +191,7 @@ namespace RPM2_ViewModel
         /// </summary>
         public PortableRadioKnobOptionsViewModel(PersonalityModel model, OptionsBase option, IDockAwareWindowManagers windowManager) : base(model, option, windowManager)
         {
-            bool flag = false;
+            bool constructed = false;
             try
             {
                 this.rkl = windowManager;
@@ -204,11 +204,11 @@ namespace RPM2_ViewModel
                 // Must run after the option model is created, because AddSystemGroup reads
                 // CurrentProtableRadioOptionsModel.
                 this.AddSystemGroup();
-                flag = true;
+                constructed = true;
             }
             finally
             {
-                if (!flag)
+                if (!constructed)
                 {
                     base.Dispose(true);
                 }
@@ -221,7 +221,7 @@ namespace RPM2_ViewModel
         /// </summary>
         public PortableRadioKnobOptionsViewModel()
         {
-            bool flag = false;
+            bool constructed = false;
             try
             {
                 this._currentPortableRadioKnobOptionsModel = base.CurrentPersonalityModel.CreateOption<PortableRadioKnobOptionsModel>(ViewModelEnum.PortableRadioKnobOptionsModel_ID);
@@ -241,11 +241,11 @@ namespace RPM2_ViewModel
                 this._systemGroupList = new ObservableCollection<PortableRadioKnobOptionModel>();
                 this._selectedsystemgroup = new ObservableCollection<object>();
                 this._validationflag = false;
-                flag = true;
+                constructed = true;
             }
             finally
             {
-                if (!flag)
+                if (!constructed)
                 {
                     base.Dispose(true);
                 }
@@ -531,7 +531,7 @@ namespace RPM2_ViewModel
                 }
                 for (int i = 0; i < 32; i++)
                 {
-                    int num = 0;
+                    int sourceIndex = 0;
                     if (SysGroupList != null)
                     {
                         // A position counts as empty only when both system and channel are null.
@@ -545,7 +545,7 @@ namespace RPM2_ViewModel
                             {
                                 if (SysGroupList[j].SelectedSystem != null || SysGroupList[j].SelectedChannel != null)
                                 {
-                                    num = j;
+                                    sourceIndex = j;
                                     found = true;
                                     break;
                                 }
@@ -555,10 +555,10 @@ namespace RPM2_ViewModel
                                 // Validationflag is set before the copied values are assigned to
                                 // the target position.
                                 SysGroupList[i].Validationflag = true;
-                                SysGroupList[i].SelectedSystem = SysGroupList[num].SelectedSystem;
-                                SysGroupList[i].SelectedChannel = SysGroupList[num].SelectedChannel;
-                                SysGroupList[i].SelectedSystemData = SysGroupList[num].SelectedSystemData;
-                                SysGroupList[i].SelectedChannelData = SysGroupList[num].SelectedChannelData;
+                                SysGroupList[i].SelectedSystem = SysGroupList[sourceIndex].SelectedSystem;
+                                SysGroupList[i].SelectedChannel = SysGroupList[sourceIndex].SelectedChannel;
+                                SysGroupList[i].SelectedSystemData = SysGroupList[sourceIndex].SelectedSystemData;
+                                SysGroupList[i].SelectedChannelData = SysGroupList[sourceIndex].SelectedChannelData;
                             }
                         }
                         if (SysGroupList[i].SelectedSystem != null || SysGroupList[i].SelectedChannel != null)
@@ -566,16 +566,16 @@ namespace RPM2_ViewModel
                             // The last index, 31, has no following position to fill.
                             if (i < 31)
                             {
-                                int num2 = i + 1;
+                                int nextIndex = i + 1;
                                 // A filled position copies its values into the next position when
                                 // that one is empty.
-                                if (SysGroupList[num2].SelectedSystem == null && SysGroupList[num2].SelectedChannel == null)
+                                if (SysGroupList[nextIndex].SelectedSystem == null && SysGroupList[nextIndex].SelectedChannel == null)
                                 {
-                                    SysGroupList[num2].Validationflag = true;
-                                    SysGroupList[num2].SelectedSystem = SysGroupList[i].SelectedSystem;
-                                    SysGroupList[num2].SelectedChannel = SysGroupList[i].SelectedChannel;
-                                    SysGroupList[num2].SelectedSystemData = SysGroupList[i].SelectedSystemData;
-                                    SysGroupList[num2].SelectedChannelData = SysGroupList[i].SelectedChannelData;
+                                    SysGroupList[nextIndex].Validationflag = true;
+                                    SysGroupList[nextIndex].SelectedSystem = SysGroupList[i].SelectedSystem;
+                                    SysGroupList[nextIndex].SelectedChannel = SysGroupList[i].SelectedChannel;
+                                    SysGroupList[nextIndex].SelectedSystemData = SysGroupList[i].SelectedSystemData;
+                                    SysGroupList[nextIndex].SelectedChannelData = SysGroupList[i].SelectedChannelData;
                                 }
                             }
                         }
@@ -598,18 +598,18 @@ namespace RPM2_ViewModel
 
         public override void ViewModelDeactivate()
         {
-            bool flag = false;
-            // flag records whether at least one entry exists. It guards the [0] access below on an
+            bool hasEntries = false;
+            // hasEntries records whether at least one entry exists. It guards the [0] access below on an
             // empty list.
             using (IEnumerator<PortableRadioKnobOptionModel> enumerator = this.SystemGroupList.GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {
                     enumerator.Current.ViewModelDeactivate(true);
-                    flag = true;
+                    hasEntries = true;
                 }
             }
-            if (flag)
+            if (hasEntries)
             {
                 // Unsubscribes by the type name of the entries, which covers every entry at once.
                 this._eventAggregator.BulkUnSubscribe(this.SystemGroupList[0].GetType().Name);

@@ -367,15 +367,15 @@ namespace RPM2_ViewModel
             // The flag is set only as the last step of the try block. Any exception before that
             // leaves it false, so the finally block disposes the partly built object instead of
             // leaking it.
-            bool flag = false;
+            bool constructed = false;
             try
             {
                 _currentRouterConfigPortForwardingOptionModel = model;
-                flag = true;
+                constructed = true;
             }
             finally
             {
-                if (!flag)
+                if (!constructed)
                 {
                     base.Dispose(true);
                 }
@@ -385,7 +385,7 @@ namespace RPM2_ViewModel
         public RouterConfigPortForwardingOption(RouterConfigPortForwardingOption prevOption)
             : base(prevOption)
         {
-            bool flag = false;
+            bool constructed = false;
             try
             {
                 // Copies only the backing fields and the aggregator. The getters read from
@@ -414,11 +414,11 @@ namespace RPM2_ViewModel
                 // default and would otherwise overwrite the previous option's text.
                 _errorPanelFields.AdditionalErrorString = prevOption._errorPanelFields.AdditionalErrorString;
                 CopyErrorFromChild(prevOption._errorPanelFields.Guid, prevOption._guid, prevOption._errorPanelFields.Guid, Guid, this, prevOption._errorPanelFields.ErrChildObject);
-                flag = true;
+                constructed = true;
             }
             finally
             {
-                if (!flag)
+                if (!constructed)
                 {
                     base.Dispose(true);
                 }
