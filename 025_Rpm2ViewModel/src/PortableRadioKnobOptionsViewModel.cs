@@ -268,8 +268,7 @@ namespace RPM2_ViewModel
             {
                 if (this._systemGroupList != null)
                 {
-                    bool flag = this._systemGroupList[i].SelectedSystem == null || this._systemGroupList[i].SelectedSystemName == "";
-                    if (flag)
+                    if (this._systemGroupList[i].SelectedSystem == null || this._systemGroupList[i].SelectedSystemName == "")
                     {
                         if (this._systemGroupList[i].SelectedChannel == null || this._systemGroupList[i].SelectedChannelName == "")
                         {
