@@ -227,26 +227,26 @@ namespace RPM2_ViewModel
         /// </summary>
         public void AudioFileChecked()
         {
-            bool flag;
+            bool allChecked;
             VoiceAnnunciationUtilities.VoiceDataProgramInfo audioDataInfo = null;
             try
             {
                 RPM2_Utilities.Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.End_User, "RadioOperationViewModel", new object[] { "AudioFileChecked()" });
                 if (!this._isTempFlagAudioAll)
                 {
-                    flag = true;
+                    allChecked = true;
                     foreach (VoiceAnnunciationUtilities.VoiceDataProgramInfo item in this._selectedVACFile.AudioFiles)
                     {
                         audioDataInfo = item;
                         if (!audioDataInfo.IsChecked)
                         {
-                            flag = false;
+                            allChecked = false;
                             break;
                         }
                     }
 
-                    // An empty clip list leaves flag true, so the box becomes checked.
-                    if (flag)
+                    // An empty clip list leaves allChecked true, so the box becomes checked.
+                    if (allChecked)
                     {
                         this.IsAllProgramAudioChecked = true;
                     }
@@ -276,14 +276,14 @@ namespace RPM2_ViewModel
         public void AudioFileUnChecked()
         {
             VoiceAnnunciationUtilities.VoiceDataProgramInfo audioDataInfo = null;
-            bool flag;
+            bool noneChecked;
             VACFileInfo vfileInfo;
             try
             {
                 RPM2_Utilities.Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.End_User, "RadioOperationViewModel", new object[] { "AudioFileUnChecked()" });
                 if (!this._isTempFlagAudioAll)
                 {
-                    flag = true;
+                    noneChecked = true;
                     vfileInfo = this._selectedVACFile;
                     if (vfileInfo != null)
                     {
@@ -292,13 +292,13 @@ namespace RPM2_ViewModel
                             audioDataInfo = item;
                             if (audioDataInfo.IsChecked)
                             {
-                                flag = false;
+                                noneChecked = false;
                                 break;
                             }
                         }
                     }
 
-                    if (flag)
+                    if (noneChecked)
                     {
                         this.IsAllProgramAudioChecked = false;
                     }
@@ -377,25 +377,25 @@ namespace RPM2_ViewModel
         /// </summary>
         public void ManageAudioFileChecked()
         {
-            bool flag;
+            bool allChecked;
             RadioAudioInfomation radioAudioInfomation = null;
             try
             {
                 RPM2_Utilities.Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.End_User, "RadioOperationViewModel", new object[] { "ManageAudioFileChecked()" });
                 if (!this._isTempFlagAudioAll)
                 {
-                    flag = true;
+                    allChecked = true;
                     foreach (RadioAudioInfomation item in this.RadioAudioInfoList)
                     {
                         radioAudioInfomation = item;
                         if (!radioAudioInfomation.IsChecked)
                         {
-                            flag = false;
+                            allChecked = false;
                             break;
                         }
                     }
 
-                    if (flag)
+                    if (allChecked)
                     {
                         this.IsAllManageAudioChecked = true;
                     }
@@ -423,25 +423,25 @@ namespace RPM2_ViewModel
         /// </summary>
         public void ManageAudioFileUnChecked()
         {
-            bool flag;
+            bool noneChecked;
             RadioAudioInfomation radioAudioInfomation = null;
             try
             {
                 RPM2_Utilities.Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.End_User, "RadioOperationViewModel", new object[] { "ManageAudioFileUnChecked()" });
                 if (!this._isTempFlagAudioAll)
                 {
-                    flag = true;
+                    noneChecked = true;
                     foreach (RadioAudioInfomation item in this.RadioAudioInfoList)
                     {
                         radioAudioInfomation = item;
                         if (radioAudioInfomation.IsChecked)
                         {
-                            flag = false;
+                            noneChecked = false;
                             break;
                         }
                     }
 
-                    if (flag)
+                    if (noneChecked)
                     {
                         this.IsAllManageAudioChecked = false;
                     }

@@ -343,16 +343,16 @@ using Jalvelin.PersonalityComparer.ModelComparer;
         public void CheckInComplete()
         {
             Dictionary<string, string> errors = _errors;
-            bool flag;
+            bool inComplete;
             if (null != errors && errors.Count > 0)
             {
-                flag = true;
+                inComplete = true;
             }
             else
             {
-                flag = false;
+                inComplete = false;
             }
-            if (this._inComplete != flag)
+            if (this._inComplete != inComplete)
             {
                 errors = _errors;
                 if (null != errors && errors.Count > 0)

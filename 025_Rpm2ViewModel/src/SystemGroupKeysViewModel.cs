@@ -650,15 +650,15 @@ namespace RPM2_ViewModel
 
         public override void ViewModelDeactivate()
         {
-            bool flag = false;
-            // The flag records that at least one child was deactivated, so the bulk unsubscribe
+            bool hasItems = false;
+            // hasItems records that at least one child was deactivated, so the bulk unsubscribe
             // for the children's events runs only when a child existed.
             foreach (SystemGroupKeyViewModel item in SystemGroupList)
             {
                 item.ViewModelDeactivate(true);
-                flag = true;
+                hasItems = true;
             }
-            if (flag)
+            if (hasItems)
             {
                 _eventAggregator.BulkUnSubscribe("SystemGroupKeyViewModel");
             }

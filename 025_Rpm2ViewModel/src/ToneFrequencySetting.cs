@@ -318,25 +318,25 @@ namespace RPM2_ViewModel
             // publishes this instance on the aggregator.
             get
             {
-                bool flag = false;
+                bool inComplete = false;
                 if (null != this._errors && this._errors.Count > 0)
-                    flag = true;
+                    inComplete = true;
                 else
-                    flag = false;
+                    inComplete = false;
 
                 // Compared with the previous value before it is overwritten, so a publish happens
                 // once per change of state, not on every read.
-                if (flag != _inComplete)
+                if (inComplete != _inComplete)
                     this._eventAggregator.Publish(this);
 
                 if (null != this._errors && this._errors.Count > 0)
-                    flag = true;
+                    inComplete = true;
                 else
-                    flag = false;
+                    inComplete = false;
 
                 // Stored so the next read publishes only if the state has changed again.
-                _inComplete=flag;
-                return flag;
+                _inComplete=inComplete;
+                return inComplete;
             }
         }
 

@@ -109,7 +109,7 @@ namespace RPM2_ViewModel
 
         public TrunkChannelViewModel(TrunkChannelViewModel copyTrunkChannel, NameHolder nameHolder) : base(copyTrunkChannel)
         {
-            bool flag = false;
+            bool constructed = false;
             try {
                 RPM2_Utilities.Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.TSET, "TrunkChannelViewModel", new object[]
                 {
@@ -166,11 +166,11 @@ namespace RPM2_ViewModel
                 {
                     "Handle(NameHolder^)"
                 });
-                // The flag is set only after every step has succeeded. If any step throws, the
+                // constructed is set only after every step has succeeded. If any step throws, the
                 // finally block disposes the partly built object.
-                flag = true;
+                constructed = true;
             } finally {
-                if (!flag) {
+                if (!constructed) {
                     base.Dispose(true);
                 }
             }
@@ -190,7 +190,7 @@ namespace RPM2_ViewModel
 
         public TrunkChannelViewModel(RPM2_Model.TrunkChannelModel set) : base(set)
         {
-            bool flag = false;
+            bool constructed = false;
             try {
                 this._currentTrunkChannelModel = set;
                 // This constructor takes the NPSPAC and range flags from global settings. It does
@@ -203,9 +203,9 @@ namespace RPM2_ViewModel
                 if (option != null) {
                     this.m_IsNpspacEnabledInOptions = option.OverrideDefaultNPSPAC;
                 }
-                flag = true;
+                constructed = true;
             } finally {
-                if (!flag) {
+                if (!constructed) {
                     base.Dispose(true);
                 }
             }

@@ -80,12 +80,12 @@ namespace RPM2_ViewModel
                     // to the personality.
                     foreach (VATogglingKeyEvents _toggle in ToneEncodeOption.EnumToList<VATogglingKeyEvents>())
                     {
-                        bool flag = false;
+                        bool found = false;
                         foreach (VATogglingEventModel _model in _currentVoiceAnnunciationModel.VATogglingEventsList)
                         {
                             if (_toggle.GetDescriptionFromEnumValue().Equals(_model.KeyEvents))
                             {
-                                flag = true;
+                                found = true;
                                 // The saved model gets the currently loaded audio clip list before
                                 // it is wrapped, so its clip drop-down has choices as soon as it
                                 // is shown.
@@ -100,7 +100,7 @@ namespace RPM2_ViewModel
                                 break;
                             }
                         }
-                        if (!flag)
+                        if (!found)
                         {
                             // A key event with no saved entry gets a fresh model created through
                             // the personality, which ties it to this option's event collection.
@@ -708,13 +708,13 @@ namespace RPM2_ViewModel
         {
             // The bulk unsubscribe runs only if there was at least one event item, and after every
             // item has been deactivated.
-            bool flag = false;
+            bool hasItems = false;
             foreach (VATogglingEvent viewModel in VATogglingEventsList)
             {
                 viewModel.ViewModelDeactivate(true);
-                flag = true;
+                hasItems = true;
             }
-            if (flag)
+            if (hasItems)
             {
                 _eventAggregator.BulkUnSubscribe("VATogglingEvent");
             }
@@ -1046,17 +1046,17 @@ namespace RPM2_ViewModel
                         // same one; when its name is not in the new file the clip is cleared.
                         if ((vaTogEvent.KeyEvents == _tkeyevent[i]) && _tfilename[i] != null)
                         {
-                            bool flag = false;
+                            bool found = false;
                             foreach (var audioData in vaTogEvent.AudioDataList)
                             {
                                 if (_tfilename[i] == audioData.Name)
                                 {
-                                    flag = true;
+                                    found = true;
                                     vaTogEvent.AudioData = audioData;
                                     break;
                                 }
                             }
-                            if (!flag)
+                            if (!found)
                             {
                                 vaTogEvent.AudioData = null;
                             }
