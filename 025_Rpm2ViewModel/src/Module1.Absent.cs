@@ -11,7 +11,7 @@ internal partial class Module1
 {
     private static NotSupportedException Absent() => new NotSupportedException("The native personality library is not available.");
 
-    // State of the C++ module's start-up and shutdown (the CRT's managed start-up code in Module1.13).
+    // State of the C++ module's start-up and shutdown (the CRT's managed start-up code in Module1.PersonalityListAtlRuntime.cs).
     internal static bool gcy, gdf, gdc, gcw, gdd;
     internal static int gda, gcu, gcz, gdr, gds;
     internal static Progress gde, gdb, gcs, gcv;
