@@ -29,7 +29,7 @@ namespace RPM2_ViewModel
 
         private ObservableCollection<object> _selectedEDACSGroups;
 
-        private EDACSGroup _selectedEmergencyHomeGroup;	//Issue no:- 292, Question - 868
+        private EDACSGroup _selectedEmergencyHomeGroup;
 
         private EDACSGroup _selectedPriority1Group;
 
@@ -81,7 +81,7 @@ namespace RPM2_ViewModel
 
             _validationflag = true;
 
-            SelectedEmergencyHomeGroup = null;	//Issue no:- 292, Question - 868
+            SelectedEmergencyHomeGroup = null;
 
             _validationflag = false;
 
@@ -133,7 +133,7 @@ namespace RPM2_ViewModel
             if (copyset._selectedEDACSGroup != null)
                 _selectedEDACSGroup = (EDACSGroup)_edacsGroups[copyset._edacsGroups.IndexOf(copyset._selectedEDACSGroup)];
 
-            if (copyset._selectedEmergencyHomeGroup != null)	//Issue no:- 292, Question - 868
+            if (copyset._selectedEmergencyHomeGroup != null)
                 _selectedEmergencyHomeGroup = (EDACSGroup)_edacsGroups[copyset._edacsGroups.IndexOf(copyset._selectedEmergencyHomeGroup)];
 
             if (copyset._selectedPriority1Group != null)
@@ -194,7 +194,7 @@ namespace RPM2_ViewModel
                 if (_edacsGroups.Count < MaxEdacsGroup)
                 {
                     EdacsGroupModel edacsGroupModel = CurrentPersonalityModel.AddChannel<EdacsGroupModel>(CurrentEdacsGroupSetModel) as EdacsGroupModel;
-                    edacsGroupModel.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;  //issue 701
+                    edacsGroupModel.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;
                     EDACSGroup mGroup = new EDACSGroup(edacsGroupModel);
 
                     mGroup.BaseSet = this.BaseSet;
@@ -215,7 +215,7 @@ namespace RPM2_ViewModel
                     mGroup.Receive = true;
                     mGroup.Calls = true;
                     mGroup.ScanListMember = true;
-                    mGroup.Scan = false;		//Issue no:- 333, Question - 907
+                    mGroup.Scan = false;
                     mGroup.AlertTones = true;
                     mGroup.BackLight = true;
                     _edacsGroups.Add(mGroup);
@@ -362,7 +362,7 @@ namespace RPM2_ViewModel
                 {
                     EdacsGroupModel edacsGroupModel = CurrentPersonalityModel.DuplicateChannel<EdacsGroupModel>(CurrentEdacsGroupSetModel, SelectedEDACSGroup.CurrentEdacsGroupModel, ImportViewModel.ImportInitiated) as EdacsGroupModel;
                     edacsGroupModel.SetEventAggregator = CurrentPersonalityModel.PersonalityEventAggregator;
-                    edacsGroupModel.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;  //issue 701
+                    edacsGroupModel.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;
                     EDACSGroup eg = new EDACSGroup(edacsGroupModel);
                     eg.BaseSet = this.BaseSet;
                     eg.CurrentPersonalityModel = CurrentPersonalityModel;
@@ -445,7 +445,7 @@ namespace RPM2_ViewModel
                             editImportChannelsEventGroup = CurrentPersonalityModel.DuplicateChannel<EdacsGroupModel>(CurrentEdacsGroupSetModel, elem.CurrentEdacsGroupModel, ImportViewModel.ImportInitiated);
                             edacsIPGroupModel = editImportChannelsEventGroup as EdacsGroupModel;
                             edacsIPGroupModel.SetEventAggregator = CurrentPersonalityModel.PersonalityEventAggregator;
-                            edacsIPGroupModel.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;  //issue 701
+                            edacsIPGroupModel.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;
 
                             edacsGroup = new EDACSGroup(edacsIPGroupModel);
                             edacsGroup.IsGroupIdPresent += new System.EventHandler<ValidateSubGroupOfMGEventArgs>(this.IsGroupIdPresent);
@@ -1151,7 +1151,7 @@ namespace RPM2_ViewModel
         /// </summary>
         public bool IsEmerHomeGroupSelectionCanceled { get; set; }
 
-        public EDACSGroup SelectedEmergencyHomeGroup		//Issue no:- 292, Question - 868
+        public EDACSGroup SelectedEmergencyHomeGroup
         {
             get
             {
@@ -1253,7 +1253,7 @@ namespace RPM2_ViewModel
             }
         }
 
-        public EDACSGroup SelectedPriorityTalkGroup					//Issue no:- 292, Question - 870
+        public EDACSGroup SelectedPriorityTalkGroup
         {
             get
             {

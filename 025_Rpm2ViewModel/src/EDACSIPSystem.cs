@@ -1282,7 +1282,7 @@ namespace RPM2_ViewModel
             // stores the value and notifies.
             get
             {
-                //It has been asked to make it always editable due to bug 1567.
+                //It has been asked to make it always editable.
                 return true;
             }
             set

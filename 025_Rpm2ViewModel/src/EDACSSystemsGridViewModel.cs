@@ -595,7 +595,7 @@ namespace RPM2_ViewModel
                 convPriorityChannel = RPM2_Utilities.Translator.Translate.Translate("Vocoder").ToString();
                 convPriorityChannel = convPriorityChannel + ": " + RPM2_Utilities.Translator.Translate.Translate("None").ToString();
                 pHeader.Add(convPriorityChannel);
-                //chages for CR 5839-addition of Vocoder colmumn
+                //addition of Vocoder colmumn
                 strVocoder = RPM2_Utilities.Translator.Translate.Translate("Vocoder").ToString();
                 strVocoder = strVocoder + ": " + RPM2_Utilities.Translator.Translate.Translate("ProVoc").ToString();
                 pHeader.Add(strVocoder);

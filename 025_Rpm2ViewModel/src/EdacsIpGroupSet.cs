@@ -30,7 +30,7 @@ namespace RPM2_ViewModel
 
         private ObservableCollection<object> _selectedEdacsIpGroups;
 
-        private EdacsIpGroup _selectedEmergencyHomeGroup;	//Issue no:- 292, Question - 868
+        private EdacsIpGroup _selectedEmergencyHomeGroup;
 
         private EdacsIpGroup _selectedPriority1Group;
 
@@ -85,7 +85,7 @@ namespace RPM2_ViewModel
             // NotifyOfPropertyChange.
             _validationflag = true;
 
-            SelectedEmergencyHomeGroup = null;	//Issue no:- 292, Question - 868
+            SelectedEmergencyHomeGroup = null;
 
             _validationflag = false;
 
@@ -139,7 +139,7 @@ namespace RPM2_ViewModel
             if (copyset._selectedEdacsIpGroup != null)
                 _selectedEdacsIpGroup = (EdacsIpGroup)_edacsIpGroups[copyset._edacsIpGroups.IndexOf(copyset._selectedEdacsIpGroup)];
 
-            if (copyset._selectedEmergencyHomeGroup != null)	//Issue no:- 292, Question - 868
+            if (copyset._selectedEmergencyHomeGroup != null)
                 _selectedEmergencyHomeGroup = (EdacsIpGroup)_edacsIpGroups[copyset._edacsIpGroups.IndexOf(copyset._selectedEmergencyHomeGroup)];
 
             if (copyset._selectedPriority1Group != null)
@@ -157,9 +157,7 @@ namespace RPM2_ViewModel
             //errors
             CopyErrorFromParent(copyset._guid, this);
 
-            //issue 698  start
             UpdateNameInErrorPanel(Name);
-            //issue 698  end
             SubscribeEvents();
 
             IsSetDuplicate = false;
@@ -209,7 +207,7 @@ namespace RPM2_ViewModel
                     // starts with GroupId "0" and an empty name, and is appended with Order equal
                     // to count + 1.
                     EdacsIpGroupModel edacsGroupModel = CurrentPersonalityModel.AddChannel<EdacsIpGroupModel>(CurrentIPEdacsGroupSetModel) as EdacsIpGroupModel;
-                    edacsGroupModel.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;  //issue 701
+                    edacsGroupModel.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;
                     EdacsIpGroup mGroup = new EdacsIpGroup(edacsGroupModel);
 
                     mGroup.BaseSet = this.BaseSet;
@@ -230,7 +228,7 @@ namespace RPM2_ViewModel
                     mGroup.Receive = true;
                     mGroup.Calls = true;
                     mGroup.ScanListMember = true;
-                    mGroup.Scan = false;		//Issue no:- 333, Question - 907
+                    mGroup.Scan = false;
                     mGroup.AlertTones = true;
                     mGroup.Backlight = true;
                     // Control values are initialised after the flags above and before the key bank
@@ -400,7 +398,7 @@ namespace RPM2_ViewModel
                 {
                     EdacsIpGroupModel edacsGroupModel = CurrentPersonalityModel.DuplicateChannel<EdacsIpGroupModel>(CurrentIPEdacsGroupSetModel, SelectedEdacsIpGroup.CurrentEdacsIPGroupModel, ImportViewModel.ImportInitiated) as EdacsIpGroupModel;
                     edacsGroupModel.SetEventAggregator = CurrentPersonalityModel.PersonalityEventAggregator;
-                    edacsGroupModel.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;  //issue 701
+                    edacsGroupModel.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;
                     EdacsIpGroup eg = new EdacsIpGroup(edacsGroupModel);
                     eg.BaseSet = this.BaseSet;
                     eg.CurrentPersonalityModel = CurrentPersonalityModel;
@@ -489,7 +487,7 @@ namespace RPM2_ViewModel
                             editImportChannelsEventGroup = CurrentPersonalityModel.DuplicateChannel<EdacsIpGroupModel>(CurrentIPEdacsGroupSetModel, elem.CurrentEdacsIPGroupModel, ImportViewModel.ImportInitiated);
                             edacsIPGroupModel = editImportChannelsEventGroup as EdacsIpGroupModel;
                             edacsIPGroupModel.SetEventAggregator = CurrentPersonalityModel.PersonalityEventAggregator;
-                            edacsIPGroupModel.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;  //issue 701
+                            edacsIPGroupModel.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;
 
                             edacsIpGroup = new EdacsIpGroup(edacsIPGroupModel);
                             edacsIpGroup.IsGroupIdPresent += new System.EventHandler<ValidateSubGroupOfMGEventArgs>(this.IsGroupIdPresent);
@@ -735,14 +733,12 @@ namespace RPM2_ViewModel
                 EnableDuplicateButton = false;
             }
         }
-        //Added for Issue no:- 194  Start
         public virtual void Handle(TimerOptionsViewModel timesOptionsVM)
         {
             Logger.TraceEnterMethod(Logger.ScreenType.ViewModel, "EdacsIpGroupSet", new object[] { "Handle()" });
             NotifyOfPropertyChange("IsPriorityTalkEnable");
             Logger.TraceExitMethod(Logger.ScreenType.ViewModel, "EdacsIpGroupSet", new object[] { "Handle()" });
         }
-        //Added for Issue no:- 194  End
 
         public virtual void Handle(EdacsIpGrpSetEvent modEvent)
         {
@@ -1264,7 +1260,7 @@ namespace RPM2_ViewModel
         /// <summary>
         /// Gets or sets the selected Emergency Home Groups.
         /// </summary>
-        public EdacsIpGroup SelectedEmergencyHomeGroup		//Issue no:- 292, Question - 868
+        public EdacsIpGroup SelectedEmergencyHomeGroup
         {
             get
             {
@@ -1383,7 +1379,7 @@ namespace RPM2_ViewModel
         /// <summary>
         /// Gets or sets the selected Priority Talk Group.
         /// </summary>
-        public EdacsIpGroup SelectedPriorityTalkGroup					//Issue no:- 292, Question - 870
+        public EdacsIpGroup SelectedPriorityTalkGroup
         {
             get
             {
@@ -1682,7 +1678,6 @@ namespace RPM2_ViewModel
             }
         }
 
-        //Start:- Added for Issue no:- 69 19-06-2013
         [YamlSerialize(YamlSerializeMethod.Never)]
         public bool IsPriorityTalkEnable
         {
@@ -1713,7 +1708,6 @@ namespace RPM2_ViewModel
             }
         }
 
-        //Start:- Added for Issue no:- 69 19-06-2013
         [YamlSerialize(YamlSerializeMethod.Never)]
         public bool IsSupportedRadioType
         {

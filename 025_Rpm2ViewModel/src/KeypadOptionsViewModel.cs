@@ -104,7 +104,7 @@ namespace RPM2_ViewModel
         #endregion
         #region Preivate Methods
 
-//Bug 4055:To clear memory
+//To clear memory
         private void CleanUp()
         {                 
             // Stops event delivery to this instance. Without it the aggregator would keep calling
