@@ -19,7 +19,7 @@ internal partial class Module1
     internal static __scrt_native_startup_state __scrt_current_native_startup_state;
 
     /// <summary>Hz per MHz: the band-split tables hold frequencies in Hz.</summary>
-    internal const double bhp = 1000000.0;
+    internal const double HzPerMHz = 1000000.0;
 
     internal static void pwc() { }
 
@@ -36,13 +36,13 @@ internal partial class Module1
     /// The 700 MHz band split by the code's own limits (024 BusinessRules.IsFreqIn763To806Bandsplit):
     /// 763 MHz up to, not including, 806 MHz, for transmit and receive alike.
     /// </summary>
-    internal static bool IsFreqIn700Bandsplit(uint freqHz, bool tx) => freqHz >= 763 * bhp && freqHz < 806 * bhp;
+    internal static bool IsFreqIn700Bandsplit(uint freqHz, bool tx) => freqHz >= 763 * HzPerMHz && freqHz < 806 * HzPerMHz;
 
     /// <summary>
     /// The 800 MHz band split by the code's own limits (024 BusinessRules.IsFreqIn806To870Bandsplit):
     /// 806 to 870 MHz inclusive, for every radio and for transmit and receive alike.
     /// </summary>
-    internal static bool IsFreqIn800Bandsplit(uint freqHz, ushort radioId, bool tx) => freqHz >= 806 * bhp && freqHz <= 870 * bhp;
+    internal static bool IsFreqIn800Bandsplit(uint freqHz, ushort radioId, bool tx) => freqHz >= 806 * HzPerMHz && freqHz <= 870 * HzPerMHz;
 
     internal static void InitAliasList(CAliasList aliasList, bool keep)
     {
@@ -128,11 +128,11 @@ internal partial class Module1
     internal static unsafe void qqa(object a0) => throw Absent();
     internal static unsafe object qqb() => throw Absent();
     internal static unsafe void qqc() => throw Absent();
-    internal static unsafe void* qqp(ATL.cf* a0) => throw Absent();
-    internal static unsafe void qqq(ATL.be* a0, ATL.be* a1) => throw Absent();
+    internal static unsafe void* CStringGetString(ATL.cf* a0) => throw Absent();
+    internal static unsafe void CStringAssign(ATL.be* a0, ATL.be* a1) => throw Absent();
     internal static unsafe void qqr(ATL.be* a0) => throw Absent();
     internal static unsafe void qqs(ATL.be* a0) => throw Absent();
-    internal static unsafe void qrd(CArchive* a0, void* a1, uint a2) => throw Absent();
+    internal static unsafe void ArchiveWriteBytes(CArchive* a0, void* a1, uint a2) => throw Absent();
     internal static unsafe CIdenDataSet* qrg(CIdenDataSet* a0, bool a1) => throw Absent();
     internal static unsafe void qrh(CSiteList* a0, bool a1) => throw Absent();
     internal static unsafe void qri(CStringList* a0) => throw Absent();
@@ -141,12 +141,12 @@ internal partial class Module1
     internal static unsafe void qrw(CSystem* a0, CSystem* a1) => throw Absent();
     internal static unsafe void qry(CStringArray* a0, int a1, ATL.be* a2) => throw Absent();
     internal static unsafe void qrz(CStringArray* a0, int a1, int a2) => throw Absent();
-    internal static unsafe void qsc(CSet* a0, CSet* a1) => throw Absent();
+    internal static unsafe void CSetAssign(CSet* a0, CSet* a1) => throw Absent();
     internal static unsafe void qse(CSet* a0, RPM2_ViewModel.SetType a1) => throw Absent();
     internal static unsafe void qsg(CSet* a0, int a1) => throw Absent();
     internal static unsafe int qsh(ATL.cf* a0) => throw Absent();
     internal static unsafe __POSITION* qsk(CObList* a0, int a1) => throw Absent();
-    internal static unsafe int qsl(ATL.be* a0, void* a1) => throw Absent();
+    internal static unsafe int CStringCompare(ATL.be* a0, void* a1) => throw Absent();
     internal static unsafe void qsm(CObArray* a0, int a1, CObject* a2) => throw Absent();
     internal static unsafe void qsn(CObArray* a0, int a1, int a2) => throw Absent();
     internal static unsafe void qso(CObList* a0, CObject* a1) => throw Absent();

@@ -31,29 +31,29 @@ internal sealed partial class Module1
     }
 
     /// <summary>
-    /// Field-by-field copy of every setting from +4 through +144; be fields go through qqq and the
+    /// Field-by-field copy of every setting from +4 through +144; be fields go through CStringAssign and the
     /// rest are plain copies. A field added to the layout must be added here as well. Returns b so
     /// calls can be chained.
     /// </summary>
     internal unsafe static CDisplaySettings* ldd(CDisplaySettings* b, CDisplaySettings* source)
     {
-        qqq((be*)((byte*)b + 4), (be*)((byte*)source + 4));
+        CStringAssign((be*)((byte*)b + 4), (be*)((byte*)source + 4));
         *(byte*)((byte*)b + 8) = *(byte*)((byte*)source + 8);
         *(double*)((byte*)b + 16) = *(double*)((byte*)source + 16);
         *(byte*)((byte*)b + 24) = *(byte*)((byte*)source + 24);
         *(byte*)((byte*)b + 25) = *(byte*)((byte*)source + 25);
-        qqq((be*)((byte*)b + 28), (be*)((byte*)source + 28));
+        CStringAssign((be*)((byte*)b + 28), (be*)((byte*)source + 28));
         *(int*)((byte*)b + 32) = *(int*)((byte*)source + 32);
-        qqq((be*)((byte*)b + 36), (be*)((byte*)source + 36));
+        CStringAssign((be*)((byte*)b + 36), (be*)((byte*)source + 36));
         *(byte*)((byte*)b + 40) = *(byte*)((byte*)source + 40);
         *(double*)((byte*)b + 48) = *(double*)((byte*)source + 48);
-        qqq((be*)((byte*)b + 56), (be*)((byte*)source + 56));
-        qqq((be*)((byte*)b + 60), (be*)((byte*)source + 60));
-        qqq((be*)((byte*)b + 64), (be*)((byte*)source + 64));
-        qqq((be*)((byte*)b + 68), (be*)((byte*)source + 68));
-        qqq((be*)((byte*)b + 72), (be*)((byte*)source + 72));
-        qqq((be*)((byte*)b + 76), (be*)((byte*)source + 76));
-        qqq((be*)((byte*)b + 80), (be*)((byte*)source + 80));
+        CStringAssign((be*)((byte*)b + 56), (be*)((byte*)source + 56));
+        CStringAssign((be*)((byte*)b + 60), (be*)((byte*)source + 60));
+        CStringAssign((be*)((byte*)b + 64), (be*)((byte*)source + 64));
+        CStringAssign((be*)((byte*)b + 68), (be*)((byte*)source + 68));
+        CStringAssign((be*)((byte*)b + 72), (be*)((byte*)source + 72));
+        CStringAssign((be*)((byte*)b + 76), (be*)((byte*)source + 76));
+        CStringAssign((be*)((byte*)b + 80), (be*)((byte*)source + 80));
         *(int*)((byte*)b + 84) = *(int*)((byte*)source + 84);
         *(double*)((byte*)b + 88) = *(double*)((byte*)source + 88);
         *(double*)((byte*)b + 96) = *(double*)((byte*)source + 96);
@@ -181,7 +181,7 @@ internal sealed partial class Module1
 
     /// <summary>
     /// Copies bytes +4 to +12, the word at +16, the flag at +20 and the be field at +24 through
-    /// qqq. Returns b.
+    /// CStringAssign. Returns b.
     /// </summary>
     internal unsafe static CAccessoryDevice* lec(CAccessoryDevice* b, CAccessoryDevice* source)
     {
@@ -196,7 +196,7 @@ internal sealed partial class Module1
         *(byte*)((byte*)b + 12) = *(byte*)((byte*)source + 12);
         *(int*)((byte*)b + 16) = *(int*)((byte*)source + 16);
         *(byte*)((byte*)b + 20) = *(byte*)((byte*)source + 20);
-        qqq((be*)((byte*)b + 24), (be*)((byte*)source + 24));
+        CStringAssign((be*)((byte*)b + 24), (be*)((byte*)source + 24));
         return b;
     }
 
@@ -351,8 +351,8 @@ internal sealed partial class Module1
         *(byte*)((byte*)b + 20) = *(byte*)((byte*)source + 20);
         *(byte*)((byte*)b + 21) = *(byte*)((byte*)source + 21);
         *(int*)((byte*)b + 24) = *(int*)((byte*)source + 24);
-        qqq((be*)((byte*)b + 28), (be*)((byte*)source + 28));
-        qqq((be*)((byte*)b + 32), (be*)((byte*)source + 32));
+        CStringAssign((be*)((byte*)b + 28), (be*)((byte*)source + 28));
+        CStringAssign((be*)((byte*)b + 32), (be*)((byte*)source + 32));
         return b;
     }
 
@@ -608,8 +608,8 @@ internal sealed partial class Module1
             {
                 // Field at +4 is read through the fixed offset, field at +8 through the moving
                 // source pointer; both name the same source entry.
-                qqq((be*)((byte*)target + 4), (be*)((byte*)target + offset + 4));
-                qqq((be*)((byte*)target + 8), (be*)((byte*)current + 8));
+                CStringAssign((be*)((byte*)target + 4), (be*)((byte*)target + offset + 4));
+                CStringAssign((be*)((byte*)target + 8), (be*)((byte*)current + 8));
                 target = (KeyEventsIndexData*)((byte*)target + 12);
                 current = (KeyEventsIndexData*)((byte*)current + 12);
             }
@@ -649,8 +649,8 @@ internal sealed partial class Module1
             byte* cursor = (byte*)_First + 8;
             do
             {
-                qqq((be*)((byte*)_Dest + 4), (be*)(cursor - 4));
-                qqq((be*)((byte*)_Dest + 8), (be*)cursor);
+                CStringAssign((be*)((byte*)_Dest + 4), (be*)(cursor - 4));
+                CStringAssign((be*)((byte*)_Dest + 8), (be*)cursor);
                 _Dest = (KeyEventsIndexData*)((byte*)_Dest + 12);
                 cursor += 12;
             }
@@ -661,8 +661,8 @@ internal sealed partial class Module1
 
     internal unsafe static KeyEventsIndexData* lgz(KeyEventsIndexData* b, KeyEventsIndexData* source)
     {
-        qqq((be*)((byte*)b + 4), (be*)((byte*)source + 4));
-        qqq((be*)((byte*)b + 8), (be*)((byte*)source + 8));
+        CStringAssign((be*)((byte*)b + 4), (be*)((byte*)source + 4));
+        CStringAssign((be*)((byte*)b + 8), (be*)((byte*)source + 8));
         return b;
     }
 
@@ -856,7 +856,7 @@ internal sealed partial class Module1
     {
         // Values of 999.0 and above return false without the scaled check; scaled is computed
         // first but only used below that limit.
-        uint scaled = (uint)(bhp * freq);
+        uint scaled = (uint)(HzPerMHz * freq);
         if (freq < 999.0)
         {
             return IsFreqIn700Bandsplit(scaled, tx);
@@ -867,7 +867,7 @@ internal sealed partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsFreqIn800Bandsplit(double freq, ushort radioId, [MarshalAs(UnmanagedType.U1)] bool tx)
     {
-        uint scaled = (uint)(bhp * freq);
+        uint scaled = (uint)(HzPerMHz * freq);
         if (freq < 999.0)
         {
             return IsFreqIn800Bandsplit(scaled, radioId, tx);

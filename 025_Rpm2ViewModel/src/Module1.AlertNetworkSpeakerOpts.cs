@@ -5,34 +5,34 @@ internal partial class Module1
       /// <summary>
       /// Copies the alarm record field by field, never as one block, so gaps between fields keep
       /// whatever self already held. Fields repeat every 12 bytes: a ushort, three bytes, a skipped
-      /// gap, then a qqq slot at the next multiple of 4. For the group at 4: ushort 4-5, bytes 6-8,
-      /// gap 9-11, qqq at 12.
+      /// gap, then a CString slot at the next multiple of 4. For the group at 4: ushort 4-5, bytes 6-8,
+      /// gap 9-11, CString at 12.
       /// </summary>
       internal static unsafe CAlarmOpts* CAlarmOpts_Assign(CAlarmOpts* self, CAlarmOpts* other) {
     *(unchecked ((ushort*)((System.IntPtr)self+4))) = *(unchecked ((ushort*)((System.IntPtr)other+4)));
     *(unchecked ((byte*)((System.IntPtr)self+6))) = *(unchecked ((byte*)((System.IntPtr)other+6)));
     *(unchecked ((byte*)((System.IntPtr)self+7))) = *(unchecked ((byte*)((System.IntPtr)other+7)));
     *(unchecked ((byte*)((System.IntPtr)self+8))) = *(unchecked ((byte*)((System.IntPtr)other+8)));
-    // qqq slots are passed by address and are not copied as raw bytes like the plain fields.
+    // CString slots are passed by address and are not copied as raw bytes like the plain fields.
     // Replacing this with a byte copy would change what the slot is given.
-    qqq(unchecked ((ATL.be*)((System.IntPtr)self+12)), unchecked ((ATL.be*)((System.IntPtr)other+12)));
+    CStringAssign(unchecked ((ATL.be*)((System.IntPtr)self+12)), unchecked ((ATL.be*)((System.IntPtr)other+12)));
     *(unchecked ((ushort*)((System.IntPtr)self+16))) = *(unchecked ((ushort*)((System.IntPtr)other+16)));
     *(unchecked ((byte*)((System.IntPtr)self+18))) = *(unchecked ((byte*)((System.IntPtr)other+18)));
     *(unchecked ((byte*)((System.IntPtr)self+19))) = *(unchecked ((byte*)((System.IntPtr)other+19)));
     *(unchecked ((byte*)((System.IntPtr)self+20))) = *(unchecked ((byte*)((System.IntPtr)other+20)));
-    qqq(unchecked ((ATL.be*)((System.IntPtr)self+24)), unchecked ((ATL.be*)((System.IntPtr)other+24)));
+    CStringAssign(unchecked ((ATL.be*)((System.IntPtr)self+24)), unchecked ((ATL.be*)((System.IntPtr)other+24)));
     *(unchecked ((ushort*)((System.IntPtr)self+28))) = *(unchecked ((ushort*)((System.IntPtr)other+28)));
     *(unchecked ((byte*)((System.IntPtr)self+30))) = *(unchecked ((byte*)((System.IntPtr)other+30)));
     *(unchecked ((byte*)((System.IntPtr)self+31))) = *(unchecked ((byte*)((System.IntPtr)other+31)));
     *(unchecked ((byte*)((System.IntPtr)self+32))) = *(unchecked ((byte*)((System.IntPtr)other+32)));
-    qqq(unchecked ((ATL.be*)((System.IntPtr)self+36)), unchecked ((ATL.be*)((System.IntPtr)other+36)));
+    CStringAssign(unchecked ((ATL.be*)((System.IntPtr)self+36)), unchecked ((ATL.be*)((System.IntPtr)other+36)));
     *(unchecked ((ushort*)((System.IntPtr)self+40))) = *(unchecked ((ushort*)((System.IntPtr)other+40)));
     *(unchecked ((byte*)((System.IntPtr)self+42))) = *(unchecked ((byte*)((System.IntPtr)other+42)));
     *(unchecked ((byte*)((System.IntPtr)self+43))) = *(unchecked ((byte*)((System.IntPtr)other+43)));
     *(unchecked ((byte*)((System.IntPtr)self+44))) = *(unchecked ((byte*)((System.IntPtr)other+44)));
     // This group breaks the 12-byte rhythm. After the bytes at 54-56, byte 57 is skipped so the
-    // ushorts at 58, 60 and 62 stay 2-byte aligned. The qqq slot moves to 68 instead of 60.
-    qqq(unchecked ((ATL.be*)((System.IntPtr)self+48)), unchecked ((ATL.be*)((System.IntPtr)other+48)));
+    // ushorts at 58, 60 and 62 stay 2-byte aligned. The CString slot moves to 68 instead of 60.
+    CStringAssign(unchecked ((ATL.be*)((System.IntPtr)self+48)), unchecked ((ATL.be*)((System.IntPtr)other+48)));
     *(unchecked ((ushort*)((System.IntPtr)self+52))) = *(unchecked ((ushort*)((System.IntPtr)other+52)));
     *(unchecked ((byte*)((System.IntPtr)self+54))) = *(unchecked ((byte*)((System.IntPtr)other+54)));
     *(unchecked ((byte*)((System.IntPtr)self+55))) = *(unchecked ((byte*)((System.IntPtr)other+55)));
@@ -43,14 +43,14 @@ internal partial class Module1
     *(unchecked ((byte*)((System.IntPtr)self+64))) = *(unchecked ((byte*)((System.IntPtr)other+64)));
     *(unchecked ((byte*)((System.IntPtr)self+65))) = *(unchecked ((byte*)((System.IntPtr)other+65)));
     *(unchecked ((byte*)((System.IntPtr)self+66))) = *(unchecked ((byte*)((System.IntPtr)other+66)));
-    qqq(unchecked ((ATL.be*)((System.IntPtr)self+68)), unchecked ((ATL.be*)((System.IntPtr)other+68)));
+    CStringAssign(unchecked ((ATL.be*)((System.IntPtr)self+68)), unchecked ((ATL.be*)((System.IntPtr)other+68)));
     *(unchecked ((ushort*)((System.IntPtr)self+72))) = *(unchecked ((ushort*)((System.IntPtr)other+72)));
     *(unchecked ((byte*)((System.IntPtr)self+74))) = *(unchecked ((byte*)((System.IntPtr)other+74)));
     *(unchecked ((byte*)((System.IntPtr)self+75))) = *(unchecked ((byte*)((System.IntPtr)other+75)));
     *(unchecked ((byte*)((System.IntPtr)self+76))) = *(unchecked ((byte*)((System.IntPtr)other+76)));
     // The group at 84 is longer than the others. It has a ushort at 84-85, then ten single bytes
-    // at 86-95, then a qqq slot at 96, which is aligned to 4 with no gap.
-    qqq(unchecked ((ATL.be*)((System.IntPtr)self+80)), unchecked ((ATL.be*)((System.IntPtr)other+80)));
+    // at 86-95, then a CString slot at 96, which is aligned to 4 with no gap.
+    CStringAssign(unchecked ((ATL.be*)((System.IntPtr)self+80)), unchecked ((ATL.be*)((System.IntPtr)other+80)));
     *(unchecked ((ushort*)((System.IntPtr)self+84))) = *(unchecked ((ushort*)((System.IntPtr)other+84)));
     *(unchecked ((byte*)((System.IntPtr)self+86))) = *(unchecked ((byte*)((System.IntPtr)other+86)));
     *(unchecked ((byte*)((System.IntPtr)self+87))) = *(unchecked ((byte*)((System.IntPtr)other+87)));
@@ -62,39 +62,39 @@ internal partial class Module1
     *(unchecked ((byte*)((System.IntPtr)self+93))) = *(unchecked ((byte*)((System.IntPtr)other+93)));
     *(unchecked ((byte*)((System.IntPtr)self+94))) = *(unchecked ((byte*)((System.IntPtr)other+94)));
     *(unchecked ((byte*)((System.IntPtr)self+95))) = *(unchecked ((byte*)((System.IntPtr)other+95)));
-    qqq(unchecked ((ATL.be*)((System.IntPtr)self+96)), unchecked ((ATL.be*)((System.IntPtr)other+96)));
+    CStringAssign(unchecked ((ATL.be*)((System.IntPtr)self+96)), unchecked ((ATL.be*)((System.IntPtr)other+96)));
     *(unchecked ((ushort*)((System.IntPtr)self+100))) = *(unchecked ((ushort*)((System.IntPtr)other+100)));
     *(unchecked ((byte*)((System.IntPtr)self+102))) = *(unchecked ((byte*)((System.IntPtr)other+102)));
     *(unchecked ((byte*)((System.IntPtr)self+103))) = *(unchecked ((byte*)((System.IntPtr)other+103)));
     *(unchecked ((byte*)((System.IntPtr)self+104))) = *(unchecked ((byte*)((System.IntPtr)other+104)));
-    qqq(unchecked ((ATL.be*)((System.IntPtr)self+108)), unchecked ((ATL.be*)((System.IntPtr)other+108)));
+    CStringAssign(unchecked ((ATL.be*)((System.IntPtr)self+108)), unchecked ((ATL.be*)((System.IntPtr)other+108)));
     *(unchecked ((ushort*)((System.IntPtr)self+112))) = *(unchecked ((ushort*)((System.IntPtr)other+112)));
     *(unchecked ((byte*)((System.IntPtr)self+114))) = *(unchecked ((byte*)((System.IntPtr)other+114)));
     *(unchecked ((byte*)((System.IntPtr)self+115))) = *(unchecked ((byte*)((System.IntPtr)other+115)));
     *(unchecked ((byte*)((System.IntPtr)self+116))) = *(unchecked ((byte*)((System.IntPtr)other+116)));
-    qqq(unchecked ((ATL.be*)((System.IntPtr)self+120)), unchecked ((ATL.be*)((System.IntPtr)other+120)));
+    CStringAssign(unchecked ((ATL.be*)((System.IntPtr)self+120)), unchecked ((ATL.be*)((System.IntPtr)other+120)));
     *(unchecked ((ushort*)((System.IntPtr)self+124))) = *(unchecked ((ushort*)((System.IntPtr)other+124)));
     *(unchecked ((byte*)((System.IntPtr)self+126))) = *(unchecked ((byte*)((System.IntPtr)other+126)));
     *(unchecked ((byte*)((System.IntPtr)self+127))) = *(unchecked ((byte*)((System.IntPtr)other+127)));
     *(unchecked ((byte*)((System.IntPtr)self+128))) = *(unchecked ((byte*)((System.IntPtr)other+128)));
-    qqq(unchecked ((ATL.be*)((System.IntPtr)self+132)), unchecked ((ATL.be*)((System.IntPtr)other+132)));
+    CStringAssign(unchecked ((ATL.be*)((System.IntPtr)self+132)), unchecked ((ATL.be*)((System.IntPtr)other+132)));
     *(unchecked ((ushort*)((System.IntPtr)self+136))) = *(unchecked ((ushort*)((System.IntPtr)other+136)));
     *(unchecked ((byte*)((System.IntPtr)self+138))) = *(unchecked ((byte*)((System.IntPtr)other+138)));
     *(unchecked ((byte*)((System.IntPtr)self+139))) = *(unchecked ((byte*)((System.IntPtr)other+139)));
     *(unchecked ((byte*)((System.IntPtr)self+140))) = *(unchecked ((byte*)((System.IntPtr)other+140)));
-    qqq(unchecked ((ATL.be*)((System.IntPtr)self+144)), unchecked ((ATL.be*)((System.IntPtr)other+144)));
+    CStringAssign(unchecked ((ATL.be*)((System.IntPtr)self+144)), unchecked ((ATL.be*)((System.IntPtr)other+144)));
     *(unchecked ((ushort*)((System.IntPtr)self+148))) = *(unchecked ((ushort*)((System.IntPtr)other+148)));
     *(unchecked ((byte*)((System.IntPtr)self+150))) = *(unchecked ((byte*)((System.IntPtr)other+150)));
     *(unchecked ((byte*)((System.IntPtr)self+151))) = *(unchecked ((byte*)((System.IntPtr)other+151)));
     *(unchecked ((byte*)((System.IntPtr)self+152))) = *(unchecked ((byte*)((System.IntPtr)other+152)));
-    qqq(unchecked ((ATL.be*)((System.IntPtr)self+156)), unchecked ((ATL.be*)((System.IntPtr)other+156)));
+    CStringAssign(unchecked ((ATL.be*)((System.IntPtr)self+156)), unchecked ((ATL.be*)((System.IntPtr)other+156)));
     *(unchecked ((ushort*)((System.IntPtr)self+160))) = *(unchecked ((ushort*)((System.IntPtr)other+160)));
-    // The last three qqq slots sit back to back at 164, 168 and 172, 4 bytes apart. The record
+    // The last three CString slots sit back to back at 164, 168 and 172, 4 bytes apart. The record
     // therefore reaches past offset 172. Bytes 162-163 between the ushort at 160 and this slot are
     // not copied.
-    qqq(unchecked ((ATL.be*)((System.IntPtr)self+164)), unchecked ((ATL.be*)((System.IntPtr)other+164)));
-    qqq(unchecked ((ATL.be*)((System.IntPtr)self+168)), unchecked ((ATL.be*)((System.IntPtr)other+168)));
-    qqq(unchecked ((ATL.be*)((System.IntPtr)self+172)), unchecked ((ATL.be*)((System.IntPtr)other+172)));
+    CStringAssign(unchecked ((ATL.be*)((System.IntPtr)self+164)), unchecked ((ATL.be*)((System.IntPtr)other+164)));
+    CStringAssign(unchecked ((ATL.be*)((System.IntPtr)self+168)), unchecked ((ATL.be*)((System.IntPtr)other+168)));
+    CStringAssign(unchecked ((ATL.be*)((System.IntPtr)self+172)), unchecked ((ATL.be*)((System.IntPtr)other+172)));
     // Returns self so an assignment can be chained or used as an expression. Nothing here checks
     // for self == other or for null, so callers must pass two valid records.
     return self;
@@ -602,11 +602,11 @@ internal static unsafe void CConfiguredAlertTone_SetVolume(CConfiguredAlertTone*
 
 
 /// <summary>
-/// The qqq slot at 4 is handled first and by address, then the two ints at 8 and 12 are copied.
+/// The CString slot at 4 is handled first and by address, then the two ints at 8 and 12 are copied.
 /// Bytes 0 to 3 are left untouched.
 /// </summary>
 internal static unsafe CConfiguredAlertTone* CConfiguredAlertTone_Assign(CConfiguredAlertTone* self, CConfiguredAlertTone* other) {
-    qqq(unchecked ((ATL.be*)((System.IntPtr)self+4)), unchecked ((ATL.be*)((System.IntPtr)other+4)));
+    CStringAssign(unchecked ((ATL.be*)((System.IntPtr)self+4)), unchecked ((ATL.be*)((System.IntPtr)other+4)));
     *(unchecked ((int*)((System.IntPtr)self+8))) = *(unchecked ((int*)((System.IntPtr)other+8)));
     *(unchecked ((int*)((System.IntPtr)self+12))) = *(unchecked ((int*)((System.IntPtr)other+12)));
     return self;

@@ -617,23 +617,23 @@ internal partial class Module1 {
   }
 
   /// <summary>
-  /// Copies the base CSet part through qsc first, then each derived field of source at its own
+  /// Copies the base CSet part through CSetAssign first, then each derived field of source at its own
   /// offset and width. Only the listed offsets are copied, so bytes between them (for example
   /// 102–103) keep the destination's values. A new ConvSet field needs its own line here.
   /// </summary>
   internal static unsafe CConvSet* ConvSet_Assign(CConvSet* b, CConvSet* source) {
-    qsc((CSet*)b, (CSet*)source);
+    CSetAssign((CSet*)b, (CSet*)source);
     *(double*)((byte*)b + 40) = *(double*)((byte*)source + 40);
     *(double*)((byte*)b + 48) = *(double*)((byte*)source + 48);
     *(double*)((byte*)b + 56) = *(double*)((byte*)source + 56);
     *(double*)((byte*)b + 64) = *(double*)((byte*)source + 64);
-    // The five 4-byte slots at 72, 76, 80, 84 and 88 go through qqq rather than a raw copy, so
+    // The five 4-byte slots at 72, 76, 80, 84 and 88 go through CStringAssign rather than a raw copy, so
     // they are not plain values to be copied with a memory move.
-    qqq((ATL.be*)((byte*)b + 72), (ATL.be*)((byte*)source + 72));
-    qqq((ATL.be*)((byte*)b + 76), (ATL.be*)((byte*)source + 76));
-    qqq((ATL.be*)((byte*)b + 80), (ATL.be*)((byte*)source + 80));
-    qqq((ATL.be*)((byte*)b + 84), (ATL.be*)((byte*)source + 84));
-    qqq((ATL.be*)((byte*)b + 88), (ATL.be*)((byte*)source + 88));
+    CStringAssign((ATL.be*)((byte*)b + 72), (ATL.be*)((byte*)source + 72));
+    CStringAssign((ATL.be*)((byte*)b + 76), (ATL.be*)((byte*)source + 76));
+    CStringAssign((ATL.be*)((byte*)b + 80), (ATL.be*)((byte*)source + 80));
+    CStringAssign((ATL.be*)((byte*)b + 84), (ATL.be*)((byte*)source + 84));
+    CStringAssign((ATL.be*)((byte*)b + 88), (ATL.be*)((byte*)source + 88));
     *((byte*)b + 92) = *((byte*)source + 92);
     *((byte*)b + 93) = *((byte*)source + 93);
     *((byte*)b + 94) = *((byte*)source + 94);
@@ -685,7 +685,7 @@ internal partial class Module1 {
   /// A phone set has no fields of its own in this layout, so assignment is just the base CSet copy.
   /// </summary>
   internal static unsafe CPhoneSet* PhoneSet_Assign(CPhoneSet* b, CPhoneSet* source) {
-    qsc((CSet*)b, (CSet*)source);
+    CSetAssign((CSet*)b, (CSet*)source);
     return b;
   }
 
@@ -768,12 +768,12 @@ internal partial class Module1 {
   /// Assign and CopyFrom do the same thing for this type: only the base CSet part is copied.
   /// </summary>
   internal static unsafe CICallSet* ICallSet_Assign(CICallSet* b, CICallSet* source) {
-    qsc((CSet*)b, (CSet*)source);
+    CSetAssign((CSet*)b, (CSet*)source);
     return b;
   }
 
   internal static unsafe CICallSet* ICallSet_CopyFrom(CICallSet* b, CICallSet* source) {
-    qsc((CSet*)b, (CSet*)source);
+    CSetAssign((CSet*)b, (CSet*)source);
     return b;
   }
 
@@ -782,14 +782,14 @@ internal partial class Module1 {
   /// SpCallSet_CopyFrom.
   /// </summary>
   internal static unsafe CSpCallSet* SpCallSet_Assign(CSpCallSet* b, CSpCallSet* source) {
-    qsc((CSet*)b, (CSet*)source);
+    CSetAssign((CSet*)b, (CSet*)source);
     *(ushort*)((byte*)b + 40) = *(ushort*)((byte*)source + 40);
     *(ushort*)((byte*)b + 42) = *(ushort*)((byte*)source + 42);
     return b;
   }
 
   internal static unsafe CSpCallSet* SpCallSet_CopyFrom(CSpCallSet* b, CSpCallSet* source) {
-    qsc((CSet*)b, (CSet*)source);
+    CSetAssign((CSet*)b, (CSet*)source);
     *(ushort*)((byte*)b + 40) = *(ushort*)((byte*)source + 40);
     *(ushort*)((byte*)b + 42) = *(ushort*)((byte*)source + 42);
     return b;
@@ -799,12 +799,12 @@ internal partial class Module1 {
   /// Only the base CSet part is copied; any fields specific to this type are not handled here.
   /// </summary>
   internal static unsafe CGmcSpCallSet* GmcSpCallSet_Assign(CGmcSpCallSet* b, CGmcSpCallSet* source) {
-    qsc((CSet*)b, (CSet*)source);
+    CSetAssign((CSet*)b, (CSet*)source);
     return b;
   }
 
   internal static unsafe CGmcSpCallSet* GmcSpCallSet_CopyFrom(CGmcSpCallSet* b, CGmcSpCallSet* source) {
-    qsc((CSet*)b, (CSet*)source);
+    CSetAssign((CSet*)b, (CSet*)source);
     return b;
   }
 

@@ -270,11 +270,11 @@ using System.Runtime.InteropServices;
             *(byte*)((ulong)((long)b) + 5UL) = *(byte*)((ulong)((long)source) + 5UL);
             *(ushort*)((ulong)((long)b) + 6UL) = *(ushort*)((ulong)((long)source) + 6UL);
             *(ushort*)((ulong)((long)b) + 8UL) = *(ushort*)((ulong)((long)source) + 8UL);
-            // The fields at 12 and 16 (and at 52 and 56 further down) are copied through qqq
-            // rather than by raw value, so any per-field copy behaviour qqq has is kept. Replacing
+            // The fields at 12 and 16 (and at 52 and 56 further down) are copied through CStringAssign
+            // rather than by raw value, so any per-field copy behaviour CStringAssign has is kept. Replacing
             // these calls with a plain 4-byte copy would bypass it.
-            Module1.qqq((ATL.be*)((ulong)((long)b) + 12UL), (ATL.be*)((ulong)((long)source) + 12UL));
-            Module1.qqq((ATL.be*)((ulong)((long)b) + 16UL), (ATL.be*)((ulong)((long)source) + 16UL));
+            Module1.CStringAssign((ATL.be*)((ulong)((long)b) + 12UL), (ATL.be*)((ulong)((long)source) + 12UL));
+            Module1.CStringAssign((ATL.be*)((ulong)((long)b) + 16UL), (ATL.be*)((ulong)((long)source) + 16UL));
             *(ushort*)((ulong)((long)b) + 20UL) = *(ushort*)((ulong)((long)source) + 20UL);
             *(double*)((ulong)((long)b) + 24UL) = *(double*)((ulong)((long)source) + 24UL);
             *(byte*)((ulong)((long)b) + 32UL) = *(byte*)((ulong)((long)source) + 32UL);
@@ -288,8 +288,8 @@ using System.Runtime.InteropServices;
             *(byte*)((ulong)((long)b) + 48UL) = *(byte*)((ulong)((long)source) + 48UL);
             // Offsets 52 and 56 have no getter or setter in this file, but they must still be
             // copied here so the destination matches the source.
-            Module1.qqq((ATL.be*)((ulong)((long)b) + 52UL), (ATL.be*)((ulong)((long)source) + 52UL));
-            Module1.qqq((ATL.be*)((ulong)((long)b) + 56UL), (ATL.be*)((ulong)((long)source) + 56UL));
+            Module1.CStringAssign((ATL.be*)((ulong)((long)b) + 52UL), (ATL.be*)((ulong)((long)source) + 52UL));
+            Module1.CStringAssign((ATL.be*)((ulong)((long)b) + 56UL), (ATL.be*)((ulong)((long)source) + 56UL));
             *(byte*)((ulong)((long)b) + 60UL) = *(byte*)((ulong)((long)source) + 60UL);
             *(byte*)((ulong)((long)b) + 61UL) = *(byte*)((ulong)((long)source) + 61UL);
             *(int*)((ulong)((long)b) + 64UL) = *(int*)((ulong)((long)source) + 64UL);
@@ -299,13 +299,13 @@ using System.Runtime.InteropServices;
         }
 
         /// <summary>
-        /// The Kmc variant uses a different layout from CGEstarOpts. Here the qqq-copied fields are
+        /// The Kmc variant uses a different layout from CGEstarOpts. Here the CStringAssign-copied fields are
         /// at 4, 32 and 36, and the double sits at 16, not 24. The two copy routines cannot be used
         /// interchangeably.
         /// </summary>
         internal static unsafe CKmcGEstarOpts* CopyKmcGEstarOpts(CKmcGEstarOpts* b, CKmcGEstarOpts* source)
         {
-            Module1.qqq((ATL.be*)((ulong)((long)b) + 4UL), (ATL.be*)((ulong)((long)source) + 4UL));
+            Module1.CStringAssign((ATL.be*)((ulong)((long)b) + 4UL), (ATL.be*)((ulong)((long)source) + 4UL));
             *(ushort*)((ulong)((long)b) + 8UL) = *(ushort*)((ulong)((long)source) + 8UL);
             *(ushort*)((ulong)((long)b) + 10UL) = *(ushort*)((ulong)((long)source) + 10UL);
             *(double*)((ulong)((long)b) + 16UL) = *(double*)((ulong)((long)source) + 16UL);
@@ -315,8 +315,8 @@ using System.Runtime.InteropServices;
             *(byte*)((ulong)((long)b) + 27UL) = *(byte*)((ulong)((long)source) + 27UL);
             *(byte*)((ulong)((long)b) + 28UL) = *(byte*)((ulong)((long)source) + 28UL);
             *(byte*)((ulong)((long)b) + 29UL) = *(byte*)((ulong)((long)source) + 29UL);
-            Module1.qqq((ATL.be*)((ulong)((long)b) + 32UL), (ATL.be*)((ulong)((long)source) + 32UL));
-            Module1.qqq((ATL.be*)((ulong)((long)b) + 36UL), (ATL.be*)((ulong)((long)source) + 36UL));
+            Module1.CStringAssign((ATL.be*)((ulong)((long)b) + 32UL), (ATL.be*)((ulong)((long)source) + 32UL));
+            Module1.CStringAssign((ATL.be*)((ulong)((long)b) + 36UL), (ATL.be*)((ulong)((long)source) + 36UL));
             *(byte*)((ulong)((long)b) + 40UL) = *(byte*)((ulong)((long)source) + 40UL);
             *(ushort*)((ulong)((long)b) + 42UL) = *(ushort*)((ulong)((long)source) + 42UL);
             return b;
@@ -328,7 +328,7 @@ using System.Runtime.InteropServices;
         /// </summary>
         internal static unsafe CKmcGEstarOpts* AssignKmcGEstarOpts(CKmcGEstarOpts* b, CKmcGEstarOpts* source)
         {
-            Module1.qqq((ATL.be*)((ulong)((long)b) + 4UL), (ATL.be*)((ulong)((long)source) + 4UL));
+            Module1.CStringAssign((ATL.be*)((ulong)((long)b) + 4UL), (ATL.be*)((ulong)((long)source) + 4UL));
             *(ushort*)((ulong)((long)b) + 8UL) = *(ushort*)((ulong)((long)source) + 8UL);
             *(ushort*)((ulong)((long)b) + 10UL) = *(ushort*)((ulong)((long)source) + 10UL);
             *(double*)((ulong)((long)b) + 16UL) = *(double*)((ulong)((long)source) + 16UL);
@@ -338,8 +338,8 @@ using System.Runtime.InteropServices;
             *(byte*)((ulong)((long)b) + 27UL) = *(byte*)((ulong)((long)source) + 27UL);
             *(byte*)((ulong)((long)b) + 28UL) = *(byte*)((ulong)((long)source) + 28UL);
             *(byte*)((ulong)((long)b) + 29UL) = *(byte*)((ulong)((long)source) + 29UL);
-            Module1.qqq((ATL.be*)((ulong)((long)b) + 32UL), (ATL.be*)((ulong)((long)source) + 32UL));
-            Module1.qqq((ATL.be*)((ulong)((long)b) + 36UL), (ATL.be*)((ulong)((long)source) + 36UL));
+            Module1.CStringAssign((ATL.be*)((ulong)((long)b) + 32UL), (ATL.be*)((ulong)((long)source) + 32UL));
+            Module1.CStringAssign((ATL.be*)((ulong)((long)b) + 36UL), (ATL.be*)((ulong)((long)source) + 36UL));
             *(byte*)((ulong)((long)b) + 40UL) = *(byte*)((ulong)((long)source) + 40UL);
             *(ushort*)((ulong)((long)b) + 42UL) = *(ushort*)((ulong)((long)source) + 42UL);
             return b;

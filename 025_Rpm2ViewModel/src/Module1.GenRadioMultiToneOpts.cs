@@ -711,14 +711,14 @@ internal partial class Module1
         *(ushort*) ((sbyte*) b + 26) = *(ushort*) ((sbyte*) A_0 + 26);
         *((sbyte*) b + 28) = *((sbyte*) A_0 + 28);
         *((sbyte*) b + 29) = *((sbyte*) A_0 + 29);
-        // The four-byte slots at 32, 36, 40, 44, 48 and 132 go through qqq instead of a raw copy.
-        // Replacing these calls with plain byte copies would bypass whatever qqq does for that
+        // The four-byte slots at 32, 36, 40, 44, 48 and 132 go through CStringAssign instead of a raw copy.
+        // Replacing these calls with plain byte copies would bypass whatever CStringAssign does for that
         // slot type.
-        qqq((ATL.be*) ((sbyte*) b + 32), (ATL.be*) ((sbyte*) A_0 + 32));
-        qqq((ATL.be*) ((sbyte*) b + 36), (ATL.be*) ((sbyte*) A_0 + 36));
-        qqq((ATL.be*) ((sbyte*) b + 40), (ATL.be*) ((sbyte*) A_0 + 40));
-        qqq((ATL.be*) ((sbyte*) b + 44), (ATL.be*) ((sbyte*) A_0 + 44));
-        qqq((ATL.be*) ((sbyte*) b + 48), (ATL.be*) ((sbyte*) A_0 + 48));
+        CStringAssign((ATL.be*) ((sbyte*) b + 32), (ATL.be*) ((sbyte*) A_0 + 32));
+        CStringAssign((ATL.be*) ((sbyte*) b + 36), (ATL.be*) ((sbyte*) A_0 + 36));
+        CStringAssign((ATL.be*) ((sbyte*) b + 40), (ATL.be*) ((sbyte*) A_0 + 40));
+        CStringAssign((ATL.be*) ((sbyte*) b + 44), (ATL.be*) ((sbyte*) A_0 + 44));
+        CStringAssign((ATL.be*) ((sbyte*) b + 48), (ATL.be*) ((sbyte*) A_0 + 48));
         *((sbyte*) b + 52) = *((sbyte*) A_0 + 52);
         *((sbyte*) b + 53) = *((sbyte*) A_0 + 53);
         *((sbyte*) b + 54) = *((sbyte*) A_0 + 54);
@@ -747,9 +747,9 @@ internal partial class Module1
         *(int*) ((sbyte*) b + 124) = *(int*) ((sbyte*) A_0 + 124);
         *((sbyte*) b + 128) = *((sbyte*) A_0 + 128);
         *((sbyte*) b + 129) = *((sbyte*) A_0 + 129);
-        // The last qqq-handled slot sits between the byte at 129 and the byte at 136. It must stay
+        // The last CStringAssign-handled slot sits between the byte at 129 and the byte at 136. It must stay
         // in this copy if the fields around it move.
-        qqq((ATL.be*) ((sbyte*) b + 132), (ATL.be*) ((sbyte*) A_0 + 132));
+        CStringAssign((ATL.be*) ((sbyte*) b + 132), (ATL.be*) ((sbyte*) A_0 + 132));
         *((sbyte*) b + 136) = *((sbyte*) A_0 + 136);
         *((sbyte*) b + 137) = *((sbyte*) A_0 + 137);
         *(ushort*) ((sbyte*) b + 138) = *(ushort*) ((sbyte*) A_0 + 138);
@@ -1017,30 +1017,30 @@ internal partial class Module1
 
     /// <summary>
     /// Offsets 4 to 36 are nine consecutive four-byte slots, and 52 and 56 are two more. All of
-    /// them are copied through qqq. The plain values in between are copied directly. Offsets 0 to 3
+    /// them are copied through CStringAssign. The plain values in between are copied directly. Offsets 0 to 3
     /// of b are not touched.
     /// </summary>
     static internal unsafe CMultiToneOpts* CopyMultiToneOpts(CMultiToneOpts* b, CMultiToneOpts* A_0)
     {
-        // The order of the qqq calls follows the layout from low to high offsets. Each call
+        // The order of the CStringAssign calls follows the layout from low to high offsets. Each call
         // handles exactly one four-byte slot.
-        qqq((ATL.be*) ((sbyte*) b + 4), (ATL.be*) ((sbyte*) A_0 + 4));
-        qqq((ATL.be*) ((sbyte*) b + 8), (ATL.be*) ((sbyte*) A_0 + 8));
-        qqq((ATL.be*) ((sbyte*) b + 12), (ATL.be*) ((sbyte*) A_0 + 12));
-        qqq((ATL.be*) ((sbyte*) b + 16), (ATL.be*) ((sbyte*) A_0 + 16));
-        qqq((ATL.be*) ((sbyte*) b + 20), (ATL.be*) ((sbyte*) A_0 + 20));
-        qqq((ATL.be*) ((sbyte*) b + 24), (ATL.be*) ((sbyte*) A_0 + 24));
-        qqq((ATL.be*) ((sbyte*) b + 28), (ATL.be*) ((sbyte*) A_0 + 28));
-        qqq((ATL.be*) ((sbyte*) b + 32), (ATL.be*) ((sbyte*) A_0 + 32));
-        qqq((ATL.be*) ((sbyte*) b + 36), (ATL.be*) ((sbyte*) A_0 + 36));
+        CStringAssign((ATL.be*) ((sbyte*) b + 4), (ATL.be*) ((sbyte*) A_0 + 4));
+        CStringAssign((ATL.be*) ((sbyte*) b + 8), (ATL.be*) ((sbyte*) A_0 + 8));
+        CStringAssign((ATL.be*) ((sbyte*) b + 12), (ATL.be*) ((sbyte*) A_0 + 12));
+        CStringAssign((ATL.be*) ((sbyte*) b + 16), (ATL.be*) ((sbyte*) A_0 + 16));
+        CStringAssign((ATL.be*) ((sbyte*) b + 20), (ATL.be*) ((sbyte*) A_0 + 20));
+        CStringAssign((ATL.be*) ((sbyte*) b + 24), (ATL.be*) ((sbyte*) A_0 + 24));
+        CStringAssign((ATL.be*) ((sbyte*) b + 28), (ATL.be*) ((sbyte*) A_0 + 28));
+        CStringAssign((ATL.be*) ((sbyte*) b + 32), (ATL.be*) ((sbyte*) A_0 + 32));
+        CStringAssign((ATL.be*) ((sbyte*) b + 36), (ATL.be*) ((sbyte*) A_0 + 36));
         *((sbyte*) b + 40) = *((sbyte*) A_0 + 40);
         *(ushort*) ((sbyte*) b + 42) = *(ushort*) ((sbyte*) A_0 + 42);
         *(ushort*) ((sbyte*) b + 44) = *(ushort*) ((sbyte*) A_0 + 44);
         *(ushort*) ((sbyte*) b + 46) = *(ushort*) ((sbyte*) A_0 + 46);
         *((sbyte*) b + 48) = *((sbyte*) A_0 + 48);
         // Offsets 49 to 51 are padding before this slot and are not copied.
-        qqq((ATL.be*) ((sbyte*) b + 52), (ATL.be*) ((sbyte*) A_0 + 52));
-        qqq((ATL.be*) ((sbyte*) b + 56), (ATL.be*) ((sbyte*) A_0 + 56));
+        CStringAssign((ATL.be*) ((sbyte*) b + 52), (ATL.be*) ((sbyte*) A_0 + 52));
+        CStringAssign((ATL.be*) ((sbyte*) b + 56), (ATL.be*) ((sbyte*) A_0 + 56));
         *((sbyte*) b + 60) = *((sbyte*) A_0 + 60);
         *((sbyte*) b + 61) = *((sbyte*) A_0 + 61);
         *((sbyte*) b + 62) = *((sbyte*) A_0 + 62);
@@ -1051,13 +1051,13 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Both four-byte slots of this record, at 4 and 8, are copied through qqq. Nothing else in the
+    /// Both four-byte slots of this record, at 4 and 8, are copied through CStringAssign. Nothing else in the
     /// record is copied.
     /// </summary>
     static internal unsafe CCallId* CopyCallId(CCallId* b, CCallId* A_0)
     {
-        qqq((ATL.be*) ((sbyte*) b + 4), (ATL.be*) ((sbyte*) A_0 + 4));
-        qqq((ATL.be*) ((sbyte*) b + 8), (ATL.be*) ((sbyte*) A_0 + 8));
+        CStringAssign((ATL.be*) ((sbyte*) b + 4), (ATL.be*) ((sbyte*) A_0 + 4));
+        CStringAssign((ATL.be*) ((sbyte*) b + 8), (ATL.be*) ((sbyte*) A_0 + 8));
         return b;
     }
 

@@ -127,7 +127,7 @@ internal partial class Module1 {
     }
 
     /// <summary>
-    /// This copies offsets 4 to 9 and the qqq-managed field at 12. Bytes 0 to 3 and 10 to 11 of the
+    /// This copies offsets 4 to 9 and the CStringAssign-managed field at 12. Bytes 0 to 3 and 10 to 11 of the
     /// target are left as they were.
     /// </summary>
     internal static unsafe CKeypadCtrlOpts_E2* KeypadCtrlOptsE2_Copy(CKeypadCtrlOpts_E2* opts, CKeypadCtrlOpts_E2* source) {
@@ -137,9 +137,9 @@ internal partial class Module1 {
         *(ushort*)(target + 6) = *(ushort*)(origin + 6);
         target[8] = origin[8];
         target[9] = origin[9];
-        // The field at offset 12 goes through qqq rather than a byte copy. Copy and Assign both
-        // rely on qqq to duplicate it.
-        qqq((ATL.be*)(target + 12), (ATL.be*)(origin + 12));
+        // The field at offset 12 goes through CStringAssign rather than a byte copy. Copy and Assign both
+        // rely on CStringAssign to duplicate it.
+        CStringAssign((ATL.be*)(target + 12), (ATL.be*)(origin + 12));
         return opts;
     }
 
@@ -151,7 +151,7 @@ internal partial class Module1 {
         target[8] = origin[8];
         target[9] = origin[9];
         // This step is identical to the Copy above, so the two methods must be changed together.
-        qqq((ATL.be*)(target + 12), (ATL.be*)(origin + 12));
+        CStringAssign((ATL.be*)(target + 12), (ATL.be*)(origin + 12));
         return opts;
     }
 

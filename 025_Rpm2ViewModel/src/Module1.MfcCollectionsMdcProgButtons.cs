@@ -248,12 +248,12 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The string field is assigned through qqq rather than by writing the pointer, so the native
+    /// The string field is assigned through CStringAssign rather than by writing the pointer, so the native
     /// string keeps its own buffer handling.
     /// </summary>
     internal unsafe static void kty(CSndcpOpts* b, ATL.be* str)
     {
-        qqq((ATL.be*)((nint)b + 12), str);
+        CStringAssign((ATL.be*)((nint)b + 12), str);
     }
 
     internal unsafe static ushort ktz(CSndcpOpts* b)
@@ -267,7 +267,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Copies each field at its native width; the string at offset 12 goes through qqq so the two
+    /// Copies each field at its native width; the string at offset 12 goes through CStringAssign so the two
     /// records do not share one buffer.
     /// </summary>
     internal unsafe static CSndcpOpts* kuc(CSndcpOpts* b, CSndcpOpts* A_0)
@@ -275,7 +275,7 @@ internal partial class Module1
         *(int*)((nint)b + 4) = *(int*)((nint)A_0 + 4);
         *(byte*)((nint)b + 8) = *(byte*)((nint)A_0 + 8);
         *(ushort*)((nint)b + 10) = *(ushort*)((nint)A_0 + 10);
-        qqq((ATL.be*)((nint)b + 12), (ATL.be*)((nint)A_0 + 12));
+        CStringAssign((ATL.be*)((nint)b + 12), (ATL.be*)((nint)A_0 + 12));
         *(ushort*)((nint)b + 16) = *(ushort*)((nint)A_0 + 16);
         return b;
     }
@@ -301,14 +301,14 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Both strings at offsets 8 and 12 are copied through qqq; the display type and the id are
+    /// Both strings at offsets 8 and 12 are copied through CStringAssign; the display type and the id are
     /// plain value copies.
     /// </summary>
     internal unsafe static CMdcAliasRecord* kum(CMdcAliasRecord* b, CMdcAliasRecord* A_0)
     {
         *(int*)((nint)b + 4) = *(int*)((nint)A_0 + 4);
-        qqq((ATL.be*)((nint)b + 8), (ATL.be*)((nint)A_0 + 8));
-        qqq((ATL.be*)((nint)b + 12), (ATL.be*)((nint)A_0 + 12));
+        CStringAssign((ATL.be*)((nint)b + 8), (ATL.be*)((nint)A_0 + 8));
+        CStringAssign((ATL.be*)((nint)b + 12), (ATL.be*)((nint)A_0 + 12));
         *(ushort*)((nint)b + 16) = *(ushort*)((nint)A_0 + 16);
         return b;
     }
@@ -899,71 +899,71 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Copies every field of the record: strings through qqq, doubles and bytes by value. Some
+    /// Copies every field of the record: strings through CStringAssign, doubles and bytes by value. Some
     /// bytes copied here, such as offset 100, have no accessor in this file.
     /// </summary>
     internal unsafe static CProgButtons* lbb(CProgButtons* b, CProgButtons* A_0)
     {
         // Each string slot is four bytes wide, so the slots advance by 4 between value fields.
-        qqq((ATL.be*)((nint)b + 4), (ATL.be*)((nint)A_0 + 4));
-        qqq((ATL.be*)((nint)b + 8), (ATL.be*)((nint)A_0 + 8));
-        qqq((ATL.be*)((nint)b + 12), (ATL.be*)((nint)A_0 + 12));
+        CStringAssign((ATL.be*)((nint)b + 4), (ATL.be*)((nint)A_0 + 4));
+        CStringAssign((ATL.be*)((nint)b + 8), (ATL.be*)((nint)A_0 + 8));
+        CStringAssign((ATL.be*)((nint)b + 12), (ATL.be*)((nint)A_0 + 12));
         *(double*)((nint)b + 16) = *(double*)((nint)A_0 + 16);
-        qqq((ATL.be*)((nint)b + 24), (ATL.be*)((nint)A_0 + 24));
-        qqq((ATL.be*)((nint)b + 28), (ATL.be*)((nint)A_0 + 28));
+        CStringAssign((ATL.be*)((nint)b + 24), (ATL.be*)((nint)A_0 + 24));
+        CStringAssign((ATL.be*)((nint)b + 28), (ATL.be*)((nint)A_0 + 28));
         *(double*)((nint)b + 32) = *(double*)((nint)A_0 + 32);
-        qqq((ATL.be*)((nint)b + 40), (ATL.be*)((nint)A_0 + 40));
-        qqq((ATL.be*)((nint)b + 44), (ATL.be*)((nint)A_0 + 44));
+        CStringAssign((ATL.be*)((nint)b + 40), (ATL.be*)((nint)A_0 + 40));
+        CStringAssign((ATL.be*)((nint)b + 44), (ATL.be*)((nint)A_0 + 44));
         *(double*)((nint)b + 48) = *(double*)((nint)A_0 + 48);
-        qqq((ATL.be*)((nint)b + 56), (ATL.be*)((nint)A_0 + 56));
-        qqq((ATL.be*)((nint)b + 60), (ATL.be*)((nint)A_0 + 60));
-        qqq((ATL.be*)((nint)b + 64), (ATL.be*)((nint)A_0 + 64));
+        CStringAssign((ATL.be*)((nint)b + 56), (ATL.be*)((nint)A_0 + 56));
+        CStringAssign((ATL.be*)((nint)b + 60), (ATL.be*)((nint)A_0 + 60));
+        CStringAssign((ATL.be*)((nint)b + 64), (ATL.be*)((nint)A_0 + 64));
         *(byte*)((nint)b + 68) = *(byte*)((nint)A_0 + 68);
         *(byte*)((nint)b + 69) = *(byte*)((nint)A_0 + 69);
         *(byte*)((nint)b + 70) = *(byte*)((nint)A_0 + 70);
         *(byte*)((nint)b + 71) = *(byte*)((nint)A_0 + 71);
-        qqq((ATL.be*)((nint)b + 72), (ATL.be*)((nint)A_0 + 72));
-        qqq((ATL.be*)((nint)b + 76), (ATL.be*)((nint)A_0 + 76));
-        qqq((ATL.be*)((nint)b + 80), (ATL.be*)((nint)A_0 + 80));
+        CStringAssign((ATL.be*)((nint)b + 72), (ATL.be*)((nint)A_0 + 72));
+        CStringAssign((ATL.be*)((nint)b + 76), (ATL.be*)((nint)A_0 + 76));
+        CStringAssign((ATL.be*)((nint)b + 80), (ATL.be*)((nint)A_0 + 80));
         *(byte*)((nint)b + 84) = *(byte*)((nint)A_0 + 84);
         *(byte*)((nint)b + 85) = *(byte*)((nint)A_0 + 85);
         *(byte*)((nint)b + 86) = *(byte*)((nint)A_0 + 86);
-        qqq((ATL.be*)((nint)b + 88), (ATL.be*)((nint)A_0 + 88));
+        CStringAssign((ATL.be*)((nint)b + 88), (ATL.be*)((nint)A_0 + 88));
         *(byte*)((nint)b + 92) = *(byte*)((nint)A_0 + 92);
         *(byte*)((nint)b + 93) = *(byte*)((nint)A_0 + 93);
         *(byte*)((nint)b + 94) = *(byte*)((nint)A_0 + 94);
         // Offset 100 is copied even though no getter or setter here touches it.
-        qqq((ATL.be*)((nint)b + 96), (ATL.be*)((nint)A_0 + 96));
+        CStringAssign((ATL.be*)((nint)b + 96), (ATL.be*)((nint)A_0 + 96));
         *(byte*)((nint)b + 100) = *(byte*)((nint)A_0 + 100);
-        qqq((ATL.be*)((nint)b + 104), (ATL.be*)((nint)A_0 + 104));
+        CStringAssign((ATL.be*)((nint)b + 104), (ATL.be*)((nint)A_0 + 104));
         *(byte*)((nint)b + 108) = *(byte*)((nint)A_0 + 108);
-        qqq((ATL.be*)((nint)b + 112), (ATL.be*)((nint)A_0 + 112));
+        CStringAssign((ATL.be*)((nint)b + 112), (ATL.be*)((nint)A_0 + 112));
         *(byte*)((nint)b + 116) = *(byte*)((nint)A_0 + 116);
-        qqq((ATL.be*)((nint)b + 120), (ATL.be*)((nint)A_0 + 120));
+        CStringAssign((ATL.be*)((nint)b + 120), (ATL.be*)((nint)A_0 + 120));
         *(byte*)((nint)b + 124) = *(byte*)((nint)A_0 + 124);
-        qqq((ATL.be*)((nint)b + 128), (ATL.be*)((nint)A_0 + 128));
+        CStringAssign((ATL.be*)((nint)b + 128), (ATL.be*)((nint)A_0 + 128));
         *(byte*)((nint)b + 132) = *(byte*)((nint)A_0 + 132);
-        qqq((ATL.be*)((nint)b + 136), (ATL.be*)((nint)A_0 + 136));
+        CStringAssign((ATL.be*)((nint)b + 136), (ATL.be*)((nint)A_0 + 136));
         *(byte*)((nint)b + 140) = *(byte*)((nint)A_0 + 140);
-        qqq((ATL.be*)((nint)b + 144), (ATL.be*)((nint)A_0 + 144));
+        CStringAssign((ATL.be*)((nint)b + 144), (ATL.be*)((nint)A_0 + 144));
         *(byte*)((nint)b + 148) = *(byte*)((nint)A_0 + 148);
-        qqq((ATL.be*)((nint)b + 152), (ATL.be*)((nint)A_0 + 152));
+        CStringAssign((ATL.be*)((nint)b + 152), (ATL.be*)((nint)A_0 + 152));
         *(byte*)((nint)b + 156) = *(byte*)((nint)A_0 + 156);
-        qqq((ATL.be*)((nint)b + 160), (ATL.be*)((nint)A_0 + 160));
+        CStringAssign((ATL.be*)((nint)b + 160), (ATL.be*)((nint)A_0 + 160));
         *(byte*)((nint)b + 164) = *(byte*)((nint)A_0 + 164);
-        qqq((ATL.be*)((nint)b + 168), (ATL.be*)((nint)A_0 + 168));
+        CStringAssign((ATL.be*)((nint)b + 168), (ATL.be*)((nint)A_0 + 168));
         *(byte*)((nint)b + 172) = *(byte*)((nint)A_0 + 172);
-        qqq((ATL.be*)((nint)b + 176), (ATL.be*)((nint)A_0 + 176));
+        CStringAssign((ATL.be*)((nint)b + 176), (ATL.be*)((nint)A_0 + 176));
         *(byte*)((nint)b + 180) = *(byte*)((nint)A_0 + 180);
-        qqq((ATL.be*)((nint)b + 184), (ATL.be*)((nint)A_0 + 184));
+        CStringAssign((ATL.be*)((nint)b + 184), (ATL.be*)((nint)A_0 + 184));
         *(byte*)((nint)b + 188) = *(byte*)((nint)A_0 + 188);
-        qqq((ATL.be*)((nint)b + 192), (ATL.be*)((nint)A_0 + 192));
+        CStringAssign((ATL.be*)((nint)b + 192), (ATL.be*)((nint)A_0 + 192));
         *(byte*)((nint)b + 196) = *(byte*)((nint)A_0 + 196);
-        qqq((ATL.be*)((nint)b + 200), (ATL.be*)((nint)A_0 + 200));
+        CStringAssign((ATL.be*)((nint)b + 200), (ATL.be*)((nint)A_0 + 200));
         *(byte*)((nint)b + 204) = *(byte*)((nint)A_0 + 204);
-        qqq((ATL.be*)((nint)b + 208), (ATL.be*)((nint)A_0 + 208));
+        CStringAssign((ATL.be*)((nint)b + 208), (ATL.be*)((nint)A_0 + 208));
         *(byte*)((nint)b + 212) = *(byte*)((nint)A_0 + 212);
-        qqq((ATL.be*)((nint)b + 216), (ATL.be*)((nint)A_0 + 216));
+        CStringAssign((ATL.be*)((nint)b + 216), (ATL.be*)((nint)A_0 + 216));
         *(byte*)((nint)b + 220) = *(byte*)((nint)A_0 + 220);
         return b;
     }

@@ -147,10 +147,10 @@ internal partial class Module1
 		*(int*)((byte*)msg + 8) = *(int*)((byte*)source + 8);
 		*(int*)((byte*)msg + 12) = *(int*)((byte*)source + 12);
 		*(int*)((byte*)msg + 16) = *(int*)((byte*)source + 16);
-		// The slots at 20 and 24 go through qqq instead of a plain assignment. Keep the call here
+		// The slots at 20 and 24 go through CStringAssign instead of a plain assignment. Keep the call here
 		// when adding fields rather than switching to a raw copy.
-		qqq((ATL.be*)((byte*)msg + 20), (ATL.be*)((byte*)source + 20));
-		qqq((ATL.be*)((byte*)msg + 24), (ATL.be*)((byte*)source + 24));
+		CStringAssign((ATL.be*)((byte*)msg + 20), (ATL.be*)((byte*)source + 20));
+		CStringAssign((ATL.be*)((byte*)msg + 24), (ATL.be*)((byte*)source + 24));
 		byte* ptr = (byte*)msg + 28;
 		// This is the byte distance from the destination to the source, so ptr + num lands on the
 		// matching slot in the source while ptr walks the destination.
@@ -159,7 +159,7 @@ internal partial class Module1
 		// fields at 44. Changing the count or the stride would run into those bytes.
 		for (int i = 4; i > 0; i--)
 		{
-			qqq((ATL.be*)ptr, (ATL.be*)(ptr + num));
+			CStringAssign((ATL.be*)ptr, (ATL.be*)(ptr + num));
 			ptr = ptr + 4;
 		}
 		*((byte*)msg + 44) = *((byte*)source + 44);
@@ -258,12 +258,12 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Offset 4 goes through qqq, followed by the address at 8 and the id at 12. Offsets 14 and up
+	/// Offset 4 goes through CStringAssign, followed by the address at 8 and the id at 12. Offsets 14 and up
 	/// are not copied.
 	/// </summary>
 	internal static unsafe CP25TrkWan* CopyP25TrkWan(CP25TrkWan* wan, CP25TrkWan* source)
 	{
-		qqq((ATL.be*)((byte*)wan + 4), (ATL.be*)((byte*)source + 4));
+		CStringAssign((ATL.be*)((byte*)wan + 4), (ATL.be*)((byte*)source + 4));
 		*(int*)((byte*)wan + 8) = *(int*)((byte*)source + 8);
 		*(ushort*)((byte*)wan + 12) = *(ushort*)((byte*)source + 12);
 		return wan;
@@ -380,7 +380,7 @@ internal partial class Module1
 
 	/// <summary>
 	/// Copies every field from offset 4 to 29, including the four IP bytes one at a time and the
-	/// two flags at 28 and 29. The gap from 24 to 27 goes through qqq. A new field must be added
+	/// two flags at 28 and 29. The gap from 24 to 27 goes through CStringAssign. A new field must be added
 	/// here or copies will silently drop it.
 	/// </summary>
 	internal static unsafe CP25OtarOpts* CopyP25OtarOpts(CP25OtarOpts* opts, CP25OtarOpts* source)
@@ -394,9 +394,9 @@ internal partial class Module1
 		*((byte*)opts + 18) = *((byte*)source + 18);
 		*((byte*)opts + 19) = *((byte*)source + 19);
 		*(ushort*)((byte*)opts + 20) = *(ushort*)((byte*)source + 20);
-		// The slot at 24 is handled by qqq, not by a plain int copy. Leave it that way when
+		// The slot at 24 is handled by CStringAssign, not by a plain int copy. Leave it that way when
 		// reordering the lines.
-		qqq((ATL.be*)((byte*)opts + 24), (ATL.be*)((byte*)source + 24));
+		CStringAssign((ATL.be*)((byte*)opts + 24), (ATL.be*)((byte*)source + 24));
 		*((byte*)opts + 28) = *((byte*)source + 28);
 		*((byte*)opts + 29) = *((byte*)source + 29);
 		return opts;
@@ -516,7 +516,7 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Copies the flag at 4, the doubles at 8 and 16, the slot at 24 through qqq, and the doubles
+	/// Copies the flag at 4, the doubles at 8 and 16, the slot at 24 through CStringAssign, and the doubles
 	/// at 32, 40 and 48, in that order.
 	/// </summary>
 	internal static unsafe CEmerChkTOpts* CopyEmerChkTOpts(CEmerChkTOpts* opts, CEmerChkTOpts* source)
@@ -524,9 +524,9 @@ internal partial class Module1
 		*((byte*)opts + 4) = *((byte*)source + 4);
 		*(double*)((byte*)opts + 8) = *(double*)((byte*)source + 8);
 		*(double*)((byte*)opts + 16) = *(double*)((byte*)source + 16);
-		// Offset 24 is copied with qqq rather than as a double, which matches the gap between the
+		// Offset 24 is copied with CStringAssign rather than as a double, which matches the gap between the
 		// second and third time accessors.
-		qqq((ATL.be*)((byte*)opts + 24), (ATL.be*)((byte*)source + 24));
+		CStringAssign((ATL.be*)((byte*)opts + 24), (ATL.be*)((byte*)source + 24));
 		*(double*)((byte*)opts + 32) = *(double*)((byte*)source + 32);
 		*(double*)((byte*)opts + 40) = *(double*)((byte*)source + 40);
 		*(double*)((byte*)opts + 48) = *(double*)((byte*)source + 48);
@@ -845,12 +845,12 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The code at 4 is copied as an int, and the slot at 8 goes through qqq.
+	/// The code at 4 is copied as an int, and the slot at 8 goes through CStringAssign.
 	/// </summary>
 	internal static unsafe CApplianceMenu* CopyApplianceMenu(CApplianceMenu* menu, CApplianceMenu* source)
 	{
 		*(int*)((byte*)menu + 4) = *(int*)((byte*)source + 4);
-		qqq((ATL.be*)((byte*)menu + 8), (ATL.be*)((byte*)source + 8));
+		CStringAssign((ATL.be*)((byte*)menu + 8), (ATL.be*)((byte*)source + 8));
 		return menu;
 	}
 
@@ -865,12 +865,12 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Same shape as CopyApplianceMenu: an int code at 4 and a qqq slot at 8.
+	/// Same shape as CopyApplianceMenu: an int code at 4 and a CString slot at 8.
 	/// </summary>
 	internal static unsafe CSeatMenu* CopySeatMenu(CSeatMenu* menu, CSeatMenu* source)
 	{
 		*(int*)((byte*)menu + 4) = *(int*)((byte*)source + 4);
-		qqq((ATL.be*)((byte*)menu + 8), (ATL.be*)((byte*)source + 8));
+		CStringAssign((ATL.be*)((byte*)menu + 8), (ATL.be*)((byte*)source + 8));
 		return menu;
 	}
 

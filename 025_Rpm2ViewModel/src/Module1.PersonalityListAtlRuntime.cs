@@ -93,7 +93,7 @@ internal static unsafe void pmr(sl* b, sw* _Newnode)
 	pkq((te*)(sbyte*)b, (sw*)(sbyte*)_Newnode);
 }
 [return: MarshalAs(UnmanagedType.U1)]
-internal static unsafe bool pms(sy* b, be* _Left, be* _Right) => qsl(_Left, qqp((cf*)(sbyte*)_Right)) < 0;
+internal static unsafe bool pms(sy* b, be* _Left, be* _Right) => CStringCompare(_Left, CStringGetString((cf*)(sbyte*)_Right)) < 0;
 internal static unsafe sy* pmt(tc* b) => (sy*)(sbyte*)b;
 internal static unsafe sj* pmu(sj* b)
 {
@@ -101,7 +101,7 @@ internal static unsafe sj* pmu(sj* b)
 	return b;
 }
 [return: MarshalAs(UnmanagedType.U1)]
-internal static unsafe bool pmv(be* str1, be* str2) => qsl(str1, qqp((cf*)(sbyte*)str2)) < 0;
+internal static unsafe bool pmv(be* str1, be* str2) => CStringCompare(str1, CStringGetString((cf*)(sbyte*)str2)) < 0;
 internal static unsafe tk* pmy(tk* _Arg) => _Arg;
 internal static unsafe CPersonality** pnc(CPersonality** _First, CPersonality** _Last, CPersonality** _Dest)
 {

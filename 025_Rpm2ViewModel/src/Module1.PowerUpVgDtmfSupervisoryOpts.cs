@@ -612,10 +612,10 @@ internal partial class Module1
 		*(byte*)((long)b + 10) = *(byte*)((long)source + 10);
 		*(byte*)((long)b + 11) = *(byte*)((long)source + 11);
 		*(byte*)((long)b + 12) = *(byte*)((long)source + 12);
-		// The slots at 16, 20, 44, 52, 56 and 60 go through qqq instead of a plain store. Keep
+		// The slots at 16, 20, 44, 52, 56 and 60 go through CStringAssign instead of a plain store. Keep
 		// them on that call, and keep the same offsets on both sides, when changing the copy.
-		qqq((ATL.be*)((long)b + 16), (ATL.be*)((long)source + 16));
-		qqq((ATL.be*)((long)b + 20), (ATL.be*)((long)source + 20));
+		CStringAssign((ATL.be*)((long)b + 16), (ATL.be*)((long)source + 16));
+		CStringAssign((ATL.be*)((long)b + 20), (ATL.be*)((long)source + 20));
 		*(short*)((long)b + 24) = *(short*)((long)source + 24);
 		*(short*)((long)b + 26) = *(short*)((long)source + 26);
 		*(byte*)((long)b + 28) = *(byte*)((long)source + 28);
@@ -630,14 +630,14 @@ internal partial class Module1
 		*(byte*)((long)b + 41) = *(byte*)((long)source + 41);
 		// The slot at 44 sits between Spk at 41 and PinLen at 48. It must stay in step with those
 		// offsets if the layout moves.
-		qqq((ATL.be*)((long)b + 44), (ATL.be*)((long)source + 44));
+		CStringAssign((ATL.be*)((long)b + 44), (ATL.be*)((long)source + 44));
 		*(byte*)((long)b + 48) = *(byte*)((long)source + 48);
 		*(byte*)((long)b + 49) = *(byte*)((long)source + 49);
 		*(byte*)((long)b + 50) = *(byte*)((long)source + 50);
 		// Three adjacent 4-byte slots, 52, 56 and 60, are copied the same way as the one at 44.
-		qqq((ATL.be*)((long)b + 52), (ATL.be*)((long)source + 52));
-		qqq((ATL.be*)((long)b + 56), (ATL.be*)((long)source + 56));
-		qqq((ATL.be*)((long)b + 60), (ATL.be*)((long)source + 60));
+		CStringAssign((ATL.be*)((long)b + 52), (ATL.be*)((long)source + 52));
+		CStringAssign((ATL.be*)((long)b + 56), (ATL.be*)((long)source + 56));
+		CStringAssign((ATL.be*)((long)b + 60), (ATL.be*)((long)source + 60));
 		*(int*)((long)b + 64) = *(int*)((long)source + 64);
 		*(int*)((long)b + 68) = *(int*)((long)source + 68);
 		*(int*)((long)b + 72) = *(int*)((long)source + 72);
@@ -670,7 +670,7 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Copies the key record field by field: Value at 4, the slot at 8 through qqq, then Id at 12.
+	/// Copies the key record field by field: Value at 4, the slot at 8 through CStringAssign, then Id at 12.
 	/// Bytes 0 to 3 are left as they were in the destination.
 	/// </summary>
 	internal static unsafe CARC4KeyData* CopyArc4KeyData(CARC4KeyData* b, CARC4KeyData* source)
@@ -678,7 +678,7 @@ internal partial class Module1
 		*(int*)((long)b + 4) = *(int*)((long)source + 4);
 		// This slot lies between the Value and Id ints. Its offset must match the record layout
 		// that GetArc4KeyDataId assumes.
-		qqq((ATL.be*)((long)b + 8), (ATL.be*)((long)source + 8));
+		CStringAssign((ATL.be*)((long)b + 8), (ATL.be*)((long)source + 8));
 		*(int*)((long)b + 12) = *(int*)((long)source + 12);
 		return b;
 	}
@@ -1034,7 +1034,7 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Copies four shorts at 4, 6, 8 and 10, then the slot at 12 through qqq. No accessors for this
+	/// Copies four shorts at 4, 6, 8 and 10, then the slot at 12 through CStringAssign. No accessors for this
 	/// record are shown, so these offsets are the only description of its layout here.
 	/// </summary>
 	internal static unsafe CKmcDTMF* CopyKmcDtmf(CKmcDTMF* b, CKmcDTMF* source)
@@ -1043,7 +1043,7 @@ internal partial class Module1
 		*(short*)((long)b + 6) = *(short*)((long)source + 6);
 		*(short*)((long)b + 8) = *(short*)((long)source + 8);
 		*(short*)((long)b + 10) = *(short*)((long)source + 10);
-		qqq((ATL.be*)((long)b + 12), (ATL.be*)((long)source + 12));
+		CStringAssign((ATL.be*)((long)b + 12), (ATL.be*)((long)source + 12));
 		return b;
 	}
 
@@ -1057,7 +1057,7 @@ internal partial class Module1
 		*(short*)((long)b + 6) = *(short*)((long)source + 6);
 		*(short*)((long)b + 8) = *(short*)((long)source + 8);
 		*(short*)((long)b + 10) = *(short*)((long)source + 10);
-		qqq((ATL.be*)((long)b + 12), (ATL.be*)((long)source + 12));
+		CStringAssign((ATL.be*)((long)b + 12), (ATL.be*)((long)source + 12));
 		return b;
 	}
 

@@ -644,7 +644,7 @@ using System.Windows;
         }
 
         /// <summary>
-        /// Offsets 48 and 49 come after the two qqq-copied slots at 40 and 44.
+        /// Offsets 48 and 49 come after the two CStringAssign-copied slots at 40 and 44.
         /// </summary>
         internal static unsafe byte jbj(CConvScanOpts* convScanOptions) => *(byte*)((IntPtr)convScanOptions + 48);
 
@@ -679,28 +679,28 @@ using System.Windows;
             *(double*)((IntPtr)convScanOptions + 16) = *(double*)((IntPtr)source + 16);
             *(byte*)((IntPtr)convScanOptions + 24) = *(byte*)((IntPtr)source + 24);
             *(double*)((IntPtr)convScanOptions + 32) = *(double*)((IntPtr)source + 32);
-            // The slots at offsets 40 and 44 go through qqq, while every other field here is
+            // The slots at offsets 40 and 44 go through CStringAssign, while every other field here is
             // copied by plain assignment. Replacing these two calls with raw assignment would
-            // bypass qqq.
-            qqq((ATL.be*)((IntPtr)convScanOptions + 40), (ATL.be*)((IntPtr)source + 40));
-            qqq((ATL.be*)((IntPtr)convScanOptions + 44), (ATL.be*)((IntPtr)source + 44));
+            // bypass CStringAssign.
+            CStringAssign((ATL.be*)((IntPtr)convScanOptions + 40), (ATL.be*)((IntPtr)source + 40));
+            CStringAssign((ATL.be*)((IntPtr)convScanOptions + 44), (ATL.be*)((IntPtr)source + 44));
             *(byte*)((IntPtr)convScanOptions + 48) = *(byte*)((IntPtr)source + 48);
             *(byte*)((IntPtr)convScanOptions + 49) = *(byte*)((IntPtr)source + 49);
             return convScanOptions;
         }
 
         /// <summary>
-        /// Copies the four 4-byte slots at offsets 4, 8, 12 and 16 through qqq rather than by plain
-        /// assignment. That keeps whatever per-field handling qqq does, instead of a raw bit copy.
+        /// Copies the four 4-byte slots at offsets 4, 8, 12 and 16 through CStringAssign rather than by plain
+        /// assignment. That keeps whatever per-field handling CStringAssign does, instead of a raw bit copy.
         /// Bytes 0 to 3 of the destination are left as they were, and the destination pointer is
         /// returned so calls can be chained.
         /// </summary>
         internal static unsafe CKmcConvScanOpts* jbr(CKmcConvScanOpts* kmcConvScanOptions, CKmcConvScanOpts* source)
         {
-            qqq((ATL.be*)((IntPtr)kmcConvScanOptions + 4), (ATL.be*)((IntPtr)source + 4));
-            qqq((ATL.be*)((IntPtr)kmcConvScanOptions + 8), (ATL.be*)((IntPtr)source + 8));
-            qqq((ATL.be*)((IntPtr)kmcConvScanOptions + 12), (ATL.be*)((IntPtr)source + 12));
-            qqq((ATL.be*)((IntPtr)kmcConvScanOptions + 16), (ATL.be*)((IntPtr)source + 16));
+            CStringAssign((ATL.be*)((IntPtr)kmcConvScanOptions + 4), (ATL.be*)((IntPtr)source + 4));
+            CStringAssign((ATL.be*)((IntPtr)kmcConvScanOptions + 8), (ATL.be*)((IntPtr)source + 8));
+            CStringAssign((ATL.be*)((IntPtr)kmcConvScanOptions + 12), (ATL.be*)((IntPtr)source + 12));
+            CStringAssign((ATL.be*)((IntPtr)kmcConvScanOptions + 16), (ATL.be*)((IntPtr)source + 16));
             return kmcConvScanOptions;
         }
         
@@ -710,10 +710,10 @@ using System.Windows;
         /// </summary>
         internal static unsafe CKmcConvScanOpts* rya(CKmcConvScanOpts* kmcConvScanOptions, CKmcConvScanOpts* source)
         {
-            qqq((ATL.be*)((IntPtr)kmcConvScanOptions + 4), (ATL.be*)((IntPtr)source + 4));
-            qqq((ATL.be*)((IntPtr)kmcConvScanOptions + 8), (ATL.be*)((IntPtr)source + 8));
-            qqq((ATL.be*)((IntPtr)kmcConvScanOptions + 12), (ATL.be*)((IntPtr)source + 12));
-            qqq((ATL.be*)((IntPtr)kmcConvScanOptions + 16), (ATL.be*)((IntPtr)source + 16));
+            CStringAssign((ATL.be*)((IntPtr)kmcConvScanOptions + 4), (ATL.be*)((IntPtr)source + 4));
+            CStringAssign((ATL.be*)((IntPtr)kmcConvScanOptions + 8), (ATL.be*)((IntPtr)source + 8));
+            CStringAssign((ATL.be*)((IntPtr)kmcConvScanOptions + 12), (ATL.be*)((IntPtr)source + 12));
+            CStringAssign((ATL.be*)((IntPtr)kmcConvScanOptions + 16), (ATL.be*)((IntPtr)source + 16));
             return kmcConvScanOptions;
         }
 

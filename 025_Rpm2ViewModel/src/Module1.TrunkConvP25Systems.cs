@@ -1229,10 +1229,10 @@ internal partial class Module1
         *(byte*)((byte*)b + 156L) = *(byte*)((byte*)A_0 + 156L);
         *(byte*)((byte*)b + 157L) = *(byte*)((byte*)A_0 + 157L);
         *(ushort*)((byte*)b + 158L) = *(ushort*)((byte*)A_0 + 158L);
-        // The values at 160, 164 and 180 are copied with qqq instead of a raw byte copy, unlike
+        // The values at 160, 164 and 180 are copied with CStringAssign instead of a raw byte copy, unlike
         // the plain fields around them.
-        qqq((ATL.be*)((byte*)b + 160L), (ATL.be*)((byte*)A_0 + 160L));
-        qqq((ATL.be*)((byte*)b + 164L), (ATL.be*)((byte*)A_0 + 164L));
+        CStringAssign((ATL.be*)((byte*)b + 160L), (ATL.be*)((byte*)A_0 + 160L));
+        CStringAssign((ATL.be*)((byte*)b + 164L), (ATL.be*)((byte*)A_0 + 164L));
         *(byte*)((byte*)b + 168L) = *(byte*)((byte*)A_0 + 168L);
         *(ushort*)((byte*)b + 170L) = *(ushort*)((byte*)A_0 + 170L);
         *(byte*)((byte*)b + 172L) = *(byte*)((byte*)A_0 + 172L);
@@ -1240,7 +1240,7 @@ internal partial class Module1
         *(byte*)((byte*)b + 176L) = *(byte*)((byte*)A_0 + 176L);
         // The last copied field. The return of b allows the result to be used in a chained
         // assignment.
-        qqq((ATL.be*)((byte*)b + 180L), (ATL.be*)((byte*)A_0 + 180L));
+        CStringAssign((ATL.be*)((byte*)b + 180L), (ATL.be*)((byte*)A_0 + 180L));
         return b;
     }
 

@@ -157,13 +157,13 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The two strings are copied through qqq and the group vector through its own assignment, so
+    /// The two strings are copied through CStringAssign and the group vector through its own assignment, so
     /// the target keeps separate copies rather than sharing storage with the source.
     /// </summary>
     internal static unsafe CMixedSystemZone* MixedSystemZoneAssign(CMixedSystemZone* b, CMixedSystemZone* A_0)
     {
-        Module1.qqq((ATL.be*)((nint)b + 4), (ATL.be*)((nint)A_0 + 4));
-        Module1.qqq((ATL.be*)((nint)b + 8), (ATL.be*)((nint)A_0 + 8));
+        Module1.CStringAssign((ATL.be*)((nint)b + 4), (ATL.be*)((nint)A_0 + 4));
+        Module1.CStringAssign((ATL.be*)((nint)b + 8), (ATL.be*)((nint)A_0 + 8));
         Module1.MixedSystemGroupVectorAssign((std.ft*)((nint)b + 12), (std.ft*)((nint)A_0 + 12));
         return b;
     }
@@ -171,8 +171,8 @@ internal partial class Module1
     internal static unsafe CSystemGroupIndexData* SystemGroupIndexAssign(CSystemGroupIndexData* b,
                                                       CSystemGroupIndexData* A_0)
     {
-        Module1.qqq((ATL.be*)((nint)b + 4), (ATL.be*)((nint)A_0 + 4));
-        Module1.qqq((ATL.be*)((nint)b + 8), (ATL.be*)((nint)A_0 + 8));
+        Module1.CStringAssign((ATL.be*)((nint)b + 4), (ATL.be*)((nint)A_0 + 4));
+        Module1.CStringAssign((ATL.be*)((nint)b + 8), (ATL.be*)((nint)A_0 + 8));
         return b;
     }
 
@@ -266,15 +266,15 @@ internal partial class Module1
         *(byte*)((nint)b + 16) = *(byte*)((nint)A_0 + 16);
         *(byte*)((nint)b + 17) = *(byte*)((nint)A_0 + 17);
         *(byte*)((nint)b + 18) = *(byte*)((nint)A_0 + 18);
-        Module1.qqq((ATL.be*)((nint)b + 20), (ATL.be*)((nint)A_0 + 20));
+        Module1.CStringAssign((ATL.be*)((nint)b + 20), (ATL.be*)((nint)A_0 + 20));
         return b;
     }
 
     internal static unsafe CCustomScanList.CustomIndexData.SystemGroupIndexData* CustomSystemGroupIndexAssign(CCustomScanList.CustomIndexData.SystemGroupIndexData* b,
                                                                                      CCustomScanList.CustomIndexData.SystemGroupIndexData* A_0)
     {
-        Module1.qqq((ATL.be*)((nint)b + 4), (ATL.be*)((nint)A_0 + 4));
-        Module1.qqq((ATL.be*)((nint)b + 8), (ATL.be*)((nint)A_0 + 8));
+        Module1.CStringAssign((ATL.be*)((nint)b + 4), (ATL.be*)((nint)A_0 + 4));
+        Module1.CStringAssign((ATL.be*)((nint)b + 8), (ATL.be*)((nint)A_0 + 8));
         return b;
     }
 
@@ -975,7 +975,7 @@ internal partial class Module1
         Module1.AfxWriteStringLength(b, (uint)Module1.qsh((ATL.cf*)str), 1);
         // The byte count is the length doubled; for example, a 5-character string writes 10 bytes
         // after its length.
-        Module1.qrd(b, (void*)Module1.qqp((ATL.cf*)str), (uint)(Module1.qsh((ATL.cf*)str) << 1));
+        Module1.ArchiveWriteBytes(b, (void*)Module1.CStringGetString((ATL.cf*)str), (uint)(Module1.qsh((ATL.cf*)str) << 1));
         return b;
     }
 

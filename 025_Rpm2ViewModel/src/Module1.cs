@@ -583,18 +583,18 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Assignment and copy both delegate entirely to qsc on the set part, so this type holds no
+	/// Assignment and copy both delegate entirely to CSetAssign on the set part, so this type holds no
 	/// fields of its own that need copying here.
 	/// </summary>
 	internal unsafe static CGmcGroupSet* CGmcGroupSetAssign(CGmcGroupSet* b, CGmcGroupSet* A_0)
 	{
-		qsc((CSet*)b, (CSet*)A_0);
+		CSetAssign((CSet*)b, (CSet*)A_0);
 		return b;
 	}
 
 	internal unsafe static CGmcGroupSet* CGmcGroupSetCopy(CGmcGroupSet* b, CGmcGroupSet* A_0)
 	{
-		qsc((CSet*)b, (CSet*)A_0);
+		CSetAssign((CSet*)b, (CSet*)A_0);
 		return b;
 	}
 
@@ -833,7 +833,7 @@ internal partial class Module1
 
 	/// <summary>
 	/// This byte at 40 is copied directly by CP25GroupSetAssign, while the neighbouring 4-byte
-	/// slots go through qqq.
+	/// slots go through CStringAssign.
 	/// </summary>
 	internal unsafe static byte CP25GroupSetGetConvEmergencyHomeSystem(CP25GroupSet* b)
 	{
@@ -884,21 +884,21 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The shared set part is copied through qsc first. The remaining fields are then copied one by
-	/// one. The 4-byte slots at 44 to 56 and 64 to 68 go through qqq rather than a raw copy, while
+	/// The shared set part is copied through CSetAssign first. The remaining fields are then copied one by
+	/// one. The 4-byte slots at 44 to 56 and 64 to 68 go through CStringAssign rather than a raw copy, while
 	/// the byte at 40, the int at 60, the ushort at 72 and the byte at 74 are copied directly.
 	/// </summary>
 	internal unsafe static CP25GroupSet* CP25GroupSetAssign(CP25GroupSet* b, CP25GroupSet* A_0)
 	{
-		qsc((CSet*)b, (CSet*)A_0);
+		CSetAssign((CSet*)b, (CSet*)A_0);
 		*(byte*)((nint)b + 40) = *(byte*)((nint)A_0 + 40);
-		qqq((ATL.be*)((nint)b + 44), (ATL.be*)((nint)A_0 + 44));
-		qqq((ATL.be*)((nint)b + 48), (ATL.be*)((nint)A_0 + 48));
-		qqq((ATL.be*)((nint)b + 52), (ATL.be*)((nint)A_0 + 52));
-		qqq((ATL.be*)((nint)b + 56), (ATL.be*)((nint)A_0 + 56));
+		CStringAssign((ATL.be*)((nint)b + 44), (ATL.be*)((nint)A_0 + 44));
+		CStringAssign((ATL.be*)((nint)b + 48), (ATL.be*)((nint)A_0 + 48));
+		CStringAssign((ATL.be*)((nint)b + 52), (ATL.be*)((nint)A_0 + 52));
+		CStringAssign((ATL.be*)((nint)b + 56), (ATL.be*)((nint)A_0 + 56));
 		*(int*)((nint)b + 60) = *(int*)((nint)A_0 + 60);
-		qqq((ATL.be*)((nint)b + 64), (ATL.be*)((nint)A_0 + 64));
-		qqq((ATL.be*)((nint)b + 68), (ATL.be*)((nint)A_0 + 68));
+		CStringAssign((ATL.be*)((nint)b + 64), (ATL.be*)((nint)A_0 + 64));
+		CStringAssign((ATL.be*)((nint)b + 68), (ATL.be*)((nint)A_0 + 68));
 		*(ushort*)((nint)b + 72) = *(ushort*)((nint)A_0 + 72);
 		*(byte*)((nint)b + 74) = *(byte*)((nint)A_0 + 74);
 		return b;
@@ -1371,19 +1371,19 @@ internal partial class Module1
 
 	/// <summary>
 	/// The shared set part is copied first, then the four frequency doubles. The three slots at 72
-	/// to 80 go through qqq. The 11 bytes at 84 are then copied as int, int, ushort and byte, which
+	/// to 80 go through CStringAssign. The 11 bytes at 84 are then copied as int, int, ushort and byte, which
 	/// is the same field pattern as VoteScanParamsAssign.
 	/// </summary>
 	internal unsafe static CP25ConvSet* CP25ConvSetAssign(CP25ConvSet* b, CP25ConvSet* A_0)
 	{
-		qsc((CSet*)b, (CSet*)A_0);
+		CSetAssign((CSet*)b, (CSet*)A_0);
 		*(double*)((nint)b + 40) = *(double*)((nint)A_0 + 40);
 		*(double*)((nint)b + 48) = *(double*)((nint)A_0 + 48);
 		*(double*)((nint)b + 56) = *(double*)((nint)A_0 + 56);
 		*(double*)((nint)b + 64) = *(double*)((nint)A_0 + 64);
-		qqq((ATL.be*)((nint)b + 72), (ATL.be*)((nint)A_0 + 72));
-		qqq((ATL.be*)((nint)b + 76), (ATL.be*)((nint)A_0 + 76));
-		qqq((ATL.be*)((nint)b + 80), (ATL.be*)((nint)A_0 + 80));
+		CStringAssign((ATL.be*)((nint)b + 72), (ATL.be*)((nint)A_0 + 72));
+		CStringAssign((ATL.be*)((nint)b + 76), (ATL.be*)((nint)A_0 + 76));
+		CStringAssign((ATL.be*)((nint)b + 80), (ATL.be*)((nint)A_0 + 80));
 		*(int*)((nint)b + 84) = *(int*)((nint)A_0 + 84);
 		*(int*)((nint)b + 84 + 4) = *(int*)((nint)A_0 + 84 + 4);
 		*(ushort*)((nint)b + 84 + 8) = *(ushort*)((nint)A_0 + 84 + 8);
