@@ -98,11 +98,11 @@ internal partial class Module1
     internal static unsafe void HeapFree(int a0, int a1, void* a2) => throw Absent();
     internal static unsafe uint HeapSize(int a0, int a1, void* a2) => throw Absent();
     internal static unsafe void hfv(CTrunkSystem* a0) => throw Absent();
-    internal static unsafe void hms(CGmcSystem* a0) => throw Absent();
+    internal static unsafe void DestroyGmcSystem(CGmcSystem* a0) => throw Absent();
     /// <summary>Nonzero when the character is a decimal digit, '0' to '9'.</summary>
     internal static unsafe int isdigit(int a0) => (a0 >= '0' && a0 <= '9') ? 1 : 0;
-    internal static unsafe void jbq(CKmcConvScanOpts* a0) => throw Absent();
-    internal static unsafe void jkk(CS825Keys* a0) => throw Absent();
+    internal static unsafe void DestroyKmcConvScanOpts(CKmcConvScanOpts* a0) => throw Absent();
+    internal static unsafe void DestroyS825Keys(CS825Keys* a0) => throw Absent();
     internal static unsafe void khh() => throw Absent();
     internal static unsafe CArchive* kjv(CArchive* a0, ATL.be* a1) => throw Absent();
     internal static unsafe CArchive* kjw(CArchive* a0, ATL.be* a1) => throw Absent();

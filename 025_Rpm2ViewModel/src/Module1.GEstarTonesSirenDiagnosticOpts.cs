@@ -752,14 +752,14 @@ using System.Runtime.InteropServices;
         }
 
         /// <summary>
-        /// Follows the scalar-deleting-destructor convention: jkk always runs first on the object.
+        /// Follows the scalar-deleting-destructor convention: DestroyS825Keys always runs first on the object.
         /// Memory is freed only when bit 0 of flags is set. Bit 2 selects the sized delete, passing
         /// 84 bytes. The pointer is returned either way, but after a free it must not be used.
         /// </summary>
         internal static unsafe void* DeleteS825Keys(CS825Keys* b, uint flags)
         {
-            Module1.jkk(b);
-            // With flags equal to 0, only jkk runs and the memory stays allocated. This suits an
+            Module1.DestroyS825Keys(b);
+            // With flags equal to 0, only DestroyS825Keys runs and the memory stays allocated. This suits an
             // object whose storage is owned elsewhere.
             if ((flags & 1u) != 0u)
             {

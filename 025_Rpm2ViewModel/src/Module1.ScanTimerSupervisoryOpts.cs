@@ -160,7 +160,7 @@ using System.Windows;
 
         /// <summary>
         /// Both fields are full 4-byte ints at offsets 4 and 8, and that 12-byte span is the size
-        /// ixp passes to the sized delete.
+        /// DeleteFlashLights passes to the sized delete.
         /// </summary>
         internal static unsafe int ixj(CFlashLights* flashLightsOptions) => *(int*)((IntPtr)flashLightsOptions + 4);
 
@@ -200,7 +200,7 @@ using System.Windows;
         /// freed and the same pointer comes back. After a freeing call the returned pointer must
         /// not be used.
         /// </summary>
-        internal static unsafe void* ixp(CFlashLights* flashLightsOptions, uint flags)
+        internal static unsafe void* DeleteFlashLights(CFlashLights* flashLightsOptions, uint flags)
         {
             if ((flags & 1) != 0)
             {
@@ -695,7 +695,7 @@ using System.Windows;
         /// Bytes 0 to 3 of the destination are left as they were, and the destination pointer is
         /// returned so calls can be chained.
         /// </summary>
-        internal static unsafe CKmcConvScanOpts* jbr(CKmcConvScanOpts* kmcConvScanOptions, CKmcConvScanOpts* source)
+        internal static unsafe CKmcConvScanOpts* CopyKmcConvScanOpts(CKmcConvScanOpts* kmcConvScanOptions, CKmcConvScanOpts* source)
         {
             CStringAssign((ATL.be*)((IntPtr)kmcConvScanOptions + 4), (ATL.be*)((IntPtr)source + 4));
             CStringAssign((ATL.be*)((IntPtr)kmcConvScanOptions + 8), (ATL.be*)((IntPtr)source + 8));
@@ -705,10 +705,10 @@ using System.Windows;
         }
         
         /// <summary>
-        /// Its body matches jbr slot for slot. A change to one of them has to be made to both, or
+        /// Its body matches CopyKmcConvScanOpts slot for slot. A change to one of them has to be made to both, or
         /// the two copies of a CKmcConvScanOpts record will drift apart.
         /// </summary>
-        internal static unsafe CKmcConvScanOpts* rya(CKmcConvScanOpts* kmcConvScanOptions, CKmcConvScanOpts* source)
+        internal static unsafe CKmcConvScanOpts* AssignKmcConvScanOpts(CKmcConvScanOpts* kmcConvScanOptions, CKmcConvScanOpts* source)
         {
             CStringAssign((ATL.be*)((IntPtr)kmcConvScanOptions + 4), (ATL.be*)((IntPtr)source + 4));
             CStringAssign((ATL.be*)((IntPtr)kmcConvScanOptions + 8), (ATL.be*)((IntPtr)source + 8));
@@ -718,16 +718,16 @@ using System.Windows;
         }
 
         /// <summary>
-        /// Runs jbq on the record first, then frees the memory only when bit 1 of flags is set.
+        /// Runs DestroyKmcConvScanOpts on the record first, then frees the memory only when bit 1 of flags is set.
         /// When bit 4 is also set, the sized form of delete is used with 20 bytes, the byte span
-        /// that jbr and rya touch (offsets 4 through 19). The pointer is returned whether or not it
+        /// that CopyKmcConvScanOpts and AssignKmcConvScanOpts touch (offsets 4 through 19). The pointer is returned whether or not it
         /// was freed, so callers must not dereference it after a call with bit 1 set.
         /// </summary>
-        internal static unsafe void* jbs(CKmcConvScanOpts* kmcConvScanOptions, uint flags)
+        internal static unsafe void* DeleteKmcConvScanOpts(CKmcConvScanOpts* kmcConvScanOptions, uint flags)
         {
             // This runs before any delete, so it always sees a live record, even when the memory
             // is released right after.
-            jbq(kmcConvScanOptions);
+            DestroyKmcConvScanOpts(kmcConvScanOptions);
             if ((flags & 1) != 0)
             {
                 // Bit 4 only chooses between the plain and the sized delete. Without bit 1 it has

@@ -1245,17 +1245,17 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Runs hms on b, then frees b only if bit 1 of A_0 is set. Bit 4 chooses the sized release of
-    /// 216 bytes. For example, A_0 = 1 frees without a size, A_0 = 5 frees with 216, and A_0 = 0
+    /// Runs DestroyGmcSystem on b, then frees b only if bit 1 of flags is set. Bit 4 chooses the sized release of
+    /// 216 bytes. For example, flags = 1 frees without a size, flags = 5 frees with 216, and flags = 0
     /// frees nothing.
     /// </summary>
-    internal static unsafe void* hmt(CGmcSystem* b, uint A_0)
+    internal static unsafe void* DeleteGmcSystem(CGmcSystem* b, uint flags)
     {
-        // hms runs before any release, so it never sees freed memory.
-        hms(b);
-        if ((A_0 & 1) != 0)
+        // DestroyGmcSystem runs before any release, so it never sees freed memory.
+        DestroyGmcSystem(b);
+        if ((flags & 1) != 0)
         {
-            if ((A_0 & 4) == 0)
+            if ((flags & 4) == 0)
             {
                 delete(b);
             }
