@@ -1,19 +1,19 @@
 internal partial class Module1
 {
     /// <summary>
-    /// Releases a record of 20 (0x14) bytes and returns the same pointer it was given. Bit 1 of A_0
+    /// Releases a record of 20 (0x14) bytes and returns the same pointer it was given. Bit 1 of flags
     /// decides whether the storage is freed at all. With bit 1 clear the call does nothing and only
     /// returns b. Once the storage has been freed, callers must not dereference the returned
     /// pointer.
     /// </summary>
-    static internal unsafe void* DeleteMpaCustomOpts(CMpaCustomOpts* b, uint A_0)
+    static internal unsafe void* DeleteMpaCustomOpts(CMpaCustomOpts* b, uint flags)
     {
         // Bit 1 clear means the record's storage is left allocated and the caller keeps ownership.
-        if ( (A_0 & 1) != 0U )
+        if ( (flags & 1) != 0U )
         {
             // Bit 4 selects the sized delete. The size passed must equal this record's byte size,
             // 0x14 = 20, or the allocator receives a size that does not match the block.
-            if ( (A_0 & 4) == 0U )
+            if ( (flags & 4) == 0U )
             {
                 delete((void*) b);
             }
@@ -39,15 +39,15 @@ internal partial class Module1
     /// Copies offsets 4 to 10, which is 7 bytes. Offsets 0 to 3 of b are left as they were, so b
     /// must already be a set-up record of this type.
     /// </summary>
-    static internal unsafe CAlphaRangrCustomOpts* CopyConstructAlphaRangrCustomOpts(CAlphaRangrCustomOpts* b, CAlphaRangrCustomOpts* A_0)
+    static internal unsafe CAlphaRangrCustomOpts* CopyConstructAlphaRangrCustomOpts(CAlphaRangrCustomOpts* b, CAlphaRangrCustomOpts* source)
     {
-        *((sbyte*) b + 4) = *((sbyte*) A_0 + 4);
-        *((sbyte*) b + 5) = *((sbyte*) A_0 + 5);
-        *((sbyte*) b + 6) = *((sbyte*) A_0 + 6);
-        *((sbyte*) b + 7) = *((sbyte*) A_0 + 7);
-        *((sbyte*) b + 8) = *((sbyte*) A_0 + 8);
-        *((sbyte*) b + 9) = *((sbyte*) A_0 + 9);
-        *((sbyte*) b + 10) = *((sbyte*) A_0 + 10);
+        *((sbyte*) b + 4) = *((sbyte*) source + 4);
+        *((sbyte*) b + 5) = *((sbyte*) source + 5);
+        *((sbyte*) b + 6) = *((sbyte*) source + 6);
+        *((sbyte*) b + 7) = *((sbyte*) source + 7);
+        *((sbyte*) b + 8) = *((sbyte*) source + 8);
+        *((sbyte*) b + 9) = *((sbyte*) source + 9);
+        *((sbyte*) b + 10) = *((sbyte*) source + 10);
         return b;
     }
 
@@ -55,15 +55,15 @@ internal partial class Module1
     /// Copies the same 7 bytes as the copy constructor. Returning b lets assignments be chained.
     /// Copying a record onto itself leaves it unchanged.
     /// </summary>
-    static internal unsafe CAlphaRangrCustomOpts* AssignAlphaRangrCustomOpts(CAlphaRangrCustomOpts* b, CAlphaRangrCustomOpts* A_0)
+    static internal unsafe CAlphaRangrCustomOpts* AssignAlphaRangrCustomOpts(CAlphaRangrCustomOpts* b, CAlphaRangrCustomOpts* source)
     {
-        *((sbyte*) b + 4) = *((sbyte*) A_0 + 4);
-        *((sbyte*) b + 5) = *((sbyte*) A_0 + 5);
-        *((sbyte*) b + 6) = *((sbyte*) A_0 + 6);
-        *((sbyte*) b + 7) = *((sbyte*) A_0 + 7);
-        *((sbyte*) b + 8) = *((sbyte*) A_0 + 8);
-        *((sbyte*) b + 9) = *((sbyte*) A_0 + 9);
-        *((sbyte*) b + 10) = *((sbyte*) A_0 + 10);
+        *((sbyte*) b + 4) = *((sbyte*) source + 4);
+        *((sbyte*) b + 5) = *((sbyte*) source + 5);
+        *((sbyte*) b + 6) = *((sbyte*) source + 6);
+        *((sbyte*) b + 7) = *((sbyte*) source + 7);
+        *((sbyte*) b + 8) = *((sbyte*) source + 8);
+        *((sbyte*) b + 9) = *((sbyte*) source + 9);
+        *((sbyte*) b + 10) = *((sbyte*) source + 10);
         return b;
     }
 
@@ -71,11 +71,11 @@ internal partial class Module1
     /// Same flag rules as DeleteMpaCustomOpts. The sized delete uses 0xC = 12 bytes: the 7 data
     /// bytes at offsets 4 to 10, padded to a 4-byte multiple.
     /// </summary>
-    static internal unsafe void* DeleteAlphaRangrCustomOpts(CAlphaRangrCustomOpts* b, uint A_0)
+    static internal unsafe void* DeleteAlphaRangrCustomOpts(CAlphaRangrCustomOpts* b, uint flags)
     {
-        if ( (A_0 & 1) != 0U )
+        if ( (flags & 1) != 0U )
         {
-            if ( (A_0 & 4) == 0U )
+            if ( (flags & 4) == 0U )
             {
                 delete((void*) b);
             }
@@ -98,22 +98,22 @@ internal partial class Module1
     /// <summary>
     /// Copies offsets 4 to 17, which is 14 single bytes. Offsets 0 to 3 of b are not touched.
     /// </summary>
-    static internal unsafe CEdacs2CustomOpts* CopyConstructEdacs2CustomOpts(CEdacs2CustomOpts* b, CEdacs2CustomOpts* A_0)
+    static internal unsafe CEdacs2CustomOpts* CopyConstructEdacs2CustomOpts(CEdacs2CustomOpts* b, CEdacs2CustomOpts* source)
     {
-        *((sbyte*) b + 4) = *((sbyte*) A_0 + 4);
-        *((sbyte*) b + 5) = *((sbyte*) A_0 + 5);
-        *((sbyte*) b + 6) = *((sbyte*) A_0 + 6);
-        *((sbyte*) b + 7) = *((sbyte*) A_0 + 7);
-        *((sbyte*) b + 8) = *((sbyte*) A_0 + 8);
-        *((sbyte*) b + 9) = *((sbyte*) A_0 + 9);
-        *((sbyte*) b + 10) = *((sbyte*) A_0 + 10);
-        *((sbyte*) b + 11) = *((sbyte*) A_0 + 11);
-        *((sbyte*) b + 12) = *((sbyte*) A_0 + 12);
-        *((sbyte*) b + 13) = *((sbyte*) A_0 + 13);
-        *((sbyte*) b + 14) = *((sbyte*) A_0 + 14);
-        *((sbyte*) b + 15) = *((sbyte*) A_0 + 15);
-        *((sbyte*) b + 16) = *((sbyte*) A_0 + 16);
-        *((sbyte*) b + 17) = *((sbyte*) A_0 + 17);
+        *((sbyte*) b + 4) = *((sbyte*) source + 4);
+        *((sbyte*) b + 5) = *((sbyte*) source + 5);
+        *((sbyte*) b + 6) = *((sbyte*) source + 6);
+        *((sbyte*) b + 7) = *((sbyte*) source + 7);
+        *((sbyte*) b + 8) = *((sbyte*) source + 8);
+        *((sbyte*) b + 9) = *((sbyte*) source + 9);
+        *((sbyte*) b + 10) = *((sbyte*) source + 10);
+        *((sbyte*) b + 11) = *((sbyte*) source + 11);
+        *((sbyte*) b + 12) = *((sbyte*) source + 12);
+        *((sbyte*) b + 13) = *((sbyte*) source + 13);
+        *((sbyte*) b + 14) = *((sbyte*) source + 14);
+        *((sbyte*) b + 15) = *((sbyte*) source + 15);
+        *((sbyte*) b + 16) = *((sbyte*) source + 16);
+        *((sbyte*) b + 17) = *((sbyte*) source + 17);
         return b;
     }
 
@@ -121,22 +121,22 @@ internal partial class Module1
     /// Copies the same 14 bytes as CopyConstructEdacs2CustomOpts. Keep the two methods in step when
     /// the layout changes.
     /// </summary>
-    static internal unsafe CEdacs2CustomOpts* AssignEdacs2CustomOpts(CEdacs2CustomOpts* b, CEdacs2CustomOpts* A_0)
+    static internal unsafe CEdacs2CustomOpts* AssignEdacs2CustomOpts(CEdacs2CustomOpts* b, CEdacs2CustomOpts* source)
     {
-        *((sbyte*) b + 4) = *((sbyte*) A_0 + 4);
-        *((sbyte*) b + 5) = *((sbyte*) A_0 + 5);
-        *((sbyte*) b + 6) = *((sbyte*) A_0 + 6);
-        *((sbyte*) b + 7) = *((sbyte*) A_0 + 7);
-        *((sbyte*) b + 8) = *((sbyte*) A_0 + 8);
-        *((sbyte*) b + 9) = *((sbyte*) A_0 + 9);
-        *((sbyte*) b + 10) = *((sbyte*) A_0 + 10);
-        *((sbyte*) b + 11) = *((sbyte*) A_0 + 11);
-        *((sbyte*) b + 12) = *((sbyte*) A_0 + 12);
-        *((sbyte*) b + 13) = *((sbyte*) A_0 + 13);
-        *((sbyte*) b + 14) = *((sbyte*) A_0 + 14);
-        *((sbyte*) b + 15) = *((sbyte*) A_0 + 15);
-        *((sbyte*) b + 16) = *((sbyte*) A_0 + 16);
-        *((sbyte*) b + 17) = *((sbyte*) A_0 + 17);
+        *((sbyte*) b + 4) = *((sbyte*) source + 4);
+        *((sbyte*) b + 5) = *((sbyte*) source + 5);
+        *((sbyte*) b + 6) = *((sbyte*) source + 6);
+        *((sbyte*) b + 7) = *((sbyte*) source + 7);
+        *((sbyte*) b + 8) = *((sbyte*) source + 8);
+        *((sbyte*) b + 9) = *((sbyte*) source + 9);
+        *((sbyte*) b + 10) = *((sbyte*) source + 10);
+        *((sbyte*) b + 11) = *((sbyte*) source + 11);
+        *((sbyte*) b + 12) = *((sbyte*) source + 12);
+        *((sbyte*) b + 13) = *((sbyte*) source + 13);
+        *((sbyte*) b + 14) = *((sbyte*) source + 14);
+        *((sbyte*) b + 15) = *((sbyte*) source + 15);
+        *((sbyte*) b + 16) = *((sbyte*) source + 16);
+        *((sbyte*) b + 17) = *((sbyte*) source + 17);
         return b;
     }
 
@@ -144,11 +144,11 @@ internal partial class Module1
     /// Same flag rules as the other delete helpers. The record size here is 0x14 = 20: 4 leading
     /// bytes, 14 data bytes, padded to 20.
     /// </summary>
-    static internal unsafe void* DeleteEdacs2CustomOpts(CEdacs2CustomOpts* b, uint A_0)
+    static internal unsafe void* DeleteEdacs2CustomOpts(CEdacs2CustomOpts* b, uint flags)
     {
-        if ( (A_0 & 1) != 0U )
+        if ( (flags & 1) != 0U )
         {
-            if ( (A_0 & 4) == 0U )
+            if ( (flags & 4) == 0U )
             {
                 delete((void*) b);
             }
@@ -686,73 +686,73 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Copies every field of the record from A_0 into b, field by field. The gap bytes (15, 30 to
+    /// Copies every field of the record from source into b, field by field. The gap bytes (15, 30 to
     /// 31, 61 to 63 and others) and offsets 0 to 3 are not copied. Copying a record onto itself is
     /// harmless, because each field is copied onto its own slot.
     /// </summary>
-    static internal unsafe CGenRadioOpts* CopyGenRadioOpts(CGenRadioOpts* b, CGenRadioOpts* A_0)
+    static internal unsafe CGenRadioOpts* CopyGenRadioOpts(CGenRadioOpts* b, CGenRadioOpts* source)
     {
-        *((sbyte*) b + 4) = *((sbyte*) A_0 + 4);
-        *((sbyte*) b + 5) = *((sbyte*) A_0 + 5);
-        *((sbyte*) b + 6) = *((sbyte*) A_0 + 6);
-        *((sbyte*) b + 7) = *((sbyte*) A_0 + 7);
-        *((sbyte*) b + 8) = *((sbyte*) A_0 + 8);
-        *((sbyte*) b + 9) = *((sbyte*) A_0 + 9);
-        *((sbyte*) b + 10) = *((sbyte*) A_0 + 10);
-        *((sbyte*) b + 11) = *((sbyte*) A_0 + 11);
-        *((sbyte*) b + 12) = *((sbyte*) A_0 + 12);
-        *((sbyte*) b + 13) = *((sbyte*) A_0 + 13);
-        *((sbyte*) b + 14) = *((sbyte*) A_0 + 14);
-        *(ushort*) ((sbyte*) b + 16) = *(ushort*) ((sbyte*) A_0 + 16);
-        *(ushort*) ((sbyte*) b + 18) = *(ushort*) ((sbyte*) A_0 + 18);
-        *(ushort*) ((sbyte*) b + 20) = *(ushort*) ((sbyte*) A_0 + 20);
-        *(ushort*) ((sbyte*) b + 22) = *(ushort*) ((sbyte*) A_0 + 22);
-        *(ushort*) ((sbyte*) b + 24) = *(ushort*) ((sbyte*) A_0 + 24);
-        *(ushort*) ((sbyte*) b + 26) = *(ushort*) ((sbyte*) A_0 + 26);
-        *((sbyte*) b + 28) = *((sbyte*) A_0 + 28);
-        *((sbyte*) b + 29) = *((sbyte*) A_0 + 29);
+        *((sbyte*) b + 4) = *((sbyte*) source + 4);
+        *((sbyte*) b + 5) = *((sbyte*) source + 5);
+        *((sbyte*) b + 6) = *((sbyte*) source + 6);
+        *((sbyte*) b + 7) = *((sbyte*) source + 7);
+        *((sbyte*) b + 8) = *((sbyte*) source + 8);
+        *((sbyte*) b + 9) = *((sbyte*) source + 9);
+        *((sbyte*) b + 10) = *((sbyte*) source + 10);
+        *((sbyte*) b + 11) = *((sbyte*) source + 11);
+        *((sbyte*) b + 12) = *((sbyte*) source + 12);
+        *((sbyte*) b + 13) = *((sbyte*) source + 13);
+        *((sbyte*) b + 14) = *((sbyte*) source + 14);
+        *(ushort*) ((sbyte*) b + 16) = *(ushort*) ((sbyte*) source + 16);
+        *(ushort*) ((sbyte*) b + 18) = *(ushort*) ((sbyte*) source + 18);
+        *(ushort*) ((sbyte*) b + 20) = *(ushort*) ((sbyte*) source + 20);
+        *(ushort*) ((sbyte*) b + 22) = *(ushort*) ((sbyte*) source + 22);
+        *(ushort*) ((sbyte*) b + 24) = *(ushort*) ((sbyte*) source + 24);
+        *(ushort*) ((sbyte*) b + 26) = *(ushort*) ((sbyte*) source + 26);
+        *((sbyte*) b + 28) = *((sbyte*) source + 28);
+        *((sbyte*) b + 29) = *((sbyte*) source + 29);
         // The four-byte slots at 32, 36, 40, 44, 48 and 132 go through CStringAssign instead of a raw copy.
         // Replacing these calls with plain byte copies would bypass whatever CStringAssign does for that
         // slot type.
-        CStringAssign((ATL.be*) ((sbyte*) b + 32), (ATL.be*) ((sbyte*) A_0 + 32));
-        CStringAssign((ATL.be*) ((sbyte*) b + 36), (ATL.be*) ((sbyte*) A_0 + 36));
-        CStringAssign((ATL.be*) ((sbyte*) b + 40), (ATL.be*) ((sbyte*) A_0 + 40));
-        CStringAssign((ATL.be*) ((sbyte*) b + 44), (ATL.be*) ((sbyte*) A_0 + 44));
-        CStringAssign((ATL.be*) ((sbyte*) b + 48), (ATL.be*) ((sbyte*) A_0 + 48));
-        *((sbyte*) b + 52) = *((sbyte*) A_0 + 52);
-        *((sbyte*) b + 53) = *((sbyte*) A_0 + 53);
-        *((sbyte*) b + 54) = *((sbyte*) A_0 + 54);
-        *((sbyte*) b + 55) = *((sbyte*) A_0 + 55);
-        *((sbyte*) b + 56) = *((sbyte*) A_0 + 56);
-        *((sbyte*) b + 57) = *((sbyte*) A_0 + 57);
-        *((sbyte*) b + 58) = *((sbyte*) A_0 + 58);
-        *((sbyte*) b + 59) = *((sbyte*) A_0 + 59);
-        *((sbyte*) b + 60) = *((sbyte*) A_0 + 60);
-        *(int*) ((sbyte*) b + 64) = *(int*) ((sbyte*) A_0 + 64);
-        *(int*) ((sbyte*) b + 68) = *(int*) ((sbyte*) A_0 + 68);
-        *(int*) ((sbyte*) b + 72) = *(int*) ((sbyte*) A_0 + 72);
-        *(int*) ((sbyte*) b + 76) = *(int*) ((sbyte*) A_0 + 76);
-        *((sbyte*) b + 80) = *((sbyte*) A_0 + 80);
-        *(int*) ((sbyte*) b + 84) = *(int*) ((sbyte*) A_0 + 84);
-        *(int*) ((sbyte*) b + 88) = *(int*) ((sbyte*) A_0 + 88);
-        *((sbyte*) b + 92) = *((sbyte*) A_0 + 92);
-        *(int*) ((sbyte*) b + 96) = *(int*) ((sbyte*) A_0 + 96);
-        *((sbyte*) b + 100) = *((sbyte*) A_0 + 100);
-        *(int*) ((sbyte*) b + 104) = *(int*) ((sbyte*) A_0 + 104);
-        *(int*) ((sbyte*) b + 108) = *(int*) ((sbyte*) A_0 + 108);
-        *(int*) ((sbyte*) b + 112) = *(int*) ((sbyte*) A_0 + 112);
-        *(int*) ((sbyte*) b + 116) = *(int*) ((sbyte*) A_0 + 116);
-        *((sbyte*) b + 120) = *((sbyte*) A_0 + 120);
-        *((sbyte*) b + 121) = *((sbyte*) A_0 + 121);
-        *(int*) ((sbyte*) b + 124) = *(int*) ((sbyte*) A_0 + 124);
-        *((sbyte*) b + 128) = *((sbyte*) A_0 + 128);
-        *((sbyte*) b + 129) = *((sbyte*) A_0 + 129);
+        CStringAssign((ATL.be*) ((sbyte*) b + 32), (ATL.be*) ((sbyte*) source + 32));
+        CStringAssign((ATL.be*) ((sbyte*) b + 36), (ATL.be*) ((sbyte*) source + 36));
+        CStringAssign((ATL.be*) ((sbyte*) b + 40), (ATL.be*) ((sbyte*) source + 40));
+        CStringAssign((ATL.be*) ((sbyte*) b + 44), (ATL.be*) ((sbyte*) source + 44));
+        CStringAssign((ATL.be*) ((sbyte*) b + 48), (ATL.be*) ((sbyte*) source + 48));
+        *((sbyte*) b + 52) = *((sbyte*) source + 52);
+        *((sbyte*) b + 53) = *((sbyte*) source + 53);
+        *((sbyte*) b + 54) = *((sbyte*) source + 54);
+        *((sbyte*) b + 55) = *((sbyte*) source + 55);
+        *((sbyte*) b + 56) = *((sbyte*) source + 56);
+        *((sbyte*) b + 57) = *((sbyte*) source + 57);
+        *((sbyte*) b + 58) = *((sbyte*) source + 58);
+        *((sbyte*) b + 59) = *((sbyte*) source + 59);
+        *((sbyte*) b + 60) = *((sbyte*) source + 60);
+        *(int*) ((sbyte*) b + 64) = *(int*) ((sbyte*) source + 64);
+        *(int*) ((sbyte*) b + 68) = *(int*) ((sbyte*) source + 68);
+        *(int*) ((sbyte*) b + 72) = *(int*) ((sbyte*) source + 72);
+        *(int*) ((sbyte*) b + 76) = *(int*) ((sbyte*) source + 76);
+        *((sbyte*) b + 80) = *((sbyte*) source + 80);
+        *(int*) ((sbyte*) b + 84) = *(int*) ((sbyte*) source + 84);
+        *(int*) ((sbyte*) b + 88) = *(int*) ((sbyte*) source + 88);
+        *((sbyte*) b + 92) = *((sbyte*) source + 92);
+        *(int*) ((sbyte*) b + 96) = *(int*) ((sbyte*) source + 96);
+        *((sbyte*) b + 100) = *((sbyte*) source + 100);
+        *(int*) ((sbyte*) b + 104) = *(int*) ((sbyte*) source + 104);
+        *(int*) ((sbyte*) b + 108) = *(int*) ((sbyte*) source + 108);
+        *(int*) ((sbyte*) b + 112) = *(int*) ((sbyte*) source + 112);
+        *(int*) ((sbyte*) b + 116) = *(int*) ((sbyte*) source + 116);
+        *((sbyte*) b + 120) = *((sbyte*) source + 120);
+        *((sbyte*) b + 121) = *((sbyte*) source + 121);
+        *(int*) ((sbyte*) b + 124) = *(int*) ((sbyte*) source + 124);
+        *((sbyte*) b + 128) = *((sbyte*) source + 128);
+        *((sbyte*) b + 129) = *((sbyte*) source + 129);
         // The last CStringAssign-handled slot sits between the byte at 129 and the byte at 136. It must stay
         // in this copy if the fields around it move.
-        CStringAssign((ATL.be*) ((sbyte*) b + 132), (ATL.be*) ((sbyte*) A_0 + 132));
-        *((sbyte*) b + 136) = *((sbyte*) A_0 + 136);
-        *((sbyte*) b + 137) = *((sbyte*) A_0 + 137);
-        *(ushort*) ((sbyte*) b + 138) = *(ushort*) ((sbyte*) A_0 + 138);
+        CStringAssign((ATL.be*) ((sbyte*) b + 132), (ATL.be*) ((sbyte*) source + 132));
+        *((sbyte*) b + 136) = *((sbyte*) source + 136);
+        *((sbyte*) b + 137) = *((sbyte*) source + 137);
+        *(ushort*) ((sbyte*) b + 138) = *(ushort*) ((sbyte*) source + 138);
         // Returns b so the call can be used in the same way as an assignment.
         return b;
     }
@@ -768,28 +768,28 @@ internal partial class Module1
     /// Copies the byte at 4, the byte at 5, the two-byte value at 6, and the bytes at 8 to 10. The
     /// two-byte copy at 6 covers both bytes 6 and 7 in one step.
     /// </summary>
-    static internal unsafe CKmcOpts* CopyConstructKmcOpts(CKmcOpts* b, CKmcOpts* A_0)
+    static internal unsafe CKmcOpts* CopyConstructKmcOpts(CKmcOpts* b, CKmcOpts* source)
     {
-        *((sbyte*) b + 4) = *((sbyte*) A_0 + 4);
-        *((sbyte*) b + 5) = *((sbyte*) A_0 + 5);
-        *(ushort*) ((sbyte*) b + 6) = *(ushort*) ((sbyte*) A_0 + 6);
-        *((sbyte*) b + 8) = *((sbyte*) A_0 + 8);
-        *((sbyte*) b + 9) = *((sbyte*) A_0 + 9);
-        *((sbyte*) b + 10) = *((sbyte*) A_0 + 10);
+        *((sbyte*) b + 4) = *((sbyte*) source + 4);
+        *((sbyte*) b + 5) = *((sbyte*) source + 5);
+        *(ushort*) ((sbyte*) b + 6) = *(ushort*) ((sbyte*) source + 6);
+        *((sbyte*) b + 8) = *((sbyte*) source + 8);
+        *((sbyte*) b + 9) = *((sbyte*) source + 9);
+        *((sbyte*) b + 10) = *((sbyte*) source + 10);
         return b;
     }
 
     /// <summary>
     /// Copies the same fields as CopyConstructKmcOpts and must be kept identical to it.
     /// </summary>
-    static internal unsafe CKmcOpts* AssignKmcOpts(CKmcOpts* b, CKmcOpts* A_0)
+    static internal unsafe CKmcOpts* AssignKmcOpts(CKmcOpts* b, CKmcOpts* source)
     {
-        *((sbyte*) b + 4) = *((sbyte*) A_0 + 4);
-        *((sbyte*) b + 5) = *((sbyte*) A_0 + 5);
-        *(ushort*) ((sbyte*) b + 6) = *(ushort*) ((sbyte*) A_0 + 6);
-        *((sbyte*) b + 8) = *((sbyte*) A_0 + 8);
-        *((sbyte*) b + 9) = *((sbyte*) A_0 + 9);
-        *((sbyte*) b + 10) = *((sbyte*) A_0 + 10);
+        *((sbyte*) b + 4) = *((sbyte*) source + 4);
+        *((sbyte*) b + 5) = *((sbyte*) source + 5);
+        *(ushort*) ((sbyte*) b + 6) = *(ushort*) ((sbyte*) source + 6);
+        *((sbyte*) b + 8) = *((sbyte*) source + 8);
+        *((sbyte*) b + 9) = *((sbyte*) source + 9);
+        *((sbyte*) b + 10) = *((sbyte*) source + 10);
         return b;
     }
 
@@ -797,11 +797,11 @@ internal partial class Module1
     /// Same flag rules as the other delete helpers. The sized delete uses 12 bytes, which covers
     /// offsets 0 to 10 plus one padding byte.
     /// </summary>
-    static internal unsafe void* DeleteKmcOpts(CKmcOpts* b, uint A_0)
+    static internal unsafe void* DeleteKmcOpts(CKmcOpts* b, uint flags)
     {
-        if ( (A_0 & 1) != 0U )
+        if ( (flags & 1) != 0U )
         {
-            if ( (A_0 & 4) == 0U )
+            if ( (flags & 4) == 0U )
             {
                 delete((void*) b);
             }
@@ -823,28 +823,28 @@ internal partial class Module1
     /// <summary>
     /// Copies only the two bytes at offsets 4 and 5.
     /// </summary>
-    static internal unsafe CKpcOpts* CopyConstructKpcOpts(CKpcOpts* b, CKpcOpts* A_0)
+    static internal unsafe CKpcOpts* CopyConstructKpcOpts(CKpcOpts* b, CKpcOpts* source)
     {
-        *((sbyte*) b + 4) = *((sbyte*) A_0 + 4);
-        *((sbyte*) b + 5) = *((sbyte*) A_0 + 5);
+        *((sbyte*) b + 4) = *((sbyte*) source + 4);
+        *((sbyte*) b + 5) = *((sbyte*) source + 5);
         return b;
     }
 
-    static internal unsafe CKpcOpts* AssignKpcOpts(CKpcOpts* b, CKpcOpts* A_0)
+    static internal unsafe CKpcOpts* AssignKpcOpts(CKpcOpts* b, CKpcOpts* source)
     {
-        *((sbyte*) b + 4) = *((sbyte*) A_0 + 4);
-        *((sbyte*) b + 5) = *((sbyte*) A_0 + 5);
+        *((sbyte*) b + 4) = *((sbyte*) source + 4);
+        *((sbyte*) b + 5) = *((sbyte*) source + 5);
         return b;
     }
 
     /// <summary>
     /// Sized delete of 8 bytes: 4 leading bytes plus the 2 data bytes, padded to 8.
     /// </summary>
-    static internal unsafe void* DeleteKpcOpts(CKpcOpts* b, uint A_0)
+    static internal unsafe void* DeleteKpcOpts(CKpcOpts* b, uint flags)
     {
-        if ( (A_0 & 1) != 0U )
+        if ( (flags & 1) != 0U )
         {
-            if ( (A_0 & 4) == 0U )
+            if ( (flags & 4) == 0U )
             {
                 delete((void*) b);
             }
@@ -888,10 +888,10 @@ internal partial class Module1
     /// Copies the state byte and the two-byte value. Byte 5 and offsets 0 to 3 of b are left as
     /// they were.
     /// </summary>
-    static internal unsafe CProFileOpts* CopyProFileOpts(CProFileOpts* b, CProFileOpts* A_0)
+    static internal unsafe CProFileOpts* CopyProFileOpts(CProFileOpts* b, CProFileOpts* source)
     {
-        *((sbyte*) b + 4) = *((sbyte*) A_0 + 4);
-        *(ushort*) ((sbyte*) b + 6) = *(ushort*) ((sbyte*) A_0 + 6);
+        *((sbyte*) b + 4) = *((sbyte*) source + 4);
+        *(ushort*) ((sbyte*) b + 6) = *(ushort*) ((sbyte*) source + 6);
         return b;
     }
 
@@ -1020,33 +1020,33 @@ internal partial class Module1
     /// them are copied through CStringAssign. The plain values in between are copied directly. Offsets 0 to 3
     /// of b are not touched.
     /// </summary>
-    static internal unsafe CMultiToneOpts* CopyMultiToneOpts(CMultiToneOpts* b, CMultiToneOpts* A_0)
+    static internal unsafe CMultiToneOpts* CopyMultiToneOpts(CMultiToneOpts* b, CMultiToneOpts* source)
     {
         // The order of the CStringAssign calls follows the layout from low to high offsets. Each call
         // handles exactly one four-byte slot.
-        CStringAssign((ATL.be*) ((sbyte*) b + 4), (ATL.be*) ((sbyte*) A_0 + 4));
-        CStringAssign((ATL.be*) ((sbyte*) b + 8), (ATL.be*) ((sbyte*) A_0 + 8));
-        CStringAssign((ATL.be*) ((sbyte*) b + 12), (ATL.be*) ((sbyte*) A_0 + 12));
-        CStringAssign((ATL.be*) ((sbyte*) b + 16), (ATL.be*) ((sbyte*) A_0 + 16));
-        CStringAssign((ATL.be*) ((sbyte*) b + 20), (ATL.be*) ((sbyte*) A_0 + 20));
-        CStringAssign((ATL.be*) ((sbyte*) b + 24), (ATL.be*) ((sbyte*) A_0 + 24));
-        CStringAssign((ATL.be*) ((sbyte*) b + 28), (ATL.be*) ((sbyte*) A_0 + 28));
-        CStringAssign((ATL.be*) ((sbyte*) b + 32), (ATL.be*) ((sbyte*) A_0 + 32));
-        CStringAssign((ATL.be*) ((sbyte*) b + 36), (ATL.be*) ((sbyte*) A_0 + 36));
-        *((sbyte*) b + 40) = *((sbyte*) A_0 + 40);
-        *(ushort*) ((sbyte*) b + 42) = *(ushort*) ((sbyte*) A_0 + 42);
-        *(ushort*) ((sbyte*) b + 44) = *(ushort*) ((sbyte*) A_0 + 44);
-        *(ushort*) ((sbyte*) b + 46) = *(ushort*) ((sbyte*) A_0 + 46);
-        *((sbyte*) b + 48) = *((sbyte*) A_0 + 48);
+        CStringAssign((ATL.be*) ((sbyte*) b + 4), (ATL.be*) ((sbyte*) source + 4));
+        CStringAssign((ATL.be*) ((sbyte*) b + 8), (ATL.be*) ((sbyte*) source + 8));
+        CStringAssign((ATL.be*) ((sbyte*) b + 12), (ATL.be*) ((sbyte*) source + 12));
+        CStringAssign((ATL.be*) ((sbyte*) b + 16), (ATL.be*) ((sbyte*) source + 16));
+        CStringAssign((ATL.be*) ((sbyte*) b + 20), (ATL.be*) ((sbyte*) source + 20));
+        CStringAssign((ATL.be*) ((sbyte*) b + 24), (ATL.be*) ((sbyte*) source + 24));
+        CStringAssign((ATL.be*) ((sbyte*) b + 28), (ATL.be*) ((sbyte*) source + 28));
+        CStringAssign((ATL.be*) ((sbyte*) b + 32), (ATL.be*) ((sbyte*) source + 32));
+        CStringAssign((ATL.be*) ((sbyte*) b + 36), (ATL.be*) ((sbyte*) source + 36));
+        *((sbyte*) b + 40) = *((sbyte*) source + 40);
+        *(ushort*) ((sbyte*) b + 42) = *(ushort*) ((sbyte*) source + 42);
+        *(ushort*) ((sbyte*) b + 44) = *(ushort*) ((sbyte*) source + 44);
+        *(ushort*) ((sbyte*) b + 46) = *(ushort*) ((sbyte*) source + 46);
+        *((sbyte*) b + 48) = *((sbyte*) source + 48);
         // Offsets 49 to 51 are padding before this slot and are not copied.
-        CStringAssign((ATL.be*) ((sbyte*) b + 52), (ATL.be*) ((sbyte*) A_0 + 52));
-        CStringAssign((ATL.be*) ((sbyte*) b + 56), (ATL.be*) ((sbyte*) A_0 + 56));
-        *((sbyte*) b + 60) = *((sbyte*) A_0 + 60);
-        *((sbyte*) b + 61) = *((sbyte*) A_0 + 61);
-        *((sbyte*) b + 62) = *((sbyte*) A_0 + 62);
-        *((sbyte*) b + 63) = *((sbyte*) A_0 + 63);
-        *(ushort*) ((sbyte*) b + 64) = *(ushort*) ((sbyte*) A_0 + 64);
-        *((sbyte*) b + 66) = *((sbyte*) A_0 + 66);
+        CStringAssign((ATL.be*) ((sbyte*) b + 52), (ATL.be*) ((sbyte*) source + 52));
+        CStringAssign((ATL.be*) ((sbyte*) b + 56), (ATL.be*) ((sbyte*) source + 56));
+        *((sbyte*) b + 60) = *((sbyte*) source + 60);
+        *((sbyte*) b + 61) = *((sbyte*) source + 61);
+        *((sbyte*) b + 62) = *((sbyte*) source + 62);
+        *((sbyte*) b + 63) = *((sbyte*) source + 63);
+        *(ushort*) ((sbyte*) b + 64) = *(ushort*) ((sbyte*) source + 64);
+        *((sbyte*) b + 66) = *((sbyte*) source + 66);
         return b;
     }
 
@@ -1054,10 +1054,10 @@ internal partial class Module1
     /// Both four-byte slots of this record, at 4 and 8, are copied through CStringAssign. Nothing else in the
     /// record is copied.
     /// </summary>
-    static internal unsafe CCallId* CopyCallId(CCallId* b, CCallId* A_0)
+    static internal unsafe CCallId* CopyCallId(CCallId* b, CCallId* source)
     {
-        CStringAssign((ATL.be*) ((sbyte*) b + 4), (ATL.be*) ((sbyte*) A_0 + 4));
-        CStringAssign((ATL.be*) ((sbyte*) b + 8), (ATL.be*) ((sbyte*) A_0 + 8));
+        CStringAssign((ATL.be*) ((sbyte*) b + 4), (ATL.be*) ((sbyte*) source + 4));
+        CStringAssign((ATL.be*) ((sbyte*) b + 8), (ATL.be*) ((sbyte*) source + 8));
         return b;
     }
 

@@ -206,13 +206,13 @@ internal partial class Module1
     /// Copies five bytes, offsets 4 through 8; offset 8 has no getter or setter here but is still
     /// carried across. The leading four bytes are left untouched in the destination.
     /// </summary>
-    internal unsafe static CSecurityPolicy* ktq(CSecurityPolicy* b, CSecurityPolicy* A_0)
+    internal unsafe static CSecurityPolicy* ktq(CSecurityPolicy* b, CSecurityPolicy* source)
     {
-        *(byte*)((nint)b + 4) = *(byte*)((nint)A_0 + 4);
-        *(byte*)((nint)b + 5) = *(byte*)((nint)A_0 + 5);
-        *(byte*)((nint)b + 6) = *(byte*)((nint)A_0 + 6);
-        *(byte*)((nint)b + 7) = *(byte*)((nint)A_0 + 7);
-        *(byte*)((nint)b + 8) = *(byte*)((nint)A_0 + 8);
+        *(byte*)((nint)b + 4) = *(byte*)((nint)source + 4);
+        *(byte*)((nint)b + 5) = *(byte*)((nint)source + 5);
+        *(byte*)((nint)b + 6) = *(byte*)((nint)source + 6);
+        *(byte*)((nint)b + 7) = *(byte*)((nint)source + 7);
+        *(byte*)((nint)b + 8) = *(byte*)((nint)source + 8);
         // Returning the destination allows chained assignment in the native style.
         return b;
     }
@@ -270,13 +270,13 @@ internal partial class Module1
     /// Copies each field at its native width; the string at offset 12 goes through CStringAssign so the two
     /// records do not share one buffer.
     /// </summary>
-    internal unsafe static CSndcpOpts* kuc(CSndcpOpts* b, CSndcpOpts* A_0)
+    internal unsafe static CSndcpOpts* kuc(CSndcpOpts* b, CSndcpOpts* source)
     {
-        *(int*)((nint)b + 4) = *(int*)((nint)A_0 + 4);
-        *(byte*)((nint)b + 8) = *(byte*)((nint)A_0 + 8);
-        *(ushort*)((nint)b + 10) = *(ushort*)((nint)A_0 + 10);
-        CStringAssign((ATL.be*)((nint)b + 12), (ATL.be*)((nint)A_0 + 12));
-        *(ushort*)((nint)b + 16) = *(ushort*)((nint)A_0 + 16);
+        *(int*)((nint)b + 4) = *(int*)((nint)source + 4);
+        *(byte*)((nint)b + 8) = *(byte*)((nint)source + 8);
+        *(ushort*)((nint)b + 10) = *(ushort*)((nint)source + 10);
+        CStringAssign((ATL.be*)((nint)b + 12), (ATL.be*)((nint)source + 12));
+        *(ushort*)((nint)b + 16) = *(ushort*)((nint)source + 16);
         return b;
     }
 
@@ -304,12 +304,12 @@ internal partial class Module1
     /// Both strings at offsets 8 and 12 are copied through CStringAssign; the display type and the id are
     /// plain value copies.
     /// </summary>
-    internal unsafe static CMdcAliasRecord* kum(CMdcAliasRecord* b, CMdcAliasRecord* A_0)
+    internal unsafe static CMdcAliasRecord* kum(CMdcAliasRecord* b, CMdcAliasRecord* source)
     {
-        *(int*)((nint)b + 4) = *(int*)((nint)A_0 + 4);
-        CStringAssign((ATL.be*)((nint)b + 8), (ATL.be*)((nint)A_0 + 8));
-        CStringAssign((ATL.be*)((nint)b + 12), (ATL.be*)((nint)A_0 + 12));
-        *(ushort*)((nint)b + 16) = *(ushort*)((nint)A_0 + 16);
+        *(int*)((nint)b + 4) = *(int*)((nint)source + 4);
+        CStringAssign((ATL.be*)((nint)b + 8), (ATL.be*)((nint)source + 8));
+        CStringAssign((ATL.be*)((nint)b + 12), (ATL.be*)((nint)source + 12));
+        *(ushort*)((nint)b + 16) = *(ushort*)((nint)source + 16);
         return b;
     }
 
@@ -598,19 +598,19 @@ internal partial class Module1
     /// Copies all eleven single-byte stealth settings, offsets 4 through 14, in one pass; the
     /// leading four bytes are not copied.
     /// </summary>
-    internal unsafe static CStealthModeOpts* kwo(CStealthModeOpts* b, CStealthModeOpts* A_0)
+    internal unsafe static CStealthModeOpts* kwo(CStealthModeOpts* b, CStealthModeOpts* source)
     {
-        *(byte*)((nint)b + 4) = *(byte*)((nint)A_0 + 4);
-        *(byte*)((nint)b + 5) = *(byte*)((nint)A_0 + 5);
-        *(byte*)((nint)b + 6) = *(byte*)((nint)A_0 + 6);
-        *(byte*)((nint)b + 7) = *(byte*)((nint)A_0 + 7);
-        *(byte*)((nint)b + 8) = *(byte*)((nint)A_0 + 8);
-        *(byte*)((nint)b + 9) = *(byte*)((nint)A_0 + 9);
-        *(byte*)((nint)b + 10) = *(byte*)((nint)A_0 + 10);
-        *(byte*)((nint)b + 11) = *(byte*)((nint)A_0 + 11);
-        *(byte*)((nint)b + 12) = *(byte*)((nint)A_0 + 12);
-        *(byte*)((nint)b + 13) = *(byte*)((nint)A_0 + 13);
-        *(byte*)((nint)b + 14) = *(byte*)((nint)A_0 + 14);
+        *(byte*)((nint)b + 4) = *(byte*)((nint)source + 4);
+        *(byte*)((nint)b + 5) = *(byte*)((nint)source + 5);
+        *(byte*)((nint)b + 6) = *(byte*)((nint)source + 6);
+        *(byte*)((nint)b + 7) = *(byte*)((nint)source + 7);
+        *(byte*)((nint)b + 8) = *(byte*)((nint)source + 8);
+        *(byte*)((nint)b + 9) = *(byte*)((nint)source + 9);
+        *(byte*)((nint)b + 10) = *(byte*)((nint)source + 10);
+        *(byte*)((nint)b + 11) = *(byte*)((nint)source + 11);
+        *(byte*)((nint)b + 12) = *(byte*)((nint)source + 12);
+        *(byte*)((nint)b + 13) = *(byte*)((nint)source + 13);
+        *(byte*)((nint)b + 14) = *(byte*)((nint)source + 14);
         return b;
     }
 
@@ -902,69 +902,69 @@ internal partial class Module1
     /// Copies every field of the record: strings through CStringAssign, doubles and bytes by value. Some
     /// bytes copied here, such as offset 100, have no accessor in this file.
     /// </summary>
-    internal unsafe static CProgButtons* lbb(CProgButtons* b, CProgButtons* A_0)
+    internal unsafe static CProgButtons* lbb(CProgButtons* b, CProgButtons* source)
     {
         // Each string slot is four bytes wide, so the slots advance by 4 between value fields.
-        CStringAssign((ATL.be*)((nint)b + 4), (ATL.be*)((nint)A_0 + 4));
-        CStringAssign((ATL.be*)((nint)b + 8), (ATL.be*)((nint)A_0 + 8));
-        CStringAssign((ATL.be*)((nint)b + 12), (ATL.be*)((nint)A_0 + 12));
-        *(double*)((nint)b + 16) = *(double*)((nint)A_0 + 16);
-        CStringAssign((ATL.be*)((nint)b + 24), (ATL.be*)((nint)A_0 + 24));
-        CStringAssign((ATL.be*)((nint)b + 28), (ATL.be*)((nint)A_0 + 28));
-        *(double*)((nint)b + 32) = *(double*)((nint)A_0 + 32);
-        CStringAssign((ATL.be*)((nint)b + 40), (ATL.be*)((nint)A_0 + 40));
-        CStringAssign((ATL.be*)((nint)b + 44), (ATL.be*)((nint)A_0 + 44));
-        *(double*)((nint)b + 48) = *(double*)((nint)A_0 + 48);
-        CStringAssign((ATL.be*)((nint)b + 56), (ATL.be*)((nint)A_0 + 56));
-        CStringAssign((ATL.be*)((nint)b + 60), (ATL.be*)((nint)A_0 + 60));
-        CStringAssign((ATL.be*)((nint)b + 64), (ATL.be*)((nint)A_0 + 64));
-        *(byte*)((nint)b + 68) = *(byte*)((nint)A_0 + 68);
-        *(byte*)((nint)b + 69) = *(byte*)((nint)A_0 + 69);
-        *(byte*)((nint)b + 70) = *(byte*)((nint)A_0 + 70);
-        *(byte*)((nint)b + 71) = *(byte*)((nint)A_0 + 71);
-        CStringAssign((ATL.be*)((nint)b + 72), (ATL.be*)((nint)A_0 + 72));
-        CStringAssign((ATL.be*)((nint)b + 76), (ATL.be*)((nint)A_0 + 76));
-        CStringAssign((ATL.be*)((nint)b + 80), (ATL.be*)((nint)A_0 + 80));
-        *(byte*)((nint)b + 84) = *(byte*)((nint)A_0 + 84);
-        *(byte*)((nint)b + 85) = *(byte*)((nint)A_0 + 85);
-        *(byte*)((nint)b + 86) = *(byte*)((nint)A_0 + 86);
-        CStringAssign((ATL.be*)((nint)b + 88), (ATL.be*)((nint)A_0 + 88));
-        *(byte*)((nint)b + 92) = *(byte*)((nint)A_0 + 92);
-        *(byte*)((nint)b + 93) = *(byte*)((nint)A_0 + 93);
-        *(byte*)((nint)b + 94) = *(byte*)((nint)A_0 + 94);
+        CStringAssign((ATL.be*)((nint)b + 4), (ATL.be*)((nint)source + 4));
+        CStringAssign((ATL.be*)((nint)b + 8), (ATL.be*)((nint)source + 8));
+        CStringAssign((ATL.be*)((nint)b + 12), (ATL.be*)((nint)source + 12));
+        *(double*)((nint)b + 16) = *(double*)((nint)source + 16);
+        CStringAssign((ATL.be*)((nint)b + 24), (ATL.be*)((nint)source + 24));
+        CStringAssign((ATL.be*)((nint)b + 28), (ATL.be*)((nint)source + 28));
+        *(double*)((nint)b + 32) = *(double*)((nint)source + 32);
+        CStringAssign((ATL.be*)((nint)b + 40), (ATL.be*)((nint)source + 40));
+        CStringAssign((ATL.be*)((nint)b + 44), (ATL.be*)((nint)source + 44));
+        *(double*)((nint)b + 48) = *(double*)((nint)source + 48);
+        CStringAssign((ATL.be*)((nint)b + 56), (ATL.be*)((nint)source + 56));
+        CStringAssign((ATL.be*)((nint)b + 60), (ATL.be*)((nint)source + 60));
+        CStringAssign((ATL.be*)((nint)b + 64), (ATL.be*)((nint)source + 64));
+        *(byte*)((nint)b + 68) = *(byte*)((nint)source + 68);
+        *(byte*)((nint)b + 69) = *(byte*)((nint)source + 69);
+        *(byte*)((nint)b + 70) = *(byte*)((nint)source + 70);
+        *(byte*)((nint)b + 71) = *(byte*)((nint)source + 71);
+        CStringAssign((ATL.be*)((nint)b + 72), (ATL.be*)((nint)source + 72));
+        CStringAssign((ATL.be*)((nint)b + 76), (ATL.be*)((nint)source + 76));
+        CStringAssign((ATL.be*)((nint)b + 80), (ATL.be*)((nint)source + 80));
+        *(byte*)((nint)b + 84) = *(byte*)((nint)source + 84);
+        *(byte*)((nint)b + 85) = *(byte*)((nint)source + 85);
+        *(byte*)((nint)b + 86) = *(byte*)((nint)source + 86);
+        CStringAssign((ATL.be*)((nint)b + 88), (ATL.be*)((nint)source + 88));
+        *(byte*)((nint)b + 92) = *(byte*)((nint)source + 92);
+        *(byte*)((nint)b + 93) = *(byte*)((nint)source + 93);
+        *(byte*)((nint)b + 94) = *(byte*)((nint)source + 94);
         // Offset 100 is copied even though no getter or setter here touches it.
-        CStringAssign((ATL.be*)((nint)b + 96), (ATL.be*)((nint)A_0 + 96));
-        *(byte*)((nint)b + 100) = *(byte*)((nint)A_0 + 100);
-        CStringAssign((ATL.be*)((nint)b + 104), (ATL.be*)((nint)A_0 + 104));
-        *(byte*)((nint)b + 108) = *(byte*)((nint)A_0 + 108);
-        CStringAssign((ATL.be*)((nint)b + 112), (ATL.be*)((nint)A_0 + 112));
-        *(byte*)((nint)b + 116) = *(byte*)((nint)A_0 + 116);
-        CStringAssign((ATL.be*)((nint)b + 120), (ATL.be*)((nint)A_0 + 120));
-        *(byte*)((nint)b + 124) = *(byte*)((nint)A_0 + 124);
-        CStringAssign((ATL.be*)((nint)b + 128), (ATL.be*)((nint)A_0 + 128));
-        *(byte*)((nint)b + 132) = *(byte*)((nint)A_0 + 132);
-        CStringAssign((ATL.be*)((nint)b + 136), (ATL.be*)((nint)A_0 + 136));
-        *(byte*)((nint)b + 140) = *(byte*)((nint)A_0 + 140);
-        CStringAssign((ATL.be*)((nint)b + 144), (ATL.be*)((nint)A_0 + 144));
-        *(byte*)((nint)b + 148) = *(byte*)((nint)A_0 + 148);
-        CStringAssign((ATL.be*)((nint)b + 152), (ATL.be*)((nint)A_0 + 152));
-        *(byte*)((nint)b + 156) = *(byte*)((nint)A_0 + 156);
-        CStringAssign((ATL.be*)((nint)b + 160), (ATL.be*)((nint)A_0 + 160));
-        *(byte*)((nint)b + 164) = *(byte*)((nint)A_0 + 164);
-        CStringAssign((ATL.be*)((nint)b + 168), (ATL.be*)((nint)A_0 + 168));
-        *(byte*)((nint)b + 172) = *(byte*)((nint)A_0 + 172);
-        CStringAssign((ATL.be*)((nint)b + 176), (ATL.be*)((nint)A_0 + 176));
-        *(byte*)((nint)b + 180) = *(byte*)((nint)A_0 + 180);
-        CStringAssign((ATL.be*)((nint)b + 184), (ATL.be*)((nint)A_0 + 184));
-        *(byte*)((nint)b + 188) = *(byte*)((nint)A_0 + 188);
-        CStringAssign((ATL.be*)((nint)b + 192), (ATL.be*)((nint)A_0 + 192));
-        *(byte*)((nint)b + 196) = *(byte*)((nint)A_0 + 196);
-        CStringAssign((ATL.be*)((nint)b + 200), (ATL.be*)((nint)A_0 + 200));
-        *(byte*)((nint)b + 204) = *(byte*)((nint)A_0 + 204);
-        CStringAssign((ATL.be*)((nint)b + 208), (ATL.be*)((nint)A_0 + 208));
-        *(byte*)((nint)b + 212) = *(byte*)((nint)A_0 + 212);
-        CStringAssign((ATL.be*)((nint)b + 216), (ATL.be*)((nint)A_0 + 216));
-        *(byte*)((nint)b + 220) = *(byte*)((nint)A_0 + 220);
+        CStringAssign((ATL.be*)((nint)b + 96), (ATL.be*)((nint)source + 96));
+        *(byte*)((nint)b + 100) = *(byte*)((nint)source + 100);
+        CStringAssign((ATL.be*)((nint)b + 104), (ATL.be*)((nint)source + 104));
+        *(byte*)((nint)b + 108) = *(byte*)((nint)source + 108);
+        CStringAssign((ATL.be*)((nint)b + 112), (ATL.be*)((nint)source + 112));
+        *(byte*)((nint)b + 116) = *(byte*)((nint)source + 116);
+        CStringAssign((ATL.be*)((nint)b + 120), (ATL.be*)((nint)source + 120));
+        *(byte*)((nint)b + 124) = *(byte*)((nint)source + 124);
+        CStringAssign((ATL.be*)((nint)b + 128), (ATL.be*)((nint)source + 128));
+        *(byte*)((nint)b + 132) = *(byte*)((nint)source + 132);
+        CStringAssign((ATL.be*)((nint)b + 136), (ATL.be*)((nint)source + 136));
+        *(byte*)((nint)b + 140) = *(byte*)((nint)source + 140);
+        CStringAssign((ATL.be*)((nint)b + 144), (ATL.be*)((nint)source + 144));
+        *(byte*)((nint)b + 148) = *(byte*)((nint)source + 148);
+        CStringAssign((ATL.be*)((nint)b + 152), (ATL.be*)((nint)source + 152));
+        *(byte*)((nint)b + 156) = *(byte*)((nint)source + 156);
+        CStringAssign((ATL.be*)((nint)b + 160), (ATL.be*)((nint)source + 160));
+        *(byte*)((nint)b + 164) = *(byte*)((nint)source + 164);
+        CStringAssign((ATL.be*)((nint)b + 168), (ATL.be*)((nint)source + 168));
+        *(byte*)((nint)b + 172) = *(byte*)((nint)source + 172);
+        CStringAssign((ATL.be*)((nint)b + 176), (ATL.be*)((nint)source + 176));
+        *(byte*)((nint)b + 180) = *(byte*)((nint)source + 180);
+        CStringAssign((ATL.be*)((nint)b + 184), (ATL.be*)((nint)source + 184));
+        *(byte*)((nint)b + 188) = *(byte*)((nint)source + 188);
+        CStringAssign((ATL.be*)((nint)b + 192), (ATL.be*)((nint)source + 192));
+        *(byte*)((nint)b + 196) = *(byte*)((nint)source + 196);
+        CStringAssign((ATL.be*)((nint)b + 200), (ATL.be*)((nint)source + 200));
+        *(byte*)((nint)b + 204) = *(byte*)((nint)source + 204);
+        CStringAssign((ATL.be*)((nint)b + 208), (ATL.be*)((nint)source + 208));
+        *(byte*)((nint)b + 212) = *(byte*)((nint)source + 212);
+        CStringAssign((ATL.be*)((nint)b + 216), (ATL.be*)((nint)source + 216));
+        *(byte*)((nint)b + 220) = *(byte*)((nint)source + 220);
         return b;
     }
 

@@ -1214,33 +1214,33 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Copies every conventional field from A_0 into b and returns b. The base part is copied
+    /// Copies every conventional field from source into b and returns b. The base part is copied
     /// first.
     /// </summary>
-    internal static unsafe CConvSystem* hmq(CConvSystem* b, CConvSystem* A_0)
+    internal static unsafe CConvSystem* hmq(CConvSystem* b, CConvSystem* source)
     {
         // The shared base fields are copied through qrw before the conventional-only fields are
         // overwritten below.
-        qrw((CSystem*)b, (CSystem*)A_0);
-        *(byte*)((byte*)b + 152L) = *(byte*)((byte*)A_0 + 152L);
-        *(byte*)((byte*)b + 153L) = *(byte*)((byte*)A_0 + 153L);
-        *(byte*)((byte*)b + 154L) = *(byte*)((byte*)A_0 + 154L);
-        *(byte*)((byte*)b + 155L) = *(byte*)((byte*)A_0 + 155L);
-        *(byte*)((byte*)b + 156L) = *(byte*)((byte*)A_0 + 156L);
-        *(byte*)((byte*)b + 157L) = *(byte*)((byte*)A_0 + 157L);
-        *(ushort*)((byte*)b + 158L) = *(ushort*)((byte*)A_0 + 158L);
+        qrw((CSystem*)b, (CSystem*)source);
+        *(byte*)((byte*)b + 152L) = *(byte*)((byte*)source + 152L);
+        *(byte*)((byte*)b + 153L) = *(byte*)((byte*)source + 153L);
+        *(byte*)((byte*)b + 154L) = *(byte*)((byte*)source + 154L);
+        *(byte*)((byte*)b + 155L) = *(byte*)((byte*)source + 155L);
+        *(byte*)((byte*)b + 156L) = *(byte*)((byte*)source + 156L);
+        *(byte*)((byte*)b + 157L) = *(byte*)((byte*)source + 157L);
+        *(ushort*)((byte*)b + 158L) = *(ushort*)((byte*)source + 158L);
         // The values at 160, 164 and 180 are copied with CStringAssign instead of a raw byte copy, unlike
         // the plain fields around them.
-        CStringAssign((ATL.be*)((byte*)b + 160L), (ATL.be*)((byte*)A_0 + 160L));
-        CStringAssign((ATL.be*)((byte*)b + 164L), (ATL.be*)((byte*)A_0 + 164L));
-        *(byte*)((byte*)b + 168L) = *(byte*)((byte*)A_0 + 168L);
-        *(ushort*)((byte*)b + 170L) = *(ushort*)((byte*)A_0 + 170L);
-        *(byte*)((byte*)b + 172L) = *(byte*)((byte*)A_0 + 172L);
-        *(ushort*)((byte*)b + 174L) = *(ushort*)((byte*)A_0 + 174L);
-        *(byte*)((byte*)b + 176L) = *(byte*)((byte*)A_0 + 176L);
+        CStringAssign((ATL.be*)((byte*)b + 160L), (ATL.be*)((byte*)source + 160L));
+        CStringAssign((ATL.be*)((byte*)b + 164L), (ATL.be*)((byte*)source + 164L));
+        *(byte*)((byte*)b + 168L) = *(byte*)((byte*)source + 168L);
+        *(ushort*)((byte*)b + 170L) = *(ushort*)((byte*)source + 170L);
+        *(byte*)((byte*)b + 172L) = *(byte*)((byte*)source + 172L);
+        *(ushort*)((byte*)b + 174L) = *(ushort*)((byte*)source + 174L);
+        *(byte*)((byte*)b + 176L) = *(byte*)((byte*)source + 176L);
         // The last copied field. The return of b allows the result to be used in a chained
         // assignment.
-        CStringAssign((ATL.be*)((byte*)b + 180L), (ATL.be*)((byte*)A_0 + 180L));
+        CStringAssign((ATL.be*)((byte*)b + 180L), (ATL.be*)((byte*)source + 180L));
         return b;
     }
 

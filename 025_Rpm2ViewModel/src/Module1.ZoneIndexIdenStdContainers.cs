@@ -4,17 +4,17 @@ internal partial class Module1
     /// Copies the nine flag bytes at offsets 4 through 12 one by one; the first four bytes of the
     /// record are not touched by this copy.
     /// </summary>
-    internal static unsafe CEventLoggingOpts* EventLoggingOptsAssign(CEventLoggingOpts* b, CEventLoggingOpts* A_0)
+    internal static unsafe CEventLoggingOpts* EventLoggingOptsAssign(CEventLoggingOpts* b, CEventLoggingOpts* source)
     {
-        *(byte*)((nint)b + 4) = *(byte*)((nint)A_0 + 4);
-        *(byte*)((nint)b + 5) = *(byte*)((nint)A_0 + 5);
-        *(byte*)((nint)b + 6) = *(byte*)((nint)A_0 + 6);
-        *(byte*)((nint)b + 7) = *(byte*)((nint)A_0 + 7);
-        *(byte*)((nint)b + 8) = *(byte*)((nint)A_0 + 8);
-        *(byte*)((nint)b + 9) = *(byte*)((nint)A_0 + 9);
-        *(byte*)((nint)b + 10) = *(byte*)((nint)A_0 + 10);
-        *(byte*)((nint)b + 11) = *(byte*)((nint)A_0 + 11);
-        *(byte*)((nint)b + 12) = *(byte*)((nint)A_0 + 12);
+        *(byte*)((nint)b + 4) = *(byte*)((nint)source + 4);
+        *(byte*)((nint)b + 5) = *(byte*)((nint)source + 5);
+        *(byte*)((nint)b + 6) = *(byte*)((nint)source + 6);
+        *(byte*)((nint)b + 7) = *(byte*)((nint)source + 7);
+        *(byte*)((nint)b + 8) = *(byte*)((nint)source + 8);
+        *(byte*)((nint)b + 9) = *(byte*)((nint)source + 9);
+        *(byte*)((nint)b + 10) = *(byte*)((nint)source + 10);
+        *(byte*)((nint)b + 11) = *(byte*)((nint)source + 11);
+        *(byte*)((nint)b + 12) = *(byte*)((nint)source + 12);
         return b;
     }
 
@@ -98,15 +98,15 @@ internal partial class Module1
     /// Copies only the data fields from offset 4 on, leaving the first four bytes of the target as
     /// they were.
     /// </summary>
-    internal static unsafe CVideoSettingOpts* VideoSettingAssign(CVideoSettingOpts* b, CVideoSettingOpts* A_0)
+    internal static unsafe CVideoSettingOpts* VideoSettingAssign(CVideoSettingOpts* b, CVideoSettingOpts* source)
     {
-        *(byte*)((nint)b + 4) = *(byte*)((nint)A_0 + 4);
-        *(int*)((nint)b + 8) = *(int*)((nint)A_0 + 8);
-        *(int*)((nint)b + 12) = *(int*)((nint)A_0 + 12);
-        *(int*)((nint)b + 16) = *(int*)((nint)A_0 + 16);
-        *(int*)((nint)b + 20) = *(int*)((nint)A_0 + 20);
-        *(byte*)((nint)b + 24) = *(byte*)((nint)A_0 + 24);
-        *(byte*)((nint)b + 25) = *(byte*)((nint)A_0 + 25);
+        *(byte*)((nint)b + 4) = *(byte*)((nint)source + 4);
+        *(int*)((nint)b + 8) = *(int*)((nint)source + 8);
+        *(int*)((nint)b + 12) = *(int*)((nint)source + 12);
+        *(int*)((nint)b + 16) = *(int*)((nint)source + 16);
+        *(int*)((nint)b + 20) = *(int*)((nint)source + 20);
+        *(byte*)((nint)b + 24) = *(byte*)((nint)source + 24);
+        *(byte*)((nint)b + 25) = *(byte*)((nint)source + 25);
         return b;
     }
 
@@ -160,19 +160,19 @@ internal partial class Module1
     /// The two strings are copied through CStringAssign and the group vector through its own assignment, so
     /// the target keeps separate copies rather than sharing storage with the source.
     /// </summary>
-    internal static unsafe CMixedSystemZone* MixedSystemZoneAssign(CMixedSystemZone* b, CMixedSystemZone* A_0)
+    internal static unsafe CMixedSystemZone* MixedSystemZoneAssign(CMixedSystemZone* b, CMixedSystemZone* source)
     {
-        Module1.CStringAssign((ATL.be*)((nint)b + 4), (ATL.be*)((nint)A_0 + 4));
-        Module1.CStringAssign((ATL.be*)((nint)b + 8), (ATL.be*)((nint)A_0 + 8));
-        Module1.MixedSystemGroupVectorAssign((std.ft*)((nint)b + 12), (std.ft*)((nint)A_0 + 12));
+        Module1.CStringAssign((ATL.be*)((nint)b + 4), (ATL.be*)((nint)source + 4));
+        Module1.CStringAssign((ATL.be*)((nint)b + 8), (ATL.be*)((nint)source + 8));
+        Module1.MixedSystemGroupVectorAssign((std.ft*)((nint)b + 12), (std.ft*)((nint)source + 12));
         return b;
     }
 
     internal static unsafe CSystemGroupIndexData* SystemGroupIndexAssign(CSystemGroupIndexData* b,
-                                                      CSystemGroupIndexData* A_0)
+                                                      CSystemGroupIndexData* source)
     {
-        Module1.CStringAssign((ATL.be*)((nint)b + 4), (ATL.be*)((nint)A_0 + 4));
-        Module1.CStringAssign((ATL.be*)((nint)b + 8), (ATL.be*)((nint)A_0 + 8));
+        Module1.CStringAssign((ATL.be*)((nint)b + 4), (ATL.be*)((nint)source + 4));
+        Module1.CStringAssign((ATL.be*)((nint)b + 8), (ATL.be*)((nint)source + 8));
         return b;
     }
 
@@ -260,21 +260,21 @@ internal partial class Module1
     /// Copies the index vector, three byte flags at offsets 16 to 18 and the string at offset 20,
     /// leaving the first four bytes of the target alone.
     /// </summary>
-    internal static unsafe CCustomScanList* CustomScanListAssign(CCustomScanList* b, CCustomScanList* A_0)
+    internal static unsafe CCustomScanList* CustomScanListAssign(CCustomScanList* b, CCustomScanList* source)
     {
-        Module1.CustomIndexVectorAssign((std.fp*)((nint)b + 4), (std.fp*)((nint)A_0 + 4));
-        *(byte*)((nint)b + 16) = *(byte*)((nint)A_0 + 16);
-        *(byte*)((nint)b + 17) = *(byte*)((nint)A_0 + 17);
-        *(byte*)((nint)b + 18) = *(byte*)((nint)A_0 + 18);
-        Module1.CStringAssign((ATL.be*)((nint)b + 20), (ATL.be*)((nint)A_0 + 20));
+        Module1.CustomIndexVectorAssign((std.fp*)((nint)b + 4), (std.fp*)((nint)source + 4));
+        *(byte*)((nint)b + 16) = *(byte*)((nint)source + 16);
+        *(byte*)((nint)b + 17) = *(byte*)((nint)source + 17);
+        *(byte*)((nint)b + 18) = *(byte*)((nint)source + 18);
+        Module1.CStringAssign((ATL.be*)((nint)b + 20), (ATL.be*)((nint)source + 20));
         return b;
     }
 
     internal static unsafe CCustomScanList.CustomIndexData.SystemGroupIndexData* CustomSystemGroupIndexAssign(CCustomScanList.CustomIndexData.SystemGroupIndexData* b,
-                                                                                     CCustomScanList.CustomIndexData.SystemGroupIndexData* A_0)
+                                                                                     CCustomScanList.CustomIndexData.SystemGroupIndexData* source)
     {
-        Module1.CStringAssign((ATL.be*)((nint)b + 4), (ATL.be*)((nint)A_0 + 4));
-        Module1.CStringAssign((ATL.be*)((nint)b + 8), (ATL.be*)((nint)A_0 + 8));
+        Module1.CStringAssign((ATL.be*)((nint)b + 4), (ATL.be*)((nint)source + 4));
+        Module1.CStringAssign((ATL.be*)((nint)b + 8), (ATL.be*)((nint)source + 8));
         return b;
     }
 
@@ -1159,8 +1159,8 @@ internal partial class Module1
     }
 
     internal static unsafe void CustomSystemGroupVectorOrphanRange(std.fq* b,
-                                    CCustomScanList.CustomIndexData.SystemGroupIndexData* A_0,
-                                    CCustomScanList.CustomIndexData.SystemGroupIndexData* A_1)
+                                    CCustomScanList.CustomIndexData.SystemGroupIndexData* first,
+                                    CCustomScanList.CustomIndexData.SystemGroupIndexData* last)
     {
     }
 

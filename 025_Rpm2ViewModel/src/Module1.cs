@@ -379,10 +379,10 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The first word of the destination is set to zero, and nothing is taken from A_0. After
+	/// The first word of the destination is set to zero, and nothing is taken from source. After
 	/// assignment, the destination therefore never shares that word with the source.
 	/// </summary>
-	internal unsafe static std._Container_base12* AssignContainerBase12(std._Container_base12* b, std._Container_base12* A_0)
+	internal unsafe static std._Container_base12* AssignContainerBase12(std._Container_base12* b, std._Container_base12* source)
 	{
 		*(int*)b = 0;
 		return b;
@@ -586,15 +586,15 @@ internal partial class Module1
 	/// Assignment and copy both delegate entirely to CSetAssign on the set part, so this type holds no
 	/// fields of its own that need copying here.
 	/// </summary>
-	internal unsafe static CGmcGroupSet* CGmcGroupSetAssign(CGmcGroupSet* b, CGmcGroupSet* A_0)
+	internal unsafe static CGmcGroupSet* CGmcGroupSetAssign(CGmcGroupSet* b, CGmcGroupSet* source)
 	{
-		CSetAssign((CSet*)b, (CSet*)A_0);
+		CSetAssign((CSet*)b, (CSet*)source);
 		return b;
 	}
 
-	internal unsafe static CGmcGroupSet* CGmcGroupSetCopy(CGmcGroupSet* b, CGmcGroupSet* A_0)
+	internal unsafe static CGmcGroupSet* CGmcGroupSetCopy(CGmcGroupSet* b, CGmcGroupSet* source)
 	{
-		CSetAssign((CSet*)b, (CSet*)A_0);
+		CSetAssign((CSet*)b, (CSet*)source);
 		return b;
 	}
 
@@ -888,19 +888,19 @@ internal partial class Module1
 	/// one. The 4-byte slots at 44 to 56 and 64 to 68 go through CStringAssign rather than a raw copy, while
 	/// the byte at 40, the int at 60, the ushort at 72 and the byte at 74 are copied directly.
 	/// </summary>
-	internal unsafe static CP25GroupSet* CP25GroupSetAssign(CP25GroupSet* b, CP25GroupSet* A_0)
+	internal unsafe static CP25GroupSet* CP25GroupSetAssign(CP25GroupSet* b, CP25GroupSet* source)
 	{
-		CSetAssign((CSet*)b, (CSet*)A_0);
-		*(byte*)((nint)b + 40) = *(byte*)((nint)A_0 + 40);
-		CStringAssign((ATL.be*)((nint)b + 44), (ATL.be*)((nint)A_0 + 44));
-		CStringAssign((ATL.be*)((nint)b + 48), (ATL.be*)((nint)A_0 + 48));
-		CStringAssign((ATL.be*)((nint)b + 52), (ATL.be*)((nint)A_0 + 52));
-		CStringAssign((ATL.be*)((nint)b + 56), (ATL.be*)((nint)A_0 + 56));
-		*(int*)((nint)b + 60) = *(int*)((nint)A_0 + 60);
-		CStringAssign((ATL.be*)((nint)b + 64), (ATL.be*)((nint)A_0 + 64));
-		CStringAssign((ATL.be*)((nint)b + 68), (ATL.be*)((nint)A_0 + 68));
-		*(ushort*)((nint)b + 72) = *(ushort*)((nint)A_0 + 72);
-		*(byte*)((nint)b + 74) = *(byte*)((nint)A_0 + 74);
+		CSetAssign((CSet*)b, (CSet*)source);
+		*(byte*)((nint)b + 40) = *(byte*)((nint)source + 40);
+		CStringAssign((ATL.be*)((nint)b + 44), (ATL.be*)((nint)source + 44));
+		CStringAssign((ATL.be*)((nint)b + 48), (ATL.be*)((nint)source + 48));
+		CStringAssign((ATL.be*)((nint)b + 52), (ATL.be*)((nint)source + 52));
+		CStringAssign((ATL.be*)((nint)b + 56), (ATL.be*)((nint)source + 56));
+		*(int*)((nint)b + 60) = *(int*)((nint)source + 60);
+		CStringAssign((ATL.be*)((nint)b + 64), (ATL.be*)((nint)source + 64));
+		CStringAssign((ATL.be*)((nint)b + 68), (ATL.be*)((nint)source + 68));
+		*(ushort*)((nint)b + 72) = *(ushort*)((nint)source + 72);
+		*(byte*)((nint)b + 74) = *(byte*)((nint)source + 74);
 		return b;
 	}
 
@@ -1374,20 +1374,20 @@ internal partial class Module1
 	/// to 80 go through CStringAssign. The 11 bytes at 84 are then copied as int, int, ushort and byte, which
 	/// is the same field pattern as VoteScanParamsAssign.
 	/// </summary>
-	internal unsafe static CP25ConvSet* CP25ConvSetAssign(CP25ConvSet* b, CP25ConvSet* A_0)
+	internal unsafe static CP25ConvSet* CP25ConvSetAssign(CP25ConvSet* b, CP25ConvSet* source)
 	{
-		CSetAssign((CSet*)b, (CSet*)A_0);
-		*(double*)((nint)b + 40) = *(double*)((nint)A_0 + 40);
-		*(double*)((nint)b + 48) = *(double*)((nint)A_0 + 48);
-		*(double*)((nint)b + 56) = *(double*)((nint)A_0 + 56);
-		*(double*)((nint)b + 64) = *(double*)((nint)A_0 + 64);
-		CStringAssign((ATL.be*)((nint)b + 72), (ATL.be*)((nint)A_0 + 72));
-		CStringAssign((ATL.be*)((nint)b + 76), (ATL.be*)((nint)A_0 + 76));
-		CStringAssign((ATL.be*)((nint)b + 80), (ATL.be*)((nint)A_0 + 80));
-		*(int*)((nint)b + 84) = *(int*)((nint)A_0 + 84);
-		*(int*)((nint)b + 84 + 4) = *(int*)((nint)A_0 + 84 + 4);
-		*(ushort*)((nint)b + 84 + 8) = *(ushort*)((nint)A_0 + 84 + 8);
-		*(byte*)((nint)b + 84 + 10) = *(byte*)((nint)A_0 + 84 + 10);
+		CSetAssign((CSet*)b, (CSet*)source);
+		*(double*)((nint)b + 40) = *(double*)((nint)source + 40);
+		*(double*)((nint)b + 48) = *(double*)((nint)source + 48);
+		*(double*)((nint)b + 56) = *(double*)((nint)source + 56);
+		*(double*)((nint)b + 64) = *(double*)((nint)source + 64);
+		CStringAssign((ATL.be*)((nint)b + 72), (ATL.be*)((nint)source + 72));
+		CStringAssign((ATL.be*)((nint)b + 76), (ATL.be*)((nint)source + 76));
+		CStringAssign((ATL.be*)((nint)b + 80), (ATL.be*)((nint)source + 80));
+		*(int*)((nint)b + 84) = *(int*)((nint)source + 84);
+		*(int*)((nint)b + 84 + 4) = *(int*)((nint)source + 84 + 4);
+		*(ushort*)((nint)b + 84 + 8) = *(ushort*)((nint)source + 84 + 8);
+		*(byte*)((nint)b + 84 + 10) = *(byte*)((nint)source + 84 + 10);
 		return b;
 	}
 
