@@ -148,7 +148,7 @@ namespace RPM2_ViewModel
         /// <summary>
         /// Unsubscribe the isnstance..
         /// </summary>
-        private void rmi()
+        private void UnsubscribeEvents()
         {
             this._eventAggregator.Unsubscribe(this);
         }
@@ -1079,7 +1079,7 @@ namespace RPM2_ViewModel
                 {
                     // Unsubscribing runs first, and base disposal still runs in finally if it
                     // throws.
-                    rmi();
+                    UnsubscribeEvents();
                 }
                 finally
                 {

@@ -812,9 +812,9 @@ namespace RPM2_ViewModel
 
         #region Overridden Methods
 
-        protected override void RaisePropertyChanged([System.Runtime.CompilerServices.CallerMemberName] string A_0 = null)
+        protected override void RaisePropertyChanged([System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
         {
-            base.RaisePropertyChanged(A_0);
+            base.RaisePropertyChanged(propertyName);
         }
 
         #endregion

@@ -424,14 +424,14 @@ namespace RPM2_ViewModel
         /// <summary>
         /// This is a protected interface method used to unregister the EventAggregator.
         /// </summary>
-        #region protected override void Dispose(bool A_0)
+        #region protected override void Dispose(bool disposing)
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose(bool A_0)
+        protected override void Dispose(bool disposing)
         {
             // On explicit disposal this unsubscribes first, so file change events stop reaching a
             // view model that is being torn down. The finally block still lets the base class
             // clean up if unsubscribing throws.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {
@@ -447,7 +447,7 @@ namespace RPM2_ViewModel
                 base.Dispose(false);
             }
         }
-        #endregion protected override void Dispose(bool A_0)
+        #endregion protected override void Dispose(bool disposing)
 
         #endregion Protected Interface
 

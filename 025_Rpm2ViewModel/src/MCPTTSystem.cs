@@ -94,20 +94,20 @@ namespace RPM2_ViewModel
             base.UpdateDataErrorDictionary();
         }
 
-        private void run()
+        private void ReleaseResources()
         {
         }
 
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([MarshalAs(UnmanagedType.I1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.I1)] bool disposing)
         {
-            // Only the disposing path runs run(); the finally block makes sure base.Dispose(true)
-            // runs even if run() throws.
-            if (A_0)
+            // Only the disposing path runs ReleaseResources(); the finally block makes sure base.Dispose(true)
+            // runs even if ReleaseResources() throws.
+            if (disposing)
             {
                 try
                 {
-                    run();
+                    ReleaseResources();
                 }
                 finally
                 {

@@ -78,7 +78,7 @@ namespace RPM2_ViewModel
         throw;
       }
     }
-    private void rtt() { }
+    private void ReleaseResources() { }
 
     public bool DualControlEnable
     {
@@ -496,23 +496,23 @@ namespace RPM2_ViewModel
     }
 
     /// <summary>
-    /// With A_0 true, base.Dispose(true) runs in finally so it happens even if the local cleanup
+    /// With disposing true, base.Dispose(true) runs in finally so it happens even if the local cleanup
     /// throws.
     /// </summary>
     [HandleProcessCorruptedStateExceptions]
     protected override void Dispose(
-      [MarshalAs(UnmanagedType.U1)] bool A_0)
+      [MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-      if (!A_0)
+      if (!disposing)
       {
-        // With A_0 false only the base is called and no local cleanup runs.
+        // With disposing false only the base is called and no local cleanup runs.
         base.Dispose(false);
       }
       else
       {
         try
         {
-          this.rtt();
+          this.ReleaseResources();
         }
         finally
         {

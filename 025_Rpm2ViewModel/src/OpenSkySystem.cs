@@ -40,7 +40,7 @@ namespace RPM2_ViewModel
             Type = SystemType.OpenSkySystem;
         }
 
-        private void rox()
+        private void ReleaseResources()
         {
 
         }
@@ -60,23 +60,23 @@ namespace RPM2_ViewModel
         public OpenSkySystemModel CurrentOpenSkySystemModel { get { return _currentOpenSkySystemModel; } }
 
         // Cleanup
-        protected override void Dispose(bool A_0)
+        protected override void Dispose(bool disposing)
         {
-            // When disposing, rox runs first and the finally block makes sure the base cleanup
+            // When disposing, ReleaseResources runs first and the finally block makes sure the base cleanup
             // still runs if it throws. When finalizing, only the base cleanup runs.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {
-                    rox();
+                    ReleaseResources();
                 }
                 finally
                 {
-                    base.Dispose(A_0);
+                    base.Dispose(disposing);
                 }
             }
             else
-                base.Dispose(A_0);
+                base.Dispose(disposing);
         }
     }
 
