@@ -2553,7 +2553,7 @@ namespace RPM2_ViewModel
             {
                 // The enables are recomputed only when the stored button state actually changes.
                 bool previousValue = _rbProVoice;
-                _rbProVoice = (bool)value;
+                _rbProVoice = value;
                 if( value == true )
                 {
                     CurrentEDACSIPSystemModel.VocoderType = "ProVoice";

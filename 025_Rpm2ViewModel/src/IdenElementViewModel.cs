@@ -123,7 +123,7 @@ namespace RPM2_ViewModel
                     else if (PersonalityDistributor.CurrentPersonalitySynopsisVM != null && PersonalityDistributor.CurrentPersonalitySynopsisVM.ObjectHolder != null)
                     {
                         idenSetParent = PersonalityDistributor.CurrentPersonalitySynopsisVM.ObjectHolder as IdenSetViewModel;
-                        if ((object)idenSetParent != null && (object)idenSetParent.CurrentIdenSetModel != null)
+                        if (idenSetParent != null && idenSetParent.CurrentIdenSetModel != null)
                         {
                             base.ParentObject = idenSetParent;
                             newIDENElement = (DefaultChannelIdenElementModel)(CurrentPersonalityModel.AddChannel<DefaultChannelIdenElementModel>(idenSetParent.CurrentIdenSetModel, false));
@@ -221,7 +221,7 @@ namespace RPM2_ViewModel
         {
             this._errorPanelFields.Element = "Default Channel IDEN";
 
-            if ((object)this._nameHolder != null)
+            if (this._nameHolder != null)
             {
                 this._errorPanelFields.Name = this._nameHolder._currentName;
                 this._errorPanelFields.Guid = this._nameHolder._guid;
@@ -275,7 +275,7 @@ namespace RPM2_ViewModel
                 // The parent set checks the old and new order against the other entries first; if
                 // it rejects the value, nothing is stored and no change is raised. An element
                 // without a parent accepts any value.
-                if ((object)this.ParentObject == null || (this.ParentObject as IdenSetViewModel).IsGlobalSetModified(this.CurrentIdenChannelModel.Order, value))
+                if (this.ParentObject == null || (this.ParentObject as IdenSetViewModel).IsGlobalSetModified(this.CurrentIdenChannelModel.Order, value))
                 {
                     // An empty or null order is stored as "0", which becomes "00" after padding,
                     // instead of being left blank.
@@ -393,7 +393,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if ((object)ParentObject == null || (ParentObject as IdenSetViewModel).IsGlobalSetModified(this.CurrentIdenChannelModel.BaseFrequency, value))
+                if (ParentObject == null || (ParentObject as IdenSetViewModel).IsGlobalSetModified(this.CurrentIdenChannelModel.BaseFrequency, value))
                 {
                     var strVal = this.CurrentIdenChannelModel.BaseFrequency;
                     // The cached numeric base frequency is cleared on every accepted assignment,
@@ -438,7 +438,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if ((object)ParentObject == null || (ParentObject as IdenSetViewModel).IsGlobalSetModified(this.CurrentIdenChannelModel.TxOffset, value))
+                if (ParentObject == null || (ParentObject as IdenSetViewModel).IsGlobalSetModified(this.CurrentIdenChannelModel.TxOffset, value))
                 {
                     this.RemoveDataError("TxOffset");
                     // A null offset becomes "0.00000" before conversion, so a cleared offset is
@@ -475,7 +475,7 @@ namespace RPM2_ViewModel
                 val = val + "00";
                 // The duplicate check compares against the value after the "00" suffix is added,
                 // because that is the form that is stored.
-                if ((object)ParentObject == null || (ParentObject as IdenSetViewModel).IsGlobalSetModified(this.CurrentIdenChannelModel.BandWidth, val))
+                if (ParentObject == null || (ParentObject as IdenSetViewModel).IsGlobalSetModified(this.CurrentIdenChannelModel.BandWidth, val))
                 {
                     this.CurrentIdenChannelModel.BandWidth = val;
                     RaisePropertyChanged("BandWidth");
@@ -492,7 +492,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if ((object)ParentObject == null || (ParentObject as IdenSetViewModel).IsGlobalSetModified(this.CurrentIdenChannelModel.SelectedChannelSpacing, value))
+                if (ParentObject == null || (ParentObject as IdenSetViewModel).IsGlobalSetModified(this.CurrentIdenChannelModel.SelectedChannelSpacing, value))
                 {
                     // Only "10" is rewritten, to one decimal place, so it matches the "10.0" entry
                     // in the spacing list.
@@ -558,7 +558,7 @@ namespace RPM2_ViewModel
                 {
                     value = "TDMA 2 Slot";
                 }
-                if ((object)ParentObject == null || (ParentObject as IdenSetViewModel).IsGlobalSetModified(this.CurrentIdenChannelModel.SelectedType, value))
+                if (ParentObject == null || (ParentObject as IdenSetViewModel).IsGlobalSetModified(this.CurrentIdenChannelModel.SelectedType, value))
                 {
                     this.CurrentIdenChannelModel.SelectedType = value;
                     if (this.FireRaisePropertyChange)

@@ -443,7 +443,7 @@ namespace RPM2_ViewModel
       {
         // True only when the active radio type is RF5300K_TRUNK.
         return this.CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID ==
-               Convert.ToInt32((object) Radios.RF5300K_TRUNK);
+               Convert.ToInt32(Radios.RF5300K_TRUNK);
       }
     }
 
