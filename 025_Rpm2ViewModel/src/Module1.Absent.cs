@@ -13,7 +13,7 @@ internal partial class Module1
 
     // State of the C++ module's start-up and shutdown (the CRT's managed start-up code in Module1.PersonalityListAtlRuntime.cs).
     internal static bool gcy, gdf, gdc, gcw, gdd;
-    internal static int gda, gcu, gcz, gdr, gds;
+    internal static int gda, gcu, gcz, gdr, LockReferenceCount;
     internal static Progress gde, gdb, gcs, gcv;
     internal static uint __scrt_native_dllmain_reason = uint.MaxValue;
     internal static __scrt_native_startup_state __scrt_current_native_startup_state;

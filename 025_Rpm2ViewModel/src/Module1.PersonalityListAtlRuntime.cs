@@ -440,10 +440,10 @@ internal static unsafe void pyk(wl* b) => pxa(b);
 /// Rounds n up to a multiple of nAlign, which must be a power of two for the mask to work. For
 /// example, n=13 and nAlign=8 give 16, and n=16 stays 16.
 /// </summary>
-internal static int pyl(int n, uint nAlign) => (int)nAlign + n - 1 & ~(int)(nAlign - 1);
-internal static unsafe void qar(CStringArray* b) => rki(b, 0, -1);
+internal static int AlignUp(int n, uint nAlign) => (int)nAlign + n - 1 & ~(int)(nAlign - 1);
+internal static unsafe void CStringArrayRemoveAll(CStringArray* b) => rki(b, 0, -1);
 [return: MarshalAs(UnmanagedType.U1)]
-internal static bool qiw(ref string fileNameAndPath)
+internal static bool ValidateAndShortenAudioConfigFile(ref string fileNameAndPath)
 {
 	int result;
 	string upperFileName = Path.GetFileNameWithoutExtension(fileNameAndPath).ToUpper();
@@ -490,12 +490,12 @@ internal static bool qiw(ref string fileNameAndPath)
 	}
 	return (byte)result != 0;
 }
-internal static void qol(Exception innerException, Exception nestedException) => throw new ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
-internal static void qom(string errorMessage) => throw new ModuleLoadException(errorMessage);
-internal static void qom(string errorMessage, Exception innerException) => throw new ModuleLoadException(errorMessage, innerException);
-internal static void qon(EventHandler handler) => ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
+internal static void ThrowNestedModuleLoadException(Exception innerException, Exception nestedException) => throw new ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
+internal static void ThrowModuleLoadException(string errorMessage) => throw new ModuleLoadException(errorMessage);
+internal static void ThrowModuleLoadException(string errorMessage, Exception innerException) => throw new ModuleLoadException(errorMessage, innerException);
+internal static void RegisterModuleUninitializer(EventHandler handler) => ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
 [System.Security.SecuritySafeCritical]
-internal static unsafe Guid qoo(_GUID* guid)
+internal static unsafe Guid ToManagedGuid(_GUID* guid)
 {
 	// Builds the managed Guid field by field from the native 16-byte layout: 4-byte, two 2-byte,
 	// then eight single bytes.
@@ -549,20 +549,20 @@ internal static void qpb() => gdb = (Progress)0;
 internal static void qpc() => gcs = (Progress)0;
 internal static void qpd() => gcv = (Progress)0;
 [System.Security.SecuritySafeCritical]
-internal static unsafe void qpf(LanguageSupport* b)
+internal static unsafe void InitializeDefaultAppDomain(LanguageSupport* b)
 {
-	qpu((aev*)(sbyte*)b, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+	GcRootSetString((aev*)(sbyte*)b, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
 	qow();
 }
 [DebuggerStepThrough]
 [System.Security.SecurityCritical]
-internal static unsafe void qpj(LanguageSupport* b)
+internal static unsafe void InitializeUninitializer(LanguageSupport* b)
 {
-	qpu((aev*)(sbyte*)b, "The C++ module failed to load during registration for the unload events.\n");
-	qon(new EventHandler(qpo));
+	GcRootSetString((aev*)(sbyte*)b, "The C++ module failed to load during registration for the unload events.\n");
+	RegisterModuleUninitializer(new EventHandler(DomainUnload));
 }
 [System.Security.SecurityCritical]
-internal static unsafe void qpl() => _app_exit_callback();
+internal static unsafe void RunAppExitCallback() => _app_exit_callback();
 [System.Security.SecurityCritical]
 internal static unsafe int qpm(void* cookie)
 {
@@ -582,15 +582,15 @@ internal static unsafe int qpm(void* cookie)
 [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 [PrePrepareMethod]
 [System.Security.SecurityCritical]
-internal static void qpo(object A_0, EventArgs A_1)
+internal static void DomainUnload(object source, EventArgs arguments)
 {
 	// The exchange lets only the first unload event run the exit callbacks. The caller that brings
 	// gcz to zero also runs qpn.
 	if (gda != 0 && global::System.Threading.Interlocked.Exchange(ref gcu, 1) == 0)
 	{
-		bool num = global::System.Threading.Interlocked.Decrement(ref gcz) == 0;
-		qpl();
-		if (num)
+		bool shouldCallQpn = global::System.Threading.Interlocked.Decrement(ref gcz) == 0;
+		RunAppExitCallback();
+		if (shouldCallQpn)
 		{
 			qpn();
 		}
@@ -599,12 +599,12 @@ internal static void qpo(object A_0, EventArgs A_1)
 [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 [System.Security.SecurityCritical]
 [DebuggerStepThrough]
-internal static unsafe void qpp(LanguageSupport* b, Exception innerException)
+internal static unsafe void CleanUpLanguageSupport(LanguageSupport* b, Exception innerException)
 {
 	try
 	{
 		bool shouldCallQpn = global::System.Threading.Interlocked.Decrement(ref gcz) == 0;
-		qpl();
+		RunAppExitCallback();
 		if (shouldCallQpn)
 		{
 			qpn();
@@ -612,21 +612,21 @@ internal static unsafe void qpp(LanguageSupport* b, Exception innerException)
 	}
 	catch (Exception nestedException)
 	{
-		qol(innerException, nestedException);
+		ThrowNestedModuleLoadException(innerException, nestedException);
 	}
 }
 [System.Security.SecurityCritical]
-internal static unsafe LanguageSupport* qpq(LanguageSupport* b)
+internal static unsafe LanguageSupport* ConstructLanguageSupport(LanguageSupport* b)
 {
-	qpw((aev*)(sbyte*)b);
+	GcRootAlloc((aev*)(sbyte*)b);
 	return b;
 }
 [System.Security.SecurityCritical]
-internal static unsafe void qpr(LanguageSupport* b) => qpv((aev*)(sbyte*)b);
+internal static unsafe void DestroyLanguageSupport(LanguageSupport* b) => GcRootFree((aev*)(sbyte*)b);
 [DebuggerStepThrough]
 [System.Security.SecurityCritical]
 [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-internal static unsafe void qps(LanguageSupport* b)
+internal static unsafe void InitializeLanguageSupport(LanguageSupport* b)
 {
 	// state records whether gcz was incremented, so the catch undoes the increment only when it
 	// happened.
@@ -634,7 +634,7 @@ internal static unsafe void qps(LanguageSupport* b)
 	RuntimeHelpers.PrepareConstrainedRegions();
 	try
 	{
-		qpu((aev*)(sbyte*)b, "The C++ module failed to load.\n");
+		GcRootSetString((aev*)(sbyte*)b, "The C++ module failed to load.\n");
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
@@ -650,17 +650,17 @@ internal static unsafe void qps(LanguageSupport* b)
 	{
 		if (state)
 		{
-			qpp(b, ex);
+			CleanUpLanguageSupport(b, ex);
 		}
-		// Rethrows as a load failure carrying the message most recently stored by qpu.
-		qom(qpt((aev*)(sbyte*)b), ex);
+		// Rethrows as a load failure carrying the message most recently stored by GcRootSetString.
+		ThrowModuleLoadException(GcRootGetString((aev*)(sbyte*)b), ex);
 	}
 }
 [System.Security.SecuritySafeCritical]
-internal static unsafe string qpt(aev* b) => (string)((GCHandle)new IntPtr(*(int*)(sbyte*)b)).Target;
+internal static unsafe string GcRootGetString(aev* b) => (string)((GCHandle)new IntPtr(*(int*)(sbyte*)b)).Target;
 [DebuggerStepThrough]
 [System.Security.SecurityCritical]
-internal static unsafe aev* qpu(aev* b, string t)
+internal static unsafe aev* GcRootSetString(aev* b, string t)
 {
 	GCHandle handle = (GCHandle)new IntPtr(*(int*)(sbyte*)b);
 	handle.Target = t;
@@ -668,7 +668,7 @@ internal static unsafe aev* qpu(aev* b, string t)
 }
 [DebuggerStepThrough]
 [System.Security.SecurityCritical]
-internal static unsafe void qpv(aev* b)
+internal static unsafe void GcRootFree(aev* b)
 {
 	GCHandle handle = (GCHandle)new IntPtr(*(int*)(sbyte*)b);
 	handle.Free();
@@ -676,7 +676,7 @@ internal static unsafe void qpv(aev* b)
 }
 [DebuggerStepThrough]
 [System.Security.SecuritySafeCritical]
-internal static unsafe aev* qpw(aev* b)
+internal static unsafe aev* GcRootAlloc(aev* b)
 {
 	IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
 	*(int*)(sbyte*)b = intPtr.ToInt32();
@@ -705,37 +705,37 @@ internal static void qpz(object value)
 [DebuggerStepThrough]
 [System.Security.SecurityCritical]
 [return: MarshalAs(UnmanagedType.U1)]
-internal static bool qqd() => qqb() != null;
+internal static bool IsLockAllocated() => qqb() != null;
 /// <summary>
 /// The first nested entry creates the lock object and resets the depth. Each call adds one level.
 /// </summary>
 [DebuggerStepThrough]
 [System.Security.SecurityCritical]
-internal static void qqe()
+internal static void AddLockReference()
 {
-	if (!qqd())
+	if (!IsLockAllocated())
 	{
 		qpz(new object());
-		gds = 0;
+		LockReferenceCount = 0;
 	}
-	gds = gds + 1;
+	LockReferenceCount = LockReferenceCount + 1;
 }
 [DebuggerStepThrough]
 [System.Security.SecurityCritical]
-internal static void qqf()
+internal static void ReleaseLockReference()
 {
-	// Calls must pair with qqe, because the object is released only when the depth returns to
+	// Calls must pair with AddLockReference, because the object is released only when the depth returns to
 	// zero.
-	gds = gds - 1;
-	if (gds == 0)
+	LockReferenceCount = LockReferenceCount - 1;
+	if (LockReferenceCount == 0)
 	{
 		qqc();
 	}
 }
 [DebuggerStepThrough]
 [System.Security.SecurityCritical]
-internal static void qqg() => global::System.Threading.Monitor.Enter(qqb());
+internal static void EnterLock() => global::System.Threading.Monitor.Enter(qqb());
 [DebuggerStepThrough]
 [System.Security.SecurityCritical]
-internal static void qqh() => global::System.Threading.Monitor.Exit(qqb());
+internal static void ExitLock() => global::System.Threading.Monitor.Exit(qqb());
 }
