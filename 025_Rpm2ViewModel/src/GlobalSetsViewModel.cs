@@ -271,8 +271,7 @@ namespace RPM2_ViewModel
                                     // extension. For example, folder "C:\Sets" and set "TRNK0001"
                                     // give "C:\Sets\TRNK0001.trx".
                                     var loc = _globalSetsDir + "\\" + trunk.Name + ".trx";
-                                    bool flag = false;
-                                    new YAMLPersSerializer().GlobalSetYAMLSerialization(trunk, loc, flag);
+                                    new YAMLPersSerializer().GlobalSetYAMLSerialization(trunk, loc, false);
                                 }
                             }
                         }
@@ -284,8 +283,7 @@ namespace RPM2_ViewModel
                                 if (!string.IsNullOrEmpty(convFS.Name))
                                 {
                                     var loc = _globalSetsDir + "\\" + convFS.Name + ".cvx";
-                                    bool flag = false;
-                                    new YAMLPersSerializer().GlobalSetYAMLSerialization(convFS, loc, flag);
+                                    new YAMLPersSerializer().GlobalSetYAMLSerialization(convFS, loc, false);
                                 }
                             }
                         }
@@ -297,8 +295,7 @@ namespace RPM2_ViewModel
                                 if (!string.IsNullOrEmpty(p25gSetType.Name))
                                 {
                                     var p25gs = _globalSetsDir + "\\" + p25gSetType.Name + ".pgx";
-                                    bool flag = false;
-                                    new YAMLPersSerializer().GlobalSetYAMLSerialization(p25gSetType, p25gs, flag);
+                                    new YAMLPersSerializer().GlobalSetYAMLSerialization(p25gSetType, p25gs, false);
                                 }
                             }
                         }
@@ -310,8 +307,7 @@ namespace RPM2_ViewModel
                                 if (!string.IsNullOrEmpty(individual.Name))
                                 {
                                     var indiv = _globalSetsDir + "\\" + individual.Name + ".icx";
-                                    bool flag = false;
-                                    new YAMLPersSerializer().GlobalSetYAMLSerialization(individual, indiv, flag);
+                                    new YAMLPersSerializer().GlobalSetYAMLSerialization(individual, indiv, false);
                                 }
                             }
                         }
@@ -323,8 +319,7 @@ namespace RPM2_ViewModel
                                 if (!string.IsNullOrEmpty(p25convset.Name))
                                 {
                                     var p25c = _globalSetsDir + "\\" + p25convset.Name + ".pcx";
-                                    bool flag = false;
-                                    new YAMLPersSerializer().GlobalSetYAMLSerialization(p25convset, p25c, flag);
+                                    new YAMLPersSerializer().GlobalSetYAMLSerialization(p25convset, p25c, false);
                                 }
                             }
                         }
@@ -336,8 +331,7 @@ namespace RPM2_ViewModel
                                 if (!string.IsNullOrEmpty(phone.Name))
                                 {
                                     var phonex = _globalSetsDir + "\\" + phone.Name + ".phx";
-                                    bool flag = false;
-                                    new YAMLPersSerializer().GlobalSetYAMLSerialization(phone, phonex, flag);
+                                    new YAMLPersSerializer().GlobalSetYAMLSerialization(phone, phonex, false);
                                 }
                             }
                         }
@@ -349,8 +343,7 @@ namespace RPM2_ViewModel
                                 if (!string.IsNullOrEmpty(iden.Name))
                                 {
                                     var idenx = _globalSetsDir + "\\" + iden.Name + ".dcx"; // file extension for Default channel
-                                    bool flag = false;
-                                    new YAMLPersSerializer().GlobalSetYAMLSerialization(iden, idenx, flag);
+                                    new YAMLPersSerializer().GlobalSetYAMLSerialization(iden, idenx, false);
                                 }
                             }
                         }
