@@ -53,7 +53,7 @@ namespace RPM2_ViewModel
             // Set only as the last step of the try block. If any step throws, the finally block
             // sees false and disposes the base, so a half-built object never keeps its base
             // resources.
-            bool flag = false;
+            bool constructed = false;
             try
             {
                 this._currentEclipseProgrammableMobModel = eclipsePrMobModel;
@@ -63,8 +63,8 @@ namespace RPM2_ViewModel
                 // result.
                 if (SelectedSysZone != null)
                 {
-                    string text = SelectedSysZone.GetType().ToString();
-                    if (text != "RPM2_Model.BeOnSystemModel")
+                    string typeName = SelectedSysZone.GetType().ToString();
+                    if (typeName != "RPM2_Model.BeOnSystemModel")
                     {
                         IsSystemChannelEnable = true;
                     }
@@ -110,11 +110,11 @@ namespace RPM2_ViewModel
                     IsDelayEnabled = false;
                     IsPresetSysZoneTypeEnabled = false;
                 }
-                flag = true;
+                constructed = true;
             }
             finally
             {
-                if (!flag)
+                if (!constructed)
                 {
                     base.Dispose(true);
                 }
@@ -129,7 +129,7 @@ namespace RPM2_ViewModel
         {
             // Same guard as in the other constructor: the base is disposed if creating the option
             // or adding it to the collection throws.
-            bool flag = false;
+            bool constructed = false;
             try
             {
                 RPM2_Model.EclipseProgrammableMobileButtonModel progOptions = CurrentPersonalityModel.CreateOption<RPM2_Model.EclipseProgrammableMobileButtonModel>(ViewModelEnum.EclipseProgrammableMobileButton); 
@@ -145,11 +145,11 @@ namespace RPM2_ViewModel
                 _isSysChannelEnable = false; 
                 _selectedChannelName = string.Empty;
                 _selectedSysZoneName = string.Empty;
-                flag = true;
+                constructed = true;
             }
             finally
             {
-                if (!flag)
+                if (!constructed)
                 {
                     base.Dispose(true);
                 }

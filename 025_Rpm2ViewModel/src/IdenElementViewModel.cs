@@ -47,31 +47,31 @@ namespace RPM2_ViewModel
         public unsafe IdenElementViewModel(DefaultChannelIdenElementModel set)
             : base(set)
         {
-            bool flag = false;
+            bool constructed = false;
             try
             {
                 this._currentIdenChannelModel = set;
                 // 24 bytes are allocated natively for the element. If construction throws, the
                 // catch block frees that memory before rethrowing.
                 CDefaultIdenElem* cDefaultIdenElemPtr = (CDefaultIdenElem*)Module1.@new(24U);
-                bool flag2 = false;
+                bool elementConstructed = false;
                 CDefaultIdenElem* pointer;
                 try
                 {
                     if (cDefaultIdenElemPtr != null)
                     {
                         pointer = Module1.ConstructDefaultIdenElem(cDefaultIdenElemPtr);
-                        flag2 = true;
+                        elementConstructed = true;
                     }
                     else
                     {
                         pointer = null;
-                        flag2 = true;
+                        elementConstructed = true;
                     }
                 }
                 catch
                 {
-                    if (!flag2)
+                    if (!elementConstructed)
                     {
                         Module1.___CxxCallUnwindDelDtor((delegate*<void*, void>)(delegate*<CDefaultIdenElem*, void>)(&Module1.DestroyDefaultIdenElem), (void*)cDefaultIdenElemPtr);
                     }
@@ -81,12 +81,12 @@ namespace RPM2_ViewModel
                 this._pIdenElement = pointer;
                 this._typeList = new List<string>();
                 this._chanSpacingList = new List<string>();
-                flag = true;
+                constructed = true;
             }
             finally
             {
                 // Any failure after the base constructor runs disposes the partly built element.
-                if (!flag)
+                if (!constructed)
                 {
                    base.Dispose(true);
                 }

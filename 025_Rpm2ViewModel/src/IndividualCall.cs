@@ -512,19 +512,19 @@ namespace RPM2_ViewModel
         {
             get
             {
-                int num = 0;
+                int orderOffset = 0;
                 // The offset comes from the personality options; Convert.ToInt32 throws if the
                 // selected number is not numeric.
                 ProgrammableIndividualCallOptionsModel progIndOptions = CurrentPersonalityModel.GetOption<ProgrammableIndividualCallOptionsModel>(ViewModelEnum.ProgrammableIndividualCallOptions);
                 if (progIndOptions != null)
                 {
-                    num = Convert.ToInt32(progIndOptions.SelectedIndividualCallNumber);
+                    orderOffset = Convert.ToInt32(progIndOptions.SelectedIndividualCallNumber);
                 }
                 else
                 {
                     // Without programmable individual call options, the offset defaults to 10, so
                     // the first entry reads "011".
-                    num = 10;
+                    orderOffset = 10;
                 }
 
                 if ((PersonalityDistributor.CurrentPersonalitySynopsisVM != null && PersonalityDistributor.CurrentPersonalitySynopsisVM.IsGlobalSetPage == true) || (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.XG100P)) || (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.VISTA_XL)) ||
@@ -536,16 +536,16 @@ namespace RPM2_ViewModel
                 {
                     // On the global set page and on the radio models listed above, numbering
                     // ignores the configured offset and starts at 1.
-                    num = 0;
+                    orderOffset = 0;
                 }
                 // The number is the configured offset plus the 1-based list position, padded to
                 // three digits. Example: offset 10 with the entry at index 4 gives 10 + 4 + 1 =
                 // "015". With an offset of 0 the same entry reads "005".
-                int gsIndex = num + ((IndividualCallSetModel)(CurrentICallModel.ParentModel)).ListOfChannelOrGroup.IndexOf(this.CurrentICallModel) + 1;
+                int gsIndex = orderOffset + ((IndividualCallSetModel)(CurrentICallModel.ParentModel)).ListOfChannelOrGroup.IndexOf(this.CurrentICallModel) + 1;
                 // Reading Order also writes the computed number back into the model, so the model
                 // always holds the value last shown.
                 CurrentICallModel.Order = gsIndex.ToString("000");
-                int lstIndex = num + ((IndividualCallSetModel)(CurrentICallModel.ParentModel)).ListOfChannelOrGroup.IndexOf(this.CurrentICallModel) + 1;
+                int lstIndex = orderOffset + ((IndividualCallSetModel)(CurrentICallModel.ParentModel)).ListOfChannelOrGroup.IndexOf(this.CurrentICallModel) + 1;
                 return lstIndex.ToString("000");
             }
             set

@@ -85,7 +85,7 @@ namespace RPM2_ViewModel
         public MACROKeysViewModel(PersonalityModel options, OptionsBase option, IDockAwareWindowManagers windowManager)
             : base(options, option, windowManager)
         {
-            bool flag = false;
+            bool constructed = false;
             try
             {
                 this._currentMacroKeysModel = options.GetOption<MACROKeysModel>(RPM2_Utilities.ViewModelEnum.VIEWMACROKEYS);
@@ -94,7 +94,7 @@ namespace RPM2_ViewModel
                 _keyStrokeTempList = new ObservableCollection<MACROKeyViewModel>();
                 this._macroList = new List<string> { "MACRO 1", "MACRO 2", "MACRO 3", "MACRO 4", "MACRO 5", "MACRO 6", "MACRO 7", "MACRO 8", "MACRO 9", "MACRO 10" };
                 InitDefaultValues();
-                flag = true;
+                constructed = true;
             }
             catch (Exception)
             {
@@ -102,7 +102,7 @@ namespace RPM2_ViewModel
             }
             finally
             {
-                if (!flag)
+                if (!constructed)
                 {
                     base.Dispose(true);
                 }
@@ -111,12 +111,12 @@ namespace RPM2_ViewModel
 
         /// <summary>
         /// Builds the screen for a new option created from the current personality. Unlike the
-        /// other constructor, a failure here is logged and shown to the user, and flag is set so
+        /// other constructor, a failure here is logged and shown to the user, and keepInstance is set so
         /// the instance is not disposed.
         /// </summary>
         public MACROKeysViewModel()
         {
-            bool flag = false;
+            bool keepInstance = false;
             try
             {
                 // The event aggregator is taken from the active personality view model. It must be
@@ -131,18 +131,18 @@ namespace RPM2_ViewModel
                 this.CurrentElement = this._currentMacroKeysModel;
                 this._macroList = new List<string> { "MACRO 1", "MACRO 2", "MACRO 3", "MACRO 4", "MACRO 5", "MACRO 6", "MACRO 7", "MACRO 8", "MACRO 9", "MACRO 10" };
                 InitDefaultValues();
-                flag = true;
+                keepInstance = true;
             }
             catch (Exception ex)
             {
                 Logger.Error(Logger.ScreenType.ViewModel, "MACROKeysViewModel", "MACROKeysViewModel()", ex.Message, ex.StackTrace);
                 Logger.TraceExitMethod(Logger.ScreenType.ViewModel, "MACROKeysViewModel", "MACROKeysViewModel()");
                 RPMMessageBox.Show(ex.Message);
-                flag = true;
+                keepInstance = true;
             }
             finally
             {
-                if (!flag)
+                if (!keepInstance)
                 {
                     base.Dispose(true);
                 }
