@@ -430,9 +430,9 @@ namespace RPM2_ViewModel
         /// </summary>
         public Boolean DeleteConfirmationDialogHandle()
         {
-            Boolean flag;/*HWCheck*/
+            Boolean deleteConfirmed;/*HWCheck*/
             string messageBoxText = (Translator.Translate.Translate("AreYouSureRefDelMsg")).ToString();/*HWCheck*/
-            flag = false;
+            deleteConfirmed = false;
             // With confirmation turned off in the preferences, deletion is always allowed.
             if (PersonalityDistributor._currentPersViewModel.perSynop.IsDeleteConfirmEnabledInPreference)/*HWCheck*/
             {
@@ -442,14 +442,14 @@ namespace RPM2_ViewModel
                 // they are compared.
                 if (Convert.ToInt16(PersonalityDistributor._currentPersViewModel.perSynop.DeleteConfirmShow(messageBoxText)) == Convert.ToInt16(MessageBoxResult.Yes))/*HWCheck*/
                 {
-                    flag = true;
+                    deleteConfirmed = true;
                 }
             }
             else
             {
-                flag = true;
+                deleteConfirmed = true;
             }
-            return flag;/*HWCheck*/
+            return deleteConfirmed;/*HWCheck*/
         }
 
         /// <summary>

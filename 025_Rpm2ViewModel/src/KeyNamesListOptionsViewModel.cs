@@ -169,15 +169,15 @@ namespace RPM2_ViewModel
         {
             get
             {
-                int flag;
+                int isUnityOrDaytona;
 
                 if (CommonFunctionalities.IsXLType(this.CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID) || this.CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.DAYT_UNITY_XG203))
-                    flag = 1;
+                    isUnityOrDaytona = 1;
                 else
-                    flag = 0;
+                    isUnityOrDaytona = 0;
                 // Byte conversion of 0 or 1 just yields the same boolean as the radio type test
                 // above.
-                return Convert.ToByte(flag) != 0;
+                return Convert.ToByte(isUnityOrDaytona) != 0;
             }
         }
 
