@@ -87,9 +87,9 @@ namespace RPM2_ViewModel
         // Each read refreshes the cached field from the model, so the field only mirrors the last
         // read or write; reading with the model flag true also sets IsDualControlEnabled as a side
         // effect.
-        int num = this.CurrentNetworkOptionsModel.DualControlEnable ? 1 : 0;
-        this._dualControlEnable = num != 0;
-        if (num != 0)
+        int selected = this.CurrentNetworkOptionsModel.DualControlEnable ? 1 : 0;
+        this._dualControlEnable = selected != 0;
+        if (selected != 0)
           IsDualControlEnabled = true;
         return this._dualControlEnable;
       }
@@ -118,9 +118,9 @@ namespace RPM2_ViewModel
       {
         // Disable has no flag of its own in the model; it is always the inverse of
         // DualControlEnable, so the pair stays mutually exclusive whatever was set last.
-        int num = this.CurrentNetworkOptionsModel.DualControlEnable ? 0 : 1;
-        this._dualControlDisable = num != 0;
-        if (num != 0)
+        int selected = this.CurrentNetworkOptionsModel.DualControlEnable ? 0 : 1;
+        this._dualControlDisable = selected != 0;
+        if (selected != 0)
           IsDualControlEnabled = false;
         return this._dualControlDisable;
       }
@@ -145,9 +145,9 @@ namespace RPM2_ViewModel
     {
       [return: MarshalAs(UnmanagedType.U1)] get
       {
-        int num = this.CurrentNetworkOptionsModel.AudioModeActive ? 1 : 0;
-        this._audioModeActive = num != 0;
-        return num != 0;
+        int selected = this.CurrentNetworkOptionsModel.AudioModeActive ? 1 : 0;
+        this._audioModeActive = selected != 0;
+        return selected != 0;
       }
       [param: MarshalAs(UnmanagedType.U1)] set
       {
@@ -166,9 +166,9 @@ namespace RPM2_ViewModel
       {
         // AudioModeParallel is stored as the inverse of AudioModeActive; the model holds a single
         // flag for the pair.
-        int num = this.CurrentNetworkOptionsModel.AudioModeActive ? 0 : 1;
-        this._audioModeParallel = num != 0;
-        return num != 0;
+        int selected = this.CurrentNetworkOptionsModel.AudioModeActive ? 0 : 1;
+        this._audioModeParallel = selected != 0;
+        return selected != 0;
       }
       [param: MarshalAs(UnmanagedType.U1)] set
       {
@@ -185,9 +185,9 @@ namespace RPM2_ViewModel
     {
       [return: MarshalAs(UnmanagedType.U1)] get
       {
-        int num = this.CurrentNetworkOptionsModel.SwitchingModeIndepen ? 1 : 0;
-        this._switchingModeIndepen = num != 0;
-        return num != 0;
+        int selected = this.CurrentNetworkOptionsModel.SwitchingModeIndepen ? 1 : 0;
+        this._switchingModeIndepen = selected != 0;
+        return selected != 0;
       }
       [param: MarshalAs(UnmanagedType.U1)] set
       {
@@ -205,9 +205,9 @@ namespace RPM2_ViewModel
       [return: MarshalAs(UnmanagedType.U1)] get
       {
         // SwitchingModeSlave is the inverse of the stored SwitchingModeIndepen flag.
-        int num = this.CurrentNetworkOptionsModel.SwitchingModeIndepen ? 0 : 1;
-        this._switchingModeSlave = num != 0;
-        return num != 0;
+        int selected = this.CurrentNetworkOptionsModel.SwitchingModeIndepen ? 0 : 1;
+        this._switchingModeSlave = selected != 0;
+        return selected != 0;
       }
       [param: MarshalAs(UnmanagedType.U1)] set
       {
@@ -264,9 +264,9 @@ namespace RPM2_ViewModel
     {
       [return: MarshalAs(UnmanagedType.U1)] get
       {
-        int num = this.CurrentNetworkOptionsModel.SpeakerEnable ? 1 : 0;
-        this._speakerEnable = num != 0;
-        if (num != 0)
+        int selected = this.CurrentNetworkOptionsModel.SpeakerEnable ? 1 : 0;
+        this._speakerEnable = selected != 0;
+        if (selected != 0)
           IsSpeakerControlEnabled = true;
         return this._speakerEnable;
       }
@@ -291,9 +291,9 @@ namespace RPM2_ViewModel
       {
         // SpeakerDisable is the inverse of the stored SpeakerEnable flag; reading it as true
         // clears IsSpeakerControlEnabled.
-        int num = this.CurrentNetworkOptionsModel.SpeakerEnable ? 0 : 1;
-        this._speakerDisable = num != 0;
-        if (num != 0)
+        int selected = this.CurrentNetworkOptionsModel.SpeakerEnable ? 0 : 1;
+        this._speakerDisable = selected != 0;
+        if (selected != 0)
           IsSpeakerControlEnabled = false;
         return this._speakerDisable;
       }
@@ -317,9 +317,9 @@ namespace RPM2_ViewModel
     {
       [return: MarshalAs(UnmanagedType.U1)] get
       {
-        int num = this.CurrentNetworkOptionsModel.ActiveHigh ? 1 : 0;
-        this._activeHigh = num != 0;
-        return num != 0;
+        int selected = this.CurrentNetworkOptionsModel.ActiveHigh ? 1 : 0;
+        this._activeHigh = selected != 0;
+        return selected != 0;
       }
       [param: MarshalAs(UnmanagedType.U1)] set
       {
@@ -338,9 +338,9 @@ namespace RPM2_ViewModel
       {
         // ActiveLow is the inverse of the stored ActiveHigh flag, so polarity is always exactly
         // one of the two.
-        int num = this.CurrentNetworkOptionsModel.ActiveHigh ? 0 : 1;
-        this._activeLow = num != 0;
-        return num != 0;
+        int selected = this.CurrentNetworkOptionsModel.ActiveHigh ? 0 : 1;
+        this._activeLow = selected != 0;
+        return selected != 0;
       }
       [param: MarshalAs(UnmanagedType.U1)] set
       {
@@ -392,9 +392,9 @@ namespace RPM2_ViewModel
     {
       [return: MarshalAs(UnmanagedType.U1)] get
       {
-        int num = this.CurrentNetworkOptionsModel.TXAudioBroadcast ? 1 : 0;
-        this._tXAudioBroadcast = num != 0;
-        return num != 0;
+        int selected = this.CurrentNetworkOptionsModel.TXAudioBroadcast ? 1 : 0;
+        this._tXAudioBroadcast = selected != 0;
+        return selected != 0;
       }
       [param: MarshalAs(UnmanagedType.U1)] set
       {
