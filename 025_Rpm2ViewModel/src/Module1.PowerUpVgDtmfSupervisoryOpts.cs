@@ -30,8 +30,7 @@ internal partial class Module1
 	{
 		// The int is reinterpreted as unsigned in the default unchecked context. A stored
 		// 0xFFFFFFFF reads back as 4294967295 rather than -1.
-		int num = *(int*)((long)b + 64);
-		return (uint)num;
+		return (uint)(*(int*)((long)b + 64));
 	}
 
 	internal static unsafe void SetDataOptsField64(CDataOpts* b, uint value)
@@ -41,8 +40,7 @@ internal partial class Module1
 
 	internal static unsafe uint GetDataOptsField68(CDataOpts* b)
 	{
-		int num = *(int*)((long)b + 68);
-		return (uint)num;
+		return (uint)(*(int*)((long)b + 68));
 	}
 
 	internal static unsafe void SetDataOptsField68(CDataOpts* b, uint value)
@@ -52,8 +50,7 @@ internal partial class Module1
 
 	internal static unsafe uint GetDataOptsField72(CDataOpts* b)
 	{
-		int num = *(int*)((long)b + 72);
-		return (uint)num;
+		return (uint)(*(int*)((long)b + 72));
 	}
 
 	internal static unsafe void SetDataOptsField72(CDataOpts* b, uint value)
@@ -63,8 +60,7 @@ internal partial class Module1
 
 	internal static unsafe uint GetDataOptsField76(CDataOpts* b)
 	{
-		int num = *(int*)((long)b + 76);
-		return (uint)num;
+		return (uint)(*(int*)((long)b + 76));
 	}
 
 	internal static unsafe void SetDataOptsField76(CDataOpts* b, uint value)
@@ -91,8 +87,7 @@ internal partial class Module1
 
 	internal static unsafe uint GetDataOptsField84(CDataOpts* b)
 	{
-		int num = *(int*)((long)b + 84);
-		return (uint)num;
+		return (uint)(*(int*)((long)b + 84));
 	}
 
 	internal static unsafe void SetDataOptsField84(CDataOpts* b, uint value)
@@ -102,8 +97,7 @@ internal partial class Module1
 
 	internal static unsafe uint GetDataOptsField88(CDataOpts* b)
 	{
-		int num = *(int*)((long)b + 88);
-		return (uint)num;
+		return (uint)(*(int*)((long)b + 88));
 	}
 
 	internal static unsafe void SetDataOptsField88(CDataOpts* b, uint value)
@@ -113,8 +107,7 @@ internal partial class Module1
 
 	internal static unsafe uint GetDataOptsField92(CDataOpts* b)
 	{
-		int num = *(int*)((long)b + 92);
-		return (uint)num;
+		return (uint)(*(int*)((long)b + 92));
 	}
 
 	internal static unsafe void SetDataOptsField92(CDataOpts* b, uint value)
@@ -124,8 +117,7 @@ internal partial class Module1
 
 	internal static unsafe uint GetDataOptsField96(CDataOpts* b)
 	{
-		int num = *(int*)((long)b + 96);
-		return (uint)num;
+		return (uint)(*(int*)((long)b + 96));
 	}
 
 	internal static unsafe void SetDataOptsField96(CDataOpts* b, uint value)
@@ -189,8 +181,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe ushort GetSystemGroupKeysField12(CSystemGroupKeys* b)
 	{
-		int num = *(int*)((long)b + 12);
-		return (ushort)num;
+		return (ushort)(*(int*)((long)b + 12));
 	}
 
 	/// <summary>
@@ -1067,8 +1058,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe ushort GetMacroActivate(CMacro* b)
 	{
-		int num = *(int*)((long)b + 4);
-		return (ushort)num;
+		return (ushort)(*(int*)((long)b + 4));
 	}
 
 	/// <summary>
@@ -1253,8 +1243,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe uint GetSupervisoryOptsEmergencyMinVolume(CSupervisoryOpts* b)
 	{
-		int num = *(int*)((long)b + 64);
-		return (uint)num;
+		return (uint)(*(int*)((long)b + 64));
 	}
 
 	internal static unsafe void SetSupervisoryOptsEmergencyMinVolume(CSupervisoryOpts* b, uint emergencyMinVolume)
