@@ -152,14 +152,14 @@ internal partial class Module1
 		CStringAssign((ATL.be*)((byte*)msg + 20), (ATL.be*)((byte*)source + 20));
 		CStringAssign((ATL.be*)((byte*)msg + 24), (ATL.be*)((byte*)source + 24));
 		byte* ptr = (byte*)msg + 28;
-		// This is the byte distance from the destination to the source, so ptr + num lands on the
+		// This is the byte distance from the destination to the source, so ptr + sourceOffset lands on the
 		// matching slot in the source while ptr walks the destination.
-		int num = (int)((byte*)source - (byte*)msg);
+		int sourceOffset = (int)((byte*)source - (byte*)msg);
 		// Four passes of 4 bytes cover offsets 28, 32, 36 and 40 and stop just before the byte
 		// fields at 44. Changing the count or the stride would run into those bytes.
 		for (int i = 4; i > 0; i--)
 		{
-			CStringAssign((ATL.be*)ptr, (ATL.be*)(ptr + num));
+			CStringAssign((ATL.be*)ptr, (ATL.be*)(ptr + sourceOffset));
 			ptr = ptr + 4;
 		}
 		*((byte*)msg + 44) = *((byte*)source + 44);

@@ -804,18 +804,18 @@ internal partial class Module1
         // Values below 60 give a negative channel number; for example 57 gives -3.
         var chanNumber = val - 60;
 
-        var num = 0;
+        var channel = 0;
         // Odd differences round away from zero: 65 gives 5, so 5 / 2 + 1 = 3; 57 gives -3, so -3 /
         // 2 + 1 = 0 because integer division truncates toward zero.
         if (chanNumber % 2 != 0)
         {
-            num = (chanNumber / 2) + 1;
+            channel = (chanNumber / 2) + 1;
         }
         else
         {
-            num = chanNumber / 2;
+            channel = chanNumber / 2;
         }
-        return num;
+        return channel;
     }
 
     #endregion

@@ -150,18 +150,18 @@ internal static unsafe int pth(CComCriticalSection* b)
 	if (rke((_RTL_CRITICAL_SECTION*)(sbyte*)b, 0u, 0u) == 0)
 	{
 		uint dw = GetLastError();
-		uint num;
+		uint hr;
 		// Maps a Win32 error into an HRESULT, so error 8 becomes 0x80070008. Zero and values
 		// already negative as int pass through unchanged.
 		if ((int)dw <= 0)
 		{
-			num = dw;
+			hr = dw;
 		}
 		else
 		{
-			num = (dw & 0xffff) | 0x80070000u;
+			hr = (dw & 0xffff) | 0x80070000u;
 		}
-		result = (int)num;
+		result = (int)hr;
 	}
 	return result;
 }
@@ -361,10 +361,10 @@ internal static unsafe void pxa(wl* b)
 {
 	// Zeroing the pointer after free means a second call skips free. Size and capacity are cleared
 	// even when there was no buffer.
-	uint num = *(uint*)(sbyte*)b;
-	if (num != 0)
+	uint buffer = *(uint*)(sbyte*)b;
+	if (buffer != 0)
 	{
-		free((void*)num);
+		free((void*)buffer);
 		*(int*)(sbyte*)b = 0 ;
 	}
 	*(int*)((sbyte*)b + 4) = 0 ;
