@@ -105,7 +105,7 @@ internal partial class Module1
     internal static unsafe void DestroyS825Keys(CS825Keys* a0) => throw Absent();
     internal static unsafe void khh() => throw Absent();
     internal static unsafe CArchive* kjv(CArchive* a0, ATL.be* a1) => throw Absent();
-    internal static unsafe CArchive* kjw(CArchive* a0, ATL.be* a1) => throw Absent();
+    internal static unsafe CArchive* ReadString(CArchive* a0, ATL.be* a1) => throw Absent();
     internal static unsafe void kma(ATL.ji* a0, uint a1) => throw Absent();
     internal static unsafe void kmb(ATL.jj* a0, uint a1) => throw Absent();
     internal static unsafe void kmi(std.fp* a0, CCustomScanList.CustomIndexData* a1, CCustomScanList.CustomIndexData* a2, std.forward_iterator_tag a3) => throw Absent();

@@ -252,7 +252,7 @@ internal sealed partial class Module1
     internal unsafe static void leo(KeyEventsIndexData* b, CArchive* ar)
     {
         // Bit 0 of the archive flag word at +24 picks the direction: clear calls kjv and set calls
-        // kjw, each handling the +4 and then the +8 field in that fixed order, so both directions
+        // ReadString, each handling the +4 and then the +8 field in that fixed order, so both directions
         // see the fields in the same sequence.
         if ((*(int*)((byte*)ar + 24) & 1) == 0)
         {
@@ -260,7 +260,7 @@ internal sealed partial class Module1
         }
         else
         {
-            kjw(kjw(ar, (be*)((byte*)b + 4)), (be*)((byte*)b + 8));
+            ReadString(ReadString(ar, (be*)((byte*)b + 4)), (be*)((byte*)b + 8));
         }
     }
 

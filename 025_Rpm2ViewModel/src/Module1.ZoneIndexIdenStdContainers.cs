@@ -140,7 +140,7 @@ internal partial class Module1
 
     /// <summary>
     /// Bit 1 of the archive mode at offset 24 is tested; when it is clear, both strings are written
-    /// in field order, when set both are read through kjw in the same order.
+    /// in field order, when set both are read through ReadString in the same order.
     /// </summary>
     internal static unsafe void MixedSystemGroupIndexSerialize(CMixedSystemZone.SystemGroupIndexData* b, CArchive* ar)
     {
@@ -152,7 +152,7 @@ internal partial class Module1
         }
         else
         {
-            Module1.kjw(kjw(ar, (ATL.be*)((nint)b + 4)), (ATL.be*)((nint)b + 8));
+            Module1.ReadString(ReadString(ar, (ATL.be*)((nint)b + 4)), (ATL.be*)((nint)b + 8));
         }
     }
 
@@ -252,7 +252,7 @@ internal partial class Module1
         }
         else
         {
-            Module1.kjw(kjw(ar, (ATL.be*)((nint)b + 4)), (ATL.be*)((nint)b + 8));
+            Module1.ReadString(ReadString(ar, (ATL.be*)((nint)b + 4)), (ATL.be*)((nint)b + 8));
         }
     }
 
