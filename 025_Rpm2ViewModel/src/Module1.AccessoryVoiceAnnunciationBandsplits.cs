@@ -833,7 +833,7 @@ internal sealed partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool lrm(CRadioFreqRange* b, double freq)
     {
-        return ((freq <= (uint)*(int*)((byte*)b + 8) / 1000000.0 && freq >= (uint)*(int*)((byte*)b + 4) / 1000000.0) ? 1 : 0) != 0;
+        return ((freq <= (uint)*(int*)((byte*)b + 8) / HzPerMHz && freq >= (uint)*(int*)((byte*)b + 4) / HzPerMHz) ? 1 : 0) != 0;
     }
 
     /// <summary>
@@ -848,7 +848,7 @@ internal sealed partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool lrn(CRadioFreqRange* b, double freq)
     {
-        return ((freq <= (uint)*(int*)((byte*)b + 16) / 1000000.0 && freq >= (uint)*(int*)((byte*)b + 12) / 1000000.0) ? 1 : 0) != 0;
+        return ((freq <= (uint)*(int*)((byte*)b + 16) / HzPerMHz && freq >= (uint)*(int*)((byte*)b + 12) / HzPerMHz) ? 1 : 0) != 0;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -901,7 +901,7 @@ internal sealed partial class Module1
         // so 903.0 is returned.
         double shifted = dInputTxfreq + 39.0;
         *(double*)dOuputRxfreq = shifted;
-        if (shifted > (uint)*(int*)((byte*)b + 8) / 1000000.0)
+        if (shifted > (uint)*(int*)((byte*)b + 8) / HzPerMHz)
         {
             *(double*)dOuputRxfreq = dInputTxfreq;
         }

@@ -852,7 +852,7 @@ internal partial class Module1 {
   /// 851.0125 MHz.
   /// </summary>
   internal static unsafe double RadioFreqRange_GetHighMHz(CRadioFreqRange* b) {
-    return (uint)(*(int*)((byte*)b + 16)) / 1e+06;
+    return (uint)(*(int*)((byte*)b + 16)) / HzPerMHz;
   }
 
   /// <summary>
@@ -860,11 +860,11 @@ internal partial class Module1 {
   /// at most high.
   /// </summary>
   internal static unsafe double RadioFreqRange_GetLowMHz(CRadioFreqRange* b) {
-    return (uint)(*(int*)((byte*)b + 12)) / 1e+06;
+    return (uint)(*(int*)((byte*)b + 12)) / HzPerMHz;
   }
 
   /// <summary>
-  /// This matches the 1e+06 divisor used by the MHz getters above.
+  /// This matches the HzPerMHz divisor used by the MHz getters above.
   /// </summary>
   internal static uint RadioFreqRange_GetHzPerMHz() {
     return 1000000u;

@@ -132,14 +132,14 @@ internal partial class Module1
     {
         // The raw field is read as unsigned so values above int.MaxValue stay positive before
         // scaling; for example a stored 851012500 yields 851.0125.
-        return (uint)(*(int*)((nint)b + 8)) / 1.0E+06;
+        return (uint)(*(int*)((nint)b + 8)) / HzPerMHz;
     }
 
      internal unsafe static double ksy(CRadioFreqRange* b)
     {
         // Same unsigned scaling as the other range bound, applied to the field at offset 4;
         // 4294967295 gives 4294.967295 rather than a negative value.
-        return (uint)(*(int*)((nint)b + 4)) / 1.0E+06;
+        return (uint)(*(int*)((nint)b + 4)) / HzPerMHz;
     }
 
     internal unsafe static byte ktf(CPreferredSystemTableEntry* b)
