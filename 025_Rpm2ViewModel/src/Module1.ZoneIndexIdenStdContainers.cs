@@ -388,14 +388,14 @@ internal partial class Module1
 
     /// <summary>
     /// Elements are 12 bytes, so the size is the byte distance from first to last divided by 12; a
-    /// position at or past the size goes to khh instead of returning a pointer.
+    /// position at or past the size goes to ThrowOutOfRange instead of returning a pointer.
     /// </summary>
     internal static unsafe CCustomScanList.CustomIndexData.SystemGroupIndexData* CustomSystemGroupVectorAt(std.fq* b, uint _Pos)
     {
         int _Myfirst = *(int*)b;
         if ((uint)((*(int*)((nint)b + 4) - _Myfirst) / 12) <= _Pos)
         {
-            Module1.khh();
+            Module1.ThrowOutOfRange();
         }
 
         // Address is first plus 12 bytes per position; for example, position 3 is 36 bytes past
@@ -1102,17 +1102,17 @@ internal partial class Module1
 
     /// <summary>
     /// Clears the pointer first so a failed or skipped allocation never leaves a stale value;
-    /// requests of up to 128 bytes use the inline storage at offset 4, larger ones go through kma.
+    /// requests of up to 128 bytes use the inline storage at offset 4, larger ones go through WideTempBufferAllocateHeap.
     /// </summary>
     internal static unsafe ATL.ji* WideTempBufferInit(ATL.ji* b, uint nElements)
     {
         *(int*)b = 0;
         // Byte size is nElements times 2 for wide characters; for example, 64 elements give 128
         // bytes and stay inline, while 65 give 130 and are allocated.
-        uint _Size = Module1.kry(nElements, 2U);
+        uint _Size = Module1.CheckedMultiply(nElements, 2U);
         if (_Size > 128U)
         {
-            Module1.kma(b, _Size);
+            Module1.WideTempBufferAllocateHeap(b, _Size);
         }
         else
         {
@@ -1141,10 +1141,10 @@ internal partial class Module1
     internal static unsafe ATL.jj* NarrowTempBufferInit(ATL.jj* b, uint nElements)
     {
         *(int*)b = 0;
-        uint _Size = Module1.kry(nElements, 1U);
+        uint _Size = Module1.CheckedMultiply(nElements, 1U);
         if (_Size > 128U)
         {
-            Module1.kmb(b, _Size);
+            Module1.NarrowTempBufferAllocateHeap(b, _Size);
         }
         else
         {
@@ -1261,10 +1261,10 @@ internal partial class Module1
     /// </summary>
     internal static unsafe char* WideTempBufferAllocate(ATL.ji* b, uint nElements)
     {
-        uint _Size = Module1.kry(nElements, 2U);
+        uint _Size = Module1.CheckedMultiply(nElements, 2U);
         if (_Size > 128U)
         {
-            Module1.kma(b, _Size);
+            Module1.WideTempBufferAllocateHeap(b, _Size);
         }
         else
         {
@@ -1280,10 +1280,10 @@ internal partial class Module1
 
     internal static unsafe sbyte* NarrowTempBufferAllocate(ATL.jj* b, uint nElements)
     {
-        uint _Size = Module1.kry(nElements, 1U);
+        uint _Size = Module1.CheckedMultiply(nElements, 1U);
         if (_Size > 128U)
         {
-            Module1.kmb(b, _Size);
+            Module1.NarrowTempBufferAllocateHeap(b, _Size);
         }
         else
         {
@@ -1343,7 +1343,7 @@ internal partial class Module1
     {
         if (nBytes > 128U)
         {
-            Module1.kma(b, nBytes);
+            Module1.WideTempBufferAllocateHeap(b, nBytes);
         }
         else
         {
