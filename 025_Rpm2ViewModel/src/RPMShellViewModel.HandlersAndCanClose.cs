@@ -208,7 +208,7 @@ namespace RPM2_ViewModel
                     bool? dialogResult = _windowManager.ShowDialog(saveUnsavedItemList, null, dict);
 
                     result = saveUnsavedItemList.Result;
-                    bool flag = false;
+                    bool saveFailed = false;
                     if (result == MessageBoxResult.Yes)
                     {
                         bool savedSucessfully = false;
@@ -217,15 +217,15 @@ namespace RPM2_ViewModel
                             // The distributor has to point at the panel being saved before
                             // SaveCurrentPersonality runs.
                             PersonalityDistributor._currentPersViewModel = perspanelvm.PersonalityViewModelObj;
-                            // On the first failed save, flag is set and the loop stops. The
+                            // On the first failed save, saveFailed is set and the loop stops. The
                             // remaining personalities are not saved, and closing is vetoed further
                             // down.
                             if(!SaveCurrentPersonality(perspanelvm, result, ""))
                             {
-                                flag = true;
+                                saveFailed = true;
                                 break;
                             }
-                            flag = false;
+                            saveFailed = false;
                             savedSucessfully = true;
                             // Entry format is "path;errorCount". For example, with 3 errors it
                             // reads "C:\x.cfg;3".
@@ -255,7 +255,7 @@ namespace RPM2_ViewModel
                             RoutedEventArgs e = new RoutedEventArgs();
                             this.raise_FileSaved(fileNames, e);
                         }
-                        if (!flag)
+                        if (!saveFailed)
                         {
                             personalityCollection.Clear();
                             
@@ -298,7 +298,7 @@ namespace RPM2_ViewModel
 
                     // Closing goes ahead only if no personality save failed and the dialog gave an
                     // answer other than Cancel or None.
-                    if (!flag)
+                    if (!saveFailed)
                     {
                         if (result != MessageBoxResult.Cancel && result != MessageBoxResult.None)
                         {

@@ -25,12 +25,12 @@ namespace RPM2_ViewModel
 
 
         /// <summary>
-        /// Drives the override panel for one personality; flag picks the path: Specify, Refresh, Ok
+        /// Drives the override panel for one personality; action picks the path: Specify, Refresh, Ok
         /// or Back. The same OverrideViewModel is reused through
         /// pers.CurrentPersonalityModel.OverridePersonality, and the model set at the end is what
         /// later calls read.
         /// </summary>
-        private void UpdateOverride(PersonalityPanelViewModel pers,OverrideAction flag)
+        private void UpdateOverride(PersonalityPanelViewModel pers,OverrideAction action)
         {
             
             OverrideViewModel overviewmodel=null;
@@ -54,7 +54,7 @@ namespace RPM2_ViewModel
 
                 // Back keeps the stored entry flag as it is; every other action recomputes it from
                 // the values now held.
-                if (flag!=OverrideAction.Back)
+                if (action!=OverrideAction.Back)
                 {
                     overviewmodel.IsEnteredOverride = MakeEntryFlagValue(pers.CurrentPersonalityModel.OverridePersonality as OverrideViewModel);
                 }
@@ -62,7 +62,7 @@ namespace RPM2_ViewModel
                 // A new blank override replaces the stored one only when Specify is clicked while
                 // the label still reads "Specify". In every other case the existing model is
                 // refilled, but only if it holds entered values or the label has moved on.
-                if (overviewmodel != null && (flag != OverrideAction.Specify || pers.SpecifyStringValue != "Specify"))
+                if (overviewmodel != null && (action != OverrideAction.Specify || pers.SpecifyStringValue != "Specify"))
                 {
                     if (overviewmodel.IsEnteredOverride == true || pers.SpecifyStringValue != "Specify")
                     {
@@ -81,7 +81,7 @@ namespace RPM2_ViewModel
 
                 // On Ok the flag is recomputed, so values typed since the panel opened decide
                 // whether the label shows "Entered".
-                if (flag == OverrideAction.Ok)
+                if (action == OverrideAction.Ok)
                 {
                     overviewmodel.IsEnteredOverride = MakeEntryFlagValue(
                                         pers.CurrentPersonalityModel.OverridePersonality as OverrideViewModel);
@@ -103,12 +103,12 @@ namespace RPM2_ViewModel
 
                 // AddOverrid runs here and again after the Specify/Refresh block. The dictionary
                 // entry then matches the model both before and after the refresh.
-                if (flag != OverrideAction.Back)
+                if (action != OverrideAction.Back)
                 {
                     AddOverrid(pers, overviewmodel);
                 }
 
-                if (flag == OverrideAction.Specify || flag == OverrideAction.Refresh )
+                if (action == OverrideAction.Specify || action == OverrideAction.Refresh )
                 {
                     // Each property is assigned to itself on purpose, so its setter runs again and
                     // the bound view refreshes. _validationflag is true only while the IP and
@@ -144,7 +144,7 @@ namespace RPM2_ViewModel
                         radioOperation.IsOverrideOpen = true;
                     }
                 }
-                if (flag != OverrideAction.Back)
+                if (action != OverrideAction.Back)
                 {
                     AddOverrid(pers, overviewmodel);
                 }
@@ -152,7 +152,7 @@ namespace RPM2_ViewModel
                 // Back clears every override: unit and logical IDs go to empty, the IP octets and
                 // GStar ID go to "0", and standard GStar is selected. MakeEntryFlagValue treats
                 // these values as "not entered".
-                if (flag == OverrideAction.Back)
+                if (action == OverrideAction.Back)
                 {
                     pers.IsHavingOverrideError = false;
                     pers.IsOverrideValidateEnable = true;
@@ -176,7 +176,7 @@ namespace RPM2_ViewModel
                     overviewmodel.IsStandardGStar = true;
                     overviewmodel.IsExtendedGStar = false;
                 }
-                else if (flag == OverrideAction.Ok)
+                else if (action == OverrideAction.Ok)
                 {
 
                     // The error path is taken only when every Validate call returns false. One
@@ -247,7 +247,7 @@ namespace RPM2_ViewModel
         private bool MakeEntryFlagValue(OverrideViewModel over)
         {
 
-            bool flag = false;
+            bool anyEntered = false;
 
             try
             {
@@ -259,7 +259,7 @@ namespace RPM2_ViewModel
                         {
                             if (!String.IsNullOrEmpty(prop.BeOnHomeUnitID))
                             {
-                                flag = (prop.BeOnHomeUnitID != "0") ? true : flag;
+                                anyEntered = (prop.BeOnHomeUnitID != "0") ? true : anyEntered;
                             }
                         }
                     }
@@ -270,7 +270,7 @@ namespace RPM2_ViewModel
                         {
                             if (!String.IsNullOrEmpty(prop.MDCID))
                             {
-                                flag = (prop.MDCID != "0") ? true : flag;
+                                anyEntered = (prop.MDCID != "0") ? true : anyEntered;
                             }
                         }
                     }
@@ -280,7 +280,7 @@ namespace RPM2_ViewModel
                         {
                             if (!String.IsNullOrEmpty(prop.EdacsLID))
                             {
-                                flag = (prop.EdacsLID != "0") ? true : flag;
+                                anyEntered = (prop.EdacsLID != "0") ? true : anyEntered;
                             }
                         }
                     }
@@ -291,7 +291,7 @@ namespace RPM2_ViewModel
                         {
                             if (!String.IsNullOrEmpty(prop.EdacsIpLID))
                             {
-                                flag = (prop.EdacsIpLID != "0") ? true : flag;
+                                anyEntered = (prop.EdacsIpLID != "0") ? true : anyEntered;
                             }
                         }
                     }
@@ -301,7 +301,7 @@ namespace RPM2_ViewModel
                         {
                             if (!String.IsNullOrEmpty(prop.MDCID))
                             {
-                                flag = (prop.MDCID != "0") ? true : flag;
+                                anyEntered = (prop.MDCID != "0") ? true : anyEntered;
                             }
                         }
                     }
@@ -311,7 +311,7 @@ namespace RPM2_ViewModel
                     {
                         foreach (OverrideLID prop in over.P25ConvSystemsData)
                         {
-                            flag = (String.IsNullOrEmpty(prop.UnitID)) ? flag :true;
+                            anyEntered = (String.IsNullOrEmpty(prop.UnitID)) ? anyEntered :true;
                         }
                     }
                     if (over.P25TrunkSystemsData != null && over.P25TrunkSystemsData.Count > 0)
@@ -320,7 +320,7 @@ namespace RPM2_ViewModel
                         {
                             if (!String.IsNullOrEmpty(prop.P25TrunkUnitID))
                             {
-                                flag = (prop.P25TrunkUnitID != "0") ? true : flag;
+                                anyEntered = (prop.P25TrunkUnitID != "0") ? true : anyEntered;
                             }
                         }
                     }
@@ -331,7 +331,7 @@ namespace RPM2_ViewModel
                         {
                             if (!String.IsNullOrEmpty(prop.IndividualRSIValue))
                             {
-                                flag = (prop.IndividualRSIValue != "0") ? true : flag;
+                                anyEntered = (prop.IndividualRSIValue != "0") ? true : anyEntered;
                             }
                         }
                     }
@@ -340,11 +340,11 @@ namespace RPM2_ViewModel
                     // and not "0".
                     if ((!String.IsNullOrEmpty(over.IPAddr0) && over.IPAddr0 != "0") || (!String.IsNullOrEmpty(over.IPAddr1) && over.IPAddr1 != "0") || (!String.IsNullOrEmpty(over.IPAddr2) && over.IPAddr2 != "0") || (!String.IsNullOrEmpty(over.IPAddr3) && over.IPAddr3 != "0"))
                     {
-                        flag = true;
+                        anyEntered = true;
                     }
                     if (!String.IsNullOrEmpty(over.GStarID))
                     {
-                        flag = (over.GStarID != "0") ? true : flag;
+                        anyEntered = (over.GStarID != "0") ? true : anyEntered;
                     }
 
 
@@ -357,7 +357,7 @@ namespace RPM2_ViewModel
             }
 
            
-            return flag;
+            return anyEntered;
         }
  /// <summary>
  /// The file version is read from the text after the first ':' on the fourth line of the file. For

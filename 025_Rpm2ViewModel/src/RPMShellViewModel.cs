@@ -232,7 +232,7 @@ namespace RPM2_ViewModel
 		/// </summary>
 		private bool SaveCurrentPersonalityWithOverrideLID(PersonalityPanelViewModel pers, MessageBoxResult result, string lastsavepath, OverrideLIDAndSaveAsViewModel oLIDAndSaveAs)
 		{
-			bool flag;
+			bool canClose;
 			try
 			{
 				if (result != MessageBoxResult.Yes)
@@ -246,13 +246,13 @@ namespace RPM2_ViewModel
 							{
 								this.ClosePers = false;
 								pers.CanClosePers = false;
-								flag = false;
+								canClose = false;
 								break;
 							}
 
 							default:
 							{
-								flag = false;
+								canClose = false;
 								break;
 							}
 						}
@@ -261,7 +261,7 @@ namespace RPM2_ViewModel
 					{
 						this.ClosePers = true;
 						pers.CanClosePers = true;
-						flag = true;
+						canClose = true;
 					}
 				}
 				else
@@ -346,13 +346,13 @@ namespace RPM2_ViewModel
 						this.ClosePers = false;
 						pers.CanClosePers = false;
 						pers._eventAggregator.Subscribe(this);
-						flag = false;
+						canClose = false;
 					}
 					else
 					{
 						pers._eventAggregator.Subscribe(this);
 						ProgressBar.StopProgressbar();
-						flag = true;
+						canClose = true;
 					}
 				}
 			}
@@ -370,7 +370,7 @@ namespace RPM2_ViewModel
 				RPMMessageBox.Show(exception.Message, MessageBoxButton.OK);
 				this.ClosePers = false;
 				pers.CanClosePers = false;
-				flag = false;
+				canClose = false;
 			}
 			catch (Exception ex)
 			{
@@ -378,7 +378,7 @@ namespace RPM2_ViewModel
 				Log(RPMLogType.Error, this.GetType().FullName, exception1, Resources.ExceptionCommonMsg);
 				throw;
 			}
-			return flag;
+			return canClose;
 		}
 
 		/// <summary>
@@ -511,7 +511,7 @@ namespace RPM2_ViewModel
 				}
 				if (oLIDAndSaveAs.EdacsSystemsData != null && oLIDAndSaveAs.EdacsSystemsData.Count > 0)
 				{
-					int num = 0;
+					int edacsSystemIndex = 0;
 					IEnumerator<OverrideLID> enumerator1 = oLIDAndSaveAs.EdacsSystemsData.GetEnumerator();
 					try
 					{
@@ -520,9 +520,9 @@ namespace RPM2_ViewModel
 							p25ConvSystemData = enumerator1.Current;
 							if (p25ConvSystemData.EdacsLID != null && !string.IsNullOrEmpty(p25ConvSystemData.EdacsLID.Trim()) && Convert.ToInt32(RPM2_Utilities.Translator.Translate.ConvertvaluetolocalCulture(p25ConvSystemData.EdacsLID)) > 0)
 							{
-								pers.CurrentPersonalityModel.GetSystems<EDACSSystemModel>()[num].LID = p25ConvSystemData.EdacsLID;
+								pers.CurrentPersonalityModel.GetSystems<EDACSSystemModel>()[edacsSystemIndex].LID = p25ConvSystemData.EdacsLID;
 							}
-							num = num + 1;
+							edacsSystemIndex = edacsSystemIndex + 1;
 						}
 					}
 					finally

@@ -50,9 +50,9 @@ namespace RPM2_ViewModel
 			{
 				// The model keeps the order as a string; a value that is not a number makes
 				// Convert throw here, and a null order reads as 0.
-				int num = Convert.ToInt32(CurrentRouterConfigMacAddOptionModel.Order);
-				_macOrder = num;
-				return num;
+				int order = Convert.ToInt32(CurrentRouterConfigMacAddOptionModel.Order);
+				_macOrder = order;
+				return order;
 			}
 			set
 			{
@@ -71,17 +71,17 @@ namespace RPM2_ViewModel
 			get
 			{
 				bool result;
-				int num;
+				int hasErrors;
 				Dictionary<string, string> errors2 = _errors;
 				if (null != errors2 && errors2.Count > 0)
 				{
-					num = 1;
+					hasErrors = 1;
 				}
 				else
 				{
-					num = 0;
+					hasErrors = 0;
 				}
-				result = num != 0;
+				result = hasErrors != 0;
 				_inComplete = result;
 				return result;
 			}
@@ -102,9 +102,9 @@ namespace RPM2_ViewModel
 					value = "00";
 				}
 				// Octets are stored upper-case so "0a" and "0A" compare as the same address.
-				string text = value.ToUpper();
-				_macAddress0 = text;
-				CurrentRouterConfigMacAddOptionModel.MacAddress0 = text;
+				string upperValue = value.ToUpper();
+				_macAddress0 = upperValue;
+				CurrentRouterConfigMacAddOptionModel.MacAddress0 = upperValue;
 				// The joined address is rebuilt from the model, not from the cached fields, so it
 				// reflects octets set through either path.
 				_macAddress = CurrentRouterConfigMacAddOptionModel.MacAddress0 + ":" + CurrentRouterConfigMacAddOptionModel.MacAddress1 + ":" + CurrentRouterConfigMacAddOptionModel.MacAddress2 + ":" + CurrentRouterConfigMacAddOptionModel.MacAddress3 + ":" + CurrentRouterConfigMacAddOptionModel.MacAddress4 + ":" + CurrentRouterConfigMacAddOptionModel.MacAddress5;
@@ -125,9 +125,9 @@ namespace RPM2_ViewModel
 				{
 					value = "00";
 				}
-				string text = value.ToUpper();
-				_macAddress1 = text;
-				CurrentRouterConfigMacAddOptionModel.MacAddress1 = text;
+				string upperValue = value.ToUpper();
+				_macAddress1 = upperValue;
+				CurrentRouterConfigMacAddOptionModel.MacAddress1 = upperValue;
 				_macAddress = CurrentRouterConfigMacAddOptionModel.MacAddress0 + ":" + CurrentRouterConfigMacAddOptionModel.MacAddress1 + ":" + CurrentRouterConfigMacAddOptionModel.MacAddress2 + ":" + CurrentRouterConfigMacAddOptionModel.MacAddress3 + ":" + CurrentRouterConfigMacAddOptionModel.MacAddress4 + ":" + CurrentRouterConfigMacAddOptionModel.MacAddress5;
 				RaisePropertyChanged("MacAddress");
 				NotifyOfPropertyChange("InComplete");
@@ -146,9 +146,9 @@ namespace RPM2_ViewModel
 				{
 					value = "00";
 				}
-				string text = value.ToUpper();
-				_macAddress2 = text;
-				CurrentRouterConfigMacAddOptionModel.MacAddress2 = text;
+				string upperValue = value.ToUpper();
+				_macAddress2 = upperValue;
+				CurrentRouterConfigMacAddOptionModel.MacAddress2 = upperValue;
 				_macAddress = CurrentRouterConfigMacAddOptionModel.MacAddress0 + ":" + CurrentRouterConfigMacAddOptionModel.MacAddress1 + ":" + CurrentRouterConfigMacAddOptionModel.MacAddress2 + ":" + CurrentRouterConfigMacAddOptionModel.MacAddress3 + ":" + CurrentRouterConfigMacAddOptionModel.MacAddress4 + ":" + CurrentRouterConfigMacAddOptionModel.MacAddress5;
 				RaisePropertyChanged("MacAddress");
 				NotifyOfPropertyChange("InComplete");
@@ -167,9 +167,9 @@ namespace RPM2_ViewModel
 				{
 					value = "00";
 				}
-				string text = value.ToUpper();
-				_macAddress3 = text;
-				CurrentRouterConfigMacAddOptionModel.MacAddress3 = text;
+				string upperValue = value.ToUpper();
+				_macAddress3 = upperValue;
+				CurrentRouterConfigMacAddOptionModel.MacAddress3 = upperValue;
 				_macAddress = CurrentRouterConfigMacAddOptionModel.MacAddress0 + ":" + CurrentRouterConfigMacAddOptionModel.MacAddress1 + ":" + CurrentRouterConfigMacAddOptionModel.MacAddress2 + ":" + CurrentRouterConfigMacAddOptionModel.MacAddress3 + ":" + CurrentRouterConfigMacAddOptionModel.MacAddress4 + ":" + CurrentRouterConfigMacAddOptionModel.MacAddress5;
 				RaisePropertyChanged("MacAddress");
 				NotifyOfPropertyChange("InComplete");
@@ -188,9 +188,9 @@ namespace RPM2_ViewModel
 				{
 					value = "00";
 				}
-				string text = value.ToUpper();
-				_macAddress4 = text;
-				CurrentRouterConfigMacAddOptionModel.MacAddress4 = text;
+				string upperValue = value.ToUpper();
+				_macAddress4 = upperValue;
+				CurrentRouterConfigMacAddOptionModel.MacAddress4 = upperValue;
 				_macAddress = CurrentRouterConfigMacAddOptionModel.MacAddress0 + ":" + CurrentRouterConfigMacAddOptionModel.MacAddress1 + ":" + CurrentRouterConfigMacAddOptionModel.MacAddress2 + ":" + CurrentRouterConfigMacAddOptionModel.MacAddress3 + ":" + CurrentRouterConfigMacAddOptionModel.MacAddress4 + ":" + CurrentRouterConfigMacAddOptionModel.MacAddress5;
 				RaisePropertyChanged("MacAddress");
 				NotifyOfPropertyChange("InComplete");
@@ -209,9 +209,9 @@ namespace RPM2_ViewModel
 				{
 					value = "00";
 				}
-				string text = value.ToUpper();
-				_macAddress5 = text;
-				CurrentRouterConfigMacAddOptionModel.MacAddress5 = text;
+				string upperValue = value.ToUpper();
+				_macAddress5 = upperValue;
+				CurrentRouterConfigMacAddOptionModel.MacAddress5 = upperValue;
 				_macAddress = CurrentRouterConfigMacAddOptionModel.MacAddress0 + ":" + CurrentRouterConfigMacAddOptionModel.MacAddress1 + ":" + CurrentRouterConfigMacAddOptionModel.MacAddress2 + ":" + CurrentRouterConfigMacAddOptionModel.MacAddress3 + ":" + CurrentRouterConfigMacAddOptionModel.MacAddress4 + ":" + CurrentRouterConfigMacAddOptionModel.MacAddress5;
 				RaisePropertyChanged("MacAddress");
 				NotifyOfPropertyChange("InComplete");
@@ -230,7 +230,7 @@ namespace RPM2_ViewModel
 			}
 			set
 			{
-				string[] array = null;
+				string[] octets = null;
 				// A bare "0" is treated as the all-zero address, so the split below yields six
 				// parts.
 				if ("0".Equals(value))
@@ -238,28 +238,28 @@ namespace RPM2_ViewModel
 					value = "00:00:00:00:00:00";
 				}
 				_macAddress = value?.ToUpper();
-				array = null;
+				octets = null;
 				if (value != null)
 				{
-					array = value.Split(':');
+					octets = value.Split(':');
 					// Input with fewer than six parts is padded to six; missing middle parts stay
 					// null and the octet setters turn them into "00". Input with more than six
 					// parts is cut to six and its last octet replaced with "00", so
 					// "A:B:C:D:E:F:G" stores "00" as the sixth octet.
-					if (array.Length != 6)
+					if (octets.Length != 6)
 					{
-						Array.Resize(ref array, 6);
-						array[5] = "00";
+						Array.Resize(ref octets, 6);
+						octets[5] = "00";
 					}
 					// Each octet goes through its own setter so it is upper-cased, zero-filled and
 					// written to the model one at a time; the rebuilt address is only complete
 					// after the sixth assignment.
-					MacAddress0 = array[0];
-					MacAddress1 = array[1];
-					MacAddress2 = array[2];
-					MacAddress3 = array[3];
-					MacAddress4 = array[4];
-					MacAddress5 = array[5];
+					MacAddress0 = octets[0];
+					MacAddress1 = octets[1];
+					MacAddress2 = octets[2];
+					MacAddress3 = octets[3];
+					MacAddress4 = octets[4];
+					MacAddress5 = octets[5];
 				}
 				RaisePropertyChanged("MacAddress");
 				NotifyOfPropertyChange("InComplete");
@@ -363,17 +363,17 @@ namespace RPM2_ViewModel
 				_ipAddress = value;
 				if (value != null)
 				{
-					string[] array = value.Split('.');
+					string[] octets = value.Split('.');
 					// Only short input is padded; the null entries become "0" in the octet
 					// setters, so "10.1" stores 10.1.0.0. Parts beyond the fourth are dropped.
-					if (array.Length < 4)
+					if (octets.Length < 4)
 					{
-						Array.Resize(ref array, 4);
+						Array.Resize(ref octets, 4);
 					}
-					IpAddress0 = array[0];
-					IpAddress1 = array[1];
-					IpAddress2 = array[2];
-					IpAddress3 = array[3];
+					IpAddress0 = octets[0];
+					IpAddress1 = octets[1];
+					IpAddress2 = octets[2];
+					IpAddress3 = octets[3];
 				}
 				RaisePropertyChanged("IpAddress");
 				NotifyOfPropertyChange("InComplete");

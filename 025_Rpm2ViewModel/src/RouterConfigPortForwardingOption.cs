@@ -174,11 +174,11 @@ namespace RPM2_ViewModel
                 // previous values.
                 if (value != null)
                 {
-                    string[] array = value.Split('.');
-                    SourceIp0 = array[0];
-                    SourceIp1 = array[1];
-                    SourceIp2 = array[2];
-                    SourceIp3 = array[3];
+                    string[] octets = value.Split('.');
+                    SourceIp0 = octets[0];
+                    SourceIp1 = octets[1];
+                    SourceIp2 = octets[2];
+                    SourceIp3 = octets[3];
                 }
                 RaisePropertyChanged("SourceIp");
                 base.NotifyOfPropertyChange("InComplete");
@@ -196,9 +196,9 @@ namespace RPM2_ViewModel
                 // Capitalises the first letter to match the ProtocolList entries, so "tcp" becomes
                 // "Tcp". The value must be non-empty, because Substring(0, 1) throws on an empty
                 // string.
-                string text = value.Substring(0, 1).ToUpper() + value.Substring(1);
-                _protocol = text;
-                CurrentRouterConfigPortForwardingOptionModel.Protocol = text;
+                string protocol = value.Substring(0, 1).ToUpper() + value.Substring(1);
+                _protocol = protocol;
+                CurrentRouterConfigPortForwardingOptionModel.Protocol = protocol;
                 RaisePropertyChanged("Protocol");
             }
         }
@@ -348,11 +348,11 @@ namespace RPM2_ViewModel
                 {
                     // The value must have at least four dot-separated parts. Each part is passed
                     // through the octet setter, so empty parts become "0".
-                    string[] array = value.Split('.');
-                    DestinationIp0 = array[0];
-                    DestinationIp1 = array[1];
-                    DestinationIp2 = array[2];
-                    DestinationIp3 = array[3];
+                    string[] octets = value.Split('.');
+                    DestinationIp0 = octets[0];
+                    DestinationIp1 = octets[1];
+                    DestinationIp2 = octets[2];
+                    DestinationIp3 = octets[3];
                 }
                 RaisePropertyChanged("DestinationIp");
                 base.NotifyOfPropertyChange("InComplete");
@@ -427,16 +427,16 @@ namespace RPM2_ViewModel
 
         public RouterConfigPortForwardingOption()
         {
-            bool flag = false;
+            bool skipDispose = false;
             try
             {
                 RouterConfigOptionsModel routerConfigOptionsModel = CurrentPersonalityModel.CreateOption<RouterConfigOptionsModel>(ViewModelEnum.RouterConfigPortForwardingOption);
-                // With no options model there is nothing to add the rule to. The flag is set
+                // With no options model there is nothing to add the rule to. skipDispose is set
                 // before returning so the finally block does not dispose, and the model field
                 // stays null.
                 if (routerConfigOptionsModel == null)
                 {
-                    flag = true;
+                    skipDispose = true;
                     return;
                 }
                 RouterConfigPortForwardingOptionModel currentRouterConfigPortForwardingOptionModel = CurrentPersonalityModel.AddCollections<RouterConfigPortForwardingOptionModel>(routerConfigOptionsModel, routerConfigOptionsModel.PortsForwardedList) as RouterConfigPortForwardingOptionModel;
@@ -446,11 +446,11 @@ namespace RPM2_ViewModel
                 // rule.
                 currentRouterConfigPortForwardingOptionModel.CurrentPersonalityModel = null;
                 CurrentElement = _currentRouterConfigPortForwardingOptionModel;
-                flag = true;
+                skipDispose = true;
             }
             finally
             {
-                if (!flag)
+                if (!skipDispose)
                 {
                     base.Dispose(true);
                 }
