@@ -641,7 +641,7 @@ namespace RPM2_ViewModel
         {
           var modelsIndex = PersonalityDistributor._currentPersViewModel.programmableSwitchesOpts.ChannelSwitches.IndexOf(this);
           var swVal = "";
-          var flag = false;
+          var sharedOpcode = false;
           var swChkr = true;
           string[] x1;
           x1 = new string[4];
@@ -652,27 +652,27 @@ namespace RPM2_ViewModel
           {
             swVal = x1[0];
             if (x1[0] == x1[1] || x1[0] == x1[2] || x1[0] == x1[3])
-              flag = true;
+              sharedOpcode = true;
           }
           else if (modelsIndex == 1)
           {
             swVal = x1[1];
             if (x1[1] == x1[0] || x1[1] == x1[2] || x1[1] == x1[3])
-              flag = true;
+              sharedOpcode = true;
           }
           else if (modelsIndex == 2)
           {
             swVal = x1[2];
             if (x1[2] == x1[0] || x1[2] == x1[1] || x1[2] == x1[3])
-              flag = true;
+              sharedOpcode = true;
           }
           else if (modelsIndex == 3)
           {
             swVal = x1[3];
             if (x1[3] == x1[0] || x1[3] == x1[1] || x1[3] == x1[2])
-              flag = true;
+              sharedOpcode = true;
           }
-          if (flag)
+          if (sharedOpcode)
           {
             // Two positions may share an opcode unless it is one of the features listed in
             // _uniqueSelectionFeatures. Two SCAN positions fail; two ZONE positions pass.
@@ -709,7 +709,7 @@ namespace RPM2_ViewModel
           var modelsIndex = PersonalityDistributor._currentPersViewModel.programmableSwitchesOpts.ChannelSwitches.IndexOf(this);
           var strChnkLbl = "SYSTEM/CHANNEL BANK";
           var strName = "";
-          var flag = false;
+          var bankElsewhere = false;
           string[] x1;
           x1 = new string[4];
           for (Int32 i = 0; i <= 3; i++)
@@ -718,28 +718,28 @@ namespace RPM2_ViewModel
           {
             strName = x1[0];
             if (strChnkLbl == x1[1] || strChnkLbl == x1[2] || strChnkLbl == x1[3])
-              flag = true;
+              bankElsewhere = true;
           }
           else if (modelsIndex == 1)
           {
             strName = x1[1];
             if (strChnkLbl == x1[0] || strChnkLbl == x1[2] || strChnkLbl == x1[3])
-              flag = true;
+              bankElsewhere = true;
           }
           else if (modelsIndex == 2)
           {
             strName = x1[2];
             if (strChnkLbl == x1[0] || strChnkLbl == x1[1] || strChnkLbl == x1[3])
-              flag = true;
+              bankElsewhere = true;
           }
           else if (modelsIndex == 3)
           {
             strName = x1[3];
             if (strChnkLbl == x1[0] || strChnkLbl == x1[1] || strChnkLbl == x1[2])
-              flag = true;
+              bankElsewhere = true;
           }
           // Once any other position holds SYSTEM/CHANNEL BANK, this position must hold it as well.
-          if (flag && strName != strChnkLbl)
+          if (bankElsewhere && strName != strChnkLbl)
             return false;
           else
             return true;
@@ -760,7 +760,7 @@ namespace RPM2_ViewModel
       {
         if (PersonalityDistributor._currentPersViewModel.programmableSwitchesOpts.ChannelSwitches.Count > 3)
         {
-          var flag = false;
+          var sharedName = false;
           var modelsIndex = PersonalityDistributor._currentPersViewModel.programmableSwitchesOpts.ChannelSwitches.IndexOf(this);
           string[] stName;
           stName = new string[4];
@@ -793,24 +793,24 @@ namespace RPM2_ViewModel
           if (modelsIndex == 0)
           {
             if (stName[0] == stName[1] || stName[0] == stName[2] || stName[0] == stName[3])
-              flag = true;
+              sharedName = true;
           }
           else if (modelsIndex == 1)
           {
             if (stName[1] == stName[0] || stName[1] == stName[2] || stName[1] == stName[3])
-              flag = true;
+              sharedName = true;
           }
           else if (modelsIndex == 2)
           {
             if (stName[2] == stName[0] || stName[2] == stName[1] || stName[2] == stName[3])
-              flag = true;
+              sharedName = true;
           }
           else if (modelsIndex == 3)
           {
             if (stName[3] == stName[0] || stName[3] == stName[1] || stName[3] == stName[2])
-              flag = true;
+              sharedName = true;
           }
-          if (flag)
+          if (sharedName)
             return false;
           else
             return true;

@@ -234,19 +234,19 @@ namespace RPM2_ViewModel
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                int num;
+                int hasErrors;
                 // A null or empty error list counts as complete. The result is cached in
                 // _inComplete on every read.
                 if ((this._errors != null) && (this._errors.Count > 0))
                 {
-                    num = 1;
+                    hasErrors = 1;
                 }
                 else
                 {
-                    num = 0;
+                    hasErrors = 0;
                 }
-                this._inComplete = num != 0;
-                return (num != 0);
+                this._inComplete = hasErrors != 0;
+                return (hasErrors != 0);
             }
         }
 
@@ -317,32 +317,32 @@ namespace RPM2_ViewModel
             this.keysSaved = false;
             if (!string.IsNullOrEmpty(this._arc4KeyValueForDisplay))
             {
-                int num;
-                char[] chArray3 = this.ARC4KeyValue.ToCharArray();
-                int num4 = 0;
+                int remaining;
+                char[] keyChars = this.ARC4KeyValue.ToCharArray();
+                int sourceIndex = 0;
                 // Clearing goes through the setter, which resets _arc4KeyValueForDisplay to empty;
-                // chArray3 was copied first so the padding source survives.
+                // keyChars was copied first so the padding source survives.
                 this.ARC4KeyValue = "";
                 // ARC4KeyValue was just set to empty, so this test always holds and the key is
                 // rebuilt from scratch to exactly 16 characters.
                 if (this.ARC4KeyValue.Length < 0x10)
                 {
                     // Characters still needed; with the value emptied this is always 16.
-                    num = 0x10 - this.ARC4KeyValue.Length;
+                    remaining = 0x10 - this.ARC4KeyValue.Length;
                     do
                     {
                         // Wraps back to the first key character when the source runs out, so a
                         // short key is repeated until 16 characters are written.
-                        if (chArray3.Length == num4)
+                        if (keyChars.Length == sourceIndex)
                         {
-                            num4 = 0;
+                            sourceIndex = 0;
                         }
-                        char ch = chArray3[num4];
-                        num4++;
+                        char ch = keyChars[sourceIndex];
+                        sourceIndex++;
                         this.ARC4KeyValue = this.ARC4KeyValue + ch;
-                        num--;
+                        remaining--;
                     }
-                    while (num > 0);
+                    while (remaining > 0);
                 }
             }
             if ((((Convert.ToDouble(this.ARC4KeyNumber) >= 0.0) && (Convert.ToDouble(this.ARC4KeyID) >= 0.0)) && (this.ARC4KeyValue != "")))

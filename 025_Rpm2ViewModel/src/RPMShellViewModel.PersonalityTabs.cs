@@ -283,9 +283,8 @@ namespace RPM2_ViewModel
                     }
                 }
             }
-            catch (Exception exp)
+            catch (Exception exception)
             {
-                Exception exception = exp;
                 Log(RPMLogType.Error, this.GetType().FullName, exception, string.Empty);
                 var arr2 = new object[] { "PersonalityChange(Object^ selectedView)", "throw Exception" };
                 Logger.Error(Logger.ScreenType.WritePersonality, "RPMShellViewModel", arr2);
@@ -308,9 +307,8 @@ namespace RPM2_ViewModel
                 {
                     raise_UpdatePersonality(null, null);
                 }
-                catch (Exception exp)
+                catch (Exception exception)
                 {
-                    Exception exception = exp;
                     Log(RPMLogType.Error, this.GetType().FullName, exception, string.Empty);
                 }
 
@@ -462,9 +460,8 @@ namespace RPM2_ViewModel
                     }
                 }
             }
-            catch (Exception exp)
+            catch (Exception exception)
             {
-                Exception exception = exp;
                 Log(RPMLogType.Error, this.GetType().FullName, exception, string.Empty);
                 var arr2 = new object[] { "PersonalityClose(Object^ closedView)", "throw Exception" };
                 Logger.Error(Logger.ScreenType.WritePersonality, "RPMShellViewModel", arr2);
@@ -496,9 +493,8 @@ namespace RPM2_ViewModel
                     System.Environment.Exit(0);
                 }
             }
-            catch (Exception exp)
+            catch (Exception exception)
             {
-                Exception exception = exp;
                 Log(RPMLogType.Error, this.GetType().FullName, exception, string.Empty);
             }
         }
@@ -624,9 +620,8 @@ namespace RPM2_ViewModel
                     }
                 }
             }
-            catch (Exception exp)
+            catch (Exception exception)
             {
-                Exception exception = exp;
                 Log(RPMLogType.Error, this.GetType().FullName, exception, string.Empty);
                 throw;
             }
@@ -689,9 +684,8 @@ namespace RPM2_ViewModel
                 // The action is None unless an entered override was found above.
                 UpdateOverride(panelVm, override1);
             }
-            catch (Exception exp)
+            catch (Exception exception)
             {
-                Exception exception = exp;
                 Log(RPMLogType.Error, this.GetType().FullName, exception, string.Empty);
                 var arr2 = new object[] { "ClickSpecify(PersonalityPanelViewModel^ persn)", "throw Exception" };
                 Logger.Error(Logger.ScreenType.WritePersonality, "RPMShellViewModel", arr2);
@@ -751,9 +745,8 @@ namespace RPM2_ViewModel
                 var arr1 = new object[] { "ClickClear()", "Clicked Clear from WritePersonality page for slected " + persName.Level1DisplayName + " personality." };
                 Logger.Info(Logger.ScreenType.Overrides, "OverrideViewModel", arr1);
             }
-            catch (Exception exp)
+            catch (Exception exception)
             {
-                Exception exception = exp;
                 Log(RPMLogType.Error, this.GetType().FullName, exception, string.Empty);
             }
         }

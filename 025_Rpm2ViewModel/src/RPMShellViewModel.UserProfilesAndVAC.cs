@@ -100,9 +100,8 @@ namespace RPM2_ViewModel
 					_windowManager.ShowDocumentWindow(viewModel, null, true, true, "VAC");
 				}
 			}
-			catch (Exception ex)
+			catch (Exception exception)
 			{
-				Exception exception = ex;
 				RPMShellViewModel.Log(RPMLogType.Error, GetType().FullName, exception, Resources.ExceptionCommonMsg);
 			}
 		}
@@ -194,8 +193,7 @@ namespace RPM2_ViewModel
 			}
 			catch (Exception ex)
 			{
-				Exception obj2 = ex;
-				RPMShellViewModel.Log(RPMLogType.Error, GetType().FullName, obj2, Resources.ExceptionCommonMsg);
+				RPMShellViewModel.Log(RPMLogType.Error, GetType().FullName, ex, Resources.ExceptionCommonMsg);
 				Logger.Error(Logger.ScreenType.UIScreen, "RPMShellViewModel", new object[]
 				{
 					"OpenUserProfile(String^ _filePath)",

@@ -111,9 +111,8 @@ namespace RPM2_ViewModel
 
 				this.CreateNewPeronality();
 			}
-			catch (Exception ex)
+			catch (Exception exception)
 			{
-				Exception exception = ex;
 				Log(RPMLogType.Error, this.GetType().FullName, exception, Resources.ExceptionCommonMsg);
 				throw;
 			}
@@ -132,9 +131,8 @@ namespace RPM2_ViewModel
 				}
 				this.CreateNewUserProfile();
 			}
-			catch (Exception exception1)
+			catch (Exception exception)
 			{
-				Exception exception = exception1;
 				Log(RPMLogType.Error, this.GetType().FullName, exception, Resources.ExceptionCommonMsg);
 				throw;
 			}
@@ -148,9 +146,8 @@ namespace RPM2_ViewModel
 			{
 				this.CreateNewVAC();
 			}
-			catch (Exception exception1)
+			catch (Exception exception)
 			{
-				Exception exception = exception1;
 				Log(RPMLogType.Error, this.GetType().FullName, exception, Resources.ExceptionCommonMsg);
 			}
 		}
@@ -173,9 +170,8 @@ namespace RPM2_ViewModel
 					? errorsPanelViewModel.GetHandleErrorsPanelList().HasPersonalityErrors
 					: false);
 			}
-			catch (Exception exception1)
+			catch (Exception exception)
 			{
-				Exception exception = exception1;
 				Log(RPMLogType.Error, this.GetType().FullName, exception, String.Empty);
 			}
 		}
@@ -374,8 +370,7 @@ namespace RPM2_ViewModel
 			}
 			catch (Exception ex)
 			{
-				Exception exception1 = ex;
-				Log(RPMLogType.Error, this.GetType().FullName, exception1, Resources.ExceptionCommonMsg);
+				Log(RPMLogType.Error, this.GetType().FullName, ex, Resources.ExceptionCommonMsg);
 				throw;
 			}
 			return canClose;
@@ -458,9 +453,8 @@ namespace RPM2_ViewModel
 					}
 				}
 			}
-			catch (Exception exception1)
+			catch (Exception exception)
 			{
-				Exception exception = exception1;
 				Log(RPMLogType.Error, this.GetType().FullName, exception, String.Empty);
 			}
 		}
@@ -696,9 +690,8 @@ namespace RPM2_ViewModel
 				// model appear.
 				pers.NotifyPropertyForActiveScreen();
 			}
-			catch (Exception ex)
+			catch (Exception exception)
 			{
-				Exception exception = ex;
 				Log(RPMLogType.Error, this.GetType().FullName, exception, Resources.ExceptionCommonMsg);
 				throw;
 			}
@@ -725,9 +718,8 @@ namespace RPM2_ViewModel
 					}
 				}
 			}
-			catch (Exception exception1)
+			catch (Exception exception)
 			{
-				Exception exception = exception1;
 				Log(RPMLogType.Error, this.GetType().FullName, exception, String.Empty);
 			}
 		}
@@ -753,9 +745,8 @@ namespace RPM2_ViewModel
 					}
 				}
 			}
-			catch (Exception exception1)
+			catch (Exception exception)
 			{
-				Exception exception = exception1;
 				Log(RPMLogType.Error, this.GetType().FullName, exception, String.Empty);
 			}
 		}
@@ -840,9 +831,8 @@ namespace RPM2_ViewModel
 				overrideViewModel = null;
 				return overrideViewModel;
 			}
-			catch (Exception exception1)
+			catch (Exception exception)
 			{
-				Exception exception = exception1;
 				Log(RPMLogType.Error, this.GetType().FullName, exception, String.Empty);
 			}
 			return null;

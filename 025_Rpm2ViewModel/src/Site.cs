@@ -324,11 +324,9 @@ using Jalvelin.PersonalityComparer.ModelComparer;
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]public bool RaiseIsNameUnique(string name)
         {
-            bool flag;
             var args = new ValidStringEventArgs(name);
             raise_IsNameUnique(this, args);
-            flag = args.Valid;
-            return flag;
+            return args.Valid;
         }
 
         public void ErrCountChanged(object sender, EventArgs e)
@@ -470,18 +468,18 @@ using Jalvelin.PersonalityComparer.ModelComparer;
             // compares against the state the UI last read.
             [return: MarshalAs(UnmanagedType.U1)]get
             {
-                byte flag;
+                byte hasErrors;
                 Dictionary<string, string> errors = _errors;
                 if (null != errors && errors.Count > 0)
                 {
-                    flag = 1;
+                    hasErrors = 1;
                 }
                 else
                 {
-                    flag = 0;
+                    hasErrors = 0;
                 }
-                _inComplete = Convert.ToBoolean(flag);
-                return Convert.ToBoolean(flag);
+                _inComplete = Convert.ToBoolean(hasErrors);
+                return Convert.ToBoolean(hasErrors);
             }
         }
 

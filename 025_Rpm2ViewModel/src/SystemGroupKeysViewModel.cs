@@ -306,17 +306,17 @@ namespace RPM2_ViewModel
         {
             get
             {
-                bool flag=false;
+                bool isXGType=false;
                 if ((CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.XG100P_AS)) | (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.XG75s_Digital)) | (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.XG25M_AS)) |
                     (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.XG25M_Digital)) | (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.XG100M_AS)) |
                     (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.XL200P_AS)) | (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.XL185P_AS)) |
                     (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.XL185P_DF3000)) | (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.XL185P_AS_100)) |
                     (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.XL185P_DF3000_100)))
                 {
-                    flag = true;
+                    isXGType = true;
                 }
                 
-                return flag;
+                return isXGType;
             }
 
         }
@@ -330,13 +330,13 @@ namespace RPM2_ViewModel
         {
             get
             {
-                bool flag=false;
+                bool isXGMobileType=false;
                 if ((CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.XG100M_AS)) | 
                     (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.XL200P_AS)))
                 {
-                    flag = true;
+                    isXGMobileType = true;
                 }
-                return flag;
+                return isXGMobileType;
             }
 
         }

@@ -883,12 +883,11 @@ namespace RPM2_ViewModel
             }
             catch (Exception exception)
             {
-                Exception ex1 = exception;
-                ex = ex1;
+                ex = exception;
                 logParams = new object[3];
                 logParams[0] = "ExtractILBCFiles()";
-                logParams[1] = ex1.Message;
-                logParams[2] = ex1.StackTrace;
+                logParams[1] = exception.Message;
+                logParams[2] = exception.StackTrace;
                 Logger.Error(Logger.ScreenType.VaLogs, "VAConfigurationViewModel", logParams);
                 throw;
             }

@@ -326,7 +326,7 @@ namespace RPM2_ViewModel
             {
                 // An empty or missing value gives false, which keeps the button disabled rather
                 // than parsing an empty string.
-                bool flag = false;
+                bool belowLimit = false;
                 // The limit is read again from the radio type each time, so a change of radio
                 // takes effect. Example: a non-XL radio at maximum 39 gives true, and at 40 gives
                 // false, so the up button turns off at the top.
@@ -334,9 +334,9 @@ namespace RPM2_ViewModel
                 if (MaximumVolume != null && MaximumVolume != "")
                 {
                     // A value that is not a whole number makes Convert.ToInt32 throw here.
-                    flag = Convert.ToInt32(MaximumVolume) < _maxAllowedVol;
+                    belowLimit = Convert.ToInt32(MaximumVolume) < _maxAllowedVol;
                 }
-                return (IsEnableVAAndUnity && IsEnableVolume && flag);
+                return (IsEnableVAAndUnity && IsEnableVolume && belowLimit);
             }
         }
         [YamlSerialize(YamlSerializeMethod.Never)]
@@ -344,13 +344,13 @@ namespace RPM2_ViewModel
         {
             get
             {
-                bool flag = false;
+                bool aboveZero = false;
                 if (MaximumVolume != null && MaximumVolume != "")
                 {
                     // The down button for maximum turns off at 0.
-                    flag = Convert.ToInt32(MaximumVolume) > 0;
+                    aboveZero = Convert.ToInt32(MaximumVolume) > 0;
                 }
-                return (IsEnableVAAndUnity && IsEnableVolume && flag);
+                return (IsEnableVAAndUnity && IsEnableVolume && aboveZero);
             }
         }
         [YamlSerialize(YamlSerializeMethod.Never)]
@@ -358,15 +358,15 @@ namespace RPM2_ViewModel
         {
             get
             {
-                bool flag = false;
+                bool belowLimit = false;
                 // Example: on an XL-type radio the minimum can rise only while below 17, one less
                 // than the maximum's top of 18.
                 _minAllowedVol = CommonFunctionalities.IsXLType(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID) ? 17 : 39;
                 if (MinimumVolume != null && MinimumVolume != "")
                 {
-                    flag = Convert.ToInt32(MinimumVolume) < _minAllowedVol;
+                    belowLimit = Convert.ToInt32(MinimumVolume) < _minAllowedVol;
                 }
-                return (IsEnableVAAndUnity && IsEnableVolume && flag);
+                return (IsEnableVAAndUnity && IsEnableVolume && belowLimit);
             }
         }
         [YamlSerialize(YamlSerializeMethod.Never)]
@@ -374,13 +374,13 @@ namespace RPM2_ViewModel
         {
             get
             {
-                bool flag = false;
+                bool aboveZero = false;
                 if (MinimumVolume != null && MinimumVolume != "")
                 {
                     // The down button for minimum turns off at 0.
-                    flag = Convert.ToInt32(MinimumVolume) > 0;
+                    aboveZero = Convert.ToInt32(MinimumVolume) > 0;
                 }
-                return (IsEnableVAAndUnity && IsEnableVolume && flag);
+                return (IsEnableVAAndUnity && IsEnableVolume && aboveZero);
             }
         }
         /// <summary>
