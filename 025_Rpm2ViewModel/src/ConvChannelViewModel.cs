@@ -1407,9 +1407,9 @@ namespace RPM2_ViewModel
 		{
 			get
 			{
-				int num = (CurrentConvChannelModel.Signalling == 1) ? 1 : 0;
-				this._toneEncode = num != 0;
-				return num != 0;
+				int isToneEncode = (CurrentConvChannelModel.Signalling == 1) ? 1 : 0;
+				this._toneEncode = isToneEncode != 0;
+				return isToneEncode != 0;
 			}
 			// Setting true stores code 1 and selects entry 1. Clearing it with no other mode
 			// active falls back to None, code 0, unlike the None setter, which falls back to MDC.
@@ -1661,9 +1661,9 @@ namespace RPM2_ViewModel
 		{
 			get
 			{
-				int num = (CurrentConvChannelModel.Signalling == 2) ? 1 : 0;
-				this._mDC = num != 0;
-				return num != 0;
+				int isMDC = (CurrentConvChannelModel.Signalling == 2) ? 1 : 0;
+				this._mDC = isMDC != 0;
+				return isMDC != 0;
 			}
 			// Setting true stores code 2 and selects entry 2. Clearing it with no other mode
 			// active falls back to None, code 0.
@@ -2477,9 +2477,9 @@ namespace RPM2_ViewModel
 			{
 				// Band width availability is decided from the current Tx and Rx frequency strings
 				// converted by bRule. It is re-raised from the RxFreq setter.
-				int num = (bRule.EnableConventionalSetControls((uint)SetControlsID.AVMReserved, bRule.ConvertToDouble(this.TxFreq), bRule.ConvertToDouble(this.RxFreq))) ? 1 : 0;
-				this._isBandWidthListEnable = num != 0;
-				return num != 0;
+				int enabled = (bRule.EnableConventionalSetControls((uint)SetControlsID.AVMReserved, bRule.ConvertToDouble(this.TxFreq), bRule.ConvertToDouble(this.RxFreq))) ? 1 : 0;
+				this._isBandWidthListEnable = enabled != 0;
+				return enabled != 0;
 			}
 			set
 			{
@@ -2585,9 +2585,9 @@ namespace RPM2_ViewModel
 		{
 			get
 			{
-				int num = (bRule.EnableConventionalSetControls((uint)SetControlsID.ChannelFixedPower, 0, 0)) ? 1 : 0;
-				this._isPowerListEnable = num != 0;
-				return num != 0;
+				int enabled = (bRule.EnableConventionalSetControls((uint)SetControlsID.ChannelFixedPower, 0, 0)) ? 1 : 0;
+				this._isPowerListEnable = enabled != 0;
+				return enabled != 0;
 			}
 			set
 			{
@@ -2657,9 +2657,9 @@ namespace RPM2_ViewModel
 			{
 				// The voice mode list is usable only when bRule allows it and the channel is not
 				// Data. IsVisibleInfoIconforVoiceModeList is the same rule with Data on.
-				int num = (bRule.EnableConventionalSetControls((uint)SetControlsID.VoiceMode, 0, 0) && Data == false) ? 1 : 0;
-				this._isVoiceModeListEnable = num != 0;
-				return num != 0;
+				int enabled = (bRule.EnableConventionalSetControls((uint)SetControlsID.VoiceMode, 0, 0) && Data == false) ? 1 : 0;
+				this._isVoiceModeListEnable = enabled != 0;
+				return enabled != 0;
 			}
 			set
 			{
@@ -2955,9 +2955,9 @@ namespace RPM2_ViewModel
 			// overwriting whatever the setter or Handle(PersonalitySynopsisViewModel) stored.
 			get
 			{
-				int num = (CommonFunctionalities.UseNPSPAC == true) ? 1 : 0;
-				m_IsNpspacEnabledInPreference = num != 0;
-				return num != 0;
+				int useNpspac = (CommonFunctionalities.UseNPSPAC == true) ? 1 : 0;
+				m_IsNpspacEnabledInPreference = useNpspac != 0;
+				return useNpspac != 0;
 			}
 			set
 			{
@@ -3358,12 +3358,12 @@ namespace RPM2_ViewModel
 		{
 			get
 			{
-				int num = (CurrentPersonalityModel.PersonalitySynopsisModel != null &&
+				int unsupported = (CurrentPersonalityModel.PersonalitySynopsisModel != null &&
 					((CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.Unity_400))
 					|| (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.XG25M))
 					|| (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.XG75M))
 					|| (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.XG100M)))) ? 1 : 0;
-				return num != 0;
+				return unsupported != 0;
 			}
 		}
 		public bool EnableHazardMode

@@ -588,15 +588,15 @@ namespace RPM2_ViewModel
 
 			// Setting null and then restoring the same value forces bound combo boxes to refresh
 			// after the channel list changed.
-			Object obj1;
-			obj1 = this.Priority1ChannelData;
+			Object priority1Channel;
+			priority1Channel = this.Priority1ChannelData;
 			Priority1ChannelData = null;
-			Priority1ChannelData = obj1;
+			Priority1ChannelData = priority1Channel;
 
-			Object obj2;
-			obj2 = this.Priority2ChannelData;
+			Object priority2Channel;
+			priority2Channel = this.Priority2ChannelData;
 			Priority2ChannelData = null;
-			Priority2ChannelData = obj2;
+			Priority2ChannelData = priority2Channel;
 
 			NotifyOfPropertyChange("P25ConvChannelsDataList");
 			NotifyOfPropertyChange("Priority1ChannelData");

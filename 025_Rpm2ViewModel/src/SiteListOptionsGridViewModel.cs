@@ -714,9 +714,9 @@ namespace RPM2_ViewModel
                 if (ImportViewModel.ImportInitiated)
                 {
                     uniqueName = li.Name;
-                    foreach (var list1 in obsSiteListColl)
+                    foreach (var existingList in obsSiteListColl)
                     {
-                        currentschannelSet = list1;
+                        currentschannelSet = existingList;
                         // On the global page the list to overwrite is the existing list with
                         // exactly the same name. On the personality page the first existing list
                         // is taken whatever its name is.
@@ -1102,7 +1102,6 @@ namespace RPM2_ViewModel
                         globalSiteList.SelectedWanList = ogsl.SelectedWanList;
                         foreach (var model in globalSiteList.SiteCollection)
                         {
-                            object obj2 = model;
                             var disposeModel = model as IDisposable;
                             if (disposeModel != null)
                             {
@@ -1156,7 +1155,6 @@ namespace RPM2_ViewModel
                         PersonalityDistributor._currentPersViewModel._errHandle.RemoveErrorFromList(globalSiteList._errorPanelFields.Guid);
                         foreach (var model in globalSiteList.SiteCollection)
                         {
-                            object obj2 = model;
                             var disposeModel = model as IDisposable;
                             if (disposeModel != null)
                             {
@@ -1462,7 +1460,6 @@ namespace RPM2_ViewModel
                             {
                                 foreach (var model in li.SiteCollection)
                                 {
-                                    object obj2 = model;
                                     var disposeModel = model as IDisposable;
                                     if (disposeModel != null)
                                     {
