@@ -1749,11 +1749,11 @@ namespace RPM2_Model
                 // only the hex digits. The field keeps the stripped value.
                 if (_FNELIDHexBase.Contains("/"))
                 {
-                    string str1 = this._FNELIDHexBase.Split(new char[1]
+                    string hexPart = this._FNELIDHexBase.Split(new char[1]
                     {
                         '/'
                     }, StringSplitOptions.RemoveEmptyEntries).FirstOrDefault() ?? string.Empty;
-                    this._FNELIDHexBase = str1.Split(new char[1]
+                    this._FNELIDHexBase = hexPart.Split(new char[1]
                     {
                         'x'
                     }, StringSplitOptions.RemoveEmptyEntries).LastOrDefault() ?? string.Empty;

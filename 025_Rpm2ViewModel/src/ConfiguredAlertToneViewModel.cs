@@ -233,8 +233,7 @@ namespace RPM2_ViewModel
         {
             get
             {
-                int num1 = this.MinimumToneVolume;
-                return num1.ToString();
+                return this.MinimumToneVolume.ToString();
             }
             set
             {

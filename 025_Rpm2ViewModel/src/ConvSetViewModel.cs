@@ -518,8 +518,8 @@ namespace RPM2_ViewModel
 						// The alternate PTT text has the form "Order Name", for example "0003
 						// Ch3". If that channel now has a frequency error, the selection is
 						// cleared.
-						string text = convChannelViewModel.Order + " " + convChannelViewModel.ChannelName;
-						if (SelectedAlternatePTTChannel != null && AlternatePTTChannel == text && (convChannelViewModel.IsRxFreqHasError || convChannelViewModel.IsTxFreqHasError))
+						string channelLabel = convChannelViewModel.Order + " " + convChannelViewModel.ChannelName;
+						if (SelectedAlternatePTTChannel != null && AlternatePTTChannel == channelLabel && (convChannelViewModel.IsRxFreqHasError || convChannelViewModel.IsTxFreqHasError))
 						{
 							SelectedAlternatePTTChannel = null;
 						}
@@ -605,9 +605,9 @@ namespace RPM2_ViewModel
 				{
 					var effectiveBandSplitForModel = CurrentPersonalityModel.PersonalitySynopsisModel.AddedRadioBandSplitDefinitionForModel.EffectiveBandSplitForModel;
 					ConvSetModel currentConvSetModel = CurrentConvSetModel;
-					string text = bRule.ConvertToDoubleWithDot(Convert.ToString(effectiveBandSplitForModel.TxLowDbl), 5);
-					string text2 = bRule.ConvertToDoubleWithDot(Convert.ToString(effectiveBandSplitForModel.RxHighDbl), 5);
-					currentConvSetModel.BandSplit = text + " - " + text2;
+					string txLow = bRule.ConvertToDoubleWithDot(Convert.ToString(effectiveBandSplitForModel.TxLowDbl), 5);
+					string rxHigh = bRule.ConvertToDoubleWithDot(Convert.ToString(effectiveBandSplitForModel.RxHighDbl), 5);
+					currentConvSetModel.BandSplit = txLow + " - " + rxHigh;
 				}
 				return CurrentConvSetModel.BandSplit;
 			}

@@ -1033,8 +1033,7 @@ namespace RPM2_ViewModel
             Logger.TraceEnterMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", textArray1);
             // Order is the next position after the local list, padded to two digits, e.g. 4 sets
             // give "05" and 10 give "11".
-            int num = this._convFreqSetsList.Count + 1;
-            str = num.ToString();
+            str = (this._convFreqSetsList.Count + 1).ToString();
             str = str.PadLeft(2, '0');
             object[] textArray2 = new object[1];
             textArray2[0] = "GenerateOrder()";

@@ -1082,9 +1082,8 @@ namespace RPM2_ViewModel
             }
             set
             {
-                string str1 = value;
-                this._accessPointName = str1;
-                this.CurrentDataOptionsModel.AccessPointName = str1;
+                this._accessPointName = value;
+                this.CurrentDataOptionsModel.AccessPointName = value;
                 this.RaisePropertyChanged("AccessPointName");
             }
         }
@@ -1551,15 +1550,14 @@ namespace RPM2_ViewModel
             // and serial tunnel sections apply, so many dependent properties are re-raised below.
             set
             {
-                bool flag = true;
                 this._mDTDataEnable = value;
                 this.CurrentDataOptionsModel.MDTDataEnable = value;
-                if (value == flag)
+                if (value == true)
                 {
                     // Reading PPPSlip runs its getter, which updates DisableIPServices. Reading
                     // IsDI next runs its getter, which sets Parity "Even" and Baud "9600" when DI
                     // is on. Parity "None" and Baud "19200" are then written over those values.
-                    bool flag1 = this.PPPSlip;                 
+                    bool pppSlip = this.PPPSlip;                 
                     DisableIPServices = !IsDI;
                     this.Parity = "None";
                     this.Baud = "19200";

@@ -297,8 +297,7 @@ namespace RPM2_ViewModel
                         CurrentElement = networksModel;
                         if (Name == null)
                         {
-                            string str1 = "P25LS";
-                            Name = str1 + "001";
+                            Name = "P25LS" + "001";
                         }
                     }
                     else if (network.ListCollection != null && network.ListCollection.Count == 1)
@@ -308,8 +307,7 @@ namespace RPM2_ViewModel
                         CurrentElement = networkModel;
                         if (Name == null)
                         {
-                            string str1 = "P25LS";
-                            Name = str1 + "001";
+                            Name = "P25LS" + "001";
                         }
                     }
                 }
@@ -1323,10 +1321,10 @@ namespace RPM2_ViewModel
                         {
                             ((BaseList)Baselist).SelectedP25WANList = Screen;
                             (Baselist as BaseList).FileName = Screen.Name;
-                            bool flag1 = ((BaseList)Baselist).AddGlobalList(CurrentPersonalityModel,
+                            bool added = ((BaseList)Baselist).AddGlobalList(CurrentPersonalityModel,
                                     CurrentPersonalityModel.GetList<P25WanListGridModel>(ModelListType.Normal),
                                     ListType.P25WAN);
-                            if (flag1)
+                            if (added)
                             {
                                 _eventAggregator.PublishOnUIThreadAsync(
                                     ViewModelEnum.P25WANGlobalSetListUpdate);
@@ -1349,11 +1347,11 @@ namespace RPM2_ViewModel
                             {
                                 str1 = "RefDelMakeLocalSiteMsg";
                             }
-                            var flag = RPMMessageBox.Show(Translator.Translate.Translate((str1)),
+                            var confirmed = RPMMessageBox.Show(Translator.Translate.Translate((str1)),
                                 Translator.Translate.Translate((("DeleteHeader"))),
                                 MessageBoxButton.YesNo) ==
                                        MessageBoxResult.Yes;
-                            if (!flag)
+                            if (!confirmed)
                             {
                                 continue;
                             }
@@ -1399,8 +1397,8 @@ namespace RPM2_ViewModel
         {
             // References are matched by network name, not by object identity, so another network
             // with the same name also counts as a reference.
-            var list = CurrentPersonalityModel.GetSystems<P25TrunkSystemModel>();
-            foreach (P25TrunkSystemModel system in list)
+            var trunkSystems = CurrentPersonalityModel.GetSystems<P25TrunkSystemModel>();
+            foreach (P25TrunkSystemModel system in trunkSystems)
             {
                 if (system.SelectedWAN != null && system.SelectedWAN.Name == p25WAN.Name)
                 {
@@ -1417,24 +1415,24 @@ namespace RPM2_ViewModel
                     }
                 }
             }
-            var list2 = CurrentPersonalityModel.GetSystems<BeOnSystemModel>();
-            foreach (BeOnSystemModel system in list2)
+            var beOnSystems = CurrentPersonalityModel.GetSystems<BeOnSystemModel>();
+            foreach (BeOnSystemModel system in beOnSystems)
             {
                 if (system.P25Wan != null && system.P25Wan.Name == p25WAN.Name)
                 {
                     return true;
                 }
             }
-            var list3 = CurrentPersonalityModel.GetSystems<P25ConvSystemModel>();
-            foreach (P25ConvSystemModel system in list3)
+            var p25ConvSystems = CurrentPersonalityModel.GetSystems<P25ConvSystemModel>();
+            foreach (P25ConvSystemModel system in p25ConvSystems)
             {
                 if (system.P25Wan != null && system.P25Wan.Name == p25WAN.Name)
                 {
                     return true;
                 }
             }
-            var list4 = CurrentPersonalityModel.GetSets<IndividualCallModel>();
-            foreach (IndividualCallModel set in list4)
+            var individualCallSets = CurrentPersonalityModel.GetSets<IndividualCallModel>();
+            foreach (IndividualCallModel set in individualCallSets)
             {
                 if (set.SelectedP25Wan != null && set.SelectedP25Wan.Name == p25WAN.Name)
                 {
@@ -1461,11 +1459,11 @@ namespace RPM2_ViewModel
                     break;
                 }
             }
-            var list5 = CurrentPersonalityModel.GetOption<ProgrammableIndividualCallOptionsModel>
+            var individualCallOptions = CurrentPersonalityModel.GetOption<ProgrammableIndividualCallOptionsModel>
                 (ViewModelEnum.ProgrammableIndividualCallOptions);
-            if (list5 != null)
+            if (individualCallOptions != null)
             {
-                foreach (ProgrammableIndividualCallModel individualcall in list5.IndividualCalls)
+                foreach (ProgrammableIndividualCallModel individualcall in individualCallOptions.IndividualCalls)
                 {
                     if (individualcall.SelectedP25Wan != null && individualcall.SelectedP25Wan.Name == p25WAN.Name)
                     {

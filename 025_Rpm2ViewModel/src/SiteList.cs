@@ -658,7 +658,7 @@ namespace RPM2_ViewModel
                         {
                             CommonFunctionalities.UIUpdateRequired = true;
                             SiteCollection.Remove(site);
-                            bool flag = CurrentPersonalityModel.RemoveListItems<SiteModel>(this.CurrentSiteListModel, site.CurrentSiteModel);
+                            bool removed = CurrentPersonalityModel.RemoveListItems<SiteModel>(this.CurrentSiteListModel, site.CurrentSiteModel);
                             CommonFunctionalities.UIUpdateRequired = false;
                             using (site as IDisposable)
                             {
