@@ -1831,10 +1831,10 @@ namespace RPM2_Utilities
         public static Dictionary<string, List<T>> GetEnumListBasedOnDescriptions<T>()
         {
             var type = typeof(T);
-            Array array = Enum.GetValues(type);
-            Dictionary<string, List<T>> dict = new Dictionary<string, List<T>>(array.Length);
+            Array enumValues = Enum.GetValues(type);
+            Dictionary<string, List<T>> dict = new Dictionary<string, List<T>>(enumValues.Length);
 
-            foreach (T item in array)
+            foreach (T item in enumValues)
             {
                 DescriptionAttribute attribute = null;
                 string description = string.Empty;

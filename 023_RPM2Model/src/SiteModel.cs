@@ -370,8 +370,8 @@ namespace RPM2_Model
 
                 if (networks != null && networks.Count() > 0)
                 {
-                    ChildDataElementModel obj = _selectedP25Wan;
-                    if (!networks.Contains(obj))
+                    ChildDataElementModel selectedWan = _selectedP25Wan;
+                    if (!networks.Contains(selectedWan))
                     {
                         // Unhooks from the network that was removed so its later changes stop
                         // triggering this check.

@@ -540,21 +540,21 @@ namespace RPM2_ViewModel
             get { return _currentProgrammableStatusIconsOptionsModel; }
         }
 
-        public void IsStatusNamePresent(Object obj1, ValidateSubGroupOfMGEventArgs sub)
+        public void IsStatusNamePresent(Object sender, ValidateSubGroupOfMGEventArgs sub)
         {
             try
             {
                 // The request is valid unless a duplicate is found.
                 sub.Valid = true;
 
-                ProgrammableStatusIconsOptionViewModel vm = obj1 as ProgrammableStatusIconsOptionViewModel;
+                ProgrammableStatusIconsOptionViewModel vm = sender as ProgrammableStatusIconsOptionViewModel;
                 ProgrammableStatusIconsOptionViewModel selectedVm = null;
 
                 // Only icons in the top list are checked; an object that is not in it is left
                 // valid.
                 if (_topDisplay != null && _topDisplay.Count > 0 && _topDisplay.Contains(vm))
                 {
-                    int flag = 0;
+                    int sameNameCount = 0;
                     foreach (ProgrammableStatusIconsOptionViewModel pvm in _topDisplay)
                     {
                         if (pvm != vm)
@@ -572,20 +572,20 @@ namespace RPM2_ViewModel
                                 else if (pvm.StatusName == vm.StatusName)
                                 {
                                     selectedVm = pvm;
-                                    flag++;
+                                    sameNameCount++;
                                 }
                             }
                             else if (pvm.StatusName == vm.StatusName)
                             {
                                 selectedVm = pvm;
-                                flag++;
+                                sameNameCount++;
                             }
                         }
                     }
                     // When exactly one other icon shares the current name, that icon is asked to
                     // check and remove its status name. With two or more, or none, nothing is
                     // done.
-                    if (flag == 1)
+                    if (sameNameCount == 1)
                     {
                         selectedVm.CheckAndRemoveStatusName();
                     }
@@ -922,20 +922,20 @@ namespace RPM2_ViewModel
             frontForMobile.Add(16, "EMERGENCY");
         }
 
-        public void IsStatusNamePresentforFront(Object obj1, ValidateSubGroupOfMGEventArgs sub)
+        public void IsStatusNamePresentforFront(Object sender, ValidateSubGroupOfMGEventArgs sub)
         {
             try
             {
                 sub.Valid = true;
 
-                ProgrammableStatusIconsOptionViewModel vm = obj1 as ProgrammableStatusIconsOptionViewModel;
+                ProgrammableStatusIconsOptionViewModel vm = sender as ProgrammableStatusIconsOptionViewModel;
                 ProgrammableStatusIconsOptionViewModel selectedVm = null;
 
                 // Same rules as the top-list check, applied to FrontDisplay only. Mobile front
                 // icons are never checked here.
                 if (_frontDisplay != null && _frontDisplay.Count > 0 && _frontDisplay.Contains(vm))
                 {
-                    int flag = 0;
+                    int sameNameCount = 0;
                     foreach (ProgrammableStatusIconsOptionViewModel pvm in _frontDisplay)
                     {
                         if (pvm != vm)
@@ -950,17 +950,17 @@ namespace RPM2_ViewModel
                                 else if (pvm.StatusName == vm.StatusName)
                                 {
                                     selectedVm = pvm;
-                                    flag++;
+                                    sameNameCount++;
                                 }
                             }
                             else if (pvm.StatusName == vm.StatusName)
                             {
                                 selectedVm = pvm;
-                                flag++;
+                                sameNameCount++;
                             }
                         }
                     }
-                    if (flag == 1)
+                    if (sameNameCount == 1)
                     {
                         selectedVm.CheckAndRemoveStatusName();
                     }

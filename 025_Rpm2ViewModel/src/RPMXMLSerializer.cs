@@ -12,11 +12,11 @@ namespace RPM2_ViewModel
     {
         public static string Serialize(T obj)
         {
-            using (var text = new StringWriter())
+            using (var stringWriter = new StringWriter())
             {
-                using (var writer = XmlWriter.Create(text, new XmlWriterSettings { OmitXmlDeclaration = true, Indent = true }))
+                using (var writer = XmlWriter.Create(stringWriter, new XmlWriterSettings { OmitXmlDeclaration = true, Indent = true }))
                     new XmlSerializer(typeof(T)).Serialize(writer, obj);
-                return text.ToString();
+                return stringWriter.ToString();
             }
         }
 

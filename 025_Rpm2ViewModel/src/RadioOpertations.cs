@@ -134,11 +134,11 @@ namespace RPM2_ViewModel
         public bool XMZImported(XmlDocument doc, string name)
         {
             bool isContinue = true;
-            string text = null;
-            text = string.Empty;
+            string errorMessage = null;
+            errorMessage = string.Empty;
             // InStr is 1-based and returns 0 when the text is absent. Any case-sensitive
             // "MobileEMERGENCY" in the XML picks XL200P, otherwise XG100P.
-            RadioExtracted(doc, name, false, Strings.InStr(doc.InnerXml, "MobileEMERGENCY") > 0 ? Radios.XL200P : Radios.XG100P, ref isContinue, ref text);
+            RadioExtracted(doc, name, false, Strings.InStr(doc.InnerXml, "MobileEMERGENCY") > 0 ? Radios.XL200P : Radios.XG100P, ref isContinue, ref errorMessage);
             return isContinue;
         }
 

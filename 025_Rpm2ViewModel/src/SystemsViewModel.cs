@@ -665,7 +665,7 @@ namespace RPM2_ViewModel
 
         public void ResetOrder()
         {
-            int num = 1;
+            int order = 1;
             IEnumerator<object> enumerator = this._systemsList.GetEnumerator();
             try
             {
@@ -675,8 +675,8 @@ namespace RPM2_ViewModel
                     // Each child takes the parent's validation flag only while its Order is set,
                     // and the flag is then cleared on the child.
                     current._validtionFlag = this._validtionFlag;
-                    current.Order = num;
-                    ++num;
+                    current.Order = order;
+                    ++order;
                     current._validtionFlag = false;
                 }
             }
@@ -696,7 +696,7 @@ namespace RPM2_ViewModel
         {
             try
             {
-                int num = 1;
+                int order = 1;
                 // The model list is cleared first. If adding fails partway through, the model
                 // keeps only the systems added so far, and the error is only logged.
                 CurrentPersonalityModel.SystemsList.Clear();
@@ -707,8 +707,8 @@ namespace RPM2_ViewModel
                     {
                         BaseSystem current = (BaseSystem)enumerator.Current;
                         CurrentPersonalityModel.SystemsList.Add(current.CurrentSystemModel);
-                        int i = num;
-                        ++num;
+                        int i = order;
+                        ++order;
                         current.Order = i;
                     }
                 }

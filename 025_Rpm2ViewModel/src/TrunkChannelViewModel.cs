@@ -418,11 +418,11 @@ namespace RPM2_ViewModel
             {
                 if (this.CurrentTrunkChannelModel != null && CompareChildValues(this.CurrentTrunkChannelModel.TxFreq, value))
                 {
-                    string text = this.CurrentTrunkChannelModel.TxFreq;
+                    string oldTxFreq = this.CurrentTrunkChannelModel.TxFreq;
                     this.CurrentTrunkChannelModel.TxFreq = value;
                     double oldVal = 0.0;
                     double newVal = 0.0;
-                    double.TryParse(text, out oldVal);
+                    double.TryParse(oldTxFreq, out oldVal);
                     double.TryParse(value, out newVal);
                     this.raise_FrequencyChanged(this, new FrequencyChangedEventArgs(oldVal, newVal, "Tx Frequency"));
                     base.NotifyOfPropertyChange("TxFreq");
@@ -446,14 +446,14 @@ namespace RPM2_ViewModel
                 // check accepts the new value. With no parent, every value is accepted.
                 if (this.CurrentTrunkChannelModel != null && CompareChildValues(this.CurrentTrunkChannelModel.RxFreq, value))
                 {
-                    string text = this.CurrentTrunkChannelModel.RxFreq;
+                    string oldRxFreq = this.CurrentTrunkChannelModel.RxFreq;
                     this.CurrentTrunkChannelModel.RxFreq = value;
                     double oldVal = 0.0;
                     double newVal = 0.0;
                     // TryParse failures are ignored, so a value that does not parse is reported as
                     // 0.0 in FrequencyChanged. For example, going from "" to "851.0125" gives an
                     // old value of 0.0 and a new value of 851.0125.
-                    double.TryParse(text, out oldVal);
+                    double.TryParse(oldRxFreq, out oldVal);
                     double.TryParse(value, out newVal);
                     FrequencyChangedEventArgs value2 = new FrequencyChangedEventArgs(oldVal, newVal, "Rx Frequency");
                     this.raise_FrequencyChanged(this, value2);

@@ -131,10 +131,10 @@ namespace RPM2_ViewModel
                                         // grows as files pass, so two files with the same name in
                                         // one selection are caught: the first is added and the
                                         // second is reported as a duplicate.
-                                        bool flag = IsDuplicateFileExists(sFileName);
+                                        bool isDuplicate = IsDuplicateFileExists(sFileName);
                                         // result is always true here, so this branch is taken
                                         // exactly when a clip of that name is already listed.
-                                        if (flag == result)
+                                        if (isDuplicate == result)
                                         {
                                             duplicateFiles += ", " + sFileName;
                                         }
@@ -402,11 +402,11 @@ namespace RPM2_ViewModel
 
                                 // The name is checked against every row in the list, compared
                                 // case-insensitively.
-                                bool flag = IsDuplicateFileExists(FileNameWithoutExt);
+                                bool isDuplicate = IsDuplicateFileExists(FileNameWithoutExt);
                                 // A match on the selected row's own name is allowed, so a clip can
                                 // be replaced by a newer file of the same name. Example: row
                                 // "HELLO.ILBC" replaced by "hello.wav" passes.
-                                if (flag == result && _selectedAudioFiles[0].Name.Replace(System.IO.Path.GetExtension(_selectedAudioFiles[0].Name), "").ToUpper() != FileNameWithoutExt.ToUpper())
+                                if (isDuplicate == result && _selectedAudioFiles[0].Name.Replace(System.IO.Path.GetExtension(_selectedAudioFiles[0].Name), "").ToUpper() != FileNameWithoutExt.ToUpper())
                                 {
                                     RPMMessageBox.Show("Filename : " + FileNameWithoutExt + " already exists. Please select different Audio File.", "Radio Personality Manager 2", System.Windows.MessageBoxButton.OK); ;
                                     return;

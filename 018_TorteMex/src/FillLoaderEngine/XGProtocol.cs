@@ -131,10 +131,10 @@ namespace TorteMex.FillLoaderEngine
 					for (int i = 0; (payload.Length > 0) && (i < payload[0]) && (offset < payload.Length); i++)
 					{
 						int length = Math.Min(payload[offset], payload.Length - offset - 1);
-						byte[] text = new byte[length];
-						Array.Copy(payload, offset + 1, text, 0, length);
+						byte[] entryText = new byte[length];
+						Array.Copy(payload, offset + 1, entryText, 0, length);
 						offset += length + 1;
-						m_statusClient.ReceivedData(text, length);
+						m_statusClient.ReceivedData(entryText, length);
 					}
 					break;
 				case RSP_SENDFILE:
@@ -304,8 +304,8 @@ namespace TorteMex.FillLoaderEngine
 		{
 			if (commandType != (int)RequestCommandTypes.WRITE && commandType != (int)RequestCommandTypes.EXTRACT)
 			{
-				byte[] text = payload ?? new byte[0];
-				Send(text, text.Length);
+				byte[] command = payload ?? new byte[0];
+				Send(command, command.Length);
 				return;
 			}
 

@@ -613,18 +613,18 @@ namespace RPM2_View.Views.Sets
         /// <param name="e">The e<see cref="KeyboardFocusChangedEventArgs"/></param>
         private void EDACSGrpSetname_PreviewLostKeyboardFocus(object sender, KeyboardFocusChangedEventArgs e)
         {
-            TextBox text = sender as TextBox;
+            TextBox nameBox = sender as TextBox;
 
             // The check runs after validation has settled at idle time. If the name still has a
             // validation error, focus is pulled back and the text selected, so the user stays on
             // the name field.
             Dispatcher.CurrentDispatcher.BeginInvoke(new Action(() =>
             {
-                if (Validation.GetHasError(text))
+                if (Validation.GetHasError(nameBox))
                 {
                     e.Handled = true;
-                    text.Focus();
-                    text.SelectAll();
+                    nameBox.Focus();
+                    nameBox.SelectAll();
                 }
             }), System.Windows.Threading.DispatcherPriority.ApplicationIdle);
         }
