@@ -2653,8 +2653,7 @@ namespace RPM2_ViewModel
             get
             {
                 bool dynamicDNP3 = this.CurrentDataOptionsModel.DynamicDNP3;
-                bool boolStaticDNP3 = (dynamicDNP3 == false)? true: false;
-                return boolStaticDNP3;
+                return (dynamicDNP3 == false)? true: false;
             }
             set
             {

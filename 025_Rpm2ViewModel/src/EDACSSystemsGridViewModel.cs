@@ -739,8 +739,7 @@ namespace RPM2_ViewModel
                 if (CurrentPersonalityModel.GetSystems<EDACSSystemModel>() != null && CurrentPersonalityModel.SystemsList != null)
                 {
                     int mdtSysCount = 512 - CurrentPersonalityModel.SystemsList.Count;
-                    int maxCount = (CurrentPersonalityModel.GetSystems<EDACSSystemModel>().Count + mdtSysCount);
-                    return maxCount;
+                    return (CurrentPersonalityModel.GetSystems<EDACSSystemModel>().Count + mdtSysCount);
                 }
                 return 0;
             }

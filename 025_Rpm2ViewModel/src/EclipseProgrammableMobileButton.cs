@@ -986,8 +986,7 @@ namespace RPM2_ViewModel
                         // Dispatch". The parent must be a SetModel, otherwise this throws.
                         int index = (channel.ParentModel as RPM2_Model.SetModel).ListOfChannelOrGroup.IndexOf(channel) + 1;
                         string indexWithZero = index.ToString("0000");
-                        string elementName = indexWithZero + " " + channel.Name;
-                        return elementName;
+                        return indexWithZero + " " + channel.Name;
                     }
                 }
                 else

@@ -683,8 +683,7 @@ namespace RPM2_ViewModel
         {
             get {
                 // Any state other than USB, including both flags false, is treated as WiFi.
-                RadioConnType radType = !this.USB ? RadioConnType.WIFI : RadioConnType.USB;
-                return radType;
+                return !this.USB ? RadioConnType.WIFI : RadioConnType.USB;
             }
         }
         public bool IsUsbOpInProgress

@@ -267,8 +267,7 @@ namespace RPM2_ViewModel
         {
             get
             {
-                var orderValue = CommonFunctionalities.ConvertToMaskedNumber(this.CurrentIdenChannelModel.Order, 2);
-                return orderValue;
+                return CommonFunctionalities.ConvertToMaskedNumber(this.CurrentIdenChannelModel.Order, 2);
             }
             set
             {

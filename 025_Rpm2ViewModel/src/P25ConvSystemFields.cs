@@ -429,8 +429,7 @@ namespace RPM2_ViewModel
             {
                 if (CurrentP25ConvSystemModel.ICallSet != null)
                 {
-                    Object Icallset = CurrentP25ConvSystemModel.ICallSet;
-                    return Icallset;
+                    return CurrentP25ConvSystemModel.ICallSet;
                 }
                 return null;
             }

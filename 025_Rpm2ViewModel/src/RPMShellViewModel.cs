@@ -203,8 +203,7 @@ namespace RPM2_ViewModel
 
 		private string SetErrorString(string error)
 		{
-			string header = RPM2_Utilities.Translator.Translate.Translate("Errors") + "  " ;
-			return header;
+			return RPM2_Utilities.Translator.Translate.Translate("Errors") + "  " ;
 		}
 
 	    /// <summary>
@@ -217,8 +216,7 @@ namespace RPM2_ViewModel
 			{
 				persName = persName.Remove(persName.LastIndexOf(" *"));
 			}
-			string header = RPM2_Utilities.Translator.Translate.Translate("ErrorFor") + persName;
-			return header;
+			return RPM2_Utilities.Translator.Translate.Translate("ErrorFor") + persName;
 		}
 
 		/// <summary>

@@ -433,8 +433,7 @@ namespace RPM2_ViewModel
         {
             // The next order is one past the current count. This is only unique while orders stay
             // 1..n, which is why ResetPortOrder runs after loads and deletes.
-            int Order = _portsForwarded.Count + 1;
-            return Order;
+            return _portsForwarded.Count + 1;
         }
         public void ResetPortOrder()
         {
@@ -524,8 +523,7 @@ namespace RPM2_ViewModel
         {
             // The next MAC order is one past the current count, which relies on MacOrder staying
             // 1..n through ResetMacOrder.
-            int Order = _macReservationData.Count + 1;
-            return Order;
+            return _macReservationData.Count + 1;
         }
         public void ResetMacOrder()
         {

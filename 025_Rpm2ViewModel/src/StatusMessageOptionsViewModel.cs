@@ -920,8 +920,7 @@ namespace RPM2_ViewModel
         }
         public int GenerateOrder()
         {
-            int count = _status.Count;
-            return count;
+            return _status.Count;
         }
 
         public void ResetOrder()
@@ -1041,8 +1040,7 @@ namespace RPM2_ViewModel
 
         public int GenerateOrderforMessage()
         {
-            int count = _message.Count;
-            return count;
+            return _message.Count;
         }
 
         public void ResetOrderforMessage()

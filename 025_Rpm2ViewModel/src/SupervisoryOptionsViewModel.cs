@@ -393,12 +393,12 @@ namespace RPM2_ViewModel
         {
             get
             {
-                System.Boolean functionReturnValue = false;
+                System.Boolean enabled = false;
                 if (IsUnityPortableType == true)
                 {
-                    functionReturnValue = _oneButtonEmergencyClearEnabled;
+                    enabled = _oneButtonEmergencyClearEnabled;
                 }
-                return functionReturnValue;
+                return enabled;
             }
             set
             {
@@ -416,12 +416,12 @@ namespace RPM2_ViewModel
         {
             get
             {
-                System.Boolean functionReturnValue = true;
+                System.Boolean showInfo = true;
                 if (IsUnityPortableType == true)
                 {
-                    functionReturnValue = _oneButtonEmergencyClearEnabled;
+                    showInfo = _oneButtonEmergencyClearEnabled;
                 }
-                return functionReturnValue;
+                return showInfo;
             }
         }
         public bool P25TInfiniteQueueTime
@@ -509,8 +509,7 @@ namespace RPM2_ViewModel
         {
             get
             {
-                System.Boolean functionReturnValue = RPM2_Utilities.CommonFunctionalities.IsXLPortable(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID) == true || RPM2_Utilities.CommonFunctionalities.IsXLMobile(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID) == true ? true : false;
-                return functionReturnValue;
+                return RPM2_Utilities.CommonFunctionalities.IsXLPortable(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID) == true || RPM2_Utilities.CommonFunctionalities.IsXLMobile(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID) == true ? true : false;
             }
         }
 
@@ -541,8 +540,7 @@ namespace RPM2_ViewModel
             {
                 // True for the CH100, any XL type, XG portables, Unity mobiles and XG mobiles;
                 // every other radio model reads false.
-                System.Boolean functionReturnValue = CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == System.Convert.ToInt32(RPM2_Utilities.Radios.CH100) || RPM2_Utilities.CommonFunctionalities.IsXLType(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID) == true || RPM2_Utilities.CommonFunctionalities.IsXGPortableType(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID) == true || RPM2_Utilities.CommonFunctionalities.IsUnityMobile(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID) == true || RPM2_Utilities.CommonFunctionalities.IsXGMobileType(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID) == true ? true : false;
-                return functionReturnValue;
+                return CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == System.Convert.ToInt32(RPM2_Utilities.Radios.CH100) || RPM2_Utilities.CommonFunctionalities.IsXLType(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID) == true || RPM2_Utilities.CommonFunctionalities.IsXGPortableType(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID) == true || RPM2_Utilities.CommonFunctionalities.IsUnityMobile(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID) == true || RPM2_Utilities.CommonFunctionalities.IsXGMobileType(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID) == true ? true : false;
             }
         }
 
@@ -551,8 +549,7 @@ namespace RPM2_ViewModel
         {
             get
             {
-                System.Boolean functionReturnValue = RPM2_Utilities.CommonFunctionalities.IsXLPortable(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID);
-                return functionReturnValue;
+                return RPM2_Utilities.CommonFunctionalities.IsXLPortable(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID);
             }
         }
         public bool MultiRegionICallViaKeypad
@@ -574,8 +571,7 @@ namespace RPM2_ViewModel
             get
             {
                 // True for XG portables, XG mobiles, XL portables and XL mobiles.
-                System.Boolean functionReturnValue = RPM2_Utilities.CommonFunctionalities.IsXGPortableType(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID) == true || RPM2_Utilities.CommonFunctionalities.IsXGMobileType(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID) == true || RPM2_Utilities.CommonFunctionalities.IsXLPortable(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID) == true || RPM2_Utilities.CommonFunctionalities.IsXLMobile(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID) == true ? true : false;
-                return functionReturnValue;
+                return RPM2_Utilities.CommonFunctionalities.IsXGPortableType(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID) == true || RPM2_Utilities.CommonFunctionalities.IsXGMobileType(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID) == true || RPM2_Utilities.CommonFunctionalities.IsXLPortable(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID) == true || RPM2_Utilities.CommonFunctionalities.IsXLMobile(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID) == true ? true : false;
             }
         }
 
@@ -607,8 +603,7 @@ namespace RPM2_ViewModel
             get
             {
                 // Enabled for every model except XL types and the CH521.
-                System.Boolean functionReturnValue = RPM2_Utilities.CommonFunctionalities.IsXLType(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID) == false && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(RPM2_Utilities.Radios.CH521) ? true : false;
-                return functionReturnValue;
+                return RPM2_Utilities.CommonFunctionalities.IsXLType(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID) == false && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(RPM2_Utilities.Radios.CH521) ? true : false;
             }
         }
 
@@ -619,8 +614,7 @@ namespace RPM2_ViewModel
             {
                 // Limited to XL portables and XL mobiles, the same set used by
                 // IsRxCallOTAPPlayToneEnabled.
-                System.Boolean functionReturnValue = RPM2_Utilities.CommonFunctionalities.IsXLPortable(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID) == true || RPM2_Utilities.CommonFunctionalities.IsXLMobile(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID);
-                return functionReturnValue;
+                return RPM2_Utilities.CommonFunctionalities.IsXLPortable(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID) == true || RPM2_Utilities.CommonFunctionalities.IsXLMobile(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID);
             }
         }
 
@@ -657,8 +651,7 @@ namespace RPM2_ViewModel
             {
                 // Enabled for any XL type; its tooltip shares the text used for the audible
                 // failsoft tone.
-                System.Boolean functionReturnValue = RPM2_Utilities.CommonFunctionalities.IsXLType(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID);
-                return functionReturnValue;
+                return RPM2_Utilities.CommonFunctionalities.IsXLType(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID);
             }
         }
         public bool TwoActionPowerOff
@@ -680,8 +673,7 @@ namespace RPM2_ViewModel
             {
                 // Only XL portables get two-action power off; the tooltip below uses the matching
                 // portable text.
-                System.Boolean functionReturnValue = RPM2_Utilities.CommonFunctionalities.IsXLPortable(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID);
-                return functionReturnValue;
+                return RPM2_Utilities.CommonFunctionalities.IsXLPortable(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID);
             }
         }
 

@@ -223,8 +223,7 @@ namespace RPM2_ViewModel
         /// </summary>
         public override object DispNoSetSelectedErrMsg()
         {
-             object errorStr = Translate.Translate("NoUserAliasListSelected");
-             return errorStr;
+             return Translate.Translate("NoUserAliasListSelected");
         }
 
         public override bool AddDetailedSetGridHeader(List<string> pHeader)

@@ -139,8 +139,7 @@ namespace RPM2_ViewModel
                 // True for any XL-type radio ID and for the XGT6 radio only; every other active
                 // radio type hides toggle announcements. This reads the active band split on every
                 // call, so the synopsis model must be loaded before the view binds.
-                bool supported = (CommonFunctionalities.IsXLType(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID) || CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.XGT6Radio))? true : false;
-                return supported;
+                return (CommonFunctionalities.IsXLType(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID) || CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.XGT6Radio))? true : false;
             }
         }
 
@@ -187,8 +186,7 @@ namespace RPM2_ViewModel
             {
                 // Enabled only when an announcement file path is set; both null and an empty
                 // string count as no file loaded.
-                bool enablewhschecks = (VoiceAnnunciationUtility.FilePath != null && VoiceAnnunciationUtility.FilePath != "")==true? true:false;
-                return enablewhschecks;
+                return (VoiceAnnunciationUtility.FilePath != null && VoiceAnnunciationUtility.FilePath != "")==true? true:false;
             }
         }
 

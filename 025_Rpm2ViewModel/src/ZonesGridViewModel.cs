@@ -502,8 +502,7 @@ namespace RPM2_ViewModel
 
         public override object DispNoSetSelectedErrMsg()
         {
-            var dispMsg = RPM2_Utilities.Translator.Translate.Translate("NoZonesSelected");
-            return dispMsg;
+            return RPM2_Utilities.Translator.Translate.Translate("NoZonesSelected");
         }
 
         public virtual object AddData()

@@ -28,23 +28,20 @@ namespace BusinessEngineRules
         public bool ValidateOnlyCharacters(string data)
         {
             Regex regexObj = new Regex(@"^[a-zA-Z]*$");
-            var bl = regexObj.IsMatch(data) ? true : false;
-            return bl;
+            return regexObj.IsMatch(data) ? true : false;
         }
 
         public bool ValidateOnlyNumerics(string data)
         {
             Regex regexObj = new Regex(@"^[0-9]*$");
-            var bl = regexObj.IsMatch(data) ? true : false;
-            return bl;
+            return regexObj.IsMatch(data) ? true : false;
 
         }
 
         public bool ValidateAlphaNumeric(string data)
         {
             Regex regexObj = new Regex(@"^[a-zA-Z0-9]*$");
-            var bl = regexObj.IsMatch(data) ? true : false;
-            return bl;
+            return regexObj.IsMatch(data) ? true : false;
         }
 
         /// <summary>
@@ -56,8 +53,7 @@ namespace BusinessEngineRules
         {
 
             Regex regexObj = new Regex(@"^^[a-fA-F0-9]*$");
-            var bl = regexObj.IsMatch(data) ? true : false;
-            return bl;
+            return regexObj.IsMatch(data) ? true : false;
 
         }
 
@@ -96,26 +92,22 @@ namespace BusinessEngineRules
                 // Only Characters
                 case 0:
                     Regex charSetObj = new Regex(@"^[a-zA-Z]*$");
-                    var blChar = charSetObj.IsMatch(data) ? true : false;
-                    return blChar;
+                    return charSetObj.IsMatch(data) ? true : false;
 
                 // Only Numerics
                 case 1:
                     Regex numericObj = new Regex(@"^[0-9]*$");
-                    var blNum = numericObj.IsMatch(data) ? true : false;
-                    return blNum;
+                    return numericObj.IsMatch(data) ? true : false;
 
                 // Alpha Numerics.
                 case 2:
                     Regex alphaNumericObj = new Regex(@"^[a-zA-Z0-9]*$");
-                    var blAlphaNum = alphaNumericObj.IsMatch(data) ? true : false;
-                    return blAlphaNum;
+                    return alphaNumericObj.IsMatch(data) ? true : false;
 
                 // HexaValues
                 case 3:
                     Regex hexaObj = new Regex(@"^^[a-fA-F0-9]*$");
-                    var blHex = hexaObj.IsMatch(data) ? true : false;
-                    return blHex;
+                    return hexaObj.IsMatch(data) ? true : false;
                 // Types outside 0–3 are written to the console and rejected.
                 default:
                     System.Console.WriteLine("Given String :" + data + " Given Validation Type:" + type + " Given String Length : " + maxLength);
