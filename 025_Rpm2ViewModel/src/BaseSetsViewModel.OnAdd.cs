@@ -232,8 +232,7 @@ namespace RPM2_ViewModel
                         {
                             // Outside an import, the radio-type confirmation must succeed; a false
                             // result returns before any model set is added.
-                            bool cancelConvTrunkSwitching = personalitySynopsisVM.OkRadiosButtonClick();
-                            if (!cancelConvTrunkSwitching)
+                            if (!personalitySynopsisVM.OkRadiosButtonClick())
                                 return;
                         }
                     }
@@ -316,8 +315,7 @@ namespace RPM2_ViewModel
                         }
                         else
                         {
-                            bool cancelConvTrunkSwitching = personalitySynopsisVM.OkRadiosButtonClick();
-                            if (!cancelConvTrunkSwitching)
+                            if (!personalitySynopsisVM.OkRadiosButtonClick())
                                 return;
                         }
                     }
@@ -465,8 +463,7 @@ namespace RPM2_ViewModel
                         }
                         else
                         {
-                            bool cancelConvTrunkSwitching = personalitySynopsisVM.OkRadiosButtonClick();
-                            if (!cancelConvTrunkSwitching)
+                            if (!personalitySynopsisVM.OkRadiosButtonClick())
                                 return;
                         }
                     }

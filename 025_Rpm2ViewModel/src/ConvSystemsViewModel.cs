@@ -191,8 +191,7 @@ namespace RPM2_ViewModel
                     RPMMessageBox.Show(Translate.Translate("AACSysDel").ToString(), "AAC Delete", MessageBoxButton.OK);
                     return;
                 }
-                bool isOpenSkySystem = IsOpenSkySysDelete(SelectedSystems);
-                if (isOpenSkySystem)
+                if (IsOpenSkySysDelete(SelectedSystems))
                 {
                     RPMMessageBox.Show(Translate.Translate("OpenSkyDelErrMsg").ToString(), "", MessageBoxButton.OK);
                     return;
@@ -362,8 +361,7 @@ namespace RPM2_ViewModel
             Dictionary<string, object> dictionary = new Dictionary<string, object>();
             dictionary.Add("ShowInTaskbar", false);
             // The dialog opens only when LoadSystemList reports success.
-            bool dialogResult = viewModel.LoadSystemList();
-            if (dialogResult)
+            if (viewModel.LoadSystemList())
             {
                 _windowManager.ShowDialog(viewModel
                     , null, dictionary);

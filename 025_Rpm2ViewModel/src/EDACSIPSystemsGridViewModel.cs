@@ -190,8 +190,7 @@ namespace RPM2_ViewModel
 
                 // If any selected system is protected, the whole delete is refused and nothing is
                 // removed.
-                bool IsOpenSkyDelSys = IsOpenSkySysDelete(SelectedSystems);
-                if (IsOpenSkyDelSys)
+                if (IsOpenSkySysDelete(SelectedSystems))
                 {
                     RPMMessageBox.Show(RPM2_Utilities.Translator.Translate.Translate("OpenSkyDelErrMsg").ToString(), "", MessageBoxButton.OK);
                     return;

@@ -243,8 +243,7 @@ namespace RPM2_ViewModel
                     return;
                 }
                 //checks if opensky system is selected for delete
-                bool isOpenSkySelected = IsOpenSkySysDelete(SelectedSystems);
-                if (isOpenSkySelected)
+                if (IsOpenSkySysDelete(SelectedSystems))
                 {
                     RPMMessageBox.Show(RPM2_Utilities.Translator.Translate.Translate("OpenSkyDelErrMsg").ToString(), "", MessageBoxButton.OK);
                     return;

@@ -328,8 +328,7 @@ namespace RPM2_ViewModel
                     {
                         // When the band split is invalid, the user must pick a radio type. If they
                         // cancel, the method returns and the base hyperlink handling is skipped.
-                        bool isOkPressed = PersonalityDistributor.CurrentPersonalitySynopsisVM.OkRadiosButtonClick();
-                        if (isOkPressed)
+                        if (PersonalityDistributor.CurrentPersonalitySynopsisVM.OkRadiosButtonClick())
                         {
                             pSynopsisVM = PersonalityDistributor.CurrentPersonalitySynopsisVM;
                             SelectedP25ConvSet.BandSplit = pSynopsisVM.ActiveRadioTypeBandSplit.EffectiveBandSplit[0];

@@ -652,8 +652,7 @@ namespace RPM2_ViewModel
                   // system.
                   if (!string.IsNullOrEmpty(convMDCID))
                   {
-                     bool bConvMDCID = this.IsHexaDecimalString(convMDCID);
-                     if (!bConvMDCID)
+                     if (!this.IsHexaDecimalString(convMDCID))
                      {
                         throw new Exception("Invalid Hexa-Decimal value provided for Conventional MDCID");
                      }
@@ -696,8 +695,7 @@ namespace RPM2_ViewModel
                   string unitID = arrP25ConvOver[4];
                   if (!string.IsNullOrEmpty(mdcID))
                   {
-                     bool bP25MDCID = this.IsHexaDecimalString(mdcID);
-                     if (!bP25MDCID)
+                     if (!this.IsHexaDecimalString(mdcID))
                      {
                         throw new Exception("Invalid Hexa-Decimal value provided for P25 Conventional MDCID");
                      }
@@ -1001,8 +999,7 @@ namespace RPM2_ViewModel
             // exception. Empty or null IDs skip the hex check and are still assigned below.
             if (!string.IsNullOrEmpty(strConvMDCID))
             {
-               bool bConvMDCID = this.IsHexaDecimalString(strConvMDCID);
-               if (!bConvMDCID)
+               if (!this.IsHexaDecimalString(strConvMDCID))
                {
                   Console.WriteLine("Invalid Hexa-Decimal value provided for Conventional MDCID");
                   return false;
@@ -1011,8 +1008,7 @@ namespace RPM2_ViewModel
 
             if (!string.IsNullOrEmpty(strEdacsID))
             {
-               bool bEdacsID = this.IsHexaDecimalString(strEdacsID);
-               if (!bEdacsID)
+               if (!this.IsHexaDecimalString(strEdacsID))
                {
                   Console.WriteLine("Invalid Hexa-Decimal value provided for EDACS ID");
                   return false;
@@ -1021,8 +1017,7 @@ namespace RPM2_ViewModel
 
             if (!string.IsNullOrEmpty(strEdacsIPID))
             {
-               bool bEdacsIPID = this.IsHexaDecimalString(strEdacsIPID);
-               if (!bEdacsIPID)
+               if (!this.IsHexaDecimalString(strEdacsIPID))
                {
                   Console.WriteLine("Invalid Hexa-Decimal value provided for EDACSIP ID");
                   return false;
@@ -1031,8 +1026,7 @@ namespace RPM2_ViewModel
 
             if (!string.IsNullOrEmpty(strP25ConvMDCID))
             {
-               bool bP25MDCID = this.IsHexaDecimalString(strP25ConvMDCID);
-               if (!bP25MDCID)
+               if (!this.IsHexaDecimalString(strP25ConvMDCID))
                {
                   Console.WriteLine("Invalid Hexa-Decimal value provided for P25 Conventional MDCID");
                   return false;

@@ -289,15 +289,13 @@ namespace RPM2_ViewModel
         /// </summary>
         public virtual void Handle(EventSetChangedInSystem sys)
         {
-            bool isOpenPersinProgress = PersonalityDistributor._currentPersViewModel.IsOpenPersinProgress;
-            if (!isOpenPersinProgress)
+            if (!PersonalityDistributor._currentPersViewModel.IsOpenPersinProgress)
             {
                 foreach (PortableRadioKnobOptionModel ProRKE in this.SystemGroupList)
                 {
                     // The global-operation flag is read again for each entry, so it reflects the
                     // state at the moment that entry is processed.
-                    bool isUseGlobalOperation = PersonalityDistributor._currentPersViewModel.baseSetViewModel.IsUseGlobalOperation;
-                    if (isUseGlobalOperation)
+                    if (PersonalityDistributor._currentPersViewModel.baseSetViewModel.IsUseGlobalOperation)
                     {
                         // Assigns the current value back through the setter so its side effects
                         // run against the changed system set.

@@ -1621,8 +1621,7 @@ namespace RPM2_ViewModel
 
                         _baselist.SelectedSiteList = sitelist;
                         // AddGlobalList uses SelectedSiteList, set just above.
-                        bool result = _baselist.AddGlobalList(CurrentPersonalityModel, CurrentSiteListModel, ListType.SiteLists);
-                        if (result)
+                        if (_baselist.AddGlobalList(CurrentPersonalityModel, CurrentSiteListModel, ListType.SiteLists))
                         {
                             RaisePropertyChanged("Lists");
                             RaisePropertyChanged("HasSiteList");

@@ -101,8 +101,7 @@ namespace RPM2_ViewModel
                     string directoryPath = System.IO.Path.GetDirectoryName(fileName);
 
                     // To validate the CRC value and make the user to select the valid vac file
-                    bool isValidCrc = CommonUtils.ValidateCRCValueFromAudioConfig(fileName);
-                    if (!isValidCrc)
+                    if (!CommonUtils.ValidateCRCValueFromAudioConfig(fileName))
                     {
                         RPMMessageBox.Show(RPM2_Utilities.Translator.Translate.Translate("InvalidAudioConfigfile").ToString(), "Radio Personality Manager 2", System.Windows.MessageBoxButton.OK);
                         return;
@@ -124,8 +123,7 @@ namespace RPM2_ViewModel
                         String changedStr = filesaveName.Substring(0, 12);
                         String newName = directoryPath + "\\" + changedStr + ".VAC";
 
-                        bool isVACTruncated = CommonUtils.TruncateAudioConfigNameHelper(filesaveName, directoryPath, "Radio Personality Manager 2");
-                        if (isVACTruncated)
+                        if (CommonUtils.TruncateAudioConfigNameHelper(filesaveName, directoryPath, "Radio Personality Manager 2"))
                         {
                             // File.Move throws if the destination exists, so an existing file of
                             // the truncated name is deleted first. The user has already agreed to
@@ -411,8 +409,7 @@ namespace RPM2_ViewModel
                     // If config file selected more than 12 characters, then truncate the vac name and save the config file in given destination folder
                     if (filesaveName.Length > 12)
                     {
-                        bool isVACTruncated = CommonUtils.TruncateAudioConfigNameHelper(filesaveName, directoryPath, "Radio Personality Manager 2");
-                        if (isVACTruncated)
+                        if (CommonUtils.TruncateAudioConfigNameHelper(filesaveName, directoryPath, "Radio Personality Manager 2"))
                         {
                             filesaveName = filesaveName.Substring(0, 12);
                         }

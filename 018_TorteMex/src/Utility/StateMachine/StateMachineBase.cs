@@ -351,8 +351,8 @@ namespace TorteMex.Utility.StateMachine
                     {
                         // Join returns true if the thread ended within one second. Otherwise the
                         // thread is aborted.
-                        Boolean wasItAborted = m_executeThread.Join(1000);
-                        if (!wasItAborted)
+                        Boolean endedInTime = m_executeThread.Join(1000);
+                        if (!endedInTime)
                         {
                             m_executeThread.Abort();
                         }
