@@ -16,7 +16,7 @@ namespace RPM2_ViewModel
                 // block and stored.
                 if (_convertPers)
                 {
-                    CDiagnosticOpts* diagnosticopts = (CDiagnosticOpts*)Module1.rhz(_cPersonality, Module1.rcq());
+                    CDiagnosticOpts* diagnosticopts = (CDiagnosticOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.rcq());
                     // If the native block is absent, the view model is left as it was. There are
                     // no defaults pushed into it.
                     if (diagnosticopts != null)
@@ -49,7 +49,7 @@ namespace RPM2_ViewModel
                     {
                         DiagnosticOptionsViewModel DiagnosticModel = new DiagnosticOptionsViewModel(_personalityModel, diagnosticone);
 
-                        CDiagnosticOpts* diagnosticopts = (CDiagnosticOpts*)Module1.rhz(_cPersonality, Module1.rcq());
+                        CDiagnosticOpts* diagnosticopts = (CDiagnosticOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.rcq());
                         // A fresh block is built only when none exists. Fields that are not
                         // assigned below keep whatever the constructor call gives them.
                         if (diagnosticopts == null)
@@ -111,7 +111,7 @@ namespace RPM2_ViewModel
 
                         // The block is stored only after every field is set, so a throw partway
                         // through skips the store.
-                        Module1.rhs(_cPersonality, (CObject*)diagnosticopts);
+                        Module1.PersonalitySetOption(_cPersonality, (CObject*)diagnosticopts);
                     }
                 }
 
@@ -131,7 +131,7 @@ namespace RPM2_ViewModel
 
                 if (_convertPers)
                 {
-                    CDTMFOpts* dtmffopts = (CDTMFOpts*)Module1.rhz(_cPersonality, Module1.rck());
+                    CDTMFOpts* dtmffopts = (CDTMFOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.rck());
                     if (dtmffopts != null)
                     {
 
@@ -161,7 +161,7 @@ namespace RPM2_ViewModel
                     {
                          DTMFOptionsViewModel dtmfViewModel = new DTMFOptionsViewModel(_personalityModel, dtmfdOptsModel);
  
-                        CDTMFOpts* dtmfOpts = (CDTMFOpts*)Module1.rhz(_cPersonality, Module1.rck());
+                        CDTMFOpts* dtmfOpts = (CDTMFOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.rck());
                         if (dtmfOpts == null)
                         {
                             dtmfOpts = Module1.rcj(unchecked((CDTMFOpts*)(nint)Module1.luv(64u)));
@@ -180,7 +180,7 @@ namespace RPM2_ViewModel
                        
                         // The block is stored after all six timing fields are converted. A
                         // conversion that throws leaves the block unstored.
-                        Module1.rhs(_cPersonality, (CObject*)dtmfOpts);
+                        Module1.PersonalitySetOption(_cPersonality, (CObject*)dtmfOpts);
                     }
                 }
             }
@@ -197,7 +197,7 @@ namespace RPM2_ViewModel
 
                 if (_convertPers)
                 {
-                    CKeypadCtrlOpts* keypadCtrlOpts = (CKeypadCtrlOpts*)Module1.rhz(_cPersonality, Module1.rcd());
+                    CKeypadCtrlOpts* keypadCtrlOpts = (CKeypadCtrlOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.rcd());
                     if (keypadCtrlOpts != null)
                     {
                         if (_personalityViewModel.keypadOpts == null)
@@ -220,7 +220,7 @@ namespace RPM2_ViewModel
                     if (keypadOptionsModel != null)
                     {
                         KeypadOptionsViewModel keypadOptionsViewModel = new KeypadOptionsViewModel(_personalityModel, keypadOptionsModel);
-                        CKeypadCtrlOpts* keypadCtrlOpts = (CKeypadCtrlOpts*)Module1.rhz(_cPersonality, Module1.rcd());
+                        CKeypadCtrlOpts* keypadCtrlOpts = (CKeypadCtrlOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.rcd());
                         if (keypadCtrlOpts == null)
                         {
                             keypadCtrlOpts = Module1.rcc(unchecked((CKeypadCtrlOpts*)(nint)Module1.luv(28u)));
@@ -249,7 +249,7 @@ namespace RPM2_ViewModel
                         // flag above.
                         keypadCtrlOpts->RemoveType99MonitorKey = (byte)(keypadOptionsViewModel.IsRemoveType99MonitorKeyChecked ? 1 : 0);
 
-                        Module1.rhs(_cPersonality, (CObject*)keypadCtrlOpts);
+                        Module1.PersonalitySetOption(_cPersonality, (CObject*)keypadCtrlOpts);
                     }
                 }
  
@@ -268,7 +268,7 @@ namespace RPM2_ViewModel
 
                 if (_convertPers)
                 {
-                    CMrkOpts* mrkOpts = (CMrkOpts*)Module1.rhz(_cPersonality, Module1.rbn());
+                    CMrkOpts* mrkOpts = (CMrkOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.rbn());
                     if (mrkOpts != null)
                     {
                         if (_personalityViewModel.portableRadioOpts == null)
@@ -299,7 +299,7 @@ namespace RPM2_ViewModel
                     {
                         PortableRadioOptionsViewModel portableRadioOptionsViewModel = new PortableRadioOptionsViewModel(_personalityModel, portableRadioOptionsModel);
 
-                        CMrkOpts* mrkOpts = (CMrkOpts*)Module1.rhz(_cPersonality, Module1.rbn());
+                        CMrkOpts* mrkOpts = (CMrkOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.rbn());
                         if (mrkOpts == null)
                         {
                             mrkOpts = Module1.rbm(unchecked((CMrkOpts*)(nint)Module1.luv(20u)));
@@ -321,7 +321,7 @@ namespace RPM2_ViewModel
                         }
                         mrkOpts->HighMicGain = (portableRadioOptionsViewModel.IsHighMICGainChecked ? (byte)1 : (byte)0);
                         mrkOpts->LowBatteryAlarm = (portableRadioOptionsViewModel.IsLowBatteryAlarmChecked ? (byte)1 : (byte)0);
-                        Module1.rhs(_cPersonality, (CObject*)mrkOpts);
+                        Module1.PersonalitySetOption(_cPersonality, (CObject*)mrkOpts);
                     }
                 }
 
@@ -341,8 +341,8 @@ namespace RPM2_ViewModel
                 // independently when present.
                 if (_convertPers)
                 {
-                    extSpkrOpts = (CExtSpkrOpts*)Module1.rhz(_cPersonality, Module1.res());
-                    pubAddOpts = (CPubAddOpts*)Module1.rhz(_cPersonality, Module1.rer());
+                    extSpkrOpts = (CExtSpkrOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.res());
+                    pubAddOpts = (CPubAddOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.rer());
                     if (extSpkrOpts != null)
                     {
                         // Either block may be the first to create the shared view model, so both
@@ -400,8 +400,8 @@ namespace RPM2_ViewModel
                     {
                        ExternalSpeakerOptionsViewModel externalspeakeroptions = new ExternalSpeakerOptionsViewModel(_personalityModel, externalspeakerModel);
 
-                        extSpkrOpts = (CExtSpkrOpts*)Module1.rhz(_cPersonality, Module1.res());
-                        pubAddOpts = (CPubAddOpts*)Module1.rhz(_cPersonality, Module1.rer());
+                        extSpkrOpts = (CExtSpkrOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.res());
+                        pubAddOpts = (CPubAddOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.rer());
                         if (extSpkrOpts == null)
                         {
                             extSpkrOpts = Module1.reo(unchecked((CExtSpkrOpts*)(nint)Module1.luv(16u)));
@@ -429,7 +429,7 @@ namespace RPM2_ViewModel
                         
                         // The external speaker block is stored before the public address block is
                         // handled. A failure in the latter still leaves this one stored.
-                        Module1.rhs(_cPersonality, (CObject*)extSpkrOpts);
+                        Module1.PersonalitySetOption(_cPersonality, (CObject*)extSpkrOpts);
 
                         // The public address block is fetched before the external speaker block is
                         // stored but created only here. Each block is looked up and created on its
@@ -456,7 +456,7 @@ namespace RPM2_ViewModel
                                 pubAddOpts->PubActiveHigh = 1;
                             }
                         }
-                    Module1.rhs(_cPersonality, (CObject*)pubAddOpts);
+                    Module1.PersonalitySetOption(_cPersonality, (CObject*)pubAddOpts);
                     }
                 }
 

@@ -204,9 +204,9 @@ namespace RPM2_ViewModel
             {
                 if (_convertPers)
                 {
-                    for (int setIndex = 0; setIndex < Module1.quf(_cPersonality); setIndex++)
+                    for (int setIndex = 0; setIndex < Module1.PersonalityGetIdenDataSetCount(_cPersonality); setIndex++)
                     {
-                        CIdenDataSet* cIdenDataSet = (CIdenDataSet*)Module1.rhb(_cPersonality, setIndex, SetType.IdenDataSet);
+                        CIdenDataSet* cIdenDataSet = (CIdenDataSet*)Module1.PersonalityGetSet(_cPersonality, setIndex, SetType.IdenDataSet);
                         if (cIdenDataSet != null)
                         {
                             IdenSetViewModel idenSetViewModel = new IdenSetViewModel();
@@ -441,7 +441,7 @@ namespace RPM2_ViewModel
                 if (optionsBase != null)
                 {
                     DataOptionsViewModel dataOptionsViewModel = new DataOptionsViewModel(_personalityModel, optionsBase, null);
-                    ConvertDNP3Routes(dataOptionsViewModel, (CDataOpts*)Module1.rhz(_cPersonality, Module1.rgd()));
+                    ConvertDNP3Routes(dataOptionsViewModel, (CDataOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.rgd()));
                 }
                 ConvertP25OTAROption();
                 if (RPM2_Utilities.CommonFunctionalities.IsXLPortable(_radioName))
@@ -486,7 +486,7 @@ namespace RPM2_ViewModel
                 CIgnitionOpts* pIgnitionOpt = default(CIgnitionOpts*);
                 if (_convertPers)
                 {
-                    pIgnitionOpt = (CIgnitionOpts*)Module1.rhz(_cPersonality, Module1.rcw()); //Value_Of_AnalogRepeater;
+                    pIgnitionOpt = (CIgnitionOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.rcw()); //Value_Of_AnalogRepeater;
                     if (pIgnitionOpt != null)
                     {
                         if (_personalityViewModel.pAnalogVehicularOpts == null)
@@ -532,7 +532,7 @@ namespace RPM2_ViewModel
                     if (pAnalogVehicularOpts != null)
                     {
                         AnalogVehicularOptionsViewModel analogVehicRepOpts = new AnalogVehicularOptionsViewModel(_personalityModel, pAnalogVehicularOpts, null);//Model to viewmodel conversion
-                        pIgnitionOpt = (CIgnitionOpts*)Module1.rhz(_cPersonality, Module1.rcw()); //Value_Of_AnalogRepeater
+                        pIgnitionOpt = (CIgnitionOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.rcw()); //Value_Of_AnalogRepeater
                         // If the personality has no ignition record yet, a new one is created
                         // before the fields below are filled in.
                         if (pIgnitionOpt == null)
@@ -578,7 +578,7 @@ namespace RPM2_ViewModel
                         pIgnitionOpt->CanChangeScanState = externalAlarm;
                         // The record is stored back into the personality whether it was found or
                         // newly created.
-                        Module1.rhs(_cPersonality, (CObject*)pIgnitionOpt);//Set the options to personality
+                        Module1.PersonalitySetOption(_cPersonality, (CObject*)pIgnitionOpt);//Set the options to personality
                     }
                 }
             }

@@ -150,7 +150,7 @@ internal partial class Module1
     internal static unsafe void qsm(CObArray* a0, int a1, CObject* a2) => throw Absent();
     internal static unsafe void qsn(CObArray* a0, int a1, int a2) => throw Absent();
     internal static unsafe void qso(CObList* a0, CObject* a1) => throw Absent();
-    internal static unsafe int quf(CPersonality* a0) => throw Absent();
+    internal static unsafe int PersonalityGetIdenDataSetCount(CPersonality* a0) => throw Absent();
     internal static unsafe void* qvy(CVideoSettingOpts* a0) => throw Absent();
     internal static unsafe CRuntimeClass* qvz() => throw Absent();
     internal static unsafe void* qwa(CEventLoggingOpts* a0) => throw Absent();
@@ -218,11 +218,11 @@ internal partial class Module1
     internal static unsafe void rgv(CPersonality* a0, CSet* a1, RPM2_ViewModel.SetType a2) => throw Absent();
     internal static unsafe void rgw(CSet* a0, CObject* a1) => throw Absent();
     internal static unsafe CRuntimeClass* rgz() => throw Absent();
-    internal static unsafe void* rhb(CPersonality* a0, int a1, RPM2_ViewModel.SetType a2) => throw Absent();
+    internal static unsafe void* PersonalityGetSet(CPersonality* a0, int a1, RPM2_ViewModel.SetType a2) => throw Absent();
     internal static unsafe void* rhe(CSet* a0, int a1) => throw Absent();
     internal static unsafe CDefaultIdenElem* rhf(CDefaultIdenElem* a0) => throw Absent();
-    internal static unsafe void rhs(CPersonality* a0, CObject* a1) => throw Absent();
-    internal static unsafe void* rhz(CPersonality* a0, CRuntimeClass* a1) => throw Absent();
+    internal static unsafe void PersonalitySetOption(CPersonality* a0, CObject* a1) => throw Absent();
+    internal static unsafe void* PersonalityGetOption(CPersonality* a0, CRuntimeClass* a1) => throw Absent();
     internal static unsafe char rip(ATL.cf* a0, int a1) => throw Absent();
     internal static unsafe CRuntimeClass* rir() => throw Absent();
     internal static unsafe int rke(_RTL_CRITICAL_SECTION* a0, uint a1, uint a2) => throw Absent();

@@ -133,7 +133,7 @@ namespace RPM2_ViewModel
 
         /// <summary>
         /// Clears the personality and the cached sub-object pointers, so the first reader of each
-        /// section fetches its sub-object through rhz.
+        /// section fetches its sub-object through PersonalityGetOption.
         /// </summary>
         unsafe void InitializeXMLParser()
         {
@@ -401,7 +401,7 @@ namespace RPM2_ViewModel
             catch (Exception ex)
             {
                 // Reached only when something outside the per-section handlers throws.
-                // PopulateModelFromXML is then skipped, so nothing parsed so far is handed to rhs.
+                // PopulateModelFromXML is then skipped, so nothing parsed so far is handed to PersonalitySetOption.
                 ThrowErrorMessage(ex, "ParseXMLDocumentObject, Exception Occurred ");
             }
         }
@@ -935,14 +935,14 @@ namespace RPM2_ViewModel
             {
                 if (mandownNode != null)
                 {
-                    // The accessory device is asked from the personality through rhz only once and
-                    // then cached. When rhz returns null, a 28-byte block from luv is passed to
+                    // The accessory device is asked from the personality through PersonalityGetOption only once and
+                    // then cached. When PersonalityGetOption returns null, a 28-byte block from luv is passed to
                     // rfu and the result is cached instead. Later sections reuse the cached
                     // pointer, and PopulateModelFromXML hands it back to the personality at the
                     // end.
                     if (_cAccessoryDevice == null)
                     {
-                        void* tempPtr = rhz(_cPersonality, rfv());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, rfv());
                         _cAccessoryDevice = (CAccessoryDevice*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -1008,7 +1008,7 @@ namespace RPM2_ViewModel
                     {
                         // Same fetch-or-create as the accessory device. The block is 8 bytes, and
                         // the three bytes written below sit at 5, 6 and 7.
-                        void* tempPtr = rhz(_cPersonality, rfr());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, rfr());
                         _cMandown = (CMandown*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -1067,7 +1067,7 @@ namespace RPM2_ViewModel
                     //cCustomMenu
                     if (_cCustomMenu == null)
                     {
-                        void* tempPtr = rhz(_cPersonality, rft());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, rft());
                         _cCustomMenu = (CCustomMenuoptions*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -1118,7 +1118,7 @@ namespace RPM2_ViewModel
                     // lands in the same object whichever section comes first.
                     if (_cCustomMenu == null)
                     {
-                        void* tempPtr = rhz(_cPersonality, rft());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, rft());
                         _cCustomMenu = (CCustomMenuoptions*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -1170,7 +1170,7 @@ namespace RPM2_ViewModel
                 {
                     if (_cGenOpts == null)
                     {
-                        void* tempPtr = rhz(_cPersonality, rgz());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, rgz());
                         _cGenOpts = (CGenRadioOpts*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -1230,7 +1230,7 @@ namespace RPM2_ViewModel
                     // the loop, because any audioEioOutput may feed either one.
                     if (_cExtSpkrOpts == null)
                     {
-                        void* tempPtr = rhz(_cPersonality, res());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, res());
                         _cExtSpkrOpts = (CExtSpkrOpts*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -1261,7 +1261,7 @@ namespace RPM2_ViewModel
 
                     if (_cPubAddOpts == null)
                     {
-                        void* tempPtr = rhz(_cPersonality, rer());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, rer());
                         _cPubAddOpts = (CPubAddOpts*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -1387,7 +1387,7 @@ namespace RPM2_ViewModel
                 {
                     if (_cTimerOpts == null)
                     {
-                        void* tempPtr = rhz(_cPersonality, qzi());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, qzi());
                         _cTimerOpts = (CTimerOpts*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -1446,7 +1446,7 @@ namespace RPM2_ViewModel
                     // "ON".
                     if (_cGenOpts == null)
                     {
-                        void* tempPtr = rhz(_cPersonality, rgz());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, rgz());
                         _cGenOpts = (CGenRadioOpts*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -1500,7 +1500,7 @@ namespace RPM2_ViewModel
                     // whichever section comes first fetches or creates it.
                     if (_cSupervisoryOpts == null)
                     {
-                        void* tempPtr = rhz(_cPersonality, qzr());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, qzr());
                         _cSupervisoryOpts = (CSupervisoryOpts*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -1604,7 +1604,7 @@ namespace RPM2_ViewModel
                 {
                     if (_cAlertOpts == null)
                     {
-                        void* tempPtr = rhz(_cPersonality, rdr());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, rdr());
                         _cAlertOpts = (CAlertOpts*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -1664,7 +1664,7 @@ namespace RPM2_ViewModel
                 {
                     if (_cAudioSettings == null)
                     {
-                        void* tempPtr = rhz(_cPersonality, rey());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, rey());
                         _cAudioSettings = (CAudioSettings*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -1718,7 +1718,7 @@ namespace RPM2_ViewModel
                 {
                     if (_cPowerUpOpts == null)
                     {
-                        void* tempPtr = rhz(_cPersonality, rbe());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, rbe());
                         _cPowerUpOpts = (CPowerUpOpts*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -1789,7 +1789,7 @@ namespace RPM2_ViewModel
                 {
                     if (_cHazardOpts == null)
                     {
-                        void* tempPtr = rhz(_cPersonality, qws());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, qws());
                         _cHazardOpts = (CHazardModeOpts*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -1856,7 +1856,7 @@ namespace RPM2_ViewModel
                 {
                     if (_cSelfcheckOpts == null)
                     {
-                        void* tempPtr = rhz(_cPersonality, qwq());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, qwq());
                         _cSelfcheckOpts = (CSelfcheckModeOpts*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -1923,7 +1923,7 @@ namespace RPM2_ViewModel
                 {
                     if (_cVRMobileModeOpts == null)
                     {
-                        void* tempPtr = rhz(_cPersonality, qwo());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, qwo());
                         _cVRMobileModeOpts = (CVRMobileModeOpts*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -1978,7 +1978,7 @@ namespace RPM2_ViewModel
                 {
                     if (_cEventLogOpts == null)
                     {
-                        void* tempPtr = rhz(_cPersonality, qwb());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, qwb());
                         _cEventLogOpts = (CEventLoggingOpts*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -2053,7 +2053,7 @@ namespace RPM2_ViewModel
                     XmlNode childNode;
                     if (_cStatusMsgOpts == null)
                     {
-                        void* tempPtr = rhz(_cPersonality, rae());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, rae());
                         _cStatusMsgOpts = (CStatus*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -2183,7 +2183,7 @@ namespace RPM2_ViewModel
 
                     if (_cVideoSettingOpts == null)
                     {
-                        void* tempPtr = rhz(_cPersonality, qvz());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, qvz());
                         _cVideoSettingOpts = (CVideoSettingOpts*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -2274,7 +2274,7 @@ namespace RPM2_ViewModel
                     {
                         // Same fetch-or-create as the miscConfig reader, so both write into one
                         // supervisory object.
-                        void* tempPtr = rhz(_cPersonality,qzr());
+                        void* tempPtr = PersonalityGetOption(_cPersonality,qzr());
                         _cSupervisoryOpts = (CSupervisoryOpts*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -2999,7 +2999,7 @@ namespace RPM2_ViewModel
         #region Viewmodel to model Writeback
 
         /// <summary>
-        /// Each cached sub-object that is not null is passed to rhs together with the personality,
+        /// Each cached sub-object that is not null is passed to PersonalitySetOption together with the personality,
         /// in this fixed order. Sub-objects no section touched stay null and are skipped.
         /// </summary>
         unsafe private void PopulateModelFromXML()
@@ -3011,228 +3011,228 @@ namespace RPM2_ViewModel
                 void* accD = _cAccessoryDevice;
                 if (accD != null)
                 {
-                    rhs(_cPersonality, (CObject*)accD);
+                    PersonalitySetOption(_cPersonality, (CObject*)accD);
                 }
                 void* mand = _cMandown;
                 if (mand != null)
                 {
-                    rhs(_cPersonality, (CObject*)mand);
+                    PersonalitySetOption(_cPersonality, (CObject*)mand);
                 }
                 void* gen = _cGenOpts;
                 if (gen != null)
                 {
-                    rhs(_cPersonality, (CObject*)gen);
+                    PersonalitySetOption(_cPersonality, (CObject*)gen);
                 }
                 void* btooth = _cBluetooth;
                 if (btooth != null)
                 {
-                    rhs(_cPersonality, (CObject*)btooth);
+                    PersonalitySetOption(_cPersonality, (CObject*)btooth);
                 }
                 void* proBtns = _cProgButtons;
                 if (proBtns != null)
                 {
-                    rhs(_cPersonality, (CObject*)proBtns);
+                    PersonalitySetOption(_cPersonality, (CObject*)proBtns);
                 }
                 void* alert = _cAlertOpts;
                 if (alert != null)
                 {
-                    rhs(_cPersonality, (CObject*)alert);
+                    PersonalitySetOption(_cPersonality, (CObject*)alert);
                 }
                 void* auD = _cAudioSettings;
                 if (auD != null)
                 {
-                    rhs(_cPersonality, (CObject*)auD);
+                    PersonalitySetOption(_cPersonality, (CObject*)auD);
                 }
                 void* vA = _cVAOption;
                 if (vA != null)
                 {
-                    rhs(_cPersonality, (CObject*)vA);
+                    PersonalitySetOption(_cPersonality, (CObject*)vA);
                 }
                 void* gps = _cGPSSettings;
                 if (gps != null)
                 {
-                    rhs(_cPersonality, (CObject*)gps);
+                    PersonalitySetOption(_cPersonality, (CObject*)gps);
                 }
                 void* bat = _cBatterySettings;
                 if (bat != null)
                 {
-                    rhs(_cPersonality, (CObject*)bat);
+                    PersonalitySetOption(_cPersonality, (CObject*)bat);
                 }
                 void* clock = _cClockSettings;
                 if (clock != null)
                 {
-                    rhs(_cPersonality, (CObject*)clock);
+                    PersonalitySetOption(_cPersonality, (CObject*)clock);
                 }
                 void* display = _cDisplaySettings;
                 if (display != null)
                 {
-                    rhs(_cPersonality, (CObject*)display);
+                    PersonalitySetOption(_cPersonality, (CObject*)display);
                 }
                 void* portable = _cPortableOption;
                 if (portable != null)
                 {
-                    rhs(_cPersonality, (CObject*)portable);
+                    PersonalitySetOption(_cPersonality, (CObject*)portable);
                 }
                 void* pwrUpOpts = _cPowerUpOpts;
                 if (pwrUpOpts != null)
                 {
-                    rhs(_cPersonality, (CObject*)pwrUpOpts);
+                    PersonalitySetOption(_cPersonality, (CObject*)pwrUpOpts);
                 }
                 void* eclProg = _cEclipseProgButton;
                 if (eclProg != null)
                 {
-                    rhs(_cPersonality, (CObject*)eclProg);
+                    PersonalitySetOption(_cPersonality, (CObject*)eclProg);
                 }
                 void* pro2 = _cProgrammableStatusIconOption;
                 if (pro2 != null)
                 {
-                    rhs(_cPersonality, (CObject*)pro2);
+                    PersonalitySetOption(_cPersonality, (CObject*)pro2);
                 }
                 void* netC = _cNetworkOption;
                 if (netC != null)
                 {
-                    rhs(_cPersonality, (CObject*)netC);
+                    PersonalitySetOption(_cPersonality, (CObject*)netC);
                 }
                 void* prom = _cProgrammableSwitches;
                 if (prom != null)
                 {
-                    rhs(_cPersonality, (CObject*)prom);
+                    PersonalitySetOption(_cPersonality, (CObject*)prom);
                 }
                 void* csm = _cCustomMenu;
                 if (csm != null)
                 {
-                    rhs(_cPersonality, (CObject*)csm);
+                    PersonalitySetOption(_cPersonality, (CObject*)csm);
                 }
                 void* ali = _cAliasList;
                 if (ali != null)
                 {
-                    rhs(_cPersonality, (CObject*)ali);
+                    PersonalitySetOption(_cPersonality, (CObject*)ali);
                 }
                 void* eSp = _cExtSpkrOpts;
                 if (eSp != null)
                 {
-                    rhs(_cPersonality, (CObject*)eSp);
+                    PersonalitySetOption(_cPersonality, (CObject*)eSp);
                 }
                 void* pubP = _cPubAddOpts;
                 if (pubP != null)
                 {
-                    rhs(_cPersonality, (CObject*)pubP);
+                    PersonalitySetOption(_cPersonality, (CObject*)pubP);
                 }
                 void* aloP = _cExtIO;
                 if (aloP != null)
                 {
-                    rhs(_cPersonality, (CObject*)aloP);
+                    PersonalitySetOption(_cPersonality, (CObject*)aloP);
                 }
                 void* ddp = _cDataOpts;
                 if (ddp != null)
                 {
-                    rhs(_cPersonality, (CObject*)ddp);
+                    PersonalitySetOption(_cPersonality, (CObject*)ddp);
                 }
                 void* eMrP = _cEmrChkInTimer;
                 if (eMrP != null)
                 {
-                    rhs(_cPersonality, (CObject*)eMrP);
+                    PersonalitySetOption(_cPersonality, (CObject*)eMrP);
                 }
                 void* hrdP = _cHazardOpts;
                 if (hrdP != null)
                 {
-                    rhs(_cPersonality, (CObject*)hrdP);
+                    PersonalitySetOption(_cPersonality, (CObject*)hrdP);
                 }
                 void* selFP = _cSelfcheckOpts;
                 if (selFP != null)
                 {
-                    rhs(_cPersonality, (CObject*)selFP);
+                    PersonalitySetOption(_cPersonality, (CObject*)selFP);
                 }
                 void* supP = _cSupervisoryOpts;
                 if (supP != null)
                 {
-                    rhs(_cPersonality, (CObject*)supP);
+                    PersonalitySetOption(_cPersonality, (CObject*)supP);
                 }
                 void* tP = _cTimerOpts;
                 if (tP != null)
                 {
-                    rhs(_cPersonality, (CObject*)tP);
+                    PersonalitySetOption(_cPersonality, (CObject*)tP);
                 }
                 void* vrp = _cVRMobileModeOpts;
                 if (vrp != null)
                 {
-                    rhs(_cPersonality, (CObject*)vrp);
+                    PersonalitySetOption(_cPersonality, (CObject*)vrp);
                 }
                 void* icsP = _cIncidentCommandOpts;
                 if (icsP != null)
                 {
-                    rhs(_cPersonality, (CObject*)icsP);
+                    PersonalitySetOption(_cPersonality, (CObject*)icsP);
                 }
                 void* ecp = _cEventLogOpts;
                 if (ecp != null)
                 {
-                    rhs(_cPersonality, (CObject*)ecp);
+                    PersonalitySetOption(_cPersonality, (CObject*)ecp);
                 }
                 void* vStatus = _cStatusMsgOpts;
                 if (vStatus != null)
                 {
-                    rhs(_cPersonality, (CObject*)vStatus);
+                    PersonalitySetOption(_cPersonality, (CObject*)vStatus);
                 }
                 void* vVideo = _cVideoSettingOpts;
                 if (vVideo != null)
                 {
-                    rhs(_cPersonality, (CObject*)vVideo);
+                    PersonalitySetOption(_cPersonality, (CObject*)vVideo);
                 }
             }
         }
 
         /// <summary>
-        /// Every cached pointer is first read again from the personality through rhz, so the XML
+        /// Every cached pointer is first read again from the personality through PersonalityGetOption, so the XML
         /// reflects the personality as it is now, not what an earlier parse cached. A null result
         /// skips the matching update and leaves that XML section as it was.
         /// </summary>
         unsafe private void PopulateXMLFromModel(PersonalityModel persMod)
         {
-            _cAccessoryDevice = (CAccessoryDevice*)rhz(_cPersonality, rfv());
-            _cMandown = (CMandown*)rhz(_cPersonality, rfr());                              
-            _cGenOpts = (CGenRadioOpts*)rhz(_cPersonality, rgz());
-            _cBluetooth = (CBluetooth*)rhz(_cPersonality, reu());
-            _cProgButtons = (CProgButtons*)rhz(_cPersonality, reb());
-            _cAlertOpts = (CAlertOpts*)rhz(_cPersonality, rdr());            
-            _cAudioSettings = (CAudioSettings*)rhz(_cPersonality, rey());
-            _cGPSSettings = (CGPSSettings*)rhz(_cPersonality, red());
-            _cBatterySettings = (CBatterySettings*)rhz(_cPersonality, rir());
-            _cClockSettings = (CClockSettings*)rhz(_cPersonality, rek());
-            _cDisplaySettings = (CDisplaySettings*)rhz(_cPersonality, rei());
-            _cCustomMenu = (CCustomMenuoptions*)rhz(_cPersonality, rft());
+            _cAccessoryDevice = (CAccessoryDevice*)PersonalityGetOption(_cPersonality, rfv());
+            _cMandown = (CMandown*)PersonalityGetOption(_cPersonality, rfr());                              
+            _cGenOpts = (CGenRadioOpts*)PersonalityGetOption(_cPersonality, rgz());
+            _cBluetooth = (CBluetooth*)PersonalityGetOption(_cPersonality, reu());
+            _cProgButtons = (CProgButtons*)PersonalityGetOption(_cPersonality, reb());
+            _cAlertOpts = (CAlertOpts*)PersonalityGetOption(_cPersonality, rdr());            
+            _cAudioSettings = (CAudioSettings*)PersonalityGetOption(_cPersonality, rey());
+            _cGPSSettings = (CGPSSettings*)PersonalityGetOption(_cPersonality, red());
+            _cBatterySettings = (CBatterySettings*)PersonalityGetOption(_cPersonality, rir());
+            _cClockSettings = (CClockSettings*)PersonalityGetOption(_cPersonality, rek());
+            _cDisplaySettings = (CDisplaySettings*)PersonalityGetOption(_cPersonality, rei());
+            _cCustomMenu = (CCustomMenuoptions*)PersonalityGetOption(_cPersonality, rft());
             // For the IsDaytona family, the portable options are asked for with qyw() and the
             // alias list, external speaker and public address objects are fetched. Other radios
             // ask with rdt() and do not fetch those three here.
             if (IsDaytona())                               //v3021,  v3035
             {                
-                _cPortableOption = (CPortableoptions*)rhz(_cPersonality, qyw());
-                _cAliasList = (CAliasList*)rhz(_cPersonality, rfl());
-                _cExtSpkrOpts = (CExtSpkrOpts*)rhz(_cPersonality, res());
-                _cPubAddOpts = (CPubAddOpts*)rhz(_cPersonality, rer());
+                _cPortableOption = (CPortableoptions*)PersonalityGetOption(_cPersonality, qyw());
+                _cAliasList = (CAliasList*)PersonalityGetOption(_cPersonality, rfl());
+                _cExtSpkrOpts = (CExtSpkrOpts*)PersonalityGetOption(_cPersonality, res());
+                _cPubAddOpts = (CPubAddOpts*)PersonalityGetOption(_cPersonality, rer());
             }
             else
             {
-               _cPortableOption = (CPortableoptions*)rhz(_cPersonality, rdt());
+               _cPortableOption = (CPortableoptions*)PersonalityGetOption(_cPersonality, rdt());
             }
-            _cPowerUpOpts = (CPowerUpOpts*)rhz(_cPersonality, rbe());
-            _cEclipseProgButton = (CEclipseProgButton*)rhz(_cPersonality, qyo());
-            _cProgrammableStatusIconOption = (CProgrammableStatusIconOption*)rhz(_cPersonality, qyk());
-            _cNetworkOption = (CNetworkConfig*)rhz(_cPersonality, qxu());
-            _cProgrammableSwitches = (CProgrammableSwitches*)rhz(_cPersonality, rdz());
-            _cVAOption = (CVoiceAnnunciation*)rhz(_cPersonality, qxi());
-            _cExtIO = (CAlarmOpts*)rhz(_cPersonality, rem());
-            _cDataOpts = (CDataOpts*)rhz(_cPersonality, rgd());
-            _cOtarList = (COTARArray*)rhz(_cPersonality, rbt());
-            _cEmrChkInTimer = (CEmerChkTOpts*)rhz(_cPersonality, qwu());
-            _cHazardOpts = (CHazardModeOpts*)rhz(_cPersonality, qws());
-            _cSelfcheckOpts = (CSelfcheckModeOpts*)rhz(_cPersonality, qwq());
-            _cSupervisoryOpts = (CSupervisoryOpts*)rhz(_cPersonality, qzr());
-            _cVRMobileModeOpts = (CVRMobileModeOpts*)rhz(_cPersonality, qwo());
-            _cTimerOpts = (CTimerOpts*)rhz(_cPersonality, qzi());
-            _cIncidentCommandOpts = (CIncidentCommandOpts*)rhz(_cPersonality, qwm());
-            _cEventLogOpts = (CEventLoggingOpts*)rhz(_cPersonality, qwb()); 
-            _cStatusMsgOpts = (CStatus*)rhz(_cPersonality, rae()); 
-            _cVideoSettingOpts = (CVideoSettingOpts*)rhz(_cPersonality, qvz()); 
+            _cPowerUpOpts = (CPowerUpOpts*)PersonalityGetOption(_cPersonality, rbe());
+            _cEclipseProgButton = (CEclipseProgButton*)PersonalityGetOption(_cPersonality, qyo());
+            _cProgrammableStatusIconOption = (CProgrammableStatusIconOption*)PersonalityGetOption(_cPersonality, qyk());
+            _cNetworkOption = (CNetworkConfig*)PersonalityGetOption(_cPersonality, qxu());
+            _cProgrammableSwitches = (CProgrammableSwitches*)PersonalityGetOption(_cPersonality, rdz());
+            _cVAOption = (CVoiceAnnunciation*)PersonalityGetOption(_cPersonality, qxi());
+            _cExtIO = (CAlarmOpts*)PersonalityGetOption(_cPersonality, rem());
+            _cDataOpts = (CDataOpts*)PersonalityGetOption(_cPersonality, rgd());
+            _cOtarList = (COTARArray*)PersonalityGetOption(_cPersonality, rbt());
+            _cEmrChkInTimer = (CEmerChkTOpts*)PersonalityGetOption(_cPersonality, qwu());
+            _cHazardOpts = (CHazardModeOpts*)PersonalityGetOption(_cPersonality, qws());
+            _cSelfcheckOpts = (CSelfcheckModeOpts*)PersonalityGetOption(_cPersonality, qwq());
+            _cSupervisoryOpts = (CSupervisoryOpts*)PersonalityGetOption(_cPersonality, qzr());
+            _cVRMobileModeOpts = (CVRMobileModeOpts*)PersonalityGetOption(_cPersonality, qwo());
+            _cTimerOpts = (CTimerOpts*)PersonalityGetOption(_cPersonality, qzi());
+            _cIncidentCommandOpts = (CIncidentCommandOpts*)PersonalityGetOption(_cPersonality, qwm());
+            _cEventLogOpts = (CEventLoggingOpts*)PersonalityGetOption(_cPersonality, qwb()); 
+            _cStatusMsgOpts = (CStatus*)PersonalityGetOption(_cPersonality, rae()); 
+            _cVideoSettingOpts = (CVideoSettingOpts*)PersonalityGetOption(_cPersonality, qvz()); 
 
             UpdateValuesOfLanguagePreferencesToXMLDocumentObject();
             //Update the values in the documentobject 
