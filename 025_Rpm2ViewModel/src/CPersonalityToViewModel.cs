@@ -267,14 +267,14 @@ namespace RPM2_ViewModel
                         // New records are sized and initialized natively before use. If the
                         // allocation returns null, the set pointer stays null, and later writes
                         // through it fault into the catch handler.
-                        CIdenDataSet* allocatedIdenSet = (CIdenDataSet*)Module1.luv(44);
+                        CIdenDataSet* allocatedIdenSet = (CIdenDataSet*)Module1.NewObject(44);
                         CIdenDataSet* pDefaultIdenSet = allocatedIdenSet != null ? Module1.qrg(allocatedIdenSet, false) : null;
                         IdenSetViewModel pDefaultIdenSetViewModel = new IdenSetViewModel(personalityDefChanIdenSet);//sets the view model values from personality
                         ConvertBaseSet((CSet*)pDefaultIdenSet, pDefaultIdenSetViewModel);//include all the parent set class fields i.e. id,identification number etc
                         foreach (ChildDataElementModel childElementModel in personalityDefChanIdenSet.ListOfChannelOrGroup)
                         {
                             IdenElementViewModel pDefaultIdenElementViewModel = new IdenElementViewModel(childElementModel as DefaultChannelIdenElementModel);
-                            CDefaultIdenElem* allocatedIdenElement = (CDefaultIdenElem*)Module1.luv(24);
+                            CDefaultIdenElem* allocatedIdenElement = (CDefaultIdenElem*)Module1.NewObject(24);
                             CDefaultIdenElem* pDefaultIdenElement = allocatedIdenElement != null ? Module1.rhf(allocatedIdenElement) : null;
                             var order = Convert.ToInt16(pDefaultIdenElementViewModel.Order);
                             // Megahertz from the screen is scaled back to hertz before being
@@ -537,7 +537,7 @@ namespace RPM2_ViewModel
                         // before the fields below are filled in.
                         if (pIgnitionOpt == null)
                         {
-                            CIgnitionOpts* allocatedIgnitionOpt = (CIgnitionOpts*)Module1.luv(20u);
+                            CIgnitionOpts* allocatedIgnitionOpt = (CIgnitionOpts*)Module1.NewObject(20u);
                             pIgnitionOpt = allocatedIgnitionOpt != null ? Module1.rcr(allocatedIgnitionOpt) : ((CIgnitionOpts*)null);//Create the ignition options
                         }
 

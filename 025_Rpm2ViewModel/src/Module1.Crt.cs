@@ -16,7 +16,8 @@ internal partial class Module1
 
     internal static unsafe void* @new(uint size) => size == 0 ? null : (void*)Marshal.AllocHGlobal((int)size);
 
-    internal static unsafe void* luv(uint size) => @new(size);
+    /// <summary>The block a native record is constructed in (DeleteObject frees it when its constructor throws); the same heap.</summary>
+    internal static unsafe void* NewObject(uint size) => @new(size);
 
     /// <summary>Blocks of 4096 bytes and more (AllocateBytes); the same heap.</summary>
     internal static unsafe void* kms(uint size) => @new(size);

@@ -83,7 +83,7 @@ internal partial class Module1
     /// Frees native memory with the native delete; the pointer must come from the matching native
     /// allocation and must not be used afterwards.
     /// </summary>
-    internal unsafe static void ksq(void* p)
+    internal unsafe static void DeleteObject(void* p)
     {
         delete(p);
     }

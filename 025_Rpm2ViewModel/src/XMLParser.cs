@@ -19,7 +19,7 @@ namespace RPM2_ViewModel
         /// <summary>
         /// Readers fill sub-objects of the native personality through raw pointers at fixed byte
         /// offsets. Each reader's offsets must match the matching UpdateValues writer and lie
-        /// within the byte count passed to luv when that sub-object is created.
+        /// within the byte count passed to NewObject when that sub-object is created.
         /// </summary>
         private XmlDocument _xmlDocument;
         private XmlNode _platformConfigNode;
@@ -936,7 +936,7 @@ namespace RPM2_ViewModel
                 if (mandownNode != null)
                 {
                     // The accessory device is asked from the personality through PersonalityGetOption only once and
-                    // then cached. When PersonalityGetOption returns null, a 28-byte block from luv is passed to
+                    // then cached. When PersonalityGetOption returns null, a 28-byte block from NewObject is passed to
                     // rfu and the result is cached instead. Later sections reuse the cached
                     // pointer, and PopulateModelFromXML hands it back to the personality at the
                     // end.
@@ -950,7 +950,7 @@ namespace RPM2_ViewModel
 
                             // The offsets written below (bytes 7, 8 and 9) must stay inside these
                             // 28 bytes.
-                            CAccessoryDevice* accPtr = (CAccessoryDevice*)luv(28);
+                            CAccessoryDevice* accPtr = (CAccessoryDevice*)NewObject(28);
                             try
                             {
                                 if (accPtr != null)
@@ -964,10 +964,10 @@ namespace RPM2_ViewModel
                             }
                             catch
                             {
-                                // If rfu throws, the block from luv is handed to
+                                // If rfu throws, the block from NewObject is handed to
                                 // ___CxxCallUnwindDelDtor before the exception is rethrown to this
                                 // method's catch.
-                                ___CxxCallUnwindDelDtor(&ksq, accPtr);
+                                ___CxxCallUnwindDelDtor(&DeleteObject, accPtr);
                                 throw;
                             }
                             _cAccessoryDevice = (CAccessoryDevice*)void_ptr;
@@ -1014,7 +1014,7 @@ namespace RPM2_ViewModel
                         {
                             void* void_ptr = null;
 
-                            CMandown* mandownPtr = (CMandown*)luv(8);
+                            CMandown* mandownPtr = (CMandown*)NewObject(8);
                             try
                             {
                                 if (mandownPtr != null)
@@ -1028,7 +1028,7 @@ namespace RPM2_ViewModel
                             }
                             catch
                             {
-                                ___CxxCallUnwindDelDtor(&ksq, mandownPtr);
+                                ___CxxCallUnwindDelDtor(&DeleteObject, mandownPtr);
                                 throw;
                             }
                             _cMandown = (CMandown*)void_ptr;
@@ -1075,7 +1075,7 @@ namespace RPM2_ViewModel
 
                             // 28 bytes; the mobileTopLevelMenu byte at +25 set from miscConfig
                             // must stay inside it.
-                            CCustomMenuoptions* mandownPtr = (CCustomMenuoptions*)luv(28);
+                            CCustomMenuoptions* mandownPtr = (CCustomMenuoptions*)NewObject(28);
                             try
                             {
                                 if (mandownPtr != null)
@@ -1089,7 +1089,7 @@ namespace RPM2_ViewModel
                             }
                             catch
                             {
-                                ___CxxCallUnwindDelDtor(&ksq, mandownPtr);
+                                ___CxxCallUnwindDelDtor(&DeleteObject, mandownPtr);
                                 throw;
                             }
                             _cCustomMenu = (CCustomMenuoptions*)void_ptr;
@@ -1124,7 +1124,7 @@ namespace RPM2_ViewModel
                         {
                             void* void_ptr = null;
 
-                            CCustomMenuoptions* CCustomMenuoptionsPTR = (CCustomMenuoptions*)luv(28);
+                            CCustomMenuoptions* CCustomMenuoptionsPTR = (CCustomMenuoptions*)NewObject(28);
                             try
                             {
                                 if (CCustomMenuoptionsPTR != null)
@@ -1138,7 +1138,7 @@ namespace RPM2_ViewModel
                             }
                             catch
                             {
-                                ___CxxCallUnwindDelDtor(&ksq, CCustomMenuoptionsPTR);
+                                ___CxxCallUnwindDelDtor(&DeleteObject, CCustomMenuoptionsPTR);
                                 throw;
                             }
                             _cCustomMenu = (CCustomMenuoptions*)void_ptr;
@@ -1178,7 +1178,7 @@ namespace RPM2_ViewModel
 
                             // 140 bytes; the ints at +108 and +124 written from audioConfig and
                             // miscConfig lie inside it.
-                            CGenRadioOpts* cGenRadioOptPtr = (CGenRadioOpts*)luv(140);
+                            CGenRadioOpts* cGenRadioOptPtr = (CGenRadioOpts*)NewObject(140);
                             try
                             {
                                 if (cGenRadioOptPtr != null)
@@ -1192,7 +1192,7 @@ namespace RPM2_ViewModel
                             }
                             catch
                             {
-                                ___CxxCallUnwindDelDtor(&ksq, cGenRadioOptPtr);
+                                ___CxxCallUnwindDelDtor(&DeleteObject, cGenRadioOptPtr);
                                 throw;
                             }
                             _cGenOpts = (CGenRadioOpts*)void_ptr;
@@ -1238,7 +1238,7 @@ namespace RPM2_ViewModel
 
                             // 16 bytes, holding the enable byte at +4, the sense byte at +5 and
                             // the output short at +6.
-                            CExtSpkrOpts* extSpkrPtr = (CExtSpkrOpts*)luv(16);
+                            CExtSpkrOpts* extSpkrPtr = (CExtSpkrOpts*)NewObject(16);
                             try
                             {
                                 if (extSpkrPtr != null)
@@ -1252,7 +1252,7 @@ namespace RPM2_ViewModel
                             }
                             catch
                             {
-                                ___CxxCallUnwindDelDtor(&ksq, extSpkrPtr);
+                                ___CxxCallUnwindDelDtor(&DeleteObject, extSpkrPtr);
                                 throw;
                             }
                             _cExtSpkrOpts = (CExtSpkrOpts*)void_ptr;
@@ -1269,7 +1269,7 @@ namespace RPM2_ViewModel
 
                             // 12 bytes, holding the enable byte at +4, the sense short at +8 and
                             // the output short at +10, which ends exactly at 12.
-                            CPubAddOpts* pubAddPtr = (CPubAddOpts*)luv(12);
+                            CPubAddOpts* pubAddPtr = (CPubAddOpts*)NewObject(12);
                             try
                             {
                                 if (pubAddPtr != null)
@@ -1283,7 +1283,7 @@ namespace RPM2_ViewModel
                             }
                             catch
                             {
-                                ___CxxCallUnwindDelDtor(&ksq, pubAddPtr);
+                                ___CxxCallUnwindDelDtor(&DeleteObject, pubAddPtr);
                                 throw;
                             }
                             _cPubAddOpts = (CPubAddOpts*)void_ptr;
@@ -1394,7 +1394,7 @@ namespace RPM2_ViewModel
                             void* void_ptr = null;
 
                             // 104 bytes; the double at +64 ends at byte 72.
-                            CTimerOpts* timerPtr = (CTimerOpts*)luv(104);
+                            CTimerOpts* timerPtr = (CTimerOpts*)NewObject(104);
                             try
                             {
                                 if (timerPtr != null)
@@ -1408,7 +1408,7 @@ namespace RPM2_ViewModel
                             }
                             catch
                             {
-                                ___CxxCallUnwindDelDtor(&ksq, timerPtr);
+                                ___CxxCallUnwindDelDtor(&DeleteObject, timerPtr);
                                 throw;
                             }
                             _cTimerOpts = (CTimerOpts*)void_ptr;
@@ -1452,7 +1452,7 @@ namespace RPM2_ViewModel
                         {
                             void* void_ptr = null;
 
-                            CGenRadioOpts* cGenRaioOptPtr = (CGenRadioOpts*)luv(140);
+                            CGenRadioOpts* cGenRaioOptPtr = (CGenRadioOpts*)NewObject(140);
                             try
                             {
                                 if (cGenRaioOptPtr != null)
@@ -1466,7 +1466,7 @@ namespace RPM2_ViewModel
                             }
                             catch
                             {
-                                ___CxxCallUnwindDelDtor(&ksq, cGenRaioOptPtr);
+                                ___CxxCallUnwindDelDtor(&DeleteObject, cGenRaioOptPtr);
                                 throw;
                             }
                             _cGenOpts = (CGenRadioOpts*)void_ptr;
@@ -1508,7 +1508,7 @@ namespace RPM2_ViewModel
 
                             // 88 bytes. The doubles at 0x38 and 0x48, the uint at 0x40 and the
                             // flag bytes 0x51 to 0x53 all fall inside.
-                            CSupervisoryOpts* cSupervisyOPtr = (CSupervisoryOpts*)luv(88);
+                            CSupervisoryOpts* cSupervisyOPtr = (CSupervisoryOpts*)NewObject(88);
                             try
                             {
                                 if (cSupervisyOPtr != null)
@@ -1522,7 +1522,7 @@ namespace RPM2_ViewModel
                             }
                             catch
                             {
-                                ___CxxCallUnwindDelDtor(&ksq, cSupervisyOPtr);
+                                ___CxxCallUnwindDelDtor(&DeleteObject, cSupervisyOPtr);
                                 throw;
                             }
                             _cSupervisoryOpts = (CSupervisoryOpts*)void_ptr;
@@ -1611,7 +1611,7 @@ namespace RPM2_ViewModel
                             void* void_ptr = null;
 
                             // 88 bytes; the three uints at 0x30, 0x34 and 0x38 end at byte 60.
-                            CAlertOpts* cAlertOpts = (CAlertOpts*)luv(88);
+                            CAlertOpts* cAlertOpts = (CAlertOpts*)NewObject(88);
                             try
                             {
                                 if (cAlertOpts != null)
@@ -1625,7 +1625,7 @@ namespace RPM2_ViewModel
                             }
                             catch
                             {
-                                ___CxxCallUnwindDelDtor(&ksq, cAlertOpts);
+                                ___CxxCallUnwindDelDtor(&DeleteObject, cAlertOpts);
                                 throw;
                             }
                             _cAlertOpts = (CAlertOpts*)void_ptr;
@@ -1671,7 +1671,7 @@ namespace RPM2_ViewModel
                             void* void_ptr = null;
 
                             // 0x60 is 96 bytes; keypadTones is the byte at 0xA.
-                            CAudioSettings* cAudioSettings = (CAudioSettings*)luv(0x60);
+                            CAudioSettings* cAudioSettings = (CAudioSettings*)NewObject(0x60);
                             try
                             {
                                 if (cAudioSettings != null)
@@ -1685,7 +1685,7 @@ namespace RPM2_ViewModel
                             }
                             catch
                             {
-                                ___CxxCallUnwindDelDtor(&ksq, cAudioSettings);
+                                ___CxxCallUnwindDelDtor(&DeleteObject, cAudioSettings);
                                 throw;
                             }
                             _cAudioSettings = (CAudioSettings*)void_ptr;
@@ -1726,7 +1726,7 @@ namespace RPM2_ViewModel
 
                             // 0x50 is 80 bytes; the highest flag offset written below is 0x4D
                             // (77).
-                            CPowerUpOpts* powerUpOptsPTR = (CPowerUpOpts*)luv(0x50);
+                            CPowerUpOpts* powerUpOptsPTR = (CPowerUpOpts*)NewObject(0x50);
                             try
                             {
                                 if (powerUpOptsPTR != null)
@@ -1740,7 +1740,7 @@ namespace RPM2_ViewModel
                             }
                             catch
                             {
-                                ___CxxCallUnwindDelDtor(&ksq, powerUpOptsPTR);
+                                ___CxxCallUnwindDelDtor(&DeleteObject, powerUpOptsPTR);
                                 throw;
                             }
                             _cPowerUpOpts = (CPowerUpOpts*)void_ptr;
@@ -1797,7 +1797,7 @@ namespace RPM2_ViewModel
 
                             // 24 bytes. It holds two flag bytes at 4 and 5, then four uints at 8,
                             // 12, 16 and 20; the last ends exactly at 24.
-                            CHazardModeOpts* cHazardModePTR = (CHazardModeOpts*)luv(24);
+                            CHazardModeOpts* cHazardModePTR = (CHazardModeOpts*)NewObject(24);
                             try
                             {
                                 if (cHazardModePTR != null)
@@ -1811,7 +1811,7 @@ namespace RPM2_ViewModel
                             }
                             catch
                             {
-                                ___CxxCallUnwindDelDtor(&ksq, cHazardModePTR);
+                                ___CxxCallUnwindDelDtor(&DeleteObject, cHazardModePTR);
                                 throw;
                             }
                             _cHazardOpts = (CHazardModeOpts*)void_ptr;
@@ -1864,7 +1864,7 @@ namespace RPM2_ViewModel
 
                             // 20 bytes. Five flags sit at 4 to 8, and the uints at 12 and 16 end
                             // at byte 20.
-                            CSelfcheckModeOpts* cSelfcheckModePTR = (CSelfcheckModeOpts*)luv(20);
+                            CSelfcheckModeOpts* cSelfcheckModePTR = (CSelfcheckModeOpts*)NewObject(20);
                             try
                             {
                                 if (cSelfcheckModePTR != null)
@@ -1878,7 +1878,7 @@ namespace RPM2_ViewModel
                             }
                             catch
                             {
-                                ___CxxCallUnwindDelDtor(&ksq, cSelfcheckModePTR);
+                                ___CxxCallUnwindDelDtor(&DeleteObject, cSelfcheckModePTR);
                                 throw;
                             }
                             _cSelfcheckOpts = (CSelfcheckModeOpts*)void_ptr;
@@ -1930,7 +1930,7 @@ namespace RPM2_ViewModel
                             void* void_ptr = null;
 
                             // 8 bytes; the three flags sit at 4, 5 and 6.
-                            CVRMobileModeOpts* cVRMobileModePTR = (CVRMobileModeOpts*)luv(8);
+                            CVRMobileModeOpts* cVRMobileModePTR = (CVRMobileModeOpts*)NewObject(8);
                             try
                             {
                                 if (cVRMobileModePTR != null)
@@ -1944,7 +1944,7 @@ namespace RPM2_ViewModel
                             }
                             catch
                             {
-                                ___CxxCallUnwindDelDtor(&ksq, cVRMobileModePTR);
+                                ___CxxCallUnwindDelDtor(&DeleteObject, cVRMobileModePTR);
                                 throw;
                             }
                             _cVRMobileModeOpts = (CVRMobileModeOpts*)void_ptr;
@@ -1985,7 +1985,7 @@ namespace RPM2_ViewModel
                             void* void_ptr = null;
 
                             // 16 bytes; the nine flags occupy bytes 4 to 12 in attribute order.
-                            CEventLoggingOpts* cEventLogPTR = (CEventLoggingOpts*)luv(16);
+                            CEventLoggingOpts* cEventLogPTR = (CEventLoggingOpts*)NewObject(16);
                             try
                             {
                                 if (cEventLogPTR != null)
@@ -1999,7 +1999,7 @@ namespace RPM2_ViewModel
                             }
                             catch
                             {
-                                ___CxxCallUnwindDelDtor(&ksq, cEventLogPTR);
+                                ___CxxCallUnwindDelDtor(&DeleteObject, cEventLogPTR);
                                 throw;
                             }
                             _cEventLogOpts = (CEventLoggingOpts*)void_ptr;
@@ -2059,7 +2059,7 @@ namespace RPM2_ViewModel
                         {
                             void* void_ptr = null;
 
-                            CStatus* cStatusOptsPTR = (CStatus*)luv(52);
+                            CStatus* cStatusOptsPTR = (CStatus*)NewObject(52);
                             try
                             {
                                 if (cStatusOptsPTR != null)
@@ -2073,7 +2073,7 @@ namespace RPM2_ViewModel
                             }
                             catch
                             {
-                                ___CxxCallUnwindDelDtor(&ksq, cStatusOptsPTR);
+                                ___CxxCallUnwindDelDtor(&DeleteObject, cStatusOptsPTR);
                                 throw;
                             }
                             _cStatusMsgOpts = (CStatus*)void_ptr;
@@ -2086,7 +2086,7 @@ namespace RPM2_ViewModel
                     // fetched from the personality.
                     void* void_ptr1 = null;
 
-                    CObArray* obArrayPTR = (CObArray*)luv(20);
+                    CObArray* obArrayPTR = (CObArray*)NewObject(20);
                     try
                     {
                         if (obArrayPTR != null)
@@ -2100,7 +2100,7 @@ namespace RPM2_ViewModel
                     }
                     catch
                     {
-                        ___CxxCallUnwindDelDtor(&ksq, obArrayPTR);
+                        ___CxxCallUnwindDelDtor(&DeleteObject, obArrayPTR);
                         throw;
                     }
                     obArray = (CObArray*)void_ptr1;
@@ -2129,7 +2129,7 @@ namespace RPM2_ViewModel
                                     // once per row; with no rows it is never called.
                                     CFeatureStatus* typeFeatureStatusPtr;
 
-                                    void* void_ptr11 = luv(16);
+                                    void* void_ptr11 = NewObject(16);
                                     try
                                     {
                                         if (void_ptr11 != null)
@@ -2143,7 +2143,7 @@ namespace RPM2_ViewModel
                                     }
                                     catch
                                     {
-                                        ___CxxCallUnwindDelDtor(&ksq, void_ptr11);
+                                        ___CxxCallUnwindDelDtor(&DeleteObject, void_ptr11);
                                         throw;
                                     }
 
@@ -2191,7 +2191,7 @@ namespace RPM2_ViewModel
 
                             // 28 bytes, holding the trigger flag at 4, four uints at 8 to 20 and
                             // the two camera flags at 0x18 and 0x19.
-                            CVideoSettingOpts* cvideoSetObjPTR = (CVideoSettingOpts*)luv(28);
+                            CVideoSettingOpts* cvideoSetObjPTR = (CVideoSettingOpts*)NewObject(28);
                             try
                             {
                                 if (cvideoSetObjPTR != null)
@@ -2205,7 +2205,7 @@ namespace RPM2_ViewModel
                             }
                             catch
                             {
-                                ___CxxCallUnwindDelDtor(&ksq, cvideoSetObjPTR);
+                                ___CxxCallUnwindDelDtor(&DeleteObject, cvideoSetObjPTR);
                                 throw;
                             }
                             _cVideoSettingOpts = (CVideoSettingOpts*)void_ptr;
@@ -2280,7 +2280,7 @@ namespace RPM2_ViewModel
                         {
                             void* void_ptr = null;
 
-                            CSupervisoryOpts* cSupervisyOPtr = (CSupervisoryOpts*)luv(88);
+                            CSupervisoryOpts* cSupervisyOPtr = (CSupervisoryOpts*)NewObject(88);
                             try
                             {
                                 if (cSupervisyOPtr != null)
@@ -2294,7 +2294,7 @@ namespace RPM2_ViewModel
                             }
                             catch
                             {
-                                ___CxxCallUnwindDelDtor(&ksq, cSupervisyOPtr);
+                                ___CxxCallUnwindDelDtor(&DeleteObject, cSupervisyOPtr);
                                 throw;
                             }
                             _cSupervisoryOpts = (CSupervisoryOpts*)void_ptr;
