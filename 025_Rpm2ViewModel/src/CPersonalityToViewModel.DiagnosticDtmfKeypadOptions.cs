@@ -16,7 +16,7 @@ namespace RPM2_ViewModel
                 // block and stored.
                 if (_convertPers)
                 {
-                    CDiagnosticOpts* diagnosticopts = (CDiagnosticOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.rcq());
+                    CDiagnosticOpts* diagnosticopts = (CDiagnosticOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.DiagnosticOptsRuntimeClass());
                     // If the native block is absent, the view model is left as it was. There are
                     // no defaults pushed into it.
                     if (diagnosticopts != null)
@@ -49,7 +49,7 @@ namespace RPM2_ViewModel
                     {
                         DiagnosticOptionsViewModel DiagnosticModel = new DiagnosticOptionsViewModel(_personalityModel, diagnosticone);
 
-                        CDiagnosticOpts* diagnosticopts = (CDiagnosticOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.rcq());
+                        CDiagnosticOpts* diagnosticopts = (CDiagnosticOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.DiagnosticOptsRuntimeClass());
                         // A fresh block is built only when none exists. Fields that are not
                         // assigned below keep whatever the constructor call gives them.
                         if (diagnosticopts == null)
@@ -131,7 +131,7 @@ namespace RPM2_ViewModel
 
                 if (_convertPers)
                 {
-                    CDTMFOpts* dtmffopts = (CDTMFOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.rck());
+                    CDTMFOpts* dtmffopts = (CDTMFOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.DTMFOptsRuntimeClass());
                     if (dtmffopts != null)
                     {
 
@@ -161,7 +161,7 @@ namespace RPM2_ViewModel
                     {
                          DTMFOptionsViewModel dtmfViewModel = new DTMFOptionsViewModel(_personalityModel, dtmfdOptsModel);
  
-                        CDTMFOpts* dtmfOpts = (CDTMFOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.rck());
+                        CDTMFOpts* dtmfOpts = (CDTMFOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.DTMFOptsRuntimeClass());
                         if (dtmfOpts == null)
                         {
                             dtmfOpts = Module1.rcj(unchecked((CDTMFOpts*)(nint)Module1.NewObject(64u)));
@@ -197,7 +197,7 @@ namespace RPM2_ViewModel
 
                 if (_convertPers)
                 {
-                    CKeypadCtrlOpts* keypadCtrlOpts = (CKeypadCtrlOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.rcd());
+                    CKeypadCtrlOpts* keypadCtrlOpts = (CKeypadCtrlOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.KeypadCtrlOptsRuntimeClass());
                     if (keypadCtrlOpts != null)
                     {
                         if (_personalityViewModel.keypadOpts == null)
@@ -220,7 +220,7 @@ namespace RPM2_ViewModel
                     if (keypadOptionsModel != null)
                     {
                         KeypadOptionsViewModel keypadOptionsViewModel = new KeypadOptionsViewModel(_personalityModel, keypadOptionsModel);
-                        CKeypadCtrlOpts* keypadCtrlOpts = (CKeypadCtrlOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.rcd());
+                        CKeypadCtrlOpts* keypadCtrlOpts = (CKeypadCtrlOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.KeypadCtrlOptsRuntimeClass());
                         if (keypadCtrlOpts == null)
                         {
                             keypadCtrlOpts = Module1.rcc(unchecked((CKeypadCtrlOpts*)(nint)Module1.NewObject(28u)));
@@ -268,7 +268,7 @@ namespace RPM2_ViewModel
 
                 if (_convertPers)
                 {
-                    CMrkOpts* mrkOpts = (CMrkOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.rbn());
+                    CMrkOpts* mrkOpts = (CMrkOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.MrkOptsRuntimeClass());
                     if (mrkOpts != null)
                     {
                         if (_personalityViewModel.portableRadioOpts == null)
@@ -299,7 +299,7 @@ namespace RPM2_ViewModel
                     {
                         PortableRadioOptionsViewModel portableRadioOptionsViewModel = new PortableRadioOptionsViewModel(_personalityModel, portableRadioOptionsModel);
 
-                        CMrkOpts* mrkOpts = (CMrkOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.rbn());
+                        CMrkOpts* mrkOpts = (CMrkOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.MrkOptsRuntimeClass());
                         if (mrkOpts == null)
                         {
                             mrkOpts = Module1.rbm(unchecked((CMrkOpts*)(nint)Module1.NewObject(20u)));
@@ -341,8 +341,8 @@ namespace RPM2_ViewModel
                 // independently when present.
                 if (_convertPers)
                 {
-                    extSpkrOpts = (CExtSpkrOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.res());
-                    pubAddOpts = (CPubAddOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.rer());
+                    extSpkrOpts = (CExtSpkrOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.ExtSpkrOptsRuntimeClass());
+                    pubAddOpts = (CPubAddOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.PubAddOptsRuntimeClass());
                     if (extSpkrOpts != null)
                     {
                         // Either block may be the first to create the shared view model, so both
@@ -400,8 +400,8 @@ namespace RPM2_ViewModel
                     {
                        ExternalSpeakerOptionsViewModel externalspeakeroptions = new ExternalSpeakerOptionsViewModel(_personalityModel, externalspeakerModel);
 
-                        extSpkrOpts = (CExtSpkrOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.res());
-                        pubAddOpts = (CPubAddOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.rer());
+                        extSpkrOpts = (CExtSpkrOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.ExtSpkrOptsRuntimeClass());
+                        pubAddOpts = (CPubAddOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.PubAddOptsRuntimeClass());
                         if (extSpkrOpts == null)
                         {
                             extSpkrOpts = Module1.reo(unchecked((CExtSpkrOpts*)(nint)Module1.NewObject(16u)));

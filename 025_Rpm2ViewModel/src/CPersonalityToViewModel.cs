@@ -441,7 +441,7 @@ namespace RPM2_ViewModel
                 if (optionsBase != null)
                 {
                     DataOptionsViewModel dataOptionsViewModel = new DataOptionsViewModel(_personalityModel, optionsBase, null);
-                    ConvertDNP3Routes(dataOptionsViewModel, (CDataOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.rgd()));
+                    ConvertDNP3Routes(dataOptionsViewModel, (CDataOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.DataOptsRuntimeClass()));
                 }
                 ConvertP25OTAROption();
                 if (RPM2_Utilities.CommonFunctionalities.IsXLPortable(_radioName))
@@ -486,7 +486,7 @@ namespace RPM2_ViewModel
                 CIgnitionOpts* pIgnitionOpt = default(CIgnitionOpts*);
                 if (_convertPers)
                 {
-                    pIgnitionOpt = (CIgnitionOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.rcw()); //Value_Of_AnalogRepeater;
+                    pIgnitionOpt = (CIgnitionOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.IgnitionOptsRuntimeClass()); //Value_Of_AnalogRepeater;
                     if (pIgnitionOpt != null)
                     {
                         if (_personalityViewModel.pAnalogVehicularOpts == null)
@@ -532,7 +532,7 @@ namespace RPM2_ViewModel
                     if (pAnalogVehicularOpts != null)
                     {
                         AnalogVehicularOptionsViewModel analogVehicRepOpts = new AnalogVehicularOptionsViewModel(_personalityModel, pAnalogVehicularOpts, null);//Model to viewmodel conversion
-                        pIgnitionOpt = (CIgnitionOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.rcw()); //Value_Of_AnalogRepeater
+                        pIgnitionOpt = (CIgnitionOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.IgnitionOptsRuntimeClass()); //Value_Of_AnalogRepeater
                         // If the personality has no ignition record yet, a new one is created
                         // before the fields below are filled in.
                         if (pIgnitionOpt == null)

@@ -942,7 +942,7 @@ namespace RPM2_ViewModel
                     // end.
                     if (_cAccessoryDevice == null)
                     {
-                        void* tempPtr = PersonalityGetOption(_cPersonality, rfv());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, AccessoryDeviceRuntimeClass());
                         _cAccessoryDevice = (CAccessoryDevice*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -1008,7 +1008,7 @@ namespace RPM2_ViewModel
                     {
                         // Same fetch-or-create as the accessory device. The block is 8 bytes, and
                         // the three bytes written below sit at 5, 6 and 7.
-                        void* tempPtr = PersonalityGetOption(_cPersonality, rfr());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, MandownRuntimeClass());
                         _cMandown = (CMandown*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -1067,7 +1067,7 @@ namespace RPM2_ViewModel
                     //cCustomMenu
                     if (_cCustomMenu == null)
                     {
-                        void* tempPtr = PersonalityGetOption(_cPersonality, rft());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, CustomMenuoptionsRuntimeClass());
                         _cCustomMenu = (CCustomMenuoptions*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -1118,7 +1118,7 @@ namespace RPM2_ViewModel
                     // lands in the same object whichever section comes first.
                     if (_cCustomMenu == null)
                     {
-                        void* tempPtr = PersonalityGetOption(_cPersonality, rft());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, CustomMenuoptionsRuntimeClass());
                         _cCustomMenu = (CCustomMenuoptions*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -1170,7 +1170,7 @@ namespace RPM2_ViewModel
                 {
                     if (_cGenOpts == null)
                     {
-                        void* tempPtr = PersonalityGetOption(_cPersonality, rgz());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, GenRadioOptsRuntimeClass());
                         _cGenOpts = (CGenRadioOpts*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -1230,7 +1230,7 @@ namespace RPM2_ViewModel
                     // the loop, because any audioEioOutput may feed either one.
                     if (_cExtSpkrOpts == null)
                     {
-                        void* tempPtr = PersonalityGetOption(_cPersonality, res());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, ExtSpkrOptsRuntimeClass());
                         _cExtSpkrOpts = (CExtSpkrOpts*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -1261,7 +1261,7 @@ namespace RPM2_ViewModel
 
                     if (_cPubAddOpts == null)
                     {
-                        void* tempPtr = PersonalityGetOption(_cPersonality, rer());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, PubAddOptsRuntimeClass());
                         _cPubAddOpts = (CPubAddOpts*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -1387,7 +1387,7 @@ namespace RPM2_ViewModel
                 {
                     if (_cTimerOpts == null)
                     {
-                        void* tempPtr = PersonalityGetOption(_cPersonality, qzi());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, TimerOptsRuntimeClass());
                         _cTimerOpts = (CTimerOpts*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -1446,7 +1446,7 @@ namespace RPM2_ViewModel
                     // "ON".
                     if (_cGenOpts == null)
                     {
-                        void* tempPtr = PersonalityGetOption(_cPersonality, rgz());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, GenRadioOptsRuntimeClass());
                         _cGenOpts = (CGenRadioOpts*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -1500,7 +1500,7 @@ namespace RPM2_ViewModel
                     // whichever section comes first fetches or creates it.
                     if (_cSupervisoryOpts == null)
                     {
-                        void* tempPtr = PersonalityGetOption(_cPersonality, qzr());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, SupervisoryOptsRuntimeClass());
                         _cSupervisoryOpts = (CSupervisoryOpts*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -1604,7 +1604,7 @@ namespace RPM2_ViewModel
                 {
                     if (_cAlertOpts == null)
                     {
-                        void* tempPtr = PersonalityGetOption(_cPersonality, rdr());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, AlertOptsRuntimeClass());
                         _cAlertOpts = (CAlertOpts*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -1664,7 +1664,7 @@ namespace RPM2_ViewModel
                 {
                     if (_cAudioSettings == null)
                     {
-                        void* tempPtr = PersonalityGetOption(_cPersonality, rey());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, AudioSettingsRuntimeClass());
                         _cAudioSettings = (CAudioSettings*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -1718,7 +1718,7 @@ namespace RPM2_ViewModel
                 {
                     if (_cPowerUpOpts == null)
                     {
-                        void* tempPtr = PersonalityGetOption(_cPersonality, rbe());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, PowerUpOptsRuntimeClass());
                         _cPowerUpOpts = (CPowerUpOpts*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -1789,7 +1789,7 @@ namespace RPM2_ViewModel
                 {
                     if (_cHazardOpts == null)
                     {
-                        void* tempPtr = PersonalityGetOption(_cPersonality, qws());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, HazardModeOptsRuntimeClass());
                         _cHazardOpts = (CHazardModeOpts*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -1856,7 +1856,7 @@ namespace RPM2_ViewModel
                 {
                     if (_cSelfcheckOpts == null)
                     {
-                        void* tempPtr = PersonalityGetOption(_cPersonality, qwq());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, SelfcheckModeOptsRuntimeClass());
                         _cSelfcheckOpts = (CSelfcheckModeOpts*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -1923,7 +1923,7 @@ namespace RPM2_ViewModel
                 {
                     if (_cVRMobileModeOpts == null)
                     {
-                        void* tempPtr = PersonalityGetOption(_cPersonality, qwo());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, VRMobileModeOptsRuntimeClass());
                         _cVRMobileModeOpts = (CVRMobileModeOpts*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -1978,7 +1978,7 @@ namespace RPM2_ViewModel
                 {
                     if (_cEventLogOpts == null)
                     {
-                        void* tempPtr = PersonalityGetOption(_cPersonality, qwb());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, EventLoggingOptsRuntimeClass());
                         _cEventLogOpts = (CEventLoggingOpts*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -2053,7 +2053,7 @@ namespace RPM2_ViewModel
                     XmlNode childNode;
                     if (_cStatusMsgOpts == null)
                     {
-                        void* tempPtr = PersonalityGetOption(_cPersonality, rae());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, StatusRuntimeClass());
                         _cStatusMsgOpts = (CStatus*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -2183,7 +2183,7 @@ namespace RPM2_ViewModel
 
                     if (_cVideoSettingOpts == null)
                     {
-                        void* tempPtr = PersonalityGetOption(_cPersonality, qvz());
+                        void* tempPtr = PersonalityGetOption(_cPersonality, VideoSettingOptsRuntimeClass());
                         _cVideoSettingOpts = (CVideoSettingOpts*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -2274,7 +2274,7 @@ namespace RPM2_ViewModel
                     {
                         // Same fetch-or-create as the miscConfig reader, so both write into one
                         // supervisory object.
-                        void* tempPtr = PersonalityGetOption(_cPersonality,qzr());
+                        void* tempPtr = PersonalityGetOption(_cPersonality,SupervisoryOptsRuntimeClass());
                         _cSupervisoryOpts = (CSupervisoryOpts*)tempPtr;
                         if (tempPtr == null)  //  allocate it by calling new if it is null
                         {
@@ -3188,51 +3188,51 @@ namespace RPM2_ViewModel
         /// </summary>
         unsafe private void PopulateXMLFromModel(PersonalityModel persMod)
         {
-            _cAccessoryDevice = (CAccessoryDevice*)PersonalityGetOption(_cPersonality, rfv());
-            _cMandown = (CMandown*)PersonalityGetOption(_cPersonality, rfr());                              
-            _cGenOpts = (CGenRadioOpts*)PersonalityGetOption(_cPersonality, rgz());
-            _cBluetooth = (CBluetooth*)PersonalityGetOption(_cPersonality, reu());
-            _cProgButtons = (CProgButtons*)PersonalityGetOption(_cPersonality, reb());
-            _cAlertOpts = (CAlertOpts*)PersonalityGetOption(_cPersonality, rdr());            
-            _cAudioSettings = (CAudioSettings*)PersonalityGetOption(_cPersonality, rey());
-            _cGPSSettings = (CGPSSettings*)PersonalityGetOption(_cPersonality, red());
-            _cBatterySettings = (CBatterySettings*)PersonalityGetOption(_cPersonality, rir());
-            _cClockSettings = (CClockSettings*)PersonalityGetOption(_cPersonality, rek());
-            _cDisplaySettings = (CDisplaySettings*)PersonalityGetOption(_cPersonality, rei());
-            _cCustomMenu = (CCustomMenuoptions*)PersonalityGetOption(_cPersonality, rft());
+            _cAccessoryDevice = (CAccessoryDevice*)PersonalityGetOption(_cPersonality, AccessoryDeviceRuntimeClass());
+            _cMandown = (CMandown*)PersonalityGetOption(_cPersonality, MandownRuntimeClass());                              
+            _cGenOpts = (CGenRadioOpts*)PersonalityGetOption(_cPersonality, GenRadioOptsRuntimeClass());
+            _cBluetooth = (CBluetooth*)PersonalityGetOption(_cPersonality, BluetoothRuntimeClass());
+            _cProgButtons = (CProgButtons*)PersonalityGetOption(_cPersonality, ProgButtonsRuntimeClass());
+            _cAlertOpts = (CAlertOpts*)PersonalityGetOption(_cPersonality, AlertOptsRuntimeClass());            
+            _cAudioSettings = (CAudioSettings*)PersonalityGetOption(_cPersonality, AudioSettingsRuntimeClass());
+            _cGPSSettings = (CGPSSettings*)PersonalityGetOption(_cPersonality, GPSSettingsRuntimeClass());
+            _cBatterySettings = (CBatterySettings*)PersonalityGetOption(_cPersonality, BatterySettingsRuntimeClass());
+            _cClockSettings = (CClockSettings*)PersonalityGetOption(_cPersonality, ClockSettingsRuntimeClass());
+            _cDisplaySettings = (CDisplaySettings*)PersonalityGetOption(_cPersonality, DisplaySettingsRuntimeClass());
+            _cCustomMenu = (CCustomMenuoptions*)PersonalityGetOption(_cPersonality, CustomMenuoptionsRuntimeClass());
             // For the IsDaytona family, the portable options are asked for with qyw() and the
             // alias list, external speaker and public address objects are fetched. Other radios
             // ask with rdt() and do not fetch those three here.
             if (IsDaytona())                               //v3021,  v3035
             {                
                 _cPortableOption = (CPortableoptions*)PersonalityGetOption(_cPersonality, qyw());
-                _cAliasList = (CAliasList*)PersonalityGetOption(_cPersonality, rfl());
-                _cExtSpkrOpts = (CExtSpkrOpts*)PersonalityGetOption(_cPersonality, res());
-                _cPubAddOpts = (CPubAddOpts*)PersonalityGetOption(_cPersonality, rer());
+                _cAliasList = (CAliasList*)PersonalityGetOption(_cPersonality, AliasListRuntimeClass());
+                _cExtSpkrOpts = (CExtSpkrOpts*)PersonalityGetOption(_cPersonality, ExtSpkrOptsRuntimeClass());
+                _cPubAddOpts = (CPubAddOpts*)PersonalityGetOption(_cPersonality, PubAddOptsRuntimeClass());
             }
             else
             {
                _cPortableOption = (CPortableoptions*)PersonalityGetOption(_cPersonality, rdt());
             }
-            _cPowerUpOpts = (CPowerUpOpts*)PersonalityGetOption(_cPersonality, rbe());
-            _cEclipseProgButton = (CEclipseProgButton*)PersonalityGetOption(_cPersonality, qyo());
-            _cProgrammableStatusIconOption = (CProgrammableStatusIconOption*)PersonalityGetOption(_cPersonality, qyk());
-            _cNetworkOption = (CNetworkConfig*)PersonalityGetOption(_cPersonality, qxu());
-            _cProgrammableSwitches = (CProgrammableSwitches*)PersonalityGetOption(_cPersonality, rdz());
-            _cVAOption = (CVoiceAnnunciation*)PersonalityGetOption(_cPersonality, qxi());
-            _cExtIO = (CAlarmOpts*)PersonalityGetOption(_cPersonality, rem());
-            _cDataOpts = (CDataOpts*)PersonalityGetOption(_cPersonality, rgd());
-            _cOtarList = (COTARArray*)PersonalityGetOption(_cPersonality, rbt());
-            _cEmrChkInTimer = (CEmerChkTOpts*)PersonalityGetOption(_cPersonality, qwu());
-            _cHazardOpts = (CHazardModeOpts*)PersonalityGetOption(_cPersonality, qws());
-            _cSelfcheckOpts = (CSelfcheckModeOpts*)PersonalityGetOption(_cPersonality, qwq());
-            _cSupervisoryOpts = (CSupervisoryOpts*)PersonalityGetOption(_cPersonality, qzr());
-            _cVRMobileModeOpts = (CVRMobileModeOpts*)PersonalityGetOption(_cPersonality, qwo());
-            _cTimerOpts = (CTimerOpts*)PersonalityGetOption(_cPersonality, qzi());
-            _cIncidentCommandOpts = (CIncidentCommandOpts*)PersonalityGetOption(_cPersonality, qwm());
-            _cEventLogOpts = (CEventLoggingOpts*)PersonalityGetOption(_cPersonality, qwb()); 
-            _cStatusMsgOpts = (CStatus*)PersonalityGetOption(_cPersonality, rae()); 
-            _cVideoSettingOpts = (CVideoSettingOpts*)PersonalityGetOption(_cPersonality, qvz()); 
+            _cPowerUpOpts = (CPowerUpOpts*)PersonalityGetOption(_cPersonality, PowerUpOptsRuntimeClass());
+            _cEclipseProgButton = (CEclipseProgButton*)PersonalityGetOption(_cPersonality, EclipseProgButtonRuntimeClass());
+            _cProgrammableStatusIconOption = (CProgrammableStatusIconOption*)PersonalityGetOption(_cPersonality, ProgrammableStatusIconOptionRuntimeClass());
+            _cNetworkOption = (CNetworkConfig*)PersonalityGetOption(_cPersonality, NetworkConfigRuntimeClass());
+            _cProgrammableSwitches = (CProgrammableSwitches*)PersonalityGetOption(_cPersonality, ProgrammableSwitchesRuntimeClass());
+            _cVAOption = (CVoiceAnnunciation*)PersonalityGetOption(_cPersonality, VoiceAnnunciationRuntimeClass());
+            _cExtIO = (CAlarmOpts*)PersonalityGetOption(_cPersonality, AlarmOptsRuntimeClass());
+            _cDataOpts = (CDataOpts*)PersonalityGetOption(_cPersonality, DataOptsRuntimeClass());
+            _cOtarList = (COTARArray*)PersonalityGetOption(_cPersonality, OTARArrayRuntimeClass());
+            _cEmrChkInTimer = (CEmerChkTOpts*)PersonalityGetOption(_cPersonality, EmerChkTOptsRuntimeClass());
+            _cHazardOpts = (CHazardModeOpts*)PersonalityGetOption(_cPersonality, HazardModeOptsRuntimeClass());
+            _cSelfcheckOpts = (CSelfcheckModeOpts*)PersonalityGetOption(_cPersonality, SelfcheckModeOptsRuntimeClass());
+            _cSupervisoryOpts = (CSupervisoryOpts*)PersonalityGetOption(_cPersonality, SupervisoryOptsRuntimeClass());
+            _cVRMobileModeOpts = (CVRMobileModeOpts*)PersonalityGetOption(_cPersonality, VRMobileModeOptsRuntimeClass());
+            _cTimerOpts = (CTimerOpts*)PersonalityGetOption(_cPersonality, TimerOptsRuntimeClass());
+            _cIncidentCommandOpts = (CIncidentCommandOpts*)PersonalityGetOption(_cPersonality, IncidentCommandOptsRuntimeClass());
+            _cEventLogOpts = (CEventLoggingOpts*)PersonalityGetOption(_cPersonality, EventLoggingOptsRuntimeClass()); 
+            _cStatusMsgOpts = (CStatus*)PersonalityGetOption(_cPersonality, StatusRuntimeClass()); 
+            _cVideoSettingOpts = (CVideoSettingOpts*)PersonalityGetOption(_cPersonality, VideoSettingOptsRuntimeClass()); 
 
             UpdateValuesOfLanguagePreferencesToXMLDocumentObject();
             //Update the values in the documentobject 
