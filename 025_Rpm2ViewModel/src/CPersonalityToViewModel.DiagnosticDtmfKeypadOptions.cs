@@ -54,7 +54,7 @@ namespace RPM2_ViewModel
                         // assigned below keep whatever the constructor call gives them.
                         if (diagnosticopts == null)
                         {
-                            diagnosticopts = Module1.rcp(unchecked((CDiagnosticOpts*)(nint)Module1.NewObject(12u)));
+                            diagnosticopts = Module1.ConstructDiagnosticOpts(unchecked((CDiagnosticOpts*)(nint)Module1.NewObject(12u)));
                         }
 
                         diagnosticopts->IPEcho = (byte)(DiagnosticModel.IPEcho ? 1 : 0);
@@ -164,7 +164,7 @@ namespace RPM2_ViewModel
                         CDTMFOpts* dtmfOpts = (CDTMFOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.DTMFOptsRuntimeClass());
                         if (dtmfOpts == null)
                         {
-                            dtmfOpts = Module1.rcj(unchecked((CDTMFOpts*)(nint)Module1.NewObject(64u)));
+                            dtmfOpts = Module1.ConstructDTMFOpts(unchecked((CDTMFOpts*)(nint)Module1.NewObject(64u)));
                         }
 
                         dtmfOpts->SideToneMuted = (byte)(dtmfViewModel.SideToneMuted ? 1 : 0);
@@ -223,7 +223,7 @@ namespace RPM2_ViewModel
                         CKeypadCtrlOpts* keypadCtrlOpts = (CKeypadCtrlOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.KeypadCtrlOptsRuntimeClass());
                         if (keypadCtrlOpts == null)
                         {
-                            keypadCtrlOpts = Module1.rcc(unchecked((CKeypadCtrlOpts*)(nint)Module1.NewObject(28u)));
+                            keypadCtrlOpts = Module1.ConstructKeypadCtrlOpts(unchecked((CKeypadCtrlOpts*)(nint)Module1.NewObject(28u)));
 
                         }
                         keypadCtrlOpts->Rampwrap = (byte)(keypadOptionsViewModel.IsRampwrapChecked ? 1 : 0);
@@ -302,7 +302,7 @@ namespace RPM2_ViewModel
                         CMrkOpts* mrkOpts = (CMrkOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.MrkOptsRuntimeClass());
                         if (mrkOpts == null)
                         {
-                            mrkOpts = Module1.rbm(unchecked((CMrkOpts*)(nint)Module1.NewObject(20u)));
+                            mrkOpts = Module1.ConstructMrkOpts(unchecked((CMrkOpts*)(nint)Module1.NewObject(20u)));
                         }
 
                         // The stored flag is inverted relative to the checkbox: checked writes 0
@@ -404,7 +404,7 @@ namespace RPM2_ViewModel
                         pubAddOpts = (CPubAddOpts*)Module1.PersonalityGetOption(_cPersonality, Module1.PubAddOptsRuntimeClass());
                         if (extSpkrOpts == null)
                         {
-                            extSpkrOpts = Module1.reo(unchecked((CExtSpkrOpts*)(nint)Module1.NewObject(16u)));
+                            extSpkrOpts = Module1.ConstructExtSpkrOpts(unchecked((CExtSpkrOpts*)(nint)Module1.NewObject(16u)));
                         }
                         // Enable, output and polarity are written only when the speaker is
                         // enabled. When it is disabled, the block keeps whatever values it already
@@ -436,7 +436,7 @@ namespace RPM2_ViewModel
                         // own, so one may exist without the other.
                         if (pubAddOpts == null)
                         {
-                            pubAddOpts = Module1.ren(unchecked((CPubAddOpts*)(nint)Module1.NewObject(12u)));
+                            pubAddOpts = Module1.ConstructPubAddOpts(unchecked((CPubAddOpts*)(nint)Module1.NewObject(12u)));
                         }
                         // As with the external speaker, public address fields are written only
                         // when the feature is enabled. Otherwise the block is stored with its

@@ -538,7 +538,7 @@ namespace RPM2_ViewModel
                         if (pIgnitionOpt == null)
                         {
                             CIgnitionOpts* allocatedIgnitionOpt = (CIgnitionOpts*)Module1.NewObject(20u);
-                            pIgnitionOpt = allocatedIgnitionOpt != null ? Module1.rcr(allocatedIgnitionOpt) : ((CIgnitionOpts*)null);//Create the ignition options
+                            pIgnitionOpt = allocatedIgnitionOpt != null ? Module1.ConstructIgnitionOpts(allocatedIgnitionOpt) : ((CIgnitionOpts*)null);//Create the ignition options
                         }
 
                         //set the VRMethodList

@@ -937,7 +937,7 @@ namespace RPM2_ViewModel
                 {
                     // The accessory device is asked from the personality through PersonalityGetOption only once and
                     // then cached. When PersonalityGetOption returns null, a 28-byte block from NewObject is passed to
-                    // rfu and the result is cached instead. Later sections reuse the cached
+                    // ConstructAccessoryDevice and the result is cached instead. Later sections reuse the cached
                     // pointer, and PopulateModelFromXML hands it back to the personality at the
                     // end.
                     if (_cAccessoryDevice == null)
@@ -955,7 +955,7 @@ namespace RPM2_ViewModel
                             {
                                 if (accPtr != null)
                                 {
-                                    void_ptr = rfu(accPtr);
+                                    void_ptr = ConstructAccessoryDevice(accPtr);
                                 }
                                 else
                                 {
@@ -964,7 +964,7 @@ namespace RPM2_ViewModel
                             }
                             catch
                             {
-                                // If rfu throws, the block from NewObject is handed to
+                                // If ConstructAccessoryDevice throws, the block from NewObject is handed to
                                 // ___CxxCallUnwindDelDtor before the exception is rethrown to this
                                 // method's catch.
                                 ___CxxCallUnwindDelDtor(&DeleteObject, accPtr);
@@ -1019,7 +1019,7 @@ namespace RPM2_ViewModel
                             {
                                 if (mandownPtr != null)
                                 {
-                                    void_ptr = rfq(mandownPtr);
+                                    void_ptr = ConstructMandown(mandownPtr);
                                 }
                                 else
                                 {
@@ -1080,7 +1080,7 @@ namespace RPM2_ViewModel
                             {
                                 if (mandownPtr != null)
                                 {
-                                    void_ptr = rfs(mandownPtr);
+                                    void_ptr = ConstructCustomMenuoptions(mandownPtr);
                                 }
                                 else
                                 {
@@ -1129,7 +1129,7 @@ namespace RPM2_ViewModel
                             {
                                 if (CCustomMenuoptionsPTR != null)
                                 {
-                                    void_ptr = rfs(CCustomMenuoptionsPTR);
+                                    void_ptr = ConstructCustomMenuoptions(CCustomMenuoptionsPTR);
                                 }
                                 else
                                 {
@@ -1183,7 +1183,7 @@ namespace RPM2_ViewModel
                             {
                                 if (cGenRadioOptPtr != null)
                                 {
-                                    void_ptr = rev(cGenRadioOptPtr);
+                                    void_ptr = ConstructGenRadioOpts(cGenRadioOptPtr);
                                 }
                                 else
                                 {
@@ -1243,7 +1243,7 @@ namespace RPM2_ViewModel
                             {
                                 if (extSpkrPtr != null)
                                 {
-                                    void_ptr = reo(extSpkrPtr);
+                                    void_ptr = ConstructExtSpkrOpts(extSpkrPtr);
                                 }
                                 else
                                 {
@@ -1274,7 +1274,7 @@ namespace RPM2_ViewModel
                             {
                                 if (pubAddPtr != null)
                                 {
-                                    void_ptr = ren(pubAddPtr);
+                                    void_ptr = ConstructPubAddOpts(pubAddPtr);
                                 }
                                 else
                                 {
@@ -1399,7 +1399,7 @@ namespace RPM2_ViewModel
                             {
                                 if (timerPtr != null)
                                 {
-                                    void_ptr = qzh(timerPtr);
+                                    void_ptr = ConstructTimerOpts(timerPtr);
                                 }
                                 else
                                 {
@@ -1457,7 +1457,7 @@ namespace RPM2_ViewModel
                             {
                                 if (cGenRaioOptPtr != null)
                                 {
-                                    void_ptr = rev(cGenRaioOptPtr);
+                                    void_ptr = ConstructGenRadioOpts(cGenRaioOptPtr);
                                 }
                                 else
                                 {
@@ -1513,7 +1513,7 @@ namespace RPM2_ViewModel
                             {
                                 if (cSupervisyOPtr != null)
                                 {
-                                    void_ptr = qzq(cSupervisyOPtr);
+                                    void_ptr = ConstructSupervisoryOpts(cSupervisyOPtr);
                                 }
                                 else
                                 {
@@ -1616,7 +1616,7 @@ namespace RPM2_ViewModel
                             {
                                 if (cAlertOpts != null)
                                 {
-                                    void_ptr = rdp(cAlertOpts);
+                                    void_ptr = ConstructAlertOpts(cAlertOpts);
                                 }
                                 else
                                 {
@@ -1676,7 +1676,7 @@ namespace RPM2_ViewModel
                             {
                                 if (cAudioSettings != null)
                                 {
-                                    void_ptr = rew(cAudioSettings);
+                                    void_ptr = ConstructAudioSettings(cAudioSettings);
                                 }
                                 else
                                 {
@@ -1731,7 +1731,7 @@ namespace RPM2_ViewModel
                             {
                                 if (powerUpOptsPTR != null)
                                 {
-                                    void_ptr = rbd(powerUpOptsPTR);
+                                    void_ptr = ConstructPowerUpOpts(powerUpOptsPTR);
                                 }
                                 else
                                 {
@@ -1802,7 +1802,7 @@ namespace RPM2_ViewModel
                             {
                                 if (cHazardModePTR != null)
                                 {
-                                    void_ptr = qwr(cHazardModePTR);
+                                    void_ptr = ConstructHazardModeOpts(cHazardModePTR);
                                 }
                                 else
                                 {
@@ -1869,7 +1869,7 @@ namespace RPM2_ViewModel
                             {
                                 if (cSelfcheckModePTR != null)
                                 {
-                                    void_ptr = qwp(cSelfcheckModePTR);
+                                    void_ptr = ConstructSelfcheckModeOpts(cSelfcheckModePTR);
                                 }
                                 else
                                 {
@@ -1935,7 +1935,7 @@ namespace RPM2_ViewModel
                             {
                                 if (cVRMobileModePTR != null)
                                 {
-                                    void_ptr = qwn(cVRMobileModePTR);
+                                    void_ptr = ConstructVRMobileModeOpts(cVRMobileModePTR);
                                 }
                                 else
                                 {
@@ -1990,7 +1990,7 @@ namespace RPM2_ViewModel
                             {
                                 if (cEventLogPTR != null)
                                 {
-                                    void_ptr = qwa(cEventLogPTR);
+                                    void_ptr = ConstructEventLoggingOpts(cEventLogPTR);
                                 }
                                 else
                                 {
@@ -2064,7 +2064,7 @@ namespace RPM2_ViewModel
                             {
                                 if (cStatusOptsPTR != null)
                                 {
-                                    void_ptr = raa(cStatusOptsPTR);
+                                    void_ptr = ConstructStatus(cStatusOptsPTR);
                                 }
                                 else
                                 {
@@ -2091,7 +2091,7 @@ namespace RPM2_ViewModel
                     {
                         if (obArrayPTR != null)
                         {
-                            void_ptr1 = qrm(obArrayPTR);
+                            void_ptr1 = ConstructObArray(obArrayPTR);
                         }
                         else
                         {
@@ -2134,7 +2134,7 @@ namespace RPM2_ViewModel
                                     {
                                         if (void_ptr11 != null)
                                         {
-                                            typeFeatureStatusPtr = qzx((CFeatureStatus*)void_ptr11);
+                                            typeFeatureStatusPtr = ConstructFeatureStatus((CFeatureStatus*)void_ptr11);
                                         }
                                         else
                                         {
@@ -2196,7 +2196,7 @@ namespace RPM2_ViewModel
                             {
                                 if (cvideoSetObjPTR != null)
                                 {
-                                    void_ptr = qvy(cvideoSetObjPTR);
+                                    void_ptr = ConstructVideoSettingOpts(cvideoSetObjPTR);
                                 }
                                 else
                                 {
@@ -2285,7 +2285,7 @@ namespace RPM2_ViewModel
                             {
                                 if (cSupervisyOPtr != null)
                                 {
-                                    void_ptr = qzq(cSupervisyOPtr);
+                                    void_ptr = ConstructSupervisoryOpts(cSupervisyOPtr);
                                 }
                                 else
                                 {
