@@ -93,7 +93,7 @@ internal partial class Module1
 
     /// <summary>The last Win32 error of the calling thread.</summary>
     internal static unsafe uint GetLastError() => (uint)Marshal.GetLastWin32Error();
-    internal static unsafe void hdk(CSystem* a0) => throw Absent();
+    internal static unsafe void DestroySystem(CSystem* a0) => throw Absent();
     internal static unsafe void* HeapAlloc(int a0, int a1, uint a2) => throw Absent();
     internal static unsafe void HeapFree(int a0, int a1, void* a2) => throw Absent();
     internal static unsafe uint HeapSize(int a0, int a1, void* a2) => throw Absent();
@@ -144,7 +144,7 @@ internal partial class Module1
     internal static unsafe void CSetAssign(CSet* a0, CSet* a1) => throw Absent();
     internal static unsafe void qse(CSet* a0, RPM2_ViewModel.SetType a1) => throw Absent();
     internal static unsafe void qsg(CSet* a0, int a1) => throw Absent();
-    internal static unsafe int qsh(ATL.cf* a0) => throw Absent();
+    internal static unsafe int CStringGetLength(ATL.cf* a0) => throw Absent();
     internal static unsafe __POSITION* qsk(CObList* a0, int a1) => throw Absent();
     internal static unsafe int CStringCompare(ATL.be* a0, void* a1) => throw Absent();
     internal static unsafe void qsm(CObArray* a0, int a1, CObject* a2) => throw Absent();

@@ -785,7 +785,7 @@ internal sealed partial class Module1
     /// The new element is placed at the current count, so it is appended, and its index is
     /// returned.
     /// </summary>
-    internal unsafe static int lpr(CObArray* b, CObject* newElement)
+    internal unsafe static int ObArrayAdd(CObArray* b, CObject* newElement)
     {
         int count = *(int*)((byte*)b + 8);
         qsm(b, count, newElement);

@@ -12,7 +12,7 @@ using System.Threading;
 internal partial class Module1
 {
     /// <summary>A write the user asked for while a personality was opening; carried out once it is open.</summary>
-    internal static bool ehb;
+    internal static bool WriteAfterOpenPending;
 
     internal static unsafe void* @new(uint size) => size == 0 ? null : (void*)Marshal.AllocHGlobal((int)size);
 
@@ -42,12 +42,12 @@ internal partial class Module1
     internal static unsafe int FreeLibrary(HINSTANCE__* module) => FreeLibraryWin32((IntPtr)module);
 
     /// <summary>True when the voice annunciation configuration file exists.</summary>
-    internal static bool pew(ref string path) => File.Exists(path);
+    internal static bool VacFileExists(ref string path) => File.Exists(path);
 
     /// <summary>
     /// std::list head node: a node of next, previous and value words whose links point at itself.
     /// </summary>
-    internal static unsafe void* pjw(std.sx* list)
+    internal static unsafe void* StdListNewHeadNode(std.sx* list)
     {
         void** head = (void**)@new((uint)(3 * sizeof(void*)));
         head[0] = head;
@@ -57,7 +57,7 @@ internal partial class Module1
     }
 
     /// <summary>std::list clear: frees every node after the head, links the head to itself and sets the size (second word) to 0.</summary>
-    internal static unsafe void phz(std.sl* list)
+    internal static unsafe void StdListClear(std.sl* list)
     {
         void** head = *(void***)list;
         if (head == null)

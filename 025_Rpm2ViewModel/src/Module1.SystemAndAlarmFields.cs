@@ -260,7 +260,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void OpenSkyDestroy(COpenSkySystem* self)
     {
-        hdk((CSystem*)self);
+        DestroySystem((CSystem*)self);
     }
 
     /// <summary>

@@ -972,10 +972,10 @@ internal partial class Module1
     /// </summary>
     internal static unsafe CArchive* WriteString(CArchive* b, ATL.be* str)
     {
-        Module1.AfxWriteStringLength(b, (uint)Module1.qsh((ATL.cf*)str), 1);
+        Module1.AfxWriteStringLength(b, (uint)Module1.CStringGetLength((ATL.cf*)str), 1);
         // The byte count is the length doubled; for example, a 5-character string writes 10 bytes
         // after its length.
-        Module1.ArchiveWriteBytes(b, (void*)Module1.CStringGetString((ATL.cf*)str), (uint)(Module1.qsh((ATL.cf*)str) << 1));
+        Module1.ArchiveWriteBytes(b, (void*)Module1.CStringGetString((ATL.cf*)str), (uint)(Module1.CStringGetLength((ATL.cf*)str) << 1));
         return b;
     }
 

@@ -50,7 +50,7 @@ namespace RPM2_ViewModel
                 panel.IsPersonalityEdited = false;
                 CommonFunctionalities.CurrentPersFilePath = openpath;
                 isCopyOpen = false;
-                Module1.ehb = isWriteSelected;
+                Module1.WriteAfterOpenPending = isWriteSelected;
                 ShowPersonality(panel);
             }
             catch (Exception ex)

@@ -585,10 +585,10 @@ namespace RPM2_ViewModel
                     isCopyOpen = true;
 
                     // A pending write request is carried out once and then cleared.
-                    if (Module1.ehb)
+                    if (Module1.WriteAfterOpenPending)
                     {
                         WriteSelected();
-                        Module1.ehb = false;
+                        Module1.WriteAfterOpenPending = false;
                     }
                     if (PersonalityDistributor._currentPersViewModel != null)
                     {

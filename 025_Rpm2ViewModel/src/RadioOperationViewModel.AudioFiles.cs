@@ -18,7 +18,7 @@ namespace RPM2_ViewModel
     {
         /// <summary>
         /// Loads a voice configuration file and writes each listed clip's decoded audio into a
-        /// temporary folder. Nothing runs unless Module1.pew returns true for the path. Any
+        /// temporary folder. Nothing runs unless Module1.VacFileExists returns true for the path. Any
         /// exception ends the whole load and is only logged, so clips after the failing one are not
         /// written.
         /// </summary>
@@ -41,7 +41,7 @@ namespace RPM2_ViewModel
             try
             {
                 RPM2_Utilities.Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.End_User, "RadioOperationViewModel", new object[] { "OpenVAC(String^ vacFilePath , bool isBrowseAudioConfigFile)" });
-                if (Module1.pew(ref vacFilePath))
+                if (Module1.VacFileExists(ref vacFilePath))
                 {
                     // An existing selection is kept unless the user browsed for a file. A browse
                     // always replaces it with a fresh VACFileInfo for the chosen path.

@@ -52,7 +52,7 @@ namespace RPM2_ViewModel
         {
             _hULib = null;
             _hXlib = null;
-            // Allocate 8 bytes and zero both 4-byte words. If pjw throws before constructed is
+            // Allocate 8 bytes and zero both 4-byte words. If StdListNewHeadNode throws before constructed is
             // set, the finally block frees the block. A null allocation leaves PersCollection
             // null.
             std.qx* ptr = (std.qx*)Module1.@new(8u);
@@ -64,7 +64,7 @@ namespace RPM2_ViewModel
                 {
                     *(int*)ptr = 0;
                     *(int*)((byte*)ptr + 4) = 0;
-                    *(int*)ptr = (int)Module1.pjw((std.sx*)ptr);
+                    *(int*)ptr = (int)Module1.StdListNewHeadNode((std.sx*)ptr);
                     ptr2 = ptr;
                 }
                 else
@@ -113,7 +113,7 @@ namespace RPM2_ViewModel
 
         public unsafe void ClearpersCollection()
         {
-            Module1.phz((std.sl*)PersCollection);
+            Module1.StdListClear((std.sl*)PersCollection);
             // Copy the first word into the second and leave the third untouched. Nothing here is
             // freed.
             std.qy* collection = GetCpersCollection;

@@ -857,13 +857,13 @@ namespace RPM2_ViewModel
             // Builds the value one hex digit at a time as d = d * 16 + digit. A value from rip
             // that isdigit accepts adds its code minus 0x30; any other adds its code minus 0x57,
             // which gives 10 to 15 for lowercase a to f. Example: "1f" gives 1 * 16 + 15 = 31.
-            // When qsh is not positive the result is 0.
+            // When CStringGetLength is not positive the result is 0.
             int i;
             uint d;
 
             d = 0;
 
-            if (0 < (long)qsh((cf*)s))
+            if (0 < (long)CStringGetLength((cf*)s))
             {
                 i = 0;
                 do
@@ -874,7 +874,7 @@ namespace RPM2_ViewModel
                         d = d * 0x10 + rip((cf*)s, i) - 0x57;
                     i = i + 1;
                 }
-                while (i < (int)qsh((cf*)s));
+                while (i < (int)CStringGetLength((cf*)s));
             }
             return d;
         }
@@ -2156,7 +2156,7 @@ namespace RPM2_ViewModel
                                     *(double*)((byte*)typeFeatureStatusPtr + 8) = icsStatusVal;
 
                                     //cObArray
-                                    lpr(emptyOBArray, (CObject*)typeFeatureStatusPtr);
+                                    ObArrayAdd(emptyOBArray, (CObject*)typeFeatureStatusPtr);
 
                                     //cStatus
                                     qzw(_cStatusMsgOpts, emptyOBArray);
