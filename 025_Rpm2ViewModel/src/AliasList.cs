@@ -818,7 +818,7 @@ namespace RPM2_ViewModel
 			try
 			{
 				BaseList baseList = Baselist as BaseList;
-				UserAliasListGridViewModel gridViewModel = new UserAliasListGridViewModel(CurrentPersonalityModel, rkl);
+				UserAliasListGridViewModel gridViewModel = new UserAliasListGridViewModel(CurrentPersonalityModel, _dockAwareWindowManager);
 				gridViewModel.Baselist = baseList;
 				MessageBoxResult result = RPMMessageBox.Show(String.Format(Translator.Translate.Translate("SetListRenaming").ToString(), "List"), Translator.Translate.Translate("GlobalUserAliasListSave").ToString(), MessageBoxButton.YesNo);
 				if (result == MessageBoxResult.Yes)

@@ -1320,10 +1320,10 @@ namespace RPM2_ViewModel
 
 					ObjectId = "P25LS";
 					P25WanListGridModel p25gridModel = CurrentPersonalityModel.GetList<P25WanListGridModel>(ModelListType.P25WanList);
-					P25WanListGridViewModel p25WanListGridViewModel = new P25WanListGridViewModel(CurrentPersonalityModel, rkl);
+					P25WanListGridViewModel p25WanListGridViewModel = new P25WanListGridViewModel(CurrentPersonalityModel, _dockAwareWindowManager);
 					P25NetworksModel p25NetworksModel = CurrentPersonalityModel.AddList<P25NetworksModel>(p25WanListGridViewModel.CurrentP25WanListModel, true, ObjectId) as P25NetworksModel;
 					p25NetworksModel.ListType = ModelListType.P25WanList;
-					P25NetworksViewModel p25WanList = new P25NetworksViewModel(CurrentPersonalityModel, p25NetworksModel, rkl);
+					P25NetworksViewModel p25WanList = new P25NetworksViewModel(CurrentPersonalityModel, p25NetworksModel, _dockAwareWindowManager);
 					p25WanList.SetGlobal(IsGlobalPage);
 					if (IsGlobalPage)
 					{
@@ -2121,7 +2121,7 @@ namespace RPM2_ViewModel
 				else if (deserialized is P25NetworksModel)
 				{
 					CurrentPersonalityModel.CreateList<P25WanListGridModel>(ModelListType.P25WanList);
-					new P25WanListGridViewModel(CurrentPersonalityModel, rkl);
+					new P25WanListGridViewModel(CurrentPersonalityModel, _dockAwareWindowManager);
 					CurrentPersonalityModel.isErrorUIUpdateNeeded = false;
 					P25NetworksModel p25NetworksModel = CurrentPersonalityModel.DuplicateList<P25NetworksModel>(ModelListType.P25WanList, deserialized as P25NetworksModel, string.Empty, true) as P25NetworksModel;
 					CurrentPersonalityModel.isErrorUIUpdateNeeded = true;
@@ -2440,7 +2440,7 @@ namespace RPM2_ViewModel
 								((P25NetworksModel)tempP25NetworksModel).GlobalFilePath = fullPath;
 							}
 
-							P25NetworksViewModel p25WanList = new P25NetworksViewModel(CurrentPersonalityModel, p25NetworksModel, rkl);
+							P25NetworksViewModel p25WanList = new P25NetworksViewModel(CurrentPersonalityModel, p25NetworksModel, _dockAwareWindowManager);
 
 							if (p25WanList != null)
 							{

@@ -36,7 +36,7 @@ namespace RPM2_ViewModel
 
             try
             {
-                rkl = windowManager;
+                _dockAwareWindowManager = windowManager;
                 _eclipseProgButtons = new Dictionary<ButtonNameType, EclipseProgrammableButton>();
                 _eclipseProgButtonsList = new ObservableCollection<EclipseProgrammableButton>();
                 _currentEclipseProgrammableButtonModel = model.CreateOption<EclipseProgrammableButtonModel>(ViewModelEnum.EclipseProgrammableButton);

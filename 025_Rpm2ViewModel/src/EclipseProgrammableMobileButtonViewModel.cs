@@ -17,7 +17,7 @@ namespace RPM2_ViewModel
             bool initialized = false;
             try
             {
-                rkl = windowManager;
+                _dockAwareWindowManager = windowManager;
                 _eclipseProgButtons = new Dictionary<RPM2_Utilities.ButtonNameMobType, EclipseProgrammableMobileButton>();
                 _eclipseProgButtonsList = new ObservableCollection<EclipseProgrammableMobileButton>();
                 _currentEclipseProgrammableMobButtonModel = model.CreateOption<EclipseProgrammableMobileButtonModel>(ViewModelEnum.EclipsePrgMobileButtonGrid);

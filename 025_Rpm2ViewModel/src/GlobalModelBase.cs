@@ -55,7 +55,7 @@ namespace RPM2_ViewModel
         /// <param name="windowManager">The window manager.</param>
         public GlobalModelBase(PersonalityModel model, ListChildModel option, IDockAwareWindowManagers windowManager) : base(model, option, windowManager)
         {
-            rkl = windowManager;
+            _dockAwareWindowManager = windowManager;
             _eventAggregator = CurrentPersonalityModel.PersonalityEventAggregator;
         }
 
@@ -66,7 +66,7 @@ namespace RPM2_ViewModel
         /// <param name="windowManager"></param>
         public GlobalModelBase(PersonalityModel model, IDockAwareWindowManagers windowManager) : base(model, windowManager)
         {
-            rkl = windowManager;
+            _dockAwareWindowManager = windowManager;
             _eventAggregator = CurrentPersonalityModel.PersonalityEventAggregator;
         }
 

@@ -171,7 +171,7 @@ namespace RPM2_ViewModel
                         new ICSSensorItemViewModel(  l_sensor
                                                    , CurrentPersonalityModel
                                                    , (OptionsBase)CurrentElement
-                                           , rkl));
+                                           , _dockAwareWindowManager));
                     l_sensor += 1;
                 } while (l_sensor <= ICSSensor.Sensor6);
             }
@@ -625,7 +625,7 @@ namespace RPM2_ViewModel
         {
             // Builds a standalone sensor row for callers such as the CSV import. It is not added
             // to ICSSensorCollections here.
-            ICSSensorItemViewModel l_icsSensor = new ICSSensorItemViewModel(CurrentPersonalityModel, (OptionsBase)CurrentElement, rkl);
+            ICSSensorItemViewModel l_icsSensor = new ICSSensorItemViewModel(CurrentPersonalityModel, (OptionsBase)CurrentElement, _dockAwareWindowManager);
             l_icsSensor.Sensor = sensor;
             l_icsSensor.Unit = unit;
             l_icsSensor.Warning = warning;
@@ -644,7 +644,7 @@ namespace RPM2_ViewModel
         {
             // Returns a new row without adding it to ICSApplianceCollections or updating
             // ApplianceCount. The caller must do both.
-            ICSApplianceItemViewModel l_icsAppl = new ICSApplianceItemViewModel(CurrentPersonalityModel, (OptionsBase)CurrentElement, rkl);
+            ICSApplianceItemViewModel l_icsAppl = new ICSApplianceItemViewModel(CurrentPersonalityModel, (OptionsBase)CurrentElement, _dockAwareWindowManager);
             l_icsAppl.Code = code;
             l_icsAppl.Appliance = appliance;            
             return l_icsAppl;
@@ -659,7 +659,7 @@ namespace RPM2_ViewModel
         {
             // Returns a new row without adding it to ICSSeatCollections or updating SeatCount. The
             // caller must do both.
-            ICSSeatItemViewModel l_icsSeat = new ICSSeatItemViewModel(CurrentPersonalityModel, (OptionsBase)CurrentElement, rkl);
+            ICSSeatItemViewModel l_icsSeat = new ICSSeatItemViewModel(CurrentPersonalityModel, (OptionsBase)CurrentElement, _dockAwareWindowManager);
             l_icsSeat.Code = code;
             l_icsSeat.Seat = seat;
             return l_icsSeat;

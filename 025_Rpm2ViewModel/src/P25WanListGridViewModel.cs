@@ -642,7 +642,7 @@ namespace RPM2_ViewModel
                     for (i = 0; i < connvSiteCount; i++)
                     {
                         P25NetworksModel p25SiteModel = importParentModel.ListCollection[i] as P25NetworksModel;
-                        SelectedP25NetWorksCollection.Add(new P25NetworksViewModel((data as PersonalityModel), p25SiteModel, rkl));
+                        SelectedP25NetWorksCollection.Add(new P25NetworksViewModel((data as PersonalityModel), p25SiteModel, _dockAwareWindowManager));
                         ((P25NetworksViewModel)SelectedP25NetWorksCollection[i]).CurrentP25NetworksModel = p25SiteModel;
                     }
 
@@ -828,7 +828,7 @@ namespace RPM2_ViewModel
                         if (!ImportViewModel._overwrite)
                             continue;
 
-                        ImportBase.SetOverrideProperty(new P25NetworksViewModel(CurrentPersonalityModel, existingP25Network, rkl), new P25NetworksViewModel(CurrentPersonalityModel, p25Network.CurrentP25NetworksModel, rkl));
+                        ImportBase.SetOverrideProperty(new P25NetworksViewModel(CurrentPersonalityModel, existingP25Network, _dockAwareWindowManager), new P25NetworksViewModel(CurrentPersonalityModel, p25Network.CurrentP25NetworksModel, _dockAwareWindowManager));
                         // Merged networks are counted from the existing list's size so the merge
                         // stops at CommonFunctionalities.MaxSiteListChannelCount; items past the
                         // cap are skipped silently.
@@ -874,7 +874,7 @@ namespace RPM2_ViewModel
                             ((P25NetworkModel)p25Network.CurrentP25NetworksModel.ListItem[0]).ValidateNameForOpenPers();
                         }
 
-                        P25NetworksViewModel overwriteP25Networks = new P25NetworksViewModel(CurrentPersonalityModel, existingP25Network, rkl);
+                        P25NetworksViewModel overwriteP25Networks = new P25NetworksViewModel(CurrentPersonalityModel, existingP25Network, _dockAwareWindowManager);
                         overwriteP25Networks.IsNameUnique += new EventHandler<ValidStringEventArgs>(IsNameUnique);
                         overwriteP25Networks.Baselist = this.BaselistItem;
                         if (IsGlobalPage)//if global then copy is the tmp
@@ -912,7 +912,7 @@ namespace RPM2_ViewModel
                     newP25NetworksModel.Name = p25Network.CurrentP25NetworksModel.Name;
                 }
 
-                retSet = new P25NetworksViewModel(CurrentPersonalityModel, newP25NetworksModel, rkl);
+                retSet = new P25NetworksViewModel(CurrentPersonalityModel, newP25NetworksModel, _dockAwareWindowManager);
                 retSet.IsNameUnique += new EventHandler<ValidStringEventArgs>(IsNameUnique);
                 retSet.Baselist = this.BaselistItem;
                 if (IsGlobalPage)

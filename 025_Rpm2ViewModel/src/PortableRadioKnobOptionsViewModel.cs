@@ -194,7 +194,7 @@ namespace RPM2_ViewModel
             bool constructed = false;
             try
             {
-                this.rkl = windowManager;
+                this._dockAwareWindowManager = windowManager;
                 this._systemGroupList = new ObservableCollection<PortableRadioKnobOptionModel>();
                 this._selectedsystemgroup = new ObservableCollection<object>();
                 // Lets bindings on IsSelectedKnobHidden re-evaluate whenever the selection

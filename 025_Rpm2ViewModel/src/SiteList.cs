@@ -1283,7 +1283,7 @@ namespace RPM2_ViewModel
                 // duplicating it under the new name. No saves the list under the new name and
                 // deletes the old file. Any other answer restores the name holder and _noErrName
                 // to the previous values.
-                SiteListOptionsGridViewModel siteListOptionsGridViewModel = new SiteListOptionsGridViewModel(CurrentPersonalityModel, rkl);
+                SiteListOptionsGridViewModel siteListOptionsGridViewModel = new SiteListOptionsGridViewModel(CurrentPersonalityModel, _dockAwareWindowManager);
                 BaseList baseList = Baselist as BaseList;
                 siteListOptionsGridViewModel.Baselist = baseList;
                 var persmsgbox = RPMMessageBox.Show(string.Format(RPM2_Utilities.Translator.Translate.Translate("SetListRenaming").ToString(), "List"), "Global Site List Save", MessageBoxButton.YesNo);

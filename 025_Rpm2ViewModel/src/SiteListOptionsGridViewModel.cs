@@ -50,7 +50,7 @@ namespace RPM2_ViewModel
             // The grid model comes from the personality passed in.
             this._currentSiteListModel = personality.GetList<SiteListGridModel>(ModelListType.BaseList);
             this._siteList = new ObservableCollection<object>();
-            this.rkl = windowManager;
+            this._dockAwareWindowManager = windowManager;
             // The first load from the folder shows a progress bar.
             _isToShowLoadingProgessBar = true;
         }

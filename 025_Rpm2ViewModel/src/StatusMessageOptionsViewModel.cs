@@ -138,7 +138,7 @@ namespace RPM2_ViewModel
             {
                 for (FeatureSpecificStatusEnum fssEnum = FeatureSpecificStatusEnum._1001PleaseCallHome; fssEnum <= FeatureSpecificStatusEnum._1019; fssEnum++)
                 {
-                    FeatureSpecificStatusViewModel fssViewModel = new FeatureSpecificStatusViewModel(fssEnum, CurrentPersonalityModel, (OptionsBase)CurrentElement, rkl);
+                    FeatureSpecificStatusViewModel fssViewModel = new FeatureSpecificStatusViewModel(fssEnum, CurrentPersonalityModel, (OptionsBase)CurrentElement, _dockAwareWindowManager);
                     _featureSpecificStatus.Add(fssViewModel);
                 }
             }
@@ -1085,7 +1085,7 @@ namespace RPM2_ViewModel
         /// </summary>
         public FeatureSpecificStatusViewModel AddFeatureSpecificItem(string statusname, string statusvalue)
         {
-            FeatureSpecificStatusViewModel featureSpecificStatus = new FeatureSpecificStatusViewModel(CurrentPersonalityModel, (OptionsBase)CurrentElement, rkl);
+            FeatureSpecificStatusViewModel featureSpecificStatus = new FeatureSpecificStatusViewModel(CurrentPersonalityModel, (OptionsBase)CurrentElement, _dockAwareWindowManager);
             featureSpecificStatus.StatusName = statusname;
             featureSpecificStatus.StatusValue = statusvalue;
             featureSpecificStatus.IsStatusEnabled = true;

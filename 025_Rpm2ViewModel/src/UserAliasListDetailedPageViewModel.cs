@@ -43,7 +43,7 @@ namespace RPM2_ViewModel
             : base(personality, windowManager)
         {
             _selectedUserAliasLists = new ObservableCollection<object>();
-            rkl = windowManager;
+            _dockAwareWindowManager = windowManager;
               
         }
 

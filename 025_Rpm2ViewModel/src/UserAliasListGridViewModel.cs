@@ -69,7 +69,7 @@ namespace RPM2_ViewModel
 
             _userAliasLists = new ObservableCollection<object>();
             _selectedUserAliasLists = new ObservableCollection<object>();
-            this.rkl = windowManager;
+            this._dockAwareWindowManager = windowManager;
             
             _isToShowLoadingProgessBar = true; 
         }

@@ -46,7 +46,7 @@ namespace RPM2_ViewModel
         /// every read of that property.
         /// </summary>
         public Dictionary<string, Dictionary<string, bool>> _expanderPers;
-        protected IDockAwareWindowManagers rkl;
+        protected IDockAwareWindowManagers _dockAwareWindowManager;
         private List<ViewModelFunctionalityEnum> setViewModelFunctionality;
 
         private bool _isDetailedViewExpanded;
@@ -127,7 +127,7 @@ namespace RPM2_ViewModel
             {
                 bRule = new BusinessRules();
             }
-            rkl = windowManager;
+            _dockAwareWindowManager = windowManager;
 
             _isDetailedViewExpanded = true;
             _fireRaisePropertyChange = true;

@@ -31,7 +31,7 @@ namespace RPM2_ViewModel
                     // ZoneID starts at 1, so the empty rows read 1 to 10 rather than 0 to 9.
                     for (int nIndex = 1; nIndex <= 10; nIndex++)
                     {
-                        ZoneGroupKeysItemViewModel item = new ZoneGroupKeysItemViewModel(CurrentPersonalityModel, (OptionsBase)CurrentElement, rkl);
+                        ZoneGroupKeysItemViewModel item = new ZoneGroupKeysItemViewModel(CurrentPersonalityModel, (OptionsBase)CurrentElement, _dockAwareWindowManager);
                         item.ZoneID = nIndex;
                         _zoneGroupKeysItems.Add(item);
                     }
@@ -75,7 +75,7 @@ namespace RPM2_ViewModel
                 {
                     for (int nIndex = 1; nIndex <= 10; nIndex++)
                     {
-                        ZoneGroupKeysItemViewModel item = new ZoneGroupKeysItemViewModel(CurrentPersonalityModel, (OptionsBase)CurrentElement, rkl);
+                        ZoneGroupKeysItemViewModel item = new ZoneGroupKeysItemViewModel(CurrentPersonalityModel, (OptionsBase)CurrentElement, _dockAwareWindowManager);
                         item.ZoneID = nIndex;
                         _zoneGroupKeysItems.Add(item);
                     }

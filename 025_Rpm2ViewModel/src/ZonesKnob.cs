@@ -178,7 +178,7 @@ namespace RPM2_ViewModel
             Logger.TraceEnterMethod(Logger.ScreenType.None, "ZonesKnob", "SubscribeEvents()");
             if (PersonalityDistributor._currentPersViewModel.sytemsMainView == null)
             {
-                PersonalityDistributor._currentPersViewModel.sytemsMainView = new SystemsViewModel(CurrentPersonalityModel, rkl);
+                PersonalityDistributor._currentPersViewModel.sytemsMainView = new SystemsViewModel(CurrentPersonalityModel, _dockAwareWindowManager);
             }
             ((IEventAggregator)_eventAggregator).Subscribe(this);
             this.IsErrorCountChanged += new EventHandler(ErrCountChanged);
