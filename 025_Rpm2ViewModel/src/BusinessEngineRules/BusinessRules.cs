@@ -756,16 +756,16 @@ namespace BusinessEngineRules
         {
             // This list must stay in step with IsRadioTypeUnityOrDaytona and IsRadioTypeUnity.
             // Those two work from a radio ID instead of a personality and test the same ten types.
-            if (((int)Module1.qsw(pPers)) == ((int)CModelPolicy.eRadioTypes.UniytXG) ||
-                ((int)Module1.qsw(pPers)) == ((int)CModelPolicy.eRadioTypes.DaytonaXGMobile) ||
-                ((int)Module1.qsw(pPers)) == ((int)CModelPolicy.eRadioTypes.DaytonaXLPortable) ||
-                ((int)Module1.qsw(pPers)) == ((int)CModelPolicy.eRadioTypes.DaytonaXLPortableRail) ||
-                ((int)Module1.qsw(pPers)) == ((int)CModelPolicy.eRadioTypes.OMAPXLPortableNCV) ||
-                ((int)Module1.qsw(pPers)) == ((int)CModelPolicy.eRadioTypes.OMAPXLPortable) ||
-                ((int)Module1.qsw(pPers)) == ((int)CModelPolicy.eRadioTypes.OMAPXLMobile) ||
-                ((int)Module1.qsw(pPers)) == ((int)CModelPolicy.eRadioTypes.OMAPXL400BMobile) ||
-                ((int)Module1.qsw(pPers)) == ((int)CModelPolicy.eRadioTypes.ID_Unity_XG_Portable) ||
-                ((int)Module1.qsw(pPers)) == ((int)CModelPolicy.eRadioTypes.UnityXGMobile))
+            if (((int)Module1.GetRadioType(pPers)) == ((int)CModelPolicy.eRadioTypes.UniytXG) ||
+                ((int)Module1.GetRadioType(pPers)) == ((int)CModelPolicy.eRadioTypes.DaytonaXGMobile) ||
+                ((int)Module1.GetRadioType(pPers)) == ((int)CModelPolicy.eRadioTypes.DaytonaXLPortable) ||
+                ((int)Module1.GetRadioType(pPers)) == ((int)CModelPolicy.eRadioTypes.DaytonaXLPortableRail) ||
+                ((int)Module1.GetRadioType(pPers)) == ((int)CModelPolicy.eRadioTypes.OMAPXLPortableNCV) ||
+                ((int)Module1.GetRadioType(pPers)) == ((int)CModelPolicy.eRadioTypes.OMAPXLPortable) ||
+                ((int)Module1.GetRadioType(pPers)) == ((int)CModelPolicy.eRadioTypes.OMAPXLMobile) ||
+                ((int)Module1.GetRadioType(pPers)) == ((int)CModelPolicy.eRadioTypes.OMAPXL400BMobile) ||
+                ((int)Module1.GetRadioType(pPers)) == ((int)CModelPolicy.eRadioTypes.ID_Unity_XG_Portable) ||
+                ((int)Module1.GetRadioType(pPers)) == ((int)CModelPolicy.eRadioTypes.UnityXGMobile))
             {
                 return true;
             }
