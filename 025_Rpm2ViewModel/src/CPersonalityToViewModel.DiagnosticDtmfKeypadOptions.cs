@@ -277,7 +277,7 @@ namespace RPM2_ViewModel
                         // A stored value of 0 means the GPS microphone power-save box is checked.
                         // This is the inverse of the other flags in this block, and the write side
                         // stores the inverse to match.
-                        var notGpsMicPowerSave = mrkOpts->MicPwrSaveBug00012381 == 0;
+                        var notGpsMicPowerSave = mrkOpts->GpsMicPowerSaveOff == 0;
                         _personalityViewModel.portableRadioOpts.IsGPSMICPowerSaveChecked = notGpsMicPowerSave;
 
                         // Any non-zero stored value counts as allowed, and saving writes 1 or 0.
@@ -308,7 +308,7 @@ namespace RPM2_ViewModel
                         // The stored flag is inverted relative to the checkbox: checked writes 0
                         // and unchecked writes 1. This mirrors the read side, where a stored 0
                         // shows as checked, so a round trip keeps the same state.
-                        mrkOpts->MicPwrSaveBug00012381 = (portableRadioOptionsViewModel.IsGPSMICPowerSaveChecked ? 0 : 1);
+                        mrkOpts->GpsMicPowerSaveOff = (portableRadioOptionsViewModel.IsGPSMICPowerSaveChecked ? 0 : 1);
                         
                         mrkOpts->DelayLowBatteryAlarm = (portableRadioOptionsViewModel.IsAllowLowBatteryAlarmAfterPTTChecked ? 1 : 0);
                         mrkOpts->AnalogVoiceEqualizer = (portableRadioOptionsViewModel.IsAnalogVoiceEqualizerChecked ? (byte)1 : (byte)0);

@@ -95,7 +95,7 @@ public partial struct CMmsMsg
 public partial struct CMmsOpts { }
 public partial struct CMpaCustomOpts { }
 public partial struct CMrkKnobOpts { }
-public partial struct CMrkOpts { public byte AnalogVoiceEqualizer; public ushort BatteryRepeatTime; public int DelayLowBatteryAlarm; public byte HighMicGain; public byte Independent; public byte LowBatteryAlarm; public int MicPwrSaveBug00012381; }
+public partial struct CMrkOpts { public byte AnalogVoiceEqualizer; public ushort BatteryRepeatTime; public int DelayLowBatteryAlarm; public byte HighMicGain; public byte Independent; public byte LowBatteryAlarm; public int GpsMicPowerSaveOff; }
 public partial struct CMultiToneCalls { }
 public partial struct CMultiToneOpts { }
 public partial struct CMultipleMixedSystemZone { }
