@@ -215,7 +215,7 @@ namespace RPM2_ViewModel
                             idenSetViewModel.ItemsCount = idenSetViewModel.ItemsCount;
                             for (int i = 0; i < cIdenDataSet->ItemsCount; i++)
                             {
-                                CDefaultIdenElem* defaultIdenElement = (CDefaultIdenElem*)Module1.rhe((CSet*)cIdenDataSet, i);
+                                CDefaultIdenElem* defaultIdenElement = (CDefaultIdenElem*)Module1.SetGetElement((CSet*)cIdenDataSet, i);
                                 // Elements whose values are all still the blank defaults (zero
                                 // base and offset, 5000 spacing, modulation 0) are treated as
                                 // unused slots. They are not shown, so the list holds only
@@ -300,7 +300,7 @@ namespace RPM2_ViewModel
                             // as 0. An order of 0 or less would wrap around when cast to ushort.
                             pDefaultIdenElement->Order = (ushort)(order - 1);
 
-                            Module1.rgw((CSet*)pDefaultIdenSet, (CObject*)pDefaultIdenElement);//set the dataElements to Array
+                            Module1.SetAddElement((CSet*)pDefaultIdenSet, (CObject*)pDefaultIdenElement);//set the dataElements to Array
                         }
                         Module1.rgv(_cPersonality, (CSet*)pDefaultIdenSet, SetType.IdenDataSet); //Set the values to the personality
                     }

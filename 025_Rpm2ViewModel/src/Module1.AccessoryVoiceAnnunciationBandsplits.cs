@@ -741,7 +741,7 @@ internal sealed partial class Module1
     {
         // The index is looked up in the CObList at +8; a missing node gives null instead of an
         // exception.
-        __POSITION* node = qsk((CObList*)((byte*)b + 8), idx);
+        __POSITION* node = ObListFindIndex((CObList*)((byte*)b + 8), idx);
         if (node != null)
         {
             return (CRadioFreqRange*)*(int*)((byte*)node + 8);
@@ -778,7 +778,7 @@ internal sealed partial class Module1
 
     internal unsafe static void lol(CRadioBandsplitDefinition* b, CRadioFreqRange* split)
     {
-        qso((CObList*)((byte*)b + 8), (CObject*)split);
+        ObListAddTail((CObList*)((byte*)b + 8), (CObject*)split);
     }
 
     /// <summary>
@@ -788,7 +788,7 @@ internal sealed partial class Module1
     internal unsafe static int ObArrayAdd(CObArray* b, CObject* newElement)
     {
         int count = *(int*)((byte*)b + 8);
-        qsm(b, count, newElement);
+        ObArraySetAtGrow(b, count, newElement);
         return count;
     }
 

@@ -42,7 +42,7 @@ internal partial class Module1
         // The count must be read before the append, because the append grows the value at this
         // offset.
         int d = *(int*)((nint)b + 8);
-        qry(b, d, newElement);
+        CStringArraySetAtGrow(b, d, newElement);
         return d;
     }
 

@@ -261,7 +261,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void heq(CTrunkSystem* b, ATL.be* sys)
     {
-        qry((CStringArray*)((byte*)b + 188L), *(int*)((byte*)b + 196L), sys);
+        CStringArraySetAtGrow((CStringArray*)((byte*)b + 188L), *(int*)((byte*)b + 196L), sys);
     }
 
     /// <summary>
@@ -1219,9 +1219,9 @@ internal partial class Module1
     /// </summary>
     internal static unsafe CConvSystem* hmq(CConvSystem* b, CConvSystem* source)
     {
-        // The shared base fields are copied through qrw before the conventional-only fields are
+        // The shared base fields are copied through CSystemAssign before the conventional-only fields are
         // overwritten below.
-        qrw((CSystem*)b, (CSystem*)source);
+        CSystemAssign((CSystem*)b, (CSystem*)source);
         *(byte*)((byte*)b + 152L) = *(byte*)((byte*)source + 152L);
         *(byte*)((byte*)b + 153L) = *(byte*)((byte*)source + 153L);
         *(byte*)((byte*)b + 154L) = *(byte*)((byte*)source + 154L);

@@ -854,7 +854,7 @@ namespace RPM2_ViewModel
         //
         unsafe private uint Str2Hex(be* s)
         {
-            // Builds the value one hex digit at a time as d = d * 16 + digit. A value from rip
+            // Builds the value one hex digit at a time as d = d * 16 + digit. A value from CStringGetAt
             // that isdigit accepts adds its code minus 0x30; any other adds its code minus 0x57,
             // which gives 10 to 15 for lowercase a to f. Example: "1f" gives 1 * 16 + 15 = 31.
             // When CStringGetLength is not positive the result is 0.
@@ -868,10 +868,10 @@ namespace RPM2_ViewModel
                 i = 0;
                 do
                 {
-                    if (isdigit((int)rip((cf*)s, i)) != 0)
-                        d = d * 0x10 + rip((cf*)s, i) - 0x30;
+                    if (isdigit((int)CStringGetAt((cf*)s, i)) != 0)
+                        d = d * 0x10 + CStringGetAt((cf*)s, i) - 0x30;
                     else
-                        d = d * 0x10 + rip((cf*)s, i) - 0x57;
+                        d = d * 0x10 + CStringGetAt((cf*)s, i) - 0x57;
                     i = i + 1;
                 }
                 while (i < (int)CStringGetLength((cf*)s));
