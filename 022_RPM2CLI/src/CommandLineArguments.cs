@@ -92,7 +92,7 @@ namespace RPM2_CLI
         /// Activate a personality on the radio with a given name.
         /// </summary>
         [OptionAttribute("a", "a", "Activate the personality <persname> on the radio.",
-                                                           Arity = ArgumentArity.ExactlyOne)]
+                                                           Arity = ArgumentArity.Unary)]
         public string ActivatePersName
         {
             // Personality names are compared in upper case, whatever case the user typed.
@@ -112,7 +112,7 @@ namespace RPM2_CLI
         /// This argument requires 2 values:  /ascii ECHCommand pathToSaveDownloadedData
         /// </summary>
         [OptionAttribute("ascii", "ascii", "Send input ASCII string to a USB radio with an optional path to store the result.",
-                                                           Arity = ArgumentArity.ZeroOrMore)]
+                                                           Arity = ArgumentArity.Variable)]
         public string AsciiString
         {
             get { return argumentAsciiString; }
@@ -202,7 +202,7 @@ namespace RPM2_CLI
         /// Applies to USB radios.
         /// </summary>
         [OptionAttribute("esn", "esn", "Set the Electronic Serial Number (ESN) of the radio.",
-                                                           Arity = ArgumentArity.ExactlyOne)]
+                                                           Arity = ArgumentArity.Unary)]
         public string ESN
         {
             // The ESN is returned in upper case. An empty ESN is what VerifyDeviceAction treats as
@@ -220,7 +220,7 @@ namespace RPM2_CLI
         /// Load Code (CH25) file.
         /// </summary>
         [OptionAttribute("lc", "lc", "Load code to the radio from a file.",
-                                                           Arity = ArgumentArity.ExactlyOne)]
+                                                           Arity = ArgumentArity.Unary)]
         public string LoadCodeFile
         {
             get { return argumentLoadCodeFile; }
@@ -236,7 +236,7 @@ namespace RPM2_CLI
         /// Load Encryption Module file. Can have up to two encryption modules (space separated).
         /// </summary>
         [OptionAttribute("lm", "lm", "Load encryption module to the radio from a file.",
-                                                           Arity = ArgumentArity.ZeroOrMore)]
+                                                           Arity = ArgumentArity.Variable)]
         public string LoadEncryptionModuleFile
         {
             set
@@ -259,7 +259,7 @@ namespace RPM2_CLI
         /// Checks if the user needs help with the CLI.
         /// </summary>
         [OptionAttribute("?", "?", "Provides a usage statement for the application.",
-                                                           Arity = ArgumentArity.Zero)]
+                                                           Arity = ArgumentArity.Nullary)]
         public bool Help
         {
             get { return help; }
@@ -276,7 +276,7 @@ namespace RPM2_CLI
         /// Retrieve the radio details (ESN, Type, Firmware versions). Applies to USB radios.
         /// </summary>
         [OptionAttribute("i", "i", "Provides the radio details ESN, Type, Firmware version ",
-                                                           Arity = ArgumentArity.Zero)]
+                                                           Arity = ArgumentArity.Nullary)]
         public bool GetInfo
         {
             get { return argumentGetInfo; }
@@ -293,7 +293,7 @@ namespace RPM2_CLI
         /// This argument requires 1 value:  /path Folder
         /// </summary>
         [OptionAttribute("path", "path", "Provides the save path for the Read Personality operation.",
-                                                           Arity = ArgumentArity.ExactlyOne)]
+                                                           Arity = ArgumentArity.Unary)]
         public string Path
         {
             get
@@ -322,7 +322,7 @@ namespace RPM2_CLI
         /// Output file that contains pass/fail status. Single Action per run only.  Applies to USB radios.
         /// </summary>
         [OptionAttribute("o", "o", "Output file that contains pass/fail status.",
-                                                           Arity = ArgumentArity.ZeroOrMore)]
+                                                           Arity = ArgumentArity.Variable)]
         public string OutputFilePath
         {
             get { return argumentOutputFilePath; }
@@ -348,7 +348,7 @@ namespace RPM2_CLI
         /// Print out Error Codes.
         /// </summary>
         [OptionAttribute("pe", "pe", "Print out Error Codes.",
-                                                           Arity = ArgumentArity.Zero)]
+                                                           Arity = ArgumentArity.Nullary)]
         public bool PrintErrorCodes
         {
             get
@@ -367,7 +367,7 @@ namespace RPM2_CLI
         /// Whether to display the Console window for the application. Prevents the console window from opening.
         /// </summary>
         [OptionAttribute("q", "q", "Provides a usage statement for the application.",
-                                                           Arity = ArgumentArity.Zero)]
+                                                           Arity = ArgumentArity.Nullary)]
         public bool QuietMode
         {
             get { return argumentQuietMode; }
@@ -383,7 +383,7 @@ namespace RPM2_CLI
         /// This argument requires 1 value:  /rff Path
         /// </summary>
         [OptionAttribute("rff", "rff", "Read the Feature Data File from the radio and store to the input path.",
-                                Arity = ArgumentArity.ExactlyOne)]
+                                Arity = ArgumentArity.Unary)]
         public string ReadFeatureDataFilePath
         {
             get { return argumentReadFeatureDataFilePath; }
@@ -400,7 +400,7 @@ namespace RPM2_CLI
         /// ReadPersonality the personality from the radio and save it with the active personality name.
         /// </summary>
         [OptionAttribute("r", "r", "ReadPersonality personality from radio with the specified name.",
-                                Arity = ArgumentArity.ZeroOrMore)]
+                                Arity = ArgumentArity.Variable)]
         public string ReadPersName
         {
             get { return argumentReadPersName.ToUpper(); }
@@ -419,7 +419,7 @@ namespace RPM2_CLI
         /// Remove a personality from the radio with a given name.  Applies to USB radios.
         /// </summary>
         [OptionAttribute("rem", "rem", "Remove the specified personality from the radio.",
-                                Arity = ArgumentArity.ExactlyOne)]
+                                Arity = ArgumentArity.Unary)]
         public string RemovePersName
         {
             get { return argumentRemovePers.ToUpper(); }
@@ -604,7 +604,7 @@ namespace RPM2_CLI
         /// Verbose logging. Applies to USB radios logged with Output /o argument.
         /// </summary>
         [OptionAttribute("v", "v", "Log the verbose output to the command line.",
-                                                           Arity = ArgumentArity.Zero)]
+                                                           Arity = ArgumentArity.Nullary)]
         public bool Verbose
         {
             get { return argumentVerbose; }
@@ -652,7 +652,7 @@ namespace RPM2_CLI
         /// This argument requires 1 value:  /wff Filename
         /// </summary>
         [OptionAttribute("wff", "wff", "Write the Feature Data File with the provided filename.",
-                                                           Arity = ArgumentArity.ExactlyOne)]
+                                                           Arity = ArgumentArity.Unary)]
         public string WriteFeatureDataFile
         {
             get { return argumentWriteFeatureDataFile; }
@@ -668,7 +668,7 @@ namespace RPM2_CLI
         /// Write the personality to the radio from a given save location/name.
         /// </summary>
         [OptionAttribute("w", "w", "Write the personality with the provided filename.",
-                                                           Arity = ArgumentArity.ExactlyOne)]
+                                                           Arity = ArgumentArity.Unary)]
         public string WritePersFile
         {
             get { return argumentWritePersFile; }
@@ -684,7 +684,7 @@ namespace RPM2_CLI
         /// Write the personality to the radio from a given save location/name and then Activate it.
         /// </summary>
         [OptionAttribute("wa", "wa", "Write and Activate the personality with the provided filename.",
-                                                           Arity = ArgumentArity.ExactlyOne)]
+                                                           Arity = ArgumentArity.Unary)]
         public string WriteAndActivatePersFile
         {
             get { return argumentWritePersFile; }
@@ -705,7 +705,7 @@ namespace RPM2_CLI
         /// Write the personality to the radio from a given save location with an overrides file containing overrides.
         /// </summary>
         [OptionAttribute("wo", "wo", "WritePersonality the personality from the input file with overrides from a CSV file.", 
-                                                           Arity = ArgumentArity.Exactly2)]
+                                                           Arity = ArgumentArity.Binary)]
         public string WritePersOverridesFile
         {
             get { return argumentWritePersOverridesFile; }
@@ -733,7 +733,7 @@ namespace RPM2_CLI
         /// Write and Activate the personality to the radio from a given save location/name with an overrides file containing overrides.
         /// </summary>
         [OptionAttribute("wao", "wao", "Write and Activate the personality from the input file with overrides from a CSV file.",
-                                                           Arity = ArgumentArity.Exactly2)]
+                                                           Arity = ArgumentArity.Binary)]
         public string WriteAndActivatePersOverridesFile
         {
             get { return argumentWritePersOverridesFile; }
@@ -765,7 +765,7 @@ namespace RPM2_CLI
         /// Set the COM Port Number.  Applies to COM radios.
         /// </summary>
         [OptionAttribute("c", "c", "Set COM Port of the radio.",
-                                                           Arity = ArgumentArity.ExactlyOne)]
+                                                           Arity = ArgumentArity.Unary)]
         public string COMPort
         {
             get { return argumentComPort.ToUpper(); }
@@ -789,7 +789,7 @@ namespace RPM2_CLI
         /// Load Burn app (Bootloader) code file.
         /// </summary>
         [OptionAttribute("burnapp", "burnapp", "Load Burn app to the radio from a file.",
-                                                           Arity = ArgumentArity.Zero)]
+                                                           Arity = ArgumentArity.Nullary)]
         public bool BurnApp
         {
             get { return argumentBurnApp; }
@@ -807,7 +807,7 @@ namespace RPM2_CLI
         /// Load Boot app (Debrick) code file.
         /// </summary>
         [OptionAttribute("bootapp", "bootapp", "Load Boot app to the radio from a file.",
-                                                           Arity = ArgumentArity.Zero)]
+                                                           Arity = ArgumentArity.Nullary)]
         public bool BootApp
         {
             get { return argumentBootApp; }
@@ -823,7 +823,7 @@ namespace RPM2_CLI
         /// Load ECP/XGP/XLP code file.
         /// </summary>
         [OptionAttribute("ecp", "ecp", "Deprecated Code Type. Please use /ecp.",
-                                                           Arity = ArgumentArity.Zero)]
+                                                           Arity = ArgumentArity.Nullary)]
         public bool ECP
         {
             set
@@ -840,7 +840,7 @@ namespace RPM2_CLI
         /// Load ECP/XGP/XLP code file.
         /// </summary>
         [OptionAttribute("xlp", "xlp", "Load ECP/XGP/XLP firmware to the radio from a file.",
-                                                           Arity = ArgumentArity.Zero)]
+                                                           Arity = ArgumentArity.Nullary)]
         public bool XLP
         {
             set
@@ -857,7 +857,7 @@ namespace RPM2_CLI
         /// Load OTP code file.
         /// </summary>
         [OptionAttribute("otp", "otp", "Load OTP to the radio from a file.",
-                                                           Arity = ArgumentArity.Zero)]
+                                                           Arity = ArgumentArity.Nullary)]
         public bool OTP
         {
             get { return argumentOTP; }
@@ -873,7 +873,7 @@ namespace RPM2_CLI
         /// Load MCU file.
         /// </summary>
         [OptionAttribute("mcu", "mcu", "Load MCU to the radio from a file.",
-                                                           Arity = ArgumentArity.Zero)]
+                                                           Arity = ArgumentArity.Nullary)]
         public bool MCU
         {
             get { return argumentMCU; }
@@ -889,7 +889,7 @@ namespace RPM2_CLI
         /// Load CH721 MainApp file.
         /// </summary>
         [OptionAttribute("ch721ma", "ch721ma", "Load CH721MainApp to the radio from a file.",
-                                                           Arity = ArgumentArity.Zero)]
+                                                           Arity = ArgumentArity.Nullary)]
         public bool CH721MainApp
         {
             get { return argumentCH721; }
@@ -905,7 +905,7 @@ namespace RPM2_CLI
         /// Load HHC file.
         /// </summary>
         [OptionAttribute("hhc", "hhc", "Load HHC CH731 to the radio from a file.",
-                                                           Arity = ArgumentArity.Zero)]
+                                                           Arity = ArgumentArity.Nullary)]
         public bool HHC
         {
             get { return argumentHHC; }
@@ -921,7 +921,7 @@ namespace RPM2_CLI
         /// Load CH25 MainApp file.
         /// </summary>
         [OptionAttribute("ch25ma", "ch25ma", "Load CH25 Main App to the radio from a file.",
-                                                           Arity = ArgumentArity.Zero)]
+                                                           Arity = ArgumentArity.Nullary)]
         public bool CH25
         {
             get { return argumentCH25; }
@@ -937,7 +937,7 @@ namespace RPM2_CLI
         /// Load Encryption file.
         /// </summary>
         [OptionAttribute("enc", "enc", "Load encryption to the radio from a file.",
-                                                           Arity = ArgumentArity.Zero)]
+                                                           Arity = ArgumentArity.Nullary)]
         public bool COMEncryption
         {
             get { return argumentCOMEncryption; }
@@ -955,7 +955,7 @@ namespace RPM2_CLI
         /// Load Code (CH100) file.
         /// </summary>
         [OptionAttribute("lch", "lch", "Load CH100 code to the radio from a file.",
-                                                           Arity = ArgumentArity.ExactlyOne)]
+                                                           Arity = ArgumentArity.Unary)]
         public string LoadCH100File
         {
             get { return argumentUSBCH100; }
@@ -972,7 +972,7 @@ namespace RPM2_CLI
         /// Set property to pause the application.
         /// </summary>
         [OptionAttribute("pause", "pause", "Pause after processing is completed.",
-                                                           Arity = ArgumentArity.Zero)]
+                                                           Arity = ArgumentArity.Nullary)]
         public bool PauseAfterFinish
         {
             get { return pauseAfterFinish; }
@@ -985,7 +985,7 @@ namespace RPM2_CLI
         /// Retrieve the Personality List from the radio. If an output path is provided, tries to save the file there. Otherwise, prints to the Console window.
         /// </summary>
         [OptionAttribute("pl", "pl", "Retrieve Personality List from the radio.",
-                                                           Arity = ArgumentArity.ZeroOrMore)]
+                                                           Arity = ArgumentArity.Variable)]
         public string GetPersListSavePath
         {
             get { return argumentPersListSavePath; }

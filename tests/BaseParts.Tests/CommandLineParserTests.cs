@@ -9,11 +9,11 @@ namespace BaseParts.Tests
     {
         public class Options
         {
-            [Option("esn", "esn", "ESN", Arity = ArgumentArity.ExactlyOne)] public string Esn { get; set; }
-            [Option("i", "i", "info", Arity = ArgumentArity.Zero)] public bool Info { get; set; }
-            [Option("path", "path", "save path", Arity = ArgumentArity.ExactlyOne)] public string Path { get; set; }
+            [Option("esn", "esn", "ESN", Arity = ArgumentArity.Unary)] public string Esn { get; set; }
+            [Option("i", "i", "info", Arity = ArgumentArity.Nullary)] public bool Info { get; set; }
+            [Option("path", "path", "save path", Arity = ArgumentArity.Unary)] public string Path { get; set; }
             public string Wo = "";
-            [Option("wo", "wo", "file and csv", Arity = ArgumentArity.Exactly2)] public string WriteOverrides { get { return Wo; } set { Wo += value + ";"; } }
+            [Option("wo", "wo", "file and csv", Arity = ArgumentArity.Binary)] public string WriteOverrides { get { return Wo; } set { Wo += value + ";"; } }
         }
 
         [TestMethod]
@@ -39,7 +39,7 @@ namespace BaseParts.Tests
 
         public class Numbers
         {
-            [Option("n", "n", "count", Arity = ArgumentArity.ExactlyOne)] public int Count { get; set; }
+            [Option("n", "n", "count", Arity = ArgumentArity.Unary)] public int Count { get; set; }
         }
 
         [TestMethod]
