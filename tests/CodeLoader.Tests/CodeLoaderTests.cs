@@ -29,7 +29,7 @@ namespace CodeLoader.Tests
             using (var radio = new PtyPeer(loader.portHandler))
             {
                 radio.On(Mrlp, "\u0010\u0006").On("\u001A", "\u0010\u0006").On("atz-1\r", "BS\r\n").On("+++\r", "MDLP\r\n");
-                Assert.IsTrue(loader.CheckRadioConnection(CodeMode.MODE_MODULE));
+                Assert.IsTrue(loader.CheckRadioConnection(CodeMode.CODE_MODE_ECP));
                 Assert.AreEqual("COM9", begun);
                 // The MRLP exit frame, then the IC exit byte, then the restart into BurnApp.
                 Assert.AreEqual(Mrlp + "\u001A" + "atz-1\r+++\r", radio.Text);
@@ -63,11 +63,11 @@ namespace CodeLoader.Tests
             Assert.IsTrue(handler.SetSerialPortBaudRate(38400));
 
             var loader = new CodeLoaderDll.CodeLoader { PortName = "COM97" };
-            Assert.IsFalse(loader.CheckRadioConnection(CodeMode.MODE_MODULE));
+            Assert.IsFalse(loader.CheckRadioConnection(CodeMode.CODE_MODE_ECP));
 
             bool? done = null;
             loader.ProgrammingDoneEvent += (s, a) => done = a.successful;
-            Assert.IsFalse(loader.LoadCode(CodeMode.MODE_MODULE));
+            Assert.IsFalse(loader.LoadCode(CodeMode.CODE_MODE_ECP));
             Assert.AreEqual(false, done);
         }
 

@@ -1940,22 +1940,22 @@ namespace RPM2_RadioOperations
             switch (loadcodestr)
             {
                 case "BurnApp":
-                    return CodeLoaderDll.CodeMode.MODE_BURN_IMAGE;
+                    return CodeLoaderDll.CodeMode.CODE_MODE_BURNAPP;
                 case "BootApp":
-                    return CodeLoaderDll.CodeMode.MODE_BOOT_IMAGE;
+                    return CodeLoaderDll.CodeMode.CODE_MODE_BOOTAPP;
                 case "ECP":
-                    return CodeLoaderDll.CodeMode.MODE_MODULE;
+                    return CodeLoaderDll.CodeMode.CODE_MODE_ECP;
                 // Both main application types load in encrypted XG mode.
                 case "CH25MainApp":
                     return CodeLoaderDll.CodeMode.MODE_XG_ENCRYPTED;
                 case "CH721MainApp":
                     return CodeLoaderDll.CodeMode.MODE_XG_ENCRYPTED;
                 case "MCU":
-                    return CodeLoaderDll.CodeMode.MODE_SW;
+                    return CodeLoaderDll.CodeMode.CODE_MODE_MCU;
                 case "HHC731MainApp":
                     return CodeLoaderDll.CodeMode.MODE_HHC;
                 case "OTP":
-                    return CodeLoaderDll.CodeMode.MODE_OTP;
+                    return CodeLoaderDll.CodeMode.CODE_MODE_OTP;
                 default:
                     return CodeLoaderDll.CodeMode.CODE_MODE_INVALID_MODE;
             }
