@@ -123,7 +123,7 @@ namespace XgRemoteIf
             {
                 // CompositeUsb collects USB ports plus serial ports, and logs the Bluetooth
                 // notice. Loopback ports are returned only when asked for directly.
-                if ((type == XgPortType.UsbPort) || (type == XgPortType.CompositeUsb))
+                if ((type == XgPortType.XGPORT_USB) || (type == XgPortType.CompositeUsb))
                 {
                     if (usbPorts != null)
                     {
@@ -133,12 +133,12 @@ namespace XgRemoteIf
 
                 // Not supported - added log in case XgRemote is ever updated to support
                 // adding Bluetooth or Composite port types.
-                if ((type == XgPortType.BluetoothDev) || (type == XgPortType.CompositeUsb))
+                if ((type == XgPortType.XGPORT_BLUETOOTH) || (type == XgPortType.CompositeUsb))
                 {
                     Console.WriteLine("NOT SUPPORTED: Bluetooth ports");
                 }
 
-                if ((type == XgPortType.PcUart) || (type == XgPortType.CompositeUsb))
+                if ((type == XgPortType.XGPORT_SERIAL) || (type == XgPortType.CompositeUsb))
                 {
                     if (serialPorts != null)
                     {
@@ -146,7 +146,7 @@ namespace XgRemoteIf
                     }
                 }
 
-                if (type == XgPortType.Loopback)
+                if (type == XgPortType.XGPORT_LOOPBACK)
                 {
                     if (lbPorts != null)
                     {
@@ -194,7 +194,7 @@ namespace XgRemoteIf
                         switch (port.PortType)
                         {
                             // Serial Port
-                            case XgPortType.PcUart:
+                            case XgPortType.XGPORT_SERIAL:
                                 if (serialPorts != null)
                                     err = XgConnection.XlateDriverError(serialPorts.Open(port, ref driver));
                                 else
@@ -202,7 +202,7 @@ namespace XgRemoteIf
                                 break;
 
                             // USB
-                            case XgPortType.UsbPort:
+                            case XgPortType.XGPORT_USB:
                                 if (usbPorts != null)
                                     err = XgConnection.XlateDriverError(usbPorts.Open(port, ref driver));
                                 else
@@ -210,7 +210,7 @@ namespace XgRemoteIf
                                 break;
 
 
-                            case XgPortType.Loopback:
+                            case XgPortType.XGPORT_LOOPBACK:
                                 if (lbPorts != null)
                                     err = XgConnection.XlateDriverError(lbPorts.Open(port, ref driver));
                                 else

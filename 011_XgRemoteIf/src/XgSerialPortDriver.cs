@@ -12,7 +12,7 @@ namespace XgDriverIf
     {
         private readonly string name;
 
-        public XgSerialPort(string portName) : base(XgPortType.PcUart)
+        public XgSerialPort(string portName) : base(XgPortType.XGPORT_SERIAL)
         {
             name = portName;
         }
@@ -28,7 +28,7 @@ namespace XgDriverIf
     /// </summary>
     public class XgSerialPortFactory : XgPortFactory
     {
-        public XgSerialPortFactory() : base(XgPortType.PcUart)
+        public XgSerialPortFactory() : base(XgPortType.XGPORT_SERIAL)
         {
         }
 
@@ -48,7 +48,7 @@ namespace XgDriverIf
 
         protected override XgDriverError SubclassOpen(XgPort port, ref XgPortDriver portDriver)
         {
-            if (port.PortType != XgPortType.PcUart)
+            if (port.PortType != XgPortType.XGPORT_SERIAL)
                 return XgDriverError.PORT_INVALID;
 
             portDriver = new XgSerialPortDriver(this);
@@ -74,13 +74,13 @@ namespace XgDriverIf
         public const int BAUD_RATE = 115200;
         protected SerialPort serial;
 
-        public XgSerialPortDriver(XgPortFactory fact) : base(XgPortType.PcUart, fact)
+        public XgSerialPortDriver(XgPortFactory fact) : base(XgPortType.XGPORT_SERIAL, fact)
         {
         }
 
         public override XgDriverError Open(XgPort port)
         {
-            if (port == null || port.PortType != XgPortType.PcUart)
+            if (port == null || port.PortType != XgPortType.XGPORT_SERIAL)
                 return XgDriverError.NOT_DEVICE;
 
             serial = new SerialPort(port.ToString(), BAUD_RATE);

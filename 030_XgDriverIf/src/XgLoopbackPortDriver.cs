@@ -9,7 +9,7 @@ namespace XgDriverIf
     /// </summary>
     public class XgLoopbackPort : XgPort
     {
-        public XgLoopbackPort() : base (XgPortType.LOOPBACK)
+        public XgLoopbackPort() : base (XgPortType.XGPORT_LOOPBACK)
         {
             
         }
@@ -38,7 +38,7 @@ namespace XgDriverIf
         /// Constructor
         /// </summary>
         /// <param name="fact">Port factory object.</param>
-        public XgLoopbackPortDriver(XgPortFactory fact) : base (XgPortType.LOOPBACK, fact)
+        public XgLoopbackPortDriver(XgPortFactory fact) : base (XgPortType.XGPORT_LOOPBACK, fact)
         {
             lbCmd = new XgLoopbackCmd();
             acquired = 0;
@@ -67,7 +67,7 @@ namespace XgDriverIf
 
             if(port != null)
             {
-                if(port.PortType != XgPortType.LOOPBACK)
+                if(port.PortType != XgPortType.XGPORT_LOOPBACK)
                 {
                     error = XgDriverError.NOT_DEVICE;
                 }

@@ -11,7 +11,7 @@ namespace XgDriverIf
 	/// </summary>
 	public class XgLoopbackPortFactory : XgPortFactory
     {
-        public XgLoopbackPortFactory() : base(XgPortType.LOOPBACK)
+        public XgLoopbackPortFactory() : base(XgPortType.XGPORT_LOOPBACK)
         {
 
         }
@@ -43,7 +43,7 @@ namespace XgDriverIf
   
             // Rejects ports of another type and ports already open, so a port gets at most one
             // driver at a time.
-            if (port.PortType != XgPortType.LOOPBACK)
+            if (port.PortType != XgPortType.XGPORT_LOOPBACK)
             {
                 err = XgDriverError.PORT_INVALID;
             }

@@ -70,7 +70,7 @@ namespace xgremotecmd
 
         private XgPort FindPort(string name)
         {
-            foreach (XgPortType type in new[] { XgPortType.Loopback, XgPortType.PcUart, XgPortType.UsbPort })
+            foreach (XgPortType type in new[] { XgPortType.XGPORT_LOOPBACK, XgPortType.XGPORT_SERIAL, XgPortType.XGPORT_USB })
             {
                 foreach (XgPort p in factory.GetPorts(type))
                 {

@@ -27,7 +27,7 @@ namespace XgRemote.Tests
         {
             var factory = new XgConnectionFactory();
             XgConnection conn = null;
-            Assert.AreEqual(XgRemoteError.None, factory.Open((XgPort)factory.GetPorts(XgPortType.Loopback)[0], ref conn));
+            Assert.AreEqual(XgRemoteError.None, factory.Open((XgPort)factory.GetPorts(XgPortType.XGPORT_LOOPBACK)[0], ref conn));
 
             var cmd = new XgTransfer(XgRemoteMsgType.ASCII, "8D850441");
             Assert.AreEqual(XgRemoteError.None, conn.SendCommand(cmd));

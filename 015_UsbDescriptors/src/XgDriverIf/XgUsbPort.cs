@@ -40,12 +40,12 @@ namespace XgDriverIf
          * 
          */
 
-		public XgUsbPort() : base(XgPortType.XG_PT_USB)
+		public XgUsbPort() : base(XgPortType.XGPORT_USB)
 		{
             Initialize();
 		}
 
-		public XgUsbPort(int usbIndex) : base(XgPortType.XG_PT_USB)
+		public XgUsbPort(int usbIndex) : base(XgPortType.XGPORT_USB)
 		{
             index = usbIndex;
             Initialize();

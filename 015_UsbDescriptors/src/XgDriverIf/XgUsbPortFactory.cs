@@ -24,7 +24,7 @@ namespace XgDriverIf
         /// Hooks plug and unplug notifications for the XG interface GUID and fills the list from a
         /// first enumeration.
         /// </summary>
-        public XgUsbPortFactory() : base(XgPortType.XG_PT_USB)
+        public XgUsbPortFactory() : base(XgPortType.XGPORT_USB)
         {
             int err = 0;
 
@@ -78,7 +78,7 @@ namespace XgDriverIf
         protected override XgDriverError SubclassOpen(XgPort port, ref XgPortDriver portDriver)
         {
             XgDriverError retVal = XgDriverError.XG_DRIVER_ERR_NONE;
-            if (port.PortType != XgPortType.XG_PT_USB)
+            if (port.PortType != XgPortType.XGPORT_USB)
             {
                 retVal = XgDriverError.XG_DRIVER_INVALID_PORT;
             }
