@@ -6,8 +6,7 @@ namespace XgDriverIf
         XGDEV_STATUS_CLOSED,
         XGDEV_STATUS_REMOVED,
         XGDEV_STATUS_WRITE_FAILED,
-        XGDEV_STATUS_READ_FAILED,
-        XG_DEV_DISCONNECTED = XGDEV_STATUS_REMOVED
+        XGDEV_STATUS_READ_FAILED
     }
 
     public delegate void XgDeviceRxData(byte[] data, int bufSize);

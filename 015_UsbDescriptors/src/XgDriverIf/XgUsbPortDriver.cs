@@ -62,7 +62,7 @@ namespace XgDriverIf
          *  PUBLIC METHODS
          * 
          */
-        public XgUsbPortDriver(XgPortFactory fact) : base(XgPortType.XG_PT_USB, fact)
+        public XgUsbPortDriver(XgPortFactory fact) : base(XgPortType.XGPORT_USB, fact)
         {
             usbPipeIn = null;
             usbPipeOut = null;
@@ -434,7 +434,7 @@ namespace XgDriverIf
 
         protected void PnpRemove(Object usbConn)
         {
-            ReportDeviceEvent(XgDeviceStatus.XG_DEV_DISCONNECTED);
+            ReportDeviceEvent(XgDeviceStatus.XGDEV_STATUS_REMOVED);
         }
 
     }
