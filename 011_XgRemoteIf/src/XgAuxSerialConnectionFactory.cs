@@ -64,7 +64,7 @@ namespace XgRemoteIf
 
                 // An already open port is reported as PortAlreadyOpen and is not reopened.
                 if (port.Open == true)
-                    err = XgDriverError.PortAlreadyOpen;
+                    err = XgDriverError.XGDEV_DEVICE_OPEN;
                 else
                     err = serialPort.Open(port);
                 // The handler is removed before it is attached, so it stays subscribed only once.

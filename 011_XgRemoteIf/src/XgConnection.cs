@@ -304,7 +304,7 @@ namespace XgRemoteIf
         protected void SendThread(object obj)
         {
             XgConnection conn;
-            XgDriverError err = XgDriverError.No_Error;
+            XgDriverError err = XgDriverError.XGDEV_SUCCESS;
 
             // An exact type match is required, so a derived connection type makes the thread exit
             // at once.
@@ -330,7 +330,7 @@ namespace XgRemoteIf
 
                         // A failed send ends the current transfer, and err is reset once the
                         // failure has been handled.
-                        if (err != XgDriverError.No_Error)
+                        if (err != XgDriverError.XGDEV_SUCCESS)
                         {
                             if (conn.xfer != null)
                             {
@@ -350,7 +350,7 @@ namespace XgRemoteIf
                                         conn.CommandComplete(failedXfer);
                                 }
                             }
-                            err = XgDriverError.No_Error;
+                            err = XgDriverError.XGDEV_SUCCESS;
                         }
                     }
                 }
@@ -606,16 +606,16 @@ namespace XgRemoteIf
         {
             switch (err)
             {
-                case XgDriverError.No_Error:
+                case XgDriverError.XGDEV_SUCCESS:
                     return XgRemoteError.None;
 
-                case XgDriverError.PortAlreadyOpen:
+                case XgDriverError.XGDEV_DEVICE_OPEN:
                     return XgRemoteError.PortAlreadyOpen;
 
-                case XgDriverError.CommsNotInitialized:
+                case XgDriverError.XGDEV_NOT_OPEN:
                     return XgRemoteError.NoConnection;
 
-                case XgDriverError.NoHandler:
+                case XgDriverError.XGDEV_NO_CALLBACK:
                     return XgRemoteError.NoHandler;
 
                 // Both general and send failures map to PortError.
@@ -623,19 +623,19 @@ namespace XgRemoteIf
                 case XgDriverError.SendFailed:
                     return XgRemoteError.PortError;
 
-                case XgDriverError.OpenFailed:
+                case XgDriverError.XGDEV_OPEN_FAIL:
                     return XgRemoteError.PortOpenFailed;
 
                 case XgDriverError.BytesTxError:
                     return XgRemoteError.TxBytesInvalid;
 
-                case XgDriverError.UsbReadError:
+                case XgDriverError.XGDEV_READ_FAIL:
                     return XgRemoteError.PortInternalReadError;
 
-                case XgDriverError.UsbWriteError:
+                case XgDriverError.XGDEV_WRITE_FAIL:
                     return XgRemoteError.PortInternalWriteError;
 
-                case XgDriverError.UsbDeviceError:
+                case XgDriverError.XGDEV_BAD_DEVICE:
                     return XgRemoteError.PortFail;
 
                 default:

@@ -43,17 +43,17 @@ namespace XgDriverIf
                 list.Add(i >= 0 ? portList[i] : port);
             }
             portList = list;
-            return XgDriverError.No_Error;
+            return XgDriverError.XGDEV_SUCCESS;
         }
 
         protected override XgDriverError SubclassOpen(XgPort port, ref XgPortDriver portDriver)
         {
             if (port.PortType != XgPortType.XGPORT_SERIAL)
-                return XgDriverError.PORT_INVALID;
+                return XgDriverError.XGDEV_WRONG_TYPE;
 
             portDriver = new XgSerialPortDriver(this);
             XgDriverError err = portDriver.Open(port);
-            if (err == XgDriverError.No_Error)
+            if (err == XgDriverError.XGDEV_SUCCESS)
                 port.Open = true;
             return err;
         }
@@ -62,7 +62,7 @@ namespace XgDriverIf
         {
             if (port.IsOpen)
                 port.ActivePort.Open = false;
-            return XgDriverError.No_Error;
+            return XgDriverError.XGDEV_SUCCESS;
         }
     }
 
@@ -81,7 +81,7 @@ namespace XgDriverIf
         public override XgDriverError Open(XgPort port)
         {
             if (port == null || port.PortType != XgPortType.XGPORT_SERIAL)
-                return XgDriverError.NOT_DEVICE;
+                return XgDriverError.XGDEV_WRONG_TYPE;
 
             serial = new SerialPort(port.ToString(), BAUD_RATE);
             serial.DataReceived += SerialDataReceived;
@@ -93,11 +93,11 @@ namespace XgDriverIf
             {
                 Console.WriteLine("XgSerialPortDriver::Open failed");
                 Console.WriteLine("ERR: " + e.Message);
-                return XgDriverError.OpenFailed;
+                return XgDriverError.XGDEV_OPEN_FAIL;
             }
             ActivePort = port;
             ActivePort.Open = true;
-            return XgDriverError.No_Error;
+            return XgDriverError.XGDEV_SUCCESS;
         }
 
         public override void Close()
@@ -114,7 +114,7 @@ namespace XgDriverIf
         public override XgDriverError SendData(byte[] data)
         {
             if (!IsOpen)
-                return XgDriverError.CommsNotInitialized;
+                return XgDriverError.XGDEV_NOT_OPEN;
             try
             {
                 serial.Write(data, 0, data.Length);
@@ -124,7 +124,7 @@ namespace XgDriverIf
                 Console.WriteLine("XgSerialPortDriver::SendData failed: " + e.Message);
                 return XgDriverError.SendFailed;
             }
-            return XgDriverError.No_Error;
+            return XgDriverError.XGDEV_SUCCESS;
         }
 
         public override void CancelSend()
@@ -173,7 +173,7 @@ namespace XgDriverIf
                     request = new XgResponse();
                 }
             }
-            return XgDriverError.No_Error;
+            return XgDriverError.XGDEV_SUCCESS;
         }
     }
 }

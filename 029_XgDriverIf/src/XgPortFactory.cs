@@ -18,26 +18,7 @@ namespace XgDriverIf
 		XGDEV_WRITE_FAIL,
 		XGDEV_READ_FAIL,
         XGDEV_DEMO_EXPIRED,
-        // Names used by 030, 015 and 011. XgConnection.XlateDriverError switches over the 011
-        // names, so those eleven keep distinct values.
-        NO_ERROR = XGDEV_SUCCESS,
-        NOT_OPEN_ERROR = XGDEV_NOT_OPEN,
-        NOT_DEVICE = XGDEV_WRONG_TYPE,
-        PORT_INVALID = XGDEV_WRONG_TYPE,
-        PORT_OPEN = XGDEV_DEVICE_OPEN,
-        XG_DRIVER_ERR_NONE = XGDEV_SUCCESS,
-        XG_DRIVER_INVALID_PORT = XGDEV_WRONG_TYPE,
-        XG_DRIVER_PORT_IN_USE = XGDEV_DEVICE_OPEN,
-        XG_DRIVER_NO_DEVICE = XGDEV_NO_DEVICE,
-        XG_DRIVER_TX_FAIL = XGDEV_WRITE_FAIL,
-        No_Error = XGDEV_SUCCESS,
-        PortAlreadyOpen = XGDEV_DEVICE_OPEN,
-        CommsNotInitialized = XGDEV_NOT_OPEN,
-        NoHandler = XGDEV_NO_CALLBACK,
-        OpenFailed = XGDEV_OPEN_FAIL,
-        UsbReadError = XGDEV_READ_FAIL,
-        UsbWriteError = XGDEV_WRITE_FAIL,
-        UsbDeviceError = XGDEV_BAD_DEVICE,
+        // Errors 011 reports that have no XGDEV code; XgConnection.XlateDriverError maps them.
         GeneralError = XGDEV_DEMO_EXPIRED + 1,
         SendFailed,
         BytesTxError

@@ -54,11 +54,11 @@ namespace XgDriverIf
         /// Opens the loopback port and starts the receive thread.
         /// </summary>
         /// <param name="port"></param>
-        /// <returns>Returns XgDriverError.NO_ERROR if successful. Returns XgDriverError.NOT_DEVICE if
+        /// <returns>Returns XgDriverError.XGDEV_SUCCESS if successful. Returns XgDriverError.XGDEV_WRONG_TYPE if
         /// the port is not a loopback port.</returns>
         public override XgDriverError Open(XgPort port)
         {   
-            XgDriverError       error = XgDriverError.NOT_OPEN_ERROR;           
+            XgDriverError       error = XgDriverError.XGDEV_NOT_OPEN;           
 
             if(this.IsOpen)
             {
@@ -69,7 +69,7 @@ namespace XgDriverIf
             {
                 if(port.PortType != XgPortType.XGPORT_LOOPBACK)
                 {
-                    error = XgDriverError.NOT_DEVICE;
+                    error = XgDriverError.XGDEV_WRONG_TYPE;
                 }
                 else
                 {
@@ -84,7 +84,7 @@ namespace XgDriverIf
                     ActivePort = port;
                     ActivePort.Open = true;
 
-                    error = XgDriverError.NO_ERROR;
+                    error = XgDriverError.XGDEV_SUCCESS;
                 }
             }
 
@@ -127,11 +127,11 @@ namespace XgDriverIf
         /// <summary>
         /// Send data on Port.
         /// </summary>
-        /// <returns>Returns XgDriverError.NO_ERROR.</returns>
+        /// <returns>Returns XgDriverError.XGDEV_SUCCESS.</returns>
         public override XgDriverError SendData(byte[] data)
         {
             byte[]                  responseData = null;
-            XgDriverError           driverErr = XgDriverError.NO_ERROR;
+            XgDriverError           driverErr = XgDriverError.XGDEV_SUCCESS;
             XgRemoteError rxErr = lbCmd.SetRequest(data, data.Length);
 
             if (rxErr == XgRemoteError.NONE)

@@ -20,10 +20,10 @@ namespace XgDriverIf
         /// Build a list of all available driver ports.  
         /// This function should be called after the Factory constructor has been called.
         /// </summary>
-        /// <returns>XgDriverError.NO_ERROR if successful.</returns>
+        /// <returns>XgDriverError.XGDEV_SUCCESS if successful.</returns>
         protected override XgDriverError SubclassQueryPorts()
         {
-            XgDriverError   devError = XgDriverError.NO_ERROR;
+            XgDriverError   devError = XgDriverError.XGDEV_SUCCESS;
             // The list is rebuilt on each query and always holds exactly one loopback port.
             portList = new ArrayList(0);
 
@@ -39,17 +39,17 @@ namespace XgDriverIf
         /// <param name="port">Port to open.</param> 
         protected override XgDriverError SubclassOpen(XgPort port, ref XgPortDriver portDriver)
         {
-            XgDriverError err = XgDriverError.NO_ERROR;
+            XgDriverError err = XgDriverError.XGDEV_SUCCESS;
   
             // Rejects ports of another type and ports already open, so a port gets at most one
             // driver at a time.
             if (port.PortType != XgPortType.XGPORT_LOOPBACK)
             {
-                err = XgDriverError.PORT_INVALID;
+                err = XgDriverError.XGDEV_WRONG_TYPE;
             }
             else if (port.Open)
             {
-                err = XgDriverError.PORT_OPEN;
+                err = XgDriverError.XGDEV_DEVICE_OPEN;
             }
             else
             {
@@ -59,7 +59,7 @@ namespace XgDriverIf
 
                 err = portDriver.Open(port);
                 
-                if (err == XgDriverError.NO_ERROR)
+                if (err == XgDriverError.XGDEV_SUCCESS)
                 {
                     // Marks the matching list entry by reference; port and the entry are normally
                     // the same object, so port.Open below repeats the same flag.
@@ -98,7 +98,7 @@ namespace XgDriverIf
                 port.ActivePort.Open = false;
             }
 
-            return(XgDriverError.NO_ERROR);
+            return(XgDriverError.XGDEV_SUCCESS);
         }
 	}
 }

@@ -42,7 +42,7 @@ namespace XgRemote.Tests
         {
             var factory = new XgLoopbackPortFactory();
             XgPortDriver driver = null;
-            Assert.AreEqual(XgDriverError.NO_ERROR, factory.Open((XgPort)factory.Ports[0], ref driver));
+            Assert.AreEqual(XgDriverError.XGDEV_SUCCESS, factory.Open((XgPort)factory.Ports[0], ref driver));
             var closed = new System.Threading.ManualResetEvent(false);
             driver.NewRxDataEvent += (data, size) => { driver.Close(); closed.Set(); };
 

@@ -149,7 +149,7 @@ namespace XgDriverIf
 
             if (usbPort == null)
             {
-                return XgDriverError.XG_DRIVER_INVALID_PORT;
+                return XgDriverError.XGDEV_WRONG_TYPE;
             }
             usbPipeOut = new USBIOInterface3Class();
             usbPipeIn = new USBIOInterface3Class();
@@ -161,7 +161,7 @@ namespace XgDriverIf
             byte cfgIndex = (err == 0) ? ExtractConfig(ref ifcDesc) : (byte)255;
             if (cfgIndex == 255)
             {
-                return XgDriverError.XG_DRIVER_NO_DEVICE;
+                return XgDriverError.XGDEV_NO_DEVICE;
             }
             usbPipeOut.AddInterface(ifcDesc.InterfaceNumber, ifcDesc.AlternateSetting, DEFAULT_TRANSFER_SIZE, out err);
             if (err == 0)
@@ -187,7 +187,7 @@ namespace XgDriverIf
             if (err != 0)
             {
                 Console.WriteLine("XgUsbPortDriver::Open failed: " + usbPipeOut.ErrorText(err));
-                return XgDriverError.XG_DRIVER_NO_DEVICE;
+                return XgDriverError.XGDEV_NO_DEVICE;
             }
             usbPipeOut.WriteComplete += new _IUSBIOInterfaceEvents3_WriteCompleteEventHandler(WriteComplete);
             usbPipeOut.WriteStatusAvailable += new _IUSBIOInterfaceEvents3_WriteStatusAvailableEventHandler(WriteStatusAvailable);
@@ -198,7 +198,7 @@ namespace XgDriverIf
             readThread = new Thread(threadExec);
             readThread.Start(this);
             ActivePort = port;
-            return XgDriverError.XG_DRIVER_ERR_NONE;
+            return XgDriverError.XGDEV_SUCCESS;
         }
 
         /// <summary>
@@ -294,7 +294,7 @@ namespace XgDriverIf
         /// </summary>
         public override XgDriverError SendData(Byte[] data)
         {
-            XgDriverError retVal = XgDriverError.XG_DRIVER_NO_DEVICE;
+            XgDriverError retVal = XgDriverError.XGDEV_NO_DEVICE;
             int dataSize = data.Length;
             int txSize = 0;
             int xferCount = 0;
@@ -351,16 +351,16 @@ namespace XgDriverIf
             if (stopReading)
             {
                 System.Console.WriteLine("SendData failed: 'Device Closed' ( Bytes TX: " + txSize + ")");
-                retVal = XgDriverError.XG_DRIVER_NO_DEVICE;
+                retVal = XgDriverError.XGDEV_NO_DEVICE;
             }
             else if ((writeErr != 0) || (err != 0))
             {
                 System.Console.WriteLine("SendData failed: '" + usbPipeOut.ErrorText(writeErr) + "' (Bytes TX: " + txSize + ")");
-                retVal = XgDriverError.XG_DRIVER_TX_FAIL;
+                retVal = XgDriverError.XGDEV_WRITE_FAIL;
             }
             else
             {
-                retVal = XgDriverError.XG_DRIVER_ERR_NONE;
+                retVal = XgDriverError.XGDEV_SUCCESS;
             }
             return retVal;
         }

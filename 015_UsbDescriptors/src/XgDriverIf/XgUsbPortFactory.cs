@@ -44,7 +44,7 @@ namespace XgDriverIf
         protected override XgDriverError SubclassQueryPorts()
         {
             // no additional processing required
-            return XgDriverError.XG_DRIVER_ERR_NONE;
+            return XgDriverError.XGDEV_SUCCESS;
         }
 
         /// <summary>
@@ -77,10 +77,10 @@ namespace XgDriverIf
 
         protected override XgDriverError SubclassOpen(XgPort port, ref XgPortDriver portDriver)
         {
-            XgDriverError retVal = XgDriverError.XG_DRIVER_ERR_NONE;
+            XgDriverError retVal = XgDriverError.XGDEV_SUCCESS;
             if (port.PortType != XgPortType.XGPORT_USB)
             {
-                retVal = XgDriverError.XG_DRIVER_INVALID_PORT;
+                retVal = XgDriverError.XGDEV_WRONG_TYPE;
             }
             else
             {
@@ -88,13 +88,13 @@ namespace XgDriverIf
                 // port was queried.
                 if (port.Open || ((XgUsbPort)port).InUse)
                 {
-                    retVal = XgDriverError.XG_DRIVER_PORT_IN_USE;
+                    retVal = XgDriverError.XGDEV_DEVICE_OPEN;
                 }
                 else
                 {
                     portDriver = new XgUsbPortDriver(this);
                     retVal = portDriver.Open(port);
-                    if (retVal == XgDriverError.XG_DRIVER_ERR_NONE)
+                    if (retVal == XgDriverError.XGDEV_SUCCESS)
                     {
                         int matchIndex;
                         for(matchIndex = 0; matchIndex < portList.Count; matchIndex++)
@@ -132,7 +132,7 @@ namespace XgDriverIf
                 }
                 port.ActivePort.Open = false;
             }
-            return XgDriverError.XG_DRIVER_ERR_NONE;
+            return XgDriverError.XGDEV_SUCCESS;
         }
 
         /// <summary>
