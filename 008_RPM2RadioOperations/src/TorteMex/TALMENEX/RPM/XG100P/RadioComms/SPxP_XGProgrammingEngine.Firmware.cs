@@ -37,7 +37,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
             // The status line begins with "*", which is a regex metacharacter. Escaping makes the
             // pattern match it literally. The other scripts use patterns without metacharacters
             // and pass them unescaped.
-            RequestResponse response1 = new RequestResponse(requestID, System.Text.RegularExpressions.Regex.Escape("* MISSIONFILLSTATUS: FILL COMPLETE"), ResponseType.RESULT_PASSED, "Activation Completed Successful");
+            RequestResponse response1 = new RequestResponse(requestID, System.Text.RegularExpressions.Regex.Escape("* MISSIONFILLSTATUS: FILL COMPLETE"), ResponseType.Success, "Activation Completed Successful");
             request.AddResponse(response1);
             RequestResponse response2 = new RequestResponse(requestID, System.Text.RegularExpressions.Regex.Escape("* MISSIONFILLSTATUS: ACTIVATION FAILED"), ResponseType.Error, "Activation Failed");
             request.AddResponse(response2);
@@ -52,7 +52,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
             requestgetpersonality.Command = "MISS";
             requestgetpersonality.CommandType = RequestType.RPM_COMMAND;
 
-            RequestResponse response03 = new RequestResponse(requestID, "END-OF-LIST", ResponseType.RESULT_PASSED, Translate.Translate("GetpersonalitySuccessRadioResponseText").ToString());
+            RequestResponse response03 = new RequestResponse(requestID, "END-OF-LIST", ResponseType.Success, Translate.Translate("GetpersonalitySuccessRadioResponseText").ToString());
 
             requestgetpersonality.AddResponse(response03);
 
@@ -93,7 +93,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
             request.Command = "RADIO NAME " + _friendlyName;
             request.CommandType = RequestType.RPM_COMMAND;
 
-            RequestResponse response1 = new RequestResponse(requestID, "MISSIONFILLSTATUS: FILL COMPLETE", ResponseType.RESULT_PASSED, "Update Friendly Name Successful");
+            RequestResponse response1 = new RequestResponse(requestID, "MISSIONFILLSTATUS: FILL COMPLETE", ResponseType.Success, "Update Friendly Name Successful");
             request.AddResponse(response1);
             RequestResponse response2 = new RequestResponse(requestID, "MISSIONFILLSTATUS: ACTIVATION FAILED", ResponseType.Error, "Update Friendly Name Failed");
             request.AddResponse(response2);
@@ -110,7 +110,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
 
             // The expected text is the name itself, so a name that is empty or contains pattern
             // text changes what counts as a match.
-            RequestResponse response03 = new RequestResponse(requestID, _friendlyName, ResponseType.RESULT_PASSED, "Update Friendly Name Successful");
+            RequestResponse response03 = new RequestResponse(requestID, _friendlyName, ResponseType.Success, "Update Friendly Name Successful");
 
             requestgetpersonality.AddResponse(response03);
             // This is set after construction so a matching read-back ends the script instead of
@@ -139,7 +139,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
             request.Command = "Mission default";
             request.CommandType = RequestType.RPM_COMMAND;
 
-            RequestResponse response1 = new RequestResponse(-1, "MISSIONFILLSTATUS: FILL COMPLETE", ResponseType.RESULT_PASSED, "Activation Successful");
+            RequestResponse response1 = new RequestResponse(-1, "MISSIONFILLSTATUS: FILL COMPLETE", ResponseType.Success, "Activation Successful");
             request.AddResponse(response1);
             RequestResponse response2 = new RequestResponse(-1, "MISSIONFILLSTATUS: ACTIVATION FAILED", ResponseType.Error, "Activation Failed");
             request.AddResponse(response2);
@@ -165,7 +165,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
             request.Command = "Mission default";
             request.CommandType = RequestType.RPM_COMMAND;
 
-            RequestResponse response1 = new RequestResponse(-1, "MISSIONFILLSTATUS: FILL COMPLETE", ResponseType.RESULT_PASSED, "Activation Successful");
+            RequestResponse response1 = new RequestResponse(-1, "MISSIONFILLSTATUS: FILL COMPLETE", ResponseType.Success, "Activation Successful");
             request.AddResponse(response1);
             RequestResponse response2 = new RequestResponse(-1, "MISSIONFILLSTATUS: ACTIVATION FAILED", ResponseType.Error, "Activation Failed");
             request.AddResponse(response2);
@@ -190,7 +190,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
 
             // ID 1 + 1 = 2 links this response to the first request that PrepareMRUFirmwareScript
             // adds.
-            RequestResponse response1 = new RequestResponse(request.ID + 1, "", ResponseType.RESULT_PASSED, "Clean Complete");
+            RequestResponse response1 = new RequestResponse(request.ID + 1, "", ResponseType.Success, "Clean Complete");
             request.AddResponse(response1);
             m_currentScript.AddRequest(request);
             return (request.ID + 1);
@@ -302,19 +302,19 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
             // Each power state passes, in both the "STATUS : STATE" and "STATUS STATE" spacing, so
             // this request reports the state rather than requiring power on. Only STATE_ERR is a
             // failure that lets the session continue.
-            RequestResponse response1 = new RequestResponse(-1, "LTE POWERSTATUS : POWER_ON", ResponseType.RESULT_PASSED, "LTE Status : LTE Power status ON");
+            RequestResponse response1 = new RequestResponse(-1, "LTE POWERSTATUS : POWER_ON", ResponseType.Success, "LTE Status : LTE Power status ON");
             request.AddResponse(response1);
 
-            RequestResponse response2 = new RequestResponse(-1, "LTE POWERSTATUS POWER_ON", ResponseType.RESULT_PASSED, "LTE Status : LTE Power status ON");
+            RequestResponse response2 = new RequestResponse(-1, "LTE POWERSTATUS POWER_ON", ResponseType.Success, "LTE Status : LTE Power status ON");
             request.AddResponse(response2);
-            RequestResponse response3 = new RequestResponse(-1, "LTE_OFF_POWER_ON", ResponseType.RESULT_PASSED, "LTE Status : LTE Off Power status ON");
+            RequestResponse response3 = new RequestResponse(-1, "LTE_OFF_POWER_ON", ResponseType.Success, "LTE Status : LTE Off Power status ON");
             request.AddResponse(response3);
-            RequestResponse response4 = new RequestResponse(-1, "LTE POWERSTATUS : POWER_OFF", ResponseType.RESULT_PASSED, "LTE Status : LTE Power status OFF");
+            RequestResponse response4 = new RequestResponse(-1, "LTE POWERSTATUS : POWER_OFF", ResponseType.Success, "LTE Status : LTE Power status OFF");
             request.AddResponse(response4);
-            RequestResponse response5 = new RequestResponse(-1, "LTE POWERSTATUS POWER_OFF", ResponseType.RESULT_PASSED, "LTE Status : LTE Power status OFF");
+            RequestResponse response5 = new RequestResponse(-1, "LTE POWERSTATUS POWER_OFF", ResponseType.Success, "LTE Status : LTE Power status OFF");
             request.AddResponse(response5);
             // A disconnected port is treated as a pass, with its own status text.
-            RequestResponse response6 = new RequestResponse(-1, "ERROR: PORT NOT CONNECTED", ResponseType.RESULT_PASSED, "LTE Status : Port not connected for LTE");
+            RequestResponse response6 = new RequestResponse(-1, "ERROR: PORT NOT CONNECTED", ResponseType.Success, "LTE Status : Port not connected for LTE");
             request.AddResponse(response6);
             RequestResponse response7 = new RequestResponse(-1, "LTE POWERSTATUS STATE_ERR", ResponseType.RESULT_FAILED_CONTINUE, "LTE Status : LTE Power status Error");
             request.AddResponse(response7);
@@ -350,17 +350,17 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
 
 
 
-            RequestResponse response1 = new RequestResponse(-1, "LTE UPDATE TO ASCII : LTE_INFO_PARTNUMBER", ResponseType.RESULT_PASSED, "LTE Status : LTE Power-up Complete");
+            RequestResponse response1 = new RequestResponse(-1, "LTE UPDATE TO ASCII : LTE_INFO_PARTNUMBER", ResponseType.Success, "LTE Status : LTE Power-up Complete");
             request.AddResponse(response1);
 
-            RequestResponse response2 = new RequestResponse(-1, "LTE POWER_ON", ResponseType.RESULT_PASSED, "LTE Status : Turning LTE Power ON");
+            RequestResponse response2 = new RequestResponse(-1, "LTE POWER_ON", ResponseType.Success, "LTE Status : Turning LTE Power ON");
             request.AddResponse(response2);
 
             // TIMEOUT_PASSED here is kept apart from the RESULT_PASSED responses above.
             RequestResponse response3 = new RequestResponse(-1, "LTE POWER ON", ResponseType.TIMEOUT_PASSED, "LTE Status : Turning LTE Power ON");
             request.AddResponse(response3);
 
-            RequestResponse response4 = new RequestResponse(-1, "ERROR: NETWORK ALREADY ON", ResponseType.RESULT_PASSED, "LTE Status : LTE Power already ON");// alredy on
+            RequestResponse response4 = new RequestResponse(-1, "ERROR: NETWORK ALREADY ON", ResponseType.Success, "LTE Status : LTE Power already ON");// alredy on
             request.AddResponse(response4);
 
             m_currentScript.AddRequest(request);
@@ -391,11 +391,11 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
             request.Command = "LTE POWER OFF";
             request.CommandType = RequestType.RPM_COMMAND;
 
-            RequestResponse response1 = new RequestResponse(-1, "LTE UPDATE TO ASCII : POWER_OFF", ResponseType.RESULT_PASSED, "LTE Status : LTE Power status OFF");
+            RequestResponse response1 = new RequestResponse(-1, "LTE UPDATE TO ASCII : POWER_OFF", ResponseType.Success, "LTE Status : LTE Power status OFF");
             request.AddResponse(response1);
-            RequestResponse response2 = new RequestResponse(-1, "LTE POWER OFF", ResponseType.RESULT_PASSED, "LTE Status : LTE Power status OFF");
+            RequestResponse response2 = new RequestResponse(-1, "LTE POWER OFF", ResponseType.Success, "LTE Status : LTE Power status OFF");
             request.AddResponse(response2);
-            RequestResponse response3 = new RequestResponse(-1, "ERROR: NETWORK ALREADY OFF", ResponseType.RESULT_PASSED, "LTE Status : LTE Power already OFF");
+            RequestResponse response3 = new RequestResponse(-1, "ERROR: NETWORK ALREADY OFF", ResponseType.Success, "LTE Status : LTE Power already OFF");
             request.AddResponse(response3);// alredy off
 
             m_currentScript.AddRequest(request);
@@ -420,7 +420,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
             request.Command = "VER";
             request.CommandType = RequestType.RPM_COMMAND;
 
-            RequestResponse response1 = new RequestResponse(-1, "END-OF-LIST", ResponseType.RESULT_PASSED, "LTE Status : LTE PN Version");
+            RequestResponse response1 = new RequestResponse(-1, "END-OF-LIST", ResponseType.Success, "LTE Status : LTE PN Version");
             request.AddResponse(response1);
 
             m_currentScript.AddRequest(request);
@@ -484,7 +484,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
 
             // An empty pattern on the transfer step lets any reply move on to the install request
             // (ID requestID).
-            RequestResponse response1 = new RequestResponse(requestID, string.Empty, ResponseType.RESULT_PASSED, "LTE Status : Send file success");
+            RequestResponse response1 = new RequestResponse(requestID, string.Empty, ResponseType.Success, "LTE Status : Send file success");
 
             request.AddResponse(response1);
             m_currentScript.AddRequest(request);
@@ -514,7 +514,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
             RequestResponse response6 = new RequestResponse(requestID, "INSTALLSTATUS: INSTALL STARTED", ResponseType.TIMEOUT_PASSED, "LTE Status : Install started");
             request1.AddResponse(response6);
 
-            RequestResponse response7 = new RequestResponse(requestID, "INSTALLSTATUS: INSTALL FINISHED:", ResponseType.RESULT_PASSED, "LTE Status : Install completed");
+            RequestResponse response7 = new RequestResponse(requestID, "INSTALLSTATUS: INSTALL FINISHED:", ResponseType.Success, "LTE Status : Install completed");
             request1.AddResponse(response7);
             // The failures below lead to -1 with RESULT_FAILED_CONTINUE, so they end this script
             // without leading to a later request.
@@ -558,7 +558,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
 
             // An empty pattern passes the transfer and leads on to the install request. The
             // explicit error text is listed after it as a separate response.
-            RequestResponse response1 = new RequestResponse(requestID, string.Empty, ResponseType.RESULT_PASSED, "Transfer Complete:");
+            RequestResponse response1 = new RequestResponse(requestID, string.Empty, ResponseType.Success, "Transfer Complete:");
             request.AddResponse(response1);
             RequestResponse response2 = new RequestResponse(requestID, "Error During Receive: ERR RECEIVED", ResponseType.RESULT_FAILED_CONTINUE, "Transfer failed : Reboot radio");
             request.AddResponse(response2);
@@ -585,7 +585,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
             RequestResponse response6 = new RequestResponse(requestID, "INSTALLSTATUS: PROGRAM PROGRESS", ResponseType.TIMEOUT_PASSED, "LTE Status : Install Progress");
             request1.AddResponse(response6);
 
-            RequestResponse response7 = new RequestResponse(requestID, "INSTALLSTATUS: INSTALL FINISHED:", ResponseType.RESULT_PASSED, "LTE Status : Install completed");
+            RequestResponse response7 = new RequestResponse(requestID, "INSTALLSTATUS: INSTALL FINISHED:", ResponseType.Success, "LTE Status : Install completed");
             request1.AddResponse(response7);
             RequestResponse response8 = new RequestResponse(-1, "INSTALLSTATUS: INSTALL FAILED", ResponseType.RESULT_FAILED_CONTINUE, "Install Failed");
             request1.AddResponse(response8);

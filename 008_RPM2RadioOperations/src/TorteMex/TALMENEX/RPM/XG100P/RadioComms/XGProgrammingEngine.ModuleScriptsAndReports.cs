@@ -311,28 +311,28 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
             TorteMex.FillLoaderEngine.RequestResponse firmwareInstallRequestResponse = new TorteMex.FillLoaderEngine.RequestResponse(
                 -1,
                 Regex.Escape("* INSTALLSTATUS: FIRMWARE INSTALL STARTED: ") + Path.GetFileName(m_pathToFirmware).ToUpper(),
-                ResponseType.Displayable,
+                ResponseType.Information,
                 "Installation Started");
 
             installRequest.AddResponse(firmwareInstallRequestResponse);
             TorteMex.FillLoaderEngine.RequestResponse firmwareVerifyRequestResponse = new TorteMex.FillLoaderEngine.RequestResponse(
                 -1,
                 Regex.Escape("* INSTALLSTATUS: FIRMWARE VERIFICATION STARTED: ") + Path.GetFileName(m_pathToFirmware).ToUpper(),
-                ResponseType.Displayable,
+                ResponseType.Information,
                 "Validating firmware file");
 
             installRequest.AddResponse(firmwareVerifyRequestResponse);
             TorteMex.FillLoaderEngine.RequestResponse firmwareEndVerifyRequestResponse = new TorteMex.FillLoaderEngine.RequestResponse(
                 -1,
                 Regex.Escape("* INSTALLSTATUS: FIRMWARE VERIFICATION COMPLETE: ") + Path.GetFileName(m_pathToFirmware).ToUpper(),
-                ResponseType.Displayable,
+                ResponseType.Information,
                 "Firmware file validated");
 
             installRequest.AddResponse(firmwareEndVerifyRequestResponse);
             TorteMex.FillLoaderEngine.RequestResponse firmwareExtractRequestResponse = new TorteMex.FillLoaderEngine.RequestResponse(
                 -1,
                 Regex.Escape("* INSTALLSTATUS: FIRMWARE EXTRACT STARTED: ") + Path.GetFileName(m_pathToFirmware).ToUpper(),
-                ResponseType.Displayable,
+                ResponseType.Information,
                 "Control head reprogramming");
 
             installRequest.AddResponse(firmwareExtractRequestResponse);
@@ -417,21 +417,21 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
             TorteMex.FillLoaderEngine.RequestResponse mruFirmwareInstallRequestResponse = new TorteMex.FillLoaderEngine.RequestResponse(
                 -1,
                 "/* INSTALLSTATUS: MRU FIRMWARE INSTALL STARTED: " + Path.GetFileName(m_pathToFirmware).ToUpper(),
-                ResponseType.Displayable,
+                ResponseType.Information,
                 "Update Started ");
 
             installRequest.AddResponse(mruFirmwareInstallRequestResponse);
             TorteMex.FillLoaderEngine.RequestResponse mruFirmwareVerificationStarted = new TorteMex.FillLoaderEngine.RequestResponse(
                 -1,
                 "/* INSTALLSTATUS: MRU FIRMWARE VERIFICATION STARTED: " + Path.GetFileName(m_pathToFirmware).ToUpper(),
-                ResponseType.Displayable,
+                ResponseType.Information,
                 "Verification of firmware started");
 
             installRequest.AddResponse(mruFirmwareVerificationStarted);
             TorteMex.FillLoaderEngine.RequestResponse mruVerificationComplete = new TorteMex.FillLoaderEngine.RequestResponse(
                 -1,
                 "/* INSTALLSTATUS: MRU FIRMWARE VERIFICATION COMPLETE: " + Path.GetFileName(m_pathToFirmware).ToUpper(),
-                ResponseType.Displayable,
+                ResponseType.Information,
                 "Verification of firmware complete");
 
             installRequest.AddResponse(mruVerificationComplete);
@@ -439,14 +439,14 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
             TorteMex.FillLoaderEngine.RequestResponse mruProgramStart = new TorteMex.FillLoaderEngine.RequestResponse(
                 -1,
                 "/* INSTALLSTATUS: MRU FIRMWARE PROGRAM STARTED: " + Path.GetFileName(m_pathToFirmware).ToUpper(),
-                ResponseType.Displayable,
+                ResponseType.Information,
                 "Sending firmware to the radio");
 
             installRequest.AddResponse(mruProgramStart);
             TorteMex.FillLoaderEngine.RequestResponse mruProgramComplete = new TorteMex.FillLoaderEngine.RequestResponse(
                 -1,
                 "/* INSTALLSTATUS: MRU FIRMWARE PROGRAM COMPLETE: " + Path.GetFileName(m_pathToFirmware).ToUpper(),
-                ResponseType.Displayable,
+                ResponseType.Information,
                 "Firmware sent to the radio");
 
             installRequest.AddResponse(mruProgramComplete);
@@ -455,7 +455,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
             TorteMex.FillLoaderEngine.RequestResponse mruInstallComplete = new TorteMex.FillLoaderEngine.RequestResponse(
                 -1,
                 "/* INSTALLSTATUS: MRU FIRMWARE INSTALL COMPLETE: " + Path.GetFileName(m_pathToFirmware).ToUpper(),
-                ResponseType.Displayable,
+                ResponseType.Information,
                 "Programming radio. This will take some time. Please Wait. DO NOT power off the radio until programming has completed");
 
             installRequest.AddResponse(mruInstallComplete);

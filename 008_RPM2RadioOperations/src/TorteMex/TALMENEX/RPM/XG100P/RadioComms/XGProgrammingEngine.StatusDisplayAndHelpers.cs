@@ -433,7 +433,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                     // Both responses point to sequenceID after it has been incremented. Either
                     // outcome therefore moves on to the request that GenerateUPGetInfoCommand adds
                     // with that ID.
-                    exp             = new RequestResponse(sequenceID, "PROFILE COMPLETE",  ResponseType.EXPECTED, "Activation Successful");
+                    exp             = new RequestResponse(sequenceID, "PROFILE COMPLETE",  ResponseType.Success, "Activation Successful");
                     req.AddResponse(exp);
                     fer = new RequestResponse(sequenceID, "PROFILE FAILED",  ResponseType.Error, "Activation Failed");
                     req.AddResponse(fer);
@@ -460,7 +460,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
             req.ReceiveTimeout = m_configData.PortableActivationReceiveTimeout;
             req.Command = "mission_fill profile activate default";
             req.CommandType = CommandType.INSTALL_ROUTINE;
-            exp = new RequestResponse(sequenceID, "PROFILE COMPLETE", ResponseType.EXPECTED, "Deactivation Successful");
+            exp = new RequestResponse(sequenceID, "PROFILE COMPLETE", ResponseType.Success, "Deactivation Successful");
             req.AddResponse(exp);
             fer = new RequestResponse(sequenceID, "PROFILE FAILED", ResponseType.Error, "Deactivation Failed");
             req.AddResponse(fer);
@@ -565,7 +565,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                 req.CommandType = CommandType.INSTALL_ROUTINE;
                 // These texts feed AtomicProgress, which parses the name after the colon. The
                 // "Remove UP file successful" prefix must stay in step with the check there.
-                exp = new RequestResponse(seqNo, "REMOVE COMPLETE", ResponseType.EXPECTED, "Remove UP file successful: " + remNm);
+                exp = new RequestResponse(seqNo, "REMOVE COMPLETE", ResponseType.Success, "Remove UP file successful: " + remNm);
                 req.AddResponse(exp);
                 fer = new RequestResponse(seqNo, "REMOVE FAILED", ResponseType.Error, "Remove UP file failed: " + remNm);
                 req.AddResponse(fer);
@@ -589,7 +589,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                 req.ReceiveTimeout = m_configData.PortableDefaultFillReceiveTimout;
                 req.Command = "mission_fill profile activate default";
                 req.CommandType = CommandType.INSTALL_ROUTINE;
-                exp = new RequestResponse(seqNo, "PROFILE COMPLETE", ResponseType.EXPECTED, "Activation Successful");
+                exp = new RequestResponse(seqNo, "PROFILE COMPLETE", ResponseType.Success, "Activation Successful");
                 req.AddResponse(exp);
                 fer = new RequestResponse(seqNo, "PROFILE FAILED", ResponseType.Error, "Activation Failed");
                 req.AddResponse(fer);
