@@ -134,7 +134,7 @@ namespace XgDriverIf
             XgDriverError           driverErr = XgDriverError.XGDEV_SUCCESS;
             XgRemoteError rxErr = lbCmd.SetRequest(data, data.Length);
 
-            if (rxErr == XgRemoteError.NONE)
+            if (rxErr == XgRemoteError.None)
             {
                 if (lbCmd.MsgType == XgRemoteMsgType.HELLO)
                 {
