@@ -213,13 +213,13 @@ namespace RPM2_ViewModel
             try
             {
                 //Refresh the radio connections already listed.
-                if (operation == RadioConnectionOperation.Add)
+                if (operation == RadioConnectionOperation.Added)
                 {
                     // An Add refreshes the list and publishes code 3. A Remove refreshes the list,
                     // publishes code 3, then publishes 4 or 5. Any other operation is ignored.
                     RefreshConnectionList(null, (System.Object)radioType);
                 }
-                else if (operation == RadioConnectionOperation.Remove)
+                else if (operation == RadioConnectionOperation.Removed)
                 {
                     RefreshConnectionListRadioRemove(null, (System.Object)radioType);
                     // The removal code depends on Type: 5 for VnAFileUpdate, 4 for every other

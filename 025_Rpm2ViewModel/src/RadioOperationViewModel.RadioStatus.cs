@@ -203,7 +203,7 @@ namespace RPM2_ViewModel
         {
             try
             {
-                if (operation == RPM2_RadioOperations.RadioOperation.ReadOperationPrepared)
+                if (operation == RPM2_RadioOperations.RadioOperation.Started)
                 {
                     if (radioType == RadioConnType.USB || radioType == RadioConnType.WIFI)
                     {
@@ -213,13 +213,13 @@ namespace RPM2_ViewModel
                         // keeps Add from throwing on a duplicate key.
                         if (radioName != null && !_usbRadioInUseStatus.TryGetValue(radioName, out _currentRadioOperation))
                         {
-                            _currentRadioOperation = RPM2_RadioOperations.RadioOperation.ReadOperationPrepared;
-                            _usbRadioInUseStatus.Add(radioName, RPM2_RadioOperations.RadioOperation.ReadOperationPrepared);
+                            _currentRadioOperation = RPM2_RadioOperations.RadioOperation.Started;
+                            _usbRadioInUseStatus.Add(radioName, RPM2_RadioOperations.RadioOperation.Started);
                         }
                     }
                     else
                     {
-                        _currentRadioOperation = RPM2_RadioOperations.RadioOperation.ReadOperationPrepared;
+                        _currentRadioOperation = RPM2_RadioOperations.RadioOperation.Started;
                     }
                     if (radioName != null && radioName.Length > 0)
                     {
@@ -230,7 +230,7 @@ namespace RPM2_ViewModel
 
                     raise_RadioOperationChanged(CurrentRadioOperation, true);
                 }
-                else if (operation == RPM2_RadioOperations.RadioOperation.ReadOpearationCompleted)
+                else if (operation == RPM2_RadioOperations.RadioOperation.Completed)
                 {
                     if (radioName != null && radioName.Length > 0)
                     {
@@ -246,13 +246,13 @@ namespace RPM2_ViewModel
                         // leaves the field at whatever TryGetValue returned.
                         if (radioName != null && _usbRadioInUseStatus.TryGetValue(radioName, out _currentRadioOperation))
                         {
-                            _currentRadioOperation = RPM2_RadioOperations.RadioOperation.ReadOpearationCompleted;
+                            _currentRadioOperation = RPM2_RadioOperations.RadioOperation.Completed;
                             _usbRadioInUseStatus.Remove(radioName);
                         }
                     }
                     else
                     {
-                        _currentRadioOperation = RPM2_RadioOperations.RadioOperation.ReadOpearationCompleted;
+                        _currentRadioOperation = RPM2_RadioOperations.RadioOperation.Completed;
                     }
 
                     if (_isAutomaticConnectionUpdate)
@@ -306,7 +306,7 @@ namespace RPM2_ViewModel
                     // After a USB radio is activated the connection list is rebuilt from scratch,
                     // so the selection is captured first and mapped back onto the new objects by
                     // connection name.
-                    if (operation == RPM2_RadioOperations.RadioOperation.ActivateRadioDONE && SelectedRadioType == RadioConnType.USB)
+                    if (operation == RPM2_RadioOperations.RadioOperation.PersonalityActivated && SelectedRadioType == RadioConnType.USB)
                     {
                         _previousSelectedConnections = this.SelectedConnections;
                         ReadConnections(radioType);
@@ -339,7 +339,7 @@ namespace RPM2_ViewModel
             {
                 if (SelectedRadioType == radioType)
                 {
-                    if (operation == RadioConnectionOperation.RefreshRequired)
+                    if (operation == RadioConnectionOperation.Refreshed)
                     {
                         _isAutomaticConnectionUpdate = automaticConnection;
                     }
@@ -443,7 +443,7 @@ namespace RPM2_ViewModel
                     case RadioConnectionOperation.Removed:
                         RadioRemoveConnection(radioName);
                         break;
-                    case RadioConnectionOperation.RefreshRequired:
+                    case RadioConnectionOperation.Refreshed:
                         // A Wi-Fi refresh before the Wi-Fi radios have been retrieved clears the
                         // whole filtered list instead of pruning it.
                         bool isFullListRefreshRequired = false;

@@ -147,7 +147,7 @@ namespace RPM2_ViewModel
                                 devicePath[0] = " ";
                                 ConnectionManager.GetConnectionManager().ReadRadio(con.COMDevicePath, devicePath);
 
-                                raise_RadioOperationChanged(RPM2_RadioOperations.RadioOperation.COMRead, true);
+                                raise_RadioOperationChanged(RPM2_RadioOperations.RadioOperation.PersonalityRead, true);
                             }
 
                             else if (con.ESN.Length > 0 && con.ESN == _selectedConnections[0].ESN)

@@ -3156,7 +3156,7 @@ namespace RPM2_RadioOperations
                     RadiosInProgress.Remove(radioSerialName);
             }
             // The event reports the statically stored radio type, not the argument.
-            RadioOperationCompleted?.Invoke(isRadioOperationInProgress ? RadioOperation.ReadOperation : RadioOperation.LiveOperation, ConnectionManager.radioTypeInProcess, radioSerialName);
+            RadioOperationCompleted?.Invoke(isRadioOperationInProgress ? RadioOperation.Started : RadioOperation.Completed, ConnectionManager.radioTypeInProcess, radioSerialName);
             
             // A finished USB operation also refreshes that radio's Wi-Fi status.
             if(radioType == RadioConnType.USB && !isRadioOperationInProgress  && wifiRadio != null)

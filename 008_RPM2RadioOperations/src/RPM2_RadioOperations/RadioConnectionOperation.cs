@@ -9,7 +9,7 @@ namespace RPM2_RadioOperations
         Removed,
         Added,
         Refreshed,
-        // Names the view models use for these members.
+        // Other names of these members.
         Add = Added,
         Remove = Removed,
         RefreshRequired = Refreshed
