@@ -65,19 +65,19 @@ namespace RPM2_ViewModel
 		#region Method Implementation
 		public void PublishIndexPage(ListType listType)
 		{
-			if (listType == ListType.SiteAliasList)
+			if (listType == ListType.SITEALIAS)
 			{
 				ViewModelEnum viewModelEnum = (SiteLists.Count <= 0) ? ViewModelEnum.EB_PAGE_SITE_LIST_BASE : ViewModelEnum.EB_PAGE_SITE_LIST_PAGE_1;
 				_eventAggregator.PublishOnUIThreadAsync(viewModelEnum);
 			}
 
-			else if (listType == ListType.UserAliasList)
+			else if (listType == ListType.USERALIAS)
 			{
 				ViewModelEnum viewModelEnum = (UserAliasLists.Count <= 0) ? ViewModelEnum.EB_PAGE_USER_ALIAS_LIST_BASE : ViewModelEnum.EB_PAGE_USER_ALIAS_LIST_PAGE_1;
 				_eventAggregator.PublishOnUIThreadAsync(viewModelEnum);
 			}
 
-			else if (listType == ListType.P25WANLists)
+			else if (listType == ListType.P25WAN)
 			{
 				ViewModelEnum viewModelEnum = (P25WANLists.Count <= 0) ? ViewModelEnum.EB_PAGE_P25WAN_LIST_BASE : ViewModelEnum.EB_PAGE_P25WAN_LIST_PAGE_1;
 				_eventAggregator.PublishOnUIThreadAsync(viewModelEnum);
@@ -424,7 +424,7 @@ namespace RPM2_ViewModel
 						{
 							CurrentPersonalityModel.CreateList<P25WanListGridModel>(ModelListType.P25WanList);
 							this.FileName = copy.CurrentSiteListModel.SelectedWanList;
-							AddGlobalList(this.CurrentPersonalityModel, null, ListType.P25WANLists);
+							AddGlobalList(this.CurrentPersonalityModel, null, ListType.P25WAN);
 						}
 					}
 				}
@@ -573,7 +573,7 @@ namespace RPM2_ViewModel
 				IsUseGlobalOperation = true;
 				switch (listType)
 				{
-					case ListType.P25WANLists:
+					case ListType.P25WAN:
 						string p25WANLists;
 						if (!string.IsNullOrEmpty(RPM2_Utilities.CommonFunctionalities.DefaultGlobalSetDir) && !string.IsNullOrEmpty(SelectedP25WANList.Name))
 						{
@@ -675,7 +675,7 @@ namespace RPM2_ViewModel
 
 						break;
 
-					case ListType.SiteAliasList:
+					case ListType.SITEALIAS:
 						if (!string.IsNullOrEmpty(RPM2_Utilities.CommonFunctionalities.DefaultGlobalSetDir) && !string.IsNullOrEmpty(SelectedSiteList.Name))
 						{
 							string filePath = RPM2_Utilities.CommonFunctionalities.DefaultGlobalSetDir + "\\" + SelectedSiteList.Name + ".slx";
@@ -797,7 +797,7 @@ namespace RPM2_ViewModel
 						ProgressBar.StopProgressbar();
 						break;
 
-					case ListType.UserAliasList:
+					case ListType.USERALIAS:
 						if (!string.IsNullOrEmpty(RPM2_Utilities.CommonFunctionalities.DefaultGlobalSetDir) && !string.IsNullOrEmpty(SelectedUserAliasList.Name))
 						{
 
@@ -873,7 +873,7 @@ namespace RPM2_ViewModel
 					bool binaryWrite = false;
 				switch (listType)
 				{
-					case ListType.P25WANLists:
+					case ListType.P25WAN:
 						P25NetworksViewModel p25NetworksViewModel = (P25NetworksViewModel)obj;
 						if (p25NetworksViewModel != null)
 						{
@@ -895,7 +895,7 @@ namespace RPM2_ViewModel
 						}
 						break;
 
-					case ListType.SiteAliasList:
+					case ListType.SITEALIAS:
 						SiteList siteList = (SiteList)obj;
 						if (siteList != null)
 						{
@@ -946,7 +946,7 @@ namespace RPM2_ViewModel
 						}
 						break;
 
-					case ListType.UserAliasList:
+					case ListType.USERALIAS:
 						AliasList aliasList = (AliasList)obj;
 						if (aliasList != null)
 						{
@@ -991,7 +991,7 @@ namespace RPM2_ViewModel
 			{
 				switch (listType)
 				{
-					case ListType.P25WANLists:
+					case ListType.P25WAN:
 						if (!SelectedP25WANList.Scope)
 						{
 							ProgressBar.ShowProgressBar("Make Global WANList");
@@ -1006,13 +1006,13 @@ namespace RPM2_ViewModel
 										fileAlreadyExistsMsg.AppendLine(string.Format("P25WAN Name - {0}", SelectedP25WANList.Name));
 										if (RPMMessageBox.Show(fileAlreadyExistsMsg.ToString(), "Global Options", System.Windows.MessageBoxButton.YesNo) == System.Windows.MessageBoxResult.Yes)
 										{
-											MakeGlobalList(SelectedP25WANList, ListType.P25WANLists, p25WANFile);
+											MakeGlobalList(SelectedP25WANList, ListType.P25WAN, p25WANFile);
 											Logger.Info(Logger.ScreenType.EDIT, "P25WanListGridViewModel", "MakeGlobalWANList()", "Created Global Set: ", SelectedP25WANList.Name);
 										}
 									}
 									else
 									{
-										MakeGlobalList(SelectedP25WANList, ListType.P25WANLists, p25WANFile);
+										MakeGlobalList(SelectedP25WANList, ListType.P25WAN, p25WANFile);
 										Logger.Info(Logger.ScreenType.EDIT, "P25WanListGridViewModel", "MakeGlobalWANList()", "Created Global Set: ", SelectedP25WANList.Name);
 									}
 								}
@@ -1028,7 +1028,7 @@ namespace RPM2_ViewModel
 							ProgressBar.StopProgressbar();
 						}
 						break;
-					case ListType.UserAliasList:
+					case ListType.USERALIAS:
 						if (!SelectedUserAliasList.Scope)
 						{
 							ProgressBar.ShowProgressBar(RPM2_Utilities.Translator.Translate.Translate("MakingGlobalList").ToString());
@@ -1043,13 +1043,13 @@ namespace RPM2_ViewModel
 										fileAlreadyExistsMsg.AppendLine(string.Format(RPM2_Utilities.Translator.Translate.Translate("UsingGlobalListMsg1").ToString(), SelectedUserAliasList.Name));
 										if (RPMMessageBox.Show(fileAlreadyExistsMsg.ToString(), RPM2_Utilities.Translator.Translate.Translate("GlobOpts").ToString(), System.Windows.MessageBoxButton.YesNo) == System.Windows.MessageBoxResult.Yes)
 										{
-											MakeGlobalList(SelectedUserAliasList, ListType.UserAliasList, ULxFile);
+											MakeGlobalList(SelectedUserAliasList, ListType.USERALIAS, ULxFile);
 											Logger.Info(Logger.ScreenType.EDIT, "BaseList", "MakeGlobalList(ListType listType)", "Created Global Set: ", SelectedUserAliasList.Name);
 										}
 									}
 									else
 									{
-										MakeGlobalList(SelectedUserAliasList, ListType.UserAliasList, ULxFile);
+										MakeGlobalList(SelectedUserAliasList, ListType.USERALIAS, ULxFile);
 										Logger.Info(Logger.ScreenType.EDIT, "BaseList", "MakeGlobalList(ListType listType)", "Created Global Set: ", SelectedUserAliasList.Name);
 									}
 								}
@@ -1067,7 +1067,7 @@ namespace RPM2_ViewModel
 						}
 						break;
 
-					case ListType.SiteAliasList:
+					case ListType.SITEALIAS:
 						ProgressBar.ShowProgressBar(RPM2_Utilities.Translator.Translate.Translate("MakingGlobalList").ToString());
 						Logger.TraceEnterMethod(Logger.ScreenType.BASE_PAGE, "BaseList", "MakeGlobalList(ListType listType)");
 						StringBuilder errSites = null;
@@ -1116,7 +1116,7 @@ namespace RPM2_ViewModel
 								{
 									if (!File.Exists(filePath))
 									{
-										MakeGlobalList(SelectedSiteList, ListType.SiteAliasList, filePath);
+										MakeGlobalList(SelectedSiteList, ListType.SITEALIAS, filePath);
 										Logger.Info(Logger.ScreenType.BASE_PAGE, "BaseList", "MakeGlobalList(ListType listType)", "Created Global Set: ", SelectedSiteList.Name);
 									}
 									else
@@ -1140,7 +1140,7 @@ namespace RPM2_ViewModel
 
 										if (!string.IsNullOrEmpty(RPM2_Utilities.CommonFunctionalities.DefaultGlobalSetDir) && !string.IsNullOrEmpty(list.Name))
 										{
-											MakeGlobalList(SelectedSiteList, ListType.SiteAliasList, filePath);
+											MakeGlobalList(SelectedSiteList, ListType.SITEALIAS, filePath);
 											Logger.Info(Logger.ScreenType.BASE_PAGE, "BaseList", "MakeGlobalList(ListType listType)", "Created Global Set: ", list.Name);
 										}
 									}
@@ -1176,7 +1176,7 @@ namespace RPM2_ViewModel
 			{
 				switch (listType)
 				{
-					case ListType.P25WANLists:
+					case ListType.P25WAN:
 						if (SelectedP25WANList != null && SelectedP25WANList.Scope)
 						{
 							SelectedP25WANList.Scope = false;
@@ -1188,7 +1188,7 @@ namespace RPM2_ViewModel
 						Logger.Info(Logger.ScreenType.EDIT, "BaseList", "MakeLocal(ListType listType)", "Made Local List: ", SelectedP25WANList.Name);
 						Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.EDIT, "BaseList", "MakeLocal(ListType listType)");
 						break;
-					case ListType.UserAliasList:
+					case ListType.USERALIAS:
 						if (SelectedUserAliasList != null && SelectedUserAliasList.Scope)
 						{
 							SelectedUserAliasList.Scope = false;
@@ -1201,7 +1201,7 @@ namespace RPM2_ViewModel
 						Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.EDIT, "BaseList", "MakeLocal(ListType listType)");
 						break;
 
-					case ListType.SiteAliasList:
+					case ListType.SITEALIAS:
 						if (SelectedSiteList != null && SelectedSiteList.Scope)
 						{
 							SelectedSiteList.Scope = false;
@@ -1259,7 +1259,7 @@ namespace RPM2_ViewModel
 			switch (listType)
 			{
 
-				case ListType.SiteAliasList:
+				case ListType.SITEALIAS:
 
 					ObjectId = "STEL";
 					SiteListModel siteListModel = CurrentPersonalityModel.AddList<SiteListModel>((SiteListGridModel)gridModel, true, ObjectId) as SiteListModel;
@@ -1287,7 +1287,7 @@ namespace RPM2_ViewModel
 					Logger.Info(Logger.ScreenType.INFO, "BaseList", "AddList(ListType listType)", "Site Alias List Option", siteAliasList.Name, "is added.");
 					break;
 
-				case ListType.UserAliasList:
+				case ListType.USERALIAS:
 
 					ObjectId = "UASL";
 					UserAliasListGridModel userAliasListGridModel = (UserAliasListGridModel)gridModel;
@@ -1316,7 +1316,7 @@ namespace RPM2_ViewModel
 
 					break;
 
-				case ListType.P25WANLists:
+				case ListType.P25WAN:
 
 					ObjectId = "P25LS";
 					P25WanListGridModel p25gridModel = CurrentPersonalityModel.GetList<P25WanListGridModel>(ModelListType.P25WanList);
@@ -1368,7 +1368,7 @@ namespace RPM2_ViewModel
 			Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.INFO, "BaseList", "AddGlobalSet(PersonalityModel^ model, Object^ set)");
 			switch (listType)
 			{
-				case ListType.P25WANLists:
+				case ListType.P25WAN:
 					string filePathForWAN = RPM2_Utilities.CommonFunctionalities.DefaultGlobalSetDir + "\\" + FileName + ".wanx";
 					if (File.Exists(filePathForWAN))
 					{
@@ -1454,7 +1454,7 @@ namespace RPM2_ViewModel
 					break;
 
 
-				case ListType.SiteAliasList:
+				case ListType.SITEALIAS:
 
 					string filePath = RPM2_Utilities.CommonFunctionalities.DefaultGlobalSetDir + "\\" + SelectedSiteList.Name + ".slx";
 					if (File.Exists(filePath))
@@ -1539,7 +1539,7 @@ namespace RPM2_ViewModel
 							{
 								CurrentPersonalityModel.CreateList<P25WanListGridModel>(ModelListType.P25WanList);
 								FileName = (deSerFile as SiteListModel).SelectedWanList;
-								AddGlobalList(CurrentPersonalityModel, null, ListType.P25WANLists);
+								AddGlobalList(CurrentPersonalityModel, null, ListType.P25WAN);
 							}
 
 							SiteListModel siteListModel;
@@ -1609,7 +1609,7 @@ namespace RPM2_ViewModel
 					}
 					break;
 
-				case ListType.UserAliasList:
+				case ListType.USERALIAS:
 					string filePathForUlx = RPM2_Utilities.CommonFunctionalities.DefaultGlobalSetDir + "\\" + SelectedUserAliasList.Name + ".ulx";
 					if (File.Exists(filePathForUlx))
 					{
@@ -1709,7 +1709,7 @@ namespace RPM2_ViewModel
 		{
 			switch (listType)
 			{
-				case ListType.P25WANLists:
+				case ListType.P25WAN:
 					if (IsGlobalPage)
 					{
 						string filePathForWAN = RPM2_Utilities.CommonFunctionalities.DefaultGlobalSetDir + "\\" + SelectedP25WANList.Name + ".wanx";
@@ -1723,7 +1723,7 @@ namespace RPM2_ViewModel
 					Logger.Info(Logger.ScreenType.BASE_PAGE, "BaseList", "DeleteList", "P25Network List", SelectedP25WANList.Name, "is removed.");
 					break;
 
-				case ListType.UserAliasList:
+				case ListType.USERALIAS:
 					if (IsGlobalPage)
 					{
 						string filePathForUlx = RPM2_Utilities.CommonFunctionalities.DefaultGlobalSetDir + "\\" + SelectedUserAliasList.Name + ".ulx";
@@ -1739,7 +1739,7 @@ namespace RPM2_ViewModel
 					Logger.Info(Logger.ScreenType.INFO, "BaseList", "DeleteList", "User Alias List", SelectedUserAliasList.Name, "is removed.");
 					break;
 
-				case ListType.SiteAliasList:
+				case ListType.SITEALIAS:
 					if (IsGlobalPage)
 					{
 						string filePathForSlx = RPM2_Utilities.CommonFunctionalities.DefaultGlobalSetDir + "\\" + SelectedSiteList.Name + ".slx";
@@ -1795,7 +1795,7 @@ namespace RPM2_ViewModel
 			_isToShowLoadingProgessBar = false;
 			switch (listType)
 			{
-				case ListType.P25WANLists:
+				case ListType.P25WAN:
 					if (!string.IsNullOrEmpty(RPM2_Utilities.CommonFunctionalities.DefaultGlobalSetDir) && !string.IsNullOrEmpty(SelectedP25WANList.Name))
 					{
 						string GlobalFileLocalationforp25WAN = RPM2_Utilities.CommonFunctionalities.DefaultGlobalSetDir + "\\" + SelectedP25WANList.Name + ".wanx";
@@ -1810,7 +1810,7 @@ namespace RPM2_ViewModel
 						}
 					}
 					break;
-				case ListType.SiteAliasList:
+				case ListType.SITEALIAS:
 					if (!string.IsNullOrEmpty(RPM2_Utilities.CommonFunctionalities.DefaultGlobalSetDir) && !string.IsNullOrEmpty(SelectedSiteList.Name))
 					{
 						string GlobalFileLocalationforSiteList = RPM2_Utilities.CommonFunctionalities.DefaultGlobalSetDir + "\\" + SelectedSiteList.Name + ".slx";
@@ -1826,7 +1826,7 @@ namespace RPM2_ViewModel
 						}
 					}
 					break;
-				case ListType.UserAliasList:
+				case ListType.USERALIAS:
 					if (!string.IsNullOrEmpty(RPM2_Utilities.CommonFunctionalities.DefaultGlobalSetDir) && !string.IsNullOrEmpty(SelectedUserAliasList.Name))
 					{
 						string GlobalFileLocalationforUserAliasList = RPM2_Utilities.CommonFunctionalities.DefaultGlobalSetDir + "\\" + SelectedUserAliasList.Name + ".ulx";
@@ -1854,7 +1854,7 @@ namespace RPM2_ViewModel
 		{
 			switch (listType)
 			{
-				case ListType.SiteAliasList:
+				case ListType.SITEALIAS:
 					try
 					{
 						if (SelectedSiteList != null)
@@ -1922,7 +1922,7 @@ namespace RPM2_ViewModel
 					}
 					break;
 
-				case ListType.UserAliasList:
+				case ListType.USERALIAS:
 					try
 					{
 						if (SelectedUserAliasList != null)
@@ -1985,7 +1985,7 @@ namespace RPM2_ViewModel
 					}
 					break;
 
-				case ListType.P25WANLists:
+				case ListType.P25WAN:
 					string filePath1 = RPM2_Utilities.CommonFunctionalities.DefaultGlobalSetDir + "\\" + SelectedP25WANList.Name + ".wanx";
 					if (File.Exists(filePath1))
 					{

@@ -213,11 +213,11 @@ namespace RPM2_ViewModel
             {
                 BaseList lists = GlobalListsViewModelObj;
                 if (ext == ".wanx" && (lists.SelectedP25WANList = lists.P25WANLists.OfType<P25NetworksViewModel>().FirstOrDefault(l => l.Name == name)) != null)
-                    lists.DeleteList(Model.GetList<P25WanListGridModel>(ModelListType.P25WanList), ListType.P25WANLists);
+                    lists.DeleteList(Model.GetList<P25WanListGridModel>(ModelListType.P25WanList), ListType.P25WAN);
                 else if (ext == ".slx" && (lists.SelectedSiteList = lists.SiteLists.OfType<SiteList>().FirstOrDefault(l => l.Name == name)) != null)
-                    lists.DeleteList(Model.GetList<SiteListGridModel>(ModelListType.SiteAliasList), ListType.SiteLists);
+                    lists.DeleteList(Model.GetList<SiteListGridModel>(ModelListType.SiteAliasList), ListType.SITEALIAS);
                 else if (ext == ".ulx" && (lists.SelectedUserAliasList = lists.UserAliasLists.OfType<AliasList>().FirstOrDefault(l => l.Name == name)) != null)
-                    lists.DeleteList(Model.GetList<UserAliasListGridModel>(ModelListType.UserAliasList), ListType.UserAliasLists);
+                    lists.DeleteList(Model.GetList<UserAliasListGridModel>(ModelListType.UserAliasList), ListType.USERALIAS);
             }
         }
 

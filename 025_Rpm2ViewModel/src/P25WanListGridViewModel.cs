@@ -122,7 +122,7 @@ namespace RPM2_ViewModel
                 // empty, keeping the one-list limit for local pages.
                 if (ImportViewModel.ImportInitiated || IsGlobalPage || P25Networks.Count == 0)
                 {
-                    (_baseListItem as BaseList).AddList(CurrentP25WanListModel, ListType.BaseP25WAN);
+                    (_baseListItem as BaseList).AddList(CurrentP25WanListModel, ListType.P25WAN);
 
                     RaisePropertyChanged("P25Networks");
                     RaisePropertyChanged("HasP25NetWorksCollection");
@@ -315,7 +315,7 @@ namespace RPM2_ViewModel
                 if (SelectedP25NetWorksCollection != null && SelectedP25NetWorksCollection.Count > 0)
                 {
                     SelectedP25Networks = (P25NetworksViewModel)SelectedP25NetWorksCollection[0];
-                    (_baseListItem as BaseList).UseGlobalList(CurrentP25WanListModel, ListType.BaseP25WAN);
+                    (_baseListItem as BaseList).UseGlobalList(CurrentP25WanListModel, ListType.P25WAN);
                     _eventAggregator.PublishOnUIThreadAsync(ViewModelEnum.BaseP25WAN);
                     HyperLinkClick(SelectedP25NetWorksCollection[0]);
                 }
@@ -357,7 +357,7 @@ namespace RPM2_ViewModel
                 if (SelectedP25Networks != null)
                 {
                     (GlobalViewModel.Instance.WANGridViewModel.BaselistItem as BaseList).IsWanMakeGlobal = true;
-                    (_baseListItem as BaseList).MakeGlobalList(ListType.BaseP25WAN);
+                    (_baseListItem as BaseList).MakeGlobalList(ListType.P25WAN);
                 }
                 _eventAggregator.PublishOnUIThreadAsync(ViewModelEnum.BaseP25WAN);
 
@@ -377,7 +377,7 @@ namespace RPM2_ViewModel
                 Logger.TraceEnterMethod(Logger.ScreenType.BaseP25WAN, "P25WanListGridViewModel", new object[] { "MakeLocalWANList()" });
 
                 SelectedP25Networks = data as P25NetworksViewModel;
-                (_baseListItem as BaseList).MakeLocalList(ListType.BaseP25WAN);
+                (_baseListItem as BaseList).MakeLocalList(ListType.P25WAN);
                 _eventAggregator.PublishOnUIThreadAsync(ViewModelEnum.BaseP25WAN);
                 Logger.Info(Logger.ScreenType.BaseP25WANGlobal, "P25WanListGridViewModel", new object[] { "MakeLocalWANList()", "Make Local WANList: ", SelectedP25Networks.Name });
                 Logger.TraceExitMethod(Logger.ScreenType.BaseP25WANGlobal, "P25WanListGridViewModel", new object[] { "MakeLocalWANList()" });
@@ -538,7 +538,7 @@ namespace RPM2_ViewModel
                             }
                             P25Networks.Remove(deleteList);
                             (_baseListItem as BaseList).SelectedP25WANList = deleteList as P25NetworksViewModel;
-                            (_baseListItem as BaseList).DeleteList(CurrentP25WanListModel, ListType.BaseP25WAN);
+                            (_baseListItem as BaseList).DeleteList(CurrentP25WanListModel, ListType.P25WAN);
                             if (deleteList != null)
                                 ((IDisposable)deleteList).Dispose();
                         }
@@ -1125,7 +1125,7 @@ namespace RPM2_ViewModel
                         if (listToDelete.IsEdited)
                         {
                             (_baseListItem as BaseList).SelectedP25WANList = listToDelete as P25NetworksViewModel;
-                            (_baseListItem as BaseList).CancelGlobalList(CurrentP25WanListModel, ListType.BaseP25WAN);
+                            (_baseListItem as BaseList).CancelGlobalList(CurrentP25WanListModel, ListType.P25WAN);
                             revertedCount += 1;
                             listToDelete.NotifyOfPropertyChange(() => listToDelete.P25NetworksCount);
                         }
@@ -1178,7 +1178,7 @@ namespace RPM2_ViewModel
                     RPM2_Utilities.ProgressBar.ShowProgressBar(Translate.Translate("SelectGlobalP25WANlist").ToString());
                     (_baseListItem as BaseList).SelectedP25WANList = copy;
                     (_baseListItem as BaseList).FileName = WanListName;
-                    bool isAdded = (_baseListItem as BaseList).AddGlobalList(CurrentPersonalityModel, CurrentP25WanListModel, ListType.BaseP25WAN);
+                    bool isAdded = (_baseListItem as BaseList).AddGlobalList(CurrentPersonalityModel, CurrentP25WanListModel, ListType.P25WAN);
                     RPM2_Utilities.ProgressBar.StopProgressbar();
                     _eventAggregator.Publish(ViewModelEnum.BaseP25WANGlobal);
                     Logger.TraceExitMethod(Logger.ScreenType.BaseP25WAN, "P25WanListGridViewModel", new object[] { "AddGlobalWanList()" });

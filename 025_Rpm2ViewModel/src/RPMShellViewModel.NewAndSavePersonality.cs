@@ -275,7 +275,7 @@ namespace RPM2_ViewModel
                                 var item1 = item as P25NetworksViewModel;
                                 global.GlobalListsViewModelObj.SelectedP25WANList = item1;
                                 
-                                global.GlobalListsViewModelObj.SaveGlobalList(ListType.P25WANLists);
+                                global.GlobalListsViewModelObj.SaveGlobalList(ListType.P25WAN);
                             }
                         }
                         if (_selectedSiteLists != null)
@@ -285,7 +285,7 @@ namespace RPM2_ViewModel
                                 var item1 = item as SiteList;
                                 global.GlobalListsViewModelObj.SelectedSiteList = item1;
                                 
-                                global.GlobalListsViewModelObj.SaveGlobalList(ListType.SiteLists);
+                                global.GlobalListsViewModelObj.SaveGlobalList(ListType.SITEALIAS);
                             }
                         }
                         if (_selectedAliasLists != null)
@@ -294,7 +294,7 @@ namespace RPM2_ViewModel
                             {
                                 var item1 = item as AliasList;
                                 global.GlobalListsViewModelObj.SelectedUserAliasList = item1;
-                                global.GlobalListsViewModelObj.SaveGlobalList(ListType.UserAliasLists);
+                                global.GlobalListsViewModelObj.SaveGlobalList(ListType.USERALIAS);
                             }
                         }
 

@@ -1303,7 +1303,7 @@ namespace RPM2_ViewModel
                     siteListOptionsGridViewModel.SelectedLists.Clear();
                     siteListOptionsGridViewModel.SelectedLists.Add(this);
                     siteListOptionsGridViewModel.AsyncDuplicateSets();
-                    siteListOptionsGridViewModel.Baselist.PublishIndexPage(ListType.site);
+                    siteListOptionsGridViewModel.Baselist.PublishIndexPage(ListType.SITEALIAS);
                     if (siteListOptionsGridViewModel.RenamingList != null)
                     {
                         siteListOptionsGridViewModel.RenamingList._currentSiteListModel.Name = value;
@@ -1325,7 +1325,7 @@ namespace RPM2_ViewModel
                     // after the save under the new name.
                     GlobalSetFilePath = CommonFunctionalities.DefaultGlobalSetDir + @"\" + _nameHolder._prviousName + fileExtention;
                     siteListOptionsGridViewModel.SelectedList = this;
-                    siteListOptionsGridViewModel.Baselist.SaveGlobalList(ListType.site);
+                    siteListOptionsGridViewModel.Baselist.SaveGlobalList(ListType.SITEALIAS);
                     ProgressBar.StopProgressbar();
                     if (File.Exists(GlobalSetFilePath))
                         CommonFunctionalities.DeleteFile(GlobalSetFilePath);

@@ -230,7 +230,7 @@ namespace RPM2_ViewModel
                     SelectedSiteList.RevertNameIfError();
                     ProgressBar.ShowProgressBar("Saving Selected Global Site List(s)");
                     ((BaseList)_baseListViewmodel).SelectedSiteList = SelectedSiteList;
-                    ((BaseList)_baseListViewmodel).SaveGlobalList(ListType.Global);
+                    ((BaseList)_baseListViewmodel).SaveGlobalList(ListType.SITEALIAS);
                     ProgressBar.StopProgressbar();
                     // The success message is shown only when SaveGlobalList returns without
                     // throwing. On an exception the progress bar is left running and the error is
@@ -262,7 +262,7 @@ namespace RPM2_ViewModel
                     ProgressBar.ShowProgressBar("Deleting unsaved Global Site List(s)");
                     var globalListModel = CurrentPersonalityModel.GetList<SiteListGridModel>(ModelListType.Global);
                     (_baseListViewmodel as BaseList).SelectedSiteList = SelectedSiteList;
-                    (_baseListViewmodel as BaseList).CancelGlobalList(globalListModel, ListType.Global);
+                    (_baseListViewmodel as BaseList).CancelGlobalList(globalListModel, ListType.SITEALIAS);
 
                     // The file name is built from the list name after the revert. A missing .slx
                     // file means the list was never saved, so cancelling deletes it and the page
@@ -311,7 +311,7 @@ namespace RPM2_ViewModel
                         {
                             (Baselist as BaseList).SelectedSiteList = selectedSiteList;
                             var _siteGlobalListModel = CurrentPersonalityModel.GetList<SiteListGridModel>(ModelListType.Global);
-                            bool isDuplicate = (Baselist as BaseList).AddGlobalList(CurrentPersonalityModel, _siteGlobalListModel, ListType.Global);
+                            bool isDuplicate = (Baselist as BaseList).AddGlobalList(CurrentPersonalityModel, _siteGlobalListModel, ListType.SITEALIAS);
                             // Stopping the progress bar here assumes AddGlobalList started it when
                             // it found a duplicate. On the non-duplicate path this method does not
                             // stop it.

@@ -178,7 +178,7 @@ namespace RPM2_ViewModel
         public void AddSiteList()
         {
             // AddList builds the new list from CurrentSiteListModel.
-            _baselist.AddList(CurrentSiteListModel, ListType.SiteLists);
+            _baselist.AddList(CurrentSiteListModel, ListType.SITEALIAS);
             RaisePropertyChanged("Lists");
             RaisePropertyChanged("HasSiteList");
             if (IsGlobalPage)
@@ -237,7 +237,7 @@ namespace RPM2_ViewModel
                                     // DeleteList works on _baselist.SelectedSiteList, so it is set
                                     // for each item before the call.
                                     _baselist.SelectedSiteList = (SiteList)li;
-                                    _baselist.DeleteList(CurrentSiteListModel, ListType.SiteLists);
+                                    _baselist.DeleteList(CurrentSiteListModel, ListType.SITEALIAS);
                                     if (li != null)
                                     {
                                         ((IDisposable)li).Dispose();
@@ -264,7 +264,7 @@ namespace RPM2_ViewModel
                                     if (check == true)
                                     {
                                         _baselist.SelectedSiteList = (SiteList)list;
-                                        _baselist.DeleteList(CurrentSiteListModel, ListType.SiteLists);
+                                        _baselist.DeleteList(CurrentSiteListModel, ListType.SITEALIAS);
                                         SiteList selected = this.SelectedList;
                                         if (selected != null)
                                         {
@@ -568,7 +568,7 @@ namespace RPM2_ViewModel
                                     // AddGlobalList reads the file name from _baselist, so
                                     // FileName must be set before the call.
                                     _baselist.FileName = _importSiteList.CurrentSiteListModel.SelectedWanList;
-                                    _baselist.AddGlobalList(CurrentPersonalityModel, null, ListType.WANList);
+                                    _baselist.AddGlobalList(CurrentPersonalityModel, null, ListType.P25WAN);
                                 }
 
                                 for (int i = 0; i < _importSiteList.CurrentSiteListModel.ListItem.Count; i++)
@@ -972,7 +972,7 @@ namespace RPM2_ViewModel
                                 _baselist.SelectedSiteList = siteList;
                                 // SaveGlobalList acts on SelectedSiteList, so it is set for each
                                 // list first.
-                                _baselist.SaveGlobalList(ListType.SiteLists);
+                                _baselist.SaveGlobalList(ListType.SITEALIAS);
                                 savedCount += 1;
                             }
                         }
@@ -1031,7 +1031,7 @@ namespace RPM2_ViewModel
                         {
                             _baselist.SelectedSiteList = (SiteList)siteList;
                             // CancelGlobalList acts on SelectedSiteList, set just before.
-                            _baselist.CancelGlobalList(CurrentSiteListModel, ListType.SiteLists);
+                            _baselist.CancelGlobalList(CurrentSiteListModel, ListType.SITEALIAS);
                             cancelledCount += 1;
                         }
                     }
@@ -1264,7 +1264,7 @@ namespace RPM2_ViewModel
                     // The flag is set on the global screen's grid base list before MakeGlobalList
                     // runs.
                     GlobalViewModel.Instance.SiteListGridViewModel.Baselist.IsSiteMakeGlobal = true;
-                    _baselist.MakeGlobalList(ListType.SiteLists);
+                    _baselist.MakeGlobalList(ListType.SITEALIAS);
                 } 
                 // Published even when data is not a SiteList.
                 _eventAggregator.PublishOnUIThreadAsync(ViewModelEnum.MenuSiteListsActive);
@@ -1290,7 +1290,7 @@ namespace RPM2_ViewModel
                 // MakeLocalList acts on SelectedList, so it is set first.
                 SelectedList = data as SiteList;
 
-                _baselist.MakeLocalList(ListType.SiteLists);
+                _baselist.MakeLocalList(ListType.SITEALIAS);
 
                 _eventAggregator.PublishOnUIThreadAsync(ViewModelEnum.MenuSiteListsActive);
                 param = new object[] { "MakeLocalSiteList()", "Made Local Set: ", SelectedList.Name };
@@ -1322,7 +1322,7 @@ namespace RPM2_ViewModel
                 {
                     //currently single selection only.
                     SelectedList = (SiteList)(SelectedLists[0]);
-                    _baselist.UseGlobalList(CurrentSiteListModel, ListType.SiteLists);
+                    _baselist.UseGlobalList(CurrentSiteListModel, ListType.SITEALIAS);
                     _eventAggregator.PublishOnUIThreadAsync(ViewModelEnum.MenuSiteListsActive);
                     HyperLinkClick(SelectedLists[0]);
 
@@ -1621,7 +1621,7 @@ namespace RPM2_ViewModel
 
                         _baselist.SelectedSiteList = sitelist;
                         // AddGlobalList uses SelectedSiteList, set just above.
-                        if (_baselist.AddGlobalList(CurrentPersonalityModel, CurrentSiteListModel, ListType.SiteLists))
+                        if (_baselist.AddGlobalList(CurrentPersonalityModel, CurrentSiteListModel, ListType.SITEALIAS))
                         {
                             RaisePropertyChanged("Lists");
                             RaisePropertyChanged("HasSiteList");

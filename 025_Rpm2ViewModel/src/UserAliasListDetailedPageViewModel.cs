@@ -219,7 +219,7 @@ namespace RPM2_ViewModel
                     SelectedUserAliasList.RevertNameIfError();
                     RPM2_Utilities.ProgressBar.ShowProgressBar((RPM2_Utilities.Translator.Translate.Translate("GlobalUserAliasListSaveMsg")).ToString());
                     ((BaseList)Baselist).SelectedUserAliasList = SelectedUserAliasList;
-                    ((BaseList)Baselist).SaveGlobalList(ListType.UserAlias);
+                    ((BaseList)Baselist).SaveGlobalList(ListType.USERALIAS);
                     RPM2_Utilities.ProgressBar.StopProgressbar();
                     RPMMessageBox.Show(" File saved successfully " + "at\n" + RPM2_Utilities.CommonFunctionalities.DefaultGlobalSetDir,
                                         "Radio Personality Manager 2", MessageBoxButton.OK);
@@ -247,7 +247,7 @@ namespace RPM2_ViewModel
                     RPM2_Utilities.ProgressBar.ShowProgressBar(((RPM2_Utilities.Translator.Translate.Translate("GlobalUserAliasListDeleteMsg"))).ToString());
                     UserAliasListGridModel userAliasList = CurrentPersonalityModel.GetList<UserAliasListGridModel>(ModelListType.UserAliasList);
                     ((BaseList)Baselist).SelectedUserAliasList = SelectedUserAliasList;
-                    ((BaseList)Baselist).CancelGlobalList(userAliasList, ListType.UserAlias);
+                    ((BaseList)Baselist).CancelGlobalList(userAliasList, ListType.USERALIAS);
                     // The list file lives in the global set directory as "<list name>.ulx". If it
                     // is missing after the cancel, the list is treated as having no saved copy,
                     // and the screen returns to the grid instead of reporting a revert.
@@ -298,7 +298,7 @@ namespace RPM2_ViewModel
                             {
                                 ((BaseList)Baselist).SelectedUserAliasList = list;
                                 UserAliasListGridModel userAliasList = CurrentPersonalityModel.GetList<UserAliasListGridModel>(ModelListType.UserAliasList);
-                                bool result = ((BaseList)Baselist).AddGlobalList(CurrentPersonalityModel, userAliasList, ListType.UserAlias);
+                                bool result = ((BaseList)Baselist).AddGlobalList(CurrentPersonalityModel, userAliasList, ListType.USERALIAS);
                                 if (result)
                                 {
                                     _eventAggregator.PublishOnUIThreadAsync(ViewModelEnum.UserAliasList_Grid);

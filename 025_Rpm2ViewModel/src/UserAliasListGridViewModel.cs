@@ -150,7 +150,7 @@ namespace RPM2_ViewModel
             try
             {
                 Logger.TraceEnterMethod(ScreenType.ListScreen, this.GetType().Name, "AddUserAliasList()");
-                _baseList.AddList(this.CurrentUserAliasListModel, ListType.UserAliasList);
+                _baseList.AddList(this.CurrentUserAliasListModel, ListType.USERALIAS);
                 RaisePropertyChanged("UserAliasLists");
                 RaisePropertyChanged("HasUserAliasList");
                 if(IsGlobalPage)
@@ -824,7 +824,7 @@ namespace RPM2_ViewModel
                                 // handed over through SelectedList, which sets
                                 // _baseList.SelectedUserAliasList.
                                 SelectedList = userAliasList;
-                                _baseList.SaveGlobalList(ListType.UserAliasList);
+                                _baseList.SaveGlobalList(ListType.USERALIAS);
                                 count++;
                             }
 
@@ -889,7 +889,7 @@ namespace RPM2_ViewModel
                             // As with saving, the list to revert is handed to BaseList through
                             // SelectedList.
                             SelectedList = (AliasList)var;
-                            _baseList.CancelGlobalList(CurrentUserAliasListModel, ListType.UserAliasList);
+                            _baseList.CancelGlobalList(CurrentUserAliasListModel, ListType.USERALIAS);
                             count++;
                         }
                     }
@@ -953,7 +953,7 @@ namespace RPM2_ViewModel
                                     alias.CurrentPersonalityModel = this.CurrentPersonalityModel;
                                 }
                                 SelectedList = aliasList;
-                                _baseList.DeleteList(this.CurrentUserAliasListModel, ListType.UserAliasList);
+                                _baseList.DeleteList(this.CurrentUserAliasListModel, ListType.USERALIAS);
                                 ((IDisposable)aliasList).Dispose();
                                 RaisePropertyChanged("UserAliasLists");
                             }
@@ -1018,7 +1018,7 @@ namespace RPM2_ViewModel
                         }
                         SelectedList = selecteduserAliasList;
                         bool result = _baseList.AddGlobalList(CurrentPersonalityModel,
-                            CurrentUserAliasListModel, ListType.UserAliasList);
+                            CurrentUserAliasListModel, ListType.USERALIAS);
                         if (result)
                         {
                             RaisePropertyChanged("UserAliasLists");
@@ -1064,7 +1064,7 @@ namespace RPM2_ViewModel
                 {
                     // Only the first selected list is used.
                     SelectedList = (AliasList)SelectedUserAliasLists[0];
-                    _baseList.UseGlobalList(CurrentUserAliasListModel, ListType.UserAliasList);
+                    _baseList.UseGlobalList(CurrentUserAliasListModel, ListType.USERALIAS);
                     _eventAggregator.PublishOnUIThreadAsync(
                         ViewModelEnum.USERALIASLIST);
                     HyperLinkClick(SelectedUserAliasLists[0]);
@@ -1094,7 +1094,7 @@ namespace RPM2_ViewModel
                     SelectedList = (AliasList)SelectedUserAliasLists[0];
                     // The flag is set on the global alias list grid before MakeGlobalList runs.
                     GlobalViewModel.Instance.AliasListGridViewModel.Baselist.IsUserAliasMakeGlobal = true;
-                    _baseList.MakeGlobalList(ListType.UserAliasList);
+                    _baseList.MakeGlobalList(ListType.USERALIAS);
                     _eventAggregator.PublishOnUIThreadAsync(
                         ViewModelEnum.USERALIASLIST);
                 }
@@ -1121,7 +1121,7 @@ namespace RPM2_ViewModel
                 if (SelectedUserAliasLists != null && SelectedUserAliasLists.Count > 0)
                 {
                     SelectedList = (AliasList)SelectedUserAliasLists[0];
-                    _baseList.MakeLocalList(ListType.UserAliasList);
+                    _baseList.MakeLocalList(ListType.USERALIAS);
                     _eventAggregator.PublishOnUIThreadAsync(
                         ViewModelEnum.USERALIASLIST);
                 }
@@ -1162,7 +1162,7 @@ namespace RPM2_ViewModel
                         // A file that does not deserialize to an AliasList leaves SelectedList
                         // null.
                         SelectedList = deserializedList as AliasList;
-                        Baselist.DeleteList(CurrentUserAliasListModel, ListType.UserAliasList);
+                        Baselist.DeleteList(CurrentUserAliasListModel, ListType.USERALIAS);
                     }
 
                     NotifyOfPropertyChange("HasUserAliasList");
