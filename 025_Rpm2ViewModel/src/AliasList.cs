@@ -160,7 +160,7 @@ namespace RPM2_ViewModel
 				{
 					PersonalityDistributor.CurrentPersonalitySynopsisVM.ObjectHolder = this;
 				}
-				UserAliasListGridModel gridModel = CurrentPersonalityModel.CreateList<UserAliasListGridModel>(ModelListType.USERALIASLIST);
+				UserAliasListGridModel gridModel = CurrentPersonalityModel.CreateList<UserAliasListGridModel>(ModelListType.USERALIAS);
 				if (gridModel != null)
 				{
 					UserAliasListModel aliasListModel = CurrentPersonalityModel.AddList<UserAliasListModel>(gridModel, false, "UALS") as UserAliasListModel;
@@ -1243,7 +1243,7 @@ namespace RPM2_ViewModel
 			{
 				if (value != _currentUserAliasListModel)
 				{
-					ObservableCollection<ListChildModel> lists = CurrentPersonalityModel.GetList<UserAliasListGridModel>(ModelListType.USERALIASLIST).ListCollection;
+					ObservableCollection<ListChildModel> lists = CurrentPersonalityModel.GetList<UserAliasListGridModel>(ModelListType.USERALIAS).ListCollection;
 					int index = lists.IndexOf(_currentUserAliasListModel);
 					if (index >= 0)
 					{

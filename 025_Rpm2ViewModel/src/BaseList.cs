@@ -419,10 +419,10 @@ namespace RPM2_ViewModel
 				{
 					if (!(PersonalityDistributor.CurrentPersonalitySynopsisVM.IsGlobalSetPage))
 					{                        
-						P25WanListGridModel tWnetworks = CurrentPersonalityModel.GetList<P25WanListGridModel>(ModelListType.P25WanList);                       
+						P25WanListGridModel tWnetworks = CurrentPersonalityModel.GetList<P25WanListGridModel>(ModelListType.P25WAN);                       
 						if (tWnetworks == null || (tWnetworks != null && (tWnetworks.ListCollection == null || tWnetworks.ListCollection.Count == 0)))
 						{
-							CurrentPersonalityModel.CreateList<P25WanListGridModel>(ModelListType.P25WanList);
+							CurrentPersonalityModel.CreateList<P25WanListGridModel>(ModelListType.P25WAN);
 							this.FileName = copy.CurrentSiteListModel.SelectedWanList;
 							AddGlobalList(this.CurrentPersonalityModel, null, ListType.P25WAN);
 						}
@@ -697,7 +697,7 @@ namespace RPM2_ViewModel
 										if (File.Exists(RPM2_Utilities.CommonFunctionalities.DefaultGlobalSetDir + "\\" + siteListModel.SelectedWanList + ".wanx"))
 											isCurrentGlobalWANSameAsInGlobalSiteList = true;
 
-										P25WanListGridModel p25GridModel = CurrentPersonalityModel.GetList<P25WanListGridModel>(ModelListType.P25WanList);
+										P25WanListGridModel p25GridModel = CurrentPersonalityModel.GetList<P25WanListGridModel>(ModelListType.P25WAN);
 										if (p25GridModel != null && p25GridModel.ListCollection != null && p25GridModel.ListCollection.Count > 0)
 										{
 											foreach (P25NetworksModel p25Networks in p25GridModel.ListCollection)
@@ -907,7 +907,7 @@ namespace RPM2_ViewModel
 								
 								if (ninja.SelectedP25Wan != null)
 								{
-									P25WanListGridModel p25Wan = CurrentPersonalityModel.GetList<P25WanListGridModel>(ModelListType.P25WanList);
+									P25WanListGridModel p25Wan = CurrentPersonalityModel.GetList<P25WanListGridModel>(ModelListType.P25WAN);
 									if (p25Wan != null && p25Wan.ListCollection != null && p25Wan.ListCollection.Count > 0)
 									{
 										siteList.SelectedWanList = p25Wan.ListCollection[0].Name;
@@ -1089,7 +1089,7 @@ namespace RPM2_ViewModel
 									if (list.SelectedP25Wan != null)
 									{
 										bGlobalWANDisplay = true;
-										P25WanListGridModel p25GridModel = CurrentPersonalityModel.GetList<P25WanListGridModel>(ModelListType.P25WanList);
+										P25WanListGridModel p25GridModel = CurrentPersonalityModel.GetList<P25WanListGridModel>(ModelListType.P25WAN);
 										if (p25GridModel != null && p25GridModel.ListCollection != null && p25GridModel.ListCollection.Count > 0 && ((P25NetworksModel)p25GridModel.ListCollection[0]).Scope)
 										{
 											bSelectedWAN = true;
@@ -1263,7 +1263,7 @@ namespace RPM2_ViewModel
 
 					ObjectId = "STEL";
 					SiteListModel siteListModel = CurrentPersonalityModel.AddList<SiteListModel>((SiteListGridModel)gridModel, true, ObjectId) as SiteListModel;
-					siteListModel.ListType = ModelListType.SiteAliasList;
+					siteListModel.ListType = ModelListType.SITEALIAS;
 					SiteList siteAliasList = new SiteList(siteListModel);
 					siteAliasList.Scope = IsGlobalPage;
 					if (IsGlobalPage)
@@ -1292,7 +1292,7 @@ namespace RPM2_ViewModel
 					ObjectId = "UASL";
 					UserAliasListGridModel userAliasListGridModel = (UserAliasListGridModel)gridModel;
 					UserAliasListModel userAliasListModel = userAliasListGridModel.CurrentPersonalityModel.AddList<UserAliasListModel>(userAliasListGridModel, true, ObjectId) as UserAliasListModel;
-					userAliasListModel.ListType = ModelListType.UserAliasList;
+					userAliasListModel.ListType = ModelListType.USERALIAS;
 					AliasList userAliasList = new AliasList(userAliasListModel);
 					userAliasList.Baselist = this;
 					userAliasList.Scope = IsGlobalPage;
@@ -1319,10 +1319,10 @@ namespace RPM2_ViewModel
 				case ListType.P25WAN:
 
 					ObjectId = "P25LS";
-					P25WanListGridModel p25gridModel = CurrentPersonalityModel.GetList<P25WanListGridModel>(ModelListType.P25WanList);
+					P25WanListGridModel p25gridModel = CurrentPersonalityModel.GetList<P25WanListGridModel>(ModelListType.P25WAN);
 					P25WanListGridViewModel p25WanListGridViewModel = new P25WanListGridViewModel(CurrentPersonalityModel, _dockAwareWindowManager);
 					P25NetworksModel p25NetworksModel = CurrentPersonalityModel.AddList<P25NetworksModel>(p25WanListGridViewModel.CurrentP25WanListModel, true, ObjectId) as P25NetworksModel;
-					p25NetworksModel.ListType = ModelListType.P25WanList;
+					p25NetworksModel.ListType = ModelListType.P25WAN;
 					P25NetworksViewModel p25WanList = new P25NetworksViewModel(CurrentPersonalityModel, p25NetworksModel, _dockAwareWindowManager);
 					p25WanList.SetGlobal(IsGlobalPage);
 					if (IsGlobalPage)
@@ -1375,9 +1375,9 @@ namespace RPM2_ViewModel
 						var deSerFile = new YAMLPersSerializer().GlobalSetYAMLDeSerialization(filePathForWAN);
 
 						P25NetworksModel gsP25NetworksModel = deSerFile as P25NetworksModel;
-						P25WanListGridModel p25GridModel = CurrentPersonalityModel.GetList<P25WanListGridModel>(ModelListType.P25WanList);
+						P25WanListGridModel p25GridModel = CurrentPersonalityModel.GetList<P25WanListGridModel>(ModelListType.P25WAN);
 						CurrentPersonalityModel.isErrorUIUpdateNeeded = false;
-						P25NetworksModel p25NetworksModel = CurrentPersonalityModel.DuplicateList<P25NetworksModel>(ModelListType.P25WanList, gsP25NetworksModel, string.Empty, true) as P25NetworksModel;
+						P25NetworksModel p25NetworksModel = CurrentPersonalityModel.DuplicateList<P25NetworksModel>(ModelListType.P25WAN, gsP25NetworksModel, string.Empty, true) as P25NetworksModel;
 
 						CurrentPersonalityModel.isErrorUIUpdateNeeded = true;
 						//Have to assign Reference ID for all items
@@ -1463,7 +1463,7 @@ namespace RPM2_ViewModel
 						var deSerFile = new YAMLPersSerializer().GlobalSetYAMLDeSerialization(filePath);
 						MessageBoxResult messageBoxResult = MessageBoxResult.Yes;
 						SiteListModel scope = deSerFile as SiteListModel;
-						SiteListGridModel gSGrid = CurrentPersonalityModel.GetList<SiteListGridModel>(ModelListType.SiteAliasList);
+						SiteListGridModel gSGrid = CurrentPersonalityModel.GetList<SiteListGridModel>(ModelListType.SITEALIAS);
 						bool selectedWans = false;
 						bool isToAddList = true;
 
@@ -1476,7 +1476,7 @@ namespace RPM2_ViewModel
 								if (File.Exists(RPM2_Utilities.CommonFunctionalities.DefaultGlobalSetDir + "\\" + scope.SelectedWanList + ".wanx"))
 									isGlobalWanAvailable = true;
 
-								P25WanListGridModel p25GridModel = CurrentPersonalityModel.GetList<P25WanListGridModel>(ModelListType.P25WanList);
+								P25WanListGridModel p25GridModel = CurrentPersonalityModel.GetList<P25WanListGridModel>(ModelListType.P25WAN);
 								if (p25GridModel != null && p25GridModel.ListCollection != null && p25GridModel.ListCollection.Count > 0)
 								{
 									foreach (ListChildModel p25Networks in p25GridModel.ListCollection)
@@ -1537,7 +1537,7 @@ namespace RPM2_ViewModel
 							// so the site references below can find their networks.
 							if ((deSerFile as SiteListModel).SelectedWanList != null)
 							{
-								CurrentPersonalityModel.CreateList<P25WanListGridModel>(ModelListType.P25WanList);
+								CurrentPersonalityModel.CreateList<P25WanListGridModel>(ModelListType.P25WAN);
 								FileName = (deSerFile as SiteListModel).SelectedWanList;
 								AddGlobalList(CurrentPersonalityModel, null, ListType.P25WAN);
 							}
@@ -1545,7 +1545,7 @@ namespace RPM2_ViewModel
 							SiteListModel siteListModel;
 							SiteList siteList;
 							CurrentPersonalityModel.isErrorUIUpdateNeeded = false;
-							siteListModel = CurrentPersonalityModel.DuplicateList<SiteListModel>(ModelListType.SiteAliasList, deSerFile as SiteListModel, string.Empty, false) as SiteListModel;
+							siteListModel = CurrentPersonalityModel.DuplicateList<SiteListModel>(ModelListType.SITEALIAS, deSerFile as SiteListModel, string.Empty, false) as SiteListModel;
 							CurrentPersonalityModel.isErrorUIUpdateNeeded = true;
 
 							//Have to assign Reference ID for all items
@@ -1617,7 +1617,7 @@ namespace RPM2_ViewModel
 						var deSerFile = new YAMLPersSerializer().GlobalSetYAMLDeSerialization(filePathForUlx);
 						if (deSerFile is UserAliasListModel)
 						{
-							UserAliasListGridModel currentUserAliasListModel = CurrentPersonalityModel.GetList<UserAliasListGridModel>(ModelListType.UserAliasList);
+							UserAliasListGridModel currentUserAliasListModel = CurrentPersonalityModel.GetList<UserAliasListGridModel>(ModelListType.USERALIAS);
 							// Only one alias list is kept: an existing single list is replaced by
 							// the global copy.
 							if (currentUserAliasListModel != null && currentUserAliasListModel.ListCollection.Count == 1)
@@ -1626,7 +1626,7 @@ namespace RPM2_ViewModel
 							}
 							UserAliasListModel userAliasListModel;
 							CurrentPersonalityModel.isErrorUIUpdateNeeded = false;
-							userAliasListModel = CurrentPersonalityModel.DuplicateList<UserAliasListModel>(ModelListType.UserAliasList, deSerFile as UserAliasListModel, string.Empty, true) as UserAliasListModel;
+							userAliasListModel = CurrentPersonalityModel.DuplicateList<UserAliasListModel>(ModelListType.USERALIAS, deSerFile as UserAliasListModel, string.Empty, true) as UserAliasListModel;
 							CurrentPersonalityModel.isErrorUIUpdateNeeded = true;
 
 							//Have to assign Reference ID for all items
@@ -2098,7 +2098,7 @@ namespace RPM2_ViewModel
 				if (deserialized is SiteListModel)
 				{
 					CurrentPersonalityModel.isErrorUIUpdateNeeded = false;
-					SiteListModel siteListModel = CurrentPersonalityModel.DuplicateList<SiteListModel>(ModelListType.SiteAliasList, deserialized as SiteListModel, "STEL", true) as SiteListModel;
+					SiteListModel siteListModel = CurrentPersonalityModel.DuplicateList<SiteListModel>(ModelListType.SITEALIAS, deserialized as SiteListModel, "STEL", true) as SiteListModel;
 					CurrentPersonalityModel.isErrorUIUpdateNeeded = true;
 
 					if (siteListModel.ListItem.Count > 0)
@@ -2120,10 +2120,10 @@ namespace RPM2_ViewModel
 				}
 				else if (deserialized is P25NetworksModel)
 				{
-					CurrentPersonalityModel.CreateList<P25WanListGridModel>(ModelListType.P25WanList);
+					CurrentPersonalityModel.CreateList<P25WanListGridModel>(ModelListType.P25WAN);
 					new P25WanListGridViewModel(CurrentPersonalityModel, _dockAwareWindowManager);
 					CurrentPersonalityModel.isErrorUIUpdateNeeded = false;
-					P25NetworksModel p25NetworksModel = CurrentPersonalityModel.DuplicateList<P25NetworksModel>(ModelListType.P25WanList, deserialized as P25NetworksModel, string.Empty, true) as P25NetworksModel;
+					P25NetworksModel p25NetworksModel = CurrentPersonalityModel.DuplicateList<P25NetworksModel>(ModelListType.P25WAN, deserialized as P25NetworksModel, string.Empty, true) as P25NetworksModel;
 					CurrentPersonalityModel.isErrorUIUpdateNeeded = true;
 					if (p25NetworksModel.ListItem.Count > 0)
 						((P25NetworkModel)(p25NetworksModel.ListItem[0])).ValidateNameForOpenPers();
@@ -2139,9 +2139,9 @@ namespace RPM2_ViewModel
 				}
 				else if (deserialized is UserAliasListModel)
 				{
-					CurrentPersonalityModel.CreateList<UserAliasListGridModel>(ModelListType.UserAliasList);
+					CurrentPersonalityModel.CreateList<UserAliasListGridModel>(ModelListType.USERALIAS);
 					CurrentPersonalityModel.isErrorUIUpdateNeeded = false;
-					UserAliasListModel userAliasListModel = CurrentPersonalityModel.DuplicateList<UserAliasListModel>(ModelListType.UserAliasList, deserialized as UserAliasListModel, "UASL", true) as UserAliasListModel;
+					UserAliasListModel userAliasListModel = CurrentPersonalityModel.DuplicateList<UserAliasListModel>(ModelListType.USERALIAS, deserialized as UserAliasListModel, "UASL", true) as UserAliasListModel;
 					CurrentPersonalityModel.isErrorUIUpdateNeeded = true;
 					if (userAliasListModel.ListItem.Count > 0)
 						((UserAliasModel)(userAliasListModel.ListItem[0])).ValidateNameForOpenPers();
@@ -2187,9 +2187,9 @@ namespace RPM2_ViewModel
 					String name = Path.GetFileNameWithoutExtension(Path.GetFileName(fullPath)).ToUpper();
 
 					bool IsAvailable = true;
-					SiteListGridModel gSSite = CurrentPersonalityModel.GetList<SiteListGridModel>(ModelListType.SiteAliasList);
-					P25WanListGridModel gSP25wan = CurrentPersonalityModel.GetList<P25WanListGridModel>(ModelListType.P25WanList);
-					UserAliasListGridModel gSUserAlias = CurrentPersonalityModel.GetList<UserAliasListGridModel>(ModelListType.UserAliasList);
+					SiteListGridModel gSSite = CurrentPersonalityModel.GetList<SiteListGridModel>(ModelListType.SITEALIAS);
+					P25WanListGridModel gSP25wan = CurrentPersonalityModel.GetList<P25WanListGridModel>(ModelListType.P25WAN);
+					UserAliasListGridModel gSUserAlias = CurrentPersonalityModel.GetList<UserAliasListGridModel>(ModelListType.USERALIAS);
 					// Any extension other than .slx and .wanx here is .ulx, since the type check
 					// above only lets those three through.
 					if (extension == ".slx")
@@ -2296,7 +2296,7 @@ namespace RPM2_ViewModel
 								if (!res)
 								{
 									CurrentPersonalityModel.isErrorUIUpdateNeeded = false;
-									SiteListModel tempSiteListModel = CurrentPersonalityModel.DuplicateList<SiteListModel>(ModelListType.SiteAliasList, siteListModel, "STEL", true) as SiteListModel;
+									SiteListModel tempSiteListModel = CurrentPersonalityModel.DuplicateList<SiteListModel>(ModelListType.SITEALIAS, siteListModel, "STEL", true) as SiteListModel;
 									CurrentPersonalityModel.isErrorUIUpdateNeeded = true;
 									if (tempSiteListModel.ListItem.Count > 0)
 										((SiteModel)(tempSiteListModel.ListItem[0])).ValidateNameForOpenPers();
@@ -2314,7 +2314,7 @@ namespace RPM2_ViewModel
 							else
 							{
 								CurrentPersonalityModel.isErrorUIUpdateNeeded = false;
-								siteListModel = CurrentPersonalityModel.DuplicateList<SiteListModel>(ModelListType.SiteAliasList, siteListModel, "STEL", true) as SiteListModel;
+								siteListModel = CurrentPersonalityModel.DuplicateList<SiteListModel>(ModelListType.SITEALIAS, siteListModel, "STEL", true) as SiteListModel;
 								CurrentPersonalityModel.isErrorUIUpdateNeeded = true;
 								if (siteListModel.ListItem.Count > 0)
 									((SiteModel)(siteListModel.ListItem[0])).ValidateNameForOpenPers();
@@ -2414,7 +2414,7 @@ namespace RPM2_ViewModel
 								{
 									CurrentPersonalityModel.isErrorUIUpdateNeeded = false;
 
-									P25NetworksModel tempP25WanListModel = CurrentPersonalityModel.DuplicateList<P25NetworksModel>(ModelListType.P25WanList, p25NetworksModel, "P25LS", true) as P25NetworksModel;
+									P25NetworksModel tempP25WanListModel = CurrentPersonalityModel.DuplicateList<P25NetworksModel>(ModelListType.P25WAN, p25NetworksModel, "P25LS", true) as P25NetworksModel;
 									CurrentPersonalityModel.isErrorUIUpdateNeeded = true;
 									if (tempP25WanListModel.ListItem.Count > 0)
 										((P25NetworkModel)(tempP25WanListModel.ListItem[0])).ValidateNameForOpenPers();
@@ -2428,7 +2428,7 @@ namespace RPM2_ViewModel
 							else
 							{
 								CurrentPersonalityModel.isErrorUIUpdateNeeded = false;
-								P25NetworksModel tempP25NetworksModel = CurrentPersonalityModel.DuplicateList<P25NetworksModel>(ModelListType.P25WanList, p25NetworksModel, "P25LS", true) as P25NetworksModel;
+								P25NetworksModel tempP25NetworksModel = CurrentPersonalityModel.DuplicateList<P25NetworksModel>(ModelListType.P25WAN, p25NetworksModel, "P25LS", true) as P25NetworksModel;
 								CurrentPersonalityModel.isErrorUIUpdateNeeded = true;
 								if (tempP25NetworksModel.ListItem.Count > 0)
 									((P25NetworkModel)(tempP25NetworksModel.ListItem[0])).ValidateNameForOpenPers();
@@ -2528,7 +2528,7 @@ namespace RPM2_ViewModel
 								if (!aliasListAvailable)
 								{
 									CurrentPersonalityModel.isErrorUIUpdateNeeded = false;
-									UserAliasListModel tempUserAliasListModel = CurrentPersonalityModel.DuplicateList<UserAliasListModel>(ModelListType.UserAliasList, userAliasListModel, "UASL", true) as UserAliasListModel;
+									UserAliasListModel tempUserAliasListModel = CurrentPersonalityModel.DuplicateList<UserAliasListModel>(ModelListType.USERALIAS, userAliasListModel, "UASL", true) as UserAliasListModel;
 									CurrentPersonalityModel.isErrorUIUpdateNeeded = true;
 									if (tempUserAliasListModel.ListItem.Count > 0)
 										((UserAliasModel)(tempUserAliasListModel.ListItem[0])).ValidateNameForOpenPers();
@@ -2544,7 +2544,7 @@ namespace RPM2_ViewModel
 							else
 							{
 								CurrentPersonalityModel.isErrorUIUpdateNeeded = false;
-								userAliasListModel = CurrentPersonalityModel.DuplicateList<UserAliasListModel>(ModelListType.UserAliasList, userAliasListModel, "UASL", true) as UserAliasListModel;
+								userAliasListModel = CurrentPersonalityModel.DuplicateList<UserAliasListModel>(ModelListType.USERALIAS, userAliasListModel, "UASL", true) as UserAliasListModel;
 								CurrentPersonalityModel.isErrorUIUpdateNeeded = true;
 								if (userAliasListModel.ListItem.Count > 0)
 									((UserAliasModel)(userAliasListModel.ListItem[0])).ValidateNameForOpenPers();

@@ -1169,7 +1169,7 @@ namespace RPM2_ViewModel
             if (CurrentPersonalityModel != null && P25WanData != null)
             {
                 bool isThere = false;
-                P25WanListGridModel p25WanListGrid = CurrentPersonalityModel.GetList<P25WanListGridModel>(ModelListType.Programming);
+                P25WanListGridModel p25WanListGrid = CurrentPersonalityModel.GetList<P25WanListGridModel>(ModelListType.P25WAN);
 
                 if (p25WanListGrid != null)
                 {

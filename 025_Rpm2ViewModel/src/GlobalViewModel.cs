@@ -58,9 +58,9 @@ namespace RPM2_ViewModel
             PersonalitySynopsisViewModel synopsis = new PersonalitySynopsisViewModel(_personalityModel, _windowManager, eventAggregator, _errorList, _errPanelVM1);
             _personalityModel.PersonalitySynopsisModel = synopsis;
             // The containers the global lists are read into.
-            _personalityModel.CreateList<P25WanListGridModel>(ModelListType.P25WanList);
-            _personalityModel.CreateList<SiteListGridModel>(ModelListType.SiteAliasList);
-            _personalityModel.CreateList<UserAliasListGridModel>(ModelListType.UserAliasList);
+            _personalityModel.CreateList<P25WanListGridModel>(ModelListType.P25WAN);
+            _personalityModel.CreateList<SiteListGridModel>(ModelListType.SITEALIAS);
+            _personalityModel.CreateList<UserAliasListGridModel>(ModelListType.USERALIAS);
             // "All" radios, so that the radio check of a new global set has a selection to work with.
             synopsis.SelectedRadios.Add("All");
             synopsis.IsGlobalSetPage = true;
@@ -213,11 +213,11 @@ namespace RPM2_ViewModel
             {
                 BaseList lists = GlobalListsViewModelObj;
                 if (ext == ".wanx" && (lists.SelectedP25WANList = lists.P25WANLists.OfType<P25NetworksViewModel>().FirstOrDefault(l => l.Name == name)) != null)
-                    lists.DeleteList(Model.GetList<P25WanListGridModel>(ModelListType.P25WanList), ListType.P25WAN);
+                    lists.DeleteList(Model.GetList<P25WanListGridModel>(ModelListType.P25WAN), ListType.P25WAN);
                 else if (ext == ".slx" && (lists.SelectedSiteList = lists.SiteLists.OfType<SiteList>().FirstOrDefault(l => l.Name == name)) != null)
-                    lists.DeleteList(Model.GetList<SiteListGridModel>(ModelListType.SiteAliasList), ListType.SITEALIAS);
+                    lists.DeleteList(Model.GetList<SiteListGridModel>(ModelListType.SITEALIAS), ListType.SITEALIAS);
                 else if (ext == ".ulx" && (lists.SelectedUserAliasList = lists.UserAliasLists.OfType<AliasList>().FirstOrDefault(l => l.Name == name)) != null)
-                    lists.DeleteList(Model.GetList<UserAliasListGridModel>(ModelListType.UserAliasList), ListType.USERALIAS);
+                    lists.DeleteList(Model.GetList<UserAliasListGridModel>(ModelListType.USERALIAS), ListType.USERALIAS);
             }
         }
 

@@ -286,7 +286,7 @@ namespace RPM2_ViewModel
                     PersonalityDistributor._currentPersViewModel.P25WanTempNameHolder = _nameHolder;
                 }
 
-                var network = CurrentPersonalityModel.CreateList<P25WanListGridModel>(ModelListType.Normal);
+                var network = CurrentPersonalityModel.CreateList<P25WanListGridModel>(ModelListType.P25WAN);
                 if (network != null)
                 {
                     if (network.ListCollection != null && network.ListCollection.Count == 0)
@@ -1126,7 +1126,7 @@ namespace RPM2_ViewModel
                 if (IsEdited)
                 {
                     ProgressBar.ShowProgressBar(Translator.Translate.Translate(("GlobalUserAliasListDeleteMsg")));
-                    var list = CurrentPersonalityModel.GetList<P25WanListGridModel>(ModelListType.Normal);
+                    var list = CurrentPersonalityModel.GetList<P25WanListGridModel>(ModelListType.P25WAN);
                     ((BaseList)Baselist).SelectedP25WANList = SelectedP25NetworksItem;
                     ((BaseList)Baselist).CancelGlobalList( list, ListType.P25WAN);
                     // The file name is checked after the revert. If the file no longer exists, the
@@ -1322,7 +1322,7 @@ namespace RPM2_ViewModel
                             ((BaseList)Baselist).SelectedP25WANList = Screen;
                             (Baselist as BaseList).FileName = Screen.Name;
                             bool added = ((BaseList)Baselist).AddGlobalList(CurrentPersonalityModel,
-                                    CurrentPersonalityModel.GetList<P25WanListGridModel>(ModelListType.Normal),
+                                    CurrentPersonalityModel.GetList<P25WanListGridModel>(ModelListType.P25WAN),
                                     ListType.P25WAN);
                             if (added)
                             {
@@ -1439,7 +1439,7 @@ namespace RPM2_ViewModel
                     return true;
                 }
             }
-            var siteListGridModel = CurrentPersonalityModel.GetList<SiteListGridModel>(ModelListType.Predefined);
+            var siteListGridModel = CurrentPersonalityModel.GetList<SiteListGridModel>(ModelListType.SITEALIAS);
             if (siteListGridModel != null)
             {
                 foreach (SiteListModel model in siteListGridModel.ListCollection)
@@ -1935,7 +1935,7 @@ namespace RPM2_ViewModel
             get
             {
                 _selectedWanLists.Clear();
-                var list = CurrentPersonalityModel.GetList<P25WanListGridModel>(ModelListType.Normal);
+                var list = CurrentPersonalityModel.GetList<P25WanListGridModel>(ModelListType.P25WAN);
                 if (list != null)
                 {
                     var ListCollectionCount = list.ListCollection.Count;

@@ -49,7 +49,7 @@ namespace RPM2_ViewModel
              : base(personality, windowManager)
         {
             _p25Networks = new ObservableCollection<object>();
-            _currentP25WanListModel = CurrentPersonalityModel.CreateList<P25WanListGridModel>(ModelListType.AllNetworks);
+            _currentP25WanListModel = CurrentPersonalityModel.CreateList<P25WanListGridModel>(ModelListType.P25WAN);
             _isToShowLoadingProgessBar = true;
             _eventAggregator.Subscribe(this);
             _selectedP25NetWorksCollection = new ObservableCollection<object>();
@@ -58,7 +58,7 @@ namespace RPM2_ViewModel
         public P25WanListGridViewModel()
         {
             Logger.TraceEnterMethod(Logger.ScreenType.BaseP25WAN, "P25WanListGridViewModel", new object[] { "P25WanListGridViewModel()" });
-            _currentP25WanListModel = CurrentPersonalityModel.CreateList<P25WanListGridModel>(ModelListType.AllNetworks);
+            _currentP25WanListModel = CurrentPersonalityModel.CreateList<P25WanListGridModel>(ModelListType.P25WAN);
             _p25Networks = new ObservableCollection<object>();
             _selectedP25NetWorksCollection = new ObservableCollection<object>();
             _isToShowLoadingProgessBar = true;
@@ -633,7 +633,7 @@ namespace RPM2_ViewModel
         {
             try
             {
-                P25WanListGridModel importParentModel = (data as PersonalityModel).GetList<P25WanListGridModel>(ModelListType.AllNetworks);
+                P25WanListGridModel importParentModel = (data as PersonalityModel).GetList<P25WanListGridModel>(ModelListType.P25WAN);
                 if (importParentModel != null)
                 {
                     int i;
@@ -770,7 +770,7 @@ namespace RPM2_ViewModel
             // The selection is snapshotted with ToList so that changes to the shared selection
             // while this runs on the worker thread do not break the loop.
             List<object> selectedP25Networks = SelectedP25NetWorksCollection.ToList();
-            P25WanListGridModel wanListGridModel = CurrentPersonalityModel.GetList<P25WanListGridModel>(ModelListType.AllNetworks);
+            P25WanListGridModel wanListGridModel = CurrentPersonalityModel.GetList<P25WanListGridModel>(ModelListType.P25WAN);
             ObservableCollection<ListChildModel> groupLists;
             ObservableCollection<object> createdP25WanList = new ObservableCollection<object>();
 
@@ -891,7 +891,7 @@ namespace RPM2_ViewModel
                 CurrentPersonalityModel.isErrorUIUpdateNeeded = false;
                 // "P25LS" is the same prefix used by GenerateUniqueName; the name is set right
                 // after to newName, or to the source name on import.
-                P25NetworksModel newP25NetworksModel = CurrentPersonalityModel.DuplicateList<P25NetworksModel>(ModelListType.AllNetworks, (ListChildModel)p25Network.CurrentP25NetworksModel, "P25LS", ImportViewModel.ImportInitiated) as P25NetworksModel;
+                P25NetworksModel newP25NetworksModel = CurrentPersonalityModel.DuplicateList<P25NetworksModel>(ModelListType.P25WAN, (ListChildModel)p25Network.CurrentP25NetworksModel, "P25LS", ImportViewModel.ImportInitiated) as P25NetworksModel;
                 CurrentPersonalityModel.isErrorUIUpdateNeeded = true;
                 if (newP25NetworksModel.ListItem.Count > 0)
                 {

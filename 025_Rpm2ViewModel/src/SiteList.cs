@@ -141,7 +141,7 @@ namespace RPM2_ViewModel
                 {
                     PersonalityDistributor.CurrentPersonalitySynopsisVM.ObjectHolder = this;
                 }
-                SiteListGridModel v_sitesListGroup = CurrentPersonalityModel.CreateList<SiteListGridModel>(ModelListType.sitelist);
+                SiteListGridModel v_sitesListGroup = CurrentPersonalityModel.CreateList<SiteListGridModel>(ModelListType.SITEALIAS);
                 if (v_sitesListGroup != null)
                 {
                     SiteListModel v_currentSiteListModel = CurrentPersonalityModel.AddList<SiteListModel>(v_sitesListGroup) as SiteListModel;
@@ -523,7 +523,7 @@ namespace RPM2_ViewModel
             {
                 pSetData.Add(Name);
                 pSetData.Add(RPM2_Utilities.Translator.Translate.Translate("SiteListOption").ToString());
-                P25WanListGridModel _p25WanListModel = CurrentPersonalityModel.CreateList<P25WanListGridModel>(ModelListType.p25wanlist);
+                P25WanListGridModel _p25WanListModel = CurrentPersonalityModel.CreateList<P25WanListGridModel>(ModelListType.P25WAN);
                 // In report rows for a personality, the first available P25 WAN list name is
                 // shown. On the global set page, or when no WAN list exists, the list's own
                 // selected WAN name is shown.

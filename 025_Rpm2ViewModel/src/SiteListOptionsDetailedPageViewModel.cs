@@ -260,7 +260,7 @@ namespace RPM2_ViewModel
                 if ((SelectedSiteList != null) && (SelectedSiteList.IsEdited == true))
                 {
                     ProgressBar.ShowProgressBar("Deleting unsaved Global Site List(s)");
-                    var globalListModel = CurrentPersonalityModel.GetList<SiteListGridModel>(ModelListType.Global);
+                    var globalListModel = CurrentPersonalityModel.GetList<SiteListGridModel>(ModelListType.SITEALIAS);
                     (_baseListViewmodel as BaseList).SelectedSiteList = SelectedSiteList;
                     (_baseListViewmodel as BaseList).CancelGlobalList(globalListModel, ListType.SITEALIAS);
 
@@ -310,7 +310,7 @@ namespace RPM2_ViewModel
                         if (selectedSiteList != null)
                         {
                             (Baselist as BaseList).SelectedSiteList = selectedSiteList;
-                            var _siteGlobalListModel = CurrentPersonalityModel.GetList<SiteListGridModel>(ModelListType.Global);
+                            var _siteGlobalListModel = CurrentPersonalityModel.GetList<SiteListGridModel>(ModelListType.SITEALIAS);
                             bool isDuplicate = (Baselist as BaseList).AddGlobalList(CurrentPersonalityModel, _siteGlobalListModel, ListType.SITEALIAS);
                             // Stopping the progress bar here assumes AddGlobalList started it when
                             // it found a duplicate. On the non-duplicate path this method does not

@@ -44,11 +44,11 @@ namespace RPM2_ViewModel
             // entry.
             if (!CurrentPersonalityModel.OptionsList.ContainsKey(ViewModelEnum.MenuSiteListsActive))
             {
-                CurrentPersonalityModel.CreateList<SiteListGridModel>(ModelListType.BaseList);
+                CurrentPersonalityModel.CreateList<SiteListGridModel>(ModelListType.SITEALIAS);
             }
 
             // The grid model comes from the personality passed in.
-            this._currentSiteListModel = personality.GetList<SiteListGridModel>(ModelListType.BaseList);
+            this._currentSiteListModel = personality.GetList<SiteListGridModel>(ModelListType.SITEALIAS);
             this._siteList = new ObservableCollection<object>();
             this._dockAwareWindowManager = windowManager;
             // The first load from the folder shows a progress bar.
@@ -64,7 +64,7 @@ namespace RPM2_ViewModel
             object[] param = { "SiteListOptionsGridViewModel()" };
             Logger.TraceEnterMethod(Logger.ScreenType.Personality, "SiteListOptionsGridViewModel", param);
             
-            this._currentSiteListModel = CurrentPersonalityModel.CreateList<SiteListGridModel>(ModelListType.BaseList);
+            this._currentSiteListModel = CurrentPersonalityModel.CreateList<SiteListGridModel>(ModelListType.SITEALIAS);
             _currentSiteListModel.CurrentPersonalityModel = null;
             IsGlobalPage = false;
             _siteList = new ObservableCollection<object>();
@@ -449,7 +449,7 @@ namespace RPM2_ViewModel
                 // data has to be a PersonalityModel. Its lists are wrapped into the selection,
                 // then duplicated with the import flag, which overwrites same-named lists, and
                 // finally removed from the import model.
-                SiteListGridModel siteList = ((PersonalityModel)data).GetList<SiteListGridModel>(ModelListType.BaseList);
+                SiteListGridModel siteList = ((PersonalityModel)data).GetList<SiteListGridModel>(ModelListType.SITEALIAS);
                 foreach (SiteListModel model in siteList.ListCollection)
                 {
                     SelectedLists.Add(new SiteList(model));
@@ -514,7 +514,7 @@ namespace RPM2_ViewModel
                         // Get wanlist based on importing sitelist.
                         if (_importSiteList != null && _importSiteList.SelectedWanList != null)
                         {
-                            P25WanListGridModel wanList = CurrentPersonalityModel.GetList<P25WanListGridModel>(ModelListType.WANList);
+                            P25WanListGridModel wanList = CurrentPersonalityModel.GetList<P25WanListGridModel>(ModelListType.P25WAN);
 
                             // Wan list count exist
                             if (wanList != null && wanList.ListCollection != null && wanList.ListCollection.Count > 0)
@@ -564,7 +564,7 @@ namespace RPM2_ViewModel
                                 // null, or when its collection exists but is empty.
                                 if (wanList == null || wanList.ListCollection != null && wanList.ListCollection.Count == 0)
                                 {
-                                    P25WanListGridModel wanListGrid = CurrentPersonalityModel.CreateList<P25WanListGridModel>(ModelListType.WANList);
+                                    P25WanListGridModel wanListGrid = CurrentPersonalityModel.CreateList<P25WanListGridModel>(ModelListType.P25WAN);
                                     // AddGlobalList reads the file name from _baselist, so
                                     // FileName must be set before the call.
                                     _baselist.FileName = _importSiteList.CurrentSiteListModel.SelectedWanList;
@@ -698,7 +698,7 @@ namespace RPM2_ViewModel
             Site originalSite;
             SiteModel demoOverrideSite;
 
-            SiteListGridModel SiteListGridModel = CurrentPersonalityModel.GetList<SiteListGridModel>(ModelListType.BaseList);
+            SiteListGridModel SiteListGridModel = CurrentPersonalityModel.GetList<SiteListGridModel>(ModelListType.SITEALIAS);
             ObservableCollection<object> scopeEnabledList = new ObservableCollection<object>();
             var obsSiteListColl = new ObservableCollection<ListChildModel>();
             // The shared static _overwrite is forced to true before the loop, and the overwrite
@@ -826,7 +826,7 @@ namespace RPM2_ViewModel
                 CurrentPersonalityModel.isErrorUIUpdateNeeded = false;
                 // The result is used without a null check, so a duplicate that is not a
                 // SiteListModel throws on the next line.
-                newSite = CurrentPersonalityModel.DuplicateList<SiteListModel>(ModelListType.BaseList, li.CurrentSiteListModel, "STEL" , ImportViewModel.ImportInitiated) as SiteListModel;
+                newSite = CurrentPersonalityModel.DuplicateList<SiteListModel>(ModelListType.SITEALIAS, li.CurrentSiteListModel, "STEL" , ImportViewModel.ImportInitiated) as SiteListModel;
                 CurrentPersonalityModel.isErrorUIUpdateNeeded = true;
                 if (newSite.ListItem.Count > 0)
                 {

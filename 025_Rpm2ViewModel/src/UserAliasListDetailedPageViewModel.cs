@@ -245,7 +245,7 @@ namespace RPM2_ViewModel
                 if (SelectedUserAliasList != null && SelectedUserAliasList.IsEdited == true)
                 {
                     RPM2_Utilities.ProgressBar.ShowProgressBar(((RPM2_Utilities.Translator.Translate.Translate("GlobalUserAliasListDeleteMsg"))).ToString());
-                    UserAliasListGridModel userAliasList = CurrentPersonalityModel.GetList<UserAliasListGridModel>(ModelListType.UserAliasList);
+                    UserAliasListGridModel userAliasList = CurrentPersonalityModel.GetList<UserAliasListGridModel>(ModelListType.USERALIAS);
                     ((BaseList)Baselist).SelectedUserAliasList = SelectedUserAliasList;
                     ((BaseList)Baselist).CancelGlobalList(userAliasList, ListType.USERALIAS);
                     // The list file lives in the global set directory as "<list name>.ulx". If it
@@ -297,7 +297,7 @@ namespace RPM2_ViewModel
                             if (list != null)
                             {
                                 ((BaseList)Baselist).SelectedUserAliasList = list;
-                                UserAliasListGridModel userAliasList = CurrentPersonalityModel.GetList<UserAliasListGridModel>(ModelListType.UserAliasList);
+                                UserAliasListGridModel userAliasList = CurrentPersonalityModel.GetList<UserAliasListGridModel>(ModelListType.USERALIAS);
                                 bool result = ((BaseList)Baselist).AddGlobalList(CurrentPersonalityModel, userAliasList, ListType.USERALIAS);
                                 if (result)
                                 {

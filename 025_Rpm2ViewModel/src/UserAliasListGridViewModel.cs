@@ -60,12 +60,12 @@ namespace RPM2_ViewModel
             : base(personality, windowManager)
         {
             // Creates the container when the personality has none, so GetList below finds one.
-            if (!CurrentPersonalityModel.ListList.ContainsKey(ModelListType.UserAliasList))
+            if (!CurrentPersonalityModel.ListList.ContainsKey(ModelListType.USERALIAS))
             {
-                CurrentPersonalityModel.CreateList<UserAliasListGridModel>(ModelListType.UserAliasList);
+                CurrentPersonalityModel.CreateList<UserAliasListGridModel>(ModelListType.USERALIAS);
             }
 
-            _currentUserAliasListModel = personality.GetList<UserAliasListGridModel>(ModelListType.UserAliasList);
+            _currentUserAliasListModel = personality.GetList<UserAliasListGridModel>(ModelListType.USERALIAS);
 
             _userAliasLists = new ObservableCollection<object>();
             _selectedUserAliasLists = new ObservableCollection<object>();
@@ -84,7 +84,7 @@ namespace RPM2_ViewModel
             // Creates a fresh list container for this instance that is not attached to any
             // personality.
             UserAliasListGridModel audList = CurrentPersonalityModel.CreateList<UserAliasListGridModel>(
-                ModelListType.UserAliasList);
+                ModelListType.USERALIAS);
             _currentUserAliasListModel = audList;
             audList.CurrentPersonalityModel = null;
 
@@ -268,7 +268,7 @@ namespace RPM2_ViewModel
 
                 // data must be a PersonalityModel; any other type throws InvalidCastException.
                 userAliasListModel = ((PersonalityModel)data).GetList<UserAliasListGridModel>
-                                                (ModelListType.UserAliasList);
+                                                (ModelListType.USERALIAS);
 
                 if (userAliasListModel != null)
                 {
@@ -487,7 +487,7 @@ namespace RPM2_ViewModel
             // The loop runs over a snapshot of the selection taken before the task started, so
             // later changes to SelectedUserAliasLists (an import clears it) neither empty it nor
             // raise a modified-collection error during the loop.
-            UserAliasListGridModel containedUserAliasList = CurrentPersonalityModel.GetList<UserAliasListGridModel>(ModelListType.UserAliasList);
+            UserAliasListGridModel containedUserAliasList = CurrentPersonalityModel.GetList<UserAliasListGridModel>(ModelListType.USERALIAS);
             foreach (AliasList userAliasList in selectedAliasListCopy)
             {
                 ObservableCollection<ListChildModel> containUserAliases = containedUserAliasList.ListCollection;
@@ -593,7 +593,7 @@ namespace RPM2_ViewModel
                     }
                 }
                 CurrentPersonalityModel.isErrorUIUpdateNeeded = false;
-                duplicateUserAliasList = this.CurrentPersonalityModel.DuplicateList<UserAliasListModel>(ModelListType.UserAliasList,
+                duplicateUserAliasList = this.CurrentPersonalityModel.DuplicateList<UserAliasListModel>(ModelListType.USERALIAS,
                     userAliasList.CurrentUserAliasListModel, "UASL", ImportViewModel.ImportInitiated) as UserAliasListModel;
                 CurrentPersonalityModel.isErrorUIUpdateNeeded = true;
                 if (duplicateUserAliasList.ListItem.Count > 0)
