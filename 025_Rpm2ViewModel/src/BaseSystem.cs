@@ -516,7 +516,7 @@ namespace RPM2_ViewModel
                     this.NotifyOfPropertyChange("IsBeOnSystemType");
                 }
 
-                if (value == SystemType.MCPTT)
+                if (value == SystemType.MCPTTSYS)
                 {
                     _isMCPTTSystemType = true;
                     this.NotifyOfPropertyChange("IsMCPTTSystemType");
@@ -569,7 +569,7 @@ namespace RPM2_ViewModel
                 //Disable apply to all systems for XL systems - End
 
                 //Related to Improper Error Display of Systems in Tree View
-                if (!inComplete && Type == SystemType.CONVP25)
+                if (!inComplete && Type == SystemType.P25CONVSYS)
                 {
                     P25TrunkSystem p25TrunkSystem = this as P25TrunkSystem;
                     if (p25TrunkSystem != null)
@@ -859,7 +859,7 @@ namespace RPM2_ViewModel
         {
             get
             {
-                if ((Type == SystemType.EDACS_SITE) || (Type == SystemType.CONVP25))
+                if ((Type == SystemType.TRUNKED) || (Type == SystemType.P25CONVSYS))
                 {
                     return bRule.AllXGandDaytonaExceptXG15Pandxl200ptooltip();
                 }
@@ -1486,7 +1486,7 @@ namespace RPM2_ViewModel
         {
             get
             {
-                if ((Type == SystemType.EDACS_SITE) || (Type == SystemType.EDACS_MULTISITE) || (Type == SystemType.CONVP25))
+                if ((Type == SystemType.TRUNKED) || (Type == SystemType.TRUNKED) || (Type == SystemType.P25CONVSYS))
                 {
                     return bRule.DaytonaXG721and100Tooltip();
                 }

@@ -91,7 +91,7 @@ namespace RPM2_ViewModel
                     _TrnkSystem.Clear();
                 foreach (BaseSystem sys in _p25TrunkSystemsList)
                 {
-                    if (sys.Type == SystemType.P25TrunkSystem)
+                    if (sys.Type == SystemType.P25TRKSYS)
                         _TrnkSystem.Add(sys);
                 }
                 return _TrnkSystem; 
@@ -232,7 +232,7 @@ namespace RPM2_ViewModel
                     _eventAggregator.Subscribe(this);
                 }
                 
-                Type = SystemType.BeOnSystem;
+                Type = SystemType.BEONSYS;
 
                 LockAACControls(true);
                 RefreshAAC();

@@ -404,7 +404,7 @@ namespace RPM2_ViewModel
 					newlyCreatedBeOnSystemModel.Name = duplicateSystemName;
 				}
 				BeOnSystem newlyCreatedBeOnSystem  = new BeOnSystem(newlyCreatedBeOnSystemModel);
-				newlyCreatedBeOnSystem.Type = SystemType.BEON;
+				newlyCreatedBeOnSystem.Type = SystemType.BEONSYS;
 				// Adding to the view-model list must happen on the UI thread, so it is marshalled
 				// synchronously through the dispatcher.
 				Application.Current.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, new Action<object>(_systemsViewModel.AddSystem), newlyCreatedBeOnSystem); 

@@ -842,7 +842,7 @@ namespace RPM2_ViewModel
         // each case.
         switch (((BaseSystem)sysObject).Type)
         {
-          case SystemType.ANALOG_TRUNK:
+          case SystemType.TRUNKED:
             EDACSSystem anTrunkSys = (EDACSSystem)sysObject;
             if (anTrunkSys.GroupSet != null)
             {
@@ -855,7 +855,7 @@ namespace RPM2_ViewModel
               }
             }
             break;
-          case SystemType.ANALOG_CONV:
+          case SystemType.CONVENTIONAL:
             ConvSystem anCoSys = (ConvSystem)sysObject;
             if (anCoSys.ConvSet != null)
             {
@@ -868,7 +868,7 @@ namespace RPM2_ViewModel
               }
             }
             break;
-          case SystemType.DIGITAL_CONV:
+          case SystemType.P25CONVSYS:
             P25ConvSystem egCoSys = (P25ConvSystem)sysObject;
             if (egCoSys.P25ConvSet != null)
             {
@@ -881,7 +881,7 @@ namespace RPM2_ViewModel
               }
             }
             break;
-          case SystemType.EDACSIP_TRUNK:
+          case SystemType.EASYS:
             EDACSIPSystem egTrunkSys = (EDACSIPSystem)sysObject;
             if (egTrunkSys.GroupSet != null)
             {
@@ -894,7 +894,7 @@ namespace RPM2_ViewModel
               }
             }
             break;
-          case SystemType.DIGITAL_TRUNK:
+          case SystemType.P25TRKSYS:
             P25TrunkSystem dtSys = (P25TrunkSystem)sysObject;
             if (dtSys.GroupSet != null)
             {

@@ -224,7 +224,7 @@ namespace RPM2_ViewModel
                         while (enumerator.MoveNext())
                         {
                             current = enumerator.Current;
-                            if (baseSystem.Type == SystemType.Conv)
+                            if (baseSystem.Type == SystemType.CONVENTIONAL)
                             {
                                 // For a Conv system, any mismatch in channel type, a null entry or
                                 // a different Order moves on to the next channel. If no channel
@@ -236,7 +236,7 @@ namespace RPM2_ViewModel
                                 pass = true;
                                 break;
                             }
-                            else if (baseSystem.Type == SystemType.P25Conv && this.SelectedChannel is P25ConvChannelViewModel && current != null && ((P25ConvChannelViewModel)this.SelectedChannel).Order == ((P25ConvChannelViewModel)current).Order)
+                            else if (baseSystem.Type == SystemType.P25CONVSYS && this.SelectedChannel is P25ConvChannelViewModel && current != null && ((P25ConvChannelViewModel)this.SelectedChannel).Order == ((P25ConvChannelViewModel)current).Order)
                             {
                                 pass = true;
                                 break;
@@ -327,7 +327,7 @@ namespace RPM2_ViewModel
                                 // Hidden systems are left out, except the one already selected.
                                 // This keeps a selection that was hidden later still visible in
                                 // the combo box instead of showing blank.
-                                if ((baseSystem.Type == SystemType.Conv || baseSystem.Type == SystemType.P25Conv) && (!baseSystem.IsHidden || this.SelectedSystem == baseSystem))
+                                if ((baseSystem.Type == SystemType.CONVENTIONAL || baseSystem.Type == SystemType.P25CONVSYS) && (!baseSystem.IsHidden || this.SelectedSystem == baseSystem))
                                 {
                                     observableCollection.Add(baseSystem);
                                 }
@@ -924,7 +924,7 @@ namespace RPM2_ViewModel
                                 var baseSystem = (BaseSystem)obj;
                                 // Only entries of type EDACS are listed, even though the source
                                 // list is already the EDACS system list.
-                                if (baseSystem.Type == SystemType.EDACS)
+                                if (baseSystem.Type == SystemType.TRUNKED)
                                 {
                                     observableCollection.Add(baseSystem);
                                 }
@@ -1419,7 +1419,7 @@ namespace RPM2_ViewModel
                 {
                     switch (baseSystem.Type)
                     {
-                        case SystemType.EDACS:
+                        case SystemType.TRUNKED:
                             {
                                 var edacssystem = (EDACSSystem)objSys;
                                 if (edacssystem.GroupSet != null)
@@ -1434,7 +1434,7 @@ namespace RPM2_ViewModel
                                 }
                                 break;
                             }
-                        case SystemType.Conv:
+                        case SystemType.CONVENTIONAL:
                             {
                                 var convSystem = (ConvSystem)objSys;
                                 if (convSystem.ConvSet != null)
@@ -1446,7 +1446,7 @@ namespace RPM2_ViewModel
                                 }
                                 break;
                             }
-                        case SystemType.P25Conv:
+                        case SystemType.P25CONVSYS:
                             {
                                 var p25ConvSystem = (P25ConvSystem)objSys;
                                 if (p25ConvSystem.P25ConvSet != null)

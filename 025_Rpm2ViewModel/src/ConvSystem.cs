@@ -248,7 +248,7 @@ namespace RPM2_ViewModel
                     _baseSetsViewModel.ConvFreqSetsList.CollectionChanged += SetsCollection_Changed;
                     _baseSetsViewModel.PhoneCallSets.CollectionChanged += PcallSetsCollection_Changed;
                 }
-                Type = SystemType.CONV;
+                Type = SystemType.CONVENTIONAL;
             }
             catch
             {

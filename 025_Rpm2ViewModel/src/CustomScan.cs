@@ -1081,11 +1081,11 @@ namespace RPM2_ViewModel
                     // Conventional and MotoTrbo both map to ConvSystem. Any other type gives an
                     // empty name.
                     BaseSystem newSys = (BaseSystem)PrioritySelectedSystem1;
-                    if (newSys.Type == SystemType.Conventional ||  newSys.Type == SystemType.MotoTrbo)
+                    if (newSys.Type == SystemType.CONVENTIONAL ||  newSys.Type == SystemType.MotoTrbo)
                         return ((ConvSystem)_prioritySelectedSystem1).Name;
-                    if (newSys.Type == SystemType.P25Conventional)
+                    if (newSys.Type == SystemType.P25CONVSYS)
                         return ((P25ConvSystem)_prioritySelectedSystem1).Name;
-                    else if (newSys.Type == SystemType.P25Trunked)
+                    else if (newSys.Type == SystemType.P25TRKSYS)
                         return ((P25TrunkSystem)_prioritySelectedSystem1).Name;
                     return "";
                 }
@@ -1109,11 +1109,11 @@ namespace RPM2_ViewModel
                 if (_prioritySelectedSystem2 != null)
                 {
                     BaseSystem newSys = (BaseSystem)PrioritySelectedSystem2;
-                    if (newSys.Type == SystemType.Conventional ||  newSys.Type == SystemType.MotoTrbo)
+                    if (newSys.Type == SystemType.CONVENTIONAL ||  newSys.Type == SystemType.MotoTrbo)
                         return ((ConvSystem)_prioritySelectedSystem2).Name;
-                    if (newSys.Type == SystemType.P25Conventional)
+                    if (newSys.Type == SystemType.P25CONVSYS)
                         return ((P25ConvSystem)_prioritySelectedSystem2).Name;
-                    else if (newSys.Type == SystemType.P25Trunked)
+                    else if (newSys.Type == SystemType.P25TRKSYS)
                         return ((P25TrunkSystem)_prioritySelectedSystem2).Name;
                     return "";
                 }
@@ -1485,13 +1485,13 @@ namespace RPM2_ViewModel
         {
             // If the Priority 1 P25 conventional system is no longer used by any row, it is
             // cleared. The channel is then assigned to itself to raise its notifications again.
-            if (PrioritySelectedSystem1 != null && ((BaseSystem)PrioritySelectedSystem1).Type == SystemType.P25Conventional && !SystemList.Contains(_prioritySelectedSystem1))
+            if (PrioritySelectedSystem1 != null && ((BaseSystem)PrioritySelectedSystem1).Type == SystemType.P25CONVSYS && !SystemList.Contains(_prioritySelectedSystem1))
             {
                 this.PrioritySelectedSystem1 = null;
                 RaisePropertyChanged("PrioritySelectedSystem1");
                 this.PrioritySelectedChannel1 = this.PrioritySelectedChannel1;
             }
-            if (PrioritySelectedSystem2 != null && ((BaseSystem)PrioritySelectedSystem2).Type == SystemType.P25Conventional && !SystemList.Contains(_prioritySelectedSystem2))
+            if (PrioritySelectedSystem2 != null && ((BaseSystem)PrioritySelectedSystem2).Type == SystemType.P25CONVSYS && !SystemList.Contains(_prioritySelectedSystem2))
             {
                 this.PrioritySelectedSystem2 = null;
                 RaisePropertyChanged("PrioritySelectedSystem2");
@@ -1502,13 +1502,13 @@ namespace RPM2_ViewModel
         public void ConvSystemCollection_Changed(Object Sender, NotifyCollectionChangedEventArgs e)
         {
             // Same rule for conventional and MotoTrbo systems.
-            if (PrioritySelectedSystem1 != null && (((BaseSystem)PrioritySelectedSystem1).Type == SystemType.Conventional || ((BaseSystem)PrioritySelectedSystem1).Type == SystemType.MotoTrbo) && !SystemList.Contains(_prioritySelectedSystem1))
+            if (PrioritySelectedSystem1 != null && (((BaseSystem)PrioritySelectedSystem1).Type == SystemType.CONVENTIONAL || ((BaseSystem)PrioritySelectedSystem1).Type == SystemType.MotoTrbo) && !SystemList.Contains(_prioritySelectedSystem1))
             {
                 this.PrioritySelectedSystem1 = null;
                 RaisePropertyChanged("PrioritySelectedSystem1");
                 this.PrioritySelectedChannel1 = this.PrioritySelectedChannel1;
             }
-            if (PrioritySelectedSystem2 != null && (((BaseSystem)PrioritySelectedSystem2).Type == SystemType.Conventional || ((BaseSystem)PrioritySelectedSystem2).Type == SystemType.MotoTrbo) && !SystemList.Contains(_prioritySelectedSystem2))
+            if (PrioritySelectedSystem2 != null && (((BaseSystem)PrioritySelectedSystem2).Type == SystemType.CONVENTIONAL || ((BaseSystem)PrioritySelectedSystem2).Type == SystemType.MotoTrbo) && !SystemList.Contains(_prioritySelectedSystem2))
             {
                 this.PrioritySelectedSystem2 = null;
                 RaisePropertyChanged("PrioritySelectedSystem2");
@@ -1520,7 +1520,7 @@ namespace RPM2_ViewModel
         {
             // The priority channel is checked against each conventional set in the base sets and
             // cleared when no set contains it.
-            if (_prioritySelectedChannel1 != null && (((BaseSystem)PrioritySelectedSystem1).Type == SystemType.Conventional || ((BaseSystem)PrioritySelectedSystem1).Type == SystemType.MotoTrbo))
+            if (_prioritySelectedChannel1 != null && (((BaseSystem)PrioritySelectedSystem1).Type == SystemType.CONVENTIONAL || ((BaseSystem)PrioritySelectedSystem1).Type == SystemType.MotoTrbo))
             {
                 bool foundChannel1 = false;
                 foreach (ConvSetViewModel convSet in _baseSetsViewModel.ConvFreqSetsList)
@@ -1536,7 +1536,7 @@ namespace RPM2_ViewModel
                     PrioritySelectedChannel1 = null;
                 }
             }
-            if (_prioritySelectedChannel2 != null && (((BaseSystem)PrioritySelectedSystem2).Type == SystemType.Conventional || ((BaseSystem)PrioritySelectedSystem2).Type == SystemType.MotoTrbo))
+            if (_prioritySelectedChannel2 != null && (((BaseSystem)PrioritySelectedSystem2).Type == SystemType.CONVENTIONAL || ((BaseSystem)PrioritySelectedSystem2).Type == SystemType.MotoTrbo))
             {
                 bool foundChannel2 = false;
                 foreach (ConvSetViewModel convSet in _baseSetsViewModel.ConvFreqSetsList)
@@ -1557,14 +1557,14 @@ namespace RPM2_ViewModel
         public void P25ConvChannelCollection_Changed(Object Sender, NotifyCollectionChangedEventArgs e)
         {
             // Same check against the P25 conventional sets.
-            if (_prioritySelectedChannel1 != null && ((BaseSystem)PrioritySelectedSystem1).Type == SystemType.P25Conventional)
+            if (_prioritySelectedChannel1 != null && ((BaseSystem)PrioritySelectedSystem1).Type == SystemType.P25CONVSYS)
             {
                 if (!_baseSetsViewModel.P25ConvSets.Cast<P25ConvSetViewModel>().Any(p25ConvSet => p25ConvSet.P25ConvChannels.Contains(_prioritySelectedChannel1)))
                 {
                     PrioritySelectedChannel1 = null;
                 }
             }
-            if (_prioritySelectedChannel2 != null && ((BaseSystem)PrioritySelectedSystem2).Type == SystemType.P25Conventional)
+            if (_prioritySelectedChannel2 != null && ((BaseSystem)PrioritySelectedSystem2).Type == SystemType.P25CONVSYS)
             {
                 if (!_baseSetsViewModel.P25ConvSets.Cast<P25ConvSetViewModel>().Any(p25ConvSet => p25ConvSet.P25ConvChannels.Contains(_prioritySelectedChannel2)))
                 {
@@ -1576,13 +1576,13 @@ namespace RPM2_ViewModel
         public void P25TrunkSystemCollection_Changed(Object Sender, NotifyCollectionChangedEventArgs e)
         {
             // Same rule for P25 trunked systems.
-            if (PrioritySelectedSystem1 != null && ((BaseSystem)PrioritySelectedSystem1).Type == SystemType.P25Trunked && !SystemList.Contains(_prioritySelectedSystem1))
+            if (PrioritySelectedSystem1 != null && ((BaseSystem)PrioritySelectedSystem1).Type == SystemType.P25TRKSYS && !SystemList.Contains(_prioritySelectedSystem1))
             {
                 this.PrioritySelectedSystem1 = null;
                 RaisePropertyChanged("PrioritySelectedSystem1");
                 this.PrioritySelectedChannel1 = this.PrioritySelectedChannel1;
             }
-            if (PrioritySelectedSystem2 != null && ((BaseSystem)PrioritySelectedSystem2).Type == SystemType.P25Trunked && !SystemList.Contains(_prioritySelectedSystem2))
+            if (PrioritySelectedSystem2 != null && ((BaseSystem)PrioritySelectedSystem2).Type == SystemType.P25TRKSYS && !SystemList.Contains(_prioritySelectedSystem2))
             {
                 this.PrioritySelectedSystem2 = null;
                 RaisePropertyChanged("PrioritySelectedSystem2");
@@ -1593,14 +1593,14 @@ namespace RPM2_ViewModel
         public void GroupSetsCollection_Changed(Object Sender, NotifyCollectionChangedEventArgs e)
         {
             // Same check against the P25 group sets for trunked systems.
-            if (_prioritySelectedChannel1 != null && ((BaseSystem)PrioritySelectedSystem1).Type == SystemType.P25Trunked)
+            if (_prioritySelectedChannel1 != null && ((BaseSystem)PrioritySelectedSystem1).Type == SystemType.P25TRKSYS)
             {
                 if (!_baseSetsViewModel.P25GroupSets.Any(groupSet => groupSet.P25Groups.Contains(_prioritySelectedChannel1)))
                 {
                     PrioritySelectedChannel1 = null;
                 }
             }
-            if (_prioritySelectedChannel2 != null && ((BaseSystem)PrioritySelectedSystem2).Type == SystemType.P25Trunked)
+            if (_prioritySelectedChannel2 != null && ((BaseSystem)PrioritySelectedSystem2).Type == SystemType.P25TRKSYS)
             {
                 if (!_baseSetsViewModel.P25GroupSets.Any(groupSet => groupSet.P25Groups.Contains(_prioritySelectedChannel2)))
                 {
@@ -1616,11 +1616,11 @@ namespace RPM2_ViewModel
         public bool IsTrunkSystemIdsValid()
         {
             P25TrunkSystem ts = null;
-            if (_prioritySelectedSystem1 != null && ((BaseSystem)_prioritySelectedSystem1).Type == SystemType.P25Trunked && !((BaseSystem)_prioritySelectedSystem1).InComplete)
+            if (_prioritySelectedSystem1 != null && ((BaseSystem)_prioritySelectedSystem1).Type == SystemType.P25TRKSYS && !((BaseSystem)_prioritySelectedSystem1).InComplete)
             {
                 ts = (P25TrunkSystem)_prioritySelectedSystem1;
             }
-            else if (_prioritySelectedSystem2 != null && ((BaseSystem)_prioritySelectedSystem2).Type == SystemType.P25Trunked && !((BaseSystem)_prioritySelectedSystem2).InComplete)
+            else if (_prioritySelectedSystem2 != null && ((BaseSystem)_prioritySelectedSystem2).Type == SystemType.P25TRKSYS && !((BaseSystem)_prioritySelectedSystem2).InComplete)
             {
                 ts = (P25TrunkSystem)_prioritySelectedSystem2;
             }
@@ -1628,7 +1628,7 @@ namespace RPM2_ViewModel
             {
                 foreach (CustomScanChannel cc in _cScanCollections)
                 {
-                    if (cc.SelectedSystem != null && ((BaseSystem)cc.SelectedSystem).Type == SystemType.P25Trunked && !((BaseSystem)cc.SelectedSystem).InComplete)
+                    if (cc.SelectedSystem != null && ((BaseSystem)cc.SelectedSystem).Type == SystemType.P25TRKSYS && !((BaseSystem)cc.SelectedSystem).InComplete)
                     {
                         ts = (P25TrunkSystem)cc.SelectedSystem;
                         break;

@@ -608,11 +608,11 @@ namespace RPM2_ViewModel
 					// SelectedSystem setter's type filter ensures. An unknown system type gives an
 					// empty name.
 					BaseSystem sys = (BaseSystem)SelectedSystem;
-					if (sys.Type == SystemType.Conventional)
+					if (sys.Type == SystemType.CONVENTIONAL)
 						return ((ConvSystem)(_selectedSystem)).Name;
-					else if (sys.Type == SystemType.ConventionalP25)
+					else if (sys.Type == SystemType.P25CONVSYS)
 						return ((P25ConvSystem)(_selectedSystem)).Name;
-					else if (sys.Type == SystemType.Trunking)
+					else if (sys.Type == SystemType.TRUNKED)
 						return ((P25TrunkSystem)(_selectedSystem)).Name;
 					else return "";
 				}
@@ -776,7 +776,7 @@ namespace RPM2_ViewModel
 
 		private void P25ConvSystemCollection_Changed(object Sender, NotifyCollectionChangedEventArgs e)
 		{
-			if (SelectedSystem != null && ((BaseSystem)SelectedSystem).Type == SystemType.ConventionalP25)
+			if (SelectedSystem != null && ((BaseSystem)SelectedSystem).Type == SystemType.P25CONVSYS)
 			{
 				// If the selected conventional P25 system no longer appears in the filtered list,
 				// it was removed or became hidden or vote-scanned, so the selection is dropped.
@@ -791,7 +791,7 @@ namespace RPM2_ViewModel
 
 		private void ConvSystemCollection_Changed(object Sender, NotifyCollectionChangedEventArgs e)
 		{
-			if (SelectedSystem != null && ((BaseSystem)SelectedSystem).Type == SystemType.Conventional)
+			if (SelectedSystem != null && ((BaseSystem)SelectedSystem).Type == SystemType.CONVENTIONAL)
 			{
 				if (!SystemList.Contains(_selectedSystem))
 				{
@@ -804,7 +804,7 @@ namespace RPM2_ViewModel
 
 		private void P25TrunkSystemCollection_Changed(object Sender, NotifyCollectionChangedEventArgs e)
 		{
-			if (SelectedSystem != null && ((BaseSystem)SelectedSystem).Type == SystemType.Trunking)
+			if (SelectedSystem != null && ((BaseSystem)SelectedSystem).Type == SystemType.TRUNKED)
 			{
 				if (!SystemList.Contains(_selectedSystem))
 				{
@@ -827,7 +827,7 @@ namespace RPM2_ViewModel
 					// selected, so an existing choice still shows.
 					if (sys.IsHidden == false || SelectedSystem == sys)//hiding systems in multiple system drop down.
 					{
-						if (sys.Type == SystemType.Conventional)
+						if (sys.Type == SystemType.CONVENTIONAL)
 						{
 							// Conventional systems whose set is vote-scanned are excluded; a
 							// system without a set is always listed.
@@ -841,7 +841,7 @@ namespace RPM2_ViewModel
 								}
 							}
 						}
-						else if (sys.Type == SystemType.ConventionalP25)
+						else if (sys.Type == SystemType.P25CONVSYS)
 						{
 							if ((((P25ConvSystem)sys)).P25ConvSet == null)
 								systemList.Add(sys);
@@ -853,7 +853,7 @@ namespace RPM2_ViewModel
 								if (cSys.VoteScan == false) systemList.Add(sys);
 							}
 						}
-						else if (sys.Type == SystemType.Trunking)
+						else if (sys.Type == SystemType.TRUNKED)
 						{
 							systemList.Add(sys);
 						}
@@ -967,7 +967,7 @@ namespace RPM2_ViewModel
 			{
 				switch (((BaseSystem)objSys).Type)
 				{
-					case SystemType.Conventional:
+					case SystemType.CONVENTIONAL:
 						var convSys = (ConvSystem)objSys;
 						if (convSys.ConvSet != null)
 						{
@@ -977,7 +977,7 @@ namespace RPM2_ViewModel
 							}
 						}
 						break;
-					case SystemType.ConventionalP25:
+					case SystemType.P25CONVSYS:
 						var convp25Sys = (P25ConvSystem)objSys;
 						if (convp25Sys.P25ConvSet != null)
 						{
@@ -987,7 +987,7 @@ namespace RPM2_ViewModel
 							}
 						}
 						break;
-					case SystemType.Trunking:
+					case SystemType.TRUNKED:
 						var p25TrunkSys = (P25TrunkSystem)objSys;
 						if (p25TrunkSys.GroupSet != null)
 						{

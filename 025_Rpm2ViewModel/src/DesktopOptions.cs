@@ -115,7 +115,7 @@ namespace RPM2_ViewModel
 							}
 						}
 						break;
-					case SystemType.P25CONVENTIONAL:
+					case SystemType.P25CONVSYS:
 						{
 							BaseSetsViewModel baseSetsViewModel2 = _baseSetsViewModel;
 							if (baseSetsViewModel2 != null && baseSetsViewModel2.P25ConvSets != null)
@@ -134,7 +134,7 @@ namespace RPM2_ViewModel
 							}
 						}
 						break;
-					case SystemType.EDACS:
+					case SystemType.TRUNKED:
 						{
 							BaseSetsViewModel baseSetsViewModel3 = _baseSetsViewModel;
 							if (baseSetsViewModel3 != null && baseSetsViewModel3.EDACSGroupSets != null)
@@ -171,7 +171,7 @@ namespace RPM2_ViewModel
 							}
 						}
 						break;
-					case SystemType.P25TRUNKED:
+					case SystemType.P25TRKSYS:
 						{
 							BaseSetsViewModel baseSetsViewModel4 = _baseSetsViewModel;
 							if (baseSetsViewModel4 != null && baseSetsViewModel4.P25GroupSets != null)
@@ -190,7 +190,7 @@ namespace RPM2_ViewModel
 							}
 						}
 						break;
-					case SystemType.EDACSIP:
+					case SystemType.EASYS:
 						{
 							BaseSetsViewModel baseSetsViewModel5 = _baseSetsViewModel;
 							if (baseSetsViewModel5 != null && baseSetsViewModel5.EdacsIpGroupSets != null)
@@ -912,7 +912,7 @@ namespace RPM2_ViewModel
 		{
 			Logger.TraceEnterMethod(Logger.ScreenType.General, "DesktopOptions", new Object[]{"P25ConvSystemCollection_Changed(Object^ Sender, NotifyCollectionChangedEventArgs^ e)"});
 
-			if (SelectedSystem != null && ((BaseSystem)SelectedSystem).Type == SystemType.P25CONVENTIONAL)
+			if (SelectedSystem != null && ((BaseSystem)SelectedSystem).Type == SystemType.P25CONVSYS)
 			{
 				if (!(SystemList.Contains(_selectedSystem)))
 				{
@@ -946,7 +946,7 @@ namespace RPM2_ViewModel
 		{
 			Logger.TraceEnterMethod(Logger.ScreenType.General, "DesktopOptions", new Object[]{"P25TrunkSystemCollection_Changed(Object^ Sender, NotifyCollectionChangedEventArgs^  e)"});
 
-			if (SelectedSystem != null && ((BaseSystem)SelectedSystem).Type == SystemType.P25TRUNKED)
+			if (SelectedSystem != null && ((BaseSystem)SelectedSystem).Type == SystemType.P25TRKSYS)
 			{
 				if (!(SystemList.Contains(_selectedSystem)))
 				{
@@ -963,7 +963,7 @@ namespace RPM2_ViewModel
 		{
 			Logger.TraceEnterMethod(Logger.ScreenType.General, "DesktopOptions", new Object[]{"EDACSSystemCollection_Changed(Object^ Sender, NotifyCollectionChangedEventArgs^  e)"});
 
-			if (SelectedSystem != null && ((BaseSystem)SelectedSystem).Type == SystemType.EDACS)
+			if (SelectedSystem != null && ((BaseSystem)SelectedSystem).Type == SystemType.TRUNKED)
 			{
 				if (!(SystemList.Contains(_selectedSystem)))
 				{
@@ -980,7 +980,7 @@ namespace RPM2_ViewModel
 		{
 			Logger.TraceEnterMethod(Logger.ScreenType.General, "DesktopOptions", new Object[]{"EdacsIpSystemCollection_Changed(Object^ Sender, NotifyCollectionChangedEventArgs^  e)"});
 
-			if (SelectedSystem != null && ((BaseSystem)SelectedSystem).Type == SystemType.EDACSIP)
+			if (SelectedSystem != null && ((BaseSystem)SelectedSystem).Type == SystemType.EASYS)
 			{
 				if (!(SystemList.Contains(_selectedSystem)))
 				{
@@ -999,7 +999,7 @@ namespace RPM2_ViewModel
 
 			// SelectedSystem is cast without a null check. Each of these collection handlers needs
 			// a system to be stored whenever a channel is, and _baseSetsViewModel to be non-null.
-			if (_selectedChannel != null && ((BaseSystem)SelectedSystem).Type == SystemType.P25TRUNKED)
+			if (_selectedChannel != null && ((BaseSystem)SelectedSystem).Type == SystemType.P25TRKSYS)
 			{
                 foreach (P25GroupSet theP25GroupSet in _baseSetsViewModel.P25GroupSets)
 				{
@@ -1017,7 +1017,7 @@ namespace RPM2_ViewModel
 		{
 			Logger.TraceEnterMethod(Logger.ScreenType.General, "DesktopOptions", new Object[]{"EDACSGroupSetsCollection_Changed(Object^ Sender, NotifyCollectionChangedEventArgs^  e)"});
 
-			if (_selectedChannel != null && ((BaseSystem)SelectedSystem).Type == SystemType.EDACS)
+			if (_selectedChannel != null && ((BaseSystem)SelectedSystem).Type == SystemType.TRUNKED)
 			{
                 foreach (EDACSGroupSet theEDACSGroupSet in _baseSetsViewModel.EDACSGroupSets)
 				{
@@ -1035,7 +1035,7 @@ namespace RPM2_ViewModel
 		{
 			Logger.TraceEnterMethod(Logger.ScreenType.General, "DesktopOptions", new Object[]{"EdacsIpGroupSetsCollection_Changed(Object^ Sender, NotifyCollectionChangedEventArgs^  e)"});
 
-			if (_selectedChannel != null && ((BaseSystem)SelectedSystem).Type == SystemType.EDACSIP)
+			if (_selectedChannel != null && ((BaseSystem)SelectedSystem).Type == SystemType.EASYS)
 			{
                 foreach (EdacsIpGroupSet theEdacsIpGroupSet in _baseSetsViewModel.EdacsIpGroupSets)
 				{
@@ -1070,7 +1070,7 @@ namespace RPM2_ViewModel
 		{
 			Logger.TraceEnterMethod(Logger.ScreenType.General, "DesktopOptions", new Object[]{"P25ConvChannelCollection_Changed(Object^ Sender, NotifyCollectionChangedEventArgs^  e)"});
 
-			if (_selectedChannel != null && ((BaseSystem)SelectedSystem).Type == SystemType.P25CONVENTIONAL)
+			if (_selectedChannel != null && ((BaseSystem)SelectedSystem).Type == SystemType.P25CONVSYS)
 			{
                 foreach (object theObject in _baseSetsViewModel.P25ConvSets)
 				{

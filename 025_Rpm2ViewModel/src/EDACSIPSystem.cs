@@ -181,7 +181,7 @@ namespace RPM2_ViewModel
                 // Any change in the error count republishes this system on the event aggregator,
                 // so other systems that name it as their priority scan system can revalidate.
                 IsErrorCountChanged += new EventHandler( ErrCountChanged );
-                Type = SystemType.EdacsIp;
+                Type = SystemType.EASYS;
                 createInstance = true;
             }
             finally
@@ -1625,7 +1625,7 @@ namespace RPM2_ViewModel
                 foreach( object sys in sysCollection )
                 {
                     BaseSystem ssys = (BaseSystem)sys;
-                    if( ssys.Type == SystemType.Conventional )
+                    if( ssys.Type == SystemType.CONVENTIONAL )
                     {
                         _ConvPrioritySystem.Add( ssys );
                     }

@@ -440,7 +440,7 @@ namespace RPM2_ViewModel
 
 
                    EDACSIPSystem sys = new EDACSIPSystem((SystemModel)newEDACSIPSys);
-                    sys.Type = SystemType.EDACSIP;
+                    sys.Type = SystemType.EASYS;
                    // AddSystem runs on the UI dispatcher because the systems collection is bound
                    // to the view. Invoke blocks this worker until the add finishes.
                    Application.Current.Dispatcher.Invoke(DispatcherPriority.Normal,

@@ -198,7 +198,7 @@ namespace RPM2_ViewModel
             SetDefaultValues();
 
             IsErrorCountChanged += ErrCountChanged;
-            this.Type = SystemType.EDACS;
+            this.Type = SystemType.TRUNKED;
         }
 
         
@@ -1470,7 +1470,7 @@ namespace RPM2_ViewModel
 
                 foreach (BaseSystem sys in systemList)
                 {
-                    if (sys.Type == SystemType.CONV)
+                    if (sys.Type == SystemType.CONVENTIONAL)
                     {
                         this._ConvPrioritySystem.Add(sys);
                     }

@@ -469,7 +469,7 @@ namespace RPM2_ViewModel
                     duplicatedSet.Name = generateName;
                 }
                 duplicateSetObj = new EDACSSystem(duplicatedSet);
-                duplicateSetObj.Type = SystemType.EDACS;
+                duplicateSetObj.Type = SystemType.TRUNKED;
 
                 // Adding to the list must happen on the UI thread, because the bound collection
                 // belongs to the dispatcher. Invoke blocks until the add is done.

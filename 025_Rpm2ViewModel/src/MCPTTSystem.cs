@@ -54,7 +54,7 @@ namespace RPM2_ViewModel
                     _eventAggregator.Subscribe(this);
                 }
 
-                Type = SystemType.MCPTT;
+                Type = SystemType.MCPTTSYS;
             }
             catch
             {

@@ -606,7 +606,7 @@ namespace RPM2_ViewModel
                 // Wrap the model with a view model
                 var system = new MCPTTSystem(duplicateSystem);
 
-                system.Type = SystemType.MCPTT;
+                system.Type = SystemType.MCPTTSYS;
 
                 //Add to the grid. A Dispatcher call is required here as this tasked is run in a different thread.
                 Application.Current.Dispatcher.Invoke(DispatcherPriority.Normal, new Action<object>(_systemsViewModel.AddSystem), system);

@@ -37,7 +37,7 @@ namespace RPM2_ViewModel
             CurrentElement = _currentOpenSkySystemModel;
 
             // The Type tag matches the model kind added above.
-            Type = SystemType.OpenSkySystem;
+            Type = SystemType.OPENSKYSYS;
         }
 
         private void ReleaseResources()

@@ -163,7 +163,7 @@ namespace RPM2_ViewModel
                 NotifyOfPropertyChange("P25WanData");
                 NotifyOfPropertyChange("KeystoreList");
 
-                Type = SystemType.P25Conventional;
+                Type = SystemType.P25CONVSYS;
 
                 Passthrough = true;
             }

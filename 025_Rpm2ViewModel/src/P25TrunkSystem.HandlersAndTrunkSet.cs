@@ -262,7 +262,7 @@ namespace RPM2_ViewModel
         public bool IsIdsEqual(object sys)
         {
             bool result = true;
-            if (sys != null && ((BaseSystem)sys).Type == SystemType.P25Trunk)
+            if (sys != null && ((BaseSystem)sys).Type == SystemType.P25TRKSYS)
             {
                 if (SelectedWAN != null && ((P25TrunkSystem)sys).SelectedWAN != null)
                 {

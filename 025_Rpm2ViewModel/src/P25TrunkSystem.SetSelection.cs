@@ -806,9 +806,9 @@ namespace RPM2_ViewModel
                 _ConvPrioritySystem.Clear();
                 foreach (BaseSystem system in allSystems)
                 {
-                    if (system.Type == SystemType.CONV)
+                    if (system.Type == SystemType.CONVENTIONAL)
                         _ConvPrioritySystem.Add(system);
-                        else if(system.Type == SystemType.P25_CONV)
+                        else if(system.Type == SystemType.P25CONVSYS)
                             _ConvPrioritySystem.Add(system);
                 }
                 return _ConvPrioritySystem;

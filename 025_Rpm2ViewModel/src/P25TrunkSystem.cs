@@ -310,7 +310,7 @@ namespace RPM2_ViewModel
                 this._encryptionSourceList.Add(this._aesString, true);
                 this._encryptionSourceList.Add(this._arc4String, true);
 
-                base.Type = SystemType.P25Ted;
+                base.Type = SystemType.P25TRKSYS;
                 // The validation flag is raised only around the RefereshAAC call, and only when
                 // the personality model has no events attached yet.
                 _validationFlag = true;

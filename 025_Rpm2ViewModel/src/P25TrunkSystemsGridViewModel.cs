@@ -599,7 +599,7 @@ namespace RPM2_ViewModel
                         }
                         newSystem = new P25TrunkSystem(newRef);
 
-                        newSystem.Type = SystemType.P25TRUNK;
+                        newSystem.Type = SystemType.P25TRKSYS;
 
                         // Systems that do not allow duplication are skipped and listed in the
                         // message shown to the user afterwards.

@@ -202,7 +202,7 @@ namespace RPM2_ViewModel
          int opResult;
          switch (sysType)
          {
-            case SystemType.Edacs:
+            case SystemType.TRUNKED:
                if (strSysList == null)
                {
                   opResult = this.GetEdacsSystemsCount();
@@ -213,7 +213,7 @@ namespace RPM2_ViewModel
                }
 
                break;
-            case SystemType.CONV:
+            case SystemType.CONVENTIONAL:
                if (strSysList == null)
                {
                   opResult = this.GetConventionalSystemsCount();
@@ -224,12 +224,12 @@ namespace RPM2_ViewModel
                }
 
                break;
-            case SystemType.P25Trunked:
+            case SystemType.P25TRKSYS:
             case SystemType.P25Group:
                // P25 trunked and P25 group are rejected here even though a trunk count exists in
                // GetTrunkSystemsCount.
                throw new Exception("System not Supported Passed to get the System Details.");
-            case SystemType.P25_Conv:
+            case SystemType.P25CONVSYS:
                if (strSysList == null)
                {
                   opResult = this.GetP25ConventionalSystemsCount();
@@ -240,7 +240,7 @@ namespace RPM2_ViewModel
                }
 
                break;
-            case SystemType.EdacsIP:
+            case SystemType.EASYS:
                if (strSysList == null)
                {
                   opResult = this.GetEdacsIpSystemsCount();
@@ -263,7 +263,7 @@ namespace RPM2_ViewModel
                }
 
                break;
-            case SystemType.BeOn:
+            case SystemType.BEONSYS:
                if (strSysList == null)
                {
                   opResult = this.GetBeOnSystemsCount();

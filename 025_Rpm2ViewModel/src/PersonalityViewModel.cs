@@ -620,7 +620,7 @@ namespace RPM2_ViewModel
         /// </summary>
         public virtual void Handle(SystemDeleteEventAggregator systemDeleteEvent)
         {
-            if (((BaseSystem)systemDeleteEvent.System).Type == SystemType.P25Trunk)
+            if (((BaseSystem)systemDeleteEvent.System).Type == SystemType.P25TRKSYS)
             {
                 RefereshAAC();
             }
@@ -690,7 +690,7 @@ namespace RPM2_ViewModel
 
                     foreach (BaseSystem bsystem in sytemsMainView.SystemsList)
                     {
-                        if (bsystem.Type == SystemType.Conventional)
+                        if (bsystem.Type == SystemType.CONVENTIONAL)
                         {
                             ConvSystem convSys = (ConvSystem)bsystem;
                             if (convSys.ConvSet != null)
@@ -715,7 +715,7 @@ namespace RPM2_ViewModel
                             }
 
                         }
-                        else if (bsystem.Type == SystemType.P25Conventional)
+                        else if (bsystem.Type == SystemType.P25CONVSYS)
                         {
                             P25ConvSystem p25convSys = (P25ConvSystem)bsystem;
                             if (p25convSys.P25ConvSet != null)
@@ -759,7 +759,7 @@ namespace RPM2_ViewModel
                             }
 
                         }
-                        else if (bsystem.Type == SystemType.P25Trunk)
+                        else if (bsystem.Type == SystemType.P25TRKSYS)
                         {
                             P25TrunkSystem p25sys = (P25TrunkSystem)bsystem;
                             // Band hunt limits count only when RoamingEnhancedCC is set. TryParse
@@ -811,7 +811,7 @@ namespace RPM2_ViewModel
                             }
 
                         }
-                        else if (bsystem.Type == SystemType.Edacs)
+                        else if (bsystem.Type == SystemType.TRUNKED)
                         {
                             EDACSSystem edacsys = (EDACSSystem)bsystem;
                             if (edacsys.TrunkSet != null)

@@ -180,7 +180,7 @@ namespace RPM2_ViewModel
                 // The cast needs a selected system; a channel selected without one throws here.
                 switch (((BaseSystem)SelectedSystem).Type)
                 {
-                    case SystemType.P25:
+                    case SystemType.P25TRKSYS:
                         // The channel is cleared only when no set of the selected system's kind
                         // still contains it.
                         bool foundInP25Set = false;
@@ -197,7 +197,7 @@ namespace RPM2_ViewModel
                             this.SelectedChannel = null;
                         }
                         break;
-                    case SystemType.EDACS:
+                    case SystemType.TRUNKED:
                         bool foundInEDACSSet = false;
                         foreach (EDACSGroupSet item in _baseSetsViewModel.EDACSGroupSets)
                         {
@@ -212,7 +212,7 @@ namespace RPM2_ViewModel
                             this.SelectedChannel = null;
                         }
                         break;
-                    case SystemType.Conventional:
+                    case SystemType.CONVENTIONAL:
                         bool foundInConvSet = false;
                         foreach (ConvSetViewModel item in _baseSetsViewModel.ConvFreqSetsList)
                         {
@@ -227,7 +227,7 @@ namespace RPM2_ViewModel
                             this.SelectedChannel = null;
                         }
                         break;
-                    case SystemType.P25ConventionalNonTrunked:
+                    case SystemType.P25CONVSYS:
                         bool foundInP25ConvSet = false;
                         foreach (P25ConvSetViewModel item in _baseSetsViewModel.P25ConvSets)
                         {
@@ -242,7 +242,7 @@ namespace RPM2_ViewModel
                             this.SelectedChannel = null;
                         }
                         break;
-                    case SystemType.EDACSIP:
+                    case SystemType.EASYS:
                         bool foundInEdacsIpSet = false;
                         foreach (EdacsIpGroupSet item in _baseSetsViewModel.EdacsIpGroupSets)
                         {
@@ -1370,7 +1370,7 @@ namespace RPM2_ViewModel
                 Logger.TraceEnterMethod(Logger.ScreenType.General, "PortableRadioKnobOptionModel", Method);
                 if (SelectedSystem != null)
                 {
-                    if (((BaseSystem)SelectedSystem).Type == SystemType.P25ConventionalNonTrunked)
+                    if (((BaseSystem)SelectedSystem).Type == SystemType.P25CONVSYS)
                     {
  
                                 // The system is cleared only when it no longer appears in
@@ -1409,7 +1409,7 @@ namespace RPM2_ViewModel
 
                 if (SelectedSystem != null)
                 {
-                    if (((BaseSystem)SelectedSystem).Type == SystemType.Conventional)
+                    if (((BaseSystem)SelectedSystem).Type == SystemType.CONVENTIONAL)
                     {
                         // if sys does not exist in collection anymore
                         // and selectedsys is one of the deleted sys
@@ -1446,7 +1446,7 @@ namespace RPM2_ViewModel
                 Logger.TraceEnterMethod(Logger.ScreenType.General, "PortableRadioKnobOptionModel", Method);
                 if (SelectedSystem != null)
                 {
-                    if (((BaseSystem)SelectedSystem).Type == SystemType.P25)
+                    if (((BaseSystem)SelectedSystem).Type == SystemType.P25TRKSYS)
                     {
     
                                 if (!SystemList.Contains(_selectedSystem))  // if sys does not exist in collection anymore
@@ -1478,7 +1478,7 @@ namespace RPM2_ViewModel
                 Logger.TraceEnterMethod(Logger.ScreenType.General, "PortableRadioKnobOptionModel", Method);
                 if (SelectedSystem != null)
                 {
-                    if (((BaseSystem)SelectedSystem).Type == SystemType.EDACS)
+                    if (((BaseSystem)SelectedSystem).Type == SystemType.TRUNKED)
                     {
   
                                 if (!SystemList.Contains(_selectedSystem))  // if sys does not exist in collection anymore
@@ -1510,7 +1510,7 @@ namespace RPM2_ViewModel
                 Logger.TraceEnterMethod(Logger.ScreenType.General, "PortableRadioKnobOptionModel", Method);
                 if (SelectedSystem != null)
                 {
-                    if (((BaseSystem)SelectedSystem).Type == SystemType.EDACSIP)
+                    if (((BaseSystem)SelectedSystem).Type == SystemType.EASYS)
                     {
                                 if (!SystemList.Contains(_selectedSystem))  // if sys does not exist in collection anymore
                                 {
@@ -1545,7 +1545,7 @@ namespace RPM2_ViewModel
                 {
                     // The selected system must be set when a channel is; a null system here throws
                     // NullReferenceException from the cast.
-                    if (((BaseSystem)SelectedSystem).Type == SystemType.P25)
+                    if (((BaseSystem)SelectedSystem).Type == SystemType.P25TRKSYS)
                     {
                         // The channel is cleared as soon as any one group set does not contain it;
                         // SelectedChannel is re-read each time through the loop.
@@ -1582,7 +1582,7 @@ namespace RPM2_ViewModel
                 // Check if Current Channel/Group still exists
                 if (_selectedChannel != null)
                 {
-                    if (((BaseSystem)SelectedSystem).Type == SystemType.EDACS)
+                    if (((BaseSystem)SelectedSystem).Type == SystemType.TRUNKED)
                     {
                         foreach (EDACSGroupSet item in _baseSetsViewModel.EDACSGroupSets)
                         {
@@ -1618,7 +1618,7 @@ namespace RPM2_ViewModel
                 // Check if Current Channel/Group still exists
                 if (_selectedChannel != null)
                 {
-                    if (((BaseSystem)SelectedSystem).Type == SystemType.EDACSIP)
+                    if (((BaseSystem)SelectedSystem).Type == SystemType.EASYS)
                     {
                         foreach (var item in _baseSetsViewModel.EdacsIpGroupSets)
                         {
@@ -1655,7 +1655,7 @@ namespace RPM2_ViewModel
                 // Check if Current Channel/Group still exists
                 if (_selectedChannel != null)
                 {
-                    if (((BaseSystem)SelectedSystem).Type == SystemType.Conventional)
+                    if (((BaseSystem)SelectedSystem).Type == SystemType.CONVENTIONAL)
                     {
                         foreach (ConvSetViewModel item in _baseSetsViewModel.ConvFreqSetsList)
                         {
@@ -1691,7 +1691,7 @@ namespace RPM2_ViewModel
                 // Check if Current Channel/Group still exists
                 if (_selectedChannel != null)
                 {
-                    if (((BaseSystem)SelectedSystem).Type == SystemType.P25ConventionalNonTrunked)
+                    if (((BaseSystem)SelectedSystem).Type == SystemType.P25CONVSYS)
                     {
                         foreach (var item in _baseSetsViewModel.P25ConvSets)
                         {

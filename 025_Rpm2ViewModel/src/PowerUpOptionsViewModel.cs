@@ -717,7 +717,7 @@ namespace RPM2_ViewModel
                         return tempChannelGroupList;
                     }
 
-                    if (system.Type == SystemType.ConvSys)
+                    if (system.Type == SystemType.CONVENTIONAL)
                     {
                         ConvSystem convSys = (ConvSystem)system;
 
@@ -729,7 +729,7 @@ namespace RPM2_ViewModel
                             }
                         }
                     }
-                    else if (system.Type == SystemType.ConvP25Sys)
+                    else if (system.Type == SystemType.P25CONVSYS)
                     {
                         P25ConvSystem p25convSys = (P25ConvSystem)system;
 
@@ -741,7 +741,7 @@ namespace RPM2_ViewModel
                             }
                         }
                     }
-                    else if (system.Type == SystemType.SmartNet)
+                    else if (system.Type == SystemType.P25TRKSYS)
                     {
                         P25TrunkSystem p25TrunkSys = (P25TrunkSystem)system;
                         if (p25TrunkSys.GroupSet != null)
@@ -752,7 +752,7 @@ namespace RPM2_ViewModel
                             }
                         }
                     }
-                    else if (system.Type == SystemType.LBT)
+                    else if (system.Type == SystemType.TRUNKED)
                     {
                         EDACSSystem edacssys = (EDACSSystem)system;
                         if (edacssys.GroupSet != null)
@@ -763,7 +763,7 @@ namespace RPM2_ViewModel
                             }
                         }
                     }
-                    else if (system.Type == SystemType.EDACSIP)
+                    else if (system.Type == SystemType.EASYS)
                     {
                         EDACSIPSystem edacsipsys = (EDACSIPSystem)system;
                         if (edacsipsys.GroupSet != null)

@@ -74,7 +74,7 @@ namespace RPM2_ViewModel
 				// without a system.
 				switch (((BaseSystem)SelectedSystem).Type)
 				{
-				case SystemType.EDACS:
+				case SystemType.TRUNKED:
 					foreach (EDACSGroupSet sets in _baseSetsViewModel.EDACSGroupSets)
 					{
 						if (!sets.EDACSGroups.Contains(_selectedChannel))
@@ -83,7 +83,7 @@ namespace RPM2_ViewModel
 						}
 					}
 					break;
-				case SystemType.Conventional:
+				case SystemType.CONVENTIONAL:
 					foreach (ConvSetViewModel sets in _baseSetsViewModel.ConvFreqSetsList)
 					{
 						if (!sets.ConvChannels.Contains(_selectedChannel))
@@ -92,7 +92,7 @@ namespace RPM2_ViewModel
 						}
 					}
 					break;
-				case SystemType.P25Conventional:
+				case SystemType.P25CONVSYS:
 					foreach (P25ConvSetViewModel sets in _baseSetsViewModel.P25ConvSets)
 					{
 						if (!sets.P25ConvChannels.Contains(_selectedChannel))
@@ -101,7 +101,7 @@ namespace RPM2_ViewModel
 						}
 					}
 					break;
-				case SystemType.EDACSIP:
+				case SystemType.EASYS:
 					foreach (EdacsIpGroupSet sets in _baseSetsViewModel.EdacsIpGroupSets)
 					{
 						if (!sets.EdacsIpGroups.Contains(_selectedChannel))
@@ -110,7 +110,7 @@ namespace RPM2_ViewModel
 						}
 					}
 					break;
-				case SystemType.P25Trunked:
+				case SystemType.P25TRKSYS:
 					foreach (P25GroupSet sets in _baseSetsViewModel.P25GroupSets)
 					{
 						if (!sets.P25Groups.Contains(_selectedChannel))
@@ -731,7 +731,7 @@ namespace RPM2_ViewModel
 			Logger.TraceEnterMethod(Logger.ScreenType.VIEWMODEL, "SystemGroupKeyViewModel", "P25ConvSystemCollection_Changed(Object^ Sender, NotifyCollectionChangedEventArgs^ e)");
 
 			// Clears the system only when it is of this type and has left the visible list.
-			if (SelectedSystem != null && ((BaseSystem)SelectedSystem).Type == SystemType.P25Conventional && !SystemList.Contains(_selectedSystem))
+			if (SelectedSystem != null && ((BaseSystem)SelectedSystem).Type == SystemType.P25CONVSYS && !SystemList.Contains(_selectedSystem))
 			{
 				SelectedSystem = null;
 				RaisePropertyChanged("SelectedSystem");
@@ -742,7 +742,7 @@ namespace RPM2_ViewModel
 		private void ConvSystemCollection_Changed(object Sender, NotifyCollectionChangedEventArgs  e)
 		{
 			Logger.TraceEnterMethod(Logger.ScreenType.VIEWMODEL, "SystemGroupKeyViewModel", "ConvSystemCollection_Changed(Object^ Sender, NotifyCollectionChangedEventArgs^  e)");
-			if (SelectedSystem != null &&  (((BaseSystem)SelectedSystem).Type == SystemType.Conventional) && !SystemList.Contains(_selectedSystem))
+			if (SelectedSystem != null &&  (((BaseSystem)SelectedSystem).Type == SystemType.CONVENTIONAL) && !SystemList.Contains(_selectedSystem))
 			{
 				SelectedSystem = null;
 				RaisePropertyChanged("SelectedSystem");
@@ -753,7 +753,7 @@ namespace RPM2_ViewModel
 		private void P25TrunkSystemCollection_Changed(object Sender, NotifyCollectionChangedEventArgs  e)
 		{
 			Logger.TraceEnterMethod(Logger.ScreenType.VIEWMODEL, "SystemGroupKeyViewModel", "P25TrunkSystemCollection_Changed(Object^ Sender, NotifyCollectionChangedEventArgs^  e)");
-			if (SelectedSystem != null &&  (((BaseSystem)SelectedSystem).Type == SystemType.P25Trunked) && !SystemList.Contains(_selectedSystem))
+			if (SelectedSystem != null &&  (((BaseSystem)SelectedSystem).Type == SystemType.P25TRKSYS) && !SystemList.Contains(_selectedSystem))
 			{
 				SelectedSystem = null;
 				RaisePropertyChanged("SelectedSystem");
@@ -764,7 +764,7 @@ namespace RPM2_ViewModel
 		private void EDACSSystemCollection_Changed(object Sender, NotifyCollectionChangedEventArgs  e)
 		{
 			Logger.TraceEnterMethod(Logger.ScreenType.VIEWMODEL, "SystemGroupKeyViewModel", "EDACSSystemCollection_Changed(Object^ Sender, NotifyCollectionChangedEventArgs^  e)");
-			if (SelectedSystem != null &&  (((BaseSystem)SelectedSystem).Type == SystemType.EDACS) && !SystemList.Contains(_selectedSystem))
+			if (SelectedSystem != null &&  (((BaseSystem)SelectedSystem).Type == SystemType.TRUNKED) && !SystemList.Contains(_selectedSystem))
 			{
 				SelectedSystem = null;
 				RaisePropertyChanged("SelectedSystem");
@@ -775,7 +775,7 @@ namespace RPM2_ViewModel
 		private void EdacsIpSystemCollection_Changed(object Sender, NotifyCollectionChangedEventArgs  e)
 		{
 			Logger.TraceEnterMethod(Logger.ScreenType.VIEWMODEL, "SystemGroupKeyViewModel", "EdacsIpSystemCollection_Changed(Object^ Sender, NotifyCollectionChangedEventArgs^  e)");
-			if (SelectedSystem != null &&  (((BaseSystem)SelectedSystem).Type == SystemType.EDACSIP) && !SystemList.Contains(_selectedSystem))
+			if (SelectedSystem != null &&  (((BaseSystem)SelectedSystem).Type == SystemType.EASYS) && !SystemList.Contains(_selectedSystem))
 			{
 				SelectedSystem = null;
 				RaisePropertyChanged("SelectedSystem");
@@ -789,7 +789,7 @@ namespace RPM2_ViewModel
 			Logger.TraceEnterMethod(Logger.ScreenType.VIEWMODEL, "SystemGroupKeyViewModel", "GroupSetsCollection_Changed(Object^ Sender, NotifyCollectionChangedEventArgs^  e)");
 			// SelectedSystem is cast without a null check. A channel pick therefore needs a
 			// selected system, or this throws.
-			if (_selectedChannel != null &&  (((BaseSystem)SelectedSystem).Type == SystemType.P25Trunked))
+			if (_selectedChannel != null &&  (((BaseSystem)SelectedSystem).Type == SystemType.P25TRKSYS))
 			{
 				// The pick is cleared when no group set contains it.
 				if (!_baseSetsViewModel.P25GroupSets.Any(sets => sets.P25Groups.Contains(_selectedChannel)))
@@ -802,7 +802,7 @@ namespace RPM2_ViewModel
 		private void EDACSGroupSetsCollection_Changed(object Sender, NotifyCollectionChangedEventArgs  e)
 		{
 			Logger.TraceEnterMethod(Logger.ScreenType.VIEWMODEL, "SystemGroupKeyViewModel", "EDACSGroupSetsCollection_Changed(Object^ Sender, NotifyCollectionChangedEventArgs^  e)");
-			if (_selectedChannel != null &&  (((BaseSystem)SelectedSystem).Type ==SystemType.EDACS))
+			if (_selectedChannel != null &&  (((BaseSystem)SelectedSystem).Type ==SystemType.TRUNKED))
 			{
 				if (!_baseSetsViewModel.EDACSGroupSets.Any(sets => sets.EDACSGroups.Contains(_selectedChannel)))
 				{
@@ -814,7 +814,7 @@ namespace RPM2_ViewModel
 		private void EdacsIpGroupSetsCollection_Changed(object Sender, NotifyCollectionChangedEventArgs  e)
 		{
 			Logger.TraceEnterMethod(Logger.ScreenType.VIEWMODEL, "SystemGroupKeyViewModel", "EdacsIpGroupSetsCollection_Changed(Object^ Sender, NotifyCollectionChangedEventArgs^  e)");
-			if (_selectedChannel != null && (((BaseSystem)SelectedSystem).Type == SystemType.EDACSIP))
+			if (_selectedChannel != null && (((BaseSystem)SelectedSystem).Type == SystemType.EASYS))
 			{
 				if (!_baseSetsViewModel.EdacsIpGroupSets.Any(sets => sets.EdacsIpGroups.Contains(_selectedChannel)))
 				{
@@ -826,7 +826,7 @@ namespace RPM2_ViewModel
 		private void ConvChannelCollection_Changed(object Sender, NotifyCollectionChangedEventArgs e)
 		{
 			Logger.TraceEnterMethod(Logger.ScreenType.VIEWMODEL, "SystemGroupKeyViewModel", "ConvChannelCollection_Changed(Object^ Sender, NotifyCollectionChangedEventArgs^  e)");			
-			if (_selectedChannel != null && (((BaseSystem)SelectedSystem).Type == SystemType.Conventional))
+			if (_selectedChannel != null && (((BaseSystem)SelectedSystem).Type == SystemType.CONVENTIONAL))
 			{
 
 				if (!_baseSetsViewModel.ConvFreqSetsList.Any(sets => sets.ConvChannels.Contains(_selectedChannel)))
@@ -839,7 +839,7 @@ namespace RPM2_ViewModel
 		private void P25ConvChannelCollection_Changed(object Sender, NotifyCollectionChangedEventArgs e)
 		{
 			Logger.TraceEnterMethod(Logger.ScreenType.VIEWMODEL, "SystemGroupKeyViewModel", "P25ConvChannelCollection_Changed(Object^ Sender, NotifyCollectionChangedEventArgs^  e)");
-			if (_selectedChannel != null && (((BaseSystem)SelectedSystem).Type == SystemType.P25Conventional))
+			if (_selectedChannel != null && (((BaseSystem)SelectedSystem).Type == SystemType.P25CONVSYS))
 			{
 
 				if (!_baseSetsViewModel.P25ConvSets.Cast<P25ConvSetViewModel>().Any(sets => sets.P25ConvChannels.Contains(_selectedChannel)))

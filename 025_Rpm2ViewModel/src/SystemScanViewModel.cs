@@ -210,19 +210,19 @@ namespace RPM2_ViewModel
             // Types not listed here fall through to the default and come back as an empty string.
             switch (type)
             {
-                case SystemType.EDACS:
+                case SystemType.TRUNKED:
                 {
                     return "EDACS";
                 }
-                case SystemType.AnalogSeekingIP:
+                case SystemType.EASYS:
                 {
                     return "EDACS IP";
                 }
-                case SystemType.P25IPTrunk:
+                case SystemType.P25TRKSYS:
                 {
                     return "P25 Trunked";
                 }
-                case SystemType.Conventional:
+                case SystemType.CONVENTIONAL:
                 {
                     return "Conventional";
                 }

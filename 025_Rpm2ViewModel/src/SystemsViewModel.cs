@@ -285,7 +285,7 @@ namespace RPM2_ViewModel
                     // type here. They also get no voice annunciation utility.
                     OpenSkySystem openSkySystem = new OpenSkySystem(this.CurrentPersonalityModel.AddSystem<OpenSkySystemModel>(otype));
                     openSkySystem.Name = this.GenerateUniqueSystemName("OPSY");
-                    openSkySystem.Type = SystemType.OpenSky;
+                    openSkySystem.Type = SystemType.OPENSKYSYS;
                     openSkySystem.Order = this.GenerateOrder();
                     this.AddSystem(openSkySystem);
                     return openSkySystem;
@@ -386,7 +386,7 @@ namespace RPM2_ViewModel
 
                             stringBuilder1.AppendLine(system1.Name);
                         }
-                        else if (system1.Type == SystemType.P25TRUNK && !new P25TrunkSystem(system1.CurrentSystemModel).IsDeleteDuplicateAllowed && IsSystemReferenced(system1.CurrentSystemModel))
+                        else if (system1.Type == SystemType.P25TRKSYS && !new P25TrunkSystem(system1.CurrentSystemModel).IsDeleteDuplicateAllowed && IsSystemReferenced(system1.CurrentSystemModel))
                         {
                             P25TrunkSystem p25Sys = new P25TrunkSystem(system1.CurrentSystemModel);
 
@@ -408,7 +408,7 @@ namespace RPM2_ViewModel
                         {
                             // Preferred-system table rows are removed from the model before the
                             // trunk system itself is deleted.
-                            if (system1.Type == SystemType.P25TRUNK && ((P25TrunkSystem)system).PTable != null && ((P25TrunkSystem)system).PTable.Count > 0)
+                            if (system1.Type == SystemType.P25TRKSYS && ((P25TrunkSystem)system).PTable != null && ((P25TrunkSystem)system).PTable.Count > 0)
                             {
                                 foreach (PreferredSysTable pTableData in ((P25TrunkSystem)system).PTable)
                                 {
@@ -519,26 +519,26 @@ namespace RPM2_ViewModel
             baseSystem.IsNameUnique += new EventHandler<ValidStringEventArgs>(this.viewModel_IsNameUnique);
             // A system goes into the combined list and also into the list for its own type.
             // TrunkSystemsList and TrunkSystemsExtList are never filled here.
-            if (baseSystem.Type == SystemType.Conv)
+            if (baseSystem.Type == SystemType.CONVENTIONAL)
                 this._convSystemsList.Add(obj);
-            if (baseSystem.Type == SystemType.BeOn)
+            if (baseSystem.Type == SystemType.BEONSYS)
                 this._beOnSystemsList.Add(obj);
-            if (baseSystem.Type == SystemType.MCPTT)
+            if (baseSystem.Type == SystemType.MCPTTSYS)
                 this._mCPTTSystemsList.Add(obj);
-            else if (baseSystem.Type == SystemType.EDACS)
+            else if (baseSystem.Type == SystemType.TRUNKED)
                 this._EDACSSystemsList.Add(obj);
-            else if (baseSystem.Type == SystemType.EDACSIP)
+            else if (baseSystem.Type == SystemType.EASYS)
                 this._EDACSIPSystemsList.Add(obj);
-            else if (baseSystem.Type == SystemType.P25CONV)
+            else if (baseSystem.Type == SystemType.P25CONVSYS)
                 this._p25ConvSystemsList.Add(obj);
-            else if (baseSystem.Type == SystemType.P25TRUNK)
+            else if (baseSystem.Type == SystemType.P25TRKSYS)
                 this._p25TrunkSystemsList.Add((P25TrunkSystem)obj);
-            else if (baseSystem.Type == SystemType.OpenSky)
+            else if (baseSystem.Type == SystemType.OPENSKYSYS)
                 this._openSkySystemsList.Add(obj);
             this._eventAggregator.Publish(new EventConvEmerOptions(true));
             // Adding a P25 trunk system makes the scan model recalculate its Tx and Rx data
             // lockout values.
-            if (baseSystem.Type == SystemType.P25TRUNK && this.CurrentPersonalityModel != null)
+            if (baseSystem.Type == SystemType.P25TRKSYS && this.CurrentPersonalityModel != null)
             {
                 ScanModel scanModel = (ScanModel)this.CurrentPersonalityModel.GetOption<ScanModel>(ViewModelEnum.RPM2_Model_ScanModel);
                 if (scanModel != null)
@@ -569,7 +569,7 @@ namespace RPM2_ViewModel
                     while (enumerator.MoveNext())
                     {
                         BaseSystem current = (BaseSystem)enumerator.Current;
-                        if (current.Type == SystemType.EDACS || current.Type == SystemType.P25TRUNK || current.Type == SystemType.EDACSIP)
+                        if (current.Type == SystemType.TRUNKED || current.Type == SystemType.P25TRKSYS || current.Type == SystemType.EASYS)
                         {
                             TrunkSystemModel systemModel = (TrunkSystemModel)current.CurrentSystemModel;
                             if (systemModel.SystemsScanned.Contains(((BaseSystem)obj).Name))
@@ -583,21 +583,21 @@ namespace RPM2_ViewModel
                 }
                 this._systemsList.Remove(obj);
                 BaseSystem baseSystem = (BaseSystem)obj;
-                if (baseSystem.Type == SystemType.Conv)
+                if (baseSystem.Type == SystemType.CONVENTIONAL)
                 {
                     this._convSystemsList.Remove(obj);
                 }
-                else if (baseSystem.Type == SystemType.BeOn)
+                else if (baseSystem.Type == SystemType.BEONSYS)
                     this._beOnSystemsList.Remove(obj);
-                else if (baseSystem.Type == SystemType.MCPTT)
+                else if (baseSystem.Type == SystemType.MCPTTSYS)
                     this._mCPTTSystemsList.Remove(obj);
-                else if (baseSystem.Type == SystemType.EDACS)
+                else if (baseSystem.Type == SystemType.TRUNKED)
                     this._EDACSSystemsList.Remove(obj);
-                else if (baseSystem.Type == SystemType.EDACSIP)
+                else if (baseSystem.Type == SystemType.EASYS)
                     this._EDACSIPSystemsList.Remove(obj);
-                else if (baseSystem.Type == SystemType.OpenSky)
+                else if (baseSystem.Type == SystemType.OPENSKYSYS)
                     this._openSkySystemsList.Remove(obj);
-                else if (baseSystem.Type == SystemType.P25CONV)
+                else if (baseSystem.Type == SystemType.P25CONVSYS)
                 {
                     // A P25 conventional system also releases its set's entries from the shared
                     // unique-frequency collection.
@@ -606,7 +606,7 @@ namespace RPM2_ViewModel
                         p25ConvSystem.RemoveSetInfoFromUniqueFreqColl(p25ConvSystem.P25ConvSet);
                     this._p25ConvSystemsList.Remove(obj);
                 }
-                else if (baseSystem.Type == SystemType.P25TRUNK)
+                else if (baseSystem.Type == SystemType.P25TRKSYS)
                     this._p25TrunkSystemsList.Remove(obj);
                 // The model entry is removed only after every view list has dropped the wrapper.
                 this.CurrentPersonalityModel.RemoveSystem<SystemModel>(baseSystem.CurrentSystemModel);
@@ -614,7 +614,7 @@ namespace RPM2_ViewModel
                 this.ValidateNoSystem();
                 this._eventAggregator.Publish(new EventConvEmerOptions(true));
                 // Scan lockout values are recalculated only when a trunk-type system was removed.
-                if (baseSystem.Type == SystemType.EDACS || baseSystem.Type == SystemType.EDACSIP || baseSystem.Type == SystemType.P25TRUNK)
+                if (baseSystem.Type == SystemType.TRUNKED || baseSystem.Type == SystemType.EASYS || baseSystem.Type == SystemType.P25TRKSYS)
                 {
                     if (this.CurrentPersonalityModel != null)
                     {
@@ -766,7 +766,7 @@ namespace RPM2_ViewModel
 
                 this.SelectedSystem = baseSystem;
                 ((PersonalitySynopsisViewModel)(object)CurrentPersonalityModel.PersonalitySynopsisModel).Level4Name = SelectedSystem.CurrentSystemModel.Name;
-                if (baseSystem.Type == SystemType.Conv)
+                if (baseSystem.Type == SystemType.CONVENTIONAL)
                 {
                     // IsEventAttached is true only while the target view is being published. It is
                     // cleared before the system itself is sent to that view.
@@ -775,35 +775,35 @@ namespace RPM2_ViewModel
                     this.CurrentPersonalityModel.IsEventAttached = false;
                     this._eventAggregator.Publish(new ConSysHyperlinkEA(clicked));
                 }
-                else if (baseSystem.Type == SystemType.EDACS)
+                else if (baseSystem.Type == SystemType.TRUNKED)
                 {
                     this.CurrentPersonalityModel.IsEventAttached = true;
                     this._eventAggregator.Publish(ViewModelEnum.EdacsDefFvp);
                     this.CurrentPersonalityModel.IsEventAttached = false;
                     this._eventAggregator.Publish(new EDACSSysHyperlinkEA(clicked));
                 }
-                else if (baseSystem.Type == SystemType.EDACSIP)
+                else if (baseSystem.Type == SystemType.EASYS)
                 {
                     this.CurrentPersonalityModel.IsEventAttached = true;
                     this._eventAggregator.Publish(ViewModelEnum.EdacsIpPsGroupView);
                     this.CurrentPersonalityModel.IsEventAttached = false;
                     this._eventAggregator.Publish(new EDACSIPSysHyperlinkEA(clicked));
                 }
-                else if (baseSystem.Type == SystemType.P25CONV)
+                else if (baseSystem.Type == SystemType.P25CONVSYS)
                 {
                     this.CurrentPersonalityModel.IsEventAttached = true;
                     this._eventAggregator.Publish(ViewModelEnum.P25ConvSetsView);
                     this.CurrentPersonalityModel.IsEventAttached = false;
                     this._eventAggregator.Publish(new P25ConSysHyperlinkEA(clicked));
                 }
-                else if (baseSystem.Type == SystemType.P25TRUNK)
+                else if (baseSystem.Type == SystemType.P25TRKSYS)
                 {
                     this.CurrentPersonalityModel.IsEventAttached = true;
                     this._eventAggregator.Publish(ViewModelEnum.P25TrunkDefTgidView);
                     this.CurrentPersonalityModel.IsEventAttached = false;
                     this._eventAggregator.Publish(new P25TrunkSysHyperlinkEA(clicked));
                 }
-                else if (baseSystem.Type == SystemType.BeOn)
+                else if (baseSystem.Type == SystemType.BEONSYS)
                 {
                     this.CurrentPersonalityModel.IsEventAttached = true;
                     this._eventAggregator.Publish(ViewModelEnum.BeOnDefIp);
@@ -815,7 +815,7 @@ namespace RPM2_ViewModel
 
                     _eventAggregator.Publish(bSys);
                 }
-                else if (baseSystem.Type == SystemType.MCPTT)
+                else if (baseSystem.Type == SystemType.MCPTTSYS)
                 {
                     this.CurrentPersonalityModel.IsEventAttached = true;
                     this._eventAggregator.Publish(ViewModelEnum.MCPTTDefIpView);
@@ -1348,7 +1348,7 @@ namespace RPM2_ViewModel
 
                     siteStringBuilder.AppendLine(((BaseSystem)obj).Name);
                 }
-                else if (sys.Type == SystemType.Conv)
+                else if (sys.Type == SystemType.CONVENTIONAL)
                 {
                     SystemModel csm = this.CurrentPersonalityModel.DuplicateSystem<ConvSystemModel>(sys.CurrentSystemModel, "CONV", ImportViewModel.ImportInitiated);
                     csm.SystemEventAggregator = CurrentPersonalityModel.PersonalityEventAggregator;
@@ -1361,31 +1361,31 @@ namespace RPM2_ViewModel
                     // on the UI dispatcher, not on this worker thread.
                     System.Windows.Application.Current.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, (Action<object>)this.AddSystem, csys);
                 }
-                else if (sys.Type == SystemType.BeOn)
+                else if (sys.Type == SystemType.BEONSYS)
                 {
                     SystemModel csm = this.CurrentPersonalityModel.DuplicateSystem<BeOnSystemModel>(sys.CurrentSystemModel, "BEON", ImportViewModel.ImportInitiated);
                     csm.SystemEventAggregator = CurrentPersonalityModel.PersonalityEventAggregator;
                     csm.VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)VoiceAnnunciationUtility.Instance;
 
                     BeOnSystem csys = new BeOnSystem(csm);
-                    csys.Type = SystemType.BeOn;
+                    csys.Type = SystemType.BEONSYS;
                     csys.Order = GenerateOrder();
 
                     System.Windows.Application.Current.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, (Action<object>)this.AddSystem, csys);
                 }
-                else if (sys.Type == SystemType.MCPTT)
+                else if (sys.Type == SystemType.MCPTTSYS)
                 {
                     SystemModel csm = this.CurrentPersonalityModel.DuplicateSystem<MCPTTSystemModel>(sys.CurrentSystemModel, "MCPTT", ImportViewModel.ImportInitiated);
                     csm.SystemEventAggregator = CurrentPersonalityModel.PersonalityEventAggregator;
                     csm.VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)VoiceAnnunciationUtility.Instance;
 
                     MCPTTSystem csys = new MCPTTSystem(csm);
-                    csys.Type = SystemType.MCPTT;
+                    csys.Type = SystemType.MCPTTSYS;
                     csys.Order = GenerateOrder();
 
                     System.Windows.Application.Current.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, (Action<object>)this.AddSystem, csys);
                 }
-                else if (sys.Type == SystemType.P25CONV)
+                else if (sys.Type == SystemType.P25CONVSYS)
                 {
                     SystemModel csm = this.CurrentPersonalityModel.DuplicateSystem<P25ConvSystemModel>(sys.CurrentSystemModel, "P25C", ImportViewModel.ImportInitiated);
                     csm.SystemEventAggregator = CurrentPersonalityModel.PersonalityEventAggregator;
@@ -1396,7 +1396,7 @@ namespace RPM2_ViewModel
 
                     System.Windows.Application.Current.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, (Action<object>)this.AddSystem, csys);
                 }
-                else if (sys.Type == SystemType.P25TRUNK)
+                else if (sys.Type == SystemType.P25TRKSYS)
                 {
                     SystemModel csm = this.CurrentPersonalityModel.DuplicateSystem<P25TrunkSystemModel>(sys.CurrentSystemModel, "P25T", ImportViewModel.ImportInitiated);
                     csm.SystemEventAggregator = CurrentPersonalityModel.PersonalityEventAggregator;
@@ -1435,7 +1435,7 @@ namespace RPM2_ViewModel
                         }
                     }
                 }
-                else if (sys.Type == SystemType.EDACS)
+                else if (sys.Type == SystemType.TRUNKED)
                 {
                     SystemModel csm = this.CurrentPersonalityModel.DuplicateSystem<EDACSSystemModel>(sys.CurrentSystemModel, "EDSY", ImportViewModel.ImportInitiated);
                     csm.SystemEventAggregator = CurrentPersonalityModel.PersonalityEventAggregator;
@@ -1446,7 +1446,7 @@ namespace RPM2_ViewModel
 
                     System.Windows.Application.Current.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, (Action<object>)this.AddSystem, edacsSys);
                 }
-                else if (sys.Type == SystemType.EDACSIP)
+                else if (sys.Type == SystemType.EASYS)
                 {
                     SystemModel csm = this.CurrentPersonalityModel.DuplicateSystem<EDACSIPSystemModel>(sys.CurrentSystemModel, "EDIP", ImportViewModel.ImportInitiated);
                     csm.SystemEventAggregator = CurrentPersonalityModel.PersonalityEventAggregator;
@@ -1457,7 +1457,7 @@ namespace RPM2_ViewModel
 
                     System.Windows.Application.Current.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, (Action<object>)this.AddSystem, edacsSys);
                 }
-                else if (sys.Type == SystemType.OpenSky)
+                else if (sys.Type == SystemType.OPENSKYSYS)
                 {
                     OpenSkySystem openSkySys = new OpenSkySystem(this.CurrentPersonalityModel.DuplicateSystem<OpenSkySystemModel>(sys.CurrentSystemModel, "OPSY", ImportViewModel.ImportInitiated));
                     openSkySys.Order = GenerateOrder();
@@ -1567,7 +1567,7 @@ namespace RPM2_ViewModel
             {
                 foreach (BaseSystem sys in SystemsList)
                 {
-                    if (sys.Type == SystemType.Conv)
+                    if (sys.Type == SystemType.CONVENTIONAL)
                     {
                         ConvSystem convSys = sys as ConvSystem;
 
@@ -1579,7 +1579,7 @@ namespace RPM2_ViewModel
                                 setsHideList.Add(convSys.ConvSet);
                         }
                     }
-                    else if (sys.Type == SystemType.P25CONV)
+                    else if (sys.Type == SystemType.P25CONVSYS)
                     {
                         P25ConvSystem p25ConvSys = sys as P25ConvSystem;
 
@@ -1592,7 +1592,7 @@ namespace RPM2_ViewModel
                                 setsHideList.Add(p25convSet);
                         }
                     }
-                    else if (sys.Type == SystemType.P25TRUNK)
+                    else if (sys.Type == SystemType.P25TRKSYS)
                     {
                         P25TrunkSystem p25trkSys = sys as P25TrunkSystem;
 
@@ -1880,38 +1880,38 @@ namespace RPM2_ViewModel
             {
                 switch (movedSystem.Type)
                 {
-                    case SystemType.EDACS:
+                    case SystemType.TRUNKED:
                         {
                             int index = _EDACSSystemsList.IndexOf(movedSystem as object);
                             _EDACSSystemsList.Move(index, sysCountOfTargetType);
                             break;
                         }
-                    case SystemType.Conv:
+                    case SystemType.CONVENTIONAL:
                         {
                             int index = _convSystemsList.IndexOf(movedSystem as object);
                             _convSystemsList.Move(index, sysCountOfTargetType);
                             break;
                         }
-                    case SystemType.BeOn:
+                    case SystemType.BEONSYS:
                         {
                             int index = _beOnSystemsList.IndexOf(movedSystem as object);
                             _beOnSystemsList.Move(index, sysCountOfTargetType);
                             break;
                         }
-                    case SystemType.P25CONV:
+                    case SystemType.P25CONVSYS:
                         {
                             int index = _p25ConvSystemsList.IndexOf(movedSystem as object);
                             _p25ConvSystemsList.Move(index, sysCountOfTargetType);
                             break;
                         }
-                    case SystemType.EDACSIP:
+                    case SystemType.EASYS:
                         {
                             int index = _EDACSIPSystemsList.IndexOf(movedSystem as object);
                             _EDACSIPSystemsList.Move(index, sysCountOfTargetType);
 
                             break;
                         }
-                    case SystemType.P25TRUNK:
+                    case SystemType.P25TRKSYS:
                         {
                             int index = _p25TrunkSystemsList.IndexOf(movedSystem as object);
                             _p25TrunkSystemsList.Move(index, sysCountOfTargetType);

@@ -208,7 +208,7 @@ namespace RPM2_ViewModel
             if ((this.SelectedChannel != null) && (this.SelectedChannel == channelDeleteEvent.Channel))
             {
                 BaseSystem s = (BaseSystem)this.SelectedSystem;
-                if (s.Type == SystemType.Conv)
+                if (s.Type == SystemType.CONVENTIONAL)
                 {
                     foreach (ConvSetViewModel d1 in _baseSetsViewModel.ConvFreqSetsList)
                     {
@@ -219,7 +219,7 @@ namespace RPM2_ViewModel
                         }
                     }
                 }
-                else if (s.Type == SystemType.P25Conv)
+                else if (s.Type == SystemType.P25CONVSYS)
                 {
                     foreach (P25ConvSetViewModel d2 in _baseSetsViewModel.P25ConvSets)
                     {
@@ -230,7 +230,7 @@ namespace RPM2_ViewModel
                         }
                     }
                 }
-                else if (s.Type == SystemType.P25Trunk)
+                else if (s.Type == SystemType.P25TRKSYS)
                 {
                     foreach (P25GroupSet d3 in _baseSetsViewModel.P25GroupSets)
                     {
@@ -241,7 +241,7 @@ namespace RPM2_ViewModel
                         }
                     }
                 }
-                else if (s.Type == SystemType.Edacs)
+                else if (s.Type == SystemType.TRUNKED)
                 {
                     foreach (EDACSGroupSet d4 in _baseSetsViewModel.EDACSGroupSets)
                     {
@@ -313,7 +313,7 @@ namespace RPM2_ViewModel
                 {
                     if (!(SystemList.Contains(_selectedSystem)))
                     {
-                        if ((sys.Type == SystemType.Edacs || sys.Type == SystemType.AnalogSat) && !isSupportRadioAvailable())
+                        if ((sys.Type == SystemType.TRUNKED || sys.Type == SystemType.AnalogSat) && !isSupportRadioAvailable())
                         {
 
                         }
