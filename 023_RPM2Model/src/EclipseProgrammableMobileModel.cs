@@ -589,7 +589,7 @@ namespace RPM2_Model {
                                         this.SetDataError(nameof(this.SelectedSysZoneChannelGroup), string.Format(Translate.Translate("ChannelGroupRequiredErrMsg").ToString()), nameof(this.SelectedSysZoneChannelGroup), ErrorHandlingForRadios.XL200M, true);
                                     }
                                 }
-                                else if(systemModel.Type == ModelSystemType.EDACS) {
+                                else if(systemModel.Type == ModelSystemType.TRUNKED) {
                                     EdacsGroupSetModel edacsGSetModel = systemModel.SystemsSet as EdacsGroupSetModel;
 
                                     if(edacsGSetModel != null) {

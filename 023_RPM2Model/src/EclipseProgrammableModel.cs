@@ -657,7 +657,7 @@ namespace RPM2_Model
                                     }
 
                                     break;
-                                case ModelSystemType.EDACS_MASTER:
+                                case ModelSystemType.TRUNKED:
                                     {
                                         EdacsGroupSetModel convSet = sysModel.SystemsSet as EdacsGroupSetModel;
                                         if (convSet != null)

@@ -618,7 +618,7 @@ namespace RPM2_Model
 
                 foreach (var item in _systemsList)
                 {
-                    if ((item as SystemModel).Type != ModelSystemType.CONV && (item as SystemModel).Type != ModelSystemType.EASYS)
+                    if ((item as SystemModel).Type != ModelSystemType.CONVENTIONAL && (item as SystemModel).Type != ModelSystemType.EASYS)
                     {
                         item.AssignReferenceOnID();
                         item.RunBusinessRule();
@@ -627,7 +627,7 @@ namespace RPM2_Model
                 }
                 foreach (var item in _systemsList)
                 {
-                    if ((item as SystemModel).Type == ModelSystemType.CONV || (item as SystemModel).Type == ModelSystemType.EASYS)
+                    if ((item as SystemModel).Type == ModelSystemType.CONVENTIONAL || (item as SystemModel).Type == ModelSystemType.EASYS)
                     {
                         item.AssignReferenceOnID();
                         item.RunBusinessRule();

@@ -1208,7 +1208,7 @@ namespace RPM2_Model
                             }
 
                             // Checks whether selected channel is available if it is TRUNKED_EDACS
-                            else if (this._selectedSystem.Type == ModelSystemType.EDACSTRKSYS)
+                            else if (this._selectedSystem.Type == ModelSystemType.TRUNKED)
                             {
                                 EdacsGroupSetModel edacsSet = (EdacsGroupSetModel)this._selectedSystem.SystemsSet;
                                 if (edacsSet == null)

@@ -303,7 +303,7 @@ namespace RPM2_ViewModel
 					int systemLimit = CommonFunctionalities.MaxSystemCount;
 					if (bImportOperation)
 					{
-						int bOtherSystemCount = CurrentPersonalityModel.GetOtherSystemCount (ModelSystemType.BEON);
+						int bOtherSystemCount = CurrentPersonalityModel.GetOtherSystemCount (ModelSystemType.BEONSYS);
 						// The condition reads as two cases. When overwriting, the imported count
 						// alone, and the imported count plus systems of other kinds, must each fit
 						// within the limit. When appending, the personality must be under the

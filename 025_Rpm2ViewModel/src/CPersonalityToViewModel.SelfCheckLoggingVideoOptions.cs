@@ -668,21 +668,21 @@ namespace RPM2_ViewModel
         switch (sysObject.Type)
         {
           // In the model, an ANALOG_TRUNK system is read through EDACSSystemModel.GroupSet.
-          case ModelSystemType.ANALOG_TRUNK:
+          case ModelSystemType.TRUNKED:
             var diGroups = _personalityModel.GetChannelsOrGroups<EdacsGroupModel>(((EDACSSystemModel)sysObject).GroupSet);
             if (diGroups != null && order < diGroups.Count)
             {
               return diGroups[order];
             }
             break;
-          case ModelSystemType.ANALOG_CONV:
+          case ModelSystemType.CONVENTIONAL:
             var dicChannels = _personalityModel.GetChannelsOrGroups<ConvChannelModel>(((ConvSystemModel)sysObject).ConvSet);
             if (dicChannels != null && order < dicChannels.Count)
             {
               return dicChannels[order];
             }
             break;
-          case ModelSystemType.DIGITAL_CONV:
+          case ModelSystemType.P25CONVSYS:
             // The DIGITAL_CONV, EDACSIP_TRUNK and DIGITAL_TRUNK cases check their set for null
             // before the lookup. The first two cases pass the set as is.
             var dP25ConvSys = sysObject as P25ConvSystemModel;
@@ -695,7 +695,7 @@ namespace RPM2_ViewModel
               }
             }
             break;
-          case ModelSystemType.EDACSIP_TRUNK:
+          case ModelSystemType.EASYS:
             var dEdacsIpTrunk = sysObject as EDACSIPSystemModel;
             if (dEdacsIpTrunk.GroupSet != null)
             {
@@ -706,7 +706,7 @@ namespace RPM2_ViewModel
               }
             }
             break;
-          case ModelSystemType.DIGITAL_TRUNK:
+          case ModelSystemType.P25TRKSYS:
             // This case returns a P25GroupModel from the model's group set.
             var p25TrunkSys = sysObject as P25TrunkSystemModel;
             if (p25TrunkSys.GroupSet != null)
@@ -744,7 +744,7 @@ namespace RPM2_ViewModel
         {
           switch (sysObject.Type)
           {
-            case ModelSystemType.ANALOG_TRUNK:
+            case ModelSystemType.TRUNKED:
               var diGroups = _personalityModel.GetChannelsOrGroups<EdacsGroupModel>(((EDACSSystemModel)sysObject).GroupSet);
               if (diGroups != null)
               {
@@ -757,7 +757,7 @@ namespace RPM2_ViewModel
                 }
               }
               break;
-            case ModelSystemType.ANALOG_CONV:
+            case ModelSystemType.CONVENTIONAL:
               var dicChannels = _personalityModel.GetChannelsOrGroups<ConvChannelModel>(((ConvSystemModel)sysObject).ConvSet);
               if (dicChannels != null)
               {
@@ -770,7 +770,7 @@ namespace RPM2_ViewModel
                 }
               }
               break;
-            case ModelSystemType.DIGITAL_CONV:
+            case ModelSystemType.P25CONVSYS:
               var dP25ConvSys = sysObject as P25ConvSystemModel;
               if (dP25ConvSys.P25ConvSet != null)
               {
@@ -786,7 +786,7 @@ namespace RPM2_ViewModel
                 }
               }
               break;
-            case ModelSystemType.EDACSIP_TRUNK:
+            case ModelSystemType.EASYS:
               var dEdacsIpTrunk = sysObject as EDACSIPSystemModel;
               if (dEdacsIpTrunk.GroupSet != null)
               {
@@ -803,7 +803,7 @@ namespace RPM2_ViewModel
                 }
               }
               break;
-            case ModelSystemType.DIGITAL_TRUNK:
+            case ModelSystemType.P25TRKSYS:
               var p25TrunkSys = sysObject as P25TrunkSystemModel;
               if (p25TrunkSys.GroupSet != null)
               {

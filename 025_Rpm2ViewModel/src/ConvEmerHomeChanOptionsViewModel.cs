@@ -1293,7 +1293,7 @@ namespace RPM2_ViewModel
                         foreach (DataElementModel dataElementModel in this.CurrentPersonalityModel.SystemsList)
                         {
                             var systemModel = (SystemModel)dataElementModel;
-                            if (systemModel.Type == ModelSystemType.Conv || systemModel.Type == ModelSystemType.P25Conv)
+                            if (systemModel.Type == ModelSystemType.CONVENTIONAL || systemModel.Type == ModelSystemType.P25CONVSYS)
                             {
                                 // Same rule as SystemList: hidden systems are listed only when
                                 // they are the current selection. The comparison is by reference

@@ -253,7 +253,7 @@ namespace RPM2_ViewModel
 
                 if (bImportOperation)
                 {
-                    int nOtherSys = CurrentPersonalityModel.GetOtherSystemCount(ModelSystemType.Conventional);
+                    int nOtherSys = CurrentPersonalityModel.GetOtherSystemCount(ModelSystemType.CONVENTIONAL);
 
                     // The four clauses read as one rule per mode: with overwrite on, the imported
                     // count must fit alone and together with the systems of other types; with

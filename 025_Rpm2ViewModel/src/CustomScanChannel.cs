@@ -879,7 +879,7 @@ namespace RPM2_ViewModel
                     // offer the same systems.
                     if (sys.IsHidden == false || SelectedSystemData == sys)
                     {
-                        if (sys.Type == ModelSystemType.Conventional)
+                        if (sys.Type == ModelSystemType.CONVENTIONAL)
                         {
                             if (((ConvSystemModel)(sys)).ConvSet == null)
                                 systemList.Add(sys);
@@ -891,7 +891,7 @@ namespace RPM2_ViewModel
                                 }
                             }
                         }
-                        else if (sys.Type == ModelSystemType.ConventionalP25)
+                        else if (sys.Type == ModelSystemType.P25CONVSYS)
                         {
                             if (((P25ConvSystemModel)(sys)).P25ConvSet == null)
                                 systemList.Add(sys);
@@ -904,7 +904,7 @@ namespace RPM2_ViewModel
                                 }
                             }
                         }
-                        else if (sys.Type == ModelSystemType.Trunking)
+                        else if (sys.Type == ModelSystemType.TRUNKED)
                         {
                             systemList.Add(sys);
                         }

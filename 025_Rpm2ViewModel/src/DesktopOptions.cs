@@ -512,7 +512,7 @@ namespace RPM2_ViewModel
 				{
 					SystemModel System = (SystemModel)Object;
 
-					if (System.Type != ModelSystemType.OpenSky)
+					if (System.Type != ModelSystemType.OPENSKYSYS)
 					{
 						// A hidden system is still listed while it is this slot's stored choice,
 						// so the current selection stays visible in the picker.

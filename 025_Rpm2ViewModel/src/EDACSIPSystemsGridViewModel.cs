@@ -253,7 +253,7 @@ namespace RPM2_ViewModel
                     int systmsLmt = CommonFunctionalities.MaxSystemCount;
                     if (bImportOperation == true)
                     {
-                        int otherSystemCount = CurrentPersonalityModel.GetOtherSystemCount(ModelSystemType.Type_EDACSIP);
+                        int otherSystemCount = CurrentPersonalityModel.GetOtherSystemCount(ModelSystemType.EASYS);
                         // On import the limit test depends on the overwrite flag. With overwrite
                         // on, the selection alone and the selection plus systems of other types
                         // must each fit within the limit. With overwrite off, the personality must

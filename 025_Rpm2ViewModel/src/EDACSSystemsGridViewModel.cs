@@ -308,7 +308,7 @@ namespace RPM2_ViewModel
                 if (bImportOperation)
                 {
 
-                    int OtherCount = CurrentPersonalityModel.GetOtherSystemCount(ModelSystemType.EDACS);
+                    int OtherCount = CurrentPersonalityModel.GetOtherSystemCount(ModelSystemType.TRUNKED);
                     // With overwrite, the selection must fit the limit both alone and together
                     // with the non-EDACS systems. Existing EDACS systems are not counted, since
                     // they may be overwritten. Without overwrite, the personality must be below

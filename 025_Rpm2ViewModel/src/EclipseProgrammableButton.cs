@@ -824,7 +824,7 @@ namespace RPM2_ViewModel
                         // System types not listed here, such as BeOn or MCPTT, give an empty list.
                         switch (selectedSystem.Type)
                         {
-                            case ModelSystemType.ConventionalSystem:
+                            case ModelSystemType.CONVENTIONAL:
                                 var conventionalSystem = selectedSystem as ConvSystemModel;
                                 if (conventionalSystem.ConvSet != null)
                                 {
@@ -834,7 +834,7 @@ namespace RPM2_ViewModel
                                     }
                                 }
                                 break;
-                            case ModelSystemType.P25ConventionalSystem:
+                            case ModelSystemType.P25CONVSYS:
                                 var p25ConvSys = selectedSystem as P25ConvSystemModel;
                                 if (p25ConvSys.P25ConvSet != null)
                                 {
@@ -844,7 +844,7 @@ namespace RPM2_ViewModel
                                     }
                                 }
                                 break;
-                            case ModelSystemType.P25TrunkedSystem:
+                            case ModelSystemType.P25TRKSYS:
                                 var p25TrunkSys = selectedSystem as P25TrunkSystemModel;
                                 if (p25TrunkSys.GroupSet != null)
                                 {
@@ -854,7 +854,7 @@ namespace RPM2_ViewModel
                                     }
                                 }
                                 break;
-                            case ModelSystemType.EDACSSystem:
+                            case ModelSystemType.TRUNKED:
                                 var edacsSys = selectedSystem as EDACSSystemModel;
                                 if (edacsSys.GroupSet != null)
                                 {
@@ -864,7 +864,7 @@ namespace RPM2_ViewModel
                                     }
                                 }
                                 break;
-                            case ModelSystemType.EDACSIPSystem:
+                            case ModelSystemType.EASYS:
                                 var edacsIpSys = selectedSystem as EDACSIPSystemModel;
                                 if (edacsIpSys.GroupSet != null)
                                 {

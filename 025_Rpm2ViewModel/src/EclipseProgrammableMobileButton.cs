@@ -789,7 +789,7 @@ namespace RPM2_ViewModel
 
                         // Each system type keeps its channels or groups in a different set. A
                         // missing set yields an empty list, and so does any other system type.
-                        if (selectedSystem.Type == ModelSystemType.Conventional)
+                        if (selectedSystem.Type == ModelSystemType.CONVENTIONAL)
                         {
                             RPM2_Model.ConvSystemModel convSys = (RPM2_Model.ConvSystemModel)(object)selectedSystem;
 
@@ -799,7 +799,7 @@ namespace RPM2_ViewModel
                                     sysZoneChannelGroup.Add(item);
                             }
                         }
-                        else if (selectedSystem.Type == ModelSystemType.ConventionalP25)
+                        else if (selectedSystem.Type == ModelSystemType.P25CONVSYS)
                         {
                             RPM2_Model.P25ConvSystemModel p25ConvSys = (RPM2_Model.P25ConvSystemModel)(object)selectedSystem;
                             if (p25ConvSys.P25ConvSet != null)
@@ -808,7 +808,7 @@ namespace RPM2_ViewModel
                                     sysZoneChannelGroup.Add(item);
                             }
                         }
-                        else if (selectedSystem.Type == ModelSystemType.TrunkP25)
+                        else if (selectedSystem.Type == ModelSystemType.P25TRKSYS)
                         {
                             RPM2_Model.P25TrunkSystemModel p25TrkSys = (RPM2_Model.P25TrunkSystemModel)(object)selectedSystem;
 
@@ -819,7 +819,7 @@ namespace RPM2_ViewModel
                             }
                         }
                         
-                        else if (selectedSystem.Type == ModelSystemType.Edacs)
+                        else if (selectedSystem.Type == ModelSystemType.TRUNKED)
                         {
                             RPM2_Model.EDACSSystemModel edacsSys = (RPM2_Model.EDACSSystemModel)(object)selectedSystem;
 
@@ -830,7 +830,7 @@ namespace RPM2_ViewModel
                             }
 
                         }
-                        else if (selectedSystem.Type == ModelSystemType.EdacsIP)
+                        else if (selectedSystem.Type == ModelSystemType.EASYS)
                         {
                             RPM2_Model.EDACSIPSystemModel edacsipSys = (RPM2_Model.EDACSIPSystemModel)(object)selectedSystem;
 

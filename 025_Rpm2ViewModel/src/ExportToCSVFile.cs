@@ -1148,7 +1148,7 @@ namespace RPM2_ViewModel
             {
                 switch (((SystemModel)model.SystemsList[i]).Type)
                 {
-                    case ModelSystemType.EDACS:
+                    case ModelSystemType.TRUNKED:
                         if (!EdacsHeaderAdded)
                         {
                             csv.Append("*** EDACS SYSTEMS *** \r\n");
@@ -1173,7 +1173,7 @@ namespace RPM2_ViewModel
                             EdacsHeaderAdded = true;
                         }
                         break;
-                    case ModelSystemType.Conv:
+                    case ModelSystemType.CONVENTIONAL:
                         if (!ConvHeaderAdded)
                         {
                             csv.Append("*** CONV SYSTEMS *** \r\n");
@@ -1196,7 +1196,7 @@ namespace RPM2_ViewModel
                         }
                         break;
 
-                    case ModelSystemType.P25Conv:
+                    case ModelSystemType.P25CONVSYS:
                         if (!P25ConvHeaderAdded)
                         {
                             csv.Append("*** P25 CONV SYSTEMS *** \r\n");
@@ -1219,7 +1219,7 @@ namespace RPM2_ViewModel
                         }
                         break;
 
-                    case ModelSystemType.EDACSIP:
+                    case ModelSystemType.EASYS:
                         if (!EdacsIPHeaderAdded)
                         {
                             csv.Append("*** EA SYSTEMS *** \r\n");
@@ -1242,7 +1242,7 @@ namespace RPM2_ViewModel
                         }
                         break;
 
-                    case ModelSystemType.P25Trunk:
+                    case ModelSystemType.P25TRKSYS:
                         if (!P25HeaderAdded)
                         {
                             csv.Append("*** P25T SYSTEMS *** \r\n");
@@ -1265,7 +1265,7 @@ namespace RPM2_ViewModel
                         }
                         break;
 
-                    case ModelSystemType.BeOn:
+                    case ModelSystemType.BEONSYS:
                         if (!BeOnHeaderAdded)
                         {
                             csv.Append("*** BEON SYSTEMS *** \r\n");

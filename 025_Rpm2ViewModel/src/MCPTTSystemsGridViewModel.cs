@@ -376,7 +376,7 @@ namespace RPM2_ViewModel
 
                 if (bImportOperation)
                 {
-                    otherCount = CurrentPersonalityModel.GetOtherSystemCount(ModelSystemType.MCPTT);
+                    otherCount = CurrentPersonalityModel.GetOtherSystemCount(ModelSystemType.MCPTTSYS);
                     // With overwrite, the selection plus the systems of other types must fit
                     // within MaxSystemCount. Without overwrite, the existing total plus the
                     // selection must fit. For example, with a limit of 512, 510 existing systems

@@ -1346,7 +1346,7 @@ namespace RPM2_ViewModel
                             // reports.
                             SystemModel temp = CurrentPersonalityModel.SystemsList[i] as SystemModel;
 
-                            if (temp.Type == ModelSystemType.P25Trunked && temp.Name != Name)
+                            if (temp.Type == ModelSystemType.P25TRKSYS && temp.Name != Name)
                             {
                                 P25TrunkSystemModel p25TrunkSys = CurrentPersonalityModel.SystemsList[i] as P25TrunkSystemModel;
                                 p25TrunkSys.RadioTxtLinkIPAddr0 = RadioTxtLinkIPAddr0;
@@ -1357,7 +1357,7 @@ namespace RPM2_ViewModel
                                 bRule.ConvertToDouble(_radioTxtLinkUDPPort);
 
                             }
-                            else if (temp.Type == ModelSystemType.P25Conventional && temp.Name != Name)
+                            else if (temp.Type == ModelSystemType.P25CONVSYS && temp.Name != Name)
                             {
                                 P25ConvSystemModel p25ConvSys = CurrentPersonalityModel.SystemsList[i] as P25ConvSystemModel;
                                 p25ConvSys.RadioTxtLinkIPAddr0 = RadioTxtLinkIPAddr0;

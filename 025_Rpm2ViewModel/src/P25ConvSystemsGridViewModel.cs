@@ -292,7 +292,7 @@ namespace RPM2_ViewModel
                     if (bImportOperation)
                     {
                         //Limiting the system count while importing multiple systems
-                        var otherSysCount = this.CurrentPersonalityModel.GetOtherSystemCount(ModelSystemType.P25Conv);
+                        var otherSysCount = this.CurrentPersonalityModel.GetOtherSystemCount(ModelSystemType.P25CONVSYS);
                         // The four clauses pair up by the overwrite flag. With overwrite on, the
                         // imported count alone and together with the non-P25 conventional systems
                         // must fit within MaxSystemCount. With it off, the current total must be

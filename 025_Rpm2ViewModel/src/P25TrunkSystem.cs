@@ -572,7 +572,7 @@ namespace RPM2_ViewModel
                         // Items are collected here but never removed from the not-scanned
                         // collection in this method.
                         removeFromNotBeingScannedList.Add(item);
-                        if (((SystemModel)item).Type == ModelSystemType.P25Ted)
+                        if (((SystemModel)item).Type == ModelSystemType.P25TRKSYS)
                         {
                             ((P25TrunkSystemModel)item).RoamingEnhancedCC = ((P25TrunkSystemModel)item).RoamingEnhancedCC;
                         }

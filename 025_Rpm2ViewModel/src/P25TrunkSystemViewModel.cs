@@ -501,7 +501,7 @@ namespace RPM2_ViewModel
                         SystemModel currentsys =
                             CurrentPersonalityModel.SystemsList[i] as SystemModel;
 
-                        if (currentsys.Type == ModelSystemType.P25Trunk && currentsys.Name != Name)
+                        if (currentsys.Type == ModelSystemType.P25TRKSYS && currentsys.Name != Name)
                         {
                             P25TrunkSystemModel currentP25TrnkMdl =
                                 CurrentPersonalityModel.SystemsList[i] as P25TrunkSystemModel;
@@ -516,7 +516,7 @@ namespace RPM2_ViewModel
                             currentP25TrnkMdl.RadioTxtLinkUDPPort = RadioTxtLinkUDPPort;
                             bRule.ConvertToDouble(_RadioTxtLinkUDPPort);
                         }
-                        else if ((currentsys.Type == ModelSystemType.P25Conv) && (currentsys.Name != Name))
+                        else if ((currentsys.Type == ModelSystemType.P25CONVSYS) && (currentsys.Name != Name))
                         {
                             P25ConvSystemModel currentP25ConvMdl =
                                 CurrentPersonalityModel.SystemsList[i] as P25ConvSystemModel;

@@ -405,7 +405,7 @@ namespace RPM2_ViewModel
                     if(bImportOperation)
                     {                      
                         
-                        var iOtherSysCount = CurrentPersonalityModel.GetOtherSystemCount(ModelSystemType.P25TRUNK);
+                        var iOtherSysCount = CurrentPersonalityModel.GetOtherSystemCount(ModelSystemType.P25TRKSYS);
                         // With overwrite, only the selected count and the count of systems of
                         // other types must fit the limit, since existing P25 trunk systems may be
                         // replaced; without overwrite, the current total must be below the limit

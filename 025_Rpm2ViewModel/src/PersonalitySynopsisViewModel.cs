@@ -1135,7 +1135,7 @@ namespace RPM2_ViewModel
                 {
                     // Each system's Type must match its concrete class. Otherwise the as-cast
                     // yields null and the set access throws.
-                    if (system.Type == ModelSystemType.CONVENTIONAL_SYSTEM)
+                    if (system.Type == ModelSystemType.CONVENTIONAL)
                     {
                         ConvSystemModel convSystem = system as ConvSystemModel;
                         if (convSystem.ConvSet != null && convSystem.ConvSet.ListOfChannelOrGroup != null && convSystem.ConvSet.ListOfChannelOrGroup.Count > 0)
@@ -1150,7 +1150,7 @@ namespace RPM2_ViewModel
                             }
                         }
                     }
-                    else if (system.Type == ModelSystemType.P25_CONVENTIONAL_SYSTEM)
+                    else if (system.Type == ModelSystemType.P25CONVSYS)
                     {
                         P25ConvSystemModel convSystem = system as P25ConvSystemModel;
                         if (convSystem.P25ConvSet != null && convSystem.P25ConvSet.ListOfChannelOrGroup != null && convSystem.P25ConvSet.ListOfChannelOrGroup.Count > 0)
@@ -1163,7 +1163,7 @@ namespace RPM2_ViewModel
                         }
 
                     }
-                    else if (system.Type == ModelSystemType.EDACS_SYSTEM)
+                    else if (system.Type == ModelSystemType.TRUNKED)
                     {
                         EDACSSystemModel edacsSystem = system as EDACSSystemModel;
                         if (edacsSystem.TrunkSet != null && edacsSystem.TrunkSet.ListOfChannelOrGroup != null && edacsSystem.TrunkSet.ListOfChannelOrGroup.Count > 0)
@@ -1175,7 +1175,7 @@ namespace RPM2_ViewModel
                             }
                         }
                     }
-                    else if (system.Type == ModelSystemType.EDACSIP_SYSTEM)
+                    else if (system.Type == ModelSystemType.EASYS)
                     {
                         EDACSIPSystemModel edacsipSystem = system as EDACSIPSystemModel;
                         if (edacsipSystem.TrunkSet != null && edacsipSystem.TrunkSet.ListOfChannelOrGroup != null && edacsipSystem.TrunkSet.ListOfChannelOrGroup.Count > 0)
@@ -1187,7 +1187,7 @@ namespace RPM2_ViewModel
                             }
                         }
                     }
-                    else if (system.Type == ModelSystemType.P25_TRUNKED_SYSTEM)
+                    else if (system.Type == ModelSystemType.P25TRKSYS)
                     {
                         P25TrunkSystemModel trunkSystem = system as P25TrunkSystemModel;
 						//Fix for Operations Area Enable Issue

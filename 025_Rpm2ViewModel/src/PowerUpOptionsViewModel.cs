@@ -792,7 +792,7 @@ namespace RPM2_ViewModel
                 {
                     SystemModel system = SelectedSystemData;
 
-                    if (system.Type == ModelSystemType.ConvSys)
+                    if (system.Type == ModelSystemType.CONVENTIONAL)
                     {
                         ConvSystemModel convSys = (ConvSystemModel)system;
                         if (convSys.ConvSet != null)
@@ -803,7 +803,7 @@ namespace RPM2_ViewModel
                             }
                         }
                     }
-                    else if (system.Type == ModelSystemType.ConvP25Sys)
+                    else if (system.Type == ModelSystemType.P25CONVSYS)
                     {
                         P25ConvSystemModel p25convSys = (P25ConvSystemModel)system;
                         if (p25convSys.P25ConvSet != null)
@@ -814,7 +814,7 @@ namespace RPM2_ViewModel
                             }
                         }
                     }
-                    else if (system.Type == ModelSystemType.SmartNet)
+                    else if (system.Type == ModelSystemType.P25TRKSYS)
                     {
                         P25TrunkSystemModel p25TrunkSys = (P25TrunkSystemModel)system;
                         if (p25TrunkSys.GroupSet != null)
@@ -825,7 +825,7 @@ namespace RPM2_ViewModel
                             }
                         }
                     }
-                    else if (system.Type == ModelSystemType.LBT)
+                    else if (system.Type == ModelSystemType.TRUNKED)
                     {
                         EDACSSystemModel edacssys = (EDACSSystemModel)system;
                         if (edacssys.GroupSet != null)
@@ -836,7 +836,7 @@ namespace RPM2_ViewModel
                             }
                         }
                     }
-                    else if (system.Type == ModelSystemType.EDACSIP)
+                    else if (system.Type == ModelSystemType.EASYS)
                     {
                         EDACSIPSystemModel edacsipsys = (EDACSIPSystemModel)system;
                         if (edacsipsys.GroupSet != null)

@@ -261,7 +261,7 @@ namespace RPM2_ViewModel
                         // current system
                         sys = sysenumerator.Current as SystemModel;
 
-                        if (sys.Type == ModelSystemType.Conv)
+                        if (sys.Type == ModelSystemType.CONVENTIONAL)
                         {
                             convSys = sys as ConvSystemModel;
                             if (convSys != null && convSys.ConvSet != null)
@@ -301,7 +301,7 @@ namespace RPM2_ViewModel
                                 }
                             }
                         }
-                        else if (sys.Type == ModelSystemType.P25Conv)
+                        else if (sys.Type == ModelSystemType.P25CONVSYS)
                         {
                             p25ConvSys = sys as P25ConvSystemModel;
                             if (p25ConvSys != null && p25ConvSys.P25ConvSet != null)
@@ -395,7 +395,7 @@ namespace RPM2_ViewModel
                                 }
                             }
                         }
-                        else if (sys.Type == ModelSystemType.P25Trunked)
+                        else if (sys.Type == ModelSystemType.P25TRKSYS)
                         {
                             P25Trunk = sys as P25TrunkSystemModel;
                             if (P25Trunk != null)
@@ -491,7 +491,7 @@ namespace RPM2_ViewModel
                                 }
                             }
                         }
-                        else if (sys.Type == ModelSystemType.EdacsSys)
+                        else if (sys.Type == ModelSystemType.TRUNKED)
                         {
                             edacsSys = sys as EDACSSystemModel;
                             if (edacsSys != null && edacsSys.TrunkSet != null)
@@ -526,7 +526,7 @@ namespace RPM2_ViewModel
                                 }
                             }
                         }
-                        else if (sys.Type == ModelSystemType.EdacsIP)
+                        else if (sys.Type == ModelSystemType.EASYS)
                         {
                             edacsIPSys = sys as EDACSIPSystemModel;
                             if (edacsIPSys != null && edacsIPSys.TrunkSet != null)

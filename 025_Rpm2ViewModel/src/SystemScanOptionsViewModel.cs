@@ -195,7 +195,7 @@ namespace RPM2_ViewModel
                     {
                         foreach (SystemModel system in CurrentPersonalityModel.SystemsList)
                         {
-                            if (system.Type == ModelSystemType.P25TrunkSystemModel
+                            if (system.Type == ModelSystemType.P25TRKSYS
                                 && ((P25TrunkSystemModel)system).SelectedScanPrioritySystem != null)
                             {
                                 isSystemAssigned = true;
@@ -207,7 +207,7 @@ namespace RPM2_ViewModel
                     {
                         foreach (SystemModel system in CurrentPersonalityModel.SystemsList)
                         {
-                            if (system.Type == ModelSystemType.EDACSSystemModel
+                            if (system.Type == ModelSystemType.TRUNKED
                                 && ((EDACSSystemModel)system).SelectedEdacsScanPrioritySystem != null)
                             {
                                 isSystemAssigned = true;
@@ -219,7 +219,7 @@ namespace RPM2_ViewModel
                     {
                         foreach (SystemModel system in CurrentPersonalityModel.SystemsList)
                         {
-                            if (system.Type == ModelSystemType.EDACSIPSystemModel
+                            if (system.Type == ModelSystemType.EASYS
                                 && ((EDACSIPSystemModel)system).SelectedEdacsIPScanPrioritySystem != null)
                             {
                                 isSystemAssigned = true;

@@ -909,19 +909,19 @@ namespace RPM2_ViewModel
         private ModelSystemType GetSysEnumTypeFromString(string typeStr)
         {
             // Includes all systems (P25, EDACS, MCPTT)
-            ModelSystemType modelSysType = ModelSystemType.Conventional;
+            ModelSystemType modelSysType = ModelSystemType.CONVENTIONAL;
             if (typeStr.Contains("P25T"))
-                modelSysType = ModelSystemType.P25T;
+                modelSysType = ModelSystemType.P25TRKSYS;
             else if (typeStr.Contains("P25C"))
-                modelSysType = ModelSystemType.P25C;
+                modelSysType = ModelSystemType.P25CONVSYS;
             else if (typeStr.Contains("BeOn"))
-                modelSysType = ModelSystemType.P25V;
+                modelSysType = ModelSystemType.BEONSYS;
             else if (typeStr.Contains("EDACS_IP"))
-                modelSysType = ModelSystemType.IP;
+                modelSysType = ModelSystemType.EASYS;
             else if (typeStr.Contains("EDACS"))
-                modelSysType = ModelSystemType.EDACS;
+                modelSysType = ModelSystemType.TRUNKED;
             else if (typeStr.Contains("MCPTT"))
-                modelSysType = ModelSystemType.MCPTT;
+                modelSysType = ModelSystemType.MCPTTSYS;
 
             return modelSysType;
         }

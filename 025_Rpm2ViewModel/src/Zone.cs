@@ -1325,7 +1325,7 @@ namespace RPM2_ViewModel
                     {
                         foreach (SystemModel sysModel in CurrentPersonalityModel.SystemsList)
                         {
-                            if (sysModel.Type == ModelSystemType.Conventional || sysModel.Type == ModelSystemType.SmartNet)
+                            if (sysModel.Type == ModelSystemType.CONVENTIONAL || sysModel.Type == ModelSystemType.P25TRKSYS)
                             {
                                 // Hidden systems are left out unless one is the current selection,
                                 // so an existing choice still shows in the list.

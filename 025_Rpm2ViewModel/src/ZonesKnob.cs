@@ -581,12 +581,12 @@ namespace RPM2_ViewModel
                     if (sysModel.Type != ModelSystemType.P25TrkDcrdQPSKGHz)
                     {
                         Boolean IsEnable = false;
-                        if (sysModel.Type == ModelSystemType.Edacs || sysModel.Type == ModelSystemType.AnalogSat)
+                        if (sysModel.Type == ModelSystemType.TRUNKED || sysModel.Type == ModelSystemType.AnalogSat)
                         {
                             if (!isSupportRadioAvailable())
                                 IsEnable = true;                        
                         }
-                        if (sysModel.Type != ModelSystemType.Beon && sysModel.Type != ModelSystemType.MCPTT)
+                        if (sysModel.Type != ModelSystemType.BEONSYS && sysModel.Type != ModelSystemType.MCPTTSYS)
                         {
                             if ((!sysModel.IsHidden || SelectedSystemData == sysModel) && (!IsEnable))
                             {
@@ -915,13 +915,13 @@ namespace RPM2_ViewModel
                 // value is returned.
                 if (CurrentZoneKnobModel.SelectedSystem != null)
                 {
-                    if (CurrentZoneKnobModel.SelectedSystem.Type == ModelSystemType.MCPTT)
+                    if (CurrentZoneKnobModel.SelectedSystem.Type == ModelSystemType.MCPTTSYS)
                     {
                         _sysChannelEnable = true;
                     }
-                    else if (CurrentZoneKnobModel.SelectedSystem.Type == ModelSystemType.Conv || CurrentZoneKnobModel.SelectedSystem.Type == ModelSystemType.P25Conv
-                        || CurrentZoneKnobModel.SelectedSystem.Type == ModelSystemType.P25Trunk || CurrentZoneKnobModel.SelectedSystem.Type == ModelSystemType.AnalogSat
-                        || CurrentZoneKnobModel.SelectedSystem.Type == ModelSystemType.DigitalSat || CurrentZoneKnobModel.SelectedSystem.Type == ModelSystemType.Edacs)
+                    else if (CurrentZoneKnobModel.SelectedSystem.Type == ModelSystemType.CONVENTIONAL || CurrentZoneKnobModel.SelectedSystem.Type == ModelSystemType.P25CONVSYS
+                        || CurrentZoneKnobModel.SelectedSystem.Type == ModelSystemType.P25TRKSYS || CurrentZoneKnobModel.SelectedSystem.Type == ModelSystemType.AnalogSat
+                        || CurrentZoneKnobModel.SelectedSystem.Type == ModelSystemType.DigitalSat || CurrentZoneKnobModel.SelectedSystem.Type == ModelSystemType.TRUNKED)
                     {
                         _sysChannelEnable = true;
                     }

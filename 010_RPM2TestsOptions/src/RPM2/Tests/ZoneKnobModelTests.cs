@@ -220,7 +220,7 @@ namespace RPM2.Tests.Zones
             EDACSSystemModel tmpEdacs1 = new EDACSSystemModel();
             EdacsGroupModel tmpEdacsGroup1 = new EdacsGroupModel();
             EDACSSystemModel tmpEdacs2 = tmpModel.AddSystem<EDACSSystemModel>("EDACS", true) as EDACSSystemModel;
-            tmpEdacs2.Type = ModelSystemType.EDACS;
+            tmpEdacs2.Type = ModelSystemType.TRUNKED;
             EdacsGroupSetModel tmpEdacsGroupSet = tmpModel.AddSet<EdacsGroupSetModel>("EDACSG") as EdacsGroupSetModel;
             EdacsGroupModel tmpEdacsGroup2 =
                 tmpModel.AddChannel<EdacsGroupModel>(tmpEdacsGroupSet) as EdacsGroupModel;
@@ -275,7 +275,7 @@ namespace RPM2.Tests.Zones
             EDACSIPSystemModel tmpEdacsIP1 = new EDACSIPSystemModel();
             EdacsIpGroupModel tmpEdacsIpGroup1 = new EdacsIpGroupModel();
             EDACSIPSystemModel tmpEdacsIP2 = tmpModel.AddSystem<EDACSIPSystemModel>("EDACSIP", true) as EDACSIPSystemModel;
-            tmpEdacsIP2.Type = ModelSystemType.EDACS_IP;
+            tmpEdacsIP2.Type = ModelSystemType.EASYS;
             EdacsIpGroupSetModel tmpEdacsIpGroupSet = tmpModel.AddSet<EdacsIpGroupSetModel>("EDACSIPG") as EdacsIpGroupSetModel;
             EdacsIpGroupModel tmpEdacsIpGroup2 =
                 tmpModel.AddChannel<EdacsIpGroupModel>(tmpEdacsIpGroupSet) as EdacsIpGroupModel;
@@ -313,7 +313,7 @@ namespace RPM2.Tests.Zones
             P25TrunkSystemModel tmpP25Trunk1 = new P25TrunkSystemModel();
             P25GroupModel tmpP25Group1 = new P25GroupModel();
             P25TrunkSystemModel tmpP25Trunk2 = tmpModel.AddSystem<P25TrunkSystemModel>("P25TRK", true) as P25TrunkSystemModel;
-            tmpEdacsIP2.Type = ModelSystemType.P25_TRK;
+            tmpEdacsIP2.Type = ModelSystemType.P25TRKSYS;
             P25GroupSetModel tmpP25GroupSet = tmpModel.AddSet<P25GroupSetModel>("P25GRP") as P25GroupSetModel;
             P25GroupModel tmpP25Group2 =
                 tmpModel.AddChannel<P25GroupModel>(tmpP25GroupSet) as P25GroupModel;
@@ -349,7 +349,7 @@ namespace RPM2.Tests.Zones
             P25ConvSystemModel tmpP25Conv1 = new P25ConvSystemModel();
             P25ConvChannelModel tmpP25ConvChannel1 = new P25ConvChannelModel();
             P25ConvSystemModel tmpP25Conv2 = tmpModel.AddSystem<P25ConvSystemModel>("P25CONV", true) as P25ConvSystemModel;
-            tmpP25Conv2.Type = ModelSystemType.P25_CONV;
+            tmpP25Conv2.Type = ModelSystemType.P25CONVSYS;
             P25ConvSetModel tmpP25ConvSet = tmpModel.AddSet<P25ConvSetModel>("P25CONVSET") as P25ConvSetModel;
             P25ConvChannelModel tmpP25ConvChannel2 =
                 tmpModel.AddChannel<P25ConvChannelModel>(tmpP25ConvSet) as P25ConvChannelModel;
@@ -387,7 +387,7 @@ namespace RPM2.Tests.Zones
             ConvSystemModel tmpConv1 = new ConvSystemModel();
             ConvChannelModel tmpConvChannel1 = new ConvChannelModel();
             ConvSystemModel tmpConv2 = tmpModel.AddSystem<ConvSystemModel>("CONV", true) as ConvSystemModel;
-            tmpConv2.Type = ModelSystemType.Analog;
+            tmpConv2.Type = ModelSystemType.CONVENTIONAL;
             ConvSetModel tmpConvSet = tmpModel.AddSet<ConvSetModel>("CONVSET") as ConvSetModel;
             ConvChannelModel tmpConvChannel2 =
                 tmpModel.AddChannel<ConvChannelModel>(tmpConvSet) as ConvChannelModel;
