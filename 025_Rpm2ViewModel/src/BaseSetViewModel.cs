@@ -215,7 +215,7 @@ namespace RPM2_ViewModel
                     fileExtension = ".trx";
                     break;
 
-                case SetType.CONVENTIONAL:
+                case SetType.CONV:
                     fileExtension = ".cvx";
                     break;
 
@@ -223,11 +223,11 @@ namespace RPM2_ViewModel
                     fileExtension = ".egx";
                     break;
 
-                case SetType.PHONESET:
+                case SetType.PHONE:
                     fileExtension = ".phx";
                     break;
 
-                case SetType.ICALLSET:
+                case SetType.ICALL:
                     fileExtension = ".icx";
                     break;
 

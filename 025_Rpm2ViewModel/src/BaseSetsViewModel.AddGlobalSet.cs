@@ -113,7 +113,7 @@ namespace RPM2_ViewModel
                             }
                         }
                         break;
-                    case SetType.EDACS_STD:
+                    case SetType.EGROUP:
                         List<EdacsGroupSetModel> allEdacsSetsOfModel = model.GetSets<EdacsGroupSetModel>();
                         foreach (var tmp in allEdacsSetsOfModel)
                         {
@@ -392,7 +392,7 @@ namespace RPM2_ViewModel
                             }
                         }
                         break;
-                    case SetType.P25GTRUNK:
+                    case SetType.P25GROUP:
                         List<P25GroupSetModel> allP25GroupSetsOfModel = model.GetSets<P25GroupSetModel>();
                         foreach (var tmp in allP25GroupSetsOfModel)
                         {
@@ -517,7 +517,7 @@ namespace RPM2_ViewModel
                             }
                         }
                         break;
-                    case SetType.EDACSIP:
+                    case SetType.EAGROUP:
                         List<EdacsIpGroupSetModel> allEdacsIpGroupSetsOfModel = model.GetSets<EdacsIpGroupSetModel>();
                         foreach (var tmp in allEdacsIpGroupSetsOfModel)
                         {
@@ -573,7 +573,7 @@ namespace RPM2_ViewModel
                             }
                         }
                         break;
-                    case SetType.DEFAULTCHANNELIDENS:
+                    case SetType.IDEN:
                         List<DefaultChannelIdenSetModel> allDefaultChansOfModel = model.GetSets<DefaultChannelIdenSetModel>();
                         foreach (var tmp in allDefaultChansOfModel)
                         {

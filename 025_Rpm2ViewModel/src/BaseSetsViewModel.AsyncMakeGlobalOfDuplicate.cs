@@ -36,7 +36,7 @@ namespace RPM2_ViewModel
                 // values already written.
                 switch (((BaseSetViewModel)model).Type)
                 {
-                    case SetType.Trunk:
+                    case SetType.TRUNK:
                         TrunkSetViewModel tsetViewModel = (TrunkSetViewModel)model;
 
                         // When the directory is not configured or the set has no name, the set is
@@ -113,7 +113,7 @@ namespace RPM2_ViewModel
                         break;
 
 
-                    case SetType.Conventional:
+                    case SetType.CONV:
                         ConvSetViewModel convViewModel = (ConvSetViewModel)model;
                         if (!string.IsNullOrEmpty(CommonFunctionalities.DefaultGlobalSetDir) && !string.IsNullOrEmpty(convViewModel.Name))
                         {
@@ -161,7 +161,7 @@ namespace RPM2_ViewModel
                         }
                         break;
 
-                    case SetType.EDACS:
+                    case SetType.EGROUP:
                         EDACSGroupSet edacsgroupsetmodel = (EDACSGroupSet)model;
                         if (!string.IsNullOrEmpty(CommonFunctionalities.DefaultGlobalSetDir) && !string.IsNullOrEmpty(edacsgroupsetmodel.Name))
                         {
@@ -203,7 +203,7 @@ namespace RPM2_ViewModel
                         }
                         break;
 
-                    case SetType.PhoneCall:
+                    case SetType.PHONE:
 
                         PhoneCallSet  pcsetmodel = (PhoneCallSet)model;
                         if (!string.IsNullOrEmpty(CommonFunctionalities.DefaultGlobalSetDir) && !string.IsNullOrEmpty(pcsetmodel.Name))
@@ -243,7 +243,7 @@ namespace RPM2_ViewModel
                                 });
                         }
                         break;
-                    case SetType.IndividualCall:
+                    case SetType.ICALL:
                         IndividualCallSet icallsetmodel = (IndividualCallSet)model;
                         if (!string.IsNullOrEmpty(CommonFunctionalities.DefaultGlobalSetDir) && !string.IsNullOrEmpty(icallsetmodel.Name))
                         {
@@ -288,7 +288,7 @@ namespace RPM2_ViewModel
                         break;
                     case SetType.DirectMode:
                         break;
-                    case SetType.ConventionalP25:
+                    case SetType.P25CONV:
                         P25ConvSetViewModel p25convsetViewModel = (P25ConvSetViewModel)model;
                         if (!string.IsNullOrEmpty(CommonFunctionalities.DefaultGlobalSetDir) && !string.IsNullOrEmpty(p25convsetViewModel.Name))
                         {
@@ -329,7 +329,7 @@ namespace RPM2_ViewModel
                                 });
                         }
                         break;
-                    case SetType.P25Group:
+                    case SetType.P25GROUP:
                         P25GroupSet p25GroupSetModel = (P25GroupSet)model;
                         if (!string.IsNullOrEmpty(CommonFunctionalities.DefaultGlobalSetDir) && !string.IsNullOrEmpty(p25GroupSetModel.Name))
                         {
@@ -368,7 +368,7 @@ namespace RPM2_ViewModel
                                         });
                         }
                         break;
-                    case SetType.EdacsIp:
+                    case SetType.EAGROUP:
                         EdacsIpGroupSet edacsIpgroupsetmodel = (EdacsIpGroupSet)model;
                         if (!string.IsNullOrEmpty(CommonFunctionalities.DefaultGlobalSetDir) && !string.IsNullOrEmpty(edacsIpgroupsetmodel.Name))
                         {
@@ -409,7 +409,7 @@ namespace RPM2_ViewModel
                         break;
                     case SetType.IMBESetting:
                         break;
-                    case SetType.Iden:
+                    case SetType.IDEN:
                         IdenSetViewModel idensetViewModel = (IdenSetViewModel)model;
                         if (!string.IsNullOrEmpty(CommonFunctionalities.DefaultGlobalSetDir) && !string.IsNullOrEmpty(idensetViewModel.Name))
                         {
@@ -478,37 +478,37 @@ namespace RPM2_ViewModel
                     // when the set was added to scopeSets.
                     switch (((BaseSetViewModel)item).Type)
                     {
-                        case SetType.Trunk:
+                        case SetType.TRUNK:
                             ((TrunkSetViewModel)item).Scope = false;
                             break;
-                        case SetType.Conventional:
+                        case SetType.CONV:
                             ((ConvSetViewModel)item).Scope = false;
                             break;
-                        case SetType.EDACS:
+                        case SetType.EGROUP:
                             ((EDACSGroupSet)item).Scope = false;
                             break;
-                        case SetType.PhoneCall:
+                        case SetType.PHONE:
                             ((PhoneCallSet)item).Scope = false;
                             break;
-                        case SetType.IndividualCall:
+                        case SetType.ICALL:
                             ((IndividualCallSet)item).Scope = false;
                             break;
                         case SetType.AnalogAndTone:
                             break;
                         case SetType.DirectMode:
                             break;
-                        case SetType.ConventionalP25:
+                        case SetType.P25CONV:
                             ((P25ConvSetViewModel)item).Scope = false;
                             break;
-                        case SetType.P25Group:
+                        case SetType.P25GROUP:
                             ((P25GroupSet)item).Scope = false;
                             break;
-                        case SetType.EdacsIp:
+                        case SetType.EAGROUP:
                             ((EdacsIpGroupSet)item).Scope = false;
                             break;
                         case SetType.IMBESetting:
                             break;
-                        case SetType.Iden:
+                        case SetType.IDEN:
                             ((IdenSetViewModel)item).Scope = false;
                             break;
                     }

@@ -16,7 +16,7 @@ namespace RPM2_ViewModel
         /// </summary>
         public string AsyncUseGlobalP25GrpSet()
         {
-            string msg = UseGlobalSet(SetType.GlobalP25GrpSet);
+            string msg = UseGlobalSet(SetType.P25GROUP);
             ProgressBar.StopProgressbar();
             SelectedP25GroupSets = null;
             // Only this method also drops the progress-bar update reference after the P25 group
@@ -34,7 +34,7 @@ namespace RPM2_ViewModel
 
         public string AsyncUseGlobalConvSet()
         {
-            string msg = UseGlobalSet(SetType.GlobalConvSet);
+            string msg = UseGlobalSet(SetType.CONV);
             ProgressBar.StopProgressbar();
             SelectedConvSets = null;
             if (!string.IsNullOrEmpty(msg))
@@ -46,7 +46,7 @@ namespace RPM2_ViewModel
 
         public string AsyncUseGlobalIDENSet()
         {
-            string msg = UseGlobalSet(SetType.GlobalIDENSet);
+            string msg = UseGlobalSet(SetType.IDEN);
             ProgressBar.StopProgressbar();
             SelectedIdenSets = null;
             if (!string.IsNullOrEmpty(msg))
@@ -58,7 +58,7 @@ namespace RPM2_ViewModel
 
         public string AsyncUseGlobalEdacsGrpSet()
         {
-            string msg = UseGlobalSet(SetType.GlobalEdacsGrpSet);
+            string msg = UseGlobalSet(SetType.EGROUP);
             ProgressBar.StopProgressbar();
             SelectedEdacsIpGroupSets = null;
             if (!string.IsNullOrEmpty(msg))
@@ -70,7 +70,7 @@ namespace RPM2_ViewModel
 
         public string AsyncUseGlobalEAGrpSet()
         {
-            string msg = UseGlobalSet(SetType.GlobalEAGroupSet);
+            string msg = UseGlobalSet(SetType.EAGROUP);
             ProgressBar.StopProgressbar();
             SelectedEdacsIpGroupSets = null;
             if (!string.IsNullOrEmpty(msg))
@@ -82,7 +82,7 @@ namespace RPM2_ViewModel
 
         public string AsyncUseGlobalICallSet()
         {
-            string msg = UseGlobalSet(SetType.GlobalIndividualCallSet);
+            string msg = UseGlobalSet(SetType.ICALL);
             ProgressBar.StopProgressbar();
             SelectedIndividualCallSets = null;
             if (!string.IsNullOrEmpty(msg))
@@ -94,7 +94,7 @@ namespace RPM2_ViewModel
 
         public string AsyncUseGlobalP25ConvSet()
         {
-            string msg = UseGlobalSet(SetType.GlobalP25ConvSet);
+            string msg = UseGlobalSet(SetType.P25CONV);
             ProgressBar.StopProgressbar();
             SelectedP25ConvSets = null;
             if (!string.IsNullOrEmpty(msg))
@@ -106,7 +106,7 @@ namespace RPM2_ViewModel
 
         public string AsyncUseGlobalPhoneSet()
         {
-            string msg = UseGlobalSet(SetType.GlobalPhoneCallSet);
+            string msg = UseGlobalSet(SetType.PHONE);
             ProgressBar.StopProgressbar();
             SelectedPhoneCallSets = null;
             if (!string.IsNullOrEmpty(msg))
@@ -118,7 +118,7 @@ namespace RPM2_ViewModel
 
         public string AsyncUseGlobalTrunkSet()
         {
-            string msg = UseGlobalSet(SetType.GlobalTrunkSet);
+            string msg = UseGlobalSet(SetType.TRUNK);
             ProgressBar.StopProgressbar();
             SelectedTrunkSets = null;
             if (!string.IsNullOrEmpty(msg))

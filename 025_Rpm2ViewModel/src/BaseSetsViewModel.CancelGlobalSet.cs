@@ -31,7 +31,7 @@ namespace RPM2_ViewModel
             {
                 switch (((BaseSetViewModel)@object).Type)
                 {
-                    case SetType.Trunk:
+                    case SetType.TRUNK:
                         TrunkSetViewModel trunkSetModel = @object as TrunkSetViewModel;
                         if (!string.IsNullOrEmpty(CommonFunctionalities.DefaultGlobalSetDir) && !string.IsNullOrEmpty(trunkSetModel.Name))
                         {
@@ -67,7 +67,7 @@ namespace RPM2_ViewModel
                             }
                         }
                         break;
-                    case SetType.Conventional:
+                    case SetType.CONV:
                         ConvSetViewModel convSetModel = @object as ConvSetViewModel;
                         if (!string.IsNullOrEmpty(CommonFunctionalities.DefaultGlobalSetDir) && !string.IsNullOrEmpty(convSetModel.Name))
                         {
@@ -103,7 +103,7 @@ namespace RPM2_ViewModel
                             }
                         }
                         break;
-                    case SetType.EDACSGroup:
+                    case SetType.EGROUP:
                         EDACSGroupSet edacsSetModel = @object as EDACSGroupSet;
                         if (!string.IsNullOrEmpty(CommonFunctionalities.DefaultGlobalSetDir) && !string.IsNullOrEmpty(edacsSetModel.Name))
                         {
@@ -137,7 +137,7 @@ namespace RPM2_ViewModel
                             }
                         }
                         break;
-                    case SetType.PhoneCall:
+                    case SetType.PHONE:
                         PhoneCallSet phoneCallModel = @object as PhoneCallSet;
                         if (!string.IsNullOrEmpty(CommonFunctionalities.DefaultGlobalSetDir) && !string.IsNullOrEmpty(phoneCallModel.Name))
                         {
@@ -171,7 +171,7 @@ namespace RPM2_ViewModel
                             }
                         }
                         break;
-                    case SetType.IndividualCall:
+                    case SetType.ICALL:
                         IndividualCallSet individualCallSet = @object as IndividualCallSet;
                         if (!string.IsNullOrEmpty(CommonFunctionalities.DefaultGlobalSetDir) && !string.IsNullOrEmpty(individualCallSet.Name))
                         {
@@ -205,7 +205,7 @@ namespace RPM2_ViewModel
                         break;
                     case SetType.Scan:
                         break;
-                    case SetType.P25Conventional:
+                    case SetType.P25CONV:
                         P25ConvSetViewModel p25ConvSetModel = @object as P25ConvSetViewModel;
                         if (!string.IsNullOrEmpty(CommonFunctionalities.DefaultGlobalSetDir) && !string.IsNullOrEmpty(p25ConvSetModel.Name))
                         {
@@ -250,7 +250,7 @@ namespace RPM2_ViewModel
                             }
                         }
                         break;
-                    case SetType.P25Groups:
+                    case SetType.P25GROUP:
                         P25GroupSet p25GroupModel = @object as P25GroupSet;
                         if (!string.IsNullOrEmpty(CommonFunctionalities.DefaultGlobalSetDir) && !string.IsNullOrEmpty(p25GroupModel.Name))
                         {
@@ -295,7 +295,7 @@ namespace RPM2_ViewModel
                             }
                         }
                         break;
-                    case SetType.EdacsIpGroups:
+                    case SetType.EAGROUP:
                         {
                             EdacsIpGroupSet edacsIpGroupModel = @object as EdacsIpGroupSet;
                             if (!string.IsNullOrEmpty(CommonFunctionalities.DefaultGlobalSetDir) && !string.IsNullOrEmpty(edacsIpGroupModel.Name))
@@ -335,7 +335,7 @@ namespace RPM2_ViewModel
                         }
                     case SetType.PhoneBook:
                         break;
-                    case SetType.ChannelIden:
+                    case SetType.IDEN:
                         IdenSetViewModel idenScan = @object as IdenSetViewModel;
                         if (!string.IsNullOrEmpty(CommonFunctionalities.DefaultGlobalSetDir) && !string.IsNullOrEmpty(idenScan.Name))
                         {

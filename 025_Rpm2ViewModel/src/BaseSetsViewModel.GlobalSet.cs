@@ -27,7 +27,7 @@ namespace RPM2_ViewModel
                     RPM2_Utilities.ProgressBar.ShowProgressBar("Making Set(s) Global");
                     switch (setType)
                     {
-                        case SetType.Trunk:
+                        case SetType.TRUNK:
                             {
                                 TrunkSetViewModel trunkSet = (TrunkSetViewModel)obj;
                                 string path = CommonFunctionalities.DefaultGlobalSetDir + "\\" + trunkSet.Name + ".trx";
@@ -79,7 +79,7 @@ namespace RPM2_ViewModel
                                 }
                             }
                             break;
-                        case SetType.Conventional:
+                        case SetType.CONV:
                             {
                                 ConvSetViewModel convSet = (ConvSetViewModel)obj;
                                 string path = CommonFunctionalities.DefaultGlobalSetDir + "\\" + convSet.Name + ".cvx";
@@ -110,7 +110,7 @@ namespace RPM2_ViewModel
                                 }
                             }
                             break;
-                        case SetType.EdacsGroup:
+                        case SetType.EGROUP:
                             {
                                 EDACSGroupSet edacsGrpSet = (EDACSGroupSet)obj;
                                 string path = CommonFunctionalities.DefaultGlobalSetDir + "\\" + edacsGrpSet.Name + ".egx";
@@ -138,7 +138,7 @@ namespace RPM2_ViewModel
                                 }
                             }
                             break;
-                        case SetType.PhoneCall:
+                        case SetType.PHONE:
                             {
                                 PhoneCallSet phoneCallSet = (PhoneCallSet)obj;
                                 string path = CommonFunctionalities.DefaultGlobalSetDir + "\\" + phoneCallSet.Name + ".phx";
@@ -166,7 +166,7 @@ namespace RPM2_ViewModel
                                 }
                             }
                             break;
-                        case SetType.IndividualCall:
+                        case SetType.ICALL:
                             {
                                 // Every individual call has its P25 WAN reference cleared before
                                 // the save, so the global file holds no WAN link from this
@@ -227,7 +227,7 @@ namespace RPM2_ViewModel
                             break;
                         case SetType.P25Trunking:
                             break;
-                        case SetType.P25Conventional:
+                        case SetType.P25CONV:
                             {
                                 // Unlike the trunk and conventional cases, the P25 conventional
                                 // set runs no business rules after saving.
@@ -253,7 +253,7 @@ namespace RPM2_ViewModel
                                 }
                             }
                             break;
-                        case SetType.P25Group:
+                        case SetType.P25GROUP:
                             {
                                 P25GroupSet p25GrpSet = (P25GroupSet)obj;
                                 string path = CommonFunctionalities.DefaultGlobalSetDir + "\\" + p25GrpSet.Name + ".pgx";
@@ -282,7 +282,7 @@ namespace RPM2_ViewModel
                                 }
                             }
                             break;
-                        case SetType.EdacsIPGroup:
+                        case SetType.EAGROUP:
                             {
                                 EdacsIpGroupSet edacsIPGrpSet = (EdacsIpGroupSet)obj;
                                 string path = CommonFunctionalities.DefaultGlobalSetDir + "\\" + edacsIPGrpSet.Name + ".eigx";
@@ -311,7 +311,7 @@ namespace RPM2_ViewModel
                             break;
                         case SetType.LTRTrunking:
                             break;
-                        case SetType.Iden:
+                        case SetType.IDEN:
                             {
                                 // The Iden set takes "All" as its radio type and runs no business
                                 // rules after saving.

@@ -38,7 +38,7 @@ namespace RPM2_ViewModel
                 // The list-view publish is wrapped in IsEventAttached true and false, so it runs
                 // as a navigation step only. The flag is cleared before the hyperlink event is
                 // published. Keep the same order in every branch.
-                if (tBaseSetViewModel.Type == SetType.Conv) //Conv
+                if (tBaseSetViewModel.Type == SetType.CONV) //Conv
                 {
                     CurrentPersonalityModel.IsEventAttached = true;
                     //The Event is being published purely to make set list window navigation, so that selected set is visible even after list is scrolled.
@@ -50,7 +50,7 @@ namespace RPM2_ViewModel
                     // time the set is selected in it.
                     CurrentPersonalityModel.PersonalityEventAggregator.Publish(new ConSetHyperlinkEA(SelectedSet.CurrentSetModel));
                 }
-                else if (tBaseSetViewModel.Type == SetType.Trunk)
+                else if (tBaseSetViewModel.Type == SetType.TRUNK)
                 {
                     CurrentPersonalityModel.IsEventAttached = true;
                     //The Event is being published purely to make set list window navigation, so that selected set is visible even after list is scrolled.
@@ -58,7 +58,7 @@ namespace RPM2_ViewModel
                     CurrentPersonalityModel.IsEventAttached = false;
                     CurrentPersonalityModel.PersonalityEventAggregator.Publish(new TrunkSetHyperlinkEA(SelectedSet.CurrentSetModel));
                 }
-                else if (tBaseSetViewModel.Type == SetType.P25Group)
+                else if (tBaseSetViewModel.Type == SetType.P25GROUP)
                 {
                     CurrentPersonalityModel.IsEventAttached = true;
                     //The Event is being published purely to make set list window navigation, so that selected set is visible even after list is scrolled.
@@ -66,7 +66,7 @@ namespace RPM2_ViewModel
                     CurrentPersonalityModel.IsEventAttached = false;
                     CurrentPersonalityModel.PersonalityEventAggregator.Publish(new P25GroupSetHyperlinkEA(SelectedSet.CurrentSetModel));
                 }
-                else if (tBaseSetViewModel.Type == SetType.P25Conv)
+                else if (tBaseSetViewModel.Type == SetType.P25CONV)
                 {
                     CurrentPersonalityModel.IsEventAttached = true;
                     //The Event is being published purely to make set list window navigation, so that selected set is visible even after list is scrolled.
@@ -75,7 +75,7 @@ namespace RPM2_ViewModel
                     CurrentPersonalityModel.IsEventAttached = false;
                     CurrentPersonalityModel.PersonalityEventAggregator.Publish(new P25ConSetHyperlinkEA(SelectedSet.CurrentSetModel));
                 }
-                else if (tBaseSetViewModel.Type == SetType.Phone)
+                else if (tBaseSetViewModel.Type == SetType.PHONE)
                 {
                     CurrentPersonalityModel.IsEventAttached = true;
                     //The Event is being published purely to make set list window navigation, so that selected set is visible even after list is scrolled.
@@ -83,7 +83,7 @@ namespace RPM2_ViewModel
                     CurrentPersonalityModel.IsEventAttached = false;
                     CurrentPersonalityModel.PersonalityEventAggregator.Publish(new PhoneSetHyperlinkEA(SelectedSet.CurrentSetModel));
                 }
-                else if (tBaseSetViewModel.Type == SetType.Icall)
+                else if (tBaseSetViewModel.Type == SetType.ICALL)
                 {
                     CurrentPersonalityModel.IsEventAttached = true;
                     //The Event is being published purely to make set list window navigation, so that selected set is visible even after list is scrolled.
@@ -91,7 +91,7 @@ namespace RPM2_ViewModel
                     CurrentPersonalityModel.IsEventAttached = false;
                     CurrentPersonalityModel.PersonalityEventAggregator.Publish(new ICallSetHyperlinkEA(SelectedSet.CurrentSetModel));
                 }
-                else if (tBaseSetViewModel.Type == SetType.Idens)
+                else if (tBaseSetViewModel.Type == SetType.IDEN)
                 {
                     CurrentPersonalityModel.IsEventAttached = true;
                     //The Event is being published purely to make set list window navigation, so that selected set is visible even after list is scrolled.
@@ -99,7 +99,7 @@ namespace RPM2_ViewModel
                     CurrentPersonalityModel.IsEventAttached = false;
                     CurrentPersonalityModel.PersonalityEventAggregator.Publish(new IdenSetHyperlinkEA(SelectedSet.CurrentSetModel));
                 }
-                else if (tBaseSetViewModel.Type == SetType.Edacs)
+                else if (tBaseSetViewModel.Type == SetType.EGROUP)
                 {
                     CurrentPersonalityModel.IsEventAttached = true;
                     //The Event is being published purely to make set list window navigation, so that selected set is visible even after list is scrolled.
@@ -108,7 +108,7 @@ namespace RPM2_ViewModel
                     CurrentPersonalityModel.IsEventAttached = false;
                     CurrentPersonalityModel.PersonalityEventAggregator.Publish(new EDACSGroupSetHyperlinkEA(SelectedSet.CurrentSetModel));
                 }
-                else if (tBaseSetViewModel.Type == SetType.Edacsip)
+                else if (tBaseSetViewModel.Type == SetType.EAGROUP)
                 {
                     CurrentPersonalityModel.IsEventAttached = true;
                     //The Event is being published purely to make set list window navigation, so that selected set is visible even after list is scrolled.
@@ -314,7 +314,7 @@ namespace RPM2_ViewModel
 
                 // Type and TypeOfSet must agree. TypeOfSet "TRUNK" is the key that
                 // viewModel_IsNameUnique matches on.
-                tsetViewModel.Type = SetType.Trunk;
+                tsetViewModel.Type = SetType.TRUNK;
                 tsetViewModel.TypeOfSet = "TRUNK";
                 // Each property is assigned its own value. This most likely makes the setter raise
                 // its change notification; the value itself does not change.
@@ -616,23 +616,23 @@ namespace RPM2_ViewModel
                             // This demotion is the lasting effect of the loop. It happens even if
                             // the message box is dismissed without being read.
                             setModel.Scope = false;
-                            if (setModel.Type == SetType.Trunk)
+                            if (setModel.Type == SetType.TRUNK)
                                 tempTHSet = tempTHSet + setModel.Name + ", ";
-                            else if (setModel.Type == SetType.Conv)
+                            else if (setModel.Type == SetType.CONV)
                                 tempCVPSet = tempCVPSet + setModel.Name + ", ";
-                            else if (setModel.Type == SetType.P25Conv)
+                            else if (setModel.Type == SetType.P25CONV)
                                 tempIGSSet = tempIGSSet + setModel.Name + ", ";
-                            else if (setModel.Type == SetType.P25Group)
+                            else if (setModel.Type == SetType.P25GROUP)
                                 tempP25GSSet = tempP25GSSet + setModel.Name + ", ";
-                            else if (setModel.Type == SetType.Edacsip)
+                            else if (setModel.Type == SetType.EAGROUP)
                                 tempEGISet = tempEGISet + setModel.Name + ", ";
-                            else if (setModel.Type == SetType.Idens)
+                            else if (setModel.Type == SetType.IDEN)
                                 tempIDENSet = tempIDENSet + setModel.Name + ", ";
-                            else if (setModel.Type == SetType.Icall)
+                            else if (setModel.Type == SetType.ICALL)
                                 tempIndiSet = tempIndiSet + setModel.Name + ", ";
-                            else if (setModel.Type == SetType.Phone)
+                            else if (setModel.Type == SetType.PHONE)
                                 tempPSet = tempPSet + setModel.Name + ", ";
-                            else if (setModel.Type == SetType.Edacs)
+                            else if (setModel.Type == SetType.EGROUP)
                                 tempEDSet = tempEDSet + setModel.Name + ", ";
                         }
                         // A type with no queued sets stays null and gets no line in the message.
@@ -707,23 +707,23 @@ namespace RPM2_ViewModel
                             // Scope is set to false here as well, so the blocked set stays local
                             // in the personality.
                             setModel.Scope = false;
-                            if (setModel.Type == SetType.Trunk)
+                            if (setModel.Type == SetType.TRUNK)
                                 tempTHSet = tempTHSet + setModel.Name + ", ";
-                            else if (setModel.Type == SetType.Conv)
+                            else if (setModel.Type == SetType.CONV)
                                 tempCVPSet = tempCVPSet + setModel.Name + ", ";
-                            else if (setModel.Type == SetType.P25Conv)
+                            else if (setModel.Type == SetType.P25CONV)
                                 tempIGSSet = tempIGSSet + setModel.Name + ", ";
-                            else if (setModel.Type == SetType.P25Group)
+                            else if (setModel.Type == SetType.P25GROUP)
                                 tempP25GSSet = tempP25GSSet + setModel.Name + ", ";
-                            else if (setModel.Type == SetType.Edacsip)
+                            else if (setModel.Type == SetType.EAGROUP)
                                 tempEGISet = tempEGISet + setModel.Name + ", ";
-                            else if (setModel.Type == SetType.Idens)
+                            else if (setModel.Type == SetType.IDEN)
                                 tempIDENSet = tempIDENSet + setModel.Name + ", ";
-                            else if (setModel.Type == SetType.Icall)
+                            else if (setModel.Type == SetType.ICALL)
                                 tempIndiSet = tempIndiSet + setModel.Name + ", ";
-                            else if (setModel.Type == SetType.Phone)
+                            else if (setModel.Type == SetType.PHONE)
                                 tempPSet = tempPSet + setModel.Name + ", ";
-                            else if (setModel.Type == SetType.Edacs)
+                            else if (setModel.Type == SetType.EGROUP)
                                 tempEDSet = tempEDSet + setModel.Name + ", ";
                         }
                         if (!string.IsNullOrEmpty(tempCVPSet))

@@ -66,7 +66,7 @@ namespace RPM2_ViewModel
                 }
 				else {
 					switch (setType) {
-					case SetType.TrunkSet:
+					case SetType.TRUNK:
 					{
 						foreach (TrunkSetViewModel trunkSetViewModel in SelectedTrunkSets) {
 							if (trunkSetViewModel.IsEditable) {
@@ -111,7 +111,7 @@ namespace RPM2_ViewModel
 												}
 												if (isSystemFile)
 												{
-                                                    MakeGlobalSet(trunkSetViewModel, SetType.TrunkSet);
+                                                    MakeGlobalSet(trunkSetViewModel, SetType.TRUNK);
                                                     Logger.Info(Logger.ScreenType.BaseSets, "BaseSetsViewModel", new object[] { "MakeGlobal()", "Created Global Set: ", trunkSetViewModel.Name });
                                                 }
                                             }
@@ -145,7 +145,7 @@ namespace RPM2_ViewModel
                                         {
                                             if (!string.IsNullOrEmpty(trunkSetViewModel.Name))
                                             {
-                                                MakeGlobalSet(trunkSetViewModel, SetType.TrunkSet);
+                                                MakeGlobalSet(trunkSetViewModel, SetType.TRUNK);
                                                 Logger.Info(Logger.ScreenType.BaseSets, "BaseSetsViewModel", new object[] { "MakeGlobal()", "Created Global Set: ", trunkSetViewModel.Name });
                                             }
                                         }
@@ -172,7 +172,7 @@ namespace RPM2_ViewModel
 
                         break;
                     }
-                    case SetType.ConvSet:
+                    case SetType.CONV:
                     {
                         // Conventional sets are not filtered by IsEditable, so this case never
                         // adds to the AAC message.
@@ -197,7 +197,7 @@ namespace RPM2_ViewModel
                                             }
                                             if (isSystemFile)
                                             {
-                                                MakeGlobalSet(convSet, SetType.ConvSet);
+                                                MakeGlobalSet(convSet, SetType.CONV);
                                                 Logger.Info(Logger.ScreenType.BaseSets, "BaseSetsViewModel", new object[] { "MakeGlobal()", "Created Global Set: ", convSet.Name });
                                             }
                                             else
@@ -225,7 +225,7 @@ namespace RPM2_ViewModel
                                     {
                                         if (!string.IsNullOrEmpty(convSet.Name))
                                         {
-                                            MakeGlobalSet(convSet, SetType.ConvSet);
+                                            MakeGlobalSet(convSet, SetType.CONV);
                                             Logger.Info(Logger.ScreenType.BaseSets, "BaseSetsViewModel", new object[] { "MakeGlobal()", "Created Global Set: ", convSet.Name });
                                         }
                                     }
@@ -241,7 +241,7 @@ namespace RPM2_ViewModel
 
                         break;
                         }
-                    case SetType.EdacsSet:
+                    case SetType.EGROUP:
                         // EDACS group sets follow the trunk-set flow but use the ".egx" extension.
                         foreach (EDACSGroupSet edacsSet in SelectedEdacsGroupSets)
                         {
@@ -272,7 +272,7 @@ namespace RPM2_ViewModel
                                                 }
                                                 if (isSystemFile)
 												{
-                                                    MakeGlobalSet(edacsSet, SetType.EdacsSet);
+                                                    MakeGlobalSet(edacsSet, SetType.EGROUP);
                                                     Logger.Info(Logger.ScreenType.BaseSets, "BaseSetsViewModel", new object[] { "MakeGlobal()", "Created Global Set: ", edacsSet.Name });
                                                 }
                                                 else
@@ -306,7 +306,7 @@ namespace RPM2_ViewModel
                                         {
                                             if (!string.IsNullOrEmpty(edacsSet.Name))
                                             {
-                                                MakeGlobalSet(edacsSet, SetType.EdacsSet);
+                                                MakeGlobalSet(edacsSet, SetType.EGROUP);
                                                 Logger.Info(Logger.ScreenType.BaseSets, "BaseSetsViewModel", new object[] { "MakeGlobal()", "Created Global Set: ", edacsSet.Name });
                                             }
                                         }
@@ -327,7 +327,7 @@ namespace RPM2_ViewModel
                         }
 
                         break;
-                    case SetType.PhoneCallSet:
+                    case SetType.PHONE:
                         // Phone call sets are not filtered by IsEditable, so none are reported as
                         // AAC.
                         foreach (PhoneCallSet phoneCallSet in SelectedPhoneCallSets)
@@ -357,7 +357,7 @@ namespace RPM2_ViewModel
                                             }
                                             if (isSystemFile)
                                             {
-                                                MakeGlobalSet(phoneCallSet, SetType.PhoneCallSet);
+                                                MakeGlobalSet(phoneCallSet, SetType.PHONE);
                                                 Logger.Info(Logger.ScreenType.BaseSets, "BaseSetsViewModel", new object[] { "MakeGlobal()", "Created Global Set: ", phoneCallSet.Name });
                                             }
                                             else
@@ -380,7 +380,7 @@ namespace RPM2_ViewModel
                                     {
                                         if (!string.IsNullOrEmpty(phoneCallSet.Name))
                                         {
-                                            MakeGlobalSet(phoneCallSet, SetType.PhoneCallSet);
+                                            MakeGlobalSet(phoneCallSet, SetType.PHONE);
                                             Logger.Info(Logger.ScreenType.BaseSets, "BaseSetsViewModel", new object[] { "MakeGlobal()", "Created Global Set: ", phoneCallSet.Name });
                                         }
                                     }
@@ -394,7 +394,7 @@ namespace RPM2_ViewModel
                         }
                         break;
                     // Individual call sets follow the trunk-set flow with the ".icx" extension.
-                    case SetType.IndividualCallSet:
+                    case SetType.ICALL:
                         foreach (IndividualCallSet indvlSet in SelectedIndividualCallSets)
                         {
                             if (indvlSet.IsEditable)
@@ -424,7 +424,7 @@ namespace RPM2_ViewModel
                                                 }
                                                 if (isSystemFile)
                                                 {
-                                                    MakeGlobalSet(indvlSet, SetType.IndividualCallSet);
+                                                    MakeGlobalSet(indvlSet, SetType.ICALL);
                                                     Logger.Info(Logger.ScreenType.BaseSets, "BaseSetsViewModel", new object[] { "MakeGlobal()", "Created Global Set: ", indvlSet.Name });
                                                 }
                                             }
@@ -453,7 +453,7 @@ namespace RPM2_ViewModel
                                         {
                                             if (!string.IsNullOrEmpty(indvlSet.Name))
                                             {
-                                                MakeGlobalSet(indvlSet, SetType.IndividualCallSet);
+                                                MakeGlobalSet(indvlSet, SetType.ICALL);
                                                 Logger.Info(Logger.ScreenType.BaseSets, "BaseSetsViewModel", new object[] { "MakeGlobal()", "Created Global Set: ", indvlSet.Name });
                                             }
                                         }
@@ -475,12 +475,12 @@ namespace RPM2_ViewModel
                         break;
                     // These conventional variants cannot be made global here. The call is only
                     // logged, and the user gets no message.
-                    case SetType.p25ConvSet:
+                    case SetType.P25CONV:
                     case SetType.tdmaConvSet:
                     case SetType.p25TDMAConvSet:
                         Logger.Info(Logger.ScreenType.BaseSets, "BaseSetsViewModel", new object[] { "MakeGlobal()", "Invalid set type selection" });
                         break;
-                    case SetType.P25GrpSet:
+                    case SetType.P25GROUP:
                         // This case goes through the selected P25 conventional sets, not P25 group
                         // sets. Each is written with the P25GrpSet type and the ".pcx" extension.
                         foreach (P25ConvSetViewModel p25ConvSet in SelectedP25ConvSets)
@@ -520,7 +520,7 @@ namespace RPM2_ViewModel
                                             }
                                             if (isSystemFile)
                                             {
-                                                MakeGlobalSet(p25ConvSet, SetType.P25GrpSet);
+                                                MakeGlobalSet(p25ConvSet, SetType.P25GROUP);
                                                 Logger.Info(Logger.ScreenType.BaseSets, "BaseSetsViewModel", new object[] { "MakeGlobal()", "Created Global Set: ", p25ConvSet.Name });
                                             }
                                             else
@@ -543,7 +543,7 @@ namespace RPM2_ViewModel
                                     {
                                         if (!string.IsNullOrEmpty(p25ConvSet.Name))
                                         {
-                                            MakeGlobalSet(p25ConvSet, SetType.P25GrpSet);
+                                            MakeGlobalSet(p25ConvSet, SetType.P25GROUP);
                                             Logger.Info(Logger.ScreenType.BaseSets, "BaseSetsViewModel", new object[] { "MakeGlobal()", "Created Global Set: ", p25ConvSet.Name });
                                         }
                                     }
@@ -691,7 +691,7 @@ namespace RPM2_ViewModel
                         }
                         break;
                     // EDACS IP group sets follow the trunk-set flow with the ".eigx" extension.
-                    case SetType.EDACSIPGrpSet:
+                    case SetType.EAGROUP:
                         foreach (EdacsIpGroupSet edacsSet in SelectedEdacsIpGroupSets)
                         {
                             if (edacsSet.IsEditable)
@@ -721,7 +721,7 @@ namespace RPM2_ViewModel
                                                 }
                                                 if (isSystemFile)
                                                 {
-                                                    MakeGlobalSet(edacsSet, SetType.EDACSIPGrpSet);
+                                                    MakeGlobalSet(edacsSet, SetType.EAGROUP);
                                                     Logger.Info(Logger.ScreenType.BaseSets, "BaseSetsViewModel", new object[] { "MakeGlobal()", "Created Global Set: ", edacsSet.Name });
                                                 }
                                             }
@@ -751,7 +751,7 @@ namespace RPM2_ViewModel
                                         {
                                             if (!string.IsNullOrEmpty(edacsSet.Name))
                                             {
-                                                MakeGlobalSet(edacsSet, SetType.EDACSIPGrpSet);
+                                                MakeGlobalSet(edacsSet, SetType.EAGROUP);
                                                 Logger.Info(Logger.ScreenType.BaseSets, "BaseSetsViewModel", new object[] { "MakeGlobal()", "Created Global Set: ", edacsSet.Name });
                                             }
                                         }
@@ -775,7 +775,7 @@ namespace RPM2_ViewModel
                     case SetType.TDMAConfigSet:
                         Logger.Info(Logger.ScreenType.BaseSets, "BaseSetsViewModel", new object[] { "MakeGlobal()", "Invalid set type selection" });
                         break;
-                    case SetType.IdenSet:
+                    case SetType.IDEN:
                         {
                             // Identity sets follow the trunk-set flow with the ".dcx" extension.
                             foreach (IdenSetViewModel idenSet in SelectedIdenSets)
@@ -807,7 +807,7 @@ namespace RPM2_ViewModel
                                                     }
                                                     if (isSystemFile)
                                                     {
-                                                        MakeGlobalSet(idenSet, SetType.IdenSet);
+                                                        MakeGlobalSet(idenSet, SetType.IDEN);
                                                         Logger.Info(Logger.ScreenType.BaseSets, "BaseSetsViewModel", new object[] { "MakeGlobal()", "Created Global Set: ", idenSet.Name });
                                                     }
                                                 }
@@ -837,7 +837,7 @@ namespace RPM2_ViewModel
                                             {
                                                 if (!string.IsNullOrEmpty(idenSet.Name))
                                                 {
-                                                    MakeGlobalSet(idenSet, SetType.IdenSet);
+                                                    MakeGlobalSet(idenSet, SetType.IDEN);
                                                     Logger.Info(Logger.ScreenType.BaseSets, "BaseSetsViewModel", new object[] { "MakeGlobal()", "Created Global Set: ", idenSet.Name });
                                                 }
                                             }

@@ -40,7 +40,7 @@ namespace RPM2_ViewModel
 
                 switch (setType)
                 {
-                    case SetType.TrunkLocalSet:
+                    case SetType.TRUNK:
                         // Only trunk sets and P25 groups ask for confirmation. Answering No skips
                         // the loop, so the builder stays null and no list is shown.
                         if (RPMMessageBox.Show(Translate.Translate("MakeLocalMessage").ToString(), "Make Local",
@@ -77,7 +77,7 @@ namespace RPM2_ViewModel
                         }
 
                         break;
-                    case SetType.ConvLocalSet:
+                    case SetType.CONV:
                         // Conventional sets have no IsEditable check, so every selected one with
                         // shared scope is made local.
                         foreach (ConvSetViewModel convSet in SelectedConvSets)
@@ -87,7 +87,7 @@ namespace RPM2_ViewModel
                             Logger.Info(Logger.ScreenType.RPM, nameof(BaseSetsViewModel), "MakeLocal()", "Made Local Set: ", convSet.Name);
                         }
                         break;
-                    case SetType.EdacsLocalGroup:
+                    case SetType.EGROUP:
                         // The builder is not reset between cases. This is safe only because a
                         // single call runs exactly one case.
                         foreach (EDACSGroupSet trunkSet in SelectedEdacsGroupSets)
@@ -112,7 +112,7 @@ namespace RPM2_ViewModel
                         break;
                     // Phone call sets are made local without an editability check or a
                     // confirmation prompt.
-                    case SetType.PhoneCallLocalSet:
+                    case SetType.PHONE:
                         foreach (PhoneCallSet trunkSet in SelectedPhoneCallSets)
                         {
                             if (trunkSet.Scope)
@@ -122,7 +122,7 @@ namespace RPM2_ViewModel
                         break;
                     // The heading shown for these non-editable sets uses the same AACSetGlobalIden
                     // text as the EDACS and IDEN cases.
-                    case SetType.IndividualCallSet:
+                    case SetType.ICALL:
                         foreach (IndividualCallSet individualCallSet in SelectedIndividualCallSets)
                         {
                             if (!individualCallSet.IsEditable)
@@ -154,7 +154,7 @@ namespace RPM2_ViewModel
                         }
                         break;
 
-                    case SetType.P25LocalGroup:
+                    case SetType.P25GROUP:
                         if (RPMMessageBox.Show(Translate.Translate("MakeLocalMessage").ToString(), "Make Local",
                                 MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                         {
@@ -205,7 +205,7 @@ namespace RPM2_ViewModel
                             RPMMessageBox.Show(unMakeLocalSetNames.ToString(), "AAC Global Set", MessageBoxButton.OK);
                         }
                         break;
-                    case SetType.IdenLocalSet:
+                    case SetType.IDEN:
                         // IDEN sets follow the same collect-or-make-local rule and use the same
                         // message heading.
                         foreach (IdenSetViewModel trunkSet in SelectedIdenSets)

@@ -389,7 +389,7 @@ namespace RPM2_ViewModel
                     p25GroupSetViewModel.IsNameUnique += new EventHandler<ValidStringEventArgs>(viewModel_IsNameUnique);
                     p25GroupSetViewModel.Name = p25GroupSetViewModel.Name;
                     p25GroupSetViewModel.ItemsCount = p25GroupSetViewModel.ItemsCount;
-                    p25GroupSetViewModel.Type = SetType.P25G;
+                    p25GroupSetViewModel.Type = SetType.P25GROUP;
                     p25GroupSetViewModel.TypeOfSet = "P25G";
                     // New P25 group sets start with system ID 0, both in decimal and hex form.
                     p25GroupSetViewModel.SystemId = "0";
@@ -493,7 +493,7 @@ namespace RPM2_ViewModel
                     // set.
                     p25cfsetViewModel.VotingThershold = "0";
                     p25cfsetViewModel.RSSIDelayTime = "0";
-                    p25cfsetViewModel.Type = SetType.P25C;
+                    p25cfsetViewModel.Type = SetType.P25CONV;
                     p25cfsetViewModel.TypeOfSet = "P25CONV";
                     // Shares this view model's P25 group set list, so the new set sees group sets
                     // added later without being rebuilt.
@@ -618,7 +618,7 @@ namespace RPM2_ViewModel
 
                     edacsGroupSetViewModel.IsNameUnique += new EventHandler<ValidStringEventArgs>(viewModel_IsNameUnique);
                     edacsGroupSetViewModel.ItemsCount = edacsGroupSetViewModel.ItemsCount;
-                    edacsGroupSetViewModel.Type = SetType.EDACSGRP;
+                    edacsGroupSetViewModel.Type = SetType.EGROUP;
                     edacsGroupSetViewModel.TypeOfSet = "EDSG";
 
                     if (IsGlobalPage == true)
@@ -654,7 +654,7 @@ namespace RPM2_ViewModel
 
                     EIpGroupSetViewModel.IsNameUnique += new EventHandler<ValidStringEventArgs>(viewModel_IsNameUnique);
                     EIpGroupSetViewModel.ItemsCount = EIpGroupSetViewModel.ItemsCount;
-                    EIpGroupSetViewModel.Type = SetType.EIPGRP;
+                    EIpGroupSetViewModel.Type = SetType.EAGROUP;
                     EIpGroupSetViewModel.TypeOfSet = "EIPGS";
 
                     if (IsGlobalPage == true)

@@ -68,32 +68,32 @@ namespace RPM2_ViewModel
             // types sends several navigation events, and the last one sent wins.
             foreach (var item in lstselectedSets)
             {
-                if (item.Type == SetType.ConvFrequency)
+                if (item.Type == SetType.CONV)
                 {
                     // Each branch picks the empty list page when its collection holds no sets, and
                     // the detailed page otherwise. The check uses the whole collection, not the
                     // selection.
                     _eventAggregator.PublishOnUIThreadAsync(ConvFreqSetsList.Count <= 0 ? ViewModelEnum.SetsPage : ViewModelEnum.SetDetailedPage);
                 }
-                else if (item.Type == SetType.P25ConvFrequency)
+                else if (item.Type == SetType.P25CONV)
                 {
                     _eventAggregator.PublishOnUIThreadAsync(P25ConvSets.Count <= 0 ? ViewModelEnum.P25ConvFreqSetsPage : ViewModelEnum.P25ConvFreqDetailedPage);
                 }
-                else if (item.Type == SetType.Trunk)
+                else if (item.Type == SetType.TRUNK)
                 {
                     // Trunk sets fall back to the general global sets page rather than a trunk
                     // list page when none exist.
                     _eventAggregator.PublishOnUIThreadAsync(TrunkSets.Count <= 0 ? ViewModelEnum.GlobalSetsPage : ViewModelEnum.TrunkSetDetailedPage);
                 }
-                else if (item.Type == SetType.P25Group)
+                else if (item.Type == SetType.P25GROUP)
                 {
                     _eventAggregator.PublishOnUIThreadAsync(P25GroupSets.Count <= 0 ? ViewModelEnum.P25GroupSetsPage : ViewModelEnum.P25GroupDetailedPage);
                 }
-                else if (item.Type == SetType.PhoneCall)
+                else if (item.Type == SetType.PHONE)
                 {
                     _eventAggregator.PublishOnUIThreadAsync(PhoneCallSets.Count <= 0 ? ViewModelEnum.PhoneCallSetsPage : ViewModelEnum.PhoneCallDetailsedPage);
                 }
-                else if (item.Type == SetType.IndividualCall)
+                else if (item.Type == SetType.ICALL)
                 {
                     _eventAggregator.PublishOnUIThreadAsync(IndividualCallSets.Count <= 0 ? ViewModelEnum.IndividualCallSetsPage : ViewModelEnum.IndividualCallDetailsedPage);
                 }
@@ -101,11 +101,11 @@ namespace RPM2_ViewModel
                 {
                     _eventAggregator.PublishOnUIThreadAsync(IdenSets.Count <= 0 ? ViewModelEnum.IdenGlobalSetsPage : ViewModelEnum.IdenDetailedPage);
                 }
-                else if (item.Type == SetType.EDACS)
+                else if (item.Type == SetType.EGROUP)
                 {
                     _eventAggregator.PublishOnUIThreadAsync(EDACSGroupSets.Count <= 0 ? ViewModelEnum.EdacsSetsPage : ViewModelEnum.EdacsGroupSetDetailsPage);
                 }
-                else if (item.Type == SetType.EDACSIP)
+                else if (item.Type == SetType.EAGROUP)
                 {
                     _eventAggregator.PublishOnUIThreadAsync(EdacsIpGroupSets.Count <= 0 ? ViewModelEnum.EdacsIpGroupSetsPage : ViewModelEnum.EdacsIpGroupSetDetailsPage);
                 }

@@ -40,7 +40,7 @@ namespace RPM2_ViewModel
                             for (int i = 0; i < _selectedSets.Count; i++)
                             {
                                 var obj = _selectedSets[i];
-                                if (((BaseSetViewModel)obj).Type == SetType.Trunk)
+                                if (((BaseSetViewModel)obj).Type == SetType.TRUNK)
                                 {
                                     var trunkSet = obj as TrunkSetViewModel;
                                     bool trunkSetesReferenceinOtherSets = false;
@@ -106,7 +106,7 @@ namespace RPM2_ViewModel
                                 for (int i = 0; i < setCollection.Count; i++)
                                 {
                                     var obj = setCollection[i];
-                                    if (((BaseSetViewModel)obj).Type == SetType.Trunk)
+                                    if (((BaseSetViewModel)obj).Type == SetType.TRUNK)
                                     {
                                         if (((TrunkSetViewModel)obj).IsEditable)
                                         {
@@ -122,7 +122,7 @@ namespace RPM2_ViewModel
                                             lst.AppendLine(string.Format("\nSet Name - {0}", ((BaseSetViewModel)obj).Name));
                                         }
                                     }
-                                    else if (((BaseSetViewModel)obj).Type == SetType.Iden)
+                                    else if (((BaseSetViewModel)obj).Type == SetType.IDEN)
                                     {
                                         if (((IdenSetViewModel)obj).IsEditable)
                                         {
@@ -137,7 +137,7 @@ namespace RPM2_ViewModel
                                             lst.AppendLine(string.Format("\nSet Name - {0}", ((BaseSetViewModel)obj).Name));
                                         }
                                     }
-                                    else if (((BaseSetViewModel)obj).Type == SetType.IndividualCall)
+                                    else if (((BaseSetViewModel)obj).Type == SetType.ICALL)
                                     {
                                         // An individual call set can be deleted only if the set is
                                         // editable and every call inside it is editable. A single
@@ -169,7 +169,7 @@ namespace RPM2_ViewModel
                                         }
 
                                     }
-                                    else if (((BaseSetViewModel)obj).Type == SetType.P25Gset)
+                                    else if (((BaseSetViewModel)obj).Type == SetType.P25GROUP)
                                     {
                                         if (((P25GroupSet)obj).IsEditable)
                                         {
@@ -228,7 +228,7 @@ namespace RPM2_ViewModel
                                             lst.AppendLine(string.Format("\nSet Name - {0}", ((BaseSetViewModel)obj).Name));
                                         }
                                     }
-                                    else if (((BaseSetViewModel)obj).Type == SetType.EDACSIpGroupSet)
+                                    else if (((BaseSetViewModel)obj).Type == SetType.EAGROUP)
                                     {
                                         if (((EdacsIpGroupSet)obj).IsEditable)
                                         {
@@ -243,7 +243,7 @@ namespace RPM2_ViewModel
                                             lst.AppendLine(string.Format("\nSet Name - {0}", ((BaseSetViewModel)obj).Name));
                                         }
                                     }
-                                    else if (((BaseSetViewModel)obj).Type == SetType.EDACSGroupSet)
+                                    else if (((BaseSetViewModel)obj).Type == SetType.EGROUP)
                                     {
                                         if (((EDACSGroupSet)obj).IsEditable)
                                         {
@@ -380,39 +380,39 @@ namespace RPM2_ViewModel
                         // copied.
                         foreach (BaseSetViewModel set in _selectedSets)
                         {
-                            if (set.Type == SetType.Conv)
+                            if (set.Type == SetType.CONV)
                             {
                                 conv++;
                             }
-                            if (set.Type == SetType.P25Conv)
+                            if (set.Type == SetType.P25CONV)
                             {
                                 p25Conv++;
                             }
-                            else if (set.Type == SetType.Trunk)
+                            else if (set.Type == SetType.TRUNK)
                             {
                                 trunkSets++;
                             }
-                            else if (set.Type == SetType.P25Gset)
+                            else if (set.Type == SetType.P25GROUP)
                             {
                                 p25Group++;
                             }
-                            else if (set.Type == SetType.PhoneCall)
+                            else if (set.Type == SetType.PHONE)
                             {
                                 pCallsSets++;
                             }
-                            else if (set.Type == SetType.IndividualCall)
+                            else if (set.Type == SetType.ICALL)
                             {
                                 iCallsSets++;
                             }
-                            else if (set.Type == SetType.Iden)
+                            else if (set.Type == SetType.IDEN)
                             {
                                 eIdenSets++;
                             }
-                            else if (set.Type == SetType.EDACSGroupSet)
+                            else if (set.Type == SetType.EGROUP)
                             {
                                 edacsGroup++;
                             }
-                            else if (set.Type == SetType.EDACSIpGroupSet)
+                            else if (set.Type == SetType.EAGROUP)
                             {
                                 eIpGroupSets++;
                             }
@@ -541,9 +541,9 @@ namespace RPM2_ViewModel
             modelColl = new ObservableCollection<object>();
             foreach (BaseSetViewModel set in new List<object>(SelectedSets))
             {
-                string prefix = set.Type == SetType.Trunk ? "TRUNK" : set.Type == SetType.Conv ? "CONV" : set.Type == SetType.P25Conv ? "P25C"
-                    : set.Type == SetType.P25Gset ? "P25G" : set.Type == SetType.EDACSGroupSet ? "EDSG" : set.Type == SetType.EDACSIpGroupSet ? "EIPGS"
-                    : set.Type == SetType.IndividualCall ? "ICALL" : set.Type == SetType.PhoneCall ? "PHONE" : "IDEN";
+                string prefix = set.Type == SetType.TRUNK ? "TRUNK" : set.Type == SetType.CONV ? "CONV" : set.Type == SetType.P25CONV ? "P25C"
+                    : set.Type == SetType.P25GROUP ? "P25G" : set.Type == SetType.EGROUP ? "EDSG" : set.Type == SetType.EAGROUP ? "EIPGS"
+                    : set.Type == SetType.ICALL ? "ICALL" : set.Type == SetType.PHONE ? "PHONE" : "IDEN";
                 SetModel model = CurrentPersonalityModel.DuplicateSet<ChildDataElementModel>(set.CurrentSetModel, prefix, ImportViewModel.ImportInitiated);
                 // Every set view model has a constructor taking its SetModel.
                 BaseSetViewModel copy = (BaseSetViewModel)Activator.CreateInstance(set.GetType(), model);
@@ -741,41 +741,41 @@ namespace RPM2_ViewModel
         public void AddSet(object obj)
         {
             _setsCollection.Add(obj);
-            if (((BaseSetViewModel)obj).Type == SetType.Conv)
+            if (((BaseSetViewModel)obj).Type == SetType.CONV)
             {
                 _convFreqSetsList.Add((ConvSetViewModel)obj);
             }
-            else if (((BaseSetViewModel)obj).Type == SetType.P25Conv)
+            else if (((BaseSetViewModel)obj).Type == SetType.P25CONV)
             {
                 _p25ConvSets.Add((P25ConvSetViewModel)obj);
             }
-            else if (((BaseSetViewModel)obj).Type == SetType.Iden)
+            else if (((BaseSetViewModel)obj).Type == SetType.IDEN)
             {
                 _idenSets.Add((IdenSetViewModel)obj);
             }
-            else if (((BaseSetViewModel)obj).Type == SetType.Trunk)
+            else if (((BaseSetViewModel)obj).Type == SetType.TRUNK)
             {
                 // _TrunkSets takes the object uncast. The other typed lists take the concrete view
                 // model type, and the cast throws if Type does not match the object's class.
                 _TrunkSets.Add(obj);
             }
-            else if (((BaseSetViewModel)obj).Type == SetType.P25Gset)
+            else if (((BaseSetViewModel)obj).Type == SetType.P25GROUP)
             {
                 _p25GroupSets.Add((P25GroupSet)obj);
             }
-            else if (((BaseSetViewModel)obj).Type == SetType.IndividualCall)
+            else if (((BaseSetViewModel)obj).Type == SetType.ICALL)
             {
                 _individualCallSets.Add((IndividualCallSet)obj);
             }
-            else if (((BaseSetViewModel)obj).Type == SetType.PhoneCall)
+            else if (((BaseSetViewModel)obj).Type == SetType.PHONE)
             {
                 _pPhoneCallSets.Add((PhoneCallSet)obj);
             }
-            else if (((BaseSetViewModel)obj).Type == SetType.EDACSGroupSet)
+            else if (((BaseSetViewModel)obj).Type == SetType.EGROUP)
             {
                 _eDACSGroupSets.Add((EDACSGroupSet)obj);
             }
-            else if (((BaseSetViewModel)obj).Type == SetType.EDACSIpGroupSet)
+            else if (((BaseSetViewModel)obj).Type == SetType.EAGROUP)
             {
                 _edacsIpGroupSets.Add((EdacsIpGroupSet)obj);
             }

@@ -27,7 +27,7 @@ namespace RPM2_ViewModel
                 Boolean check = false;
                 String globalName = "";
                 MessageBoxResult mesResult = MessageBoxResult.None;
-                if (((BaseSetViewModel)obj).Type == SetType.P25Group)
+                if (((BaseSetViewModel)obj).Type == SetType.P25GROUP)
                 {
                     var promptSet = obj as P25GroupSet;
                     // Looks for a P25 conventional set that selects this group set by name and has
@@ -75,7 +75,7 @@ namespace RPM2_ViewModel
                 // Type decides which branch runs; a type with no branch here is only taken out of
                 // _setsCollection and disposed below.
                 var parameter = obj as BaseSetViewModel;
-                if (parameter.Type == SetType.Convention)
+                if (parameter.Type == SetType.CONV)
                 {
                     var convSet = obj as ConvSetViewModel;
                     // Each channel is deactivated before it is disposed, so it can release its
@@ -137,7 +137,7 @@ namespace RPM2_ViewModel
                     Logger.Info(Logger.ScreenType.Normal, "BaseSetsViewModel", "RemoveSet", "Conventional Freq. Set", convSet.Name, "is removed.");
                     RaisePropertyChanged("ConvFreqSetsList");
                 }
-                else if (parameter.Type == SetType.P25Convention)
+                else if (parameter.Type == SetType.P25CONV)
                 {
                     var convSet = obj as P25ConvSetViewModel;
                     foreach (P25ConvChannelViewModel item in convSet.P25ConvChannels)
@@ -183,7 +183,7 @@ namespace RPM2_ViewModel
                     Logger.Info(Logger.ScreenType.Normal, "BaseSetsViewModel", "RemoveSet", "P25Conventional Freq. Set", ((P25ConvSetViewModel)obj).Name, "is removed.");
                     RaisePropertyChanged("P25ConvSet");
                 }
-                else if (parameter.Type == SetType.DefaultChannelIden)
+                else if (parameter.Type == SetType.IDEN)
                 {
                     var iden = obj as IdenSetViewModel;
                     foreach (IdenElementViewModel item in iden.IdenChannels)
@@ -231,7 +231,7 @@ namespace RPM2_ViewModel
                     Logger.Info(Logger.ScreenType.Normal, "BaseSetsViewModel", "RemoveSet", "IDEN Set", iden.Name, "is removed.");
                     RaisePropertyChanged("IdenSets");
                 }
-                else if (parameter.Type == SetType.Trunk)
+                else if (parameter.Type == SetType.TRUNK)
                 {
                     var trunkSet = obj as TrunkSetViewModel;
                     foreach (TrunkChannelViewModel item in trunkSet.TrunkChannels)
@@ -282,7 +282,7 @@ namespace RPM2_ViewModel
                     RaisePropertyChanged("TrunkedSetsCount");
                     RaisePropertyChanged("TrunkSets");
                 }
-                else if (parameter.Type == SetType.P25Group)
+                else if (parameter.Type == SetType.P25GROUP)
                 {
                     var groupSet = obj as P25GroupSet;
                     foreach (P25Group item in groupSet.P25Groups)
@@ -374,7 +374,7 @@ namespace RPM2_ViewModel
                     _eventAggregator.Publish(((P25GroupSet)obj));
                     Logger.Info(Logger.ScreenType.Normal, "BaseSetsViewModel", "RemoveSet", "P25Group Set", groupSet.Name, "is removed.");
                 }
-                else if (parameter.Type == SetType.EDACSIpGroup)
+                else if (parameter.Type == SetType.EAGROUP)
                 {
                     var groupSet = obj as EdacsIpGroupSet;
                     foreach (EdacsIpGroup item in groupSet.EdacsIpGroups)
@@ -420,7 +420,7 @@ namespace RPM2_ViewModel
                     _eventAggregator.Publish(((EdacsIpGroupSet)obj));
                     Logger.Info(Logger.ScreenType.Normal, "BaseSetsViewModel", "RemoveSet", "EdacsIp GroupSet", groupSet.Name, "is removed.");
                 }
-                else if (parameter.Type == SetType.PhoneCall)
+                else if (parameter.Type == SetType.PHONE)
                 {
                     var phoneCall = obj as PhoneCallSet;
                     foreach (PhoneCall item in phoneCall.PhoneCalls)
@@ -466,7 +466,7 @@ namespace RPM2_ViewModel
                     Logger.Info(Logger.ScreenType.Normal, "BaseSetsViewModel", "RemoveSet", "Phone call Set", phoneCall.Name, "is removed.");
                     RaisePropertyChanged("PhoneCallSet");
                 }
-                else if (parameter.Type == SetType.Individual)
+                else if (parameter.Type == SetType.ICALL)
                 {
                     var iCallSet = obj as IndividualCallSet;
                     foreach (IndividualCall item in iCallSet.IndividualCalls)
@@ -511,7 +511,7 @@ namespace RPM2_ViewModel
                     Logger.Info(Logger.ScreenType.Normal, "BaseSetsViewModel", "RemoveSet", "Individual Set", iCallSet.Name, "is removed.");
                     RaisePropertyChanged("IndividualCallSet");
                 }
-                else if (parameter.Type == SetType.EDACSGroup)
+                else if (parameter.Type == SetType.EGROUP)
                 {
                     var groupSet = obj as EDACSGroupSet;
                     foreach (EDACSGroup item in groupSet.EDACSGroups)

@@ -39,7 +39,7 @@ namespace RPM2_ViewModel
                 IViewModelBase viewModel = CurrentPersonalityModel.GetActivePage();
                 switch (setType)
                 {
-                    case SetType.Conv:
+                    case SetType.CONV:
                     // A null or empty selection leaves every flag unset, so none of the global,
                     // local or mixed operations is offered.
                     if (SelectedConvSets != null && SelectedConvSets.Count > 0)
@@ -67,7 +67,7 @@ namespace RPM2_ViewModel
                         }
                     }
                             break;
-                    case SetType.EdacsGroup:
+                    case SetType.EGROUP:
                     if (SelectedEdacsGroupSets != null && SelectedEdacsGroupSets.Count > 0)
                     {
                         foreach (var item in SelectedEdacsGroupSets)
@@ -88,7 +88,7 @@ namespace RPM2_ViewModel
                         }
                     }
                             break;
-                    case SetType.Phone:
+                    case SetType.PHONE:
                     if (SelectedPhoneCallSets != null && SelectedPhoneCallSets.Count > 0)
                     {
                         foreach (var item in SelectedPhoneCallSets)
@@ -109,7 +109,7 @@ namespace RPM2_ViewModel
                         }
                     }
                             break;
-                    case SetType.IndivCall:
+                    case SetType.ICALL:
                     if (SelectedIndividualCallSets != null && SelectedIndividualCallSets.Count > 0)
                     {
                         foreach (var item in SelectedIndividualCallSets)
@@ -138,7 +138,7 @@ namespace RPM2_ViewModel
                             break;
                     case SetType.NxdnNetwork:
                             break;
-                    case SetType.P25Conv:
+                    case SetType.P25CONV:
                     if (SelectedP25ConvSets != null && SelectedP25ConvSets.Count > 0)
                     {
                         foreach (var item in SelectedP25ConvSets)
@@ -159,7 +159,7 @@ namespace RPM2_ViewModel
                         }
                     }
                             break;
-                    case SetType.P25Group:
+                    case SetType.P25GROUP:
                     if (SelectedP25GroupSets != null && SelectedP25GroupSets.Count > 0)
                     {
                         foreach (var item in SelectedP25GroupSets)
@@ -180,7 +180,7 @@ namespace RPM2_ViewModel
                         }
                     }
                             break;
-                    case SetType.EdacsIp:
+                    case SetType.EAGROUP:
                     if (SelectedEdacsIpGroupSets != null && SelectedEdacsIpGroupSets.Count > 0)
                     {
                         foreach (var item in SelectedEdacsIpGroupSets)
@@ -224,7 +224,7 @@ namespace RPM2_ViewModel
                         }
                     }
                             break;
-                    case SetType.Trunk:
+                    case SetType.TRUNK:
                     if (SelectedTrunkSets != null && SelectedTrunkSets.Count > 0)
                     {
                         foreach (var item in SelectedTrunkSets)
@@ -329,7 +329,7 @@ namespace RPM2_ViewModel
                 string filepath = null;
                 switch (type)
                 {
-                    case SetType.Conv:
+                    case SetType.CONV:
                         ConvSetViewModel convSet = @object as ConvSetViewModel;
                         // Nothing is written when either the global set folder or the set name is
                         // empty. In that case the set keeps its IsEdited state.
@@ -361,7 +361,7 @@ namespace RPM2_ViewModel
                             }
                         }
                         break;
-                    case SetType.EdacsGroup:
+                    case SetType.EGROUP:
                         EDACSGroupSet edacsGrpSet = @object as EDACSGroupSet;
                         if (!String.IsNullOrEmpty(CommonFunctionalities.DefaultGlobalSetDir) && !String.IsNullOrEmpty(edacsGrpSet.Name))
                         {
@@ -379,7 +379,7 @@ namespace RPM2_ViewModel
                             }
                         }
                         break;
-                    case SetType.Phone:
+                    case SetType.PHONE:
                         PhoneCallSet phoneSet = @object as PhoneCallSet;
                         if (!String.IsNullOrEmpty(CommonFunctionalities.DefaultGlobalSetDir) && !String.IsNullOrEmpty(phoneSet.Name))
                         {
@@ -396,7 +396,7 @@ namespace RPM2_ViewModel
                             }
                         }
                         break;
-                    case SetType.IndivCall:
+                    case SetType.ICALL:
                         IndividualCallSet indSet = @object as IndividualCallSet;
                         if (!String.IsNullOrEmpty(CommonFunctionalities.DefaultGlobalSetDir) && !String.IsNullOrEmpty(indSet.Name))
                         {
@@ -418,7 +418,7 @@ namespace RPM2_ViewModel
                         break;
                     case SetType.NxdnNetwork:
                         break;
-                    case SetType.P25Conv:
+                    case SetType.P25CONV:
                         P25ConvSetViewModel p25ConvSet = @object as P25ConvSetViewModel;
                         if (!String.IsNullOrEmpty(CommonFunctionalities.DefaultGlobalSetDir) && !String.IsNullOrEmpty(p25ConvSet.Name))
                         {
@@ -436,7 +436,7 @@ namespace RPM2_ViewModel
                             }
                         }
                         break;
-                    case SetType.P25Group:
+                    case SetType.P25GROUP:
                         P25GroupSet p25GroupSet = @object as P25GroupSet;
                         if (!String.IsNullOrEmpty(CommonFunctionalities.DefaultGlobalSetDir) && !String.IsNullOrEmpty(p25GroupSet.Name))
                         {
@@ -454,7 +454,7 @@ namespace RPM2_ViewModel
                             }
                         }
                         break;
-                    case SetType.EdacsIp:
+                    case SetType.EAGROUP:
                         EdacsIpGroupSet edacsIpGroupSet = @object as EdacsIpGroupSet;
                         if (!String.IsNullOrEmpty(CommonFunctionalities.DefaultGlobalSetDir) && !String.IsNullOrEmpty(edacsIpGroupSet.Name))
                         {
@@ -492,7 +492,7 @@ namespace RPM2_ViewModel
                             }
                         }
                         break;
-                    case SetType.Trunk:
+                    case SetType.TRUNK:
                         TrunkSetViewModel trunkSet = @object as TrunkSetViewModel;
                         if (!String.IsNullOrEmpty(CommonFunctionalities.DefaultGlobalSetDir) && !String.IsNullOrEmpty(trunkSet.Name))
                         {

@@ -42,7 +42,7 @@ namespace RPM2_ViewModel
                 int channelProgressBarCounter = 1;
                 switch (setType)
                 {
-                    case SetType.TRUNK_SET:
+                    case SetType.TRUNK:
                         foreach (var selectedTrunkSet in SelectedTrunkSets)
                         {
                             var trunkSet = selectedTrunkSet as TrunkSetViewModel;
@@ -175,7 +175,7 @@ namespace RPM2_ViewModel
                         }
                         break;
 
-                    case SetType.CONV_SET:
+                    case SetType.CONV:
                         foreach (var selectedConvSet in SelectedConvSets)
                         {
                             var convSet = selectedConvSet as ConvSetViewModel;
@@ -261,7 +261,7 @@ namespace RPM2_ViewModel
                         }
                         break;
 
-                    case SetType.EDACS_CONV_SET:
+                    case SetType.EGROUP:
                         foreach (var selectedEdacsGroupSet in SelectedEdacsGroupSets)
                         {
                             var edacsGroupSet = selectedEdacsGroupSet as EDACSGroupSet;
@@ -362,7 +362,7 @@ namespace RPM2_ViewModel
                         }
                         break;
 
-                    case SetType.PHONE_CALL_SET:
+                    case SetType.PHONE:
                         foreach (var selectedPhoneCallSet in SelectedPhoneCallSets)
                         {
                             var phoneCallSet = selectedPhoneCallSet as PhoneCallSet;
@@ -444,7 +444,7 @@ namespace RPM2_ViewModel
                         }
                         break;
 
-                    case SetType.INDIVIDUAL_CALL_SET:
+                    case SetType.ICALL:
                         foreach (var selectedICallSet in SelectedIndividualCallSets)
                         {
                             var iCallSet = selectedICallSet as IndividualCallSet;
@@ -546,7 +546,7 @@ namespace RPM2_ViewModel
                         }
                         break;
 
-                    case SetType.P25_CONV_SET:
+                    case SetType.P25CONV:
 
                         foreach (var selectedP25ConvSet in SelectedP25ConvSets)
                         {
@@ -725,7 +725,7 @@ namespace RPM2_ViewModel
                         }
                         break;
 
-                    case SetType.P25_GROUP_SET:
+                    case SetType.P25GROUP:
                         foreach (var selectP25GroupSet in SelectedP25GroupSets)
                         {
                             var p25GroupSet = selectP25GroupSet as P25GroupSet;
@@ -968,7 +968,7 @@ namespace RPM2_ViewModel
                         }
                         break;
 
-                    case SetType.IP_EDACS_GROUP_SET:
+                    case SetType.EAGROUP:
                         foreach (var selectedIpEdacsGroupSet in SelectedEdacsIpGroupSets)
                         {
                             var edacsIpGroup = selectedIpEdacsGroupSet as EdacsIpGroupSet;
@@ -1049,7 +1049,7 @@ namespace RPM2_ViewModel
                         }
                         break;
 
-                    case SetType.DEFAULT_CHANNEL_IDEN_SET:
+                    case SetType.IDEN:
                         foreach (var selectedIdenSet in SelectedIdenSets)
                         {
                             var defaultIdenSet = selectedIdenSet as IdenSetViewModel;

@@ -302,39 +302,39 @@ namespace RPM2_ViewModel
                             // reloads, where each case sets it back to true. After No, and for the
                             // types with empty cases, the set stays local.
                             view.Scope = false;
-                            if (view.Type == SetType.TrunkSet)
+                            if (view.Type == SetType.TRUNK)
                             {
                                 lbSet = lbSet + view.Name + ", ";
                             }
-                            else if (view.Type == SetType.ConvSet)
+                            else if (view.Type == SetType.CONV)
                             {
                                 strCon = strCon + view.Name + ", ";
                             }
-                            else if (view.Type == SetType.P25ConvSet)
+                            else if (view.Type == SetType.P25CONV)
                             {
                                 pcSet = pcSet + view.Name + ", ";
                             }
-                            else if (view.Type == SetType.P25GroupSet)
+                            else if (view.Type == SetType.P25GROUP)
                             {
                                 bkSet = bkSet + view.Name + ", ";
                             }
-                            else if (view.Type == SetType.EdacsIpGroupSet)
+                            else if (view.Type == SetType.EAGROUP)
                             {
                                 ipSet = ipSet + view.Name + ", ";
                             }
-                            else if (view.Type == SetType.DCIdenSet)
+                            else if (view.Type == SetType.IDEN)
                             {
                                 corSet = corSet + view.Name + ", ";
                             }
-                            else if (view.Type == SetType.ICallSet)
+                            else if (view.Type == SetType.ICALL)
                             {
                                 gSet = gSet + view.Name + ", ";
                             }
-                            else if (view.Type == SetType.PCallSet)
+                            else if (view.Type == SetType.PHONE)
                             {
                                 coSet = coSet + view.Name + ", ";
                             }
-                            else if (view.Type == SetType.EdacsGroupSet)
+                            else if (view.Type == SetType.EGROUP)
                             {
                                 lteSet = lteSet + view.Name + ", ";
                             }
@@ -408,7 +408,7 @@ namespace RPM2_ViewModel
                             {
                                 switch (((BaseSetViewModel)tmpChangedSet).Type)
                                 {
-                                    case SetType.TrunkSet:
+                                    case SetType.TRUNK:
                                         filepath = CommonFunctionalities.DefaultGlobalSetDir + "\\" + ((BaseSetViewModel)tmpChangedSet).Name + ".trx";
 
                                         // The result is cast with "as", so a file that
@@ -455,7 +455,7 @@ namespace RPM2_ViewModel
                                         tmpObjectTrunkSetModel = null;
                                         break;
 
-                                    case SetType.ConvSet:
+                                    case SetType.CONV:
                                         filepath = CommonFunctionalities.DefaultGlobalSetDir + "\\" + ((BaseSetViewModel)tmpChangedSet).Name + ".cvx";
 
                                         object tmpObjectConvSetModel = yamlPersSerializer.GlobalSetYAMLDeSerialization(filepath);
@@ -489,7 +489,7 @@ namespace RPM2_ViewModel
 
                                         tmpObjectConvSetModel = null;
                                         break;
-                                    case SetType.EdacsGroupSet:
+                                    case SetType.EGROUP:
                                         filepath = CommonFunctionalities.DefaultGlobalSetDir + "\\" + ((BaseSetViewModel)tmpChangedSet).Name + ".egx";
                                         object tmpObjectedacsgroupModel = yamlPersSerializer.GlobalSetYAMLDeSerialization(filepath);
 
@@ -522,7 +522,7 @@ namespace RPM2_ViewModel
 
                                         tmpObjectedacsgroupModel = null;
                                         break;
-                                    case SetType.PCallSet:
+                                    case SetType.PHONE:
                                         filepath = CommonFunctionalities.DefaultGlobalSetDir + "\\" + ((BaseSetViewModel)tmpChangedSet).Name + ".phx";
 
                                         object tmpobjPCalGlobal = yamlPersSerializer.GlobalSetYAMLDeSerialization(filepath);
@@ -556,7 +556,7 @@ namespace RPM2_ViewModel
 
                                         tmpobjPCalGlobal = null;
                                         break;
-                                    case SetType.ICallSet:
+                                    case SetType.ICALL:
                                         filepath = CommonFunctionalities.DefaultGlobalSetDir + "\\" + ((BaseSetViewModel)tmpChangedSet).Name + ".icx";
 
                                         object tmpObjICalModel = yamlPersSerializer.GlobalSetYAMLDeSerialization(filepath);
@@ -599,7 +599,7 @@ namespace RPM2_ViewModel
                                         break;
                                     case SetType.XcmpGroupSet:
                                         break;
-                                    case SetType.P25ConvSet:
+                                    case SetType.P25CONV:
                                         filepath = CommonFunctionalities.DefaultGlobalSetDir + "\\" + ((BaseSetViewModel)tmpChangedSet).Name + ".pcx";
                                         object tmpObjectP25ConvSetModel = yamlPersSerializer.GlobalSetYAMLDeSerialization(filepath);
 
@@ -633,7 +633,7 @@ namespace RPM2_ViewModel
                                         tmpObjectP25ConvSetModel = null;
 
                                         break;
-                                    case SetType.P25GroupSet:
+                                    case SetType.P25GROUP:
                                         filepath = CommonFunctionalities.DefaultGlobalSetDir + "\\" + ((BaseSetViewModel)tmpChangedSet).Name + ".pgx";
                                         object tmpObjectP25GroupSetModel = yamlPersSerializer.GlobalSetYAMLDeSerialization(filepath);
 
@@ -666,7 +666,7 @@ namespace RPM2_ViewModel
 
                                         tmpObjectP25GroupSetModel = null;
                                         break;
-                                    case SetType.EdacsIpGroupSet:
+                                    case SetType.EAGROUP:
                                         filepath = CommonFunctionalities.DefaultGlobalSetDir + "\\" + ((BaseSetViewModel)tmpChangedSet).Name + ".eigx";
                                         object tmpObjectEdacsIPGroupSetModel = yamlPersSerializer.GlobalSetYAMLDeSerialization(filepath);
 
@@ -701,7 +701,7 @@ namespace RPM2_ViewModel
                                         break;
                                     case SetType.TurboControlSet:
                                         break;
-                                    case SetType.DCIdenSet:
+                                    case SetType.IDEN:
                                         filepath = CommonFunctionalities.DefaultGlobalSetDir + "\\" + ((BaseSetViewModel)tmpChangedSet).Name + ".dcx";
                                         object tmpObjectDCIdenSetModel = yamlPersSerializer.GlobalSetYAMLDeSerialization(filepath);
 
@@ -768,39 +768,39 @@ namespace RPM2_ViewModel
                         {
                             BaseSetViewModel view = (BaseSetViewModel)tmpUnauthorizedSet;
                             view.Scope = false;
-                            if (view.Type == SetType.TrunkSet)
+                            if (view.Type == SetType.TRUNK)
                             {
                                 lbSet = lbSet + view.Name + ", ";
                             }
-                            else if (view.Type == SetType.ConvSet)
+                            else if (view.Type == SetType.CONV)
                             {
                                 strCon = strCon + view.Name + ", ";
                             }
-                            else if (view.Type == SetType.P25ConvSet)
+                            else if (view.Type == SetType.P25CONV)
                             {
                                 pcSet = pcSet + view.Name + ", ";
                             }
-                            else if (view.Type == SetType.P25GroupSet)
+                            else if (view.Type == SetType.P25GROUP)
                             {
                                 bkSet = bkSet + view.Name + ", ";
                             }
-                            else if (view.Type == SetType.EdacsIpGroupSet)
+                            else if (view.Type == SetType.EAGROUP)
                             {
                                 ipSet = ipSet + view.Name + ", ";
                             }
-                            else if (view.Type == SetType.DCIdenSet)
+                            else if (view.Type == SetType.IDEN)
                             {
                                 corSet = corSet + view.Name + ", ";
                             }
-                            else if (view.Type == SetType.ICallSet)
+                            else if (view.Type == SetType.ICALL)
                             {
                                 gSet = gSet + view.Name + ", ";
                             }
-                            else if (view.Type == SetType.PCallSet)
+                            else if (view.Type == SetType.PHONE)
                             {
                                 coSet = coSet + view.Name + ", ";
                             }
-                            else if (view.Type == SetType.EdacsGroupSet)
+                            else if (view.Type == SetType.EGROUP)
                             {
                                 lteSet = lteSet + view.Name + ", ";
                             }
@@ -871,39 +871,39 @@ namespace RPM2_ViewModel
                         {
                             BaseSetViewModel view = (BaseSetViewModel)tmpMissingSet;
                             view.Scope = false;
-                            if (view.Type == SetType.TrunkSet)
+                            if (view.Type == SetType.TRUNK)
                             {
                                 lbSet = lbSet + view.Name + ", ";
                             }
-                            else if (view.Type == SetType.ConvSet)
+                            else if (view.Type == SetType.CONV)
                             {
                                 strCon = strCon + view.Name + ", ";
                             }
-                            else if (view.Type == SetType.P25ConvSet)
+                            else if (view.Type == SetType.P25CONV)
                             {
                                 pcSet = pcSet + view.Name + ", ";
                             }
-                            else if (view.Type == SetType.P25GroupSet)
+                            else if (view.Type == SetType.P25GROUP)
                             {
                                 bkSet = bkSet + view.Name + ", ";
                             }
-                            else if (view.Type == SetType.EdacsIpGroupSet)
+                            else if (view.Type == SetType.EAGROUP)
                             {
                                 ipSet = ipSet + view.Name + ", ";
                             }
-                            else if (view.Type == SetType.DCIdenSet)
+                            else if (view.Type == SetType.IDEN)
                             {
                                 corSet = corSet + view.Name + ", ";
                             }
-                            else if (view.Type == SetType.ICallSet)
+                            else if (view.Type == SetType.ICALL)
                             {
                                 gSet = gSet + view.Name + ", ";
                             }
-                            else if (view.Type == SetType.PCallSet)
+                            else if (view.Type == SetType.PHONE)
                             {
                                 coSet = coSet + view.Name + ", ";
                             }
-                            else if (view.Type == SetType.EdacsGroupSet)
+                            else if (view.Type == SetType.EGROUP)
                             {
                                 lteSet = lteSet + view.Name + ", ";
                             }

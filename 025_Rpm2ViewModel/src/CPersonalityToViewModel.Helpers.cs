@@ -741,7 +741,7 @@ namespace RPM2_ViewModel
                     // and that is reported through ThrowErrorMessage, not passed to the caller.
                     switch (((BaseSetViewModel)sysObject).Type)
                     {
-                        case SetType.TRUNKING:
+                        case SetType.TRUNK:
                             TrunkSetViewModel trunkSet = (TrunkSetViewModel)sysObject;
                             // This check can never be false, because a direct cast of a non-null
                             // object either succeeds or throws.
@@ -758,7 +758,7 @@ namespace RPM2_ViewModel
                                 }
                             }
                             break;
-                        case SetType.CONVENTIONAL:
+                        case SetType.CONV:
                             ConvSetViewModel convSet = (ConvSetViewModel)sysObject;
                             if (convSet != null)
                             {
@@ -771,7 +771,7 @@ namespace RPM2_ViewModel
                                 }
                             }
                             break;
-                        case SetType.P25CONVENTIONAL:
+                        case SetType.P25CONV:
                             P25ConvSetViewModel p25Set = (P25ConvSetViewModel)sysObject;
                             if (p25Set != null)
                             {

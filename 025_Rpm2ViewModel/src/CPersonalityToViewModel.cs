@@ -206,7 +206,7 @@ namespace RPM2_ViewModel
                 {
                     for (int setIndex = 0; setIndex < Module1.PersonalityGetIdenDataSetCount(_cPersonality); setIndex++)
                     {
-                        CIdenDataSet* cIdenDataSet = (CIdenDataSet*)Module1.PersonalityGetSet(_cPersonality, setIndex, SetType.IdenDataSet);
+                        CIdenDataSet* cIdenDataSet = (CIdenDataSet*)Module1.PersonalityGetSet(_cPersonality, setIndex, SetType.IDEN);
                         if (cIdenDataSet != null)
                         {
                             IdenSetViewModel idenSetViewModel = new IdenSetViewModel();
@@ -302,7 +302,7 @@ namespace RPM2_ViewModel
 
                             Module1.SetAddElement((CSet*)pDefaultIdenSet, (CObject*)pDefaultIdenElement);//set the dataElements to Array
                         }
-                        Module1.rgv(_cPersonality, (CSet*)pDefaultIdenSet, SetType.IdenDataSet); //Set the values to the personality
+                        Module1.rgv(_cPersonality, (CSet*)pDefaultIdenSet, SetType.IDEN); //Set the values to the personality
                     }
                 }
             }

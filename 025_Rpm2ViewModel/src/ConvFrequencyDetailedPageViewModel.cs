@@ -85,7 +85,7 @@ namespace RPM2_ViewModel
                                      new object[] { "Handle(NameHolder^ nameHolder)" });
 
             //This is the ConventionalFrequencyViewModel...
-            if (message._setType == SetType.CONSET)
+            if (message._setType == SetType.CONV)
             {
                 // Only CONSET holders are kept; holders for other set types leave the previous
                 // value in place.

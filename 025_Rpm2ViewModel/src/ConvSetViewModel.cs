@@ -205,7 +205,7 @@ namespace RPM2_ViewModel
 			{
 				_currentConvSetModel = set as ConvSetModel;
 				_convChannels = new ObservableCollection<object>();
-				base.Type = SetType.Conventional;
+				base.Type = SetType.CONV;
 				// On a global set page, or when the model has no band split yet, the tx limits are
 				// read from the personality's effective band split for the model.
 				if (_currentConvSetModel.BandSplit == null || base.IsGlobalSetPage)

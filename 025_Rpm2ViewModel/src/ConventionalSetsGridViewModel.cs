@@ -258,7 +258,7 @@ namespace RPM2_ViewModel
                 Logger.TraceEnterMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", prefixStr);
                 if (HighLightedConvSets != null && HighLightedConvSets.Count > 0)
                 {
-                    BaseSet.MakeGlobal(SetType.ConventionalSet);
+                    BaseSet.MakeGlobal(SetType.CONV);
                 }
                 object[] textArray2 = new object[1];
                 textArray2[0] = "MakeGlobal()";
@@ -284,7 +284,7 @@ namespace RPM2_ViewModel
                 Logger.TraceEnterMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", prefixStr);
                 if (HighLightedConvSets != null && HighLightedConvSets.Count > 0)
                 {
-                    BaseSet.MakeLocal(SetType.ConventionalSet);
+                    BaseSet.MakeLocal(SetType.CONV);
                 }
                 object[] textArray2 = new object[1];
                 textArray2[0] = "MakeLocal()";

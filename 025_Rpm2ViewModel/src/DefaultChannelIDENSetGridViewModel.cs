@@ -344,7 +344,7 @@ namespace RPM2_ViewModel
                 Logger.TraceEnterMethod(Logger.ScreenType.UI_Logs, "DefaultChannelIDENSetGridViewModel", "MakeGlobal()");
                 if (this.HighLightedIdenSets != null && this.HighLightedIdenSets.Count > 0)
                 {
-                    this._baseSetsViewmodel.MakeGlobal(SetType.DefaultChannelIdenSet);
+                    this._baseSetsViewmodel.MakeGlobal(SetType.IDEN);
                 }
 
                 Logger.TraceExitMethod(Logger.ScreenType.UI_Logs, "DefaultChannelIDENSetGridViewModel", "MakeGlobal()");
@@ -370,7 +370,7 @@ namespace RPM2_ViewModel
                 Logger.TraceEnterMethod(Logger.ScreenType.UI_Logs, "DefaultChannelIDENSetGridViewModel", "MakeLocal()");
                 if (this.HighLightedIdenSets != null && this.HighLightedIdenSets.Count > 0)
                 {
-                    this._baseSetsViewmodel.MakeLocal(SetType.DefaultChannelIdenSet);
+                    this._baseSetsViewmodel.MakeLocal(SetType.IDEN);
                 }
 
                 Logger.TraceExitMethod(Logger.ScreenType.UI_Logs, "DefaultChannelIDENSetGridViewModel", "MakeLocal()");

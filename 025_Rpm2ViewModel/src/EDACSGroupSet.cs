@@ -89,7 +89,7 @@ namespace RPM2_ViewModel
 
             DerivedSetName = "EDACS Group";
 
-            Type = SetType.EdacsGroupSet;
+            Type = SetType.EGROUP;
 
             _edacsGroups = new ObservableCollection<object>();
 

@@ -357,7 +357,7 @@ namespace RPM2_ViewModel
                     // The selection is passed to BaseSet only for the length of the call, then
                     // cleared so later operations do not act on it.
                     BaseSet.SelectedEdacsGroupSets = SelectedSets;
-                    BaseSet.MakeGlobal(SetType.EdacsGroupSet);
+                    BaseSet.MakeGlobal(SetType.EGROUP);
                     BaseSet.SelectedEdacsGroupSets = null;
                 }
 
@@ -380,7 +380,7 @@ namespace RPM2_ViewModel
                 if (_selectedSets != null && _selectedSets.Count > 0)
                 {
                     BaseSet.SelectedEdacsGroupSets = SelectedSets;
-                    BaseSet.MakeLocal(SetType.EdacsGroupSet);
+                    BaseSet.MakeLocal(SetType.EGROUP);
                     BaseSet.SelectedEdacsGroupSets = null;
                 }
 

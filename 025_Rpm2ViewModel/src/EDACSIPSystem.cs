@@ -3591,7 +3591,7 @@ namespace RPM2_ViewModel
             // frequencies or its reference count.
             if( set != null && _validationFlag == false )
             {
-                if( setType == SetType.TrunkSet )
+                if( setType == SetType.TRUNK )
                 {
                     TrunkSetViewModel trunkSetViewModel = (TrunkSetViewModel)set;
                     foreach( TrunkChannelViewModel trunkChannelVM in trunkSetViewModel.TrunkChannels )
@@ -3619,7 +3619,7 @@ namespace RPM2_ViewModel
         {
             if( set != null && _validationFlag == false )
             {
-                if( setType == SetType.TrunkSet )
+                if( setType == SetType.TRUNK )
                 {
                     TrunkSetViewModel trunkSetViewModel = (TrunkSetViewModel)set;
                     // The reference count is increased before the channel frequencies are

@@ -3294,7 +3294,7 @@ namespace RPM2_ViewModel
             // handlers do not change the frequency registrations.
             if ((set != null) && (!_validationFlag))
             {
-                if (setType == SetType.trunckset)
+                if (setType == SetType.TRUNK)
                 {
                     TrunkSetViewModel trnkset = (RPM2_ViewModel.TrunkSetViewModel)set;
                     foreach (TrunkChannelViewModel trnkChan in trnkset.TrunkChannels)
@@ -3319,7 +3319,7 @@ namespace RPM2_ViewModel
         {
             if ((set != null) && (!_validationFlag))
             {
-                if (setType == SetType.trunckset)
+                if (setType == SetType.TRUNK)
                 {
                     TrunkSetViewModel trnkset = (RPM2_ViewModel.TrunkSetViewModel)set;
                     // The reference count goes up before registration, the reverse order from

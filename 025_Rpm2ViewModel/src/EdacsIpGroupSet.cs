@@ -93,7 +93,7 @@ namespace RPM2_ViewModel
 
             DerivedSetName = "EDACSIP Group";
 
-            Type = SetType.EdacsIpGroupSet;
+            Type = SetType.EAGROUP;
 
             _edacsIpGroups = new ObservableCollection<object>();
 

@@ -433,7 +433,7 @@ namespace RPM2_ViewModel
                         // The selection is handed to BaseSet only for this call and is then reset
                         // to null. Note that the null check reads _selectedSets, not SelectedSets.
                         BaseSet.SelectedEdacsIpGroupSets = SelectedSets;
-                        BaseSet.MakeGlobal(SetType.EdacsIpGroupSet);
+                        BaseSet.MakeGlobal(SetType.EAGROUP);
                         BaseSet.SelectedEdacsIpGroupSets = null;
                     }
                 }
@@ -483,7 +483,7 @@ namespace RPM2_ViewModel
                     if (SelectedSets.Count > 0)
                     {
                         BaseSet.SelectedEdacsIpGroupSets = SelectedSets;
-                        BaseSet.MakeLocal(SetType.EdacsIpGroupSet);
+                        BaseSet.MakeLocal(SetType.EAGROUP);
                         BaseSet.SelectedEdacsIpGroupSets = null;
                     }
                 }

@@ -93,7 +93,7 @@ namespace RPM2_ViewModel
 
         }
         /// <summary>
-        /// Filled from .cvx files. HasGlobaleset searches it for SetType.OpConvNonTrunk.
+        /// Filled from .cvx files. HasGlobaleset searches it for SetType.CONV.
         /// </summary>
         [YamlSerialize(YamlSerializeMethod.Never)]
         public virtual ObservableCollection<Object> GlobalConvFreqSetsListForDisplay
@@ -212,7 +212,7 @@ namespace RPM2_ViewModel
         {
             switch(type)
             {
-                case SetType.OpConvTrunk:
+                case SetType.TRUNK:
                     foreach (var item in _globalTrunkSetsForDisplay)
                     {
                         // The cast holds because LoadGlobalSets adds only BaseSetViewModel items
@@ -223,7 +223,7 @@ namespace RPM2_ViewModel
                         }
                     }
                     break;
-                case SetType.OpConvNonTrunk:
+                case SetType.CONV:
                     foreach (var item in _globalConvFreqSetsListForDisplay)
                     {
                         if (((BaseSetViewModel)item).Name == name)
@@ -232,7 +232,7 @@ namespace RPM2_ViewModel
                         }
                     }
                     break;
-                case SetType.EDHSGroup:
+                case SetType.EGROUP:
                     foreach (var item in _globalEDACSGroupSetsForDisplay)
                     {
                         if (((BaseSetViewModel)item).Name == name)
@@ -241,7 +241,7 @@ namespace RPM2_ViewModel
                         }
                     }
                     break;
-                case SetType.PhoneCall:
+                case SetType.PHONE:
                     foreach (var item in _globalPhoneCallSetsForDisplay)
                     {
                         if (((BaseSetViewModel)item).Name == name)
@@ -250,7 +250,7 @@ namespace RPM2_ViewModel
                         }
                     }
                     break;
-                case SetType.EHSIndividual:
+                case SetType.ICALL:
                     foreach (var item in _globalIndividualCallSetsForDisplay)
                     {
                         if (((BaseSetViewModel)item).Name == name)
@@ -267,7 +267,7 @@ namespace RPM2_ViewModel
                     break;
                 case SetType.AliasConfig:
                     break;
-                case SetType.P25ConvNetwork:
+                case SetType.P25CONV:
                     foreach (var item in _globalP25ConvSetsForDisplay)
                     {
                         if (((BaseSetViewModel)item).Name == name)
@@ -276,7 +276,7 @@ namespace RPM2_ViewModel
                         }
                     }
                     break;
-                case SetType.P25TrunkGroup:
+                case SetType.P25GROUP:
                     foreach (var item in _globalP25GroupSetsForDisplay)
                     {
                         if (((BaseSetViewModel)item).Name == name)
@@ -285,7 +285,7 @@ namespace RPM2_ViewModel
                         }
                     }
                     break;
-                case SetType.EDACSIPGroup:
+                case SetType.EAGROUP:
                     foreach (var item in _globalEdacsIpGroupSetsForDisplay)
                     {
                         if (((BaseSetViewModel)item).Name == name)
@@ -296,7 +296,7 @@ namespace RPM2_ViewModel
                     break;
                 case SetType.TrunkSystem:
                     break;
-                case SetType.RadioIdenDomain:
+                case SetType.IDEN:
                     foreach (var item in _globalIdenSetsForDisplay)
                     {
                         if (((BaseSetViewModel)item).Name == name)
@@ -391,7 +391,7 @@ namespace RPM2_ViewModel
 					// writes.
 					conv._validationflag = true;
 					conv.Name = nameWithoutExt;
-					conv.Type = SetType.OpConvNonTrunk;
+					conv.Type = SetType.CONV;
 					// Every item loaded from the shared folder is given Scope true.
 					conv.Scope = true;
 					conv._validationflag = false;
@@ -402,7 +402,7 @@ namespace RPM2_ViewModel
 					BaseSetViewModel conv = new BaseSetViewModel();
 					conv._validationflag = true;
 					conv.Name = nameWithoutExt;
-					conv.Type = SetType.EHSIndividual;
+					conv.Type = SetType.ICALL;
 					conv.Scope = true;
 					conv._validationflag = false;
 					_globalIndividualCallSetsForDisplay.Add(conv);
@@ -412,7 +412,7 @@ namespace RPM2_ViewModel
 					BaseSetViewModel conv = new BaseSetViewModel();
 					conv._validationflag = true;
 					conv.Name = nameWithoutExt;
-					conv.Type = SetType.RadioIdenDomain;
+					conv.Type = SetType.IDEN;
 					conv.Scope = true;
 					conv._validationflag = false;
 					_globalIdenSetsForDisplay.Add(conv);
@@ -422,7 +422,7 @@ namespace RPM2_ViewModel
 					BaseSetViewModel conv = new BaseSetViewModel();
 					conv._validationflag = true;
 					conv.Name = nameWithoutExt;
-					conv.Type = SetType.P25ConvNetwork;
+					conv.Type = SetType.P25CONV;
 					conv.Scope = true;
 					conv._validationflag = false;
 					_globalP25ConvSetsForDisplay.Add(conv);
@@ -432,7 +432,7 @@ namespace RPM2_ViewModel
 					BaseSetViewModel conv = new BaseSetViewModel();
 					conv._validationflag = true;
 					conv.Name = nameWithoutExt;
-					conv.Type = SetType.P25TrunkGroup;
+					conv.Type = SetType.P25GROUP;
 					conv.Scope = true;
 					conv._validationflag = false;
 					_globalP25GroupSetsForDisplay.Add(conv);
@@ -442,7 +442,7 @@ namespace RPM2_ViewModel
 					BaseSetViewModel conv = new BaseSetViewModel();
 					conv._validationflag = true;
 					conv.Name = nameWithoutExt;
-					conv.Type = SetType.EDHSGroup;
+					conv.Type = SetType.EGROUP;
 					conv.Scope = true;
 					conv._validationflag = false;
 					_globalEDACSGroupSetsForDisplay.Add(conv);
@@ -452,7 +452,7 @@ namespace RPM2_ViewModel
 					BaseSetViewModel conv = new BaseSetViewModel();
 					conv._validationflag = true;
 					conv.Name = nameWithoutExt;
-					conv.Type = SetType.EDACSIPGroup;
+					conv.Type = SetType.EAGROUP;
 					conv.Scope = true;
 					conv._validationflag = false;
 					_globalEdacsIpGroupSetsForDisplay.Add(conv);
@@ -462,7 +462,7 @@ namespace RPM2_ViewModel
 					BaseSetViewModel conv = new BaseSetViewModel();
 					conv._validationflag = true;
 					conv.Name = nameWithoutExt;
-					conv.Type = SetType.PhoneCall;
+					conv.Type = SetType.PHONE;
 					conv.Scope = true;
 					conv._validationflag = false;
 					_globalPhoneCallSetsForDisplay.Add(conv);
@@ -472,7 +472,7 @@ namespace RPM2_ViewModel
 					BaseSetViewModel conv = new BaseSetViewModel();
 					conv._validationflag = true;
 					conv.Name = nameWithoutExt;
-					conv.Type = SetType.OpConvTrunk;
+					conv.Type = SetType.TRUNK;
 					conv.Scope = true;
 					conv._validationflag = false;
 					_globalTrunkSetsForDisplay.Add(conv);

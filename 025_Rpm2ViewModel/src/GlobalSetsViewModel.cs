@@ -159,7 +159,7 @@ namespace RPM2_ViewModel
                 p25gSetType.Scope = true;
                 p25gSetType.Name = GenerateUniqueName(type);
                 p25gSetType.ItemsCount = "0";
-                p25gSetType.Type = SetType.P25GS;
+                p25gSetType.Type = SetType.P25GROUP;
                 p25gSetType.TypeOfSet = "P25G";
                 _globalSets.Add(p25gSetType);
                 _globalSetsForView.Add(p25gSetType);
@@ -173,7 +173,7 @@ namespace RPM2_ViewModel
                 eipGSetType.Scope = true;
                 eipGSetType.Name = GenerateUniqueName(type);
                 eipGSetType.ItemsCount = "0";
-                eipGSetType.Type = SetType.EDACSIPGS;
+                eipGSetType.Type = SetType.EAGROUP;
                 eipGSetType.TypeOfSet = "EIPGS";
                 _globalSets.Add(eipGSetType);
                 _globalSetsForView.Add(eipGSetType);
@@ -407,7 +407,7 @@ namespace RPM2_ViewModel
                 _eventAggregator.Publish(GlobalSetsEnum.TFS);
 
             }
-            else if (trn.Type == SetType.P25GS)
+            else if (trn.Type == SetType.P25GROUP)
             {
                 if (globalP25GroupSetDetailedPageViewModel == null)
                 {
@@ -417,7 +417,7 @@ namespace RPM2_ViewModel
                 _eventAggregator.Publish(GlobalSetsEnum.P25GS);
 
             }
-            else if (trn.Type == SetType.EDACSGS)
+            else if (trn.Type == SetType.EGROUP)
             {
                 if (globalEdacsGroupSetDetailedPageViewModel == null)
                 {
@@ -427,7 +427,7 @@ namespace RPM2_ViewModel
                 _eventAggregator.Publish(GlobalSetsEnum.EDACSGS);
 
             }
-            else if (trn.Type == SetType.EDACSIPGS)
+            else if (trn.Type == SetType.EAGROUP)
             {
                 if (globalEdacsIpGroupSetDetailedPageViewModel == null)
                 {

@@ -48,12 +48,12 @@ namespace RPM2_ViewModel
         {
             _selectedIdenChannels = new ObservableCollection<object>();
             DerivedSetName = "Default Channel IDEN";
-            Type = SetType.IdenSet;
+            Type = SetType.IDEN;
             _currentIdenSetModel = set as DefaultChannelIdenSetModel;
             _idenChannels = new ObservableCollection<object>();
             CurrentIdenSetModel.ListOfChannelOrGroup.CollectionChanged += new NotifyCollectionChangedEventHandler(Channels_Changed);
             _isEditable = true;
-            Type = SetType.IdenSet;
+            Type = SetType.IDEN;
         }
 
         public IdenSetViewModel()

@@ -67,7 +67,7 @@ namespace RPM2_ViewModel
 				DerivedSetName = Translator.Translate.Translate("IndividualCallSetGridView").ToString();
 				_individualCalls = new ObservableCollection<Object>();
 				_selectedIndividualCalls = new ObservableCollection<Object>();
-				Type = SetType.IndividualCall;
+				Type = SetType.ICALL;
 				_currentICallSetModel = set as IndividualCallSetModel;
 
 				Logger.TraceExitMethod(Logger.ScreenType.VM, "IndividualCallSet", "IndividualCallSet()");

@@ -401,7 +401,7 @@ namespace RPM2_ViewModel
                     // BaseSet reads the selection from SelectedP25ConvSets during MakeGlobal, and
                     // it is reset to null afterwards. If MakeGlobal throws, the reset is skipped.
                     BaseSet.SelectedP25ConvSets = HighLightedP25ConvSets;
-                    BaseSet.MakeGlobal(SetType.P25CONV_FREQSET);
+                    BaseSet.MakeGlobal(SetType.P25CONV);
                     BaseSet.SelectedP25ConvSets = null;
                 }
 
@@ -427,7 +427,7 @@ namespace RPM2_ViewModel
                 if (HighLightedP25ConvSets != null && HighLightedP25ConvSets.Count > 0)
                 {
                     BaseSet.SelectedP25ConvSets = HighLightedP25ConvSets;
-                    BaseSet.MakeLocal(SetType.P25CONV_FREQSET);
+                    BaseSet.MakeLocal(SetType.P25CONV);
                     BaseSet.SelectedP25ConvSets = null;
                 }
 

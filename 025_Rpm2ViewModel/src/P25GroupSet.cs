@@ -146,7 +146,7 @@ namespace RPM2_ViewModel
 		{
 			EnableCreateNewButton = true;
 			_isEditable = true;
-			Type = SetType.P25GrpSet;
+			Type = SetType.P25GROUP;
 			_systemIdHexBase = "";
 			_p25Groups = new ObservableCollection<Object>();
 			_p25GroupsPriority1 = new ObservableCollection<Object>();

@@ -483,7 +483,7 @@ namespace RPM2_ViewModel
                     // after it. If MakeGlobal throws, it stays set.
                     BaseSet.SelectedP25GroupSets = SelectedSets;
                     GlobalViewModel.Instance.p25GroupSetGridViewModel.BaseSet.IsP25GrpSetMakeGlobal = true;
-                    _baseSetsViewmodel.MakeGlobal(SetType.P25GroupSet);
+                    _baseSetsViewmodel.MakeGlobal(SetType.P25GROUP);
                     BaseSet.SelectedP25GroupSets = null;
                 }
                 Logger.TraceExitMethod(Logger.ScreenType.Cps, CLASSNAME, FUNCTION_NAME_MAKE_GLOBAL);
@@ -509,7 +509,7 @@ namespace RPM2_ViewModel
                     // Same pattern as MakeGlobal: the selection is published to BaseSet only for
                     // the length of the call.
                     BaseSet.SelectedP25GroupSets = SelectedSets;
-                    _baseSetsViewmodel.MakeLocal(SetType.P25GroupSet);
+                    _baseSetsViewmodel.MakeLocal(SetType.P25GROUP);
                     BaseSet.SelectedP25GroupSets = null;
                 }
                 Logger.TraceExitMethod(Logger.ScreenType.Cps, CLASSNAME, FUNCTION_NAME_MAKE_LOCAL);

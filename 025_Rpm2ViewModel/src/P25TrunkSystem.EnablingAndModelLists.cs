@@ -589,7 +589,7 @@ namespace RPM2_ViewModel
         public void RemoveSetInfoFromUniqueFreqColl(object set, SetType setType)
         {
             if (set == null || _validationFlag) return;
-            if (setType == SetType.TrunkSet)
+            if (setType == SetType.TRUNK)
             {
                 var tempel = (TrunkSetViewModel)set;
                 foreach (TrunkChannelViewModel tel in tempel.TrunkChannels)
@@ -603,7 +603,7 @@ namespace RPM2_ViewModel
                 }
                 tempel.NoOfSystemRef--;
             }
-            else if (setType == SetType.IdenSet)
+            else if (setType == SetType.IDEN)
             {
                 var tempel = (IdenSetViewModel)set;
                 foreach (IdenElementViewModel tel in tempel.IdenChannels)
@@ -642,7 +642,7 @@ namespace RPM2_ViewModel
         {
             if (set != null && !_validationFlag)
             {
-                if (setType == SetType.TrunkSet)
+                if (setType == SetType.TRUNK)
                 {
                     var tempel = (TrunkSetViewModel)set;
                     tempel.NoOfSystemRef++;
@@ -657,7 +657,7 @@ namespace RPM2_ViewModel
                             tel.FrequencyChanged += tempel.FrequencyChanged;
                     }
                 }
-                else if (setType == SetType.IdenSet)
+                else if (setType == SetType.IDEN)
                 {
                     var tempel = (IdenSetViewModel)set;
                     tempel.NoOfSystemRef++;

@@ -127,8 +127,8 @@ namespace RPM2_ViewModel
                 // when either is null, that side is passed through as null.
                 if (preSetObj != value)
                 {
-                    RemoveSetInfoFromUniqueFreqColl(preSetObj,SetType.TRUNK_SET);
-                    AddSetInfoToUniqueFreqColl(value,SetType.TRUNK_SET);                 
+                    RemoveSetInfoFromUniqueFreqColl(preSetObj,SetType.TRUNK);
+                    AddSetInfoToUniqueFreqColl(value,SetType.TRUNK);                 
                 }
 
                 NotifyOfPropertyChange("TrunkSetName");

@@ -1436,7 +1436,7 @@ namespace RPM2_ViewModel
                             // as locked by this method.
                             switch (((BaseSetViewModel)set).Type)
                             {
-                                case SetType.Trunk:
+                                case SetType.TRUNK:
                                     if (sys.TrunkSet == null && (ImportViewModel.ImportInitiated == false))
                                     {
                                         return false;
@@ -1460,7 +1460,7 @@ namespace RPM2_ViewModel
                                         }
                                     }
                                     break;
-                                case SetType.Conventional:
+                                case SetType.CONV:
                                     break;
                                 case SetType.Digital:
                                     break;
@@ -1468,7 +1468,7 @@ namespace RPM2_ViewModel
                                 // PCallSet and cast to PhoneCallSet. P25Trunk below is compared
                                 // with ICallSet and cast to IndividualCallSet. The candidate must
                                 // be of that class or the cast throws.
-                                case SetType.P25Conventional:
+                                case SetType.P25CONV:
                                     if (sys.PCallSet == null && (ImportViewModel.ImportInitiated != true))
                                     {
                                         return false;
@@ -1504,11 +1504,11 @@ namespace RPM2_ViewModel
                                         }
                                     }
                                     break;
-                                case SetType.Edacs:
+                                case SetType.EGROUP:
                                     break;
                                 case SetType.Conventional2:
                                     break;
-                                case SetType.P25Group:
+                                case SetType.P25GROUP:
                                     if (sys.GroupSet == null && (ImportViewModel.ImportInitiated != true))
                                     {
                                         return false;
@@ -1530,7 +1530,7 @@ namespace RPM2_ViewModel
                                     break;
                                 case SetType.HybridTrunk:
                                     break;
-                                case SetType.EdacsIpTalkgroup:
+                                case SetType.EAGROUP:
                                     break;
                                 case SetType.IDEN:
                                     if (sys.IDenSet == null && (ImportViewModel.ImportInitiated != true))

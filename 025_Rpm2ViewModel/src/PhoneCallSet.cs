@@ -128,7 +128,7 @@ namespace RPM2_ViewModel
                     _reservedCalls = 0;
                 }
 
-                Type = SetType.PHONE_CALL;
+                Type = SetType.PHONE;
                 _currentPCallSetModel = set as PhoneCallSetModel;
 
                 DerivedSetName = "Phone Call";

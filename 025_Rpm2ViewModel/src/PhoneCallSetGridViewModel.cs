@@ -296,7 +296,7 @@ namespace RPM2_ViewModel
                 if (_selectedSets != null && _selectedSets.Count > 0)
                 {
                     BaseSet.SelectedPhoneCallSets = SelectedSets;
-                    _baseSetsViewmodel.MakeGlobal(SetType.phoneset);
+                    _baseSetsViewmodel.MakeGlobal(SetType.PHONE);
                     BaseSet.SelectedPhoneCallSets = null;
                 }
                 Logger.TraceExitMethod(Logger.ScreenType.ViewModel, "PhoneCallSetGridViewModel", "MakeGlobal()");
@@ -317,7 +317,7 @@ namespace RPM2_ViewModel
                 if (_selectedSets != null && _selectedSets.Count > 0)
                 {
                     BaseSet.SelectedPhoneCallSets = SelectedSets;
-                    _baseSetsViewmodel.MakeLocal(SetType.phoneset);
+                    _baseSetsViewmodel.MakeLocal(SetType.PHONE);
                     BaseSet.SelectedPhoneCallSets = null;
                 }
                 Logger.TraceExitMethod(Logger.ScreenType.ViewModel, "PhoneCallSetGridViewModel", "MakeLocal()");

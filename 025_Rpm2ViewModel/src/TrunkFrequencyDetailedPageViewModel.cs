@@ -81,7 +81,7 @@ namespace RPM2_ViewModel
             Logger.TraceEnterMethod(Logger.ScreenType.TrunkFrequency, "TrunkFrequencyDetailedPageViewModel", "Handle(NameHolder^)");
             // NameHolder messages for other set types are ignored. The last TRUNKING message
             // replaces the empty holder made in the constructor.
-            if (message._setType == SetType.TRUNKING)
+            if (message._setType == SetType.TRUNK)
                 _nameHolder = message;
             Logger.TraceEnterMethod(Logger.ScreenType.TrunkFrequency, "TrunkFrequencyDetailedPageViewModel", "Handle(NameHolder^)");
         }

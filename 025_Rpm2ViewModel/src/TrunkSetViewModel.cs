@@ -202,7 +202,7 @@ namespace RPM2_ViewModel
                 DerivedSetName = "Trunked Frequency";
                 _TrunkChannels = new ObservableCollection<object>();
                 _selectedTrunkChannels = new ObservableCollection<object>(); ;
-                this.Type = SetType.TrunkSet;
+                this.Type = SetType.TRUNK;
                 // Bandsplit is a Global set property and only one value can be saved for global bandsplit per personality.
                 // Assumption is saving the global bandsplit value in the Trunk set.Now , when we are trying to load the values in the view ,
                 // we first look at the Trunk Set object in the model, if it is empty we refer to the global bandsplit values from the synopsis.
