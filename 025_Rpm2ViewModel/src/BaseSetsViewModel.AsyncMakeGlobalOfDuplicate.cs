@@ -594,48 +594,48 @@ namespace RPM2_ViewModel
                                 item.CurrentPersonalityModel = mm.CurrentPersonalityModel;
                             }
                             // A type without a branch here falls through, and nothing is removed.
-                            if (mm.Type == ModelSetType.Trunk)
+                            if (mm.Type == ModelSetType.TRUNK)
                             {
                                 var tsetViewModel = new TrunkSetViewModel(mm);
                                 RemoveSet(tsetViewModel);
                             }
-                            else if (mm.Type == ModelSetType.Conventional)
+                            else if (mm.Type == ModelSetType.CONV)
                             {
                                 var convViewModel = new ConvSetViewModel(mm);
                                 RemoveSet(convViewModel);
                             }
-                            else if (mm.Type == ModelSetType.P25Group)
+                            else if (mm.Type == ModelSetType.P25GROUP)
                             {
                                 var p25GroupSetModel = new P25GroupSet(mm);
                                 RemoveSet(p25GroupSetModel);
                             }
-                            else if (mm.Type == ModelSetType.EdacsIp)
+                            else if (mm.Type == ModelSetType.EAGROUP)
                             {
                                 var edacsIpgroupsetmodel = new EdacsIpGroupSet(mm);
                                 RemoveSet(edacsIpgroupsetmodel);
                             }
-                            else if (mm.Type == ModelSetType.IndividualCall)
+                            else if (mm.Type == ModelSetType.ICALL)
                             {
                                 var icallsetmodel = new IndividualCallSet(mm);
                                 RemoveSet(icallsetmodel);
                             }
-                            else if (mm.Type == ModelSetType.ConventionalP25)
+                            else if (mm.Type == ModelSetType.P25CONV)
                             {
                                 var p25convsetViewModel = new P25ConvSetViewModel(mm);
                                 RemoveSet(p25convsetViewModel);
                             }
-                            else if (mm.Type == ModelSetType.PhoneCall)
+                            else if (mm.Type == ModelSetType.PHONE)
                             {
                                 var pcsetmodel = new PhoneCallSet(mm);
                                 RemoveSet(pcsetmodel);
                             }
-                            else if (mm.Type == ModelSetType.Iden)
+                            else if (mm.Type == ModelSetType.IDEN)
                             {
                                 var idensetViewModel = new IdenSetViewModel(mm);
                                 RemoveSet(idensetViewModel);
 
                             }
-                            else if (mm.Type == ModelSetType.EDACS)
+                            else if (mm.Type == ModelSetType.EGROUP)
                             {
                                 var edacsgroupsetmodel = new EDACSGroupSet(mm);
                                 RemoveSet(edacsgroupsetmodel);

@@ -834,7 +834,7 @@ namespace RPM2_ViewModel
                 // only when a personality is loaded, already holds 512 or more such sets, and the
                 // global page is not showing. With 511 sets it stays true, with 512 it turns
                 // false. With no personality loaded it is always true.
-                if (CurrentPersonalityModel != null && CurrentPersonalityModel.GetSetsCount(ModelSetType.ConvFrequency) >= 512 && !(IsGlobalPage))
+                if (CurrentPersonalityModel != null && CurrentPersonalityModel.GetSetsCount(ModelSetType.CONV) >= 512 && !(IsGlobalPage))
                     return false;
                 else
                     return true;
@@ -847,7 +847,7 @@ namespace RPM2_ViewModel
             {
                 // The same 512 rule applies to P25 conventional sets: false only with a loaded
                 // personality, at least 512 sets and not on the global page.
-                if (CurrentPersonalityModel != null && CurrentPersonalityModel.GetSetsCount(ModelSetType.P25ConvFrequency) >= 512 && !(IsGlobalPage))
+                if (CurrentPersonalityModel != null && CurrentPersonalityModel.GetSetsCount(ModelSetType.P25CONV) >= 512 && !(IsGlobalPage))
                     return false;
                 else
                     return true;
@@ -873,7 +873,7 @@ namespace RPM2_ViewModel
                 // The same 512 rule applies to trunk sets. The count comes from the personality
                 // model, not from TrunkSets, so global sets shown in the list do not count toward
                 // the limit.
-                if (CurrentPersonalityModel != null && CurrentPersonalityModel.GetSetsCount(ModelSetType.Trunk) >= 512 && !(IsGlobalPage))
+                if (CurrentPersonalityModel != null && CurrentPersonalityModel.GetSetsCount(ModelSetType.TRUNK) >= 512 && !(IsGlobalPage))
                     return false;
                 else
                     return true;
@@ -885,7 +885,7 @@ namespace RPM2_ViewModel
             get
             {
                 // The same 512 rule applies to P25 group sets, counted in the personality model.
-                if (CurrentPersonalityModel != null && CurrentPersonalityModel.GetSetsCount(ModelSetType.P25Group) >= 512 && !(IsGlobalPage))
+                if (CurrentPersonalityModel != null && CurrentPersonalityModel.GetSetsCount(ModelSetType.P25GROUP) >= 512 && !(IsGlobalPage))
                     return false;
                 else
                     return true;
@@ -905,7 +905,7 @@ namespace RPM2_ViewModel
                 }
                 // Below the 512 limit, the result falls back to IsEdacsSetSupportRadio. A radio
                 // without EDACS support therefore gets false even with zero sets.
-                if (CurrentPersonalityModel != null && CurrentPersonalityModel.GetSetsCount(ModelSetType.Edacs) >= 512 && !(IsGlobalPage))
+                if (CurrentPersonalityModel != null && CurrentPersonalityModel.GetSetsCount(ModelSetType.EGROUP) >= 512 && !(IsGlobalPage))
                     return false;
                 else
                     return IsEdacsSetSupportRadio;
@@ -924,7 +924,7 @@ namespace RPM2_ViewModel
                 }
                 // The 512 limit is checked first, then radio support decides, the same as for
                 // EDACS group sets.
-                if (CurrentPersonalityModel != null && CurrentPersonalityModel.GetSetsCount(ModelSetType.EDACSIP) >= 512 && !(IsGlobalPage))
+                if (CurrentPersonalityModel != null && CurrentPersonalityModel.GetSetsCount(ModelSetType.EAGROUP) >= 512 && !(IsGlobalPage))
                     return false;
                 else
                     return IsEdacsSetSupportRadio;

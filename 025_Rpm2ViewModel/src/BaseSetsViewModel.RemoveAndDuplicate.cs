@@ -421,15 +421,15 @@ namespace RPM2_ViewModel
                         // duplicated with no count check.
                         if (IsGlobalPage == false)
                         {
-                            int zSetConv = CurrentPersonalityModel.GetSetsCount(ModelSetType.ConvSets);
-                            int edacsGrupSets = CurrentPersonalityModel.GetSetsCount(ModelSetType.EdacsGSets);
-                            int eIpGrupSets = CurrentPersonalityModel.GetSetsCount(ModelSetType.EdacsIpGSets);
-                            int eIdenSet = CurrentPersonalityModel.GetSetsCount(ModelSetType.EdacsIdenSets);
-                            int iCallsSet = CurrentPersonalityModel.GetSetsCount(ModelSetType.IndividualCallsSets);
-                            int p25GroupSet = CurrentPersonalityModel.GetSetsCount(ModelSetType.P25GSets);
-                            int p25ConvSets = CurrentPersonalityModel.GetSetsCount(ModelSetType.P25Sets);
-                            int pCallsSet = CurrentPersonalityModel.GetSetsCount(ModelSetType.PhoneCallSets);
-                            int trunkSetCount = CurrentPersonalityModel.GetSetsCount(ModelSetType.TrunkSets);
+                            int zSetConv = CurrentPersonalityModel.GetSetsCount(ModelSetType.CONV);
+                            int edacsGrupSets = CurrentPersonalityModel.GetSetsCount(ModelSetType.EGROUP);
+                            int eIpGrupSets = CurrentPersonalityModel.GetSetsCount(ModelSetType.EAGROUP);
+                            int eIdenSet = CurrentPersonalityModel.GetSetsCount(ModelSetType.IDEN);
+                            int iCallsSet = CurrentPersonalityModel.GetSetsCount(ModelSetType.ICALL);
+                            int p25GroupSet = CurrentPersonalityModel.GetSetsCount(ModelSetType.P25GROUP);
+                            int p25ConvSets = CurrentPersonalityModel.GetSetsCount(ModelSetType.P25CONV);
+                            int pCallsSet = CurrentPersonalityModel.GetSetsCount(ModelSetType.PHONE);
+                            int trunkSetCount = CurrentPersonalityModel.GetSetsCount(ModelSetType.TRUNK);
                             // For example, 500 existing conventional sets plus 13 selected gives
                             // 513, which is over 512, so this limit is flagged.
                             if ((zSetConv + conv) > 512)

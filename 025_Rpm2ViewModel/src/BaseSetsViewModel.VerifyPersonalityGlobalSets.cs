@@ -80,7 +80,7 @@ namespace RPM2_ViewModel
                             // changedSets, unauthorizedSets or missingSets, so the later steps
                             // work through view models, not the raw models.
                             object tmpMainView = null;
-                            if (tmpSetModel.Type == ModelSetType.TrunkSet)
+                            if (tmpSetModel.Type == ModelSetType.TRUNK)
                             {
                                 filepath = CommonFunctionalities.DefaultGlobalSetDir + "\\" + tmpSetModel.Name + ".trx";
                                 TrunkSetModel trunkSetModel = tmpSetModel as TrunkSetModel;
@@ -96,7 +96,7 @@ namespace RPM2_ViewModel
                                 }
                                 tmpMainView = new TrunkSetViewModel(trunkSetModel);
                             }
-                            else if (tmpSetModel.Type == ModelSetType.ConvSet)
+                            else if (tmpSetModel.Type == ModelSetType.CONV)
                             {
                                 filepath = CommonFunctionalities.DefaultGlobalSetDir + "\\" + tmpSetModel.Name +
                                            ".cvx";
@@ -116,7 +116,7 @@ namespace RPM2_ViewModel
 
                                 tmpMainView = new ConvSetViewModel(tmpConvSetModel);
                             }
-                            else if (tmpSetModel.Type == ModelSetType.P25ConvSet)
+                            else if (tmpSetModel.Type == ModelSetType.P25CONV)
                             {
                                 filepath = CommonFunctionalities.DefaultGlobalSetDir + "\\" + tmpSetModel.Name +
                                            ".pcx";
@@ -125,7 +125,7 @@ namespace RPM2_ViewModel
 
                                 tmpMainView = new P25ConvSetViewModel(tmpConvSetModel);
                             }
-                            else if (tmpSetModel.Type == ModelSetType.P25GroupSet)
+                            else if (tmpSetModel.Type == ModelSetType.P25GROUP)
                             {
                                 filepath = CommonFunctionalities.DefaultGlobalSetDir + "\\" + tmpSetModel.Name +
                                            ".pgx";
@@ -140,7 +140,7 @@ namespace RPM2_ViewModel
 
                                 tmpMainView = new P25GroupSet(tmpP25GroupSetModel);
                             }
-                            else if (tmpSetModel.Type == ModelSetType.EdacsIpGroupSet)
+                            else if (tmpSetModel.Type == ModelSetType.EAGROUP)
                             {
                                 filepath = CommonFunctionalities.DefaultGlobalSetDir + "\\" + tmpSetModel.Name +
                                            ".eigx";
@@ -155,7 +155,7 @@ namespace RPM2_ViewModel
 
                                 tmpMainView = new EdacsIpGroupSet(tmpModel);
                             }
-                            else if (tmpSetModel.Type == ModelSetType.DCIdenSet)
+                            else if (tmpSetModel.Type == ModelSetType.IDEN)
                             {
                                 filepath = CommonFunctionalities.DefaultGlobalSetDir + "\\" + tmpSetModel.Name +
                                            ".dcx";
@@ -170,7 +170,7 @@ namespace RPM2_ViewModel
 
                                 tmpMainView = new IdenSetViewModel(tmpModel);
                             }
-                            else if (tmpSetModel.Type == ModelSetType.ICallSet)
+                            else if (tmpSetModel.Type == ModelSetType.ICALL)
                             {
                                 // The existence and date checks for an individual call set use
                                 // the ".icx" name, the same file the reload below opens.
@@ -181,7 +181,7 @@ namespace RPM2_ViewModel
 
                                 tmpMainView = new IndividualCallSet(tmpModel);
                             }
-                            else if (tmpSetModel.Type == ModelSetType.PCallSet)
+                            else if (tmpSetModel.Type == ModelSetType.PHONE)
                             {
                                 filepath = CommonFunctionalities.DefaultGlobalSetDir + "\\" + tmpSetModel.Name +
                                            ".phx";
@@ -194,7 +194,7 @@ namespace RPM2_ViewModel
                                 }
                                 tmpMainView = new PhoneCallSet(tmpModel);
                             }
-                            else if (tmpSetModel.Type == ModelSetType.EdacsGroupSet)
+                            else if (tmpSetModel.Type == ModelSetType.EGROUP)
                             {
                                 filepath = CommonFunctionalities.DefaultGlobalSetDir + "\\" + tmpSetModel.Name +
                                            ".egx";
@@ -233,32 +233,32 @@ namespace RPM2_ViewModel
                                     // unauthorizedSets, so it is never offered for reload.
                                     // Conventional, P25 conventional and phone call sets have no
                                     // check here, so they always go to changedSets.
-                                    if (tmpSetModel.Type == ModelSetType.TrunkSet)
+                                    if (tmpSetModel.Type == ModelSetType.TRUNK)
                                     {
                                         if (!((TrunkSetViewModel)tmpMainView).IsEditable)
                                             isUnauthorized = true;
                                     }
-                                    else if (tmpSetModel.Type == ModelSetType.P25GroupSet)
+                                    else if (tmpSetModel.Type == ModelSetType.P25GROUP)
                                     {
                                         if (!((P25GroupSet)tmpMainView).IsEditable)
                                             isUnauthorized = true;
                                     }
-                                    else if (tmpSetModel.Type == ModelSetType.EdacsIpGroupSet)
+                                    else if (tmpSetModel.Type == ModelSetType.EAGROUP)
                                     {
                                         if (!((EdacsIpGroupSet)tmpMainView).IsEditable)
                                             isUnauthorized = true;
                                     }
-                                    else if (tmpSetModel.Type == ModelSetType.DCIdenSet)
+                                    else if (tmpSetModel.Type == ModelSetType.IDEN)
                                     {
                                         if (!((IdenSetViewModel)tmpMainView).IsEditable)
                                             isUnauthorized = true;
                                     }
-                                    else if (tmpSetModel.Type == ModelSetType.ICallSet)
+                                    else if (tmpSetModel.Type == ModelSetType.ICALL)
                                     {
                                         if (!((IndividualCallSet)tmpMainView).IsEditable)
                                             isUnauthorized = true;
                                     }
-                                    else if (tmpSetModel.Type == ModelSetType.EdacsGroupSet)
+                                    else if (tmpSetModel.Type == ModelSetType.EGROUP)
                                     {
                                         if (!((EDACSGroupSet)tmpMainView).IsEditable)
                                             isUnauthorized = true;

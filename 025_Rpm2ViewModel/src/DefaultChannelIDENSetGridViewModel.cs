@@ -783,7 +783,7 @@ namespace RPM2_ViewModel
                 {
                     // Local pages cap default IDEN sets at 512. Global pages have no cap, so this
                     // returns true there.
-                    if (this.CurrentPersonalityModel.GetSetsCount(ModelSetType.DefaultIdenSet) >=
+                    if (this.CurrentPersonalityModel.GetSetsCount(ModelSetType.IDEN) >=
                         512 && !this._baseSetsViewmodel.IsGlobalPage)
                     {
                         return false;

@@ -639,7 +639,7 @@ namespace RPM2_ViewModel
                 {
                     return true;
                 }
-                else if (CurrentPersonalityModel != null && CurrentPersonalityModel.GetSetsCount(ModelSetType.EdacsGroupSet) >= 512 && BaseSet.IsGlobalPage != true)
+                else if (CurrentPersonalityModel != null && CurrentPersonalityModel.GetSetsCount(ModelSetType.EGROUP) >= 512 && BaseSet.IsGlobalPage != true)
                 {
                     return false;
                 }

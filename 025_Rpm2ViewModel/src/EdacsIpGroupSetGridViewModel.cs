@@ -694,7 +694,7 @@ namespace RPM2_ViewModel
 
                 // Local personalities are capped at 512 sets. This is separate from
                 // MaxSystemCount, which the duplicate checks use.
-                if (BaseSet != null && CurrentPersonalityModel != null && CurrentPersonalityModel.GetSetsCount(ModelSetType.EdacsIpGroupSetModel) >= 512)
+                if (BaseSet != null && CurrentPersonalityModel != null && CurrentPersonalityModel.GetSetsCount(ModelSetType.EAGROUP) >= 512)
                 {
                     return false;
                 }

@@ -1376,7 +1376,7 @@ namespace RPM2_ViewModel
             {
                 switch (((SetModel)model.SetList[i]).Type)
                 {
-                    case ModelSetType.Trunk:
+                    case ModelSetType.TRUNK:
                         if (!trunkHeaderAdded)
                         {
                             csv.Append("*** TRUNK SETS *** \r\n");
@@ -1399,7 +1399,7 @@ namespace RPM2_ViewModel
                         }
                         break;
 
-                    case ModelSetType.Conv:
+                    case ModelSetType.CONV:
                         if (!convHeaderAdded)
                         {
                             csv.Append("*** CONV FREQ SETS *** \r\n");
@@ -1420,7 +1420,7 @@ namespace RPM2_ViewModel
                         }
                         break;
 
-                    case ModelSetType.EdacsGroup:
+                    case ModelSetType.EGROUP:
                         if (!edacsGroupHeaderAdded)
                         {
                             csv.Append("*** GROUP SETS -- EDACS *** \r\n");
@@ -1440,7 +1440,7 @@ namespace RPM2_ViewModel
                         }
                         break;
 
-                    case ModelSetType.PhoneCall:
+                    case ModelSetType.PHONE:
                         if (!phoneCallSetHeaderAdded)
                         {
                             csv.Append("*** PHONE CALL SETS *** \r\n");
@@ -1460,7 +1460,7 @@ namespace RPM2_ViewModel
                         }
                         break;
 
-                    case ModelSetType.IndividualCall:
+                    case ModelSetType.ICALL:
                         if (!individualCallSetHeaderAdded)
                         {
                             csv.Append("*** INDV CALL SETS *** \r\n");
@@ -1480,7 +1480,7 @@ namespace RPM2_ViewModel
                         }
                         break;
 
-                    case ModelSetType.P25Conv:
+                    case ModelSetType.P25CONV:
                         if (!p25ConvHeaderAdded)
                         {
                             csv.Append("*** P25 CONV FREQ SETS *** \r\n");
@@ -1502,7 +1502,7 @@ namespace RPM2_ViewModel
                         }
                         break;
 
-                    case ModelSetType.P25Group:
+                    case ModelSetType.P25GROUP:
                         if (!p25GroupHeaderAdded)
                         {
                             csv.Append("*** GROUP SETS -- P25T *** \r\n");
@@ -1524,7 +1524,7 @@ namespace RPM2_ViewModel
                         }
                         break;
 
-                    case ModelSetType.EdacsIpGroup:
+                    case ModelSetType.EAGROUP:
                         if (!edacsIpGroupHeaderAdded)
                         {
                             csv.Append("*** GROUP SETS -- EDACS IP *** \r\n");
@@ -1546,7 +1546,7 @@ namespace RPM2_ViewModel
                         }
                         break;
 
-                    case ModelSetType.DefaultChannelIden:
+                    case ModelSetType.IDEN:
                         if (!dfltIdHeaderAdded)
                         {
                             csv.Append("*** DFLT CHAN IDEN SETS *** \r\n");

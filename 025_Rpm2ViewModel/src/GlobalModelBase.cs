@@ -277,7 +277,7 @@ namespace RPM2_ViewModel
                     if (GlobalSetModel.Scope == false)
                     {                       
                         //If the set is made local, the scoped sets that use it must be made local too.
-                        if (GlobalSetModel.Type == ModelSetType.P25Group)
+                        if (GlobalSetModel.Type == ModelSetType.P25GROUP)
                         {
                             // A global P25 group set depends on this set when any of its members
                             // names it in TrunkSetName.
@@ -302,7 +302,7 @@ namespace RPM2_ViewModel
                                 }
                             }
                         }
-                        if (GlobalSetModel.Type == ModelSetType.P25Group && CurrentPersonalityModel != null)
+                        if (GlobalSetModel.Type == ModelSetType.P25GROUP && CurrentPersonalityModel != null)
                         {
                             // A global P25 conventional set depends on this set when its
                             // P25GroupName equals this set's name.

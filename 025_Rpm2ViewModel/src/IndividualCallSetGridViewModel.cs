@@ -134,7 +134,7 @@ namespace RPM2_ViewModel
                 // The value is false only when a personality is loaded, it already holds 15 or
                 // more WCALL sets, and the page is not global. In every other case it is true,
                 // including when no personality is loaded.
-                if ((CurrentPersonalityModel != null) && (CurrentPersonalityModel.GetSetsCount(ModelSetType.WCALL) >= 15) && (!_baseSetsViewmodel.IsGlobalPage))
+                if ((CurrentPersonalityModel != null) && (CurrentPersonalityModel.GetSetsCount(ModelSetType.ICALL) >= 15) && (!_baseSetsViewmodel.IsGlobalPage))
                 {
                     return false;
                 }

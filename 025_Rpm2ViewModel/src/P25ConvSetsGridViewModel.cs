@@ -797,7 +797,7 @@ namespace RPM2_ViewModel
                 // The returned value is reversed from the property's name. It returns false only
                 // when a local page holds 512 or more sets, which the view can bind as an
                 // "enabled" flag.
-                if (CurrentPersonalityModel != null && CurrentPersonalityModel.GetSetsCount(ModelSetType.P25CONV_FREQSET) >= 512 && BaseSet.IsGlobalPage == false)
+                if (CurrentPersonalityModel != null && CurrentPersonalityModel.GetSetsCount(ModelSetType.P25CONV) >= 512 && BaseSet.IsGlobalPage == false)
                 {
                     return false;
                 }

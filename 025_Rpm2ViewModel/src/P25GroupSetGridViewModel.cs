@@ -813,7 +813,7 @@ namespace RPM2_ViewModel
                 // Returns false only when a personality is loaded, it already holds 512 or more
                 // P25 group sets, and the page is not global. With no personality, or on the
                 // global page, it is always true.
-                if (CurrentPersonalityModel != null && CurrentPersonalityModel.GetSetsCount(ModelSetType.P25GroupSet) >= 512 && !_baseSetsViewmodel.IsGlobalPage)
+                if (CurrentPersonalityModel != null && CurrentPersonalityModel.GetSetsCount(ModelSetType.P25GROUP) >= 512 && !_baseSetsViewmodel.IsGlobalPage)
                     return false;
                 return true;
             }

@@ -550,7 +550,7 @@ namespace RPM2_ViewModel
             {
                 // The cap of 15 counts sets of the current personality only and is skipped on the
                 // global page; with no personality loaded the result is always true.
-                if (CurrentPersonalityModel != null && CurrentPersonalityModel.GetSetsCount(ModelSetType.phone) >= 15 && !_baseSetsViewmodel.IsGlobalPage)
+                if (CurrentPersonalityModel != null && CurrentPersonalityModel.GetSetsCount(ModelSetType.PHONE) >= 15 && !_baseSetsViewmodel.IsGlobalPage)
                     return false;
                 return true;
 

@@ -904,7 +904,7 @@ namespace RPM2_ViewModel
                 // The name is inverted from what it returns: it is false only on a local page
                 // whose personality already has 512 or more trunk sets, and true otherwise,
                 // including when there is no personality.
-                if ((this.CurrentPersonalityModel != null) && (this.CurrentPersonalityModel.GetSetsCount(ModelSetType.P25Trunk) >= 512) && (BaseSet.IsGlobalPage == false))
+                if ((this.CurrentPersonalityModel != null) && (this.CurrentPersonalityModel.GetSetsCount(ModelSetType.TRUNK) >= 512) && (BaseSet.IsGlobalPage == false))
                 {
                     return false;
                 }
