@@ -18,7 +18,7 @@ namespace RPM2_RadioOperations
         SendFeatureData,
         InstallSplashScreen,
         Completed,
-        // Names the other parts use for this enum (aliases of the members above, or new members).
+        // Other names of the members above, and members of their own.
         ReadOperation = Started,
         ReadOperationPrepared = Started,
         LiveOperation = Completed,
