@@ -126,7 +126,7 @@ namespace RPM2_ViewModel
                         // Wi-Fi entry is enough to lock editing.
                         foreach (var connection in ConnectionManager.GetConnectionManager().RadiosInProgress)
                         {
-                            if (connection.Value == RadioConnType.WiFi)
+                            if (connection.Value == RadioConnType.WIFI)
                             {
                                 IsEnableWIFIEditable = false;
                                 break;

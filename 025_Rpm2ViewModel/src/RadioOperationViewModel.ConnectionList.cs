@@ -35,7 +35,7 @@ namespace RPM2_ViewModel
 				{
 					// With discovery on, the radios are queried. Otherwise only the port list is
 					// rebuilt and Refresh is enabled again at once.
-					RPM2_RadioOperations.ConnectionManager.GetConnectionManager().GetRadioInfo(RadioConnType.CONN_COM);
+					RPM2_RadioOperations.ConnectionManager.GetConnectionManager().GetRadioInfo(RadioConnType.COM);
 				}
 				else
 				{
@@ -43,7 +43,7 @@ namespace RPM2_ViewModel
 					IsRefreshEnabled = true;
 				}
 				// Runs in both branches so the COM list is rebuilt before any follow-up refresh.
-				ConnectionChange(RadioConnType.CONN_COM, true);
+				ConnectionChange(RadioConnType.COM, true);
 				if (EnableCOMDiscovery)
 				{
 					RadioRefreshConnection(false);
@@ -65,7 +65,7 @@ namespace RPM2_ViewModel
 				// refresh.
 				_refreshWifi = true;
 
-				ConnectionManager.GetConnectionManager().GetRadioInfo(RadioConnType.CONN_WIFI);
+				ConnectionManager.GetConnectionManager().GetRadioInfo(RadioConnType.WIFI);
 
 				Logger.TraceExitMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "RefreshWIFIConnections()");
 			}
@@ -125,7 +125,7 @@ namespace RPM2_ViewModel
 						if (listPersNames.Count > 0)
 						{
 							// Any connection that is not USB is sent as Wi-Fi, including COM.
-							var type = USB ? RadioConnType.CONN_USB : RadioConnType.CONN_WIFI;
+							var type = USB ? RadioConnType.USB : RadioConnType.WIFI;
 							ConnectionManager.GetConnectionManager().ActivateorRemoveFiles(type, connection, listPersNames.ToArray(), false, false);
 						}
 					}
@@ -291,20 +291,20 @@ namespace RPM2_ViewModel
 				RadioConnType connType = (RadioConnType)sender;
 				_wifiRadiosCount = 0;
 				_usbRadiosCount = 0;
-				if (Enum.Equals(connType, RadioConnType.CONN_USB))
+				if (Enum.Equals(connType, RadioConnType.USB))
 				{
-					connList = ConnectionManager.GetConnectionManager().GetRadioBindedCollection(RadioConnType.CONN_USB);
+					connList = ConnectionManager.GetConnectionManager().GetRadioBindedCollection(RadioConnType.USB);
 					foreach (Connection con in connList)
 					{
 						// Virtual radio entries are left out of the USB list and out of
 						// _usbRadiosCount.
 						if (con.RadioName != Radios.VIRTUAL_RADIO)
 						{
-							radioConn = new RadioConnection(RadioConnType.CONN_USB);
+							radioConn = new RadioConnection(RadioConnType.USB);
 							radioConn.con = con;
 							usbConn = con as USBConnection;
 
-							radioConn.ConnectionType = RadioConnType.CONN_USB;
+							radioConn.ConnectionType = RadioConnType.USB;
 							radioConn.ESN = usbConn.RadioSerialNumber;
 							radioConn.AES = usbConn.AesVersion;
 							radioConn.DES = usbConn.DesVersion;
@@ -409,16 +409,16 @@ namespace RPM2_ViewModel
 						radioConn = null;
 					}
 				}
-				else if (connType == RadioConnType.CONN_COM)
+				else if (connType == RadioConnType.COM)
 				{
 					string[] strTemp;
 					Radios type;
 					string strRadioName;
 					ConnectionRadioName rName;
-					connList = ConnectionManager.GetConnectionManager().GetRadioBindedCollection(RadioConnType.CONN_COM);
+					connList = ConnectionManager.GetConnectionManager().GetRadioBindedCollection(RadioConnType.COM);
 					foreach (Connection con in connList)
 					{
-						radioConn = new RadioConnection(RadioConnType.CONN_COM);
+						radioConn = new RadioConnection(RadioConnType.COM);
 						radioConn.con = con;
 						comConn = con as COMConnection;
 						// A USB_LTE radio takes its display description from SC20_MRU, but
@@ -437,7 +437,7 @@ namespace RPM2_ViewModel
 						{
 							radioConn.RadioType = string.Empty;
 						}
-						radioConn.ConnectionType = RadioConnType.CONN_COM;
+						radioConn.ConnectionType = RadioConnType.COM;
 						radioConn.ESN = comConn.RadioSerialNumber;
 						radioConn.COMDevicePath = comConn.COMDevicePath;
 						radioConn.ReadFirmwareVersions = new DataTable();
@@ -542,17 +542,17 @@ namespace RPM2_ViewModel
 				}
 				else
 				{
-					connList = ConnectionManager.GetConnectionManager().GetRadioBindedCollection(RadioConnType.CONN_WIFI);
+					connList = ConnectionManager.GetConnectionManager().GetRadioBindedCollection(RadioConnType.WIFI);
 					foreach (Connection con in connList)
 					{
 						if (con != null)
 						{
 							if (con.RadioName != Radios.VIRTUAL_RADIO)
 							{
-								radioConn = new RadioConnection(RadioConnType.CONN_WIFI);
+								radioConn = new RadioConnection(RadioConnType.WIFI);
 								radioConn.con = con;
 								wifiConn = con as WIFIConnection;
-								radioConn.ConnectionType = RadioConnType.CONN_WIFI;
+								radioConn.ConnectionType = RadioConnType.WIFI;
 								radioConn.ESN = wifiConn.RadioSerialNumber;
 								radioConn.AES = wifiConn.AesVersion;
 								radioConn.IsBusy = wifiConn.IsBusy;

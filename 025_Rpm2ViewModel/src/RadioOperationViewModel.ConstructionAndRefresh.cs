@@ -85,7 +85,7 @@ namespace RPM2_ViewModel
             get
             {
                 return (RadioOperation == RadioOperationType.eRProgram || RadioOperation == RadioOperationType.vsexport ||
-                        SelectedRadioType == RadioConnType.eCOM);
+                        SelectedRadioType == RadioConnType.COM);
             }
         }
 
@@ -169,7 +169,7 @@ namespace RPM2_ViewModel
             {
                 // XMZ export applies to USB and WiFi radios only. It is never offered for serial
                 // (COM) connections.
-                return (SelectedRadioType == RadioConnType.USB || SelectedRadioType == RadioConnType.eWIFI);
+                return (SelectedRadioType == RadioConnType.USB || SelectedRadioType == RadioConnType.WIFI);
             }
         }
 
@@ -370,8 +370,8 @@ namespace RPM2_ViewModel
                 // The refresh runs only when the removed radio's type matches the connection type
                 // currently shown. Removals of other types are ignored.
                 if ((connType == RadioConnType.USB && USB) ||
-                            (connType == RadioConnType.eWIFI && WIFI) ||
-                            (connType == RadioConnType.eCOM && COM))
+                            (connType == RadioConnType.WIFI && WIFI) ||
+                            (connType == RadioConnType.COM && COM))
                 {
                     System.Windows.Application.Current.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal,
                         new Action<Object>(DelegateMethod), radioType);
@@ -517,7 +517,7 @@ namespace RPM2_ViewModel
                             audiofilelist = usbVAEngine.AudioFilesList;
                             break;
 
-                        case RadioConnType.eCOM:
+                        case RadioConnType.COM:
 
                             comVAEngine = (COMProgrammingEngine)sender;
                             serialNumber = comVAEngine.connection.COMDevicePath;
@@ -558,7 +558,7 @@ namespace RPM2_ViewModel
                                     new Action<Object>(BindAudioListDelegate), radioType);
                                 break;
                             }
-                        case RadioConnType.eCOM when SelectedConnections != null && SelectedConnections.Count > 0 &&
+                        case RadioConnType.COM when SelectedConnections != null && SelectedConnections.Count > 0 &&
                                                      serialNumber == SelectedConnections[0].COMDevicePath:
                             {
                                 Application.Current.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal,
@@ -600,7 +600,7 @@ namespace RPM2_ViewModel
                     }
                     else 
                     {
-                        connectionType = RadioConnType.eWIFI;
+                        connectionType = RadioConnType.WIFI;
                     }
                     foreach (RadioConnection radioConnection in _connectionList)
                     {
@@ -807,12 +807,12 @@ namespace RPM2_ViewModel
                     RefreshUSBConnections();
                     break;
 
-                case RadioConnType.eCOM:
+                case RadioConnType.COM:
                     
                     RefreshCOMConnections();
                     break;
 
-                case RadioConnType.eWIFI:
+                case RadioConnType.WIFI:
 
                     RefreshWIFIConnections();
                     break;

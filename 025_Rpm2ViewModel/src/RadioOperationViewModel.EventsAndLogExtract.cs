@@ -374,7 +374,7 @@ namespace RPM2_ViewModel
 
                 files = new List<string>();
                 files.Add(_vacFileinRadio);
-                var org = USB ? RadioConnType.Usb : RadioConnType.Bluetooth;
+                var org = USB ? RadioConnType.USB : RadioConnType.BlueTooth;
                 // The old file is deleted from every selected connection, not only from the radio
                 // that raised the event.
                 ConnectionManager.GetConnectionManager().DeleteVA(org, selectedRadios.ToArray(), files.ToArray());
@@ -415,7 +415,7 @@ namespace RPM2_ViewModel
                     // any other kind the cached file names are left unchanged.
                     switch ((RadioConnType)radioType)
                     {
-                        case RadioConnType.Usb:
+                        case RadioConnType.USB:
                             ePE = (VAProgrammingEngine)sender;
                             _audioConfigFileNameInRadio = ePE.AudioConfigFileNameInRadio;
                             _audioConfigFileNameInRadioPath = ePE.AudioConfigFileNameInRadioPath;
@@ -424,7 +424,7 @@ namespace RPM2_ViewModel
                             // just extracted from this radio.
                             CheckExistsinConfigFile(ref _radioAudioInfoList, ePE.XGConnection.RadioSerialNumber);
                             break;
-                        case RadioConnType.Com:
+                        case RadioConnType.COM:
                             cpe = (COMProgrammingEngine)sender;
                             _audioConfigFileNameInRadio = cpe.AudioConfigFileNameInRadio;
                             _audioConfigFileNameInRadioPath = cpe.AudioConfigFileNameInRadioPath;
@@ -461,11 +461,11 @@ namespace RPM2_ViewModel
                     audioPath = string.Empty;
                     switch ((RadioConnType)radioType)
                     {
-                        case RadioConnType.Usb:
+                        case RadioConnType.USB:
                             ePE = (VAProgrammingEngine)sender;
                             audioPath = ePE.AudioConfigPath;
                             break;
-                        case RadioConnType.Com:
+                        case RadioConnType.COM:
                             cpe = (COMProgrammingEngine)sender;
                             audioPath = cpe.AudioConfigPath;
                             break;

@@ -92,9 +92,9 @@ namespace RPM2_ViewModel
         private bool _isAutomaticConnectionUpdate = false;
 
         private bool _isReadOperationInProgress = false;
-        private RadioConnType _selectedRadioType = RadioConnType.Invalid;
+        private RadioConnType _selectedRadioType = RadioConnType.NONE;
 
-        private RadioConnType _previousSelectedRadioType = RadioConnType.Invalid;
+        private RadioConnType _previousSelectedRadioType = RadioConnType.NONE;
         private RPM2_RadioOperations.RadioOperation _currentRadioOperation = RPM2_RadioOperations.RadioOperation.None;
 
         private bool _isRadioScreenFirstTimeLoaded = false;
@@ -391,7 +391,7 @@ namespace RPM2_ViewModel
                 {
                     _previousSelectedRadioType = SelectedRadioType;
                     PreserveSelectedConnections(SelectedRadioType);
-                    SelectedRadioType = RadioConnType.WiFi;
+                    SelectedRadioType = RadioConnType.WIFI;
 
                     // Wi-Fi is pushed to the connection manager only while this screen has focus
                     // and Wi-Fi is enabled in the view model.
@@ -414,7 +414,7 @@ namespace RPM2_ViewModel
 
                         FixRadiosInUse();
                         // Do UI changes to show or hide some buttons.
-                        ConnectionChange(RadioConnType.WiFi, true);
+                        ConnectionChange(RadioConnType.WIFI, true);
                     }
                 }
 
@@ -579,7 +579,7 @@ namespace RPM2_ViewModel
                 // When no transport flag is set, this falls back to Wi-Fi, because USB is checked
                 // first, then COM.
                 RadioConnType radioConnType = USB ? RadioConnType.UsbNew :
-                                              (COM ? RadioConnType.COM : RadioConnType.WiFi);
+                                              (COM ? RadioConnType.COM : RadioConnType.WIFI);
 
                 if (RadioOperation == RadioOperationType.Master ||
                     RadioOperation == RadioOperationType.FreqBandError)
@@ -624,7 +624,7 @@ namespace RPM2_ViewModel
                 {
                     // Over Wi-Fi, user profile details are fetched only when exactly one radio is
                     // selected. The list is rebound for any selection.
-                    if (radioConnType == RadioConnType.WiFi)
+                    if (radioConnType == RadioConnType.WIFI)
                     {
                         if (SelectedConnections != null && SelectedConnections.Count == 1)
                         {

@@ -189,7 +189,7 @@ namespace RPM2_ViewModel
                             conns.SNo = 1;
                             ConnectedRadioList list = new ConnectedRadioList();
                             list.ConnectedRadioName = "Choose Connection";
-                            list.ConnectionType = RadioConnType.None;
+                            list.ConnectionType = RadioConnType.NONE;
                             _radioConnect.ConnectionList.Add(list);
                             _radioConnect.SelectedConn = list;
                             _radioConnectionList.Add(_radioConnect);
@@ -203,7 +203,7 @@ namespace RPM2_ViewModel
                             conns.SNo = 1;
                             ConnectedRadioList list = new ConnectedRadioList();
                             list.ConnectedRadioName = "Choose Connection";
-                            list.ConnectionType = RadioConnType.None;
+                            list.ConnectionType = RadioConnType.NONE;
                             _radioConnect.ConnectionList.Add(list);
                             _radioConnect.SelectedConn = list;
                             _radioConnectionList.Add(_radioConnect);
@@ -421,7 +421,7 @@ namespace RPM2_ViewModel
                 _radioConnDB = new RadioConnection(RadioConnType.ManagedRadio);
                 ConnectedRadioList dbConnection = new ConnectedRadioList();
                 dbConnection.ConnectedRadioName = "Choose Connection";
-                dbConnection.ConnectionType = RadioConnType.None;
+                dbConnection.ConnectionType = RadioConnType.NONE;
                 _radioConnDB.ConnectionList.Add(dbConnection);
                 _radioConnDataBlockList.Add(_radioConnDB);
 
@@ -430,7 +430,7 @@ namespace RPM2_ViewModel
                 radioConnect.SNo = 1;
                 ConnectedRadioList dataRadio = new ConnectedRadioList();
                 dataRadio.ConnectedRadioName = "Choose Connection";
-                dataRadio.ConnectionType = RadioConnType.None;
+                dataRadio.ConnectionType = RadioConnType.NONE;
                 _radioConnect.ConnectionList.Add(dataRadio);
                 foreach (RPM2_RadioOperations.Connection conn in connections)
                 {

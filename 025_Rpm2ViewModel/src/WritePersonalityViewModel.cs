@@ -385,7 +385,7 @@ namespace RPM2_ViewModel
                 string selectrmstr;
                 selectrmstr = "Choose Connection";
 
-                dummyConn = new ConnectedRadioList() { ConnectedRadioName = selectrmstr, ConnectionType = RadioConnType.INVALID };
+                dummyConn = new ConnectedRadioList() { ConnectedRadioName = selectrmstr, ConnectionType = RadioConnType.NONE };
 
 
                 RadioConnection conn = new RadioConnection(RadioConnType.DATABASE);
@@ -396,7 +396,7 @@ namespace RPM2_ViewModel
                 _radioConnect.SNo = 1;
                 _radioConnect._validationflag = false;
                 
-                dummyConn = new ConnectedRadioList() { ConnectedRadioName = selectrmstr, ConnectionType = RadioConnType.INVALID };
+                dummyConn = new ConnectedRadioList() { ConnectedRadioName = selectrmstr, ConnectionType = RadioConnType.NONE };
 
                 foreach (var c in connList)
                 {
