@@ -71,7 +71,7 @@ namespace RPM2_ViewModel
                 // The radio collection must exist before Validate and the USB setter run, since
                 // both read or write it.
                 radioCollectionObject = new RadioCollectionViewModel();
-                radioCollectionObject.Type = RadioOperationType.INSTALLSPLASHSCREENS;
+                radioCollectionObject.Type = RadioOperationType.SplashScreen;
                 this._eventAggregator = _eventAggregator;
                 //Set Eventaggregator
                 this.radioCollectionObject._eventAggregator = _eventAggregator;

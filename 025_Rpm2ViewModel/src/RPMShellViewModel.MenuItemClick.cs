@@ -135,7 +135,7 @@ namespace RPM2_ViewModel
                         // Points the connection manager at the default VAC path before the
                         // voice-announcement screen opens.
                         ConnectionManager.GetConnectionManager().AudioConfigPath = RPM2_Utilities.CommonFunctionalities.DefaultVACPath;
-                        ActivateRadioOperationsScreen(RadioOperationType.VoiceAnnunciation, true);
+                        ActivateRadioOperationsScreen(RadioOperationType.VA, true);
                         break;
 
                     case "SaveTool":
@@ -472,7 +472,7 @@ namespace RPM2_ViewModel
                     case "Code":
                         {
                             radioOperation.PreserveSelectedConnections(radioOperation.SelectedRadioType);
-                            ActivateRadioOperationsScreen(RadioOperationType.Code, false);
+                            ActivateRadioOperationsScreen(RadioOperationType.LoadCode, false);
                             // Any open override panel is closed when switching to these radio
                             // operation screens.
                             radioOperation.IsOverrideOpen = false;
@@ -482,7 +482,7 @@ namespace RPM2_ViewModel
                     case "VA":
                     case "VATool":
                         {
-                            ActivateRadioOperationsScreen(RadioOperationType.VoiceAnnunciation, false);
+                            ActivateRadioOperationsScreen(RadioOperationType.VA, false);
                             radioOperation.IsOverrideOpen = false;
                         }
                         break;
@@ -498,7 +498,7 @@ namespace RPM2_ViewModel
                     case "LogXtract":
                     case "LogXtractTool":
                         {
-                            ActivateRadioOperationsScreen(RadioOperationType.LogExtraction, false);
+                            ActivateRadioOperationsScreen(RadioOperationType.ExtractEvtLog, false);
                             radioOperation.IsOverrideOpen = false;
                         }
                         break;

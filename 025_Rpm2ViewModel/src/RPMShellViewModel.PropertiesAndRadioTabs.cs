@@ -464,13 +464,13 @@ namespace RPM2_ViewModel
                     if (activeUserProfile != null)
                     {
                         _windowManager.Activate(radioOperation);
-                        radioOperation.RadioOperation = RadioOperationType.WRITE_USERPROFILE;
+                        radioOperation.RadioOperation = RadioOperationType.UserProfile;
                         radioOperation.InitUserProfile();
                     }
                     else
                     {
                         _windowManager.Activate(radioOperation);                        
-                        radioOperation.Init(RadioOperationType.WRITE, false); 
+                        radioOperation.Init(RadioOperationType.Write, false); 
                         radioOperation.PreserveSelectedConnections(radioOperation.SelectedRadioType);
                         UpdateSelectedConnections();
                     }
@@ -545,7 +545,7 @@ namespace RPM2_ViewModel
                     }
                     radioOperation.PreserveSelectedConnections(radioOperation.SelectedRadioType);
                     _windowManager.Activate(radioOperation);
-                    radioOperation.RadioOperation = RadioOperationType.WRITE_USERPROFILE;
+                    radioOperation.RadioOperation = RadioOperationType.UserProfile;
                     radioOperation.InitUserProfile();
                     // A COM transport is switched to USB for user profile writes.
                     if (radioOperation.COM)

@@ -356,7 +356,7 @@ namespace RPM2_ViewModel
                 int extensionIndex = fileName.LastIndexOf(".");
                 string fileExtension = extensionIndex >= 0 ? fileName.Substring(extensionIndex) : string.Empty;
                 if (((Type == RPM2_Utilities.RadioOperationType.VideoDataUpdate) && (fileExtension.ToLower() != ".bmp"))
-                    || ((Type == RPM2_Utilities.RadioOperationType.FeatureDataUpdate) && (fileExtension.ToLower() != ".fss")))
+                    || ((Type == RPM2_Utilities.RadioOperationType.FeatureData) && (fileExtension.ToLower() != ".fss")))
                 {
 
                      RPMMessageBox.Show(Translate.Translate("InvalidFile").ToString(), MessageBoxButton.OK);

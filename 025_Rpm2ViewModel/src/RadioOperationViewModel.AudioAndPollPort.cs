@@ -569,7 +569,7 @@ namespace RPM2_ViewModel
                 try
                 {
                     // Discovery runs only while the current operation is VADISCOVER.
-                    if (this.RadioOperation == RadioOperationType.VADISCOVER)
+                    if (this.RadioOperation == RadioOperationType.VA)
                     {
                         if (this.SelectedConnections != null && this.SelectedConnections.Count > 0)
                         {

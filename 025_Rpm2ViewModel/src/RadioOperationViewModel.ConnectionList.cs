@@ -134,7 +134,7 @@ namespace RPM2_ViewModel
 					NotifyOfPropertyChange("PersonalityList");
 					NotifyOfPropertyChange("AllPersonalities");
 				}
-				else if (Enum.Equals(RadioOperation, RadioOperationType.LoadCodes))
+				else if (Enum.Equals(RadioOperation, RadioOperationType.LoadCode))
 				{
 					if (_loadCodeList != null)
 					{
@@ -183,7 +183,7 @@ namespace RPM2_ViewModel
 						persInfo = ((ReadRadioPersonalityInfo)listItem);
 						RemoveFromRadioInfoColl(persInfo);
 					}
-					else if (Enum.Equals(RadioOperation, RadioOperationType.LoadCodes))
+					else if (Enum.Equals(RadioOperation, RadioOperationType.LoadCode))
 					{
 						loadCodeInfo = ((LoadCodeInfo)listItem);
 						RemoveLoadCodeCollection(loadCodeInfo);

@@ -84,7 +84,7 @@ namespace RPM2_ViewModel
         {
             get
             {
-                return (RadioOperation == RadioOperationType.eRProgram || RadioOperation == RadioOperationType.vsexport ||
+                return (RadioOperation == RadioOperationType.Read || RadioOperation == RadioOperationType.vsexport ||
                         SelectedRadioType == RadioConnType.COM);
             }
         }
@@ -205,7 +205,7 @@ namespace RPM2_ViewModel
                 // The screen opens on USB with the write operation. GetLoadCodeTypes below is
                 // given USB as well, so both choices must change together.
                 USB = true;
-                RadioOperation = RadioOperationType.eWProgram;
+                RadioOperation = RadioOperationType.Write;
                 _radioVsPersColl = new Dictionary<string, ObservableCollection<ReadRadioPersonalityInfo>>();
                 _loadCodeList = new ObservableCollection<LoadCodeInfo>();
                 _selectedPerstowrite = new ObservableCollection<object>();
@@ -643,12 +643,12 @@ namespace RPM2_ViewModel
                 UpdateView(RadioViewEnum.eConnection);
                 switch (RadioOperation)
                 {
-                    case RadioOperationType.eRProgram:
+                    case RadioOperationType.Read:
                        {
                            InitRead();
                            break;
                        }
-                    case RadioOperationType.eWProgram:
+                    case RadioOperationType.Write:
                        {
                            // When the Radio02 export is active, it adds that radio before the
                            // write view is initialised, so the radio appears in the connection
@@ -677,7 +677,7 @@ namespace RPM2_ViewModel
                        {
                            break;
                        }
-                    case RadioOperationType.loadCode:
+                    case RadioOperationType.LoadCode:
                        {
                            InitLoadCode();
                            if (!string.IsNullOrEmpty(CommonFunctionalities.LoadCodeFilePath))
@@ -715,12 +715,12 @@ namespace RPM2_ViewModel
                            }
                            break;
                        }
-                    case RadioOperationType.USER_PROFILE_OPERATION:
+                    case RadioOperationType.UserProfile:
                        {
                            InitUserProfile();
                            break;
                        }
-                    case RadioOperationType.RADIO_LOG_EXTRACT:
+                    case RadioOperationType.ExtractEvtLog:
                        {
                            InitRadioLogExtract();
                            break;

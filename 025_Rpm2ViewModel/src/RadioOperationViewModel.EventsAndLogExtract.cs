@@ -251,7 +251,7 @@ namespace RPM2_ViewModel
                 // Only the voice announcement write screen listens for audio-file, config-file and
                 // flash-format events; other operations get just the connection and profile events
                 // above.
-                if (RadioOperation == RadioOperationType.WRITE_VA)
+                if (RadioOperation == RadioOperationType.VA)
                 {
                     USB.RadioDataModified += new RadioDataChangedDelegate(RefreshRadioAudioFiles);
                     USB.RemoveConfigFile += new RadioDataChangedDelegate(VAM_RemoveOldConfigFile);

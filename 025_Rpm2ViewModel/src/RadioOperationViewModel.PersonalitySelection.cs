@@ -650,7 +650,7 @@ namespace RPM2_ViewModel
                 {
                     return this.PersonalityList != null ? this.PersonalityList.Count : 0;
                 }
-                else if (this.RadioOperation == RadioOperationType.WriteLC)
+                else if (this.RadioOperation == RadioOperationType.LoadCode)
                 {
                     return this.LoadCodeList != null ? this.LoadCodeList.Count : 0;
                 }
@@ -658,7 +658,7 @@ namespace RPM2_ViewModel
                 {
                     return this.RadioAudioInfoList != null ? this.RadioAudioInfoList.Count : 0;
                 }
-                else if (this.RadioOperation == RadioOperationType.ReadCurrentUserProfile)
+                else if (this.RadioOperation == RadioOperationType.UserProfile)
                 {
                     return this.RadioUserProfileList != null ? this.RadioUserProfileList.Count : 0;
                 }

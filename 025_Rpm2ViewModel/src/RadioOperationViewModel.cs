@@ -620,7 +620,7 @@ namespace RPM2_ViewModel
                 {
                     BindAudioInfoList();
                 }
-                else if (RadioOperation == RadioOperationType.ReadUserProfile)
+                else if (RadioOperation == RadioOperationType.UserProfile)
                 {
                     // Over Wi-Fi, user profile details are fetched only when exactly one radio is
                     // selected. The list is rebound for any selection.
@@ -743,7 +743,7 @@ namespace RPM2_ViewModel
                 {
                     return Translate.Translate("AudioFilesColon").ToString();
                 }
-                else if (RadioOperation == RadioOperationType.ReadUserProfile)
+                else if (RadioOperation == RadioOperationType.UserProfile)
                 {
                     return Translate.Translate("ProfileFiles").ToString();
                 }

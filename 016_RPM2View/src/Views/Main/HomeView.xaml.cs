@@ -945,7 +945,7 @@ namespace RPM2_View.Views.Main
                     // profile path.
                     if (cmbBoxValue == "Write Selected")
                     {
-                        RPMShellView.model.ActivateRadioOperationsScreen(RadioOperationType.VoiceAnnunciation);
+                        RPMShellView.model.ActivateRadioOperationsScreen(RadioOperationType.VA);
                         RPMShellView.model.OpenedRadioTabforVoiceAnnunciation(fileName);
                     }
 

@@ -1589,7 +1589,7 @@ namespace RPM2_View.Views.Main
             }
             else if (toggelBtnNAme == "btnRadioLogExtract")
             {
-                RadioOperationVM.RadioOperation = operation = RadioOperationType.RadioEventLog;
+                RadioOperationVM.RadioOperation = operation = RadioOperationType.ExtractEvtLog;
                 RadioOperationVM.USB = true;
                 _radioOperationViewModel.IsOverrideOpen = false;
             }
@@ -1636,7 +1636,7 @@ namespace RPM2_View.Views.Main
                 btnUPOperation.IsChecked = true;
                 btnUPOperation.Focus();
             }
-            else if (operation == RadioOperationType.RadioEventLog)
+            else if (operation == RadioOperationType.ExtractEvtLog)
             {
                 btnRadioLogExtract.IsChecked = true;
                 btnRadioLogExtract.Focus();
@@ -1652,7 +1652,7 @@ namespace RPM2_View.Views.Main
             this.LoadCodeData.Visibility = operation == RadioOperationType.LoadCode ? Visibility.Visible : Visibility.Collapsed;
             this.VaData.Visibility = operation == RadioOperationType.VA ? Visibility.Visible : Visibility.Collapsed;
             this.UPData.Visibility = operation == RadioOperationType.UserProfile ? Visibility.Visible : Visibility.Collapsed;
-            this.ExtractLog.Visibility = operation == RadioOperationType.RadioEventLog ? Visibility.Visible : Visibility.Collapsed;
+            this.ExtractLog.Visibility = operation == RadioOperationType.ExtractEvtLog ? Visibility.Visible : Visibility.Collapsed;
         }
 
         #region Personality
