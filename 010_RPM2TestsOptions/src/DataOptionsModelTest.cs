@@ -1234,7 +1234,7 @@ namespace RPM2.Tests.Options
             // The radio ID and the type string are changed together here. The assert expects radio
             // 129 with XG100P to produce an error and radio 146 with XLPortable to clear it.
             ts.ActiveRadioTypeBandSplit.RadioID = 129;
-            ts.SelectedRadioType = Radios.XG100P.ToString();
+            ts.SelectedRadioType = Radios.ID_XG100P_Radio.ToString();
             Assert.IsTrue(target.HasError);
             ts.ActiveRadioTypeBandSplit.RadioID = 146;
             ts.SelectedRadioType = Translator.Translate.Translate("XLPortable").ToString();

@@ -952,7 +952,7 @@ namespace RPM2_Utilities
                     // Until a real model is chosen the selected type is at or below ID_Invalid,
                     // and every page is shown rather than asking any visibility rule about a
                     // meaningless value.
-                    if (SelectedRadioType <= Radios.ID_Invalid)
+                    if (SelectedRadioType <= Radios.ID_None)
                     {
                         return true;
                     }

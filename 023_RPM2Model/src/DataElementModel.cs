@@ -293,9 +293,9 @@ namespace RPM2_Model
                     {
                         selectedRadio = (Radios)CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID;
                     }
-                    if (selectedRadio == Radios.XL185P)
+                    if (selectedRadio == Radios.ID_XL185P_Radio)
                     {
-                        selectedRadio = Radios.XL200P;
+                        selectedRadio = Radios.ID_XL200_Radio;
                     }
 
                     if (!_currentPersonalityModel.ListOfError.ContainsKey(this) || _currentPersonalityModel.ListOfError[this].Count == 0)

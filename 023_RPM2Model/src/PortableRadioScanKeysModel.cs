@@ -343,11 +343,11 @@ namespace RPM2_Model
                 RemoveError("SwitchB");
 
                 if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.XG75PE)
-                    && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.XL185P)
+                    && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.ID_XL185P_Radio)
                     && _switchA == PortableSystemSwitchKeys.ADMModeSelect && _switchB == PortableSystemSwitchKeys.ADMModeSelect)
                 {
 
-                    if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.XG100P)
+                    if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.ID_XG100P_Radio)
                         || CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.XG75PE))
                     {
                         SetDataError("SwitchA", Translator.Translate.Translate("InvalidKeyFormat").ToString(), "cmbA", err, false, "", "");
@@ -450,12 +450,12 @@ namespace RPM2_Model
                         }
                     }
                 }
-                if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.XG100P)
+                if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.ID_XG100P_Radio)
                     && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.XG75PE)
                     && _switchA == PortableSystemSwitchKeys.ADMModeSelect && _switchB == PortableSystemSwitchKeys.ADMModeSelect)
                 {
 
-                    if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.XG100P)
+                    if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.ID_XG100P_Radio)
                         || CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.XG75PE))
                     {
                         SetDataError("SwitchA", Translator.Translate.Translate("InvalidKeyFormat").ToString(), "cmbA", err, false, "", "");
@@ -569,7 +569,7 @@ namespace RPM2_Model
                 int selectedRadioId = CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID;
                 // Playback is flagged only when the active radio ID is XG75 or XL200P. On every
                 // other radio these keys accept Playback without error.
-                if (selectedRadioId == Convert.ToInt32(Radios.XG75) || selectedRadioId == Convert.ToInt32(Radios.XL200P))
+                if (selectedRadioId == Convert.ToInt32(Radios.XG75) || selectedRadioId == Convert.ToInt32(Radios.ID_XL200_Radio))
                 {
                     ErrorHandlingForRadios error = ErrorHandlingForRadios.XL185P | ErrorHandlingForRadios.XL200P;
                     if (_key2 == PortableSystemKeys.Playback)

@@ -319,7 +319,7 @@ namespace RPM2_ViewModel
             {
                 if (_convertPers)
                 {
-                    if (RPM2_Utilities.CommonFunctionalities.IsXLType(_radioName) || _radioName == Radios.U5350P || _radioName == Radios.XG100P)
+                    if (RPM2_Utilities.CommonFunctionalities.IsXLType(_radioName) || _radioName == Radios.U5350P || _radioName == Radios.ID_XG100P_Radio)
                     {
                         // On load, XL-type, U5350P and XG100P radios take their XML-backed options
                         // from the personality before the per-option conversions run. On save, the

@@ -557,7 +557,7 @@ namespace RPM2_ViewModel
                 // other radio gets the translated band headers.
                 if ((CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.XG75P))
          && (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.XG75))
-         && (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.XL200M)))
+         && (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.ID_XL200M_Radio)))
                 {
                     pHeader.Add(Translate.Translate("VHFLow").ToString());
                     pHeader.Add(Translate.Translate("VHFHigh").ToString());

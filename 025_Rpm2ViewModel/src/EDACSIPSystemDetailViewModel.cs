@@ -154,11 +154,11 @@ namespace RPM2_ViewModel
                        CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID ==
                        Convert.ToInt32(Radios.XG75P) ||
                        CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID ==
-                       Convert.ToInt32(Radios.XL185P) ||
+                       Convert.ToInt32(Radios.ID_XL185P_Radio) ||
                        CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID ==
-                       Convert.ToInt32(Radios.XL200P) ||
+                       Convert.ToInt32(Radios.ID_XL200_Radio) ||
                        CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID ==
-                       Convert.ToInt32(Radios.XG100P) ||
+                       Convert.ToInt32(Radios.ID_XG100P_Radio) ||
                        CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID ==
                        Convert.ToInt32(Radios.XL200P136) ||
                        CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID ==

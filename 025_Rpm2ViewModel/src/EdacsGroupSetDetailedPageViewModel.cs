@@ -387,7 +387,7 @@ namespace RPM2_ViewModel
             get
             {
                 // True when the active radio ID is one of the listed radios or an XL type.
-                return !(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(RPM2_Utilities.Radios.XG100P) && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(RPM2_Utilities.Radios.XG100M)
+                return !(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(RPM2_Utilities.Radios.ID_XG100P_Radio) && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(RPM2_Utilities.Radios.XG100M)
                     && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(RPM2_Utilities.Radios.XG50P) && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(RPM2_Utilities.Radios.XG50M)
                     && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(RPM2_Utilities.Radios.APX7000XE)
                     && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(RPM2_Utilities.Radios.XTL5000P3K_700)

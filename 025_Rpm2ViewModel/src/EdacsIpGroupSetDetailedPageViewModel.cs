@@ -102,9 +102,9 @@ namespace RPM2_ViewModel
                 // True only for the listed radio IDs or for XL-type radios. Each enum value is
                 // converted to int so it can be compared with RadioID.
                 if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_100M) &&
-                    CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_100P) &&
-                    CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_75M) &&
-                    CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XL_185P) &&
+                    CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.ID_XG100P_Radio) &&
+                    CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.ID_XG75M_Radio) &&
+                    CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.ID_XL185P_Radio) &&
                     CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XL_Plus) &&
                     CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XV_5000) &&
                     CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.X_TS_SIM) &&

@@ -211,10 +211,10 @@ namespace RPM2_ViewModel
                 // Builds a translated header, then the radio names two per line. For example,
                 // "header\nA, B, \nC, D, \n..." with the last name having no trailing comma.
                 return Translate.Translate("Enfor").ToString() + "\n" +
-                       Translate.Translate(Radios.XG_15P.ToString()).ToString() + ", " + Translate.Translate(Radios.XG_25M.ToString()).ToString() + ", \n" +
+                       Translate.Translate(Radios.XG_15P.ToString()).ToString() + ", " + Translate.Translate(Radios.ID_XG25M_Radio.ToString()).ToString() + ", \n" +
                        Translate.Translate(Radios.XG_25P.ToString()).ToString() + ", " + Translate.Translate(Radios.XG_75P.ToString()).ToString() + ", \n" +
-                       Translate.Translate(Radios.XG_75PE.ToString()).ToString() + ", " + Translate.Translate(Radios.XG_75M.ToString()).ToString() + ", \n" +
-                       Translate.Translate(Radios.ID_XG100M_CH721.ToString()).ToString();
+                       Translate.Translate(Radios.XG_75PE.ToString()).ToString() + ", " + Translate.Translate(Radios.ID_XG75M_Radio.ToString()).ToString() + ", \n" +
+                       Translate.Translate(Radios.ID_XG100M_CH721_Radio.ToString()).ToString();
             }
         }
 
@@ -227,11 +227,11 @@ namespace RPM2_ViewModel
                 // Same list as ShowUnity100RadioToolTip, plus ID_XG100M_CH100 before
                 // ID_XG100M_CH721.
                 return Translate.Translate("Enfor").ToString() + "\n" +
-                       Translate.Translate(Radios.XG_15P.ToString()).ToString() + ", " + Translate.Translate(Radios.XG_25M.ToString()).ToString() + ", \n" +
+                       Translate.Translate(Radios.XG_15P.ToString()).ToString() + ", " + Translate.Translate(Radios.ID_XG25M_Radio.ToString()).ToString() + ", \n" +
                        Translate.Translate(Radios.XG_25P.ToString()).ToString() + ", " + Translate.Translate(Radios.XG_75P.ToString()).ToString() + ", \n" +
-                       Translate.Translate(Radios.XG_75PE.ToString()).ToString() + ", " + Translate.Translate(Radios.XG_75M.ToString()).ToString() + ", \n" +
-                       Translate.Translate(Radios.ID_XG100M_CH100.ToString()).ToString() + ", \n" +
-                       Translate.Translate(Radios.ID_XG100M_CH721.ToString()).ToString();
+                       Translate.Translate(Radios.XG_75PE.ToString()).ToString() + ", " + Translate.Translate(Radios.ID_XG75M_Radio.ToString()).ToString() + ", \n" +
+                       Translate.Translate(Radios.ID_XG100M_CH100_Radio.ToString()).ToString() + ", \n" +
+                       Translate.Translate(Radios.ID_XG100M_CH721_Radio.ToString()).ToString();
             }
         }
 
@@ -243,9 +243,9 @@ namespace RPM2_ViewModel
 
                 // Same list as ShowUnity100RadioToolTip without either ID_XG100M entry.
                 return Translate.Translate("Enfor").ToString() + "\n" +
-                       Translate.Translate(Radios.XG_15P.ToString()).ToString() + ", " + Translate.Translate(Radios.XG_25M.ToString()).ToString() + ", \n" +
+                       Translate.Translate(Radios.XG_15P.ToString()).ToString() + ", " + Translate.Translate(Radios.ID_XG25M_Radio.ToString()).ToString() + ", \n" +
                        Translate.Translate(Radios.XG_25P.ToString()).ToString() + ", " + Translate.Translate(Radios.XG_75P.ToString()).ToString() + ", \n" +
-                       Translate.Translate(Radios.XG_75PE.ToString()).ToString() + ", " + Translate.Translate(Radios.XG_75M.ToString()).ToString();                
+                       Translate.Translate(Radios.XG_75PE.ToString()).ToString() + ", " + Translate.Translate(Radios.ID_XG75M_Radio.ToString()).ToString();                
             }
         }
 
@@ -256,7 +256,7 @@ namespace RPM2_ViewModel
             {
                 // True only when the active radio's RadioID equals the numeric value of
                 // ID_XG100M_CH721. Throws if the personality synopsis or active radio is null.
-                return (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.ID_XG100M_CH721));
+                return (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.ID_XG100M_CH721_Radio));
             }
         }
 
@@ -277,7 +277,7 @@ namespace RPM2_ViewModel
                 // Keypad controls are visible for the radios that IsXL200M_VCH_CH accepts and for
                 // ID_XG100M_CH721. All other radios hide them.
                 return (((CommonFunctionalities.IsXL200M_VCH_CH(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID))
-                  || (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.ID_XG100M_CH721))));
+                  || (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.ID_XG100M_CH721_Radio))));
             }
         }
 
@@ -301,7 +301,7 @@ namespace RPM2_ViewModel
             {
                 // Compares against ID_XG100M_CH100. The check is by exact ID, so a band split with
                 // a different RadioID does not match.
-                return (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.ID_XG100M_CH100));
+                return (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.ID_XG100M_CH100_Radio));
             }
         }
 

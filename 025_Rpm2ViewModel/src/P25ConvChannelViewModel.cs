@@ -1030,7 +1030,7 @@ namespace RPM2_ViewModel
                 }
                 else
                 {
-                    if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != (int)Radios.XG_25M && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != (int)Radios.XG_75M)
+                    if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != (int)Radios.ID_XG25M_Radio && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != (int)Radios.ID_XG75M_Radio)
                     {
                         _isPowerListEnable = true;
                         return true;
@@ -2890,8 +2890,8 @@ namespace RPM2_ViewModel
                 {
                     // STE is offered only on the XG models listed here and on XL-type radios. The
                     // global page always offers it.
-                    if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.ID_XG100M_CH100) &&
-                        CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.ID_XG100M_CH721) &&
+                    if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.ID_XG100M_CH100_Radio) &&
+                        CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.ID_XG100M_CH721_Radio) &&
                         CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_15P_UHF) &&
                         CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_15P_VHF) &&
                         CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_25P) &&
@@ -2941,8 +2941,8 @@ namespace RPM2_ViewModel
                 }
                 else
                 {
-                    if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.ID_XG100M_CH100) &&
-                      CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.ID_XG100M_CH721) &&
+                    if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.ID_XG100M_CH100_Radio) &&
+                      CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.ID_XG100M_CH721_Radio) &&
                       CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_15P_UHF) &&
                       CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_15P_VHF) &&
                       CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_25P) &&
@@ -2950,8 +2950,8 @@ namespace RPM2_ViewModel
                       CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_75PE) &&
                       CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_25G) &&
                       CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_75PX) &&
-                      CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_25M) &&
-                      CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_75M) &&
+                      CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.ID_XG25M_Radio) &&
+                      CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.ID_XG75M_Radio) &&
                       !CommonFunctionalities.IsXLType(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID))
                     {
                         return false;
@@ -3185,11 +3185,11 @@ namespace RPM2_ViewModel
                 }
                 else
                 {
-                    if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.ID_XG100M_CH100) &&
-                        CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.ID_XG100M_CH721) &&
+                    if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.ID_XG100M_CH100_Radio) &&
+                        CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.ID_XG100M_CH721_Radio) &&
                         CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_15P_UHF) &&
-                        CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_25M) &&
-                        CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_75M) &&
+                        CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.ID_XG25M_Radio) &&
+                        CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.ID_XG75M_Radio) &&
                         CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_75P) &&
                         CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_75PE) &&
                         CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_15P_VHF) &&
@@ -3321,14 +3321,14 @@ namespace RPM2_ViewModel
                 }
                 else
                 {
-                    if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.ID_XG100M_CH721) &&
+                    if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.ID_XG100M_CH721_Radio) &&
                         CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_15P_UHF) &&
-                        CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_25M) &&
+                        CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.ID_XG25M_Radio) &&
                         CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_15P_VHF) &&
                         CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_25P) &&
                         CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_75P) &&
                         CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_75PE) &&
-                        CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_75M) &&
+                        CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.ID_XG75M_Radio) &&
                         CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_75PX) &&
                         CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_25G))
                     {
@@ -3454,8 +3454,8 @@ namespace RPM2_ViewModel
                 }
                 else
                 {
-                    if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.ID_XG100M_CH100) &&
-                        CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.ID_XG100M_CH721))
+                    if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.ID_XG100M_CH100_Radio) &&
+                        CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.ID_XG100M_CH721_Radio))
                     {
                         return false;
                     }
@@ -3546,8 +3546,8 @@ namespace RPM2_ViewModel
                 }
                 else
                 {
-                    if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.ID_XG100M_CH100) &&
-                        CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.ID_XG100M_CH721))
+                    if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.ID_XG100M_CH100_Radio) &&
+                        CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.ID_XG100M_CH721_Radio))
                     {
                         return false;
                     }
@@ -3950,14 +3950,14 @@ namespace RPM2_ViewModel
                 if (CurrentPersonalityModel != null && CurrentPersonalityModel.PersonalitySynopsisModel != null)
                 {
                     if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == System.Convert.ToInt32(Radios.XG_15P_UHF) ||
-                        CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == System.Convert.ToInt32(Radios.XG_25M) ||
+                        CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == System.Convert.ToInt32(Radios.ID_XG25M_Radio) ||
                         CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == System.Convert.ToInt32(Radios.XG_25P) ||
                         CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == System.Convert.ToInt32(Radios.XG_15P_VHF) ||
                         CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == System.Convert.ToInt32(Radios.XG_75PE) ||
                         CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == System.Convert.ToInt32(Radios.XG_75P) ||
                         CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == System.Convert.ToInt32(Radios.XG_75PX) ||
                         CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == System.Convert.ToInt32(Radios.XG_25G) ||
-                        CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == System.Convert.ToInt32(Radios.XG_75M))
+                        CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == System.Convert.ToInt32(Radios.ID_XG75M_Radio))
                     {
                         return true;
                     }
@@ -3977,10 +3977,10 @@ namespace RPM2_ViewModel
                 if (CurrentPersonalityModel != null && CurrentPersonalityModel.PersonalitySynopsisModel != null)
                 {
                     if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == System.Convert.ToInt32(Radios.XG_75PE) ||
-                        CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == System.Convert.ToInt32(Radios.XG_25M) ||
+                        CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == System.Convert.ToInt32(Radios.ID_XG25M_Radio) ||
                         CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == System.Convert.ToInt32(Radios.XG_15P_VHF) ||
                         CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == System.Convert.ToInt32(Radios.XG_25P) ||
-                        CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == System.Convert.ToInt32(Radios.XG_75M) ||
+                        CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == System.Convert.ToInt32(Radios.ID_XG75M_Radio) ||
                         CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == System.Convert.ToInt32(Radios.XG_75PX) ||
                         CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == System.Convert.ToInt32(Radios.XG_25G) ||
                         CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == System.Convert.ToInt32(Radios.XG_75P) ||
@@ -4033,15 +4033,15 @@ namespace RPM2_ViewModel
                 // Channel long name is offered on every radio except the ones listed, which is the
                 // reverse of the pattern in most of the other support checks.
                 if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_15P_UHF) &&
-                    CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_25M) &&
+                    CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.ID_XG25M_Radio) &&
                     CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_15P_VHF) &&
                     CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_25P) &&
                     CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_75P) &&
                     CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_75PE) &&
-                    CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_75M) &&
+                    CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.ID_XG75M_Radio) &&
                     CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_75PX) &&
                     CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.XG_25G) &&
-                    CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.ID_XG100M_CH721))
+                    CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != System.Convert.ToInt32(Radios.ID_XG100M_CH721_Radio))
                 {
                     return true;
                 }
@@ -4126,7 +4126,7 @@ namespace RPM2_ViewModel
                 }
                 if (CurrentPersonalityModel != null && CurrentPersonalityModel.PersonalitySynopsisModel != null)
                 {
-                    if (CommonFunctionalities.IsXLType(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID) || CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == System.Convert.ToInt32(Radios.ID_XG100M_CH100) || CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == System.Convert.ToInt32(Radios.ID_XG100M_CH721))
+                    if (CommonFunctionalities.IsXLType(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID) || CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == System.Convert.ToInt32(Radios.ID_XG100M_CH100_Radio) || CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == System.Convert.ToInt32(Radios.ID_XG100M_CH721_Radio))
                     {
                         return true;
                     }

@@ -461,7 +461,7 @@ namespace RPM2_ViewModel
 
                 // Portable band limits are the default. XL200M, BDMS and LNXCCGW export the mobile
                 // limits instead.
-                if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.XL200M) && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.BDMS) && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.LNXCCGW))
+                if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.ID_XL200M_Radio) && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.BDMS) && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.LNXCCGW))
                 {
                     pSetData.Add(this.Portable_VHFLow);
                     pSetData.Add(this.Portable_VHFHigh);
@@ -486,7 +486,7 @@ namespace RPM2_ViewModel
                     pSetData.Add(this.Mobile_800High);
                     // Only XL200M has real mobile 900 limits; the other two radios get the fixed
                     // pair "2" and "30" so the column count stays the same.
-                    if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.XL200M))
+                    if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.ID_XL200M_Radio))
                     {
                         pSetData.Add(this.Mobile_900Low);
                         pSetData.Add(this.Mobile_900High);

@@ -463,7 +463,7 @@ namespace RPM2_ViewModel
 
             // Confirmed transmit is turned off only for the XG100M and XL200M radio types.
             if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.XG100M)
-                && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.XL200M))
+                && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.ID_XL200M_Radio))
             {
                 _isConfirmedTXEnable = true;
             }

@@ -62,7 +62,7 @@ namespace RPM2_ViewModel
          doc.LoadXml(xmlContent);
          // The radio of the given radio id; without one, as for an imported plan: XL200P when the
          // plan has "MobileEMERGENCY", else XG100P.
-         Radios radio = this.radioId != 0 ? (Radios)this.radioId : (Strings.InStr(doc.InnerXml, "MobileEMERGENCY") > 0 ? Radios.XL200P : Radios.XG100P);
+         Radios radio = this.radioId != 0 ? (Radios)this.radioId : (Strings.InStr(doc.InnerXml, "MobileEMERGENCY") > 0 ? Radios.ID_XL200_Radio : Radios.ID_XG100P_Radio);
          return this.ReadPersonality(new Params(doc, Path.GetFileNameWithoutExtension(persPath), false, radio, true, string.Empty), persPath);
       }
 

@@ -463,11 +463,11 @@ namespace RPM2_ViewModel
                     // XG_75P, XG_100P and XLPortable count as rigid. XL_200P, XLA_200P,
                     // XG_100P_BLUE and the name "XG-100 Portable" count as portable. Any other
                     // radio marks the set as mixed.
-                    if (item.RadioID == Convert.ToInt32(Radios.XG_75P) || item.RadioID == Convert.ToInt32(Radios.XG_100P) || item.RadioID == Convert.ToInt32(Radios.XLPortable))
+                    if (item.RadioID == Convert.ToInt32(Radios.XG_75P) || item.RadioID == Convert.ToInt32(Radios.ID_XG100P_Radio) || item.RadioID == Convert.ToInt32(Radios.XLPortable))
                     {
                         m_listOfRigidRadioBandSplits.Add(item);
                     }
-                    else if (item.RadioID == Convert.ToInt32(Radios.XL_200P) || item.RadioID == Convert.ToInt32(Radios.XLA_200P) || item.RadioID == Convert.ToInt32(Radios.XG_100P_BLUE)
+                    else if (item.RadioID == Convert.ToInt32(Radios.ID_XL200_Radio) || item.RadioID == Convert.ToInt32(Radios.XLA_200P) || item.RadioID == Convert.ToInt32(Radios.XG_100P_BLUE)
                         || item.RadioName == "XG-100 Portable")
                     {
                         m_listOfPortableRadioBandSplits.Add(item);
@@ -1733,7 +1733,7 @@ namespace RPM2_ViewModel
                     {
                         // Only the first XL_200P or XLA_200P radio found has its frequencies
                         // validated, and finding one marks the set as containing such a radio.
-                        if (rdBandsplit.RadioID == Convert.ToInt32(Radios.XL_200P, CultureInfo.CurrentCulture) || rdBandsplit.RadioID == Convert.ToInt32(Radios.XLA_200P, CultureInfo.CurrentCulture))
+                        if (rdBandsplit.RadioID == Convert.ToInt32(Radios.ID_XL200_Radio, CultureInfo.CurrentCulture) || rdBandsplit.RadioID == Convert.ToInt32(Radios.XLA_200P, CultureInfo.CurrentCulture))
                         {
                             unityCorInstalled = true;
                             foreach (RadioFrequency frequency in rdBandsplit.RadioFrequencyList)
@@ -1757,7 +1757,7 @@ namespace RPM2_ViewModel
                                 // XL_185P is remapped to XLPortable by changing RadioID on the
                                 // caller's own object. The remap happens only when the supported
                                 // list is non-empty.
-                                if (rdBandsplit.RadioID == Convert.ToInt32(Radios.XL_185P))
+                                if (rdBandsplit.RadioID == Convert.ToInt32(Radios.ID_XL185P_Radio))
                                 {
                                     rdBandsplit.RadioID = Convert.ToInt32(Radios.XLPortable);
                                 }

@@ -144,7 +144,7 @@ namespace RPM2_ViewModel
                 // ID_XL200M_VCH. Those two radios pass silently.
                 radio = CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID;
                 // Allow only  XGi and Mobile to show error message for changing site Alias to RSSI
-                if (radio != Convert.ToInt32(Radios.ID_XG100M_CH721) && radio != Convert.ToInt32(Radios.ID_XL200M_VCH))
+                if (radio != Convert.ToInt32(Radios.ID_XG100M_CH721_Radio) && radio != Convert.ToInt32(Radios.ID_XL200M_VCH))
                 {
                     // The message is the translated SiteAliasErrMsg. Whether the error is flagged
                     // also depends on IsSupportedRadioType, which is passed through to
@@ -308,16 +308,16 @@ namespace RPM2_ViewModel
                  // The RadioID comparison runs only when a current personality view model and its
                  // synopsis exist. Otherwise the result is false.
                  if(PersonalityDistributor._currentPersViewModel !=null && PersonalityDistributor._currentPersViewModel.perSynop !=null)
-                if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.ID_XG100M_CH100) || 
+                if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.ID_XG100M_CH100_Radio) || 
                     CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.ID_XL200M_VCH) ||
                     CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.XG_15PE) ||
                     CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.NXR_600A) ||
                     CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.NXR_B61L) ||
                     CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.D_500i) ||
                     CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.D_500_i_PTP_SLAVE) ||       
-                    CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.XL_200P) ||
-                    CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.XL_185P) ||
-                    CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.XG_100P)||
+                    CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.ID_XL200_Radio) ||
+                    CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.ID_XL185P_Radio) ||
+                    CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.ID_XG100P_Radio)||
                     CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.DVP_XG_25M_VCH)||
                     CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.NXR_700I))
                 return true;

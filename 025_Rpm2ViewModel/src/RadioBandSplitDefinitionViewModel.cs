@@ -51,7 +51,7 @@ namespace RPM2_ViewModel
                 {
                     // Overriding radio name to Device Over the Air, most probably XL Portable
                     m_radioName = RPM2_Utilities.Translator.Translate.Translate("XLPortable").ToString();
-                    m_radioId = System.Convert.ToInt32(Radios.XL_PORTABLE_200P);
+                    m_radioId = System.Convert.ToInt32(Radios.ID_XL200_Radio);
                 }
                 else
                 {
@@ -73,12 +73,12 @@ namespace RPM2_ViewModel
                 // XL_200_185 description as the name, become XL_200_185. The name test applies
                 // whatever value is passed.
                 if (value == Convert.ToInt32(Radios.XL_185)
-                    || value == Convert.ToInt32(Radios.XL_200P)
+                    || value == Convert.ToInt32(Radios.ID_XL200_Radio)
                     || (m_radioName != null && m_radioName == (Radios.XL_PORTABLE_200P.GetType().GetField(nameof(Radios.XL_PORTABLE_200P)).GetCustomAttributes(typeof(DescriptionAttribute), false)[0] as DescriptionAttribute).Description))
                 {
-                    value = Convert.ToInt32(Radios.XL_PORTABLE_200P);
+                    value = Convert.ToInt32(Radios.ID_XL200_Radio);
                 }
-                else if (value == Convert.ToInt32(Radios.XL_185P)
+                else if (value == Convert.ToInt32(Radios.ID_XL185P_Radio)
                     || value == Convert.ToInt32(Radios.XL_200) || (m_radioName != null && m_radioName == (Radios.XL_200_185.GetType().GetField(nameof(Radios.XL_200_185)).GetCustomAttributes(typeof(DescriptionAttribute), false)[0] as DescriptionAttribute).Description))
                 {
                     value = Convert.ToInt32(Radios.XL_200_185);

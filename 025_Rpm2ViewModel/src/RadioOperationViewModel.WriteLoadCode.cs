@@ -205,7 +205,7 @@ namespace RPM2_ViewModel
                 foreach (RadioConnection con in _selectedConnections)
                 {
                     //Getting selected Radio Firm
-                    if ((stCheck == false) && (con.RadioType == ((DescriptionAttribute)Radios.XG100P.GetType().GetField(Radios.XG100P.ToString()).GetCustomAttributes(typeof(DescriptionAttribute), false)[0]).Description))
+                    if ((stCheck == false) && (con.RadioType == ((DescriptionAttribute)Radios.ID_XG100P_Radio.GetType().GetField(Radios.ID_XG100P_Radio.ToString()).GetCustomAttributes(typeof(DescriptionAttribute), false)[0]).Description))
                         stCheck = true;
                     else
                     {
@@ -431,7 +431,7 @@ namespace RPM2_ViewModel
                             }
                         }
 
-                        if (con.RadioType == ((DescriptionAttribute)Radios.XG100P.GetType().GetField(Radios.XG100P.ToString()).GetCustomAttributes(typeof(DescriptionAttribute), false)[0]).Description)
+                        if (con.RadioType == ((DescriptionAttribute)Radios.ID_XG100P_Radio.GetType().GetField(Radios.ID_XG100P_Radio.ToString()).GetCustomAttributes(typeof(DescriptionAttribute), false)[0]).Description)
                         {
                             RadioConnType connType = RadioConnType.USBorTCPIP;
                             if (USB)

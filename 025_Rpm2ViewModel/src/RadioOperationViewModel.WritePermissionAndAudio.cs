@@ -36,7 +36,7 @@ namespace RPM2_ViewModel
 
             try
             {
-                Radios radioType = Radios.NONE;
+                Radios radioType = Radios.ID_None;
                 if (this.SelectedConnections[0] != null)
                     radioType = this.SelectedConnections[0].con.RadioName;
 

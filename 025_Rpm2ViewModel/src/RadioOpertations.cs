@@ -138,7 +138,7 @@ namespace RPM2_ViewModel
             errorMessage = string.Empty;
             // InStr is 1-based and returns 0 when the text is absent. Any case-sensitive
             // "MobileEMERGENCY" in the XML picks XL200P, otherwise XG100P.
-            RadioExtracted(doc, name, false, Strings.InStr(doc.InnerXml, "MobileEMERGENCY") > 0 ? Radios.XL200P : Radios.XG100P, ref isContinue, ref errorMessage);
+            RadioExtracted(doc, name, false, Strings.InStr(doc.InnerXml, "MobileEMERGENCY") > 0 ? Radios.ID_XL200_Radio : Radios.ID_XG100P_Radio, ref isContinue, ref errorMessage);
             return isContinue;
         }
 

@@ -215,9 +215,9 @@ public class SirenAndLightsOptionsViewModel : ErrorModelBase, IHandle<SirenAndLi
         {
             // Only XG75M, XL185P and XL200P count. Unlike the two edit checks, this one
             // dereferences the synopsis without a null check.
-            return ((CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.XG75M) ||
-                     CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.XL185P) ||
-                     CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.XL200P))) ? true : false;
+            return ((CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.ID_XG75M_Radio) ||
+                     CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.ID_XL185P_Radio) ||
+                     CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.ID_XL200_Radio))) ? true : false;
         }
     }
 
@@ -228,7 +228,7 @@ public class SirenAndLightsOptionsViewModel : ErrorModelBase, IHandle<SirenAndLi
            // instead of throwing.
            return ((CurrentPersonalityModel.PersonalitySynopsisModel != null)
                      && (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit != null)
-                     && (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.XL185P))) ? true : false;
+                     && (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.ID_XL185P_Radio))) ? true : false;
         }
     }
 
@@ -254,7 +254,7 @@ public class SirenAndLightsOptionsViewModel : ErrorModelBase, IHandle<SirenAndLi
         {
             return ((CurrentPersonalityModel.PersonalitySynopsisModel != null)
                       && (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit != null)
-                      && (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.XG75M))) ? true : false;
+                      && (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == Convert.ToInt32(Radios.ID_XG75M_Radio))) ? true : false;
         }
     }
     public override void ViewModelDeactivate()

@@ -291,7 +291,7 @@ namespace RPM2_ViewModel
             _doc = null;
             _name = "";
             _isRequireSound = false;
-            _radioName = Radios.None;
+            _radioName = Radios.ID_None;
             _status = false;
         }
     }

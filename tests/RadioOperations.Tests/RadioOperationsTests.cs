@@ -104,7 +104,7 @@ namespace RadioOperations.Tests
         public void VirtualRadiosAreListedWithTheirOwnEngine()
         {
             ConnectionManager manager = ConnectionManager.GetConnectionManager();
-            CommonFunctionalities.VirtualRadioType = Radios.XG100P;
+            CommonFunctionalities.VirtualRadioType = Radios.ID_XG100P_Radio;
             ConnectionManager.IsUsingMimicRadio = 2;
             manager.AddMimicRadio();
             CommonFunctionalities.IsRadio02Export = true;

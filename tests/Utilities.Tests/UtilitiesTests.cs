@@ -109,8 +109,8 @@ namespace Utilities.Tests
             Assert.IsTrue(CommonFunctionalities.IsUnityMobile(Radios.ID_XG100M_CH721_Radio));
             Assert.IsFalse(CommonFunctionalities.IsUnityMobile(Radios.ID_XL200M_Radio));
             // The ids the band split gives an XL radio are known to the XL tests and the error rules.
-            Assert.IsTrue(CommonFunctionalities.IsXLPortable(Radios.XL_PORTABLE_200P) && CommonFunctionalities.IsXLType(Radios.XL_200_185));
-            Assert.IsTrue(ErrorHandleHelper.SupportedRadioTypes.ContainsKey(Radios.XL_PORTABLE_200P) && ErrorHandleHelper.SupportedRadioTypes.ContainsKey(Radios.XL_200_185));
+            Assert.IsTrue(CommonFunctionalities.IsXLPortable(Radios.ID_XL200_Radio) && CommonFunctionalities.IsXLType(Radios.XL_200_185));
+            Assert.IsTrue(ErrorHandleHelper.SupportedRadioTypes.ContainsKey(Radios.ID_XL200_Radio) && ErrorHandleHelper.SupportedRadioTypes.ContainsKey(Radios.XL_200_185));
         }
 
         /// <summary>A rule naming an XL or Unity family fires for exactly the radios 013's family tests accept.</summary>

@@ -17,7 +17,7 @@ namespace ViewModel.Tests
         class Synopsis : IPersonalitySynopsis
         {
             public ObservableCollection<IRadioBandSplitDefinitionViewModel> SelectedRadiosBandSplitsForModel { get; set; }
-            public IRadioBandSplitDefinitionViewModel ActiveRadioTypeBandSplit { get; set; } = new RadioBandSplitDefinitionViewModel { RadioID = (int)Radios.XL200P };
+            public IRadioBandSplitDefinitionViewModel ActiveRadioTypeBandSplit { get; set; } = new RadioBandSplitDefinitionViewModel { RadioID = (int)Radios.ID_XL200_Radio };
             public IAddedRadioBandSplitDefinitionsViewModel AddedRadioBandSplitDefinitionForModel { get; set; }
             public object SelectedRadioType { get; set; } = "XL-200P";
         }
@@ -172,7 +172,7 @@ namespace ViewModel.Tests
         public void DuplicatedIdenEntryIsInTheSetModel()
         {
             var personality = Personality();
-            personality.PersonalitySynopsisModel = new PersonalitySynopsisViewModel { ActiveRadioTypeBandSplit = new RadioBandSplitDefinitionViewModel { RadioID = (int)Radios.XL200P } };
+            personality.PersonalitySynopsisModel = new PersonalitySynopsisViewModel { ActiveRadioTypeBandSplit = new RadioBandSplitDefinitionViewModel { RadioID = (int)Radios.ID_XL200_Radio } };
             var set = new DefaultChannelIdenSetModel { CurrentPersonalityModel = personality };
             var idenSet = new IdenSetViewModel(set);
             var entry = new DefaultChannelIdenElementModel { CurrentPersonalityModel = personality, ParentModel = set };

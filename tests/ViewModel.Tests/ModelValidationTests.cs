@@ -17,7 +17,7 @@ namespace ViewModel.Tests
         class Synopsis : IPersonalitySynopsis
         {
             public ObservableCollection<IRadioBandSplitDefinitionViewModel> SelectedRadiosBandSplitsForModel { get; set; }
-            public IRadioBandSplitDefinitionViewModel ActiveRadioTypeBandSplit { get; set; } = new RadioBandSplitDefinitionViewModel { RadioID = (int)Radios.XL200P };
+            public IRadioBandSplitDefinitionViewModel ActiveRadioTypeBandSplit { get; set; } = new RadioBandSplitDefinitionViewModel { RadioID = (int)Radios.ID_XL200_Radio };
             public IAddedRadioBandSplitDefinitionsViewModel AddedRadioBandSplitDefinitionForModel { get; set; }
             public object SelectedRadioType { get; set; } = "XL-200P";
         }

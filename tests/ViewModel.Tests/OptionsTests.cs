@@ -16,7 +16,7 @@ namespace ViewModel.Tests
         class Synopsis : IPersonalitySynopsis
         {
             public ObservableCollection<IRadioBandSplitDefinitionViewModel> SelectedRadiosBandSplitsForModel { get; set; }
-            public IRadioBandSplitDefinitionViewModel ActiveRadioTypeBandSplit { get; set; } = new RadioBandSplitDefinitionViewModel { RadioID = (int)Radios.XL200P };
+            public IRadioBandSplitDefinitionViewModel ActiveRadioTypeBandSplit { get; set; } = new RadioBandSplitDefinitionViewModel { RadioID = (int)Radios.ID_XL200_Radio };
             public IAddedRadioBandSplitDefinitionsViewModel AddedRadioBandSplitDefinitionForModel { get; set; }
             public object SelectedRadioType { get; set; } = "XL-200P";
         }
@@ -95,7 +95,7 @@ namespace ViewModel.Tests
         public void InsertedCannedMessageIsSavedInScreenOrder()
         {
             var personality = Personality();
-            personality.PersonalitySynopsisModel = new PersonalitySynopsisViewModel { ActiveRadioTypeBandSplit = new RadioBandSplitDefinitionViewModel { RadioID = (int)Radios.XL200P } };
+            personality.PersonalitySynopsisModel = new PersonalitySynopsisViewModel { ActiveRadioTypeBandSplit = new RadioBandSplitDefinitionViewModel { RadioID = (int)Radios.ID_XL200_Radio } };
             var option = personality.CreateOption<RadioTextLinkMessagesModel>(ViewModelEnum.RadioTextLinkMessages);
             var messages = new RadioTextLinkMessagesViewModel(personality, option, null);
             messages.CreateCannedMessage();

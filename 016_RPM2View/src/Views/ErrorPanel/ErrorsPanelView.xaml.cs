@@ -444,7 +444,7 @@ namespace RPM2_View.Views.ErrorPanel
             ErrorHandlingForRadios errorRadios = (ErrorHandlingForRadios)value;
 
             // No flags on the error, or no selected radio, matches every record.
-            if (errorRadios == ErrorHandlingForRadios.None || _radioID == (int)Radios.None) // Some error is applied to all Radios
+            if (errorRadios == ErrorHandlingForRadios.None || _radioID == (int)Radios.ID_None) // Some error is applied to all Radios
                 return true;
 
             Radios actualRadio = (Radios)_radioID;

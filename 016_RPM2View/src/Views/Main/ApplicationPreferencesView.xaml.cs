@@ -334,7 +334,7 @@ namespace RPM2_View.Views.Main
 
             // For XG100P and XG100M, the band split goes through the XL200 validation before it is
             // added.
-            if ((tempVal.RadioID == Convert.ToInt32(Radios.XG100P)) || tempVal.RadioID == Convert.ToInt32(Radios.XG100M))
+            if ((tempVal.RadioID == Convert.ToInt32(Radios.ID_XG100P_Radio)) || tempVal.RadioID == Convert.ToInt32(Radios.XG100M))
             {
                 ViewModelUtilities.ValidateXL200BandSplit(TempBandSplit);
             }

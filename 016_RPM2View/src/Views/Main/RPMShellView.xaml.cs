@@ -394,7 +394,7 @@ namespace RPM2_View.Views.Main
                 RPM2_View.Properties.Settings.Default.DefaultRadioID.Clear();
                 RPM2_View.Properties.Settings.Default.DefaultBandSplits.Clear();
 
-                RPM2_View.Properties.Settings.Default.DefaultRadioTypes.Add(RPM2_Utilities.CommonFunctionalities.GetXLTypeFromEnum(Radios.XL_200P));
+                RPM2_View.Properties.Settings.Default.DefaultRadioTypes.Add(RPM2_Utilities.CommonFunctionalities.GetXLTypeFromEnum(Radios.ID_XL200_Radio));
                 RPM2_View.Properties.Settings.Default.DefaultRadioID.Add("146");
                 // Each pair of numbers is a start and end value. The string holds three ranges,
                 // and RadioFrequency parses it.
@@ -737,7 +737,7 @@ namespace RPM2_View.Views.Main
                     radioModel.RadioID = Convert.ToInt16(Settings.Default.DefaultRadioID[i].ToString());
                     RadioFrequency rf = new RadioFrequency(Settings.Default.DefaultBandSplits[i].ToString());
 
-                    if (radioModel.RadioID == Convert.ToInt32(Radios.XL_200P) || radioModel.RadioID == Convert.ToInt32(Radios.XL_200M))
+                    if (radioModel.RadioID == Convert.ToInt32(Radios.ID_XL200_Radio) || radioModel.RadioID == Convert.ToInt32(Radios.ID_XL200M_Radio))
                     {
                         ViewModelUtilities.ValidateXL200BandSplit(rf);
                     }
