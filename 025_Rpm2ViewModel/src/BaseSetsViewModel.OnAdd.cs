@@ -362,7 +362,7 @@ namespace RPM2_ViewModel
                     HandleViews();
                     _count += 1;
                 }
-                else if (setType == RPM2_Utilities.RPMDataType.P25GROUPSET)
+                else if (setType == RPM2_Utilities.RPMDataType.P25GroupSet)
                 {
                     // The P25 group branch skips the import and radio-switch confirmation that the
                     // frequency set branches perform.
@@ -588,7 +588,7 @@ namespace RPM2_ViewModel
                     HandleViews();
                     _count += 1;
                 }
-                else if (setType == RPM2_Utilities.RPMDataType.EdacsGroupSet)
+                else if (setType == RPM2_Utilities.RPMDataType.EDACSGroupSet)
                 {
                     string edacsGrpSet = "EDSG";
                     SetName = edacsGrpSet;

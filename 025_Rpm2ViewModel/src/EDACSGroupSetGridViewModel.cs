@@ -87,7 +87,7 @@ namespace RPM2_ViewModel
             {
                 Logger.TraceEnterMethod(Logger.ScreenType.EDACSGroupSet, "EDACSGroupSetGridViewModel", "AddEDACSGroupSet()");
 
-                BaseSet.OnAdd(RPMDataType.EDACSGROUPSETGRID);
+                BaseSet.OnAdd(RPMDataType.EDACSGroupSet);
                 SelectedSets.Clear();
 
                 RaisePropertyChanged("HasSets");

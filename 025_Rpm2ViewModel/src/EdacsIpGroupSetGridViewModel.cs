@@ -78,11 +78,11 @@ namespace RPM2_ViewModel
         public void AddEdacsIpGroupSet()
         {
             CommonFunctionalities commonfunction = new CommonFunctionalities();
-            commonfunction.AddNewSetsFunVerification(RPMDataType.EDACS_IP_GROUPSET_SET);
+            commonfunction.AddNewSetsFunVerification(RPMDataType.EdacsIpGroupSet);
 
             try
             {
-                BaseSet.OnAdd(RPM2_Utilities.RPMDataType.EDACS_IP_GROUPSET_SET);
+                BaseSet.OnAdd(RPM2_Utilities.RPMDataType.EdacsIpGroupSet);
                 // The selection is cleared after the add, so the new set is not left with a stale
                 // selection.
                 SelectedSets.Clear();
@@ -239,7 +239,7 @@ namespace RPM2_ViewModel
             }
 
             CommonFunctionalities commonfunction = new CommonFunctionalities();
-            commonfunction.AddNewSetsFunVerification(RPMDataType.EDACS_IP_GROUPSET_SET);
+            commonfunction.AddNewSetsFunVerification(RPMDataType.EdacsIpGroupSet);
 
             object[] param = { "DuplicateEdacsIpGroupSet()" };
             Logger.TraceEnterMethod(Logger.ScreenType.Main, "EdacsIpGroupSetGridViewModel", param);
