@@ -75,7 +75,7 @@ namespace RPM2_View {
         /// not ordered with shutdown.
         /// </summary>
         ~App() {
-            Logger.Log(RPMLogType.Information, "RPM2 Finalization", "COMPLETE");
+            Logger.Log(RPMLogType.Info, "RPM2 Finalization", "COMPLETE");
         }
 
         void ProgressBar_StopProgBar(object sender, EventArgs e) {
@@ -238,7 +238,7 @@ namespace RPM2_View {
                 SplashThread.Start();
 
                 string appVersion = FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location).ProductVersion;
-                Logger.Log(RPMLogType.Information, "Application Started: " + appVersion, "App::OnStartup()");
+                Logger.Log(RPMLogType.Info, "Application Started: " + appVersion, "App::OnStartup()");
                 //for passing commmand line args to view model
                 if (Environment.GetCommandLineArgs().Length > 1) {
                     IsolatedStorageFile store = IsolatedStorageFile.GetStore(IsolatedStorageScope.User | IsolatedStorageScope.Assembly, null, null);

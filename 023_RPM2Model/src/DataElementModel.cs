@@ -558,7 +558,7 @@ namespace RPM2_Model
             {
                 // Failures are logged and swallowed, so callers carry on validating after a failed
                 // removal.
-                Logger.Log(RPMLogType.ErrorLog, "RemoveError(" + propertyName + ")", exception.Message);
+                Logger.Log(RPMLogType.Error, "RemoveError(" + propertyName + ")", exception.Message);
             }
         }
 

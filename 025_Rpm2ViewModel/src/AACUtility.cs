@@ -39,7 +39,7 @@ namespace RPM2_ViewModel
                 // The error is logged and not rethrown, so Instance still returns an object. If
                 // InitialiseAAC threw, SecurityKeys stays null.
                 anExp = exp;
-                RPMShellViewModel.Log(RPMLogType.RPMLogType_Error, GetType().FullName, anExp, RPM2_Utilities.Properties.Resources.ExceptionLicense);
+                RPMShellViewModel.Log(RPMLogType.Error, GetType().FullName, anExp, RPM2_Utilities.Properties.Resources.ExceptionLicense);
             }
         }
 

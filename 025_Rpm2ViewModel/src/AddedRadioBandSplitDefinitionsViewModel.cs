@@ -61,7 +61,7 @@ namespace RPM2_ViewModel
                 {
                     // Exceptions are logged and swallowed, but the collection has already been
                     // replaced, even if the upper limits or the publish did not complete.
-                    Logger.Log(RPMLogType.ERROR, GetType().ToString(), exc.Message + ". Stack Trace:" + exc.StackTrace);
+                    Logger.Log(RPMLogType.Error, GetType().ToString(), exc.Message + ". Stack Trace:" + exc.StackTrace);
                 }
             }
         }

@@ -232,7 +232,7 @@ namespace RPM2_ViewModel
                 if (CommonFunctionalities.PersTimeLoggingEnable)
                 {
                     DateTime startTime = DateTime.Now;
-                    Logger.Log(RPMLogType.DEBUG, "EDACS system delete start time : ", startTime.ToString("HH:mm:ss.fff", CultureInfo.InvariantCulture));
+                    Logger.Log(RPMLogType.Debug, "EDACS system delete start time : ", startTime.ToString("HH:mm:ss.fff", CultureInfo.InvariantCulture));
                 }
 
                 // With no license, nothing is deleted and no "no systems" notice is sent.
@@ -273,7 +273,7 @@ namespace RPM2_ViewModel
                 if (CommonFunctionalities.PersTimeLoggingEnable)
                 {
                     DateTime endTime = DateTime.Now;
-                    Logger.Log(RPMLogType.DEBUG, "EDACS system delete end time : ", endTime.ToString("HH:mm:ss.fff", CultureInfo.InvariantCulture));
+                    Logger.Log(RPMLogType.Debug, "EDACS system delete end time : ", endTime.ToString("HH:mm:ss.fff", CultureInfo.InvariantCulture));
                 }
             }
             catch (Exception exp)
@@ -299,7 +299,7 @@ namespace RPM2_ViewModel
             if (CommonFunctionalities.PersTimeLoggingEnable && !ImportViewModel.ImportInitiated)
             {
                 DateTime startTime = DateTime.Now;
-                Logger.Log(RPMLogType.DEBUG, "EDACS system duplicate start time : ", startTime.ToString("HH:mm:ss.fff", CultureInfo.InvariantCulture));
+                Logger.Log(RPMLogType.Debug, "EDACS system duplicate start time : ", startTime.ToString("HH:mm:ss.fff", CultureInfo.InvariantCulture));
             }
             if (SelectedSystems != null && SelectedSystems.Count > 0)
             {
@@ -526,7 +526,7 @@ namespace RPM2_ViewModel
             if (CommonFunctionalities.PersTimeLoggingEnable && !ImportViewModel.ImportInitiated)
             {
                 DateTime startTime = DateTime.Now;
-                Logger.Log(RPMLogType.DEBUG, "EADCS system duplicate end time : ", startTime.ToString("HH:mm:ss.fff", CultureInfo.InvariantCulture));
+                Logger.Log(RPMLogType.Debug, "EADCS system duplicate end time : ", startTime.ToString("HH:mm:ss.fff", CultureInfo.InvariantCulture));
             }
         }
         #endregion

@@ -335,7 +335,7 @@ namespace RPM2_ViewModel
                     }
                     else
                     {
-                        Logger.Log(RPMLogType.Information, "Application Closed: ", "RPMShellViewModel::CanClose()");
+                        Logger.Log(RPMLogType.Info, "Application Closed: ", "RPMShellViewModel::CanClose()");
                         callback(true);
                     }
                 }

@@ -434,7 +434,7 @@ namespace RPM2_ViewModel
 
             catch (IOException ex)
             {
-                Log(RPMLogType.ERROR, GetType().FullName, ex, ex.Message);
+                Log(RPMLogType.Error, GetType().FullName, ex, ex.Message);
                 Logger.Error(Logger.ScreenType.RPMSHELL, "RPMShellViewModel", "ImportCSV() ", "throw Exception");
             }
         }
@@ -479,7 +479,7 @@ namespace RPM2_ViewModel
             catch (Exception ex)
             {
                 exp = ex;
-                Log(RPMLogType.ERROR, GetType().FullName, exp, string.Empty);
+                Log(RPMLogType.Error, GetType().FullName, exp, string.Empty);
                 throw;
 
             }
@@ -558,7 +558,7 @@ namespace RPM2_ViewModel
             catch (Exception ex)
             {
                 exp = ex;
-                Log(RPMLogType.ERROR, GetType().FullName, exp, string.Empty);
+                Log(RPMLogType.Error, GetType().FullName, exp, string.Empty);
             }
         }
         /// <summary>
@@ -574,7 +574,7 @@ namespace RPM2_ViewModel
             }
             catch (Exception ex)
             {
-                Log(RPMLogType.ERROR, GetType().FullName, ex, string.Empty);
+                Log(RPMLogType.Error, GetType().FullName, ex, string.Empty);
             }
         }
 
@@ -638,7 +638,7 @@ namespace RPM2_ViewModel
             }
             catch (Exception ex)
             {
-                Log(RPMLogType.ERROR, GetType().FullName, ex, string.Empty);
+                Log(RPMLogType.Error, GetType().FullName, ex, string.Empty);
             }
         }
 
@@ -704,7 +704,7 @@ namespace RPM2_ViewModel
             }
             catch (Exception ex)
             {
-                Log(RPMLogType.ERROR, GetType().FullName, ex, string.Empty);
+                Log(RPMLogType.Error, GetType().FullName, ex, string.Empty);
                 Logger.Error(Logger.ScreenType.RPMSHELL, "RPMShellViewModel", "RadioExtractCompleted(StringBuilder^ extractedVACcollection)", "throw Exception");
                 throw;
             }

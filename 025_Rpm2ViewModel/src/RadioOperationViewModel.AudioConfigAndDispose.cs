@@ -70,7 +70,7 @@ namespace RPM2_ViewModel
             catch (Exception ex)
             {
                 Logger.TraceExitMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "CheckForDownloadFilesExistence(List<String^>^ %filestoDownload, bool checkIsChecked)");
-                RPMShellViewModel.Log(RPMLogType.LOG_TYPE_ERROR, this.GetType().FullName + ". Parameters-> FilestTDownload: " + filestoDownload, ex);
+                RPMShellViewModel.Log(RPMLogType.Error, this.GetType().FullName + ". Parameters-> FilestTDownload: " + filestoDownload, ex);
             }
         }
 
@@ -92,7 +92,7 @@ namespace RPM2_ViewModel
             }
             catch (Exception ex)
             {
-                RPMShellViewModel.Log(RPMLogType.LOG_TYPE_ERROR, this.GetType().FullName + ". Parameters-> AudioConfigFileName: " + audioConfigFileName, ex);
+                RPMShellViewModel.Log(RPMLogType.Error, this.GetType().FullName + ". Parameters-> AudioConfigFileName: " + audioConfigFileName, ex);
                 return fileSize;
             }
         }
@@ -190,7 +190,7 @@ namespace RPM2_ViewModel
             }
             catch (Exception ex)
             {
-                RPMShellViewModel.Log(RPMLogType.LOG_TYPE_ERROR, this.GetType().FullName + ". Parameters-> RadioName: " + radioName, ex);
+                RPMShellViewModel.Log(RPMLogType.Error, this.GetType().FullName + ". Parameters-> RadioName: " + radioName, ex);
             }
         }
         
@@ -258,7 +258,7 @@ namespace RPM2_ViewModel
             catch (Exception ex)
             {
                 Logger.TraceExitMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "PrepareAudioFileListFromConfig(String^ strAudioConfigmapFile)");
-                RPMShellViewModel.Log(RPMLogType.LOG_TYPE_ERROR, this.GetType().FullName + ". Parameters-> AudioConfigMapFile: " + strAudioConfigmapFile, ex);
+                RPMShellViewModel.Log(RPMLogType.Error, this.GetType().FullName + ". Parameters-> AudioConfigMapFile: " + strAudioConfigmapFile, ex);
                 return audioConfigMap;
             }
         }
@@ -294,7 +294,7 @@ namespace RPM2_ViewModel
             }
             catch (Exception ex)
             {
-                RPMShellViewModel.Log(RPMLogType.LOG_TYPE_ERROR, this.GetType().FullName, ex);
+                RPMShellViewModel.Log(RPMLogType.Error, this.GetType().FullName, ex);
             }
         }
 
@@ -360,7 +360,7 @@ namespace RPM2_ViewModel
             }
             catch (Exception ex)
             {
-                RPMShellViewModel.Log(RPMLogType.LOG_TYPE_ERROR, this.GetType().FullName, ex);
+                RPMShellViewModel.Log(RPMLogType.Error, this.GetType().FullName, ex);
             }
         }
 
@@ -419,7 +419,7 @@ namespace RPM2_ViewModel
             }
             catch (Exception ex)
             {
-                RPMShellViewModel.Log(RPMLogType.LOG_TYPE_ERROR, this.GetType().FullName, ex); 
+                RPMShellViewModel.Log(RPMLogType.Error, this.GetType().FullName, ex); 
             }
         }
 

@@ -599,7 +599,7 @@ namespace RPM2_ViewModel
 						}
 						else
 						{
-							Logger.Log(RPMLogType.DEBUG_LOG, "ReadConnections()", "Connection obj was null in Binded List");
+							Logger.Log(RPMLogType.Debug, "ReadConnections()", "Connection obj was null in Binded List");
 						}
 						radioConn = null;
 					}

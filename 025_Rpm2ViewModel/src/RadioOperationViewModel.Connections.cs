@@ -32,7 +32,7 @@ namespace RPM2_ViewModel
             }
             catch (Exception ex)
             {
-                RPMShellViewModel.Log(RPMLogType.eERROR, this.GetType().FullName + ". Parameters-> sender: " + sender, ex, String.Empty);
+                RPMShellViewModel.Log(RPMLogType.Error, this.GetType().FullName + ". Parameters-> sender: " + sender, ex, String.Empty);
                 throw;
             }
         }

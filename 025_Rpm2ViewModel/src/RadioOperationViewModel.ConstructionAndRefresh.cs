@@ -242,7 +242,7 @@ namespace RPM2_ViewModel
             }
             catch (Exception ex)
             {
-                RPMShellViewModel.Log(RPMLogType.eERROR, this.GetType().FullName, ex, String.Empty);
+                RPMShellViewModel.Log(RPMLogType.Error, this.GetType().FullName, ex, String.Empty);
                 Logger.Error(Logger.ScreenType.BackEnd, "RadioOperationViewModel", "RadioOperationViewModel(void)", "throw Exception");
                 // The exception is logged and then rethrown, so a failed constructor never
                 // produces a half-built view model.
@@ -269,7 +269,7 @@ namespace RPM2_ViewModel
             }
             catch (Exception ex)
             {
-                RPMShellViewModel.Log(RPMLogType.eERROR, this.GetType().FullName, ex, String.Empty);
+                RPMShellViewModel.Log(RPMLogType.Error, this.GetType().FullName, ex, String.Empty);
                 Logger.Error(Logger.ScreenType.BackEnd, "RadioOperationViewModel", "RadioOperationViewModel()", "throw Exception");
                 throw;
             }
@@ -305,7 +305,7 @@ namespace RPM2_ViewModel
             }
             catch (Exception ex)
             {
-                RPMShellViewModel.Log(RPMLogType.eERROR, this.GetType().FullName + ". Parameters-> sender: " + sender + " RadioConnType: " + radioType, ex, String.Empty);
+                RPMShellViewModel.Log(RPMLogType.Error, this.GetType().FullName + ". Parameters-> sender: " + sender + " RadioConnType: " + radioType, ex, String.Empty);
                 throw;
             }
         }
@@ -328,7 +328,7 @@ namespace RPM2_ViewModel
             {
                 // Unlike the other handlers, this one does not rethrow, so a failed poll never
                 // reaches the event source.
-                RPMShellViewModel.Log(RPMLogType.eERROR, this.GetType().FullName + ". Parameters-> sender: " + sender + " RadioConnType: " + radioType, ex, String.Empty);
+                RPMShellViewModel.Log(RPMLogType.Error, this.GetType().FullName + ". Parameters-> sender: " + sender + " RadioConnType: " + radioType, ex, String.Empty);
             }
         }
 
@@ -382,7 +382,7 @@ namespace RPM2_ViewModel
             }
             catch (Exception ex)
             {
-                RPMShellViewModel.Log(RPMLogType.eERROR, this.GetType().FullName + ". Parameters-> sender: " + sender + " RadioConnType: " + radioType, ex, String.Empty);
+                RPMShellViewModel.Log(RPMLogType.Error, this.GetType().FullName + ". Parameters-> sender: " + sender + " RadioConnType: " + radioType, ex, String.Empty);
                 throw;
             }
         }
@@ -407,7 +407,7 @@ namespace RPM2_ViewModel
             }
             catch (Exception ex)
             {
-                RPMShellViewModel.Log(RPMLogType.eERROR, this.GetType().FullName + ". Parameters-> sender: " + sender + " RadioConnType: " + radioType, ex, String.Empty);
+                RPMShellViewModel.Log(RPMLogType.Error, this.GetType().FullName + ". Parameters-> sender: " + sender + " RadioConnType: " + radioType, ex, String.Empty);
                 throw;
             }
         }
@@ -439,7 +439,7 @@ namespace RPM2_ViewModel
             }
             catch (Exception ex)
             {
-                RPMShellViewModel.Log(RPMLogType.eERROR, this.GetType().FullName + ". Parameters-> sender: " + sender, ex, String.Empty);
+                RPMShellViewModel.Log(RPMLogType.Error, this.GetType().FullName + ". Parameters-> sender: " + sender, ex, String.Empty);
                 throw;
             }
         }
@@ -460,7 +460,7 @@ namespace RPM2_ViewModel
             }
             catch (Exception ex)
             {
-                RPMShellViewModel.Log(RPMLogType.eERROR, this.GetType().FullName + ". Parameters-> sender: " + sender, ex, String.Empty);
+                RPMShellViewModel.Log(RPMLogType.Error, this.GetType().FullName + ". Parameters-> sender: " + sender, ex, String.Empty);
                 throw;
             }
         }
@@ -479,7 +479,7 @@ namespace RPM2_ViewModel
             }
             catch (Exception ex)
             {
-                RPMShellViewModel.Log(RPMLogType.eERROR, this.GetType().FullName + ". Parameters-> sender: " + sender, ex, String.Empty);
+                RPMShellViewModel.Log(RPMLogType.Error, this.GetType().FullName + ". Parameters-> sender: " + sender, ex, String.Empty);
                 throw;
             }
         }
@@ -571,7 +571,7 @@ namespace RPM2_ViewModel
             }
             catch (Exception ex)
             {
-                RPMShellViewModel.Log(RPMLogType.eERROR, this.GetType().FullName + ". Parameters-> sender: " + sender + " RadioConnType: " + radioType, ex, String.Empty);
+                RPMShellViewModel.Log(RPMLogType.Error, this.GetType().FullName + ". Parameters-> sender: " + sender + " RadioConnType: " + radioType, ex, String.Empty);
                 throw;
             }
         }
@@ -618,7 +618,7 @@ namespace RPM2_ViewModel
             {
                 // Errors are logged and swallowed here, so profile discovery never throws back
                 // into the event source.
-                RPMShellViewModel.Log(RPMLogType.eERROR, this.GetType().FullName + ". Parameters-> sender: " + sender + " RadioConnType: " + radioType, ex, String.Empty);
+                RPMShellViewModel.Log(RPMLogType.Error, this.GetType().FullName + ". Parameters-> sender: " + sender + " RadioConnType: " + radioType, ex, String.Empty);
             }
         }
         
@@ -740,7 +740,7 @@ namespace RPM2_ViewModel
             }
             catch (Exception ex)
             {
-                RPMShellViewModel.Log(RPMLogType.eERROR, this.GetType().FullName + ". Parameters-> RadioOperationType: " + operationType.ToString(), ex, String.Empty);
+                RPMShellViewModel.Log(RPMLogType.Error, this.GetType().FullName + ". Parameters-> RadioOperationType: " + operationType.ToString(), ex, String.Empty);
                 throw;
             }
         }
@@ -774,7 +774,7 @@ namespace RPM2_ViewModel
             }
             catch (Exception ex)
             {
-                RPMShellViewModel.Log(RPMLogType.eERROR, this.GetType().FullName + ". Parameters-> sender: " + sender, ex, String.Empty);
+                RPMShellViewModel.Log(RPMLogType.Error, this.GetType().FullName + ". Parameters-> sender: " + sender, ex, String.Empty);
             }
         }  
 
@@ -847,7 +847,7 @@ namespace RPM2_ViewModel
             }
             catch (Exception ex)
             {
-                RPMShellViewModel.Log(RPMLogType.eERROR, this.GetType().FullName, ex, String.Empty);
+                RPMShellViewModel.Log(RPMLogType.Error, this.GetType().FullName, ex, String.Empty);
             }
         }
 

@@ -494,7 +494,7 @@ namespace RPM2_ViewModel
                     this.IsRadioOperationInProgress = false;
                     RadioOperationChanged?.Invoke(CurrentRadioOperation, false);
                 }
-                RPMShellViewModel.Log(RPMLogType.RPMError, this.GetType().FullName, err, String.Empty);
+                RPMShellViewModel.Log(RPMLogType.Error, this.GetType().FullName, err, String.Empty);
                 Logger.Error(Logger.ScreenType.View,
                     "RadioOperationViewModel", new object[] { "WriteLoadCode()", "throw Exception" });
                 throw;
@@ -545,7 +545,7 @@ namespace RPM2_ViewModel
             }
             catch (Exception obj)
             {
-                RPMShellViewModel.Log(RPMLogType.RPMError, this.GetType().FullName, obj, String.Empty);
+                RPMShellViewModel.Log(RPMLogType.Error, this.GetType().FullName, obj, String.Empty);
             }
         }
     }

@@ -49,7 +49,7 @@ namespace RPM2_ViewModel
             }
             catch (Exception ex)
             {
-                RPMShellViewModel.Log(RPMLogType.ERROR, this.GetType().FullName, ex, Resources.ExceptionLicense);
+                RPMShellViewModel.Log(RPMLogType.Error, this.GetType().FullName, ex, Resources.ExceptionLicense);
                 Logger.Error(Logger.ScreenType.SecurityKeysViewModel, "SecurityKeysViewModel",
                                 "SecurityKeysViewModel(IDockAwareWindowManagers^ windowManager)",
                                 "throw Exception");
@@ -72,7 +72,7 @@ namespace RPM2_ViewModel
             }
             catch (Exception ex)
             {
-                RPMShellViewModel.Log(RPMLogType.ERROR, this.GetType().FullName, ex, Resources.ExceptionLicense);
+                RPMShellViewModel.Log(RPMLogType.Error, this.GetType().FullName, ex, Resources.ExceptionLicense);
                 Logger.Error(Logger.ScreenType.SecurityKeysViewModel, "SecurityKeysViewModel",
                                 "SecurityKeysViewModel(void)",
                                 "throw Exception");

@@ -294,7 +294,7 @@ namespace RPM2_ViewModel
                 if (CommonFunctionalities.PersTimeLoggingEnable == true)
                 {
                     DateTime dtNow = DateTime.Now;
-                    Logger.Log(RPMLogType.Information, "Trunk set delete start time : ", dtNow.ToString("HH:mm:ss.fff", CultureInfo.InvariantCulture));
+                    Logger.Log(RPMLogType.Info, "Trunk set delete start time : ", dtNow.ToString("HH:mm:ss.fff", CultureInfo.InvariantCulture));
                 }
 
 
@@ -401,7 +401,7 @@ namespace RPM2_ViewModel
                 if (CommonFunctionalities.PersTimeLoggingEnable == true)
                 {
                     DateTime dtNow = DateTime.Now;
-                    Logger.Log(RPMLogType.Information, "Trunk set delete end time : ", dtNow.ToString("HH:mm:ss.fff", CultureInfo.InvariantCulture));
+                    Logger.Log(RPMLogType.Info, "Trunk set delete end time : ", dtNow.ToString("HH:mm:ss.fff", CultureInfo.InvariantCulture));
                     
                 }
 
@@ -425,7 +425,7 @@ namespace RPM2_ViewModel
                 if(CommonFunctionalities.PersTimeLoggingEnable == true && ImportViewModel.ImportInitiated == false)
                 {
                     DateTime dtNow = DateTime.Now;
-                    Logger.Log(RPMLogType.Information, "Trunk set duplicate start time : ", dtNow.ToString("HH:mm:ss.fff", CultureInfo.InvariantCulture));                                              
+                    Logger.Log(RPMLogType.Info, "Trunk set duplicate start time : ", dtNow.ToString("HH:mm:ss.fff", CultureInfo.InvariantCulture));                                              
                 }
 
                 Logger.TraceEnterMethod(Logger.ScreenType.Programming, "TrunkSetsGridViewModel", "DuplicateTrunk(bool bImportOperation)");
@@ -1187,7 +1187,7 @@ namespace RPM2_ViewModel
             if (CommonFunctionalities.PersTimeLoggingEnable == true && ImportViewModel.ImportInitiated == false)
             {
                 DateTime dtNow = DateTime.Now;
-                Logger.Log(RPMLogType.Information, "Trunk set duplicate end time : ", dtNow.ToString("HH:mm:ss.fff", CultureInfo.InvariantCulture));  
+                Logger.Log(RPMLogType.Info, "Trunk set duplicate end time : ", dtNow.ToString("HH:mm:ss.fff", CultureInfo.InvariantCulture));  
 
             }
         }

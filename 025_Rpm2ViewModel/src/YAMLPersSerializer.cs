@@ -64,7 +64,7 @@ namespace RPM2_ViewModel
                 ProgressBar.StopProgressbar();
                 RPMMessageBox.Show("Invalid file format", "Radio Personality Manager 2", MessageBoxButton.OK);
                 String exceptionMessage = "Error in YAMLDeSerialization\n" + exception.Message + "\nInner Exception :\n" + exception.InnerException + "\nStack Trace : \n" + exception.StackTrace;
-                Logger.Log(RPMLogType.ErrorType, GetType().FullName, exceptionMessage);
+                Logger.Log(RPMLogType.Error, GetType().FullName, exceptionMessage);
             }
             return null;
         }
@@ -124,7 +124,7 @@ namespace RPM2_ViewModel
                 Console.WriteLine("Caught Exception in YAML serialization!!! " + exception.Message);
                 ProgressBar.StopProgressbar();
                 RPMMessageBox.Show("Invalid file format", "Radio Personality Manager 2", MessageBoxButton.OK);
-                Logger.Log(RPMLogType.ErrorType, GetType().FullName, "Error in YAMLSerialization\n" + exception.Message + "\nStack Trace : \n" + exception.StackTrace);
+                Logger.Log(RPMLogType.Error, GetType().FullName, "Error in YAMLSerialization\n" + exception.Message + "\nStack Trace : \n" + exception.StackTrace);
                 return false;
             }
         }

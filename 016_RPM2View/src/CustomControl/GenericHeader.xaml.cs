@@ -480,7 +480,7 @@ namespace RPM2_View.CustomControl
             // Only the start time is logged for import; the end is not logged here.
             if (CommonFunctionalities.PersTimeLoggingEnable == true)
             {
-                Logger.Log(RPMLogType.InfoLog, "Import start time : ", DateTime.Now.ToString("HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture));
+                Logger.Log(RPMLogType.Info, "Import start time : ", DateTime.Now.ToString("HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture));
             }
 
             // The import label is shown before the host handles the import. It stays visible until
@@ -504,7 +504,7 @@ namespace RPM2_View.CustomControl
         {
             if (CommonFunctionalities.PersTimeLoggingEnable == true)
             {
-                Logger.Log(RPMLogType.InfoLog, "Export start time : ", DateTime.Now.ToString("HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture));
+                Logger.Log(RPMLogType.Info, "Export start time : ", DateTime.Now.ToString("HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture));
             }
 
             // Handlers run synchronously, so the end time logged below covers only the work they
@@ -512,7 +512,7 @@ namespace RPM2_View.CustomControl
             ExportClick(sender, e);
             if (CommonFunctionalities.PersTimeLoggingEnable == true)
             {
-                Logger.Log(RPMLogType.InfoLog, "Export end time : ", DateTime.Now.ToString("HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture));
+                Logger.Log(RPMLogType.Info, "Export end time : ", DateTime.Now.ToString("HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture));
             }
         }
 

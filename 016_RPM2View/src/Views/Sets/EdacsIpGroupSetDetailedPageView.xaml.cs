@@ -402,7 +402,7 @@ namespace RPM2_View.Views.Sets
                             + "\nInner Exception :\n"
                             + exception.InnerException
                             + "\nStack Trace : \n" + exception.StackTrace;
-                Logger.Log(RPMLogType.ERROR, "EdacsIpGroupSetDetailedPage", error);
+                Logger.Log(RPMLogType.Error, "EdacsIpGroupSetDetailedPage", error);
                 Logger.TraceExitMethod(Logger.ScreenType.View, "EdacsIpGroupSetDetailedPageView", "OnListViewDrop()");
                 throw;
 
