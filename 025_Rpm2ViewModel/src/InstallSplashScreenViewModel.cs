@@ -339,7 +339,7 @@ namespace RPM2_ViewModel
                                 // fails validation, before any radio is sent.
                                 RPMMessageBox.Show(errorMsg, Translator.Translate.Translate("SplashScreenFileValidationHeader").ToString(), System.Windows.MessageBoxButton.OK);
                                 radioConnection.FeatureDataErrorMessage = errorMsg;
-                                radioConnection.Status = RadioTaskProgress.ProgressStatusEnum.FAILED.ToString();
+                                radioConnection.Status = RadioTaskProgress.ProgressStatusEnum.Failed.ToString();
                                 validFilesLeftOver = false;
                             }
                                
@@ -347,7 +347,7 @@ namespace RPM2_ViewModel
                         else
                         {
                             radioConnection.FeatureDataErrorMessage = Translator.Translate.Translate("SplashScreenFileNotExist").ToString();
-                            radioConnection.Status = RadioTaskProgress.ProgressStatusEnum.FAILED.ToString();
+                            radioConnection.Status = RadioTaskProgress.ProgressStatusEnum.Failed.ToString();
                             validFilesLeftOver = false;
                         }
 
@@ -364,7 +364,7 @@ namespace RPM2_ViewModel
                             else
                             {
                                 radioConnection.FeatureDataErrorMessage = Translator.Translate.Translate("SplashScreenFileCannotWrite").ToString();
-                                radioConnection.Status = RadioTaskProgress.ProgressStatusEnum.FAILED.ToString();
+                                radioConnection.Status = RadioTaskProgress.ProgressStatusEnum.Failed.ToString();
                             }
                         }  
 
@@ -537,7 +537,7 @@ namespace RPM2_ViewModel
                             }
                             else if (radioTaskAsyncExProgress.CurrentRadioType != con.ConnectionType)
                             {
-                                if (radioTaskAsyncExProgress.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.FAILED || radioTaskAsyncExProgress.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.COMPLETED)
+                                if (radioTaskAsyncExProgress.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.Failed || radioTaskAsyncExProgress.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.Successful)
                                 {
                                     ClearProgressBar();
                                 }

@@ -456,7 +456,7 @@ namespace RPM2_ViewModel
                     // A busy radio gets the message and an Error status. A radio found not busy
                     // keeps whatever message and status it already had.
                     connection.FeatureDataErrorMessage = radioBusyMessage;
-                    connection.Status = RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Error.ToString();
+                    connection.Status = RPM2_Utilities.RadioTaskProgress.ProgressStatusEnum.Failed.ToString();
                     break;
                 }
             }

@@ -158,7 +158,7 @@ namespace RPM2_ViewModel
 
                 currentProgress.ErrorString = progressStringResult;
 
-                currentProgress.ProgressStatus = ((retValue == false) ? RadioTaskProgress.ProgressStatusEnum.ERROR : RadioTaskProgress.ProgressStatusEnum.SUCCESS);
+                currentProgress.ProgressStatus = ((retValue == false) ? RadioTaskProgress.ProgressStatusEnum.Failed : RadioTaskProgress.ProgressStatusEnum.Successful);
 
                 ConnectionManager.GetConnectionManager().StatusPanelProgressList.Add(currentProgress);
                 ConnectionManager.GetConnectionManager().UpdateImportStatus();

@@ -91,12 +91,12 @@ namespace RadioOperations.Tests
             args.currentCon = new USBConnection { RadioSerialNumber = "USB-7" };
             args.ProcessCollections = new List<RadioTaskProgress.ProcessCollection>
             {
-                new RadioTaskProgress.ProcessCollection("first.bin", RadioTaskProgress.ProgressStatusEnum.Completed.ToString(), "LoadCode"),
+                new RadioTaskProgress.ProcessCollection("first.bin", RadioTaskProgress.ProgressStatusEnum.Successful.ToString(), "LoadCode"),
                 new RadioTaskProgress.ProcessCollection("second.bin", inProgress, "LoadCode"),
             };
-            ConnectionManager.LoadCodeStatusEnd(args, new Progress<RadioTaskAsyncExProgress>(), RadioTaskProgress.ProgressStatusEnum.Error, "Load failed", "USB-7");
+            ConnectionManager.LoadCodeStatusEnd(args, new Progress<RadioTaskAsyncExProgress>(), RadioTaskProgress.ProgressStatusEnum.Failed, "Load failed", "USB-7");
             CollectionAssert.AreEqual(
-                new[] { RadioTaskProgress.ProgressStatusEnum.Completed.ToString(), RadioTaskProgress.ProgressStatusEnum.Error.ToString() },
+                new[] { RadioTaskProgress.ProgressStatusEnum.Successful.ToString(), RadioTaskProgress.ProgressStatusEnum.Failed.ToString() },
                 args.ProcessCollections.Select(p => p.processstatus).ToArray());
         }
 

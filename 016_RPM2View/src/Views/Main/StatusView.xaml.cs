@@ -210,9 +210,9 @@ namespace RPM2_View.Views.Main
         }
 
         // The remove buttons hand their kind of task to the view model.
-        private void RemoveSuccessClick(object sender, RoutedEventArgs e) { model?.RemoveStatus(RadioTaskProgress.ProgressStatusEnum.Done); }
+        private void RemoveSuccessClick(object sender, RoutedEventArgs e) { model?.RemoveStatus(RadioTaskProgress.ProgressStatusEnum.Successful); }
 
-        private void RemoveFailureClick(object sender, RoutedEventArgs e) { model?.RemoveStatus(RadioTaskProgress.ProgressStatusEnum.Error); }
+        private void RemoveFailureClick(object sender, RoutedEventArgs e) { model?.RemoveStatus(RadioTaskProgress.ProgressStatusEnum.Failed); }
 
         private void RemoveAllClick(object sender, RoutedEventArgs e) { model?.RemoveStatus(RadioTaskProgress.ProgressStatusEnum.All); }
         #endregion
@@ -365,13 +365,13 @@ namespace RPM2_View.Views.Main
                 {
                     _failedCount++;
                 }
-                else if (rp.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.Progress)
+                else if (rp.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.InProgress)
                 {
                     _failedCount = 0;
                 }
 
-                model.IsInProgress = model.CurrentStatus.Any(st => st.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.Progress);
-                model.CurrentProgressCount = (model.CurrentStatus.Where(r => r.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.Progress).Count());
+                model.IsInProgress = model.CurrentStatus.Any(st => st.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.InProgress);
+                model.CurrentProgressCount = (model.CurrentStatus.Where(r => r.ProgressStatus == RadioTaskProgress.ProgressStatusEnum.InProgress).Count());
             }
         }
 
