@@ -41,8 +41,8 @@ namespace RPM2_ViewModel
             }
             catch (Exception)
             {
-                Logger.Error(Logger.ScreenType.OPTIONS, "AnalogVehicularOptionsViewModel", new Object[] { "AnalogVehicularOptionsViewModel()", "throw Exception" });
-                Logger.TraceExitMethod(Logger.ScreenType.OPTIONS, "AnalogVehicularOptionsViewModel", new Object[] { "AnalogVehicularOptionsViewModel()" });
+                Logger.Error(Logger.ScreenType.Options, "AnalogVehicularOptionsViewModel", new Object[] { "AnalogVehicularOptionsViewModel()", "throw Exception" });
+                Logger.TraceExitMethod(Logger.ScreenType.Options, "AnalogVehicularOptionsViewModel", new Object[] { "AnalogVehicularOptionsViewModel()" });
 
                 throw;
             }
@@ -66,8 +66,8 @@ namespace RPM2_ViewModel
             }
             catch (Exception)
             {
-                Logger.Error(Logger.ScreenType.OPTIONS, "AnalogVehicularOptionsViewModel", new Object[] { "AnalogVehicularOptionsViewModel()", "throw Exception" });
-                Logger.TraceExitMethod(Logger.ScreenType.OPTIONS, "AnalogVehicularOptionsViewModel", new Object[] { "AnalogVehicularOptionsViewModel()" });
+                Logger.Error(Logger.ScreenType.Options, "AnalogVehicularOptionsViewModel", new Object[] { "AnalogVehicularOptionsViewModel()", "throw Exception" });
+                Logger.TraceExitMethod(Logger.ScreenType.Options, "AnalogVehicularOptionsViewModel", new Object[] { "AnalogVehicularOptionsViewModel()" });
 
                 throw;
             }

@@ -344,7 +344,7 @@ namespace RPM2_ViewModel
                     // The error is logged with its stack trace and then rethrown unchanged, so
                     // callers still see the failure and the finally block still closes the
                     // progress bar.
-                    Logger.Error(Logger.ScreenType.Other, "BaseSetsViewModel", "MakeGlobalSet()", ex.Message, ex.StackTrace);
+                    Logger.Error(Logger.ScreenType.Others, "BaseSetsViewModel", "MakeGlobalSet()", ex.Message, ex.StackTrace);
                     throw;
                 }
             }

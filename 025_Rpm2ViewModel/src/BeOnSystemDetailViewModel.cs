@@ -105,7 +105,7 @@ namespace RPM2_ViewModel
 			catch(Exception exception)
 			{
 				Object[] tracingStatusArray = { "Closing()", exception.Message, exception.StackTrace };
-				Logger.Error(Logger.ScreenType.SYSTEM, "BeOnSystemDetailViewModel", tracingStatusArray);
+				Logger.Error(Logger.ScreenType.Systems, "BeOnSystemDetailViewModel", tracingStatusArray);
 				throw;
 			}
 			finally

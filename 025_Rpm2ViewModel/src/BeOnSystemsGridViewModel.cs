@@ -208,7 +208,7 @@ namespace RPM2_ViewModel
                 }
 			} catch (Exception exception) {
                 Object[] tracingStatusArray = { "AddBeOnSystem()", exception.Message, exception.StackTrace };
-                Logger.Error(Logger.ScreenType.SYSTEM, "BeOnSystemsGridViewModel", tracingStatusArray);
+                Logger.Error(Logger.ScreenType.Systems, "BeOnSystemsGridViewModel", tracingStatusArray);
                 throw;
             }
         }
@@ -256,7 +256,7 @@ namespace RPM2_ViewModel
             } catch (Exception e) {
 				exception = e;
                 Object[] tracingStatusArray = { "DeleteSystems()", exception.Message, exception.StackTrace };
-                Logger.Error(Logger.ScreenType.SYSTEM, "BeOnSystemsGridViewModel", tracingStatusArray);
+                Logger.Error(Logger.ScreenType.Systems, "BeOnSystemsGridViewModel", tracingStatusArray);
                 throw;
             }
         }
@@ -424,7 +424,7 @@ namespace RPM2_ViewModel
 			{
 				Exception baseException = value.Exception.GetBaseException();
 				Object[] tracingStatusArray = { "AsyncDuplicateSets()", baseException.Message, baseException.StackTrace };
-				Logger.Error(Logger.ScreenType.SYSTEM, "BeOnSystemsGridViewModel", tracingStatusArray);
+				Logger.Error(Logger.ScreenType.Systems, "BeOnSystemsGridViewModel", tracingStatusArray);
 			}
 			// This restores the systems model event subscription once duplication ends, even
 			// after a fault.
@@ -455,7 +455,7 @@ namespace RPM2_ViewModel
 			catch(Exception exception)
 			{
 				Object[] tracingStatusArray = { "HyperLinkClick(Object^ clicked)", exception.Message, exception.StackTrace };
-				Logger.Error(Logger.ScreenType.SYSTEM, "BeOnSystemsGridViewModel", tracingStatusArray);
+				Logger.Error(Logger.ScreenType.Systems, "BeOnSystemsGridViewModel", tracingStatusArray);
 				throw;
 			}
 		}
@@ -495,7 +495,7 @@ namespace RPM2_ViewModel
 			catch(Exception exception)
 			{
 				Object[] tracingStatusArray = { "CompleteImport()", exception.Message, exception.StackTrace };
-				Logger.Error(Logger.ScreenType.SYSTEM, "BeOnSystemsGridViewModel", tracingStatusArray);
+				Logger.Error(Logger.ScreenType.Systems, "BeOnSystemsGridViewModel", tracingStatusArray);
 				throw;
 			}
 		}

@@ -49,7 +49,7 @@ namespace RPM2_ViewModel
             catch (Exception e)
             {
                 object[] data = { "EclipseProgrammableButtonViewModel()", e.Message, e.StackTrace };
-                Logger.Error(Logger.ScreenType.OptionView, "EclipseProgrammableButtonViewModel", data);
+                Logger.Error(Logger.ScreenType.Options, "EclipseProgrammableButtonViewModel", data);
                 throw;
             }
             finally

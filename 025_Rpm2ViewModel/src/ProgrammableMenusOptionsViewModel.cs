@@ -106,9 +106,9 @@ namespace RPM2_ViewModel
                 {
                     // Tracing reads the current personality's name, so this dispose path needs a
                     // current personality view model.
-                    Logger.TraceEnterMethod(Logger.ScreenType.OPTIONS_VIEW, "ProgrammableMenusOptionsViewModel", new Object[] { PersonalityDistributor._currentPersViewModel.Name, "~ProgrammableMenusOptionsViewModel()" });
+                    Logger.TraceEnterMethod(Logger.ScreenType.Options, "ProgrammableMenusOptionsViewModel", new Object[] { PersonalityDistributor._currentPersViewModel.Name, "~ProgrammableMenusOptionsViewModel()" });
                     _eventAggregator.Unsubscribe(this);
-                    Logger.TraceExitMethod(Logger.ScreenType.OPTIONS_VIEW, "ProgrammableMenusOptionsViewModel", new Object[] { PersonalityDistributor._currentPersViewModel.Name, "~ProgrammableMenusOptionsViewModel()" });
+                    Logger.TraceExitMethod(Logger.ScreenType.Options, "ProgrammableMenusOptionsViewModel", new Object[] { PersonalityDistributor._currentPersViewModel.Name, "~ProgrammableMenusOptionsViewModel()" });
                 }
                 finally
                 {
@@ -259,7 +259,7 @@ namespace RPM2_ViewModel
             catch (Exception exception)
             {
                 object[] args = { "Closing()", exception.Message, exception.StackTrace };
-                Logger.Error(Logger.ScreenType.OPTIONS_VIEW ,"ProgrammableMenusOptionsModel", args);
+                Logger.Error(Logger.ScreenType.Options ,"ProgrammableMenusOptionsModel", args);
                 throw;
             }
             finally

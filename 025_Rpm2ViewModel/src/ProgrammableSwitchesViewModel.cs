@@ -43,10 +43,10 @@ namespace RPM2_ViewModel
             catch (Exception)
             {
                 object[] data = { "ProgrammableSwitchesViewModel()", "throw Exception" };
-                Logger.Error(Logger.ScreenType.OptionView, "ProgrammableSwitchesViewModel", data);
+                Logger.Error(Logger.ScreenType.Options, "ProgrammableSwitchesViewModel", data);
          
                 object[] data1 = { "ProgrammableSwitchesViewModel()" };
-                Logger.TraceExitMethod(Logger.ScreenType.OptionView, "ProgrammableSwitchesViewModel", data1);
+                Logger.TraceExitMethod(Logger.ScreenType.Options, "ProgrammableSwitchesViewModel", data1);
                 throw;
             }
             finally
@@ -93,12 +93,12 @@ namespace RPM2_ViewModel
         private void ReleaseManagedResources()
         {
             object[] traceData = { PersonalityDistributor._currentPersViewModel.Name, "~ProgrammableSwitchesViewModel()" };
-            Logger.TraceEnterMethod(Logger.ScreenType.OptionView, "ProgrammableSwitchesViewModel", traceData);
+            Logger.TraceEnterMethod(Logger.ScreenType.Options, "ProgrammableSwitchesViewModel", traceData);
             // Removes this view model's own channel switch subscription.
             _eventAggregator.Unsubscribe(this);
 
             object[] traceData1 = { PersonalityDistributor._currentPersViewModel.Name, "~ProgrammableSwitchesViewModel()" };
-            Logger.TraceExitMethod(Logger.ScreenType.OptionView, "ProgrammableSwitchesViewModel", traceData1);
+            Logger.TraceExitMethod(Logger.ScreenType.Options, "ProgrammableSwitchesViewModel", traceData1);
         }
 
 

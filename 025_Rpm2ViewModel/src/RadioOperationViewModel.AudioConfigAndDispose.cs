@@ -15,7 +15,7 @@ namespace RPM2_ViewModel
     {
         void CheckForDownloadFilesExistence(ref List<String> filestoDownload, Boolean isChecked)
         {
-            Logger.TraceEnterMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "CheckForDownloadFilesExistence(List<String^>^ %filestoDownload, bool checkIsChecked)");
+            Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "CheckForDownloadFilesExistence(List<String^>^ %filestoDownload, bool checkIsChecked)");
             try
             {
                 // Falls back to the shared default folder when no folder was set.
@@ -65,11 +65,11 @@ namespace RPM2_ViewModel
                     }
                 }
 
-                Logger.TraceExitMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "CheckForDownloadFilesExistence(List<String^>^ %filestoDownload, bool checkIsChecked)");
+                Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "CheckForDownloadFilesExistence(List<String^>^ %filestoDownload, bool checkIsChecked)");
             }
             catch (Exception ex)
             {
-                Logger.TraceExitMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "CheckForDownloadFilesExistence(List<String^>^ %filestoDownload, bool checkIsChecked)");
+                Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "CheckForDownloadFilesExistence(List<String^>^ %filestoDownload, bool checkIsChecked)");
                 RPMShellViewModel.Log(RPMLogType.Error, this.GetType().FullName + ". Parameters-> FilestTDownload: " + filestoDownload, ex);
             }
         }
@@ -79,7 +79,7 @@ namespace RPM2_ViewModel
             Int32 fileSize = 0;
             try
             {
-                Logger.TraceEnterMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "GetAudioConfigFileSize(String^ audioConfigFileName)");
+                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "GetAudioConfigFileSize(String^ audioConfigFileName)");
                 FileInfo fileInfo = new FileInfo(audioConfigFileName);
                 if (fileInfo.Exists)
                 {
@@ -87,7 +87,7 @@ namespace RPM2_ViewModel
                     fileSize = (Int32)fileInfo.Length;
                 }
 
-                Logger.TraceExitMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "GetAudioConfigFileSize(String^ audioConfigFileName)");
+                Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "GetAudioConfigFileSize(String^ audioConfigFileName)");
                 return fileSize;
             }
             catch (Exception ex)
@@ -105,7 +105,7 @@ namespace RPM2_ViewModel
 
             try
             {
-                Logger.TraceEnterMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "CheckExistsinConfigFile(ObservableCollection<RadioAudioInfomation^>^ %rAudioInfo)");
+                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "CheckExistsinConfigFile(ObservableCollection<RadioAudioInfomation^>^ %rAudioInfo)");
 
                 // Cleared on every call, so only the current radio's matches remain.
                 this._isExistAudioList.Clear();
@@ -185,7 +185,7 @@ namespace RPM2_ViewModel
 
                     // The folder is deleted only when the list and index name were given.
                     // Otherwise it is left in place.
-                    Logger.TraceExitMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "CheckExistsinConfigFile(ObservableCollection<RadioAudioInfomation^>^ %rAudioInfo)");
+                    Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "CheckExistsinConfigFile(ObservableCollection<RadioAudioInfomation^>^ %rAudioInfo)");
                 }
             }
             catch (Exception ex)
@@ -196,7 +196,7 @@ namespace RPM2_ViewModel
         
         Dictionary<String, String> PrepareAudioFileListFromConfig(String strAudioConfigmapFile)
         {
-            Logger.TraceEnterMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "PrepareAudioFileListFromConfig(String^ strAudioConfigmapFile)");
+            Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "PrepareAudioFileListFromConfig(String^ strAudioConfigmapFile)");
             Dictionary<String, String> audioConfigMap = new Dictionary<String, String>();
             try
             {
@@ -257,7 +257,7 @@ namespace RPM2_ViewModel
             }
             catch (Exception ex)
             {
-                Logger.TraceExitMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "PrepareAudioFileListFromConfig(String^ strAudioConfigmapFile)");
+                Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "PrepareAudioFileListFromConfig(String^ strAudioConfigmapFile)");
                 RPMShellViewModel.Log(RPMLogType.Error, this.GetType().FullName + ". Parameters-> AudioConfigMapFile: " + strAudioConfigmapFile, ex);
                 return audioConfigMap;
             }
@@ -267,7 +267,7 @@ namespace RPM2_ViewModel
         {
             try
             {
-                Logger.TraceEnterMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "CreateAudioConfigMapFile()");
+                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "CreateAudioConfigMapFile()");
 
                 if (!String.IsNullOrEmpty(AudioConfigPathName))
                     OpenVAC(AudioConfigPathName, false);//Read and get the index save.
@@ -290,7 +290,7 @@ namespace RPM2_ViewModel
                 // Stored upper-cased, unlike the prompt paths added later.
                 _programmableFiles.Add(configMap.ToUpper());
                 
-                Logger.TraceExitMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "CreateAudioConfigMapFile()");
+                Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "CreateAudioConfigMapFile()");
             }
             catch (Exception ex)
             {
@@ -306,7 +306,7 @@ namespace RPM2_ViewModel
             String strTempFileList=null;
             try
             {
-                Logger.TraceEnterMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "UpdateAudioFilesListToProgram()");
+                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "UpdateAudioFilesListToProgram()");
                 len = 0;
                 int cfgfileSize = 0;
                 String strTemp = "";
@@ -356,7 +356,7 @@ namespace RPM2_ViewModel
                     }
                 }
 
-                Logger.TraceExitMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "UpdateAudioFilesListToProgram()");
+                Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "UpdateAudioFilesListToProgram()");
             }
             catch (Exception ex)
             {
@@ -378,7 +378,7 @@ namespace RPM2_ViewModel
             try
             {
 
-                Logger.TraceEnterMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "GetLoadCodeTypes(RPM2_Utilities::RadioConnType connectionType)");
+                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "GetLoadCodeTypes(RPM2_Utilities::RadioConnType connectionType)");
 
                 _radioCodes = new List<String>();
                 // The leading blank entry shifts every firmware type one position down the list.
@@ -415,7 +415,7 @@ namespace RPM2_ViewModel
                 // it.
                 NotifyOfPropertyChange(() => RadioCodes);
 
-                Logger.TraceExitMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "GetLoadCodeTypes(RPM2_Utilities::RadioConnType connectionType)");
+                Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "GetLoadCodeTypes(RPM2_Utilities::RadioConnType connectionType)");
             }
             catch (Exception ex)
             {

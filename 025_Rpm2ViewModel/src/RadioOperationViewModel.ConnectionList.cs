@@ -26,7 +26,7 @@ namespace RPM2_ViewModel
 			ConnectionManager.GetConnectionManager().IsRefreshClickedonSerialPort = true;
 			try
 			{
-				Logger.TraceEnterMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "RefreshCOMConnections()");
+				Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "RefreshCOMConnections()");
 				if (_filteredConnectionList == null)
 				{
 					_filteredConnectionList = new System.Collections.ObjectModel.ObservableCollection<RadioConnection>();
@@ -48,7 +48,7 @@ namespace RPM2_ViewModel
 				{
 					RadioRefreshConnection(false);
 				}
-				Logger.TraceExitMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "RefreshConnections()");
+				Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "RefreshConnections()");
 			}
 			catch (Exception ex)
 			{
@@ -60,14 +60,14 @@ namespace RPM2_ViewModel
 		{
 			try
 			{
-				Logger.TraceEnterMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "RefreshWIFIConnections()");
+				Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "RefreshWIFIConnections()");
 				// Set before the query so the Wi-Fi result handler can tell the result came from a
 				// refresh.
 				_refreshWifi = true;
 
 				ConnectionManager.GetConnectionManager().GetRadioInfo(RadioConnType.WIFI);
 
-				Logger.TraceExitMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "RefreshWIFIConnections()");
+				Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "RefreshWIFIConnections()");
 			}
 			catch (Exception ex)
 			{
@@ -81,7 +81,7 @@ namespace RPM2_ViewModel
 			int radioIndex = -1;
 			try
 			{
-				Logger.TraceEnterMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "ClickRemoveAll()");
+				Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "ClickRemoveAll()");
 
 				Connection[] connection = new Connection[1];
 				listPersNames = new List<string>();
@@ -155,7 +155,7 @@ namespace RPM2_ViewModel
 					}
 					BindLoadCode();
 				}
-				Logger.TraceExitMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "ClickRemoveAll()");
+				Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "ClickRemoveAll()");
 			}
 			catch (Exception ex)
 			{
@@ -173,7 +173,7 @@ namespace RPM2_ViewModel
 			ReadRadioPersonalityInfo persInfo = null;
 			try
 			{
-				Logger.TraceEnterMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "ClickRemove(Object^ listItem)");
+				Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "ClickRemove(Object^ listItem)");
 				if (listItem != null)
 				{
 					if (Enum.Equals(RadioOperation, RadioOperationType.PresetOperation) || Enum.Equals(RadioOperation, RadioOperationType.UpdateOperation))
@@ -189,7 +189,7 @@ namespace RPM2_ViewModel
 						RemoveLoadCodeCollection(loadCodeInfo);
 					}
 				}
-				Logger.TraceExitMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "ClickRemove(Object^ listItem)");
+				Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "ClickRemove(Object^ listItem)");
 			}
 			catch (Exception ex)
 			{
@@ -203,10 +203,10 @@ namespace RPM2_ViewModel
 		{
 			try
 			{
-				Logger.TraceEnterMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "FilterConnection()");
+				Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "FilterConnection()");
 				BindConnections("");
 
-				Logger.TraceExitMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "FilterConnection()");
+				Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "FilterConnection()");
 			}
 			catch (Exception ex)
 			{
@@ -221,7 +221,7 @@ namespace RPM2_ViewModel
 			RadioConnection selected = null;
 			try
 			{
-				Logger.TraceEnterMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "ShowConnections()");
+				Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "ShowConnections()");
 				
 				_filteredConnectionList = new System.Collections.ObjectModel.ObservableCollection<RadioConnection>();
 				selected = null;
@@ -261,7 +261,7 @@ namespace RPM2_ViewModel
 				NotifyOfPropertyChange("FilteredConnectionList");
 				NotifyOfPropertyChange("ConnectionCount");
 
-				Logger.TraceExitMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "ShowConnections()");
+				Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "ShowConnections()");
 			}
 			catch (Exception ex)
 			{
@@ -280,7 +280,7 @@ namespace RPM2_ViewModel
 			string[] fwSplit = null;
 			try
 			{
-				Logger.TraceEnterMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "ReadConnections()");
+				Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "ReadConnections()");
 				radioConn = null;
 				connList = null;
 				// The list and the per-type counts are rebuilt on every call, so each call lists
@@ -605,7 +605,7 @@ namespace RPM2_ViewModel
 					}
 				}
 
-				Logger.TraceExitMethod(Logger.ScreenType.RADIO_OPERATION, "RadioOperationViewModel", "ReadConnections()");
+				Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "ReadConnections()");
 			}
 			catch (Exception ex)
 			{

@@ -35,7 +35,7 @@ namespace RPM2_ViewModel
             string cvtProfilename = string.Empty;
             try
             {
-                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", new Object[] { "WriteToRadio()" });
+                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", new Object[] { "WriteToRadio()" });
                 cvtProfilename = string.Empty;
                 radioUPList = new ObservableCollection<object>();
                 StringBuilder _Selectedprofiles = new StringBuilder();
@@ -120,7 +120,7 @@ namespace RPM2_ViewModel
             List<Connection> temp = null;
             try
             {
-                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", new Object[] { "ExtractRadioLogFile()" });
+                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", new Object[] { "ExtractRadioLogFile()" });
                 // If no connection list exists, nothing is extracted and the exit trace is not
                 // written.
                 if (this.SelectedConnections != null)
@@ -135,7 +135,7 @@ namespace RPM2_ViewModel
                             temp.Add(item.con);
                     }
                     ConnectionManager.GetConnectionManager().ReadRadioEventLog(temp, saveDir);
-                    Logger.TraceExitMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", new Object[] { "ExtractRadioLogFile()" });
+                    Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", new Object[] { "ExtractRadioLogFile()" });
                 }
             }
             catch (Exception ex)
@@ -180,7 +180,7 @@ namespace RPM2_ViewModel
                 RPMMessageBox.Show(string.Format(Translate.Translate("ReadPersonalityRemoveConfirm_CH100").ToString(), personalityName), MessageBoxButton.OK);
                 return false;
             }
-            Logger.TraceEnterMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", new Object[] { "CheckRemoveConditions(String^ personalityName)" });
+            Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", new Object[] { "CheckRemoveConditions(String^ personalityName)" });
             MessageBoxResult result =  RPMMessageBox.Show(string.Format(Translate.Translate("ReadPersonalityRemoveConfirm").ToString(), personalityName), MessageBoxButton.YesNo);
             // A Yes answer still returns false when the filtered connection list is null, so the
             // caller never goes on to remove personalities without a list.
@@ -201,7 +201,7 @@ namespace RPM2_ViewModel
         /// </returns>
         private bool CheckRemoveConditions(string personalityName)
         {
-            Logger.TraceEnterMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", new Object[] { "CheckRemoveConditions(String^ personalityName)" });
+            Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", new Object[] { "CheckRemoveConditions(String^ personalityName)" });
             MessageBoxResult result = RPMMessageBox.Show(string.Format(Translate.Translate("ReadPersonalityRemoveConfirm").ToString(), personalityName), MessageBoxButton.YesNo);
             if (_filteredConnectionList != null && result == MessageBoxResult.Yes)// Delete all selected (Partial or Full)
             {
@@ -221,7 +221,7 @@ namespace RPM2_ViewModel
 
             try
             {
-                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", new Object[] { "SubscribeEvents()" });
+                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", new Object[] { "SubscribeEvents()" });
                 // Every handler is first removed so that calling this method again does not attach
                 // a second copy. Removing a delegate built from the same method on the same
                 // instance detaches the existing one, and removing one that was never attached
@@ -267,7 +267,7 @@ namespace RPM2_ViewModel
                     COMProgrammingEngine.FormatFlashWarning += new FormatFlashWarningDelegate(FormatFlashMessage);
 
                 }
-                Logger.TraceExitMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", new Object[] { "SubscribeEvents()" });
+                Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", new Object[] { "SubscribeEvents()" });
             }
             catch (Exception ex)
             {
@@ -286,7 +286,7 @@ namespace RPM2_ViewModel
             COMRadioOperations COM = null;
             try
             {
-                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", new Object[] { "UnSubscribeEvents()" });
+                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", new Object[] { "UnSubscribeEvents()" });
                 ConnectionManager.GetConnectionManager().RadioAdded -= new RadioActionDelegate(RefreshConnectionList);
                 ConnectionManager.GetConnectionManager().RadioRemoved -= new RadioActionDelegate(RefreshConnectionListRadioRemoved);
                 ConnectionManager.GetConnectionManager().RadioPollPort -= new RadioActionDelegate(SelectedRadioPollPort);
@@ -318,7 +318,7 @@ namespace RPM2_ViewModel
                     COM.VAProgramCompleted -= new RadioDataChangedDelegate(VA_WriteCompleted);
                 COM.COMPollPortRequested -= new RadioDataChangedDelegate(TriggerCOMPollPort);
                 COMProgrammingEngine.FormatFlashWarning -= new FormatFlashWarningDelegate(FormatFlashMessage);
-                Logger.TraceExitMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", new Object[] { "UnSubscribeEvents()" });
+                Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", new Object[] { "UnSubscribeEvents()" });
             }
             catch (Exception ex)
             {
@@ -339,7 +339,7 @@ namespace RPM2_ViewModel
             int[] indexs = null;
             try
             {
-                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", new Object[] { "VAM_RemoveOldConfigFile(Object^ sender, Object^ radioType)" });
+                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", new Object[] { "VAM_RemoveOldConfigFile(Object^ sender, Object^ radioType)" });
                 var tempFileinfo = this._selectedVACFile;
                 // If the file selected for writing has the same name as the file already on the
                 // radio, nothing is deleted from the radio. The temp folder is cleared and the
@@ -384,7 +384,7 @@ namespace RPM2_ViewModel
                 {
                     VoiceAnnunciationUtilities.CommonUtils.DeleteFolderWithFiles(_tempFolder);
                 }
-                Logger.TraceExitMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", new Object[] { "VAM_RemoveOldConfigFile(Object^ sender, Object^ radioType)" });
+                Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", new Object[] { "VAM_RemoveOldConfigFile(Object^ sender, Object^ radioType)" });
             }
             catch (Exception ex)
             {
@@ -407,7 +407,7 @@ namespace RPM2_ViewModel
 
             try
             {
-                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", new Object[] { "VAM_ExtractedConfigFileRadio(Object^ sender, Object^ radioType)" });
+                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", new Object[] { "VAM_ExtractedConfigFileRadio(Object^ sender, Object^ radioType)" });
                 if (sender != null)
                 {
                     // radioType carries the connection kind, and sender is the engine that raised
@@ -433,7 +433,7 @@ namespace RPM2_ViewModel
                         default:
                             break;
                     }
-                    Logger.TraceExitMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", new Object[] { "VAM_ExtractedConfigFileRadio(Object^ sender, Object^ radioType)" });
+                    Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", new Object[] { "VAM_ExtractedConfigFileRadio(Object^ sender, Object^ radioType)" });
                 }
             }
             catch (Exception ex)
@@ -453,7 +453,7 @@ namespace RPM2_ViewModel
             Dictionary<string, string> fileList;
             try
             {
-                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", new Object[] { "VAM_ExtractSaveConfigFileRadio(Object^ sender, Object^ radioType)" });
+                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", new Object[] { "VAM_ExtractSaveConfigFileRadio(Object^ sender, Object^ radioType)" });
                 COMProgrammingEngine cpe;
                 VAProgrammingEngine ePE = null;
                 if (sender != null)
@@ -484,7 +484,7 @@ namespace RPM2_ViewModel
                     {
                         PrepareAudioConfigFile(audioPath + _vacFileinRadio, fileList);
                     }
-                    Logger.TraceExitMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", new Object[] { "VAM_ExtractSaveConfigFileRadio(Object^ sender, Object^ radioType)" });
+                    Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", new Object[] { "VAM_ExtractSaveConfigFileRadio(Object^ sender, Object^ radioType)" });
                 }
             }
             catch (Exception ex)
@@ -503,7 +503,7 @@ namespace RPM2_ViewModel
             VAProgrammingEngine ePE = null;
             try
             {
-                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", new Object[] { "VAM_ProgramCompleted(Object^ sender, Object^ radioType)" });
+                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", new Object[] { "VAM_ProgramCompleted(Object^ sender, Object^ radioType)" });
                 if (sender != null)
                 {
                     ePE = (VAProgrammingEngine)sender;
@@ -517,7 +517,7 @@ namespace RPM2_ViewModel
                             item.AudioConfigFileNameInRadio = ePE.AudioConfigFileNameInRadio;
                         }
                     }
-                    Logger.TraceExitMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", new Object[] { "VAM_ProgramCompleted(Object^ sender, Object^ radioType)" });
+                    Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", new Object[] { "VAM_ProgramCompleted(Object^ sender, Object^ radioType)" });
                 }
             }
             catch (Exception ex)
@@ -535,11 +535,11 @@ namespace RPM2_ViewModel
         {
             try
             {
-                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", new Object[] { "VA_WriteCompleted(Object^ sender, Object^ radioType)" });
+                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", new Object[] { "VA_WriteCompleted(Object^ sender, Object^ radioType)" });
                 // The radio engine that raised the event is passed on to InitVA so the view is
                 // rebuilt after a COM voice announcement write.
                 InitVA(sender, true);
-                Logger.TraceExitMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", new Object[] { "VA_WriteCompleted(Object^ sender, Object^ radioType)" });
+                Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", new Object[] { "VA_WriteCompleted(Object^ sender, Object^ radioType)" });
             }
             catch (Exception ex)
             {
@@ -558,7 +558,7 @@ namespace RPM2_ViewModel
             Dictionary<string, object> settings = null;
             try
             {
-                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", new Object[] { "ShowDeleteConfirmDialog(String^ showMsg,bool bShowYesNo)" });
+                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", new Object[] { "ShowDeleteConfirmDialog(String^ showMsg,bool bShowYesNo)" });
                 confirmWindow = new DeleteConfirmWindowViewModel(bShowYesNo);
                 confirmWindow.ShowMessage = showMsg;
                 confirmWindow.DisplayName = _title;
@@ -574,7 +574,7 @@ namespace RPM2_ViewModel
                 // The dialog is kept off the taskbar so it stays with the main window.
                 settings.Add("ShowInTaskbar", false);
                 bool? result = _windowManager.ShowDialog(confirmWindow, null, settings);
-                Logger.TraceExitMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", new Object[] { "ShowDeleteConfirmDialog(String^ showMsg,bool bShowYesNo)" });
+                Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", new Object[] { "ShowDeleteConfirmDialog(String^ showMsg,bool bShowYesNo)" });
                 // The answer is read from the dialog's own Result property once the modal dialog
                 // closes; the value ShowDialog returns is not used.
                 return confirmWindow.Result;
@@ -595,7 +595,7 @@ namespace RPM2_ViewModel
         /// </summary>
         private DeleteConfirmWindowViewModel DisplayDeleteConfirmDialog(string showMsg)
         {
-            Logger.TraceEnterMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", new Object[] { "DisplayDeleteConfirmDialog(String^ showMsg)" });
+            Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", new Object[] { "DisplayDeleteConfirmDialog(String^ showMsg)" });
             DeleteConfirmWindowViewModel confirmWindow = new DeleteConfirmWindowViewModel();
             confirmWindow.ShowMessage = showMsg;
             confirmWindow.DisplayName = _title;
@@ -606,7 +606,7 @@ namespace RPM2_ViewModel
             settings.Add(Translate.Translate("ShowInTaskbar").ToString(), false);
             _windowManager.ShowDialog(confirmWindow, null, settings);
 
-            Logger.TraceExitMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", new Object[] { "DisplayDeleteConfirmDialog(String^ showMsg)" });
+            Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", new Object[] { "DisplayDeleteConfirmDialog(String^ showMsg)" });
             return confirmWindow;
 
         }

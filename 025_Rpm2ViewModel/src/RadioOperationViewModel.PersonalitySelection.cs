@@ -27,7 +27,7 @@ namespace RPM2_ViewModel
             Exception ext = null;
             try
             {
-                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", "ClearCOM()");
+                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "ClearCOM()");
                 selectedRadioConnection = null;
                 com5Connection = null;
                 comlist = new List<Connection>();
@@ -136,7 +136,7 @@ namespace RPM2_ViewModel
 
                 this.NotifyOfPropertyChange("ItemCount");
 
-                Logger.TraceExitMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", "ClearCOM()");
+                Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "ClearCOM()");
             }
             catch (Exception ex)
             {
@@ -837,7 +837,7 @@ namespace RPM2_ViewModel
             Connection[] conToRead = new Connection[1];
             try
             {
-                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", "RemoveFromRadioInfoColl(ReadRadioPersonalityInfo^ readVal)");
+                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "RemoveFromRadioInfoColl(ReadRadioPersonalityInfo^ readVal)");
 
                 perName = new List<string>();
                 if (this._radioVsPersColl != null)
@@ -897,7 +897,7 @@ namespace RPM2_ViewModel
                 this.NotifyOfPropertyChange("PersonalityList");
 
                 this.NotifyOfPropertyChange("AllPersonalities");
-                Logger.TraceExitMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", "RemoveFromRadioInfoColl(ReadRadioPersonalityInfo^ readVal)");
+                Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "RemoveFromRadioInfoColl(ReadRadioPersonalityInfo^ readVal)");
             }
             catch (Exception ex)
             {
@@ -917,7 +917,7 @@ namespace RPM2_ViewModel
             Connection[] conToRead = new Connection[1];
             try
             {
-                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", "ClickActivate(Object^ listItem)");
+                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "ClickActivate(Object^ listItem)");
 
                 perName = new List<string>();
                 ReadRadioPersonalityInfo mouseVal = (ReadRadioPersonalityInfo)listItem;
@@ -960,7 +960,7 @@ namespace RPM2_ViewModel
                     }
                 }
 
-                Logger.TraceExitMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", "ClickActivate(Object^ listItem)");
+                Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "ClickActivate(Object^ listItem)");
             }
             catch (Exception ex)
             {

@@ -317,11 +317,11 @@ namespace RPM2_ViewModel
         {
             try
             {
-                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", "InitUserProfile()");
+                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "InitUserProfile()");
                 OperationName = RPM2_Utilities.Translator.Translate.Translate("UserProfile").ToString();
                 BindUserProfileList();
                 IsAllManageUPChecked = false;
-                Logger.TraceExitMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", "InitUserProfile()");
+                Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "InitUserProfile()");
             }
             catch (Exception ex)
             {
@@ -333,7 +333,7 @@ namespace RPM2_ViewModel
         {
             try
             {
-                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", "WriteToRadio()");
+                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "WriteToRadio()");
                 List<string> userProfileList = null;
                 List<RPM2_RadioOperations.Connection> connList = new List<RPM2_RadioOperations.Connection>();
                 List<string> writeProfileList = null;
@@ -420,12 +420,12 @@ namespace RPM2_ViewModel
                     ConnectionManager.GetConnectionManager().SaveBinaryFile = SaveBinaryFile;
                     ConnectionManager.GetConnectionManager().WriteUPRadio(connType, connList.ToArray(), writeProfileList.ToArray(), writeProfileData);
                 }
-                Logger.TraceExitMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", "WriteToRadio()");
+                Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "WriteToRadio()");
             }
             catch (Exception)
             {
-                Logger.Error(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", "WriteUPToRadio()", "throw Exception");
-                Logger.TraceExitMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", "WriteUPToRadio()");
+                Logger.Error(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "WriteUPToRadio()", "throw Exception");
+                Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "WriteUPToRadio()");
                 throw;
             }
         }
@@ -434,7 +434,7 @@ namespace RPM2_ViewModel
         {
             try
             {
-                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", "ActivateSelectedUserProfileFile()");
+                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "ActivateSelectedUserProfileFile()");
                 int[] selectedIndex = {_selectedIndex};  
                 List<String> selList = new List<string>();
                 // The list always holds exactly one name, the profile from the clicked row.
@@ -459,7 +459,7 @@ namespace RPM2_ViewModel
                     ConnectionManager.GetConnectionManager().ActivateorRemoveFiles(connType, connList.ToArray(), selList.ToArray(), true, true);
                 }
                 
-                Logger.TraceExitMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", "ActivateSelectedUserProfileFile()");
+                Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "ActivateSelectedUserProfileFile()");
             }
             catch (Exception ex)
             {
@@ -471,7 +471,7 @@ namespace RPM2_ViewModel
         {
             try
             {
-                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", "DeactivateUserProfile()");
+                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "DeactivateUserProfile()");
                 RadioConnType connType = RadioConnType.LAN;
                 if (USB)
                 {
@@ -483,7 +483,7 @@ namespace RPM2_ViewModel
                 if (SelectedConnections != null && SelectedConnections.Count > 0 && SelectedConnections[0] != null)
                     ConnectionManager.GetConnectionManager().Deactivate(connType, SelectedConnections[0].con);
                 
-                Logger.TraceExitMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", "DeactivateUserProfile()");
+                Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "DeactivateUserProfile()");
             }
             catch (Exception ex)
             {
@@ -495,7 +495,7 @@ namespace RPM2_ViewModel
         {
             try
             {
-                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", "RemoveSelectedUserProfileFiles(List<String^>^ selList)");
+                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "RemoveSelectedUserProfileFiles(List<String^>^ selList)");
                 
                 // A null or empty list does nothing, and the trace exit is logged only when work
                 // was done.
@@ -523,7 +523,7 @@ namespace RPM2_ViewModel
                         }
                     }
                     ConnectionManager.GetConnectionManager().ActivateorRemoveFiles(connType, connList.ToArray(), selList.ToArray(), false, true);
-                    Logger.TraceExitMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", "RemoveSelectedUserProfileFiles(List<String^>^ selList)");
+                    Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "RemoveSelectedUserProfileFiles(List<String^>^ selList)");
                 }
             }
             catch (Exception ex)
@@ -534,7 +534,7 @@ namespace RPM2_ViewModel
 
         public void ExtractAndSaveSelectedUPFiles(int openedUPCount)
         {
-            Logger.TraceEnterMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", "ExtractAndSaveSelectedUPFiles(int openedUPCount)");
+            Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "ExtractAndSaveSelectedUPFiles(int openedUPCount)");
             List<String> selList = null;
             try
             {
@@ -550,7 +550,7 @@ namespace RPM2_ViewModel
                 // When no row is checked, the method returns without reading from the radio.
                 if (selList.Count <= 0)
                 {
-                    Logger.TraceExitMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", "ExtractAndSaveSelectedUPFiles()");
+                    Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "ExtractAndSaveSelectedUPFiles()");
                     return;
                 }
 
@@ -597,14 +597,14 @@ namespace RPM2_ViewModel
             }
             catch (Exception ex)
             {
-                Logger.Error(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", "ExtractAndSaveSelectedUPFiles()", "throw Exception");
-                Logger.TraceExitMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", "ExtractAndSaveSelectedUPFiles(int openedUPCount)");
+                Logger.Error(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "ExtractAndSaveSelectedUPFiles()", "throw Exception");
+                Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "ExtractAndSaveSelectedUPFiles(int openedUPCount)");
                 RPMShellViewModel.Log(RPMLogType.Error, this.GetType().FullName, ex);
                 // Errors are logged and the method returns early, so the final trace exit is not
                 // written twice.
                 return;
             }
-            Logger.TraceExitMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", "ExtractAndSaveSelectedUPFiles()");
+            Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "ExtractAndSaveSelectedUPFiles()");
         }
 
         /// <summary>
@@ -615,7 +615,7 @@ namespace RPM2_ViewModel
         public bool CheckUPRemoveConditions(string userProfileName)
         {
             bool ret;
-            Logger.TraceEnterMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", "CheckUPRemoveConditions(String^ userProfileName)");
+            Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "CheckUPRemoveConditions(String^ userProfileName)");
             MessageBoxResult result = RPMMessageBox.Show(string.Format(RPM2_Utilities.Translator.Translate.Translate("UserProfileRemoveConfirm").ToString(), userProfileName), MessageBoxButton.YesNo);
             // The confirmation dialog is always shown. The method still returns false after a Yes
             // answer when _filteredConnectionList is null.
@@ -642,11 +642,11 @@ namespace RPM2_ViewModel
         {
             try
             {
-                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", "UpdateUserProfileList()");
+                Logger.TraceEnterMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "UpdateUserProfileList()");
                 // Both the sender and the event args are null, so every subscriber must cope
                 // without either one.
                 raise_UpdateRadioUserProfileList(null, null);
-                Logger.TraceExitMethod(Logger.ScreenType.RadioOperation, "RadioOperationViewModel", "UpdateUserProfileList()");    
+                Logger.TraceExitMethod(Logger.ScreenType.RadioOperations, "RadioOperationViewModel", "UpdateUserProfileList()");    
             }
             catch (Exception ex)
             {

@@ -73,7 +73,7 @@ namespace RPM2_ViewModel
 
         public virtual void SetDefaultErrorFields()
         {
-            RPM2_Utilities.Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.Other, "VolumeProgrammableSwitch", new object[] { PersonalityDistributor._currentPersViewModel.Name, "SetDefaultErrorFields()" });
+            RPM2_Utilities.Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.Others, "VolumeProgrammableSwitch", new object[] { PersonalityDistributor._currentPersViewModel.Name, "SetDefaultErrorFields()" });
             // Errors from this switch are grouped under the programmable-switch section and named
             // by its position.
             this._errorPanelFields.Element = "Programmable Switches";
@@ -83,7 +83,7 @@ namespace RPM2_ViewModel
             this._errorPanelFields.Guid = this.Guid;
             this._errorPanelFields.ChildGuid = string.Empty;
             this._errorPanelFields.ErrChildObject = null;
-            RPM2_Utilities.Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.Other, "VolumeProgrammableSwitch", new object[] { PersonalityDistributor._currentPersViewModel.Name, "SetDefaultErrorFields()" });
+            RPM2_Utilities.Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.Others, "VolumeProgrammableSwitch", new object[] { PersonalityDistributor._currentPersViewModel.Name, "SetDefaultErrorFields()" });
         }
 
         private void doNothing()
@@ -95,7 +95,7 @@ namespace RPM2_ViewModel
         /// </summary>
         virtual public void Handle(VACFileChangeMode FileChangeMode)
         {
-            Logger.TraceEnterMethod(Logger.ScreenType.Other, "VolumeProgrammableSwitch", new Object[] { "Handle(VACFileChangeMode)" });
+            Logger.TraceEnterMethod(Logger.ScreenType.Others, "VolumeProgrammableSwitch", new Object[] { "Handle(VACFileChangeMode)" });
             // EnableVA is computed from the voice annunciation option, so it is refreshed on every
             // file change notice.
             this.RaisePropertyChanged("EnableVA");
@@ -116,7 +116,7 @@ namespace RPM2_ViewModel
                 // getters report no match unless the new list holds that index.
                 if (FileChangeMode == VACFileChangeMode.Update)
                 {
-                    Logger.Debug(Logger.ScreenType.Other, "VolumeProgrammableSwitch", new Object[] { "Handle(VACFileChangeMode)", "VACFileChangeMode::Update" });
+                    Logger.Debug(Logger.ScreenType.Others, "VolumeProgrammableSwitch", new Object[] { "Handle(VACFileChangeMode)", "VACFileChangeMode::Update" });
                     foreach (var item in this.AudioDataList)
                     {
                         if(item.Index == curIndex)
@@ -142,7 +142,7 @@ namespace RPM2_ViewModel
 
                 if (FileChangeMode == VACFileChangeMode.Update)
                 {
-                    Logger.Debug(Logger.ScreenType.Other, "VolumeProgrammableSwitch", new Object[] { "Handle(VACFileChangeMode)", "VACFileChangeMode::Update" });
+                    Logger.Debug(Logger.ScreenType.Others, "VolumeProgrammableSwitch", new Object[] { "Handle(VACFileChangeMode)", "VACFileChangeMode::Update" });
                     foreach (var item in this.AudioDataList)
                     {
                         if (item.Index == curIndex)
@@ -158,7 +158,7 @@ namespace RPM2_ViewModel
                 this.AudioDataList = VoiceAnnunciationUtility.AudioFiles;
             }
 
-            Logger.TraceExitMethod(Logger.ScreenType.Other, "VolumeProgrammableSwitch", new Object[] { "Handle(VACFileChangeMode)" });
+            Logger.TraceExitMethod(Logger.ScreenType.Others, "VolumeProgrammableSwitch", new Object[] { "Handle(VACFileChangeMode)" });
         }
 
         /// <summary>

@@ -128,7 +128,7 @@ namespace RPM2_ViewModel
             // is rethrown, so a half-built zone does not stay registered.
             try
             {
-                Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), "Zone(const Zone^ copy,String^ setname):ErrorModelBase((ErrorModelBase^)copy)");
+                Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), "Zone(const Zone^ copy,String^ setname):ErrorModelBase((ErrorModelBase^)copy)");
                 // The event aggregator comes from the current personality view model, so a
                 // personality view model must exist before any zone is copied.
                 _eventAggregator = PersonalityDistributor._currentPersViewModel._eventAggregator;
@@ -167,11 +167,11 @@ namespace RPM2_ViewModel
                 CopyErrorFromParent(copy._guid, this);
                 this.UpdateNameInErrorPanel(this.Name);
                 _eventAggregator.Subscribe(this);
-                Logger.Info(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), "Subscribed Zone()");
+                Logger.Info(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), "Subscribed Zone()");
                 // The change handler is attached only after the clones are added, so filling the
                 // collection does not trigger ResetOrder or count updates.
                 _knobCollections.CollectionChanged += Channels_Changed;
-                Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), "Zone(const Zone^ copy,String^ setname):ErrorModelBase((ErrorModelBase^)copy)");
+                Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), "Zone(const Zone^ copy,String^ setname):ErrorModelBase((ErrorModelBase^)copy)");
 
             }
             catch
@@ -210,7 +210,7 @@ namespace RPM2_ViewModel
         {
             try
             {
-                Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.ZONE, "Zone", new object[] { "Zone()" });
+                Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.Zones, "Zone", new object[] { "Zone()" });
                 // A new zone model is created in the personality; its back reference is then
                 // cleared, so this zone stays temporary until it is committed.
                 ZoneModel newZone = CurrentPersonalityModel.AddZone<ZoneModel>("ZONE",false);
@@ -223,7 +223,7 @@ namespace RPM2_ViewModel
                 // reach it before it joins the zones list.
                 PersonalityDistributor._currentPersViewModel.TempZone = this;
 
-                Logger.Info(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), "Subscribed Zone()");
+                Logger.Info(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), "Subscribed Zone()");
                 _knobCollections = new ObservableCollection<object>();
                 _selectedKnobs = new ObservableCollection<object>();
                 _itemsCount = Convert.ToString(_knobCollections.Count);
@@ -240,7 +240,7 @@ namespace RPM2_ViewModel
                 {
                     PersonalityDistributor._currentPersViewModel.zonesDetailedGridViewModel.ZoneData = this;
                 }
-                Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.ZONE, "Zone", new object[] { "Zone()" });
+                Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.Zones, "Zone", new object[] { "Zone()" });
             }
             catch
             {
@@ -258,7 +258,7 @@ namespace RPM2_ViewModel
             {
                 if (disposing)
                 {
-                    Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), "~Zone(void)");
+                    Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), "~Zone(void)");
                     // Every knob is cast as ZonesKnob, so a foreign item in the collection would
                     // throw here before events are detached; the finally still disposes the base.
                     foreach (ZonesKnob zonesKnob in _knobCollections)
@@ -270,7 +270,7 @@ namespace RPM2_ViewModel
                     // Unsubscribing from the aggregator stops messages reaching a disposed zone.
                     _eventAggregator.Unsubscribe(this);
                     _knobCollections.CollectionChanged -= Channels_Changed;
-                    Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), "~Zone(void)");
+                    Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), "~Zone(void)");
                 }
             }
             finally
@@ -287,7 +287,7 @@ namespace RPM2_ViewModel
         /// <param name="FileChangeMode">The FileChangeMode<see cref="VACFileChangeMode"/></param>
         public virtual void Handle(VACFileChangeMode FileChangeMode)
         {
-            Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), "Handle(VACFileChangeMode)");
+            Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), "Handle(VACFileChangeMode)");
             RaisePropertyChanged("IsVAOptEnable");
 
             // When a voice announcement was selected, its index is remembered so it can be
@@ -304,7 +304,7 @@ namespace RPM2_ViewModel
                 // index is gone.
                 if (FileChangeMode == VACFileChangeMode.Update)
                 {
-                    Logger.Debug(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), new object[] { "Handle(VACFileChangeMode)", "VACFileChangeMode::Update" });
+                    Logger.Debug(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), new object[] { "Handle(VACFileChangeMode)", "VACFileChangeMode::Update" });
                     foreach (VoiceDataProgramInfo voice in VACollections)
                     {
                         if (voice.Index == oldSelIndx)
@@ -319,7 +319,7 @@ namespace RPM2_ViewModel
             {
                 VACollections = VoiceAnnunciationUtility.AudioFiles;
             }
-            Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), "Handle(VACFileChangeMode)");
+            Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), "Handle(VACFileChangeMode)");
         }
 
         /// <summary>
@@ -348,11 +348,11 @@ namespace RPM2_ViewModel
             // was initialized to.
             bool returnvalue = false;
 
-            Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), "RaiseIsNameUnique(String^ name)");
+            Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), "RaiseIsNameUnique(String^ name)");
             var args = new ValidStringEventArgs(name);
             raise_IsNameUnique(this, args);
             returnvalue = args.Valid;
-            Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), "RaiseIsNameUnique(String^ name)");
+            Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), "RaiseIsNameUnique(String^ name)");
 
             return returnvalue;
         }
@@ -821,14 +821,14 @@ namespace RPM2_ViewModel
         /// </summary>
         public void SubscribeEvents()
         {
-            Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), new object[] { "SubscribeEvents()" });
+            Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), new object[] { "SubscribeEvents()" });
             // Error-count changes feed CheckInComplete so the completed state follows the errors.
             this.IsErrorCountChanged += ErrCountChanged;
             _eventAggregator.Subscribe(this);
             // Subscribing twice would attach this handler twice; callers must pair this with
             // UnSubscribeEvents.
             _knobCollections.CollectionChanged += SetsCollection_Changed;
-            Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), new object[] { "SubscribeEvents()" });
+            Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), new object[] { "SubscribeEvents()" });
         }
 
         /// <summary>
@@ -836,11 +836,11 @@ namespace RPM2_ViewModel
         /// </summary>
         public void UnSubscribeEvents()
         {
-            Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), new object[] { "UnSubscribeEvents()" });
+            Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), new object[] { "UnSubscribeEvents()" });
             this.IsErrorCountChanged -= ErrCountChanged;
             _knobCollections.CollectionChanged -= SetsCollection_Changed;
             _eventAggregator.Unsubscribe(this);
-            Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), new object[] { "UnSubscribeEvents()" });
+            Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), new object[] { "UnSubscribeEvents()" });
         }
 
         /// <summary>
@@ -850,9 +850,9 @@ namespace RPM2_ViewModel
         /// <param name="args">The args<see cref="EventArgs"/></param>
         public void ErrCountChanged(object sender, EventArgs args)
         {
-            Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), new object[] { "ErrCountChanged(Object^, EventArgs^)" });
+            Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), new object[] { "ErrCountChanged(Object^, EventArgs^)" });
             CheckInComplete();
-            Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), new object[] { "ErrCountChanged(Object^, EventArgs^)" });
+            Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), new object[] { "ErrCountChanged(Object^, EventArgs^)" });
         }
 
         /// <summary>
@@ -888,14 +888,14 @@ namespace RPM2_ViewModel
         /// </summary>
         public void AddZoneKnobs()
         {
-            Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), new object[] { "AddZoneKnobs()" });
+            Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), new object[] { "AddZoneKnobs()" });
 
             // The knob model is created in the personality model before the limit check, so on the
             // early return below that model has already been added even though no view knob joins
             // the collection.
             ZonesKnob ZonesKnob = new ZonesKnob(CurrentPersonalityModel.AddKnob<ZoneKnobModel>(CurrentZoneModel) as ZoneKnobModel);
             var ZoneKnobsCount = _knobCollections.Count;
-            Logger.Debug(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), new object[] { "AddZoneKnobs()", "_knobCollections->Count ", ZoneKnobsCount.ToString() });
+            Logger.Debug(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), new object[] { "AddZoneKnobs()", "_knobCollections->Count ", ZoneKnobsCount.ToString() });
 
             // During import the limit is not enforced here, so an imported zone can exceed
             // MaxZoneKnobs and is reported afterwards through SetExceededKnobError instead.
@@ -911,7 +911,7 @@ namespace RPM2_ViewModel
                     _itemsCountExceededMsg = Translator.Translate.Translate("TryToEcdKnobLmtdaytona").ToString();
                 }
                
-                Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), new object[] { "ResetOrder()" });
+                Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), new object[] { "ResetOrder()" });
                 return;
             }
             else
@@ -923,8 +923,8 @@ namespace RPM2_ViewModel
                 NotifyOfPropertyChange("IsZoneKnobsCountReached");
                 int countKnobs = _knobCollections.Count;
                 ItemsCount = countKnobs.ToString();
-                Logger.Info(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), new object[] { "AddZoneKnobs()", "Zone Knobs added" });
-                Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), new object[] { "AddZoneKnobs()" });
+                Logger.Info(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), new object[] { "AddZoneKnobs()", "Zone Knobs added" });
+                Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), new object[] { "AddZoneKnobs()" });
             }
         }
 
@@ -938,7 +938,7 @@ namespace RPM2_ViewModel
                 DateTime startTime = DateTime.Now;
                 Logger.Log(RPMLogType.TimeLog, "Zone knob delete start time : ", startTime.ToString("HH:mm:ss.fff", CultureInfo.InvariantCulture));
             }
-            Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), new object[] { "RemoveZoneKnobs()" });
+            Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), new object[] { "RemoveZoneKnobs()" });
             if (_selectedKnobs != null && _selectedKnobs.Count > 0)
             {
                 ProgressBar.ShowProgressBar("Deleting Selected Zone Knob(s)");
@@ -958,7 +958,7 @@ namespace RPM2_ViewModel
                     var item = knob as IDisposable ;
                     if (item != null)
                         item.Dispose();
-                    Logger.Info(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), new object[] { "RemoveZoneKnobs()", "Zone Knobs removed" });
+                    Logger.Info(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), new object[] { "RemoveZoneKnobs()", "Zone Knobs removed" });
                 }
                 ProgressBar.StopProgressbar();
                 int countKnobs = _knobCollections.Count;
@@ -967,7 +967,7 @@ namespace RPM2_ViewModel
                 RaisePropertyChanged("IsZoneKnobsCountReached");
                 ResetOrder();
             }
-            Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), new object[] { "RemoveZoneKnobs()" });
+            Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), new object[] { "RemoveZoneKnobs()" });
             if (CommonFunctionalities.PersTimeLoggingEnable == true)
             {
                 DateTime endTime = DateTime.Now;
@@ -991,7 +991,7 @@ namespace RPM2_ViewModel
                 Logger.Log(RPMLogType.TimeLog, "Zone knob duplicate start time : ", startTime.ToString("HH:mm:ss.fff", CultureInfo.InvariantCulture)); //Time log                    
             }
 
-            Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), new object[] { "DuplicateZoneKnobs()" });
+            Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), new object[] { "DuplicateZoneKnobs()" });
 
             if (_selectedKnobs != null && _selectedKnobs.Count > 0)
             {
@@ -1003,13 +1003,13 @@ namespace RPM2_ViewModel
                     if (IsZoneCntSupportedRadio == true)
                     {
                         RPMMessageBox.Show(Translator.Translate.Translate("TryToEcdKnobLmt").ToString(), "Radio Personality Manager 2", MessageBoxButton.OK);
-                        Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), new object[] { "ResetOrder()" });
+                        Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), new object[] { "ResetOrder()" });
                         return;
                     }
                     else if (CommonFunctionalities.IsXLType(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID) == true)
                     {
                         RPMMessageBox.Show(Translator.Translate.Translate("TryToEcdKnobLmtdaytona").ToString(), "Radio Personality Manager 2", MessageBoxButton.OK);
-                        Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), new object[] { "ResetOrder()" });
+                        Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), new object[] { "ResetOrder()" });
                         return;
                     }
                 }
@@ -1040,18 +1040,18 @@ namespace RPM2_ViewModel
                     }
 
                     ProgressBar.StopProgressbar();
-                    Logger.Info(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), new object[] { "DuplicateZoneKnobs()", "Duplicate zone is created" });
+                    Logger.Info(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), new object[] { "DuplicateZoneKnobs()", "Duplicate zone is created" });
                 }
                 catch (System.Exception exe)
                 {
                     exception = exe;
-                    Logger.Error(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), new object[] { "DuplicateZoneKnobs()", "Exception Message", exception.ToString() });
+                    Logger.Error(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), new object[] { "DuplicateZoneKnobs()", "Exception Message", exception.ToString() });
                     // The exception is rethrown after logging, so the progress bar started above
                     // is left showing when duplication fails.
                     throw;
                 }
             }
-            Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), new object[] { "DuplicateZoneKnobs()" });
+            Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), new object[] { "DuplicateZoneKnobs()" });
             if (CommonFunctionalities.PersTimeLoggingEnable == true && (!ImportViewModel.ImportInitiated))
             {
                 endTime = DateTime.Now;
@@ -1072,7 +1072,7 @@ namespace RPM2_ViewModel
         /// </summary>
         public void ResetOrder()
         {
-            Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), new object[] { "ResetOrder()" });
+            Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), new object[] { "ResetOrder()" });
             // Rebuilds the model's knob list from the view collection, so the collection order is
             // the source of truth and the model follows it after removal or reordering.
             CurrentZoneModel.KnobList.Clear();
@@ -1089,7 +1089,7 @@ namespace RPM2_ViewModel
             // Assigning the property to itself runs the setter, which rechecks the knob limit and
             // raises change notification with the freshly recounted value.
             ItemsCount = ItemsCount;
-            Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), new object[] { "ResetOrder()" });
+            Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), new object[] { "ResetOrder()" });
         }
 
         /// <summary>
@@ -1099,9 +1099,9 @@ namespace RPM2_ViewModel
         /// <param name="e">The e<see cref="NotifyCollectionChangedEventArgs"/></param>
         public void SetsCollection_Changed(object Sender, NotifyCollectionChangedEventArgs e)
         {
-            Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), new object[] { "SetsCollection_Changed(Object^, NotifyCollectionChangedEventArgs^)" });
+            Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), new object[] { "SetsCollection_Changed(Object^, NotifyCollectionChangedEventArgs^)" });
             ItemsCount = (Convert.ToString(_knobCollections.Count));
-            Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), new object[] { "SetsCollection_Changed(Object^, NotifyCollectionChangedEventArgs^)" });
+            Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), new object[] { "SetsCollection_Changed(Object^, NotifyCollectionChangedEventArgs^)" });
         }
 
         /// <summary>
@@ -1111,7 +1111,7 @@ namespace RPM2_ViewModel
         /// <param name="e">The e<see cref="NotifyCollectionChangedEventArgs"/></param>
         public void Channels_Changed(object Sender, NotifyCollectionChangedEventArgs e)
         {
-            Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), new object[] { "Channels_Changed(Object^, NotifyCollectionChangedEventArgs^)" });
+            Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), new object[] { "Channels_Changed(Object^, NotifyCollectionChangedEventArgs^)" });
             // Only while a personality is opening is the model list rebuilt on every collection
             // change; at other times callers call ResetOrder themselves.
             if (PersonalityDistributor._currentPersViewModel.OpenInProgress)
@@ -1119,7 +1119,7 @@ namespace RPM2_ViewModel
                 ResetOrder();
             }
             ItemsCount = Convert.ToString(_knobCollections.Count);
-            Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), new object[] { "Channels_Changed(Object^, NotifyCollectionChangedEventArgs^)" });
+            Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), new object[] { "Channels_Changed(Object^, NotifyCollectionChangedEventArgs^)" });
         }
 
         /// <summary>
@@ -1555,15 +1555,15 @@ namespace RPM2_ViewModel
         /// </summary>
         private void SetDefaultErrorFields()
         {
-            Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), new object[] { "SetDefaultErrorFields()" });
+            Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), new object[] { "SetDefaultErrorFields()" });
             this._errorPanelFields.Element = "Zones";
             this._errorPanelFields.Name = _name;
             this._errorPanelFields.Guid = Guid;
             this._errorPanelFields.ErrObject = this;
             this._errorPanelFields.ChildGuid = "";
             this._errorPanelFields.ErrChildObject = null;
-            Logger.Debug(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), new object[] { "SetDefaultErrorFields()", _name, Guid });
-            Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.ZONE, nameof(Zone), new object[] { "SetDefaultErrorFields()" });
+            Logger.Debug(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), new object[] { "SetDefaultErrorFields()", _name, Guid });
+            Logger.TraceExitMethod(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), new object[] { "SetDefaultErrorFields()" });
         }
 
         /// <summary>

@@ -63,7 +63,7 @@ namespace RPM2_View.Views.Options
             {
                 // The exception is logged and not rethrown, so a failure while tearing down does
                 // not block the deactivation itself.
-                Logger.Error(Logger.ScreenType.Option, "Control Unit Keypad Options View", ex.Message.ToString(), ex.StackTrace.ToString());
+                Logger.Error(Logger.ScreenType.Options, "Control Unit Keypad Options View", ex.Message.ToString(), ex.StackTrace.ToString());
             }
         }
 

@@ -94,7 +94,7 @@ namespace RPM2_View.Views.Options
             {
                 // Errors are logged and not rethrown, so a failure during cleanup does not stop
                 // the screen from closing.
-                Logger.Error(Logger.ScreenType.SYSTEM, "Digital Voice Options View", new object[] { ex.Message.ToString(), ex.StackTrace.ToString() });
+                Logger.Error(Logger.ScreenType.Systems, "Digital Voice Options View", new object[] { ex.Message.ToString(), ex.StackTrace.ToString() });
             }
         }
 

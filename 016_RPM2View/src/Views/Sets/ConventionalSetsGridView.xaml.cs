@@ -29,7 +29,7 @@ public static readonly DependencyProperty ShowLimittedGridViewProperty =
     /// </summary>
     public ConventionalSetsGridView()
     {
-        Logger.TraceEnterMethod(Logger.ScreenType.ZONE, nameof(ConventionalSetsGridView), new object[]
+        Logger.TraceEnterMethod(Logger.ScreenType.Zones, nameof(ConventionalSetsGridView), new object[]
         { nameof(ConventionalSetsGridView) + "()" }); InitializeComponent(); ConvFrqGridLimitted.HyperLinkColumnIndex
         = new int[] { 1 }; ConvFrqGridLimitted.FieldCollection[0].Visibility = Visibility.Hidden;
         ConvFrqGridLimitted.MoveDownButtonVisibility = Visibility.Collapsed;
@@ -49,7 +49,7 @@ public static readonly DependencyProperty ShowLimittedGridViewProperty =
         ConvFrqGridDetailed.MoreComboEditorVisibility = Visibility.Collapsed;
         ConvFrqGridLimitted.HyperlinkClick += SetGrid_HyperlinkClick;
         ConvFrqGridDetailed.HyperlinkClick += SetGrid_HyperlinkClick;
-        Logger.TraceExitMethod(Logger.ScreenType.ZONE, nameof(ConventionalSetsGridView), new object[] {
+        Logger.TraceExitMethod(Logger.ScreenType.Zones, nameof(ConventionalSetsGridView), new object[] {
         nameof(ConventionalSetsGridView) + "()" }); Loaded += ConventionalSetsGridView_Loaded; }
 
     /// <summary>
@@ -141,7 +141,7 @@ public static readonly DependencyProperty ShowLimittedGridViewProperty =
             this.DataContext = null;
         }
         catch (Exception ex)
-        { Logger.Error(Logger.ScreenType.ZONE, "Conventional Sets Grid View", new object[] { ex.Message.ToString(),
+        { Logger.Error(Logger.ScreenType.Zones, "Conventional Sets Grid View", new object[] { ex.Message.ToString(),
                 ex.StackTrace.ToString() }); }
     }
     /// <summary>

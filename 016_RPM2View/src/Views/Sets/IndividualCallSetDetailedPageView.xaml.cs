@@ -9,7 +9,7 @@ private IndividualCallSetDetailedPageViewModel vm;
 /// Column 0 is hidden and column 9 is forced visible, and the first three columns stay frozen. The
 /// positional indexes depend on the grid's field order.
 /// </summary>
-public IndividualCallSetDetailedPageView() { Logger.TraceEnterMethod(Logger.ScreenType.ZONE, nameof(IndividualCallSetDetailedPageView), new object[] {
+public IndividualCallSetDetailedPageView() { Logger.TraceEnterMethod(Logger.ScreenType.Zones, nameof(IndividualCallSetDetailedPageView), new object[] {
 nameof(IndividualCallSetDetailedPageView) + "()" }); InitializeComponent(); IndividualCallDetailedPageView.
 BrowseButtonVisibility = Visibility.Collapsed; IndividualCallDetailedPageView.MoreComboEditorVisibility =
 Visibility.Collapsed; IndividualCallDetailedPageView.BtnExport.Visibility = Visibility.Hidden;
@@ -17,7 +17,7 @@ IndividualCallDetailedPageView.FieldCollection[0].Visibility = Visibility.Hidden
 IndividualCallDetailedPageView.FieldCollection[9].Visibility = Visibility.Visible;
 IndividualCallDetailedPageView.FreezColumnIndex = new[] { 0, 1, 2 }; Loaded +=
 IndividualCallSetDetailedPageView_Loaded; IndividualCallDetailedPageView.GlobalsetCheckGridHandler +=
-IndividualCallDetailedPageView_GlobalsetCheckGridHandler; Logger.TraceExitMethod(Logger.ScreenType.ZONE, nameof(IndividualCallSetDetailedPageView), new object[] {
+IndividualCallDetailedPageView_GlobalsetCheckGridHandler; Logger.TraceExitMethod(Logger.ScreenType.Zones, nameof(IndividualCallSetDetailedPageView), new object[] {
 nameof(IndividualCallSetDetailedPageView) + "()" }); } ~IndividualCallSetDetailedPageView() {
 // The finalizer unhooks the grid handler. It runs only when the view is collected.
 IndividualCallDetailedPageView.GlobalsetCheckGridHandler -=
@@ -39,7 +39,7 @@ IndividualCallDetailedPageView_GlobalsetCheckGridHandler; }
     /// </summary>
     private void IndividualCallSetDetailedPageView_Loaded(object sender, RoutedEventArgs e)
     {
-        Logger.TraceEnterMethod(Logger.ScreenType.ZONE, nameof(IndividualCallSetDetailedPageView), new object[]
+        Logger.TraceEnterMethod(Logger.ScreenType.Zones, nameof(IndividualCallSetDetailedPageView), new object[]
         { nameof(IndividualCallSetDetailedPageView) + "_Loaded(object sender, RoutedEventArgs e)" });
         Setname.Focus(); vm = ViewModelLocator.LocateForView(this) as IndividualCallSetDetailedPageViewModel;
         if (vm != null) vm.AttemptingDeactivation += Closing;
@@ -52,7 +52,7 @@ IndividualCallDetailedPageView_GlobalsetCheckGridHandler; }
         {
             IndividualCallDetailedPageView.DataSource = vm.IndividualCallSetData.IndividualCalls;
         }
-        RPMFocusManager.SetFocus(); Logger.TraceExitMethod(Logger.ScreenType.ZONE, nameof(
+        RPMFocusManager.SetFocus(); Logger.TraceExitMethod(Logger.ScreenType.Zones, nameof(
             IndividualCallSetDetailedPageView), new object[] { nameof(IndividualCallSetDetailedPageView) +
             "_Loaded(object sender, RoutedEventArgs e)" });
         //Hiding the Wan Name Column in individual Call Globalset detail page
@@ -75,7 +75,7 @@ IndividualCallDetailedPageView_GlobalsetCheckGridHandler; }
         IndividualCallDetailedPageView)) { IndividualCallDetailedView.UnregisterName(
             "IndividualCallDetailedPageView"); IndividualCallDetailedView.Children.Remove(
             IndividualCallDetailedPageView); } this.DataContext = null; } catch (Exception ex)
-    { Logger.Error(Logger.ScreenType.ZONE, "Individual Call Set Detailed View", new object[] { ex.Message.
+    { Logger.Error(Logger.ScreenType.Zones, "Individual Call Set Detailed View", new object[] { ex.Message.
         ToString(), ex.StackTrace.ToString() }); } } private void Setname_KeyDown(object sender, KeyEventArgs e) {
     // Blocks the same keys as the conventional-set name editor, and only on global pages. The view
     // model is not null-checked.
@@ -89,30 +89,30 @@ IndividualCallDetailedPageView_GlobalsetCheckGridHandler; }
 
     private void DetailedMoveDown_Click(object sender, RoutedEventArgs e)
     {
-        Logger.TraceEnterMethod(Logger.ScreenType.ZONE, nameof(IndividualCallSetDetailedPageView), new object[]
+        Logger.TraceEnterMethod(Logger.ScreenType.Zones, nameof(IndividualCallSetDetailedPageView), new object[]
         { nameof(DetailedMoveDown_Click) +
             "(object sender, RoutedEventArgs e)" }); IndividualCallDetailedPageView.BtnMoveDown_Click(sender, e);
         // After the grid moves a row, the view model renumbers the order so it matches the new row
         // positions.
-        vm.ResetOrder(); Logger.TraceExitMethod(Logger.ScreenType.ZONE, nameof(IndividualCallSetDetailedPageView),
+        vm.ResetOrder(); Logger.TraceExitMethod(Logger.ScreenType.Zones, nameof(IndividualCallSetDetailedPageView),
         new object[] { nameof(DetailedMoveDown_Click) +
             "(object sender, RoutedEventArgs e)" });
     }
     private void DetailedMoveUp_Click(object sender, RoutedEventArgs e)
     {
-        Logger.TraceEnterMethod(Logger.ScreenType.ZONE, nameof(IndividualCallSetDetailedPageView), new object[]
+        Logger.TraceEnterMethod(Logger.ScreenType.Zones, nameof(IndividualCallSetDetailedPageView), new object[]
         { nameof(DetailedMoveUp_Click) + "(object sender, RoutedEventArgs e)" });
         IndividualCallDetailedPageView.BtnMoveUp_Click(sender, e); vm.ResetOrder(); Logger.TraceExitMethod(
-            Logger.ScreenType.ZONE, nameof(IndividualCallSetDetailedPageView), new object[] { nameof(
+            Logger.ScreenType.Zones, nameof(IndividualCallSetDetailedPageView), new object[] { nameof(
             DetailedMoveUp_Click) + "(object sender, RoutedEventArgs e)" });
     }
     private void DetailedInsert_Click(object sender, RoutedEventArgs e)
     {
-        Logger.TraceEnterMethod(Logger.ScreenType.ZONE, nameof(IndividualCallSetDetailedPageView), new object[]
+        Logger.TraceEnterMethod(Logger.ScreenType.Zones, nameof(IndividualCallSetDetailedPageView), new object[]
         { nameof(DetailedInsert_Click) + "(object sender, RoutedEventArgs e)" });
         // Insert only delegates to the grid. Unlike the move handlers, it does not call
         // ResetOrder.
-        IndividualCallDetailedPageView.InsertRow(sender, e); Logger.TraceExitMethod(Logger.ScreenType.ZONE,
+        IndividualCallDetailedPageView.InsertRow(sender, e); Logger.TraceExitMethod(Logger.ScreenType.Zones,
         nameof(IndividualCallSetDetailedPageView), new object[] { nameof(DetailedInsert_Click) +
         "(object sender, RoutedEventArgs e)" });
     }

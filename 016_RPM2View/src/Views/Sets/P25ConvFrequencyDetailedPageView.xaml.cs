@@ -32,7 +32,7 @@ namespace RPM2_View.Views.Sets
         /// </summary>
         public P25ConvFrequencyDetailedPageView()
         {
-            Logger.TraceEnterMethod(Logger.ScreenType.SetView, GetType().Name, "P25ConvFrequencyDetailedPageView()");
+            Logger.TraceEnterMethod(Logger.ScreenType.Sets, GetType().Name, "P25ConvFrequencyDetailedPageView()");
             this.InitializeComponent();
             ChannelListViewToolBar();
             P25ConvChannelGridDetailed.BrowseButtonVisibility = System.Windows.Visibility.Collapsed;
@@ -44,7 +44,7 @@ namespace RPM2_View.Views.Sets
             // Any add or remove of grid records re-runs the vote-scan enable check.
             this.P25ConvChannelGridDetailed.RPMGenericGrid.Records.CollectionChanged += new NotifyCollectionChangedEventHandler(this.Records_CollectionChanged);
             this.Loaded += new RoutedEventHandler(this.Window1_Loaded);
-            Logger.TraceExitMethod(Logger.ScreenType.SetView, GetType().Name, "P25ConvFrequencyDetailedPageView()");
+            Logger.TraceExitMethod(Logger.ScreenType.Sets, GetType().Name, "P25ConvFrequencyDetailedPageView()");
             P25ConvChannelGridDetailed.GlobalsetCheckGridHandler += P25ConvChannelGridDetailed_GlobalsetCheckGridHandler;
             TxNAC.LostFocus += TxNAC_LostFocus;
             RxNAC.LostFocus += RxNAC_LostFocus;
@@ -148,13 +148,13 @@ namespace RPM2_View.Views.Sets
         /// </summary>
         public P25ConvFrequencyDetailedPageView(P25ConvSetViewModel vm)
         {
-            Logger.TraceEnterMethod(Logger.ScreenType.SetView, GetType().Name, "P25ConvFrequencyDetailedPageView(P25ConvSetViewModel vm)");
+            Logger.TraceEnterMethod(Logger.ScreenType.Sets, GetType().Name, "P25ConvFrequencyDetailedPageView(P25ConvSetViewModel vm)");
 
             InitializeComponent();
             this.DataContext = vm;
 
             ChannelListViewToolBar();
-            Logger.TraceExitMethod(Logger.ScreenType.SetView, GetType().Name, "P25ConvFrequencyDetailedPageView(P25ConvSetViewModel vm)");
+            Logger.TraceExitMethod(Logger.ScreenType.Sets, GetType().Name, "P25ConvFrequencyDetailedPageView(P25ConvSetViewModel vm)");
         }
         /// <summary>
         /// Handles the Loaded event of the Window1 control.
@@ -163,7 +163,7 @@ namespace RPM2_View.Views.Sets
         /// <param name="e">The <see cref="RoutedEventArgs" /> instance containing the event data.</param>
         private void Window1_Loaded(object sender, RoutedEventArgs e)
         {
-            Logger.TraceEnterMethod(Logger.ScreenType.SetView, GetType().Name, "Window1_Loaded(object sender, RoutedEventArgs e)");
+            Logger.TraceEnterMethod(Logger.ScreenType.Sets, GetType().Name, "Window1_Loaded(object sender, RoutedEventArgs e)");
             this.Setname.Focus();
             // Selects the first channel when the list has items but nothing is selected, so the
             // detail panel opens populated.
@@ -198,7 +198,7 @@ namespace RPM2_View.Views.Sets
             }
 
             P25ConvChannelGridDetailed.xamDataGrid1.FieldSettings.AllowResize = false;
-            Logger.TraceExitMethod(Logger.ScreenType.SetView, GetType().Name, "Window1_Loaded(object sender, RoutedEventArgs e)");
+            Logger.TraceExitMethod(Logger.ScreenType.Sets, GetType().Name, "Window1_Loaded(object sender, RoutedEventArgs e)");
         }
 
 
@@ -229,7 +229,7 @@ namespace RPM2_View.Views.Sets
             }
             catch (Exception ex)
             {
-                Logger.Error(Logger.ScreenType.SetView, "P25Conv Frequency Detailed View", ex.Message.ToString(), ex.StackTrace.ToString());
+                Logger.Error(Logger.ScreenType.Sets, "P25Conv Frequency Detailed View", ex.Message.ToString(), ex.StackTrace.ToString());
             }
         }
         
@@ -240,11 +240,11 @@ namespace RPM2_View.Views.Sets
         /// <param name="e">The <see cref="DragEventArgs" /> instance containing the event data.</param>
         private void OnListViewDrop(object sender, DragEventArgs e)
         {
-            Logger.TraceEnterMethod(Logger.ScreenType.SetView, GetType().Name, "OnListViewDrop(object sender, DragEventArgs e)");
+            Logger.TraceEnterMethod(Logger.ScreenType.Sets, GetType().Name, "OnListViewDrop(object sender, DragEventArgs e)");
             if (e.Effects == DragDropEffects.None)
             {
-                Logger.Debug(Logger.ScreenType.SetView, GetType().Name, "OnListViewDrop(object sender, DragEventArgs e)", "returned due to e.Effects == DragDropEffects.None");
-                Logger.TraceExitMethod(Logger.ScreenType.SetView, GetType().Name, "OnListViewDrop(object sender, DragEventArgs e)");
+                Logger.Debug(Logger.ScreenType.Sets, GetType().Name, "OnListViewDrop(object sender, DragEventArgs e)", "returned due to e.Effects == DragDropEffects.None");
+                Logger.TraceExitMethod(Logger.ScreenType.Sets, GetType().Name, "OnListViewDrop(object sender, DragEventArgs e)");
                 return;
             }
 
@@ -260,8 +260,8 @@ namespace RPM2_View.Views.Sets
                         if (this._dragMgr.IsDragInProgress)
                         {
                             ((P25ConvFrequencyDetailedPageViewModel)ViewModelLocator.LocateForView(this)).ResetOrder();
-                            Logger.Debug(Logger.ScreenType.SetView, GetType().Name, "OnListViewDrop(object sender, DragEventArgs e)", "returned due to this._dragMgr.IsDragInProgress");
-                            Logger.TraceExitMethod(Logger.ScreenType.SetView, GetType().Name, "OnListViewDrop(object sender, DragEventArgs e)");
+                            Logger.Debug(Logger.ScreenType.Sets, GetType().Name, "OnListViewDrop(object sender, DragEventArgs e)", "returned due to this._dragMgr.IsDragInProgress");
+                            Logger.TraceExitMethod(Logger.ScreenType.Sets, GetType().Name, "OnListViewDrop(object sender, DragEventArgs e)");
                             return;
                         }
 
@@ -283,13 +283,13 @@ namespace RPM2_View.Views.Sets
             {
                 string error = "Error in P25ConvFrequencyDetailedPageView::OnListViewDrop()\n" + ex.Message + "\nInner Exception :\n" + ex.InnerException + "\nStack Trace : \n" + ex.StackTrace;
                 Logger.Log(RPMLogType.Error, "P25ConvFrequencyDetailedPage", error);
-                Logger.TraceExitMethod(Logger.ScreenType.SetView, GetType().Name, "OnListViewDrop(object sender, DragEventArgs e)");
+                Logger.TraceExitMethod(Logger.ScreenType.Sets, GetType().Name, "OnListViewDrop(object sender, DragEventArgs e)");
                 // The error is logged and then rethrown, so a failing drop still reaches the
                 // caller.
                 throw;
             }
 
-            Logger.TraceExitMethod(Logger.ScreenType.SetView, GetType().Name, "OnListViewDrop(object sender, DragEventArgs e)");
+            Logger.TraceExitMethod(Logger.ScreenType.Sets, GetType().Name, "OnListViewDrop(object sender, DragEventArgs e)");
         }
 
         /// <summary>
@@ -327,7 +327,7 @@ namespace RPM2_View.Views.Sets
         /// </summary>
         private void P25CFSChannelListView_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            Logger.TraceEnterMethod(Logger.ScreenType.SetView, GetType().Name, "P25CFSChannelListView_SelectionChanged(object sender, SelectionChangedEventArgs e)");
+            Logger.TraceEnterMethod(Logger.ScreenType.Sets, GetType().Name, "P25CFSChannelListView_SelectionChanged(object sender, SelectionChangedEventArgs e)");
 
             this.ChannelListViewToolBar();
 
@@ -340,7 +340,7 @@ namespace RPM2_View.Views.Sets
                 }
             }
 
-            Logger.TraceExitMethod(Logger.ScreenType.SetView, GetType().Name, "P25CFSChannelListView_SelectionChanged(object sender, SelectionChangedEventArgs e)");
+            Logger.TraceExitMethod(Logger.ScreenType.Sets, GetType().Name, "P25CFSChannelListView_SelectionChanged(object sender, SelectionChangedEventArgs e)");
         }
 
         private void cmboType_SelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -505,7 +505,7 @@ namespace RPM2_View.Views.Sets
         /// </summary>
         private void ValidateVoteScan()
         {
-            Logger.TraceEnterMethod(Logger.ScreenType.SetView, GetType().Name, "ValidateVoteScan()");
+            Logger.TraceEnterMethod(Logger.ScreenType.Sets, GetType().Name, "ValidateVoteScan()");
 
             if (this.P25CFSChannelListView.SelectedItem != null)
             {
@@ -514,7 +514,7 @@ namespace RPM2_View.Views.Sets
 
             this.CreateChannel.IsEnabled = true;
 
-            Logger.TraceExitMethod(Logger.ScreenType.SetView, GetType().Name, "ValidateVoteScan()");
+            Logger.TraceExitMethod(Logger.ScreenType.Sets, GetType().Name, "ValidateVoteScan()");
         }
 
         /// <summary>
@@ -523,7 +523,7 @@ namespace RPM2_View.Views.Sets
         /// </summary>
         private void ChannelListViewToolBar()
         {
-            Logger.TraceEnterMethod(Logger.ScreenType.SetView, GetType().Name, "ChannelListViewToolBar()");
+            Logger.TraceEnterMethod(Logger.ScreenType.Sets, GetType().Name, "ChannelListViewToolBar()");
 
             if (this.P25CFSChannelListView.Items.Count == 0 || this.P25CFSChannelListView.SelectedItem == null)
             {
@@ -616,7 +616,7 @@ namespace RPM2_View.Views.Sets
                 this.ValidateVoteScan();
             }
 
-            Logger.TraceExitMethod(Logger.ScreenType.SetView, GetType().Name, "ChannelListViewToolBar()");
+            Logger.TraceExitMethod(Logger.ScreenType.Sets, GetType().Name, "ChannelListViewToolBar()");
         }
 
         /// <summary>
@@ -661,7 +661,7 @@ namespace RPM2_View.Views.Sets
 
         private void Setname_PreviewLostKeyboardFocus(object sender, KeyboardFocusChangedEventArgs e)
         {
-            Logger.TraceEnterMethod(Logger.ScreenType.SetView, GetType().Name, "Setname_PreviewLostKeyboardFocus(object sender, KeyboardFocusChangedEventArgs e)");
+            Logger.TraceEnterMethod(Logger.ScreenType.Sets, GetType().Name, "Setname_PreviewLostKeyboardFocus(object sender, KeyboardFocusChangedEventArgs e)");
 
             var txtbox = sender as TextBox;
             // Checked at ApplicationIdle so the binding's validation result is current. A name
@@ -676,7 +676,7 @@ namespace RPM2_View.Views.Sets
                                                                                     }
                                                                                 }));
 
-            Logger.TraceExitMethod(Logger.ScreenType.SetView, GetType().Name, "Setname_PreviewLostKeyboardFocus(object sender, KeyboardFocusChangedEventArgs e)");
+            Logger.TraceExitMethod(Logger.ScreenType.Sets, GetType().Name, "Setname_PreviewLostKeyboardFocus(object sender, KeyboardFocusChangedEventArgs e)");
         }
 
         /// <summary>
@@ -701,9 +701,9 @@ namespace RPM2_View.Views.Sets
         /// <param name="e">The <see cref="System.Collections.Specialized.NotifyCollectionChangedEventArgs"/> instance containing the event data.</param>
         private void Records_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            Logger.TraceEnterMethod(Logger.ScreenType.SetView, GetType().Name, "Records_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)");
+            Logger.TraceEnterMethod(Logger.ScreenType.Sets, GetType().Name, "Records_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)");
             this.ValidateVoteScan();
-            Logger.TraceExitMethod(Logger.ScreenType.SetView, GetType().Name, "Records_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)");
+            Logger.TraceExitMethod(Logger.ScreenType.Sets, GetType().Name, "Records_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)");
         }
     }
 }

@@ -180,7 +180,7 @@ namespace RPM2_View.Views.Systems
             }
             catch (Exception ex)
             {
-                Logger.Error(Logger.ScreenType.SystemView, "EdacsIP System Detail View", ex.Message, ex.StackTrace);
+                Logger.Error(Logger.ScreenType.Systems, "EdacsIP System Detail View", ex.Message, ex.StackTrace);
             }
         }
 

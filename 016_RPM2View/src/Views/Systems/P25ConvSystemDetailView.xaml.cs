@@ -53,7 +53,7 @@ namespace RPM2_View.Views.Systems
             catch (Exception err)
             {
 
-                Logger.Error(Logger.ScreenType.SYSTEM, "P25 Conv System Detail View", new[]
+                Logger.Error(Logger.ScreenType.Systems, "P25 Conv System Detail View", new[]
                     {
                         err.Message.ToString(),
                         err.StackTrace.ToString(),
