@@ -484,11 +484,11 @@ namespace RPM2_Model
             // keys Key2 to Key11.
             _key1 = PortableSystemKnobKeys.Volume;
             _key2 = PortableSystemKeys.Encrypt;
-            _key3 = PortableSystemKeys.Emer;
+            _key3 = PortableSystemKeys.EMER;
             _key4 = PortableSystemKeys.Main;
             _key5 = PortableSystemKeys.Channel;
             _key6 = PortableSystemKeys.Red;
-            _key7 = PortableSystemKeys.Zone;
+            _key7 = PortableSystemKeys.ZONE;
             _key8 = PortableSystemKeys.Yellow;
             _key9 = PortableSystemKeys.U;
             _key10 = PortableSystemKeys.V;
@@ -572,45 +572,45 @@ namespace RPM2_Model
                 if (selectedRadioId == Convert.ToInt32(Radios.XG75) || selectedRadioId == Convert.ToInt32(Radios.ID_XL200_Radio))
                 {
                     ErrorHandlingForRadios error = ErrorHandlingForRadios.XL185P | ErrorHandlingForRadios.XL200P;
-                    if (_key2 == PortableSystemKeys.Playback)
+                    if (_key2 == PortableSystemKeys.PLAYBACK)
                     {
                         // The third argument names the view control that shows this key's error,
                         // so each key maps to its own control name below.
                         SetDataError("Key2", Translator.Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbScanEmer", error, false, "", "");
                     }
-                    if (_key3 == PortableSystemKeys.Playback)
+                    if (_key3 == PortableSystemKeys.PLAYBACK)
                     {
                         SetDataError("Key3", Translator.Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbScanOPT1", error, false, "", "");
                     }
-                    if (_key4 == PortableSystemKeys.Playback)
+                    if (_key4 == PortableSystemKeys.PLAYBACK)
                     {
                         SetDataError("Key4", Translator.Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbScanCLR", error, false, "", "");
                     }
-                    if (_key5 == PortableSystemKeys.Playback)
+                    if (_key5 == PortableSystemKeys.PLAYBACK)
                     {
                         SetDataError("Key5", Translator.Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "ScanKey5", error, false, "", "");
                     }
-                    if (_key6 == PortableSystemKeys.Playback)
+                    if (_key6 == PortableSystemKeys.PLAYBACK)
                     {
                         SetDataError("Key6", Translator.Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbScanUP", error, false, "", "");
                     }
-                    if (_key7 == PortableSystemKeys.Playback)
+                    if (_key7 == PortableSystemKeys.PLAYBACK)
                     {
                         SetDataError("Key7", Translator.Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbScanMenu", error, false, "", "");
                     }
-                    if (_key8 == PortableSystemKeys.Playback)
+                    if (_key8 == PortableSystemKeys.PLAYBACK)
                     {
                         SetDataError("Key8", Translator.Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbScanDown", error, false, "", "");
                     }
-                    if (_key9 == PortableSystemKeys.Playback)
+                    if (_key9 == PortableSystemKeys.PLAYBACK)
                     {
                         SetDataError("Key9", Translator.Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbScanOne", error, false, "", "");
                     }
-                    if (_key10 == PortableSystemKeys.Playback)
+                    if (_key10 == PortableSystemKeys.PLAYBACK)
                     {
                         SetDataError("Key10", Translator.Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbscanFive", error, false, "", "");
                     }
-                    if (_key11 == PortableSystemKeys.Playback)
+                    if (_key11 == PortableSystemKeys.PLAYBACK)
                     {
                         SetDataError("Key11", Translator.Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbScanThree", error, false, "", "");
                     }

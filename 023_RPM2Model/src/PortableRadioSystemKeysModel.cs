@@ -944,97 +944,97 @@ namespace RPM2_Model
                     ErrorHandlingForRadios errorOccurredIn = ErrorHandlingForRadios.XG25 | ErrorHandlingForRadios.XG25ATEX;
                     // The third argument names the control that shows the error. Key5 passes
                     // "Key5" instead of a cmb name.
-                    if (this._key2 == PortableSystemKeys.Playback)
+                    if (this._key2 == PortableSystemKeys.PLAYBACK)
                     {
                         this.SetDataError("Key2", Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbEmer", errorOccurredIn);
                     }
 
-                    if (this._key3 == PortableSystemKeys.Playback)
+                    if (this._key3 == PortableSystemKeys.PLAYBACK)
                     {
                         this.SetDataError("Key3", Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbOPT1", errorOccurredIn);
                     }
 
-                    if (this._key4 == PortableSystemKeys.Playback)
+                    if (this._key4 == PortableSystemKeys.PLAYBACK)
                     {
                         this.SetDataError("Key4", Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbCLR", errorOccurredIn);
                     }
 
-                    if (this._key5 == PortableSystemKeys.Playback)
+                    if (this._key5 == PortableSystemKeys.PLAYBACK)
                     {
                         this.SetDataError("Key5", Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "Key5", errorOccurredIn);
                     }
 
-                    if (this._key6 == PortableSystemKeys.Playback)
+                    if (this._key6 == PortableSystemKeys.PLAYBACK)
                     {
                         this.SetDataError("Key6", Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbUP", errorOccurredIn);
                     }
 
-                    if (this._key7 == PortableSystemKeys.Playback)
+                    if (this._key7 == PortableSystemKeys.PLAYBACK)
                     {
                         this.SetDataError("Key7", Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbMenu", errorOccurredIn);
                     }
 
-                    if (this._key8 == PortableSystemKeys.Playback)
+                    if (this._key8 == PortableSystemKeys.PLAYBACK)
                     {
                         this.SetDataError("Key8", Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbDown", errorOccurredIn);
                     }
 
-                    if (this._key9 == PortableSystemKeys.Playback)
+                    if (this._key9 == PortableSystemKeys.PLAYBACK)
                     {
                         this.SetDataError("Key9", Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbOne", errorOccurredIn);
                     }
 
-                    if (this._key10 == PortableSystemKeys.Playback)
+                    if (this._key10 == PortableSystemKeys.PLAYBACK)
                     {
                         this.SetDataError("Key10", Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbTwo", errorOccurredIn);
                     }
 
-                    if (this._key11 == PortableSystemKeys.Playback)
+                    if (this._key11 == PortableSystemKeys.PLAYBACK)
                     {
                         this.SetDataError("Key11", Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbThree", errorOccurredIn);
                     }
 
-                    if (this._key12 == PortableSystemKeys.Playback)
+                    if (this._key12 == PortableSystemKeys.PLAYBACK)
                     {
                         this.SetDataError("Key12", Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbFour", errorOccurredIn);
                     }
 
-                    if (this._key13 == PortableSystemKeys.Playback)
+                    if (this._key13 == PortableSystemKeys.PLAYBACK)
                     {
                         this.SetDataError("Key13", Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbFive", errorOccurredIn);
                     }
 
-                    if (this._key14 == PortableSystemKeys.Playback)
+                    if (this._key14 == PortableSystemKeys.PLAYBACK)
                     {
                         this.SetDataError("Key14", Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbSix", errorOccurredIn);
                     }
 
-                    if (this._key15 == PortableSystemKeys.Playback)
+                    if (this._key15 == PortableSystemKeys.PLAYBACK)
                     {
                         this.SetDataError("Key15", Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbSeven", errorOccurredIn);
                     }
 
-                    if (this._key16 == PortableSystemKeys.Playback)
+                    if (this._key16 == PortableSystemKeys.PLAYBACK)
                     {
                         this.SetDataError("Key16", Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbEight", errorOccurredIn);
                     }
 
-                    if (this._key17 == PortableSystemKeys.Playback)
+                    if (this._key17 == PortableSystemKeys.PLAYBACK)
                     {
                         this.SetDataError("Key17", Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbNine", errorOccurredIn);
                     }
 
-                    if (this._key18 == PortableSystemKeys.Playback)
+                    if (this._key18 == PortableSystemKeys.PLAYBACK)
                     {
                         this.SetDataError("Key18", Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbAst", errorOccurredIn);
                     }
 
-                    if (this._key19 == PortableSystemKeys.Playback)
+                    if (this._key19 == PortableSystemKeys.PLAYBACK)
                     {
                         this.SetDataError("Key19", Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbZero", errorOccurredIn);
                     }
 
-                    if (this._key20 == PortableSystemKeys.Playback)
+                    if (this._key20 == PortableSystemKeys.PLAYBACK)
                     {
                         this.SetDataError("Key20", Translate.Translate("XG25DoesNotSupportPlayback").ToString(), "cmbSharp", errorOccurredIn);
                     }
@@ -1059,26 +1059,26 @@ namespace RPM2_Model
             this._switchC = PortableSystemSwitchCKeys.Blank;
             // Key1 uses the knob enum, while Key2 to Key20 use PortableSystemKeys. Key13 is the
             // only key that defaults to Blank.
-            this._key1 = PortableSystemKnobKeys.Grp;
-            this._key2 = PortableSystemKeys.Emer;
+            this._key1 = PortableSystemKnobKeys.GRP;
+            this._key2 = PortableSystemKeys.EMER;
             this._key3 = PortableSystemKeys.Opt1Opt;
             this._key4 = PortableSystemKeys.ClearMon;
-            this._key5 = PortableSystemKeys.Ptt;
+            this._key5 = PortableSystemKeys.PTT;
             this._key6 = PortableSystemKeys.UpSys;
-            this._key7 = PortableSystemKeys.Menu;
+            this._key7 = PortableSystemKeys.MENU;
             this._key8 = PortableSystemKeys.DwnSys;
-            this._key9 = PortableSystemKeys.Sys;
-            this._key10 = PortableSystemKeys.Grp;
-            this._key11 = PortableSystemKeys.Scan;
-            this._key12 = PortableSystemKeys.Private;
+            this._key9 = PortableSystemKeys.SYS;
+            this._key10 = PortableSystemKeys.GRP;
+            this._key11 = PortableSystemKeys.SCAN;
+            this._key12 = PortableSystemKeys.PRIVATE;
             this._key13 = PortableSystemKeys.Blank;
-            this._key14 = PortableSystemKeys.ScanAdd;
-            this._key15 = PortableSystemKeys.Status;
-            this._key16 = PortableSystemKeys.Msg;
-            this._key17 = PortableSystemKeys.ScanDel;
-            this._key18 = PortableSystemKeys.Phone;
+            this._key14 = PortableSystemKeys.SCANADD;
+            this._key15 = PortableSystemKeys.STATUS;
+            this._key16 = PortableSystemKeys.MSG;
+            this._key17 = PortableSystemKeys.SCANDEL;
+            this._key18 = PortableSystemKeys.PHONE;
             this._key19 = PortableSystemKeys.Disp;
-            this._key20 = PortableSystemKeys.Indv;
+            this._key20 = PortableSystemKeys.INDV;
             // The voice prompts start unselected, so the SelectedVAName properties return an empty
             // string until one is chosen.
             this._selectedVAForSwitchA = null;

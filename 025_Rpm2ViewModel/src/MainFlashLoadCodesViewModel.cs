@@ -82,9 +82,9 @@ namespace RPM2_ViewModel
                     _loadCodeText = RPM2_Utilities.Translator.Translate.Translate("LoadCodeXGEncryption").ToString();
                     _loadCodeValue = RPM2_Utilities.LoadCodeType.XGEncryption;
                     break;
-                case RPM2_Utilities.LoadCodeType.Ch100Firmware:
+                case RPM2_Utilities.LoadCodeType.CH100Firmware:
                     _loadCodeText = RPM2_Utilities.Translator.Translate.Translate("LoadCodeCH100Firmware").ToString();
-                    _loadCodeValue = RPM2_Utilities.LoadCodeType.Ch100Firmware;
+                    _loadCodeValue = RPM2_Utilities.LoadCodeType.CH100Firmware;
                     break;
                 case RPM2_Utilities.LoadCodeType.MCU:
                     _loadCodeText = RPM2_Utilities.Translator.Translate.Translate("LoadCodeMCU").ToString();
@@ -98,14 +98,14 @@ namespace RPM2_ViewModel
                     _loadCodeText = RPM2_Utilities.Translator.Translate.Translate("LoadCodeOTP").ToString();
                     _loadCodeValue = RPM2_Utilities.LoadCodeType.OTP;
                     break;
-                case RPM2_Utilities.LoadCodeType.LteCCMSoftware:
+                case RPM2_Utilities.LoadCodeType.LTECCMSoftware:
                     _loadCodeText = RPM2_Utilities.Translator.Translate.Translate("LoadCodeLTECCMSoftware").ToString();
-                    _loadCodeValue = RPM2_Utilities.LoadCodeType.LteCCMSoftware;
+                    _loadCodeValue = RPM2_Utilities.LoadCodeType.LTECCMSoftware;
                     _radioType = RPM2_Utilities.Radios.Cs38;
                     break;
-                case RPM2_Utilities.LoadCodeType.LteCCMApp:
+                case RPM2_Utilities.LoadCodeType.LTECCMApp:
                     _loadCodeText = RPM2_Utilities.Translator.Translate.Translate("LoadCodeLTECCMApplication").ToString();
-                    _loadCodeValue = RPM2_Utilities.LoadCodeType.LteCCMApp;
+                    _loadCodeValue = RPM2_Utilities.LoadCodeType.LTECCMApp;
                     _radioType = RPM2_Utilities.Radios.Cs38;
                     break;
                 default:

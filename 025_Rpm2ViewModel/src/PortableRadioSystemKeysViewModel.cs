@@ -1462,7 +1462,7 @@ namespace RPM2_ViewModel
             CurrentPortableRadioSystemKeysModel.Key11 = PortableSystemKeys.PTT2;
             CurrentPortableRadioSystemKeysModel.Key12 = PortableSystemKeys.Scan1;
             CurrentPortableRadioSystemKeysModel.Key13 = PortableSystemKeys.None;
-            CurrentPortableRadioSystemKeysModel.Key14 = PortableSystemKeys.Home;
+            CurrentPortableRadioSystemKeysModel.Key14 = PortableSystemKeys.HOME;
             CurrentPortableRadioSystemKeysModel.Key15 = PortableSystemKeys.Repeater_Talkaround;
             CurrentPortableRadioSystemKeysModel.Key16 = PortableSystemKeys.Repeater_Talkaround_Id_Off;
             CurrentPortableRadioSystemKeysModel.Key17 = PortableSystemKeys.Scandefeat;

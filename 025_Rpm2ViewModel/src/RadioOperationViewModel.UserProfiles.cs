@@ -54,7 +54,7 @@ namespace RPM2_ViewModel
                 }
                 else if (SelectedRadioCode == RPM2_Utilities.Translator.Translate.Translate("LoadCodeEncryption").ToString()) //Encryption
                 {
-                    loadCode = LoadCodeType.ENCRYPTION;
+                    loadCode = LoadCodeType.Encryption;
                 }
                 else if (SelectedRadioCode == RPM2_Utilities.Translator.Translate.Translate("LoadCodeLTEPEMSoftware").ToString()) //LTE PEM
                 {
@@ -62,11 +62,11 @@ namespace RPM2_ViewModel
                 }
                 else if (SelectedRadioCode == RPM2_Utilities.Translator.Translate.Translate("LoadCodeBurnApp").ToString()) //Burnapp
                 {
-                    loadCode = LoadCodeType.BURNAPP;
+                    loadCode = LoadCodeType.BurnApp;
                 }
                 else if (SelectedRadioCode == RPM2_Utilities.Translator.Translate.Translate("LoadCodeBootApp").ToString()) //BootApp
                 {
-                    loadCode = LoadCodeType.BOOTAPP;
+                    loadCode = LoadCodeType.BootApp;
                 }
                 else if (SelectedRadioCode == RPM2_Utilities.Translator.Translate.Translate("LoadCodeCH25MainApp").ToString()) //APP_DSP
                 {
@@ -113,7 +113,7 @@ namespace RPM2_ViewModel
                     isMRPHPLTECC = CommonFunctionalities.IsNoRFDSPType(_selectedConnections[0].RadioName);
                 }
 
-                if (loadCode == LoadCodeType.ENCRYPTION)
+                if (loadCode == LoadCodeType.Encryption)
                 {
                     if (isLTECCM == true)
                     {
@@ -144,11 +144,11 @@ namespace RPM2_ViewModel
                 {
                     path = CommonFunctionalities.OpenDlg(false, "PAF files (*.paf)|*.paf");
                 }
-                else if (loadCode == LoadCodeType.BOOTAPP)
+                else if (loadCode == LoadCodeType.BootApp)
                 {
                     path = CommonFunctionalities.OpenDlg(false, "out files (*.out)|*.out");
                 }
-                else if (loadCode == LoadCodeType.BURNAPP || loadCode == LoadCodeType.APP_DSP
+                else if (loadCode == LoadCodeType.BurnApp || loadCode == LoadCodeType.APP_DSP
                             || loadCode == LoadCodeType.CCM_APP || loadCode == LoadCodeType.MCU
                             || loadCode == LoadCodeType.XL_HHC_APP_DSP || loadCode == LoadCodeType.OTP)
                 {
@@ -207,7 +207,7 @@ namespace RPM2_ViewModel
                         return;
                     }
 
-                    if (loadCode == LoadCodeType.ENCRYPTION)
+                    if (loadCode == LoadCodeType.Encryption)
                     {
                         // The encryption type accepts .ess, .clm and .dsp whatever the radio type
                         // is, even though the dialog offered only one group.
@@ -239,7 +239,7 @@ namespace RPM2_ViewModel
                             return;
                         }
                     }
-                    else if (loadCode == LoadCodeType.BOOTAPP)
+                    else if (loadCode == LoadCodeType.BootApp)
                     {
                         if (ext.ToLower() != ".out")
                         {
@@ -248,7 +248,7 @@ namespace RPM2_ViewModel
                             return;
                         }
                     }
-                    else if (loadCode == LoadCodeType.BURNAPP || loadCode == LoadCodeType.APP_DSP
+                    else if (loadCode == LoadCodeType.BurnApp || loadCode == LoadCodeType.APP_DSP
                             || loadCode == LoadCodeType.CCM_APP || loadCode == LoadCodeType.MCU
                             || loadCode == LoadCodeType.XL_HHC_APP_DSP || loadCode == LoadCodeType.OTP)
                     {
