@@ -129,7 +129,7 @@ namespace RPM2_Model
                     }
                     else if (eclipseButton.Names == ButtonNameType.EMERGENCY)
                     {
-                        eclipseButton.SelectedOpcode = ButtonFuncType.EMERGENCY;
+                        eclipseButton.SelectedOpcode = ButtonFuncType.FUNC_EMERGENCY_CALL;
 
                     }
                     else if(eclipseButton.Names==ButtonNameType.V_UP)

@@ -128,7 +128,7 @@ namespace RPM2_Model
                     }
                     else if (eclipseButton.Names == ButtonNameMobType.VOLUME_UP)
                     {
-                        eclipseButton.SelectedOpcode = ButtonMobFuncType.VOLUME_UP;
+                        eclipseButton.SelectedOpcode = ButtonMobFuncType.FUNC_VOLUME_UP;
 
                     }
                     else if (eclipseButton.Names == ButtonNameMobType.VOLUME_DOWN)

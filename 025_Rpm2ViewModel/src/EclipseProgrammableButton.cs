@@ -89,7 +89,7 @@ namespace RPM2_ViewModel
                 IsExtraDataEnabled = false;
                 IsDelayEnabled = true;
             }
-            else if (SelectedOpcode == ButtonFuncType.ToneEffect || SelectedOpcode == ButtonFuncType.ZoneUp || SelectedOpcode == ButtonFuncType.ZoneDown)
+            else if (SelectedOpcode == ButtonFuncType.ToneEffect || SelectedOpcode == ButtonFuncType.FUNC_ZONE_UP || SelectedOpcode == ButtonFuncType.FUNC_ZONE_DOWN)
             {
                 IsPresetSysZoneTypeEnabled = false;
                 IsExtraDataEnabled = false;
@@ -215,8 +215,8 @@ namespace RPM2_ViewModel
 
                 if (CurrentEclipseProgrammableModel.IsOption == true)
                 {
-                    _opcodeList.Remove(ButtonFuncType.ZoneUp);
-                    _opcodeList.Remove(ButtonFuncType.ZoneDown);
+                    _opcodeList.Remove(ButtonFuncType.FUNC_ZONE_UP);
+                    _opcodeList.Remove(ButtonFuncType.FUNC_ZONE_DOWN);
                 }
                 // The third button may only take Post_Data or Role_No; Role_No is offered to no
                 // other button.
@@ -256,7 +256,7 @@ namespace RPM2_ViewModel
                     }
                     else if (CurrentEclipseProgrammableModel.Names == ButtonNameType.SECOND_BUTTON)
                     {
-                        value = ButtonFuncType.Home_Channel;
+                        value = ButtonFuncType.FUNC_GO_HOME;
                     }
                     else if (CurrentEclipseProgrammableModel.Names == ButtonNameType.AUX_BUTTON)
                     {
@@ -299,7 +299,7 @@ namespace RPM2_ViewModel
 
 
                 }
-                else if (SelectedOpcode == ButtonFuncType.ToneEffect || SelectedOpcode == ButtonFuncType.ZoneUp || SelectedOpcode == ButtonFuncType.ZoneDown)
+                else if (SelectedOpcode == ButtonFuncType.ToneEffect || SelectedOpcode == ButtonFuncType.FUNC_ZONE_UP || SelectedOpcode == ButtonFuncType.FUNC_ZONE_DOWN)
                 {
                     IsPresetSysZoneTypeEnabled = false;
                     Delay = "0.0";

@@ -155,7 +155,7 @@ namespace RPM2_ViewModel
 					// OFF description so it matches the values RadioUPExtracted produces.
 					if (userProfileData != null && userProfileData.FrontBackLight == "NONE")
 					{
-						userProfileData.FrontBackLight = CommonFunctionalities.GetDescriptionFromEnumValue(BackLightMode.OFF);
+						userProfileData.FrontBackLight = CommonFunctionalities.GetDescriptionFromEnumValue(BackLightMode.BL_OFF);
 					}
 					userProfileViewModel.UserprofileData = userProfileData;
 					userProfileViewModel.SetDefaultValues();
@@ -251,7 +251,7 @@ namespace RPM2_ViewModel
 					// mapped to OFF before Enum.Parse would throw on it.
 					if (missionPlanFromXML.profile.platformConfig.miscConfig.FrontBackLight == "BL_NONE")
 					{
-						userProfileData.FrontBackLight = CommonFunctionalities.GetDescriptionFromEnumValue(BackLightMode.OFF);
+						userProfileData.FrontBackLight = CommonFunctionalities.GetDescriptionFromEnumValue(BackLightMode.BL_OFF);
 					}
 					else
 					{
