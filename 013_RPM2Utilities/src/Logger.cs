@@ -244,8 +244,8 @@ namespace RPM2_Utilities
             XmlData = 212,
         }
 
-        // The levels PerformLog sorts by (they stand for NLog's levels here); ERROR is the name the view models log with.
-        public enum LogLevel { Trace, Debug, Info, Warn, Error, Fatal, ERROR = Error }
+        // The levels PerformLog sorts by (they stand for NLog's levels here).
+        public enum LogLevel { Trace, Debug, Info, Warn, Error, Fatal }
 
         #region Private Constants
 
@@ -332,7 +332,7 @@ namespace RPM2_Utilities
         }
 
 
-        // Level-first form the view models call: Logger.Log(Logger.LogLevel.ERROR, screen, className, args...).
+        // Level-first form the view models call: Logger.Log(Logger.LogLevel.Error, screen, className, args...).
         public static void Log(LogLevel level, ScreenType enumScreenType, string className, params object[] args)
         {
             PerformLog(enumScreenType, level, new[] { "Trace", DebugLogMessage, InfoLogMessage, WarnLogMessage, ErrorLogMessage, FatelLogMessage }[(int)level], className, args);
