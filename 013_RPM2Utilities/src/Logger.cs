@@ -244,9 +244,6 @@ namespace RPM2_Utilities
             XmlData = 212,
         }
 
-        // The levels PerformLog sorts by (they stand for NLog's levels here).
-        public enum LogLevel { Trace, Debug, Info, Warn, Error, Fatal }
-
         #region Private Constants
 
         private const String MethodStartLogMessage = "Method Start";
@@ -332,10 +329,10 @@ namespace RPM2_Utilities
         }
 
 
-        // Level-first form the view models call: Logger.Log(Logger.LogLevel.Error, screen, className, args...).
+        // Level-first form the view models call: Logger.Log(NLog.LogLevel.Error, screen, className, args...).
         public static void Log(LogLevel level, ScreenType enumScreenType, string className, params object[] args)
         {
-            PerformLog(enumScreenType, level, new[] { "Trace", DebugLogMessage, InfoLogMessage, WarnLogMessage, ErrorLogMessage, FatelLogMessage }[(int)level], className, args);
+            PerformLog(enumScreenType, level, new[] { "Trace", DebugLogMessage, InfoLogMessage, WarnLogMessage, ErrorLogMessage, FatelLogMessage }[level.Ordinal], className, args);
         }
 
         // Error logged with the class name first and no screen type.

@@ -47,7 +47,7 @@ namespace RPM2_ViewModel
             {
                 // Failures are logged and swallowed. If Subscribe throws, InitDefaultValues is
                 // skipped and BatteryTypeList and BatteryType stay null.
-                Logger.Log(Logger.LogLevel.Error, Logger.ScreenType.DISPLAY, "BatterySettingsViewModel", PersonalityDistributor._currentPersViewModel.Name, exception.ToString());
+                Logger.Log(NLog.LogLevel.Error, Logger.ScreenType.DISPLAY, "BatterySettingsViewModel", PersonalityDistributor._currentPersViewModel.Name, exception.ToString());
             }
             Logger.TraceExitMethod(Logger.ScreenType.DISPLAY, "BatterySettingsViewModel", PersonalityDistributor._currentPersViewModel.Name, "BatterySettingsViewModel()");    
         }
@@ -66,7 +66,7 @@ namespace RPM2_ViewModel
             }
             catch (Exception exception)
             {
-                Logger.Log(Logger.LogLevel.Error, Logger.ScreenType.DISPLAY, "ClockSettingsViewModel", PersonalityDistributor._currentPersViewModel.Name, exception.ToString());
+                Logger.Log(NLog.LogLevel.Error, Logger.ScreenType.DISPLAY, "ClockSettingsViewModel", PersonalityDistributor._currentPersViewModel.Name, exception.ToString());
             }
             Logger.TraceExitMethod(Logger.ScreenType.DISPLAY, "ClockSettingsViewModel", PersonalityDistributor._currentPersViewModel.Name, "~ClockSettingsViewModel()");
         }
@@ -94,7 +94,7 @@ namespace RPM2_ViewModel
             }
             catch (Exception exception)
             {
-                Logger.Log(Logger.LogLevel.Error, Logger.ScreenType.DISPLAY, "BatterySettingsViewModel", PersonalityDistributor._currentPersViewModel.Name, exception.ToString());
+                Logger.Log(NLog.LogLevel.Error, Logger.ScreenType.DISPLAY, "BatterySettingsViewModel", PersonalityDistributor._currentPersViewModel.Name, exception.ToString());
             }
             Logger.TraceExitMethod(Logger.ScreenType.DISPLAY, "BatterySettingsViewModel", PersonalityDistributor._currentPersViewModel.Name, "InitDefaultValues()");
         }
