@@ -403,7 +403,7 @@ namespace libNetRadioDiscovery
 							sessionStartedEvent.Reset();
 						   	if (done == true)
 						   	{
-						        if (sessionState == 1)
+						        if (sessionState == SESSION_START)
 						        {
 						            sessionStarted = true;
 						            // sessionHandler is called here without a null check, so
@@ -411,7 +411,7 @@ namespace libNetRadioDiscovery
 						            // started.
 						            sessionHandler(Name, eSESSION.SESSION_OPEN);
 						        }
-						        else if (sessionState == 2)
+						        else if (sessionState == SESSION_DENY)
 						        {
 						            sessionStarted = false;
 						            sessionHandler(Name, eSESSION.SESSION_DENY);
@@ -605,7 +605,7 @@ namespace libNetRadioDiscovery
 						   	{
 								// A denied session (state 2) sends no stop, and the method still
 								// returns true.
-								if (sessionState == 1)
+								if (sessionState == SESSION_START)
 								{
 									// we received a session begin
 									// therefore send a stop
@@ -1174,7 +1174,7 @@ namespace libNetRadioDiscovery
 					// sessionState 1 = started, 2 = denied, 0 = stopped. StartRadioClientSession
 					// and GetRadioInfo read it after sessionStartedEvent wakes them, so it must be
 					// set before the event.
-					sessionState = 1;
+					sessionState = SESSION_START;
 					sessionStartedEvent.Set();
 					if (getRadioInfoHandler != null)
 					{
@@ -1190,7 +1190,7 @@ namespace libNetRadioDiscovery
 					sessionPayloadSize = Math.Max(incomingSessionData.Length-8, 0);	// response message
 					sessionPayload = (sessionPayloadSize > 0) ?
 						GetSessionPayload(ref incomingSessionData, 8, sessionPayloadSize) : new byte[0];
-					sessionState = 2;
+					sessionState = SESSION_DENY;
 					sessionStartedEvent.Set();
 					if (getRadioInfoHandler != null)
 					{
@@ -1204,7 +1204,7 @@ namespace libNetRadioDiscovery
 					// True makes ReceiveAsyncCallback stop posting receives. No session event is
 					// raised, because a client-side stop may already have reported the close.
 					retVal = true;	// tell the receive loop to stop
-					sessionState = 0;
+					sessionState = SESSION_STOP;
 					
 					// don't send any events here if we already sent a client stop
 				}
