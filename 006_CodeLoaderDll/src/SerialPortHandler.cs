@@ -352,7 +352,7 @@ namespace CodeLoaderDll
                 {
                     // Check for overall timeout.
                     TimeSpan elapsed = DateTime.Now - tCmd;
-                    if (waiting == false && elapsed.TotalSeconds >= 5)
+                    if (waiting == false && elapsed.TotalSeconds >= DefaultTimeoutPeriod)
                     {
                         waitingForResponse = true;
                         CloseSerialPort();
