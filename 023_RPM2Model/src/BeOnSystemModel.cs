@@ -588,7 +588,7 @@ namespace RPM2_Model
                 RemoveError("HomeIdUnitID");
                 if (_homeIdUnitID != null && _homeIdUnitID != "")
                 {
-                    if (!BRule.ValidateRange(_homeIdUnitID, 1, 16777211))
+                    if (!BRule.ValidateRange(_homeIdUnitID, 1, CommonFunctionalities.UNIT_ID_MAX))
                     {
                         SetDataError("HomeIdUnitID", Translate.Translate("BeOnHomeUnitIdValidRangeErr").ToString(), "txtUnitId");
                     }

@@ -304,7 +304,7 @@ namespace RPM2_Model
             RemoveError("UnitId", "");
             // Unit IDs must fall within 0..16777211 unless All Call is set, which exempts the
             // range check.
-            if (!BRule.ValidateUnitId(_unitId, 0, 16777211) && !Allcall)
+            if (!BRule.ValidateUnitId(_unitId, 0, CommonFunctionalities.UNIT_ID_MAX) && !Allcall)
             {
                 SetDataError("UnitId", string.Format(RPM2_Utilities.Translator.Translate.Translate("UnitIdToolTip").ToString()), "IndividualCallDetailedPageView");
             }

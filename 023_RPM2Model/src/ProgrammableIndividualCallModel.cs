@@ -264,7 +264,7 @@ namespace RPM2_Model
 
                 // Ids outside 0 to 16777211 are flagged unless All Call is set. Negative ids are
                 // excluded from this message.
-                if (!BRule.ValidateUnitId(this._unitId, 0, 16777211) && !this.Allcall && _unitId >= 0)
+                if (!BRule.ValidateUnitId(this._unitId, 0, CommonFunctionalities.UNIT_ID_MAX) && !this.Allcall && _unitId >= 0)
                 {
                     this.SetDataError("UnitId", string.Format(Translate.Translate("UnitIdToolTip").ToString()), "IndividualCallDetailedPageView");
                 }

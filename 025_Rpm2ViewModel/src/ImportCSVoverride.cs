@@ -114,7 +114,7 @@ namespace RPM2_ViewModel
                     {
                         // The check lets values from 0 up to 16777211 through, while the message
                         // says 1.
-                        if (!bRule.ValidateRange(value, 0, 16777211))
+                        if (!bRule.ValidateRange(value, 0, CommonFunctionalities.UNIT_ID_MAX))
                         {
                             if (error)
                             {
@@ -129,7 +129,7 @@ namespace RPM2_ViewModel
                             // is reached only if the check and this limit drift apart. Going
                             // through double also changes the text's form, for example "0012"
                             // becomes "12".
-                            if (number_max > 16777211)
+                            if (number_max > CommonFunctionalities.UNIT_ID_MAX)
                             {
                                 number_min = 99999999;
                             }
@@ -385,7 +385,7 @@ namespace RPM2_ViewModel
 
                     // Unlike the other sections, there is no empty check before the range check,
                     // so an empty value still goes through ValidateRange.
-                    if (!bRule.ValidateRange(value, 0, 16777211))
+                    if (!bRule.ValidateRange(value, 0, CommonFunctionalities.UNIT_ID_MAX))
                     {
                         if (p25TrunkerrorP)
                         {
@@ -396,7 +396,7 @@ namespace RPM2_ViewModel
                     }
                     else if (fields.Count >= 8 && double.TryParse(fields[7], out number_max))
                     {
-                        if (number_max > 16777211)
+                        if (number_max > CommonFunctionalities.UNIT_ID_MAX)
                         {
                             number_min = 99999999;
                         }

@@ -749,7 +749,7 @@ namespace RPM2_ViewModel
             {
                 // Unit IDs must lie between 0 and 16777211. An All Call entry is exempt, because
                 // it carries no individual unit ID.
-                if ((!bRule.ValidateUnitId(ErrunitId, 0, (int)16777211)) && (!Allcall))
+                if ((!bRule.ValidateUnitId(ErrunitId, 0, CommonFunctionalities.UNIT_ID_MAX)) && (!Allcall))
                 {
                     SetDataError("UnitId", string.Format(Translate.Translate("UnitIdToolTip").ToString()), "Unit Id", "IndividualCallDetailedPageView", ref *hasError);
                 }
@@ -757,7 +757,7 @@ namespace RPM2_ViewModel
             else
             {
                 // This branch applies the same range rule as the one above.
-                if ((!bRule.ValidateUnitId(ErrunitId, 0, (int)16777211)) && (!Allcall))
+                if ((!bRule.ValidateUnitId(ErrunitId, 0, CommonFunctionalities.UNIT_ID_MAX)) && (!Allcall))
                 {
                     SetDataError("UnitId", string.Format(Translate.Translate("UnitIdToolTip").ToString()), "Unit Id", "IndividualCallDetailedPageView", ref *hasError);
                 }

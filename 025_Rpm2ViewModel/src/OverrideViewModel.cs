@@ -770,7 +770,7 @@ namespace RPM2_ViewModel
                             // Convert.ToInt32 throws on text that is not numeric. This method's
                             // catch only logs it, so rows after the bad one are not incremented.
                             homeUnitId = Convert.ToInt32(Translate.ConvertvaluetolocalCulture((ovrRcd.BeOnHomeUnitID)));
-                            if (homeUnitId >= 16777211)
+                            if (homeUnitId >= CommonFunctionalities.UNIT_ID_MAX)
                             {
                                 continue;
                             }
@@ -887,7 +887,7 @@ namespace RPM2_ViewModel
                         UnitId = Convert.ToInt32(Translate.ConvertvaluetolocalCulture((ovrRcd.P25TrunkUnitID)));
                         // Same ceiling as the BeOn home unit ID: 16777211 and above is left
                         // unchanged.
-                        if (UnitId >= 16777211)
+                        if (UnitId >= CommonFunctionalities.UNIT_ID_MAX)
                         {
                             continue;
                         }

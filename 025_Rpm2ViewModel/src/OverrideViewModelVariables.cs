@@ -83,7 +83,7 @@ namespace RPM2_ViewModel
                 if (!string.IsNullOrEmpty(_beOnHomeUnitID))
                 {
                     if (
-                        !bRule.ValidateRange(_beOnHomeUnitID, 0, 16777211))
+                        !bRule.ValidateRange(_beOnHomeUnitID, 0, CommonFunctionalities.UNIT_ID_MAX))
                     {
                         SetFieldDataError("BeOnHomeUnitID", RPM2_Utilities.Translator.Translate.Translate("HomeUnitIdValidRangeErr").ToString());
                         _boolbeonhomeunitid = true;
@@ -129,7 +129,7 @@ namespace RPM2_ViewModel
                 if (!string.IsNullOrEmpty(_p25TrunkUnitID))
                 {
                     if (
-                        !bRule.ValidateRange(_p25TrunkUnitID, 0, 16777211))
+                        !bRule.ValidateRange(_p25TrunkUnitID, 0, CommonFunctionalities.UNIT_ID_MAX))
                     {
                         SetFieldDataError("P25TrunkUnitID", RPM2_Utilities.Translator.Translate.Translate("HomeUnitIdValidRangeErr").ToString());
                         _boolp25trnkunitid = true;

@@ -452,7 +452,7 @@ namespace RPM2_ViewModel
         {
             Object[] args;
             // If XG series then Unit ID field should accept 0 - 16777211.
-            if (IsXGRadioType == true && !bRule.ValidateUnitId(ErrunitId, 0, 16777211) && Allcall == false && ErrunitId >= 0)
+            if (IsXGRadioType == true && !bRule.ValidateUnitId(ErrunitId, 0, CommonFunctionalities.UNIT_ID_MAX) && Allcall == false && ErrunitId >= 0)
             {
                 args = new Object[] { };
                 SetDataError("UnitId", string.Format(Translate.Translate("UnitIdToolTip").ToString(), args), "Unit Id", "IndividualCallDetailedPageView", ref *hasError);
