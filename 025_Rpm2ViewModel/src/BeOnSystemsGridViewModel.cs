@@ -72,7 +72,7 @@ namespace RPM2_ViewModel
 					// The maximum BeOn count is the current BeOn systems plus the free slots left
 					// under the fixed 512 total. For example, 40 BeOn systems among 500 systems
 					// gives 40 + 12 = 52.
-					int otherSystemCount = 512 - CurrentPersonalityModel.SystemsList.Count;
+					int otherSystemCount = CommonFunctionalities.MaxSystemCount - CurrentPersonalityModel.SystemsList.Count;
 					return CurrentPersonalityModel.GetSystems<RPM2_Model.BeOnSystemModel>().Count + otherSystemCount;
 				}
 				else
@@ -87,7 +87,7 @@ namespace RPM2_ViewModel
             {
                 // This returns false once the total reaches 512, so the name reads opposite to its
                 // value: true means more systems can still be added.
-                if (CurrentPersonalityModel.SystemsList != null && CurrentPersonalityModel.SystemsList.Count >= 512)
+                if (CurrentPersonalityModel.SystemsList != null && CurrentPersonalityModel.SystemsList.Count >= CommonFunctionalities.MaxSystemCount)
                 {
                     return false;
                 }

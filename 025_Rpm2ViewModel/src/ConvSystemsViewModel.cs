@@ -704,7 +704,7 @@ namespace RPM2_ViewModel
             {
                 // The name reads inverted: this returns true while the personality is still below
                 // 512 systems.
-                if (CurrentPersonalityModel.SystemsList!= null && CurrentPersonalityModel.SystemsList.Count >= 512)
+                if (CurrentPersonalityModel.SystemsList!= null && CurrentPersonalityModel.SystemsList.Count >= CommonFunctionalities.MaxSystemCount)
                 {
                     return false;
                 }

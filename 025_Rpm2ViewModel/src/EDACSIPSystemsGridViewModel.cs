@@ -709,7 +709,7 @@ namespace RPM2_ViewModel
                 // 222.
                 if (this.CurrentPersonalityModel.GetSystems<EDACSIPSystemModel>() != null && this.CurrentPersonalityModel.SystemsList != null)
                 {
-                    int remaningSystemCount = 512 - this.CurrentPersonalityModel.SystemsList.Count;
+                    int remaningSystemCount = CommonFunctionalities.MaxSystemCount - this.CurrentPersonalityModel.SystemsList.Count;
                     return CurrentPersonalityModel.GetSystems<EDACSIPSystemModel>().Count + remaningSystemCount;
                 }
                 return 0;
@@ -725,7 +725,7 @@ namespace RPM2_ViewModel
                 // when there is no list.
                 if (this.CurrentPersonalityModel.SystemsList != null)
                 {
-                    if (this.CurrentPersonalityModel.SystemsList.Count < 512)
+                    if (this.CurrentPersonalityModel.SystemsList.Count < CommonFunctionalities.MaxSystemCount)
                     {
                         return true;
                     }

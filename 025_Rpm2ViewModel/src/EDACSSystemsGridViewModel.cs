@@ -737,7 +737,7 @@ namespace RPM2_ViewModel
             {
                 if (CurrentPersonalityModel.GetSystems<EDACSSystemModel>() != null && CurrentPersonalityModel.SystemsList != null)
                 {
-                    int mdtSysCount = 512 - CurrentPersonalityModel.SystemsList.Count;
+                    int mdtSysCount = CommonFunctionalities.MaxSystemCount - CurrentPersonalityModel.SystemsList.Count;
                     return (CurrentPersonalityModel.GetSystems<EDACSSystemModel>().Count + mdtSysCount);
                 }
                 return 0;
@@ -753,7 +753,7 @@ namespace RPM2_ViewModel
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                if (CurrentPersonalityModel.SystemsList != null && CurrentPersonalityModel.SystemsList.Count >= 512)
+                if (CurrentPersonalityModel.SystemsList != null && CurrentPersonalityModel.SystemsList.Count >= CommonFunctionalities.MaxSystemCount)
                 {
                     return false;
                 }

@@ -508,7 +508,7 @@ namespace RPM2_ViewModel
                 {
                     // Note: this property is limiting the first set creation. It is also used to get the max
                     // count during import. So this must always return the right count.
-                    platformLimit = 512 - CurrentPersonalityModel.SystemsList.Count;
+                    platformLimit = CommonFunctionalities.MaxSystemCount - CurrentPersonalityModel.SystemsList.Count;
 
                     return CurrentPersonalityModel.GetSystems<MCPTTSystemModel>().Count + platformLimit;
                 }
@@ -522,7 +522,7 @@ namespace RPM2_ViewModel
             {
                 // The result is inverted: false when the total has reached 512 and true otherwise,
                 // so this reads as "can still add".
-                if(CurrentPersonalityModel.SystemsList != null  && CurrentPersonalityModel.SystemsList.Count >= 512)
+                if(CurrentPersonalityModel.SystemsList != null  && CurrentPersonalityModel.SystemsList.Count >= CommonFunctionalities.MaxSystemCount)
                     return false;
                 else
                     return true;

@@ -764,7 +764,7 @@ namespace RPM2_ViewModel
                     // 512 is the cap on all systems. The P25 conventional maximum is the current
                     // P25 conventional count plus the remaining free slots; for example, with 500
                     // systems of which 20 are P25 conventional, the result is 20 + 12 = 32.
-                    int systemLimiter = 512 - CurrentPersonalityModel.SystemsList.Count;
+                    int systemLimiter = CommonFunctionalities.MaxSystemCount - CurrentPersonalityModel.SystemsList.Count;
                     return this.CurrentPersonalityModel.GetSystems<P25ConvSystemModel>().Count + systemLimiter;
                 }
                 else
@@ -785,7 +785,7 @@ namespace RPM2_ViewModel
                 // This returns true while fewer than 512 systems exist or the list is null, and
                 // false once 512 is reached. The value reads as "may add more", the opposite of
                 // what the name says.
-                if ((CurrentPersonalityModel.SystemsList != null) && (CurrentPersonalityModel.SystemsList.Count >= 512))
+                if ((CurrentPersonalityModel.SystemsList != null) && (CurrentPersonalityModel.SystemsList.Count >= CommonFunctionalities.MaxSystemCount))
                 {
                     return false;
                 }

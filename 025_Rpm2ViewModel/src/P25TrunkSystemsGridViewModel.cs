@@ -148,7 +148,7 @@ namespace RPM2_ViewModel
                     // The headroom is the total cap of 512 minus all systems of every type.
                     // Example: with 500 systems of which 40 are P25 trunk, the result is 40 + 12 =
                     // 52.
-                    int iOtherType = 512 - CurrentPersonalityModel.SystemsList.Count;
+                    int iOtherType = CommonFunctionalities.MaxSystemCount - CurrentPersonalityModel.SystemsList.Count;
                     return CurrentPersonalityModel.GetSystems<P25TrunkSystemModel>().Count + iOtherType;
                 }
                 // The result is 0 when either the P25 trunk list or the overall system list is
@@ -164,7 +164,7 @@ namespace RPM2_ViewModel
             {
                 // This returns true while more systems may be added and false once the total
                 // across all types reaches 512, so the value reads as "can add" despite its name.
-                if (CurrentPersonalityModel.SystemsList != null && CurrentPersonalityModel.SystemsList.Count >= 512)
+                if (CurrentPersonalityModel.SystemsList != null && CurrentPersonalityModel.SystemsList.Count >= CommonFunctionalities.MaxSystemCount)
                     return false;
                 else
                     return true;

@@ -493,7 +493,7 @@ namespace RPM2_ViewModel
             // The limit is checked twice: the personality must be under 512 systems now, and the
             // copies must still fit. With 510 systems, 2 selected copies give 512 and are allowed,
             // while 3 give 513 and the whole request is refused.
-            if ((CurrentPersonalityModel.SystemsList.Count < 512) && (CurrentPersonalityModel.SystemsList.Count + _selectedSystems.Count <= 512))
+            if ((CurrentPersonalityModel.SystemsList.Count < CommonFunctionalities.MaxSystemCount) && (CurrentPersonalityModel.SystemsList.Count + _selectedSystems.Count <= CommonFunctionalities.MaxSystemCount))
             {
                 CancellationToken none = CancellationToken.None;
                 // Duplication runs on a worker thread. The continuation runs whether that work
@@ -1045,7 +1045,7 @@ namespace RPM2_ViewModel
             {
                 // This property is false once there are 512 or more systems and true below that,
                 // which makes it usable directly as an "add allowed" flag.
-                if (CurrentPersonalityModel.SystemsList != null && CurrentPersonalityModel.SystemsList.Count >= 512)
+                if (CurrentPersonalityModel.SystemsList != null && CurrentPersonalityModel.SystemsList.Count >= CommonFunctionalities.MaxSystemCount)
                 {
                     return false;
                 }
