@@ -329,7 +329,7 @@ namespace RPM2_ViewModel
             {
                 // The generated names are "SITE" followed by 4 digits, with 512 as the upper
                 // bound, which matches the list limit. An empty list always starts at "SITE0001".
-                uniqueName = CommonFunctionalities.GetUniqueName(SiteCollection, strSuffix, 4, 512);
+                uniqueName = CommonFunctionalities.GetUniqueName(SiteCollection, strSuffix, 4, CommonFunctionalities.MaxSiteListChannelCount);
             }
             else
             {
@@ -703,7 +703,7 @@ namespace RPM2_ViewModel
                     // The whole selection must fit within 512 sites in total. For example, 500
                     // existing sites plus 13 selected is refused up front, while 500 plus 12 is
                     // accepted.
-                    if (SelectedSites.Count <= 512 && (SelectedSites.Count + totalcount) <= 512)
+                    if (SelectedSites.Count <= CommonFunctionalities.MaxSiteListChannelCount && (SelectedSites.Count + totalcount) <= CommonFunctionalities.MaxSiteListChannelCount)
                     {
                         CancellationToken ct = CancellationToken.None;
                         // The copy runs on a worker thread, and each new site is added through the
@@ -783,7 +783,7 @@ namespace RPM2_ViewModel
             {
                 // This returns true while more sites may be added, and false once 512 or more are
                 // present.
-                if (SiteCollection != null && _sites.Count >= 512)
+                if (SiteCollection != null && _sites.Count >= CommonFunctionalities.MaxSiteListChannelCount)
                 {
                     return false;
                 }
@@ -1366,7 +1366,7 @@ namespace RPM2_ViewModel
                 // because the site count grows as copies are added.
                 foreach (Site selectedSite in selectedSites)
                 {
-                    if (_sites.Count < 512 && selectedSite.IsDeleteDuplicateAllowed)
+                    if (_sites.Count < CommonFunctionalities.MaxSiteListChannelCount && selectedSite.IsDeleteDuplicateAllowed)
                     {
                         siteModel = CurrentPersonalityModel.DuplicateListItem<SiteModel>(CurrentSiteListModel, selectedSite.CurrentSiteModel, ImportViewModel.ImportInitiated) as SiteModel;
                         site = new Site(siteModel);

@@ -842,13 +842,13 @@ namespace RPM2_ViewModel
                     // and the lower indexes never shift during removal. For example, 700 items
                     // lead to removal of indexes 699 to 512: that is 188 removals, leaving 512
                     // items.
-                    if (i >= 512)
+                    if (i >= RPM2_Utilities.CommonFunctionalities.MaxSiteListChannelCount)
                     {
                         do
                         {
                             CurrentPersonalityModel.RemoveListItems<SiteModel>(newSite, newSite.ListItem[i]);
                             i--;
-                        } while (i >= 512);
+                        } while (i >= RPM2_Utilities.CommonFunctionalities.MaxSiteListChannelCount);
                     }
                 }
                 if (ImportViewModel.ImportInitiated)
