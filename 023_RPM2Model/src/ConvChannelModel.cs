@@ -1027,7 +1027,7 @@ namespace RPM2_Model
 					_longName = _longName.ToUpper();
 					// A name longer than 16 characters raises an error, but checking continues. A
 					// later error on the same field may then also be set.
-					if (_longName.Length > 16)
+					if (_longName.Length > CommonFunctionalities.LongNameLength)
 					{
 						this.SetDataError("LongName", string.Format(Translate.Translate("LongName").ToString()), "txtLongName", false);
 					}

@@ -1183,7 +1183,7 @@ namespace RPM2_Model
 
                     // A name over 16 characters sets the length error but keeps going. A later
                     // LongName error can then overwrite it under the same property.
-                    if (this._longName.Length > 16)
+                    if (this._longName.Length > CommonFunctionalities.LongNameLength)
                     {
                         SetDataError("LongName", string.Format(Translate.Translate("LongName").ToString()), "txtLongName", false, "");
                     }

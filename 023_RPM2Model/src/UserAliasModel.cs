@@ -76,7 +76,7 @@ namespace RPM2_Model
 
                     // The length is checked after trimming, so surrounding spaces do not count
                     // toward the 16-character limit.
-                    if (_longName.Length > 16)
+                    if (_longName.Length > CommonFunctionalities.LongNameLength)
                     {
                         SetDataError("LongName", string.Format(Translate.Translate("LongName").ToString()), "txtLongName");
                     }
