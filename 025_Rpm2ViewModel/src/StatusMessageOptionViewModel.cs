@@ -377,7 +377,7 @@ namespace RPM2_ViewModel
             bool value = true;
            
 
-            if (!this.bRule.ValidateUnitId(ErrunitId, 1, 247 ))
+            if (!this.bRule.ValidateUnitId(ErrunitId, ID_MIN, ID_MAX ))
             {
                 SetDataError("Id", String.Format(Translate.Translate("StatusIdToolTip").ToString()), "Status ID", "StatusGrid", ref *hasError);
                 value = false;
@@ -424,7 +424,7 @@ namespace RPM2_ViewModel
         public unsafe void ErrorValidationForMessageId(Int32 ErrunitId, bool* hasError)
         {
 
-            if (!this.bRule.ValidateUnitId(ErrunitId, 1, 247))
+            if (!this.bRule.ValidateUnitId(ErrunitId, ID_MIN, ID_MAX))
             {
                 SetDataError("Id", String.Format(Translate.Translate("StatusIdToolTip").ToString()), "Message ID", "MessageGrid", ref *hasError);
             }
