@@ -182,7 +182,7 @@ namespace RPM2_ViewModel
         /// </summary>
         public void ValidateMessageCharacters(int characterCount)
         {
-            SetFieldDataError("Message", characterCount > 1500 ? Translate.Translate("CharCountExceed").ToString() : null);
+            SetFieldDataError("Message", characterCount > MAX_CHARACTERS_COUNT ? Translate.Translate("CharCountExceed").ToString() : null);
         }
 
         /// <summary>

@@ -21,8 +21,7 @@ namespace RPM2_ViewModel
     public class RadioTextLinkMessagesViewModel : ErrorModelBase
     {
         /// <summary>
-        /// Shared character limit for canned, form and reply messages together. The update methods
-        /// compare against the literal 1500 instead of this field.
+        /// Shared character limit for canned, form and reply messages together.
         /// </summary>
         private static int MAX_CHARACTERS_COUNT = 1500;
 
@@ -703,7 +702,7 @@ namespace RPM2_ViewModel
                         int remainCharCount = (GetAllMsgCharacterCount() - _selectedCannedMessages[0].Message.Length);
                         // The limit is inclusive: a combined total of exactly 1500 characters is
                         // accepted.
-                        if (CurrentRadioTextLinkViewModel.TextLinkCannedMessage.Length + remainCharCount > 1500)
+                        if (CurrentRadioTextLinkViewModel.TextLinkCannedMessage.Length + remainCharCount > MAX_CHARACTERS_COUNT)
                         {
                             RPMMessageBox.Show(Translate.Translate.Translate("CharCountExceed").ToString(), "", MessageBoxButton.OK);
                         }
@@ -910,7 +909,7 @@ namespace RPM2_ViewModel
                         // the text composed from the four lines and button counts, not of any
                         // single field.
                         int remainCharCount = GetAllMsgCharacterCount() - _selectedFormMessages[0].Message.Length;
-                        if (BuildMsgTextFromFields().Length + remainCharCount > 1500)
+                        if (BuildMsgTextFromFields().Length + remainCharCount > MAX_CHARACTERS_COUNT)
                         {
                             RPMMessageBox.Show(Translate.Translate.Translate("CharCountExceed").ToString(), "", MessageBoxButton.OK);
                         }
@@ -1213,7 +1212,7 @@ namespace RPM2_ViewModel
                     if (_selectedReplyMessages is object && _selectedReplyMessages.Count == 1)
                     {
                         int remainCharCount = GetAllMsgCharacterCount() - _selectedReplyMessages[0].Message.Length;
-                        if (CurrentRadioTextLinkViewModel.TextLinkReplyMessage.Length + remainCharCount > 1500)
+                        if (CurrentRadioTextLinkViewModel.TextLinkReplyMessage.Length + remainCharCount > MAX_CHARACTERS_COUNT)
                         {
                             RPMMessageBox.Show(Translate.Translate.Translate("CharCountExceed").ToString(), "", MessageBoxButton.OK);
                         }
