@@ -39,7 +39,7 @@ namespace RPM2_ViewModel
                 _radioTxtLinkIPAddr[1] =  0.ToString();
                 _radioTxtLinkIPAddr[2] =  0.ToString();
                 _radioTxtLinkIPAddr[3] =  0.ToString();
-                _radioTxtLinkUDPPort = (1027).ToString();
+                _radioTxtLinkUDPPort = _UDPPortVal.ToString();
             }
 
             catch
