@@ -38,14 +38,14 @@ internal sealed partial class Module1
     internal unsafe static CDisplaySettings* ldd(CDisplaySettings* b, CDisplaySettings* source)
     {
         CStringAssign((be*)((byte*)b + 4), (be*)((byte*)source + 4));
-        *(byte*)((byte*)b + 8) = *(byte*)((byte*)source + 8);
+        *((byte*)b + 8) = *((byte*)source + 8);
         *(double*)((byte*)b + 16) = *(double*)((byte*)source + 16);
-        *(byte*)((byte*)b + 24) = *(byte*)((byte*)source + 24);
-        *(byte*)((byte*)b + 25) = *(byte*)((byte*)source + 25);
+        *((byte*)b + 24) = *((byte*)source + 24);
+        *((byte*)b + 25) = *((byte*)source + 25);
         CStringAssign((be*)((byte*)b + 28), (be*)((byte*)source + 28));
         *(int*)((byte*)b + 32) = *(int*)((byte*)source + 32);
         CStringAssign((be*)((byte*)b + 36), (be*)((byte*)source + 36));
-        *(byte*)((byte*)b + 40) = *(byte*)((byte*)source + 40);
+        *((byte*)b + 40) = *((byte*)source + 40);
         *(double*)((byte*)b + 48) = *(double*)((byte*)source + 48);
         CStringAssign((be*)((byte*)b + 56), (be*)((byte*)source + 56));
         CStringAssign((be*)((byte*)b + 60), (be*)((byte*)source + 60));
@@ -69,88 +69,88 @@ internal sealed partial class Module1
 
     internal unsafe static byte lde(CAccessoryDevice* b)
     {
-        return *(byte*)((byte*)b + 4);
+        return *((byte*)b + 4);
     }
 
     internal unsafe static void ldf(CAccessoryDevice* b, byte val)
     {
-        *(byte*)((byte*)b + 4) = val;
+        *((byte*)b + 4) = val;
     }
 
     internal unsafe static byte ldg(CAccessoryDevice* b)
     {
-        return *(byte*)((byte*)b + 5);
+        return *((byte*)b + 5);
     }
 
     internal unsafe static void ldh(CAccessoryDevice* b, byte val)
     {
-        *(byte*)((byte*)b + 5) = val;
+        *((byte*)b + 5) = val;
     }
 
     internal unsafe static byte ldi(CAccessoryDevice* b)
     {
-        return *(byte*)((byte*)b + 6);
+        return *((byte*)b + 6);
     }
 
     internal unsafe static void ldj(CAccessoryDevice* b, byte val)
     {
-        *(byte*)((byte*)b + 6) = val;
+        *((byte*)b + 6) = val;
     }
 
     internal unsafe static byte ldk(CAccessoryDevice* b)
     {
-        return *(byte*)((byte*)b + 7);
+        return *((byte*)b + 7);
     }
 
     internal unsafe static void ldl(CAccessoryDevice* b, byte val)
     {
-        *(byte*)((byte*)b + 7) = val;
+        *((byte*)b + 7) = val;
     }
 
     internal unsafe static byte ldm(CAccessoryDevice* b)
     {
-        return *(byte*)((byte*)b + 8);
+        return *((byte*)b + 8);
     }
 
     internal unsafe static void ldn(CAccessoryDevice* b, byte val)
     {
-        *(byte*)((byte*)b + 8) = val;
+        *((byte*)b + 8) = val;
     }
 
     internal unsafe static byte ldo(CAccessoryDevice* b)
     {
-        return *(byte*)((byte*)b + 9);
+        return *((byte*)b + 9);
     }
 
     internal unsafe static void ldp(CAccessoryDevice* b, byte val)
     {
-        *(byte*)((byte*)b + 9) = val;
+        *((byte*)b + 9) = val;
     }
 
     internal unsafe static byte ldq(CAccessoryDevice* b)
     {
-        return *(byte*)((byte*)b + 10);
+        return *((byte*)b + 10);
     }
 
     internal unsafe static void ldr(CAccessoryDevice* b, byte val)
     {
-        *(byte*)((byte*)b + 10) = val;
+        *((byte*)b + 10) = val;
     }
 
     internal unsafe static byte lds(CAccessoryDevice* b)
     {
-        return *(byte*)((byte*)b + 11);
+        return *((byte*)b + 11);
     }
 
     internal unsafe static void ldt(CAccessoryDevice* b, byte val)
     {
-        *(byte*)((byte*)b + 11) = val;
+        *((byte*)b + 11) = val;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool ldu(CAccessoryDevice* b)
     {
-        return *(byte*)((byte*)b + 12) != 0;
+        return *((byte*)b + 12) != 0;
     }
 
     internal unsafe static void ldv(CAccessoryDevice* b, [MarshalAs(UnmanagedType.U1)] bool value)
@@ -171,7 +171,7 @@ internal sealed partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool ldy(CAccessoryDevice* b)
     {
-        return *(byte*)((byte*)b + 20) != 0;
+        return *((byte*)b + 20) != 0;
     }
 
     internal unsafe static void ldz(CAccessoryDevice* b, [MarshalAs(UnmanagedType.U1)] bool value)
@@ -185,67 +185,67 @@ internal sealed partial class Module1
     /// </summary>
     internal unsafe static CAccessoryDevice* lec(CAccessoryDevice* b, CAccessoryDevice* source)
     {
-        *(byte*)((byte*)b + 4) = *(byte*)((byte*)source + 4);
-        *(byte*)((byte*)b + 5) = *(byte*)((byte*)source + 5);
-        *(byte*)((byte*)b + 6) = *(byte*)((byte*)source + 6);
-        *(byte*)((byte*)b + 7) = *(byte*)((byte*)source + 7);
-        *(byte*)((byte*)b + 8) = *(byte*)((byte*)source + 8);
-        *(byte*)((byte*)b + 9) = *(byte*)((byte*)source + 9);
-        *(byte*)((byte*)b + 10) = *(byte*)((byte*)source + 10);
-        *(byte*)((byte*)b + 11) = *(byte*)((byte*)source + 11);
-        *(byte*)((byte*)b + 12) = *(byte*)((byte*)source + 12);
+        *((byte*)b + 4) = *((byte*)source + 4);
+        *((byte*)b + 5) = *((byte*)source + 5);
+        *((byte*)b + 6) = *((byte*)source + 6);
+        *((byte*)b + 7) = *((byte*)source + 7);
+        *((byte*)b + 8) = *((byte*)source + 8);
+        *((byte*)b + 9) = *((byte*)source + 9);
+        *((byte*)b + 10) = *((byte*)source + 10);
+        *((byte*)b + 11) = *((byte*)source + 11);
+        *((byte*)b + 12) = *((byte*)source + 12);
         *(int*)((byte*)b + 16) = *(int*)((byte*)source + 16);
-        *(byte*)((byte*)b + 20) = *(byte*)((byte*)source + 20);
+        *((byte*)b + 20) = *((byte*)source + 20);
         CStringAssign((be*)((byte*)b + 24), (be*)((byte*)source + 24));
         return b;
     }
 
     internal unsafe static byte lee(CMandown* b)
     {
-        return *(byte*)((byte*)b + 4);
+        return *((byte*)b + 4);
     }
 
     internal unsafe static void lef(CMandown* b, byte val)
     {
-        *(byte*)((byte*)b + 4) = val;
+        *((byte*)b + 4) = val;
     }
 
     internal unsafe static byte leg(CMandown* b)
     {
-        return *(byte*)((byte*)b + 5);
+        return *((byte*)b + 5);
     }
 
     internal unsafe static void leh(CMandown* b, byte val)
     {
-        *(byte*)((byte*)b + 5) = val;
+        *((byte*)b + 5) = val;
     }
 
     internal unsafe static byte lei(CMandown* b)
     {
-        return *(byte*)((byte*)b + 6);
+        return *((byte*)b + 6);
     }
 
     internal unsafe static void lej(CMandown* b, byte val)
     {
-        *(byte*)((byte*)b + 6) = val;
+        *((byte*)b + 6) = val;
     }
 
     internal unsafe static byte lek(CMandown* b)
     {
-        return *(byte*)((byte*)b + 7);
+        return *((byte*)b + 7);
     }
 
     internal unsafe static void lel(CMandown* b, byte val)
     {
-        *(byte*)((byte*)b + 7) = val;
+        *((byte*)b + 7) = val;
     }
 
     internal unsafe static CMandown* lem(CMandown* b, CMandown* source)
     {
-        *(byte*)((byte*)b + 4) = *(byte*)((byte*)source + 4);
-        *(byte*)((byte*)b + 5) = *(byte*)((byte*)source + 5);
-        *(byte*)((byte*)b + 6) = *(byte*)((byte*)source + 6);
-        *(byte*)((byte*)b + 7) = *(byte*)((byte*)source + 7);
+        *((byte*)b + 4) = *((byte*)source + 4);
+        *((byte*)b + 5) = *((byte*)source + 5);
+        *((byte*)b + 6) = *((byte*)source + 6);
+        *((byte*)b + 7) = *((byte*)source + 7);
         return b;
     }
 
@@ -267,7 +267,7 @@ internal sealed partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool lep(CVoiceAnnunciation* b)
     {
-        return *(byte*)((byte*)b + 16) != 0;
+        return *((byte*)b + 16) != 0;
     }
 
     internal unsafe static void leq(CVoiceAnnunciation* b, [MarshalAs(UnmanagedType.U1)] bool val)
@@ -278,7 +278,7 @@ internal sealed partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool ler(CVoiceAnnunciation* b)
     {
-        return *(byte*)((byte*)b + 17) != 0;
+        return *((byte*)b + 17) != 0;
     }
 
     internal unsafe static void les(CVoiceAnnunciation* b, [MarshalAs(UnmanagedType.U1)] bool val)
@@ -289,7 +289,7 @@ internal sealed partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool leu(CVoiceAnnunciation* b)
     {
-        return *(byte*)((byte*)b + 18) != 0;
+        return *((byte*)b + 18) != 0;
     }
 
     internal unsafe static void lev(CVoiceAnnunciation* b, [MarshalAs(UnmanagedType.U1)] bool val)
@@ -299,32 +299,32 @@ internal sealed partial class Module1
 
     internal unsafe static byte lew(CVoiceAnnunciation* b)
     {
-        return *(byte*)((byte*)b + 19);
+        return *((byte*)b + 19);
     }
 
     internal unsafe static void lex(CVoiceAnnunciation* b, byte val)
     {
-        *(byte*)((byte*)b + 19) = val;
+        *((byte*)b + 19) = val;
     }
 
     internal unsafe static byte ley(CVoiceAnnunciation* b)
     {
-        return *(byte*)((byte*)b + 20);
+        return *((byte*)b + 20);
     }
 
     internal unsafe static void lez(CVoiceAnnunciation* b, byte val)
     {
-        *(byte*)((byte*)b + 20) = val;
+        *((byte*)b + 20) = val;
     }
 
     internal unsafe static byte lfa(CVoiceAnnunciation* b)
     {
-        return *(byte*)((byte*)b + 21);
+        return *((byte*)b + 21);
     }
 
     internal unsafe static void lfb(CVoiceAnnunciation* b, byte val)
     {
-        *(byte*)((byte*)b + 21) = val;
+        *((byte*)b + 21) = val;
     }
 
     internal unsafe static uint lfc(CVoiceAnnunciation* b)
@@ -344,12 +344,12 @@ internal sealed partial class Module1
     internal unsafe static CVoiceAnnunciation* lfi(CVoiceAnnunciation* b, CVoiceAnnunciation* source)
     {
         lfj((ms*)((byte*)b + 4), (ms*)((byte*)source + 4));
-        *(byte*)((byte*)b + 16) = *(byte*)((byte*)source + 16);
-        *(byte*)((byte*)b + 17) = *(byte*)((byte*)source + 17);
-        *(byte*)((byte*)b + 18) = *(byte*)((byte*)source + 18);
-        *(byte*)((byte*)b + 19) = *(byte*)((byte*)source + 19);
-        *(byte*)((byte*)b + 20) = *(byte*)((byte*)source + 20);
-        *(byte*)((byte*)b + 21) = *(byte*)((byte*)source + 21);
+        *((byte*)b + 16) = *((byte*)source + 16);
+        *((byte*)b + 17) = *((byte*)source + 17);
+        *((byte*)b + 18) = *((byte*)source + 18);
+        *((byte*)b + 19) = *((byte*)source + 19);
+        *((byte*)b + 20) = *((byte*)source + 20);
+        *((byte*)b + 21) = *((byte*)source + 21);
         *(int*)((byte*)b + 24) = *(int*)((byte*)source + 24);
         CStringAssign((be*)((byte*)b + 28), (be*)((byte*)source + 28));
         CStringAssign((be*)((byte*)b + 32), (be*)((byte*)source + 32));
@@ -772,7 +772,7 @@ internal sealed partial class Module1
     /// </summary>
     internal unsafe static int lmy(CRadioFreqRange* b, double InputTxfreq, double* OuputRxfreq)
     {
-        *(double*)OuputRxfreq = InputTxfreq;
+        *OuputRxfreq = InputTxfreq;
         return 1;
     }
 
@@ -880,7 +880,7 @@ internal sealed partial class Module1
     /// </summary>
     internal unsafe static int lrv(CFrequencyRange_ECLIPSE_SUB_BAND_ECLIPSE_700_HI_TYPE* b, double dInputTxfreq, double* dOuputRxfreq)
     {
-        *(double*)dOuputRxfreq = dInputTxfreq - 30.0;
+        *dOuputRxfreq = dInputTxfreq - 30.0;
         return 1;
     }
 
@@ -889,7 +889,7 @@ internal sealed partial class Module1
     /// </summary>
     internal unsafe static int lrx(CFrequencyRange_ECLIPSE_SUB_BAND_ECLIPSE_800_HI_TYPE* b, double dInputTxfreq, double* dOuputRxfreq)
     {
-        *(double*)dOuputRxfreq = dInputTxfreq + 45.0;
+        *dOuputRxfreq = dInputTxfreq + 45.0;
         return 1;
     }
 
@@ -900,10 +900,10 @@ internal sealed partial class Module1
         // Example: with an upper bound of 941.0, 896.0 gives 935.0, while 903.0 would give 942.0,
         // so 903.0 is returned.
         double shifted = dInputTxfreq + 39.0;
-        *(double*)dOuputRxfreq = shifted;
+        *dOuputRxfreq = shifted;
         if (shifted > (uint)*(int*)((byte*)b + 8) / HzPerMHz)
         {
-            *(double*)dOuputRxfreq = dInputTxfreq;
+            *dOuputRxfreq = dInputTxfreq;
         }
         return 1;
     }

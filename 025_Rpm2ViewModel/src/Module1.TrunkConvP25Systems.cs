@@ -163,12 +163,12 @@ internal partial class Module1
     /// </summary>
     internal static unsafe byte hdl(CTrunkSystem* b)
     {
-        return *(byte*)((byte*)b + 153L);
+        return *((byte*)b + 153L);
     }
 
     internal static unsafe void hdm(CTrunkSystem* b, byte emerAudio)
     {
-        *(byte*)((byte*)b + 153L) = emerAudio;
+        *((byte*)b + 153L) = emerAudio;
     }
 
     /// <summary>
@@ -176,32 +176,32 @@ internal partial class Module1
     /// </summary>
     internal static unsafe byte hdn(CTrunkSystem* b)
     {
-        return *(byte*)((byte*)b + 152L);
+        return *((byte*)b + 152L);
     }
 
     internal static unsafe void hdo(CTrunkSystem* b, byte val)
     {
-        *(byte*)((byte*)b + 152L) = val;
+        *((byte*)b + 152L) = val;
     }
 
     internal static unsafe byte hdp(CTrunkSystem* b)
     {
-        return *(byte*)((byte*)b + 154L);
+        return *((byte*)b + 154L);
     }
 
     internal static unsafe void hdq(CTrunkSystem* b, byte emerDis)
     {
-        *(byte*)((byte*)b + 154L) = emerDis;
+        *((byte*)b + 154L) = emerDis;
     }
 
     internal static unsafe byte hdr(CTrunkSystem* b)
     {
-        return *(byte*)((byte*)b + 155L);
+        return *((byte*)b + 155L);
     }
 
     internal static unsafe void hds(CTrunkSystem* b, byte power)
     {
-        *(byte*)((byte*)b + 155L) = power;
+        *((byte*)b + 155L) = power;
     }
 
     /// <summary>
@@ -269,32 +269,32 @@ internal partial class Module1
     /// </summary>
     internal static unsafe byte her(CTrunkSystem* b)
     {
-        return *(byte*)((byte*)b + 212L);
+        return *((byte*)b + 212L);
     }
 
     internal static unsafe void hes(CTrunkSystem* b, byte scanAll)
     {
-        *(byte*)((byte*)b + 212L) = scanAll;
+        *((byte*)b + 212L) = scanAll;
     }
 
     internal static unsafe byte het(CTrunkSystem* b)
     {
-        return *(byte*)((byte*)b + 213L);
+        return *((byte*)b + 213L);
     }
 
     internal static unsafe void heu(CTrunkSystem* b, byte proSound)
     {
-        *(byte*)((byte*)b + 213L) = proSound;
+        *((byte*)b + 213L) = proSound;
     }
 
     internal static unsafe byte hfc(CTrunkSystem* b)
     {
-        return *(byte*)((byte*)b + 224L);
+        return *((byte*)b + 224L);
     }
 
     internal static unsafe void hfd(CTrunkSystem* b, byte tx)
     {
-        *(byte*)((byte*)b + 224L) = tx;
+        *((byte*)b + 224L) = tx;
     }
 
     /// <summary>
@@ -418,12 +418,12 @@ internal partial class Module1
     /// </summary>
     internal static unsafe byte hga(CExtAddSystem* b)
     {
-        return *(byte*)((byte*)b + 281L);
+        return *((byte*)b + 281L);
     }
 
     internal static unsafe void hgb(CExtAddSystem* b, byte tmr)
     {
-        *(byte*)((byte*)b + 281L) = tmr;
+        *((byte*)b + 281L) = tmr;
     }
 
     /// <summary>
@@ -479,22 +479,22 @@ internal partial class Module1
 
     internal static unsafe byte hgo(CP25TrkSystem* b)
     {
-        return *(byte*)((byte*)b + 304L);
+        return *((byte*)b + 304L);
     }
 
     internal static unsafe void hgp(CP25TrkSystem* b, byte pst)
     {
-        *(byte*)((byte*)b + 304L) = pst;
+        *((byte*)b + 304L) = pst;
     }
 
     internal static unsafe byte hgq(CP25TrkSystem* b)
     {
-        return *(byte*)((byte*)b + 305L);
+        return *((byte*)b + 305L);
     }
 
     internal static unsafe void hgr(CP25TrkSystem* b, byte type)
     {
-        *(byte*)((byte*)b + 305L) = type;
+        *((byte*)b + 305L) = type;
     }
 
     internal static unsafe int hgs(CP25TrkSystem* b)
@@ -523,32 +523,32 @@ internal partial class Module1
 
     internal static unsafe byte hgw(CP25TrkSystem* b)
     {
-        return *(byte*)((byte*)b + 316L);
+        return *((byte*)b + 316L);
     }
 
     internal static unsafe void hgx(CP25TrkSystem* b, byte ch)
     {
-        *(byte*)((byte*)b + 316L) = ch;
+        *((byte*)b + 316L) = ch;
     }
 
     internal static unsafe byte hgy(CP25TrkSystem* b)
     {
-        return *(byte*)((byte*)b + 317L);
+        return *((byte*)b + 317L);
     }
 
     internal static unsafe void hgz(CP25TrkSystem* b, byte id)
     {
-        *(byte*)((byte*)b + 317L) = id;
+        *((byte*)b + 317L) = id;
     }
 
     internal static unsafe byte hha(CP25TrkSystem* b)
     {
-        return *(byte*)((byte*)b + 328L);
+        return *((byte*)b + 328L);
     }
 
     internal static unsafe void hhb(CP25TrkSystem* b, byte tmr)
     {
-        *(byte*)((byte*)b + 328L) = tmr;
+        *((byte*)b + 328L) = tmr;
     }
 
     /// <summary>
@@ -557,22 +557,22 @@ internal partial class Module1
     /// </summary>
     internal static unsafe byte hhc(CP25TrkSystem* b)
     {
-        return *(byte*)((byte*)b + 504L);
+        return *((byte*)b + 504L);
     }
 
     internal static unsafe void hhd(CP25TrkSystem* b, byte max)
     {
-        *(byte*)((byte*)b + 504L) = max;
+        *((byte*)b + 504L) = max;
     }
 
     internal static unsafe byte hhe(CP25TrkSystem* b)
     {
-        return *(byte*)((byte*)b + 505L);
+        return *((byte*)b + 505L);
     }
 
     internal static unsafe void hhf(CP25TrkSystem* b, byte min)
     {
-        *(byte*)((byte*)b + 505L) = min;
+        *((byte*)b + 505L) = min;
     }
 
     internal static unsafe int hhg(CP25TrkSystem* b)
@@ -666,12 +666,12 @@ internal partial class Module1
 
     internal static unsafe byte hia(CP25TrkSystem* b)
     {
-        return *(byte*)((byte*)b + 352L);
+        return *((byte*)b + 352L);
     }
 
     internal static unsafe void hib(CP25TrkSystem* b, byte req)
     {
-        *(byte*)((byte*)b + 352L) = req;
+        *((byte*)b + 352L) = req;
     }
 
     /// <summary>
@@ -709,12 +709,12 @@ internal partial class Module1
 
     internal static unsafe byte hii(CP25TrkSystem* b)
     {
-        return *(byte*)((byte*)b + 368L);
+        return *((byte*)b + 368L);
     }
 
     internal static unsafe void hij(CP25TrkSystem* b, byte spc)
     {
-        *(byte*)((byte*)b + 368L) = spc;
+        *((byte*)b + 368L) = spc;
     }
 
     /// <summary>
@@ -994,12 +994,12 @@ internal partial class Module1
 
     internal static unsafe byte hkr(CP25TrkSystem* b)
     {
-        return *(byte*)((byte*)b + 496L);
+        return *((byte*)b + 496L);
     }
 
     internal static unsafe void hks(CP25TrkSystem* b, byte val)
     {
-        *(byte*)((byte*)b + 496L) = val;
+        *((byte*)b + 496L) = val;
     }
 
     internal static unsafe int hkt(CP25TrkSystem* b)
@@ -1037,12 +1037,12 @@ internal partial class Module1
 
     internal static unsafe byte hkz(CP25TrkSystem* b)
     {
-        return *(byte*)((byte*)b + 520L);
+        return *((byte*)b + 520L);
     }
 
     internal static unsafe void hla(CP25TrkSystem* b, byte AdvP25UserLogin)
     {
-        *(byte*)((byte*)b + 520L) = AdvP25UserLogin;
+        *((byte*)b + 520L) = AdvP25UserLogin;
     }
 
     internal static unsafe int hld(CP25TrkSystem* b)
@@ -1057,12 +1057,12 @@ internal partial class Module1
 
     internal static unsafe byte hlf(CP25TrkSystem* b)
     {
-        return *(byte*)((byte*)b + 536L);
+        return *((byte*)b + 536L);
     }
 
     internal static unsafe void hlg(CP25TrkSystem* b, byte rttRetries)
     {
-        *(byte*)((byte*)b + 536L) = rttRetries;
+        *((byte*)b + 536L) = rttRetries;
     }
 
     /// <summary>
@@ -1071,12 +1071,12 @@ internal partial class Module1
     /// </summary>
     internal static unsafe byte hlh(CP25TrkSystem* b)
     {
-        return *(byte*)((byte*)b + 537L);
+        return *((byte*)b + 537L);
     }
 
     internal static unsafe void hli(CP25TrkSystem* b, byte erttRetries)
     {
-        *(byte*)((byte*)b + 537L) = erttRetries;
+        *((byte*)b + 537L) = erttRetries;
     }
 
     internal static unsafe int hlj(CP25TrkSystem* b)
@@ -1095,62 +1095,62 @@ internal partial class Module1
     /// </summary>
     internal static unsafe byte hll(CConvSystem* b)
     {
-        return *(byte*)((byte*)b + 152L);
+        return *((byte*)b + 152L);
     }
 
     internal static unsafe void hlm(CConvSystem* b, byte t99wcg)
     {
-        *(byte*)((byte*)b + 152L) = t99wcg;
+        *((byte*)b + 152L) = t99wcg;
     }
 
     internal static unsafe byte hln(CConvSystem* b)
     {
-        return *(byte*)((byte*)b + 153L);
+        return *((byte*)b + 153L);
     }
 
     internal static unsafe void hlo(CConvSystem* b, byte t99Super)
     {
-        *(byte*)((byte*)b + 153L) = t99Super;
+        *((byte*)b + 153L) = t99Super;
     }
 
     internal static unsafe byte hlp(CConvSystem* b)
     {
-        return *(byte*)((byte*)b + 154L);
+        return *((byte*)b + 154L);
     }
 
     internal static unsafe void hlq(CConvSystem* b, byte t99Grp)
     {
-        *(byte*)((byte*)b + 154L) = t99Grp;
+        *((byte*)b + 154L) = t99Grp;
     }
 
     internal static unsafe byte hlr(CConvSystem* b)
     {
-        return *(byte*)((byte*)b + 155L);
+        return *((byte*)b + 155L);
     }
 
     internal static unsafe void hls(CConvSystem* b, byte t99IndvDec)
     {
-        *(byte*)((byte*)b + 155L) = t99IndvDec;
+        *((byte*)b + 155L) = t99IndvDec;
     }
 
     internal static unsafe byte hlt(CConvSystem* b)
     {
-        return *(byte*)((byte*)b + 156L);
+        return *((byte*)b + 156L);
     }
 
     internal static unsafe void hlu(CConvSystem* b, byte t99QuickCall)
     {
-        *(byte*)((byte*)b + 156L) = t99QuickCall;
+        *((byte*)b + 156L) = t99QuickCall;
     }
 
     internal static unsafe byte hlv(CConvSystem* b)
     {
-        return *(byte*)((byte*)b + 157L);
+        return *((byte*)b + 157L);
     }
 
     internal static unsafe void hlw(CConvSystem* b, byte DTMF)
     {
-        *(byte*)((byte*)b + 157L) = DTMF;
+        *((byte*)b + 157L) = DTMF;
     }
 
     internal static unsafe ushort hlx(CConvSystem* b)
@@ -1165,12 +1165,12 @@ internal partial class Module1
 
     internal static unsafe byte hmd(CConvSystem* b)
     {
-        return *(byte*)((byte*)b + 168L);
+        return *((byte*)b + 168L);
     }
 
     internal static unsafe void hme(CConvSystem* b, byte seq)
     {
-        *(byte*)((byte*)b + 168L) = seq;
+        *((byte*)b + 168L) = seq;
     }
 
     internal static unsafe ushort hmf(CConvSystem* b)
@@ -1185,12 +1185,12 @@ internal partial class Module1
 
     internal static unsafe byte hmh(CConvSystem* b)
     {
-        return *(byte*)((byte*)b + 172L);
+        return *((byte*)b + 172L);
     }
 
     internal static unsafe void hmi(CConvSystem* b, byte sel)
     {
-        *(byte*)((byte*)b + 172L) = sel;
+        *((byte*)b + 172L) = sel;
     }
 
     internal static unsafe ushort hmj(CConvSystem* b)
@@ -1205,12 +1205,12 @@ internal partial class Module1
 
     internal static unsafe byte hml(CConvSystem* b)
     {
-        return *(byte*)((byte*)b + 176L);
+        return *((byte*)b + 176L);
     }
 
     internal static unsafe void hmm(CConvSystem* b, byte talkAround)
     {
-        *(byte*)((byte*)b + 176L) = talkAround;
+        *((byte*)b + 176L) = talkAround;
     }
 
     /// <summary>
@@ -1222,22 +1222,22 @@ internal partial class Module1
         // The shared base fields are copied through CSystemAssign before the conventional-only fields are
         // overwritten below.
         CSystemAssign((CSystem*)b, (CSystem*)source);
-        *(byte*)((byte*)b + 152L) = *(byte*)((byte*)source + 152L);
-        *(byte*)((byte*)b + 153L) = *(byte*)((byte*)source + 153L);
-        *(byte*)((byte*)b + 154L) = *(byte*)((byte*)source + 154L);
-        *(byte*)((byte*)b + 155L) = *(byte*)((byte*)source + 155L);
-        *(byte*)((byte*)b + 156L) = *(byte*)((byte*)source + 156L);
-        *(byte*)((byte*)b + 157L) = *(byte*)((byte*)source + 157L);
+        *((byte*)b + 152L) = *((byte*)source + 152L);
+        *((byte*)b + 153L) = *((byte*)source + 153L);
+        *((byte*)b + 154L) = *((byte*)source + 154L);
+        *((byte*)b + 155L) = *((byte*)source + 155L);
+        *((byte*)b + 156L) = *((byte*)source + 156L);
+        *((byte*)b + 157L) = *((byte*)source + 157L);
         *(ushort*)((byte*)b + 158L) = *(ushort*)((byte*)source + 158L);
         // The values at 160, 164 and 180 are copied with CStringAssign instead of a raw byte copy, unlike
         // the plain fields around them.
         CStringAssign((ATL.be*)((byte*)b + 160L), (ATL.be*)((byte*)source + 160L));
         CStringAssign((ATL.be*)((byte*)b + 164L), (ATL.be*)((byte*)source + 164L));
-        *(byte*)((byte*)b + 168L) = *(byte*)((byte*)source + 168L);
+        *((byte*)b + 168L) = *((byte*)source + 168L);
         *(ushort*)((byte*)b + 170L) = *(ushort*)((byte*)source + 170L);
-        *(byte*)((byte*)b + 172L) = *(byte*)((byte*)source + 172L);
+        *((byte*)b + 172L) = *((byte*)source + 172L);
         *(ushort*)((byte*)b + 174L) = *(ushort*)((byte*)source + 174L);
-        *(byte*)((byte*)b + 176L) = *(byte*)((byte*)source + 176L);
+        *((byte*)b + 176L) = *((byte*)source + 176L);
         // The last copied field. The return of b allows the result to be used in a chained
         // assignment.
         CStringAssign((ATL.be*)((byte*)b + 180L), (ATL.be*)((byte*)source + 180L));
@@ -1276,12 +1276,12 @@ internal partial class Module1
     /// </summary>
     internal static unsafe byte hmv(CP25ConvSystem* b)
     {
-        return *(byte*)((byte*)b + 152L);
+        return *((byte*)b + 152L);
     }
 
     internal static unsafe void hmw(CP25ConvSystem* b, byte DTMF)
     {
-        *(byte*)((byte*)b + 152L) = DTMF;
+        *((byte*)b + 152L) = DTMF;
     }
 
     /// <summary>
@@ -1299,12 +1299,12 @@ internal partial class Module1
 
     internal static unsafe byte hnd(CP25ConvSystem* b)
     {
-        return *(byte*)((byte*)b + 168L);
+        return *((byte*)b + 168L);
     }
 
     internal static unsafe void hne(CP25ConvSystem* b, byte enc)
     {
-        *(byte*)((byte*)b + 168L) = enc;
+        *((byte*)b + 168L) = enc;
     }
 
     /// <summary>
@@ -1332,12 +1332,12 @@ internal partial class Module1
 
     internal static unsafe byte hnj(CP25ConvSystem* b)
     {
-        return *(byte*)((byte*)b + 180L);
+        return *((byte*)b + 180L);
     }
 
     internal static unsafe void hnk(CP25ConvSystem* b, byte sel)
     {
-        *(byte*)((byte*)b + 180L) = sel;
+        *((byte*)b + 180L) = sel;
     }
 
     internal static unsafe int hnl(CP25ConvSystem* b)
@@ -1395,16 +1395,16 @@ internal partial class Module1
     /// </summary>
     internal static unsafe byte hnv(CP25ConvSystem* b)
     {
-        return *(byte*)((byte*)b + 202L);
+        return *((byte*)b + 202L);
     }
 
     internal static unsafe void hnw(CP25ConvSystem* b, byte emerAudio)
     {
-        *(byte*)((byte*)b + 202L) = emerAudio;
+        *((byte*)b + 202L) = emerAudio;
     }
 
     internal static unsafe byte hnx(CP25ConvSystem* b)
     {
-        return *(byte*)((byte*)b + 203L);
+        return *((byte*)b + 203L);
     }
 }
