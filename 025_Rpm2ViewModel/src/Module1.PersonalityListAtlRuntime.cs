@@ -56,7 +56,7 @@ internal static unsafe CPersonality** plz(CPersonality** _First, CPersonality** 
 {
 	int b = (int)(uint)((nint)(sbyte*)_Last - (nint)(sbyte*)_First);
 	memmove((void*)(sbyte*)_Dest, (void*)(sbyte*)_First, (uint)b);
-	return (CPersonality**)((nint)(sbyte*)_Dest + (nint)b);
+	return (CPersonality**)((nint)(sbyte*)_Dest + b);
 }
 internal static unsafe int pma(CPersonality*** _First, CPersonality*** _Last) => *(int*)_Last - *(int*)_First >> 2;
 internal static unsafe sv* pmb(sv* b)
@@ -74,7 +74,7 @@ internal static unsafe CPersonality** pmj(CPersonality** _First, CPersonality** 
 {
 	int b = (int)(uint)((nint)(sbyte*)_Last - (nint)(sbyte*)_First);
 	memmove((void*)(sbyte*)_Dest, (void*)(sbyte*)_First, (uint)b);
-	return (CPersonality**)((nint)(sbyte*)_Dest + (nint)b);
+	return (CPersonality**)((nint)(sbyte*)_Dest + b);
 }
 internal static unsafe void pmk(CPersonality*** _It, CPersonality** _UIt) => *_It = _UIt;
 internal static unsafe tf* pml(tf* b)
@@ -107,7 +107,7 @@ internal static unsafe CPersonality** pnc(CPersonality** _First, CPersonality** 
 {
 	int b = (int)(uint)((nint)(sbyte*)_Last - (nint)(sbyte*)_First);
 	memmove((void*)(sbyte*)_Dest, (void*)(sbyte*)_First, (uint)b);
-	return (CPersonality**)((nint)(sbyte*)_Dest + (nint)b);
+	return (CPersonality**)((nint)(sbyte*)_Dest + b);
 }
 internal static unsafe be* pnd(tk* _Val) => (be*)(sbyte*)_Val;
 internal static unsafe uint pne(sl* b) => 178956970u;
@@ -137,7 +137,7 @@ internal static unsafe int ptd(uint* piResult, uint iLeft, uint iRight)
 	{
 		return -2147024362;
 	}
-	*(uint*)piResult = (uint)qword;
+	*piResult = (uint)qword;
 	return 0;
 }
 internal static unsafe void pte(uint dwExceptionCode, uint dwExceptionFlags) => RaiseException(dwExceptionCode, dwExceptionFlags, 0u, null);
@@ -211,7 +211,7 @@ internal static unsafe bool ptx(CComBSTR* b) => *(int*)(sbyte*)b == 0;
 [System.Runtime.CompilerServices.SpecialName]
 internal static unsafe CComVariant* pve(CComVariant* b, CComVariant* varSrc)
 {
-	*(ushort*)(sbyte*)b = (ushort)0;
+	*(ushort*)(sbyte*)b = 0;
 	int hrCopy = VariantCopy((tagVARIANT*)(sbyte*)b, (tagVARIANT*)(sbyte*)varSrc);
 	// On failure the destination is marked as an error variant holding the failing code before
 	// throwing, so it never holds a half-copied value.
@@ -236,12 +236,12 @@ internal static unsafe void pvg(CComVariant* b, tagVARIANT* pSrc)
 }
 internal static unsafe CNilStringData* pvi(CNilStringData* b)
 {
-	*(int*)(sbyte*)b = (int)0;
-	*(int*)((sbyte*)b + 12) = (int)2;
-	*(int*)((sbyte*)b + 4) = (int)0;
-	*(int*)((sbyte*)b + 8) = (int)0;
-	*(ushort*)((sbyte*)b + 16) = (ushort)0;
-	*(ushort*)((sbyte*)b + 18) = (ushort)0;
+	*(int*)(sbyte*)b = 0;
+	*(int*)((sbyte*)b + 12) = 2;
+	*(int*)((sbyte*)b + 4) = 0;
+	*(int*)((sbyte*)b + 8) = 0;
+	*(ushort*)((sbyte*)b + 16) = 0;
+	*(ushort*)((sbyte*)b + 18) = 0;
 	return b;
 }
 internal static unsafe void pvj(CNilStringData* b, IAtlStringMgr* pMgr) => *(int*)(sbyte*)b = (int)(sbyte*)pMgr;
@@ -287,8 +287,8 @@ internal static unsafe CRegKey* pwd(CRegKey* b, CRegKey* key)
 	uint m_samWOW64 = *(uint*)((sbyte*)key + 4);
 	CAtlTransactionManager* m_pTM = *(CAtlTransactionManager**)((nint)(sbyte*)key + 8);
 	*(int*)(sbyte*)key = (int)((sbyte*)null);
-	*(int*)((sbyte*)key + 4) = (int)0;
-	*(int*)((sbyte*)key + 8) = (int)0 ;
+	*(int*)((sbyte*)key + 4) = 0;
+	*(int*)((sbyte*)key + 8) = 0;
 	*(int*)(sbyte*)b = (int)(sbyte*)m_hKey;
 	*(int*)((sbyte*)b + 4) = (int)m_samWOW64;
 	*(int*)((sbyte*)b + 8) = (int)(sbyte*)m_pTM;
@@ -301,8 +301,8 @@ internal static unsafe HKEY__* pwe(CRegKey* b)
 {
 	HKEY__* hSubKeyValue = *(HKEY__**)(sbyte*)b;
 	*(int*)(sbyte*)b = (int)((sbyte*)null);
-	*(int*)((sbyte*)b + 4) = (int)0;
-	*(int*)((sbyte*)b + 8) = (int)0;
+	*(int*)((sbyte*)b + 4) = 0;
+	*(int*)((sbyte*)b + 8) = 0;
 	return hSubKeyValue;
 }
 /// <summary>
@@ -311,8 +311,8 @@ internal static unsafe HKEY__* pwe(CRegKey* b)
 internal static unsafe void pwf(CRegKey* b, HKEY__* hKey)
 {
 	*(int*)(sbyte*)b = (int)(sbyte*)hKey;
-	*(int*)((sbyte*)b + 4) = (int)0;
-	*(int*)((sbyte*)b + 8) = (int)0 ;
+	*(int*)((sbyte*)b + 4) = 0;
+	*(int*)((sbyte*)b + 8) = 0;
 }
 /// <summary>
 /// Rejects a null or wrongly sized structure, since the size field must be 44, before initializing
@@ -328,7 +328,7 @@ internal static unsafe int pwh(_ATL_WIN_MODULE70* pWinModule)
 	{
 		return -2147024809;
 	}
-	*(int*)((sbyte*)pWinModule + 28) = (int)0;
+	*(int*)((sbyte*)pWinModule + 28) = 0;
 	return pth((CComCriticalSection*)((sbyte*)pWinModule + 4));
 }
 internal static unsafe IAtlStringMgr* pwo(CAtlStringMgr* b) => (IAtlStringMgr*)(sbyte*)b;
@@ -388,7 +388,7 @@ internal static unsafe int pxk(uint* ptResult, uint tLeft, uint tRight)
 	{
 		return -2147024362;
 	}
-	*(uint*)ptResult = checked(tLeft + tRight);
+	*ptResult = checked(tLeft + tRight);
 	return 0;
 }
 internal static unsafe ww* pxl(ww* b, char* pszCategoryName) => b;
@@ -423,7 +423,7 @@ internal static unsafe int pyi(uint* ptResult, uint tLeft, uint tRight)
 	{
 		return -2147024362;
 	}
-	*(uint*)ptResult = checked(tLeft + tRight);
+	*ptResult = checked(tLeft + tRight);
 	return 0;
 }
 internal static unsafe int pyj(int* ptResult, int tLeft, int tRight)
@@ -499,7 +499,7 @@ internal static unsafe Guid ToManagedGuid(_GUID* guid)
 {
 	// Builds the managed Guid field by field from the native 16-byte layout: 4-byte, two 2-byte,
 	// then eight single bytes.
-	Guid result = new Guid(*(uint*)guid, (ushort)(*(ushort*)((sbyte*)guid + 4)), (ushort)(*(ushort*)((sbyte*)guid + 6)), (byte)(*(sbyte*)((sbyte*)guid + 8)), (byte)(*(sbyte*)((sbyte*)guid + 9)), (byte)(*(sbyte*)((sbyte*)guid + 10)), (byte)(*(sbyte*)((sbyte*)guid + 11)), (byte)(*(sbyte*)((sbyte*)guid + 12)), (byte)(*(sbyte*)((sbyte*)guid + 13)), (byte)(*(sbyte*)((sbyte*)guid + 14)), (byte)(*(sbyte*)((sbyte*)guid + 15)));
+	Guid result = new Guid(*(uint*)guid, *(ushort*)((sbyte*)guid + 4), *(ushort*)((sbyte*)guid + 6), (byte)(*((sbyte*)guid + 8)), (byte)(*((sbyte*)guid + 9)), (byte)(*((sbyte*)guid + 10)), (byte)(*((sbyte*)guid + 11)), (byte)(*((sbyte*)guid + 12)), (byte)(*((sbyte*)guid + 13)), (byte)(*((sbyte*)guid + 14)), (byte)(*((sbyte*)guid + 15)));
 	return result;
 }
 [return: MarshalAs(UnmanagedType.U1)]
@@ -529,7 +529,7 @@ internal static unsafe int qor(void* cookie)
 internal static bool qou()
 {
 	int result;
-	if ((qos() && !gcy) || (qot() && !gdf && (int)__scrt_current_native_startup_state == 0))
+	if ((qos() && !gcy) || (qot() && !gdf && __scrt_current_native_startup_state == 0))
 	{
 		result = 1;
 	}
@@ -544,10 +544,10 @@ internal static bool qov() => gcw;
 internal static void qox() => gda = 0;
 internal static void qoy() => gcu = 0;
 internal static void qoz() => gdd = false;
-internal static void qpa() => gde = (Progress)0;
-internal static void qpb() => gdb = (Progress)0;
-internal static void qpc() => gcs = (Progress)0;
-internal static void qpd() => gcv = (Progress)0;
+internal static void qpa() => gde = 0;
+internal static void qpb() => gdb = 0;
+internal static void qpc() => gcs = 0;
+internal static void qpd() => gcv = 0;
 [System.Security.SecuritySafeCritical]
 internal static unsafe void InitializeDefaultAppDomain(LanguageSupport* b)
 {
@@ -573,7 +573,7 @@ internal static unsafe int qpm(void* cookie)
 	if (gdc)
 	{
 		_cexit();
-		__scrt_current_native_startup_state = (__scrt_native_startup_state)0;
+		__scrt_current_native_startup_state = 0;
 		gdc = false;
 	}
 	gdf = false;
@@ -691,7 +691,7 @@ internal static ValueType qpy()
 {
 	if (gdr != 0)
 	{
-		return (ValueType)GCHandle.FromIntPtr(new IntPtr(gdr));
+		return GCHandle.FromIntPtr(new IntPtr(gdr));
 	}
 	return null;
 }
