@@ -562,7 +562,7 @@ internal static unsafe void* CMultipleRadioProsoundOpts_Delete(CMultipleRadioPro
         else {
             // The size passed is 20 bytes. That covers the last copied field, the ushort at 16-17,
             // rounded up to a multiple of 4.
-            delete(self, (uint)20);
+            delete(self, 20);
         }
     }
     // self is returned even after it was freed. When bit 1 was set, the caller must treat the

@@ -9,7 +9,7 @@ using System.Runtime.InteropServices;
         /// </summary>
         internal static unsafe CT99* GetType99Table(CType99Opts* b, int index)
         {
-            return (CT99*)((ulong)((long)b) + (ulong)((long)index * 40L + 8L));
+            return (CT99*)((ulong)((long)b) + (ulong)(index * 40L + 8L));
         }
 
         internal static unsafe void SetType99Table(CType99Opts* b, int index, CT99* t99Table)
@@ -17,7 +17,7 @@ using System.Runtime.InteropServices;
             // The entry is overwritten through qrl rather than a raw byte copy, so whatever qrl
             // does for a CT99 assignment applies here. The offset arithmetic must stay identical
             // to GetType99Table or reads and writes address different entries.
-            Module1.qrl((CT99*)((ulong)((long)b) + (ulong)((long)index * 40L + 8L)), t99Table);
+            Module1.qrl((CT99*)((ulong)((long)b) + (ulong)(index * 40L + 8L)), t99Table);
         }
 
         /// <summary>
@@ -202,7 +202,7 @@ using System.Runtime.InteropServices;
             }
             else
             {
-                result = (int)(*(ushort*)((ulong)((long)b) + 20UL));
+                result = *(ushort*)((ulong)((long)b) + 20UL);
             }
             return result;
         }
