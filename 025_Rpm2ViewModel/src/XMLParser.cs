@@ -868,13 +868,13 @@ namespace RPM2_ViewModel
                 i = 0;
                 do
                 {
-                    if (isdigit((int)CStringGetAt((cf*)s, i)) != 0)
+                    if (isdigit(CStringGetAt((cf*)s, i)) != 0)
                         d = d * 0x10 + CStringGetAt((cf*)s, i) - 0x30;
                     else
                         d = d * 0x10 + CStringGetAt((cf*)s, i) - 0x57;
                     i = i + 1;
                 }
-                while (i < (int)CStringGetLength((cf*)s));
+                while (i < CStringGetLength((cf*)s));
             }
             return d;
         }
@@ -976,17 +976,17 @@ namespace RPM2_ViewModel
 
                     //cAccessoryDevice: 3031
                     byte tempSensitivity = StringToByte(GetAttributeValue(mandownNode, "sensitivity"));
-                    *(byte*)((byte*)_cAccessoryDevice + 7) = tempSensitivity;
+                    *((byte*)_cAccessoryDevice + 7) = tempSensitivity;
 
                     // The attribute order differs from the offset order: sensitivity is +7,
                     // inactivityTime +8, warningTime +9. Values go through StringToByte, where
                     // empty or non-numeric gives 0. A number outside 0 to 255 throws
                     // OverflowException, and the fields after it are then not set.
                     byte tempWarningTime = StringToByte(GetAttributeValue(mandownNode, "warningTime"));
-                    *(byte*)((byte*)_cAccessoryDevice + 9) = tempWarningTime;
+                    *((byte*)_cAccessoryDevice + 9) = tempWarningTime;
                     
                     byte tempInactivityTime = StringToByte(GetAttributeValue(mandownNode, "inactivityTime"));
-                    *(byte*)((byte*)_cAccessoryDevice + 8) = tempInactivityTime;
+                    *((byte*)_cAccessoryDevice + 8) = tempInactivityTime;
                 }
             }
             catch (Exception ex)
@@ -1039,7 +1039,7 @@ namespace RPM2_ViewModel
                     // become 1 only for the exact string "ON"; anything else, including a missing
                     // attribute, stores 0.
                     byte tempUseCase = StringToByte(GetAttributeValue(mandownNode, "use_case"));
-                    *(byte*)((byte*)_cMandown + 5) = tempUseCase;
+                    *((byte*)_cMandown + 5) = tempUseCase;
 
                     // Pull in accessory detect setting default to false.
                     int ad = GetAttributeValue(mandownNode, "accessory_mode") == "ON" ? 1 : 0;
@@ -2347,11 +2347,11 @@ namespace RPM2_ViewModel
                             xmlNode = _platformConfigNode.SelectSingleNode("manDownConfig");
 
                     //cMandown
-                    byte usecaseVal = *(byte*)((byte*)cMandown + 0x5);
+                    byte usecaseVal = *((byte*)cMandown + 0x5);
                     SetAttributeValue(xmlNode, "use_case", ByteToString(usecaseVal));
 
                     // Only a byte of exactly 1 writes ON; any other value writes OFF.
-                    byte accessoryVal = *(byte*)((byte*)cMandown + 0x6);
+                    byte accessoryVal = *((byte*)cMandown + 0x6);
                     string accessoryStr;
                     if (accessoryVal == 1)
                         accessoryStr = "ON";
@@ -2359,7 +2359,7 @@ namespace RPM2_ViewModel
                         accessoryStr = "OFF";
                     SetAttributeValue(xmlNode, "accessory_mode", accessoryStr);
 
-                    byte beaconVal = *(byte*)((byte*)cMandown + 0x7);
+                    byte beaconVal = *((byte*)cMandown + 0x7);
                     string beaconStr;
                     if (beaconVal == 1)
                         beaconStr = "ON";
@@ -2429,7 +2429,7 @@ namespace RPM2_ViewModel
                 XmlNode miscNode = null;                              
                 if (_platformConfigNode != null)   if (_platformConfigNode.SelectSingleNode("miscConfig") != null) miscNode = _platformConfigNode.SelectSingleNode("miscConfig");
                 
-                byte val27 = *(byte*)((byte*)_cCustomMenu + 25);
+                byte val27 = *((byte*)_cCustomMenu + 25);
                 // Written as ON only when the byte at +25 is exactly 1.
                 string val27Str = val27 == 1 ? "ON" : "OFF";
                 SetAttributeValue(miscNode, "mobileTopLevelMenu", val27Str);
@@ -2452,11 +2452,11 @@ namespace RPM2_ViewModel
                         if (_platformConfigNode.SelectSingleNode("hazardConfig") != null)
                             ohazardNode = _platformConfigNode.SelectSingleNode("hazardConfig");
 
-                    byte a = *(byte*)((byte*)_cHazardOpts + 4);
+                    byte a = *((byte*)_cHazardOpts + 4);
                     string aStr = a == 1 ? "ON" : "OFF";
                     SetAttributeValue(ohazardNode, "hazardModeEnable", aStr);
 
-                    byte b = *(byte*)((byte*)_cHazardOpts + 5);
+                    byte b = *((byte*)_cHazardOpts + 5);
                     string bStr = b == 1 ? "ON" : "OFF";
                     SetAttributeValue(ohazardNode, "frontDisplayEnable", bStr);
 
@@ -2492,23 +2492,23 @@ namespace RPM2_ViewModel
                         if (_platformConfigNode.SelectSingleNode("selfCheckConfig") != null)
                             oselfchk = _platformConfigNode.SelectSingleNode("selfCheckConfig");
 
-                    byte a = *(byte*)((byte*)_cSelfcheckOpts + 4);
+                    byte a = *((byte*)_cSelfcheckOpts + 4);
                     string aStr = a == 1 ? "ON" : "OFF";
                     SetAttributeValue(oselfchk, "selfCheckEnable", aStr);
 
-                    byte b = *(byte*)((byte*)_cSelfcheckOpts + 5);
+                    byte b = *((byte*)_cSelfcheckOpts + 5);
                     string bStr = b == 1 ? "ON" : "OFF";
                     SetAttributeValue(oselfchk, "FRSMConnection", bStr);
 
-                    byte c = *(byte*)((byte*)_cSelfcheckOpts + 6);
+                    byte c = *((byte*)_cSelfcheckOpts + 6);
                     string cStr = c == 1 ? "ON" : "OFF";
                     SetAttributeValue(oselfchk, "antennaConnection", cStr);
 
-                    byte d = *(byte*)((byte*)_cSelfcheckOpts + 7);
+                    byte d = *((byte*)_cSelfcheckOpts + 7);
                     string dStr = d == 1 ? "ON" : "OFF";
                     SetAttributeValue(oselfchk, "radioTemperature", dStr);
 
-                    byte e = *(byte*)((byte*)_cSelfcheckOpts + 8);
+                    byte e = *((byte*)_cSelfcheckOpts + 8);
                     string eStr = e == 1 ? "ON" : "OFF";
                     SetAttributeValue(oselfchk, "batteryCapacity", eStr);
 
@@ -2724,15 +2724,15 @@ namespace RPM2_ViewModel
                         // Offsets mirror GetModelForVROptionModeFromXML: +6 is NoneModeEnable, +4
                         // and +5 the capability flags. Each is written as ON only when the byte is
                         // exactly 1.
-                        byte a = *(byte*)((byte*)cVRMobileModeOpts + 6);
+                        byte a = *((byte*)cVRMobileModeOpts + 6);
                         string aStr = a == 1 ? "ON" : "OFF";
                         SetAttributeValue(vrNode, "NoneModeEnable", aStr);
 
-                        byte b = *(byte*)((byte*)cVRMobileModeOpts + 4);
+                        byte b = *((byte*)cVRMobileModeOpts + 4);
                         string bStr = b == 1 ? "ON" : "OFF";
                         SetAttributeValue(vrNode, "EVRSCapableModeEnable", bStr);
 
-                        byte c = *(byte*)((byte*)cVRMobileModeOpts + 5);
+                        byte c = *((byte*)cVRMobileModeOpts + 5);
                         string cStr = c == 1 ? "ON" : "OFF";
                         SetAttributeValue(vrNode, "AVRSCapableModeEnable", cStr);
                     }
@@ -2758,31 +2758,31 @@ namespace RPM2_ViewModel
                     // Each flag writes ON only for a byte of exactly 1.
                     if (logNode != null)
                     {
-                        byte a = *(byte*)((byte*)cEventLogOpts + 4);
+                        byte a = *((byte*)cEventLogOpts + 4);
                         SetAttributeValue(logNode, "logEvent", a == 1 ? "ON" : "OFF");
 
-                        byte b = *(byte*)((byte*)cEventLogOpts + 5);
+                        byte b = *((byte*)cEventLogOpts + 5);
                         SetAttributeValue(logNode, "devicePowerOnOffLog", b == 1 ? "ON" : "OFF");
 
-                        byte c = *(byte*)((byte*)cEventLogOpts + 6);
+                        byte c = *((byte*)cEventLogOpts + 6);
                         SetAttributeValue(logNode, "emergencyDeclareLog", c == 1 ? "ON" : "OFF");
 
-                        byte d = *(byte*)((byte*)cEventLogOpts + 7);
+                        byte d = *((byte*)cEventLogOpts + 7);
                         SetAttributeValue(logNode, "userInputLog", d == 1 ? "ON" : "OFF");
 
-                        byte e = *(byte*)((byte*)cEventLogOpts + 8);
+                        byte e = *((byte*)cEventLogOpts + 8);
                         SetAttributeValue(logNode, "batteryCapacityLog", e == 1 ? "ON" : "OFF");
 
-                        byte f = *(byte*)((byte*)cEventLogOpts + 9);
+                        byte f = *((byte*)cEventLogOpts + 9);
                         SetAttributeValue(logNode, "channelTalkGroupSelectionLog", f == 1 ? "ON" : "OFF");
 
-                        byte g = *(byte*)((byte*)cEventLogOpts + 10);
+                        byte g = *((byte*)cEventLogOpts + 10);
                         SetAttributeValue(logNode, "zoneSystemSelectionLog", g == 1 ? "ON" : "OFF");
 
-                        byte h = *(byte*)((byte*)cEventLogOpts + 11);
+                        byte h = *((byte*)cEventLogOpts + 11);
                         SetAttributeValue(logNode, "missionPlanSelectionLog", h == 1 ? "ON" : "OFF");
 
-                        byte i = *(byte*)((byte*)cEventLogOpts + 12);
+                        byte i = *((byte*)cEventLogOpts + 12);
                         SetAttributeValue(logNode, "overTempEventLog", i == 1 ? "ON" : "OFF");
                     }
                 }
@@ -2806,7 +2806,7 @@ namespace RPM2_ViewModel
 
                     if (videoNode != null)
                     {
-                        byte trigger = *(byte*)((byte*)cVideoSettingOpts + 4);
+                        byte trigger = *((byte*)cVideoSettingOpts + 4);
                         SetAttributeValue(videoNode, "VideoTriggerEnable", trigger == 1 ? "ON" : "OFF");
 
                         // Each child section is updated only if present; missing children are not
@@ -2836,7 +2836,7 @@ namespace RPM2_ViewModel
                         {
                             // 24 and 25 are the 0x18 and 0x19 bytes the reader fills from
                             // BodyCamTrigger and DashCamTrigger.
-                            byte bodyCam = *(byte*)((byte*)cVideoSettingOpts + 24);
+                            byte bodyCam = *((byte*)cVideoSettingOpts + 24);
                             SetAttributeValue(childNode, "BodyCamEmergencyEnable", bodyCam == 1 ? "ON" : "OFF");
                         }
 
@@ -2845,7 +2845,7 @@ namespace RPM2_ViewModel
                             childNode = videoNode.SelectSingleNode("DashCamTrigger");
                         if (childNode != null)
                         {
-                            byte dashCam = *(byte*)((byte*)cVideoSettingOpts + 25);
+                            byte dashCam = *((byte*)cVideoSettingOpts + 25);
                             SetAttributeValue(childNode, "DashCamEmergencyEnable", dashCam == 1 ? "ON" : "OFF");
                         }
                     }
@@ -3467,19 +3467,19 @@ namespace RPM2_ViewModel
         {
             if (mode == "EIO_OUT_MODE_CUSTOM")
             {
-                return (byte)1;
+                return 1;
             }
             else if (mode == "EIO_OUT_MODE_1_8_SEC_PULSE")
             {
-                return (byte)2;
+                return 2;
             }
             else if (mode == "EIO_OUT_MODE_1_1_SEC_PULSE")
             {
-                return (byte)3;
+                return 3;
             }
             else if (mode == "EIO_OUT_MODE_3_500_MSEC_PULSES")
             {
-                return (byte)4;
+                return 4;
             }
             return 0;
         }
