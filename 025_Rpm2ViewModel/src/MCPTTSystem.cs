@@ -71,7 +71,7 @@ namespace RPM2_ViewModel
             try
             {
                 //create system model
-                _currentMCPTTSystemModel = (MCPTTSystemModel)CurrentPersonalityModel.AddSystem<MCPTTSystemModel>("MCPTT", false);
+                _currentMCPTTSystemModel = CurrentPersonalityModel.AddSystem<MCPTTSystemModel>("MCPTT", false);
                 // The personality back reference is cleared right after AddSystem returns, so the
                 // new model does not point at its personality from here on.
                 _currentMCPTTSystemModel.CurrentPersonalityModel = null;

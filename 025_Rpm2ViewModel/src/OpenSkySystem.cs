@@ -25,7 +25,7 @@ namespace RPM2_ViewModel
         {
             // Adds a new system of kind "OPSY" to the current personality as soon as this object
             // is built; the parameterless constructor is only for new systems.
-            OpenSkySystemModel newModel = CurrentPersonalityModel.AddSystem<OpenSkySystemModel>("OPSY", false) as OpenSkySystemModel;
+            OpenSkySystemModel newModel = CurrentPersonalityModel.AddSystem<OpenSkySystemModel>("OPSY", false);
             _currentOpenSkySystemModel = newModel;
 
             // Nullify for New Personality behavior

@@ -333,7 +333,7 @@ namespace RPM2_ViewModel
                 // The parameterless constructor creates and registers a new P25T system model in
                 // the current personality, then clears that model's back reference to the
                 // personality.
-                this._currentP25TrunkSystemModel = (P25TrunkSystemModel)CurrentPersonalityModel.AddSystem<P25TrunkSystemModel>("P25T", false);
+                this._currentP25TrunkSystemModel = CurrentPersonalityModel.AddSystem<P25TrunkSystemModel>("P25T", false);
                 this._currentP25TrunkSystemModel.CurrentPersonalityModel = null;
                 this.CurrentTrunkSystemModel = this._currentP25TrunkSystemModel;
                 CurrentSystemModel = this._currentP25TrunkSystemModel;

@@ -94,7 +94,7 @@ using Jalvelin.PersonalityComparer.ModelComparer;
                 }
                 
                 ParentObject = _parentSiteList;
-                var newModel = (RPM2_Model.SiteModel)this.CurrentPersonalityModel.AddListItem<RPM2_Model.SiteModel>(_parentSiteList.CurrentSiteListModel, false, "");
+                var newModel = this.CurrentPersonalityModel.AddListItem<RPM2_Model.SiteModel>(_parentSiteList.CurrentSiteListModel, false, "");
                 _currentSiteModel = newModel;
                 // The new model's personality link is cleared right after AddListItem creates it.
                 newModel.CurrentPersonalityModel = null;
@@ -125,7 +125,7 @@ using Jalvelin.PersonalityComparer.ModelComparer;
                 
                 Parent = PersonalityDistributor.CurrentPersonalitySynopsisVM.ObjectHolder;
                 ParentObject = _parentSiteList;
-                var newModel = (RPM2_Model.SiteModel)CurrentPersonalityModel.AddListItem<RPM2_Model.SiteModel>(_parentSiteList.CurrentSiteListModel, false, "");
+                var newModel = CurrentPersonalityModel.AddListItem<RPM2_Model.SiteModel>(_parentSiteList.CurrentSiteListModel, false, "");
                 _currentSiteModel = newModel;
                 newModel.CurrentPersonalityModel = null;
                 CurrentElement = _currentSiteModel;

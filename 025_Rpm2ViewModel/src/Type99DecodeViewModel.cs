@@ -23,7 +23,7 @@ namespace RPM2_ViewModel
         {
             // The option must already be in the personality; a null result makes the loop below
             // throw.
-            _currentType99DecodeModel = (Type99DecodeModel)options.GetOption<Type99DecodeModel>(ViewModelEnum.Type99Decode);
+            _currentType99DecodeModel = options.GetOption<Type99DecodeModel>(ViewModelEnum.Type99Decode);
 
             _tables = new System.Collections.Generic.List<ct99DecodeViewModel>();
             foreach (Ct99DecodeModel ct99 in _currentType99DecodeModel.Tables)

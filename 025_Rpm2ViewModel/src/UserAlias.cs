@@ -129,7 +129,7 @@ namespace RPM2_ViewModel
                         // Adds a new item model to the parent's list model. The item's
                         // back-reference to the personality model is then cleared. CurrentElement
                         // is set so that InComplete reads the error state of this new model.
-                        var model = (UserAliasModel)CurrentPersonalityModel.AddListItem<UserAliasModel>(parent.CurrentUserAliasListModel, false, "");
+                        var model = CurrentPersonalityModel.AddListItem<UserAliasModel>(parent.CurrentUserAliasListModel, false, "");
                         _currentUserAliasModel = model;
                         model.CurrentPersonalityModel = null;
                         CurrentElement = _currentUserAliasModel;
@@ -141,7 +141,7 @@ namespace RPM2_ViewModel
                     if (parent != null && parent.CurrentUserAliasListModel != null)
                     {
                         ParentObject = parent;
-                        var model = (UserAliasModel)CurrentPersonalityModel.AddListItem<UserAliasModel>(parent.CurrentUserAliasListModel, false, "");
+                        var model = CurrentPersonalityModel.AddListItem<UserAliasModel>(parent.CurrentUserAliasListModel, false, "");
                         _currentUserAliasModel = model;
                         model.CurrentPersonalityModel = null;
                         CurrentElement = _currentUserAliasModel;
