@@ -103,7 +103,7 @@ namespace RPM2_ViewModel
         /// </summary>
         private bool AddMacroModel()
         {
-            MACROKeysModel mackeys = CurrentPersonalityModel.CreateOption<MACROKeysModel>(ViewModelEnum.MACROKEYS) as MACROKeysModel;
+            MACROKeysModel mackeys = CurrentPersonalityModel.CreateOption<MACROKeysModel>(ViewModelEnum.MACROKEYS);
             if (mackeys == null)
             {
                 return false;

@@ -111,7 +111,7 @@ namespace RPM2_ViewModel
             try
             {
 
-                _currentP25VROptionsModel = options.CreateOption<P25VROptionsModel>(ViewModelEnum.P25VROptionsView) as P25VROptionsModel;
+                _currentP25VROptionsModel = options.CreateOption<P25VROptionsModel>(ViewModelEnum.P25VROptionsView);
 
                 // The flag stays true while the constructor runs. Property setters use
                 // NotifyOfPropertyChange during construction and RaisePropertyChanged once it is
@@ -204,7 +204,7 @@ namespace RPM2_ViewModel
             {
                 // This builds its own options model from the inherited personality model. The
                 // model's back reference to the personality is then cleared.
-                _currentP25VROptionsModel = CurrentPersonalityModel.CreateOption<P25VROptionsModel>(ViewModelEnum.P25VROptionsView) as P25VROptionsModel;
+                _currentP25VROptionsModel = CurrentPersonalityModel.CreateOption<P25VROptionsModel>(ViewModelEnum.P25VROptionsView);
                 _currentP25VROptionsModel.CurrentPersonalityModel = null;
                 CurrentElement = _currentP25VROptionsModel;
                 _individualCalls = new ObservableCollection<object>();

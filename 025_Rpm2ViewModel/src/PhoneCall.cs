@@ -197,7 +197,7 @@ namespace RPM2_ViewModel
 					{
 						// The new model is added to the holder's set; clearing its personality
 						// model reference afterwards follows the AddChannel call.
-						PhoneCallModel pCall = CurrentPersonalityModel.AddChannel<PhoneCallModel>(phoneCallSet.CurrentPCallSetModel, false) as PhoneCallModel;
+						PhoneCallModel pCall = CurrentPersonalityModel.AddChannel<PhoneCallModel>(phoneCallSet.CurrentPCallSetModel, false);
 						_currentPCallModel = pCall;
 						pCall.CurrentPersonalityModel = null;
 						CurrentElement = _currentPCallModel;
@@ -214,7 +214,7 @@ namespace RPM2_ViewModel
 						// path accept values without asking the parent set.
 						Parent = PersonalityDistributor.CurrentPersonalitySynopsisVM.ObjectHolder;
 						ParentObject = phoneCallSet;
-						PhoneCallModel pCall = CurrentPersonalityModel.AddChannel<PhoneCallModel>(phoneCallSet.CurrentPCallSetModel, false) as PhoneCallModel;
+						PhoneCallModel pCall = CurrentPersonalityModel.AddChannel<PhoneCallModel>(phoneCallSet.CurrentPCallSetModel, false);
 						_currentPCallModel = pCall;
 						pCall.CurrentPersonalityModel = null;
 						CurrentElement = _currentPCallModel;

@@ -776,7 +776,7 @@ namespace RPM2_ViewModel
         {
             get
             {
-                VoiceAnnunciationModel voiceAnnunciationModel = (VoiceAnnunciationModel)CurrentPersonalityModel.GetOption<VoiceAnnunciationModel>(ViewModelEnum.VoiceAnnunciationViewModel);
+                VoiceAnnunciationModel voiceAnnunciationModel = CurrentPersonalityModel.GetOption<VoiceAnnunciationModel>(ViewModelEnum.VoiceAnnunciationViewModel);
                 if (voiceAnnunciationModel != null)
                 {
                     if (voiceAnnunciationModel.EnableVoiceAnnunciation && voiceAnnunciationModel.VACFilePath != null)
@@ -806,7 +806,7 @@ namespace RPM2_ViewModel
         {
             get
             {
-                VoiceAnnunciationModel voiceAnnunciationModel = (VoiceAnnunciationModel)CurrentPersonalityModel.GetOption<VoiceAnnunciationModel>(ViewModelEnum.VoiceAnnunciationViewModel);
+                VoiceAnnunciationModel voiceAnnunciationModel = CurrentPersonalityModel.GetOption<VoiceAnnunciationModel>(ViewModelEnum.VoiceAnnunciationViewModel);
                 if (voiceAnnunciationModel != null)
                 {
                     if (voiceAnnunciationModel.EnableVoiceAnnunciation && voiceAnnunciationModel.VACFilePath != null)
@@ -833,7 +833,7 @@ namespace RPM2_ViewModel
         {
             get
             {
-                VoiceAnnunciationModel voiceAnnunciationModel = (VoiceAnnunciationModel)CurrentPersonalityModel.GetOption<VoiceAnnunciationModel>(ViewModelEnum.VoiceAnnunciationViewModel);
+                VoiceAnnunciationModel voiceAnnunciationModel = CurrentPersonalityModel.GetOption<VoiceAnnunciationModel>(ViewModelEnum.VoiceAnnunciationViewModel);
                 if (voiceAnnunciationModel != null)
                 {
                     if (voiceAnnunciationModel.EnableVoiceAnnunciation && voiceAnnunciationModel.VACFilePath != null)
@@ -886,7 +886,7 @@ namespace RPM2_ViewModel
         {
             get
             {
-                VoiceAnnunciationModel voiceAnnunciationModel = (VoiceAnnunciationModel)CurrentPersonalityModel.GetOption<VoiceAnnunciationModel>(ViewModelEnum.VoiceAnnunciationViewModel);
+                VoiceAnnunciationModel voiceAnnunciationModel = CurrentPersonalityModel.GetOption<VoiceAnnunciationModel>(ViewModelEnum.VoiceAnnunciationViewModel);
                 if (voiceAnnunciationModel != null)
                 {
                     // Unlike IsVAEnableForSwitchA, this also requires non-empty paths, both in the
@@ -929,7 +929,7 @@ namespace RPM2_ViewModel
         {
             get
             {
-                VoiceAnnunciationModel voiceAnnunciationModel = (VoiceAnnunciationModel)CurrentPersonalityModel.GetOption<VoiceAnnunciationModel>(ViewModelEnum.VoiceAnnunciationViewModel);
+                VoiceAnnunciationModel voiceAnnunciationModel = CurrentPersonalityModel.GetOption<VoiceAnnunciationModel>(ViewModelEnum.VoiceAnnunciationViewModel);
                 if (voiceAnnunciationModel != null)
                 {
                     // The same three outcomes as SwitchAVATooltip, evaluated for Switch B.
@@ -968,7 +968,7 @@ namespace RPM2_ViewModel
         {
             get
             {
-                VoiceAnnunciationModel voiceAnnunciationModel = (VoiceAnnunciationModel)CurrentPersonalityModel.GetOption<VoiceAnnunciationModel>(ViewModelEnum.VoiceAnnunciationViewModel);
+                VoiceAnnunciationModel voiceAnnunciationModel = CurrentPersonalityModel.GetOption<VoiceAnnunciationModel>(ViewModelEnum.VoiceAnnunciationViewModel);
                 if (voiceAnnunciationModel != null)
                 {
                     // The same three outcomes as SwitchAVATooltip, but only for radios that
