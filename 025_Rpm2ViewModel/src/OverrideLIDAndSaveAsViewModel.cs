@@ -407,7 +407,7 @@ namespace RPM2_ViewModel
                 {
                     foreach (var system in p25ConvSystems)
                     {
-                        P25ConvSystemModel p25Con = system as P25ConvSystemModel;
+                        P25ConvSystemModel p25Con = system;
 
                         string systemName = p25Con.Name;
                         this._p25ConvSystemsData.Add(new OverrideLID(systemName));
@@ -428,7 +428,7 @@ namespace RPM2_ViewModel
 
                     foreach (var system in p25TrunkSystems)
                     {
-                        P25TrunkSystemModel p25Trunk = system as P25TrunkSystemModel;
+                        P25TrunkSystemModel p25Trunk = system;
                         OverrideLID listItem = new OverrideLID(p25Trunk.Name);
 
                         if (p25Trunk.HomeWAN != null)
@@ -461,7 +461,7 @@ namespace RPM2_ViewModel
                 {
                     foreach (var system in beOnSystems)
                     {
-                        BeOnSystemModel beOnSys = system as BeOnSystemModel;
+                        BeOnSystemModel beOnSys = system;
                         OverrideLID listItem = new OverrideLID(beOnSys.Name);
                         // Be-On rows are always editable, even without a P25 WAN. Without one,
                         // WACN and system ID stay empty, which selects the plain +1 and -1 path in
@@ -486,7 +486,7 @@ namespace RPM2_ViewModel
                 {
                     foreach (var system in convSystems)
                     {
-                        ConvSystemModel conSys = system as ConvSystemModel;
+                        ConvSystemModel conSys = system;
 
                         string systemName = conSys.Name;
                         this._convSystemsData.Add(new OverrideLID(systemName));
@@ -501,7 +501,7 @@ namespace RPM2_ViewModel
                 {
                     foreach (var system in edacsSystems)
                     {
-                        EDACSSystemModel edacsSys = system as EDACSSystemModel;
+                        EDACSSystemModel edacsSys = system;
 
                         this._edacsSystemsData.Add(new OverrideLID(edacsSys.Name));
                     }
@@ -515,7 +515,7 @@ namespace RPM2_ViewModel
                 {
                     foreach (var system in edacsIpSystems)
                     {
-                        EDACSIPSystemModel edacsIpSys = system as EDACSIPSystemModel;
+                        EDACSIPSystemModel edacsIpSys = system;
 
                         this._edacsIpSystemsData.Add(new OverrideLID(edacsIpSys.Name));
                     }

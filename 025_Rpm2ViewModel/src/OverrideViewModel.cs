@@ -413,7 +413,7 @@ namespace RPM2_ViewModel
             {
                 foreach (var onsys in tmpeBeOnSystems)
                 {
-                    BeOnSystemModel sys = onsys as BeOnSystemModel;
+                    BeOnSystemModel sys = onsys;
                     OverrideLID on;
                     if (TempSystemListDictionary.ContainsKey(sys.Name))
                     {
@@ -456,7 +456,7 @@ namespace RPM2_ViewModel
                 var auUtilityInstanceTO = AACUtility.Instance;
                 foreach (var onsys in tmpeP25TrunkSystems)
                 {
-                    var p25TrunkSystem = onsys as P25TrunkSystemModel;
+                    var p25TrunkSystem = onsys;
                     OverrideLID on;
                     if (TempSystemListDictionary.ContainsKey(p25TrunkSystem.Name))
                     {
@@ -504,7 +504,7 @@ namespace RPM2_ViewModel
             {
                 foreach (var onsys in tmpeConvSystems)
                 {
-                    var sys = onsys as ConvSystemModel;
+                    var sys = onsys;
                     OverrideLID on;
                     if (TempSystemListDictionary.ContainsKey(sys.Name))
                     {
@@ -533,7 +533,7 @@ namespace RPM2_ViewModel
             {
                 foreach (var onsys in tmpeEDACSSystems)
                 {
-                    var sys = onsys as EDACSSystemModel;
+                    var sys = onsys;
                     OverrideLID on;
                     if (TempSystemListDictionary.ContainsKey(sys.Name))
                     {
@@ -562,7 +562,7 @@ namespace RPM2_ViewModel
             {
                 foreach (var onsys in tmpeEDACSIPSystems)
                 {
-                    var sys = onsys as EDACSIPSystemModel;
+                    var sys = onsys;
                     OverrideLID on;
                     if (TempSystemListDictionary.ContainsKey(sys.Name))
                     {
@@ -592,7 +592,7 @@ namespace RPM2_ViewModel
             {
                 foreach (var onsys in tmpeMCPTTSystems)
                 {
-                    MCPTTSystemModel sys = onsys as MCPTTSystemModel;
+                    MCPTTSystemModel sys = onsys;
                     OverrideLID on;
                     if (TempSystemListDictionary.ContainsKey(sys.Name))
                     {

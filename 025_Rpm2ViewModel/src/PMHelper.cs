@@ -621,7 +621,7 @@ namespace RPM2_ViewModel
             // systems so the per-system lists below have entries to match.
             if (this._personalityModel.OverridePersonality == null)
             {
-               this._personalityModel.OverridePersonality = new OverrideViewModel() as IOverridePersonality;
+               this._personalityModel.OverridePersonality = new OverrideViewModel();
                (this._personalityModel.OverridePersonality as OverrideViewModel).FillSystemsData();
             }
 
@@ -1042,7 +1042,7 @@ namespace RPM2_ViewModel
 
             if (this._personalityModel.OverridePersonality == null)
             {
-               this._personalityModel.OverridePersonality = new OverrideViewModel() as IOverridePersonality;
+               this._personalityModel.OverridePersonality = new OverrideViewModel();
                (this._personalityModel.OverridePersonality as OverrideViewModel).FillSystemsData();
             }
 

@@ -675,7 +675,7 @@ namespace RPM2_ViewModel
                             {
                                 panel.IsHavingError = false;
                             }
-                            panel.CurrentPersonalityModel.OverridePersonality = specModel as IOverridePersonality;
+                            panel.CurrentPersonalityModel.OverridePersonality = specModel;
                         }
                         panelVm = panel;
                         break;
