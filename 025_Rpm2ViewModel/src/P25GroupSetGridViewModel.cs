@@ -126,7 +126,7 @@ namespace RPM2_ViewModel
         {
 
             Logger.TraceEnterMethod(Logger.ScreenType.Cps, CLASSNAME, FUNCTION_NAME_DESTRUCTOR);
-            ((IEventAggregator)_eventAggregator).Unsubscribe(this);
+            _eventAggregator.Unsubscribe(this);
             Logger.TraceExitMethod(Logger.ScreenType.Cps, CLASSNAME, FUNCTION_NAME_DESTRUCTOR);
         }
 
@@ -550,7 +550,7 @@ namespace RPM2_ViewModel
         {
             try
             {
-                ((IEventAggregator)GlobalViewModel.Instance._eventAggregator).Unsubscribe(GlobalViewModel.Instance);
+                GlobalViewModel.Instance._eventAggregator.Unsubscribe(GlobalViewModel.Instance);
 
                 if (SelectedSets != null && SelectedSets.Count > 0)
                 {
@@ -614,7 +614,7 @@ namespace RPM2_ViewModel
             }
             finally
             {
-                ((IEventAggregator)GlobalViewModel.Instance._eventAggregator).Subscribe(GlobalViewModel.Instance);
+                GlobalViewModel.Instance._eventAggregator.Subscribe(GlobalViewModel.Instance);
             }
         }
 
@@ -1020,7 +1020,7 @@ namespace RPM2_ViewModel
             // shown, so the bar never sits over the message.
             if (_baseSetsViewmodel != null && modelColl.Count > 0)
             {
-                _baseSetsViewmodel.MakeGlobalOfDuplicate((ObservableCollection<object>)modelColl);
+                _baseSetsViewmodel.MakeGlobalOfDuplicate(modelColl);
             }
             // A faulted task has no result; it was logged above.
             if (!value.IsFaulted && value.Result != null)
@@ -1081,7 +1081,7 @@ namespace RPM2_ViewModel
             // when the grid is empty.
             foreach (P25GroupSet item in P25GroupSets)
             {
-                ((ErrorModelBase)item).ViewModelDeactivate(true);
+                item.ViewModelDeactivate(true);
                 isEventSubscribed = true;
             }
             if (isEventSubscribed)

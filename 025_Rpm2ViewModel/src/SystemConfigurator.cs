@@ -56,7 +56,7 @@ namespace RPM2_ViewModel
             {
                 IRPMEventAggregator iRPMEventAggregator = PersonalityDistributor._currentPersViewModel._eventAggregator;
                 this._eventAggregator = iRPMEventAggregator;
-                ((Caliburn.Micro.IEventAggregator)iRPMEventAggregator).Subscribe(this);
+                iRPMEventAggregator.Subscribe(this);
             }
         }
 

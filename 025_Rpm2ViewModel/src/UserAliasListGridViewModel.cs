@@ -101,7 +101,7 @@ namespace RPM2_ViewModel
 
 
         private void UnsubscribeEventAggregator() {
-            ((IEventAggregator)this._eventAggregator).Unsubscribe(this);
+            this._eventAggregator.Unsubscribe(this);
         }
 
         /// <summary>
@@ -785,7 +785,7 @@ namespace RPM2_ViewModel
         {
             try
             {
-                ((IEventAggregator)GlobalViewModel.Instance._eventAggregator).Unsubscribe(GlobalViewModel.Instance);
+                GlobalViewModel.Instance._eventAggregator.Unsubscribe(GlobalViewModel.Instance);
 
                 if (SelectedUserAliasLists != null && SelectedUserAliasLists.Count > 0)
                 {
@@ -865,7 +865,7 @@ namespace RPM2_ViewModel
             }
             finally
             {
-                ((IEventAggregator)GlobalViewModel.Instance._eventAggregator).Subscribe(GlobalViewModel.Instance);
+                GlobalViewModel.Instance._eventAggregator.Subscribe(GlobalViewModel.Instance);
             }
         }
 
@@ -1193,7 +1193,7 @@ namespace RPM2_ViewModel
                 bool isListAvailable = false;
                 foreach (AliasList userAliasList in UserAliasLists)
                 {
-                    ((ErrorModelBase)userAliasList).ViewModelDeactivate(true);
+                    userAliasList.ViewModelDeactivate(true);
                     isListAvailable = true;
                 }
                 // Unsubscribes by the type name of the first list, so it runs only when at least

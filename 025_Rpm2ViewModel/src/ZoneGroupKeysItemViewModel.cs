@@ -155,7 +155,7 @@ namespace RPM2_ViewModel
                 // Reference comparison. The channel is cleared only when a different zone object
                 // is chosen, because channels come from that zone's KnobList. The model is updated
                 // first, so ZoneChannelGroupListData reflects the new zone.
-                if ((object)prevZoneData != (object)value)
+                if (prevZoneData != value)
                 {
                     this.SelectedChannelData = null;
                 }
@@ -234,7 +234,7 @@ namespace RPM2_ViewModel
             {
                 try
                 {
-                    ((IEventAggregator)_eventAggregator).Unsubscribe(this);
+                    _eventAggregator.Unsubscribe(this);
                 }
                 finally
                 {

@@ -105,7 +105,7 @@ namespace RPM2_ViewModel
         /// </summary>
         private void UnsubscribeEvents()
         {
-            ((IEventAggregator)_eventAggregator).Unsubscribe(this);
+            _eventAggregator.Unsubscribe(this);
         }
 
         public override void ViewModelDeactivate()

@@ -60,7 +60,7 @@ namespace RPM2_ViewModel
         /// field the handlers read is filled in.
         /// </summary>
         public ZonesKnob(ZonesKnob copy)
-            : base((ErrorModelBase)copy)
+            : base(copy)
         {
             try
             {
@@ -180,9 +180,9 @@ namespace RPM2_ViewModel
             {
                 PersonalityDistributor._currentPersViewModel.sytemsMainView = new SystemsViewModel(CurrentPersonalityModel, _dockAwareWindowManager);
             }
-            ((IEventAggregator)_eventAggregator).Subscribe(this);
+            _eventAggregator.Subscribe(this);
             this.IsErrorCountChanged += new EventHandler(ErrCountChanged);
-            ((IEventAggregator)_eventAggregator).Subscribe(this);
+            _eventAggregator.Subscribe(this);
             Logger.TraceExitMethod(Logger.ScreenType.None, "ZonesKnob", "SubscribeEvents()");
         }
 
@@ -192,7 +192,7 @@ namespace RPM2_ViewModel
             // A new delegate over the same target and method compares equal, so this removes the
             // handler added in SubscribeEvents.
             this.IsErrorCountChanged -= new EventHandler(ErrCountChanged);
-            ((IEventAggregator)_eventAggregator).Unsubscribe(this);
+            _eventAggregator.Unsubscribe(this);
             Logger.TraceExitMethod(Logger.ScreenType.None, "ZonesKnob", "UnSubscribeEvents()");
         }
         #endregion Protected & Public Methods
@@ -575,7 +575,7 @@ namespace RPM2_ViewModel
                 ObservableCollection<Object> chnlList = new ObservableCollection<Object>();
                 foreach (DataElementModel datamodel in CurrentPersonalityModel.SystemsList)
                 {
-                    Object objSys = (Object)datamodel;
+                    Object objSys = datamodel;
                     SystemModel sysModel;
                     sysModel = (SystemModel)objSys;
                     if (sysModel.Type != ModelSystemType.P25TrkDcrdQPSKGHz)
@@ -896,7 +896,7 @@ namespace RPM2_ViewModel
             {
                 // Worked out from the knob's place in its parent zone, 1-based, so the setter's
                 // _order is never read back. A knob not in KnobList gives 0.
-                return ((CurrentZoneKnobModel as ChildDataElementModel).ParentModel as ZoneModel).KnobList.IndexOf(CurrentZoneKnobModel) + 1;
+                return (CurrentZoneKnobModel.ParentModel as ZoneModel).KnobList.IndexOf(CurrentZoneKnobModel) + 1;
             }
 
             set
