@@ -158,7 +158,7 @@ namespace RPM2_ViewModel
         /// exception passed on.
         /// </summary>
         public P25ConvChannelViewModel(P25ConvChannelModel model)
-            : base((DataElementModel)model)
+            : base(model)
         {
             try
             {
@@ -186,7 +186,7 @@ namespace RPM2_ViewModel
         /// clears the model's personality link as P25ConvSetViewModel() does.
         /// </summary>
         public P25ConvChannelViewModel()
-            : this((P25ConvChannelModel)PersonalityDistributor._currentPersModel.AddChannel<P25ConvChannelModel>(((P25ConvSetViewModel)PersonalityDistributor._currentPersViewModel.TempNameHolder.@object).CurrentP25ConvSetModel, false))
+            : this(PersonalityDistributor._currentPersModel.AddChannel<P25ConvChannelModel>(((P25ConvSetViewModel)PersonalityDistributor._currentPersViewModel.TempNameHolder.@object).CurrentP25ConvSetModel, false))
         {
             ParentObject = (P25ConvSetViewModel)PersonalityDistributor._currentPersViewModel.TempNameHolder.@object;
             _currentP25ConvChannelModel.CurrentPersonalityModel = null;

@@ -942,7 +942,7 @@ namespace RPM2_ViewModel
 				// A blank talk group name is exported as an empty cell.
 				if (p25Chnl.SelectedTalkGroupData != null)
 				{
-					tgstring = ((SetChildItemBase)p25Chnl.SelectedTalkGroupData).ChannelName;
+					tgstring = p25Chnl.SelectedTalkGroupData.ChannelName;
 				}
 				else
 				{
@@ -1382,7 +1382,7 @@ namespace RPM2_ViewModel
 					// The model is created in the personality first; the view model wraps it.
 					P25ConvChannelModel p25ConvChnl =
 						CurrentPersonalityModel.AddChannel<P25ConvChannelModel>(
-																				CurrentP25ConvSetModel) as P25ConvChannelModel;
+																				CurrentP25ConvSetModel);
 					p25ConvChnl.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;
 					P25ConvChannelViewModel chn = new P25ConvChannelViewModel(p25ConvChnl);
 					//Setting channel order numbers
@@ -2357,7 +2357,7 @@ namespace RPM2_ViewModel
 		{
 			_p25ConvChannels.CollectionChanged += Channels_Changed;
 			IsErrorCountChanged += ErrCountChanged;
-			((IEventAggregator)_eventAggregator).Subscribe(this);
+			_eventAggregator.Subscribe(this);
 		}
 
 		/// <summary>
@@ -2368,7 +2368,7 @@ namespace RPM2_ViewModel
 			_p25ConvChannels.CollectionChanged -= Channels_Changed;
 			_currentP25ConvSetModel.ListOfChannelOrGroup.CollectionChanged -= Channels_Changed;
 			IsErrorCountChanged -= ErrCountChanged;
-			((IEventAggregator)_eventAggregator).Unsubscribe(this);
+			_eventAggregator.Unsubscribe(this);
 		}
 
 		/// <summary>

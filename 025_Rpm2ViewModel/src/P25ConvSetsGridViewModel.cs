@@ -658,7 +658,7 @@ namespace RPM2_ViewModel
 
                 foreach (P25ConvSetModel pPatternSetModel in pPatternSetData)
                 {
-                    this.HighLightedP25ConvSets.Add(new P25ConvSetViewModel(pPatternSetModel as SetModel));
+                    this.HighLightedP25ConvSets.Add(new P25ConvSetViewModel(pPatternSetModel));
                 }
 
                 // The duplicate runs asynchronously, while the loop below removes the source sets
@@ -814,7 +814,7 @@ namespace RPM2_ViewModel
                 if (BaseSet != null)
                 {
                     // A missing BaseSet counts as a local page.
-                    return (bool)BaseSet.IsGlobalPage;
+                    return BaseSet.IsGlobalPage;
                 }
                 return false;
 
@@ -961,7 +961,7 @@ namespace RPM2_ViewModel
                     dupSet.Name = dupdupSetName;
 
                     //create the grid set view model here
-                    P25ConvSetViewModel dupP25ConvSetVM = new P25ConvSetViewModel(dupSet as SetModel);
+                    P25ConvSetViewModel dupP25ConvSetVM = new P25ConvSetViewModel(dupSet);
 
                     //register event handlers
                     dupP25ConvSetVM.IsNameUnique += new EventHandler<ValidStringEventArgs>(BaseSet.viewModel_IsNameUnique);
@@ -1069,7 +1069,7 @@ namespace RPM2_ViewModel
             // collection during deactivation are not guarded against.
             foreach (P25ConvSetViewModel CurrentP25ConvSet in this.P25ConvSets)
             {
-                ((ErrorModelBase)CurrentP25ConvSet).ViewModelDeactivate(true);
+                CurrentP25ConvSet.ViewModelDeactivate(true);
                 IsDeactivated = true;
             }
             // The bulk unsubscribe runs only if at least one set was deactivated.

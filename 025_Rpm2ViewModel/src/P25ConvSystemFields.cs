@@ -1712,7 +1712,7 @@ namespace RPM2_ViewModel
             {
                 if (EDataConfigData != null)
                 {
-                    return ((EDataConfigurationGridModel)EDataConfigData).Name;
+                    return EDataConfigData.Name;
                 }
                 return "";
             }

@@ -424,7 +424,7 @@ namespace RPM2_ViewModel
             // When the model already carries the translated "GrpIdMsg" error for GroupId, the ID
             // is invalid, so it is not treated as a duplicate. This keeps the invalid-ID error and
             // the duplicate warning apart.
-            if ((CurrentP25GroupModel as P25GroupModel).HasPropertyError("GroupId") == Translate.Translate("GrpIdMsg").ToString())
+            if (CurrentP25GroupModel.HasPropertyError("GroupId") == Translate.Translate("GrpIdMsg").ToString())
             {
                 _groupIdIsDuplicate = false;
             }
@@ -2068,7 +2068,7 @@ namespace RPM2_ViewModel
 
             // Only a name holder equal to this group's own updates the name in the error panel.
             // Updates for other components are ignored.
-            if (_nameHolder.Equals((Object)message))
+            if (_nameHolder.Equals(message))
             {
                 _nameHolder = message;
                 _errorPanelFields.Name = message._currentName;

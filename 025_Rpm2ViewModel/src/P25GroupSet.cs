@@ -1048,7 +1048,7 @@ namespace RPM2_ViewModel
 				// a refused add leaves the model unchanged.
 				if(_p25Groups.Count < MaxGroups)
 				{
-					P25GroupModel p25 = CurrentPersonalityModel.AddChannel<P25GroupModel>(CurrentP25GroupSetModel) as P25GroupModel;
+					P25GroupModel p25 = CurrentPersonalityModel.AddChannel<P25GroupModel>(CurrentP25GroupSetModel);
 					p25.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;
 					P25Group tempP25Group = new P25Group(p25);
 					tempP25Group.BaseSet = BaseSet;
@@ -1436,7 +1436,7 @@ namespace RPM2_ViewModel
 				// only missing piece is the selection.
 				if (_p25Groups.Count < MaxGroups && SelectedP25Group != null && _p25Groups.Count > 0)
 				{
-					P25GroupModel p25 = CurrentPersonalityModel.AddChannel<P25GroupModel>(CurrentP25GroupSetModel) as P25GroupModel;
+					P25GroupModel p25 = CurrentPersonalityModel.AddChannel<P25GroupModel>(CurrentP25GroupSetModel);
 					p25.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;
 					tempP25Group = new P25Group(p25);
 					tempP25Group.BaseSet = BaseSet;
@@ -2538,11 +2538,11 @@ namespace RPM2_ViewModel
 				{
 					if (ImportViewModel.ImportInitiated)
 					{
-						strPriority1Group = ((ChildDataElementModel)CurrentP25GroupSetModel.SelectedPriority1Group).Name;
+						strPriority1Group = CurrentP25GroupSetModel.SelectedPriority1Group.Name;
 					}
 					else
 					{
-						strPriority1Group = ((ChildDataElementModel)CurrentP25GroupSetModel.SelectedPriority1Group).Order + " " + ((ChildDataElementModel)CurrentP25GroupSetModel.SelectedPriority1Group).Name;
+						strPriority1Group = CurrentP25GroupSetModel.SelectedPriority1Group.Order + " " + CurrentP25GroupSetModel.SelectedPriority1Group.Name;
 					}
 				}
 				else if (_selectedPriority1Group != null)
@@ -2602,11 +2602,11 @@ namespace RPM2_ViewModel
 				{
 					if (ImportViewModel.ImportInitiated)
 					{
-						strPriority2Group = ((ChildDataElementModel)CurrentP25GroupSetModel.SelectedPriority2Group).Name;
+						strPriority2Group = CurrentP25GroupSetModel.SelectedPriority2Group.Name;
 					}
 					else
 					{
-						strPriority2Group = ((ChildDataElementModel)CurrentP25GroupSetModel.SelectedPriority2Group).Order + " " + ((ChildDataElementModel)CurrentP25GroupSetModel.SelectedPriority2Group).Name;
+						strPriority2Group = CurrentP25GroupSetModel.SelectedPriority2Group.Order + " " + CurrentP25GroupSetModel.SelectedPriority2Group.Name;
 					}
 				}
 				else if(_selectedPriority2Group!=null)
@@ -3334,14 +3334,14 @@ namespace RPM2_ViewModel
 			// groups react to trunk channel updates during that call.
 			foreach (P25Group orgp25 in _p25Groups)
 			{
-				((P25Group)(orgp25)).IsNotifyTrunkChannel = true;
+				orgp25.IsNotifyTrunkChannel = true;
 			}
 
 			base.ModelPropertiesChanged(sender, e);
 
 			foreach (P25Group orgp25 in _p25Groups)
 			{
-				((P25Group)(orgp25)).IsNotifyTrunkChannel = false;
+				orgp25.IsNotifyTrunkChannel = false;
 			}
 			// After the base class handles the change, the wrappers are rebuilt from the model
 			// list. Each model is reattached to this set and personality and its rules are run
