@@ -780,11 +780,11 @@ namespace RPM2_ViewModel
                         CurrentPersonalityModel.isErrorUIUpdateNeeded = false;
                         m_Model =
                             CurrentPersonalityModel.AddListItem<P25NetworkModel>(
-                                CurrentP25NetworksModel, false, "") as P25NetworkModel;
+                                CurrentP25NetworksModel, false, "");
                     }
                     else
                     {
-                        m_Model = CurrentPersonalityModel.AddListItem<P25NetworkModel>(CurrentP25NetworksModel) as P25NetworkModel;
+                        m_Model = CurrentPersonalityModel.AddListItem<P25NetworkModel>(CurrentP25NetworksModel);
                     }
                     m_Model.ParentModel = CurrentP25NetworksModel;
                     P25NetworkViewModel m_ViewModel = new P25NetworkViewModel(m_Model);
@@ -1984,7 +1984,7 @@ namespace RPM2_ViewModel
             bool isUnsubscribed = false;
             foreach (P25NetworkViewModel model in P25Networks)
             {
-                (model as ErrorModelBase).ViewModelDeactivate(true);
+                model.ViewModelDeactivate(true);
                 isUnsubscribed = true;
             }
             if (isUnsubscribed)

@@ -39,11 +39,11 @@ namespace RPM2_ViewModel
             {
 
                 // Lists the models that enforce this setting, one group per line.
-                string toolTip = (string)Translate.Translate("Enfor") + "\n"
-                                  + (string)Translate.Translate("XG_15P") + ", " + (string)Translate.Translate("XG_25P") + ", " + "\n"
-                                  + (string)Translate.Translate("XG_75P") + ", " + (string)Translate.Translate("XG_75PE") + ", " + "\n"
-                                  + (string)Translate.Translate("XG_25M") + ", " + (string)Translate.Translate("XG_75M") + ", " + "\n"
-                                  + (string)Translate.Translate("ID_XL_Radio") + ", " + "\n" + (string)Translate.Translate("ID_XG100M_CH721");
+                string toolTip = Translate.Translate("Enfor") + "\n"
+                                  + Translate.Translate("XG_15P") + ", " + Translate.Translate("XG_25P") + ", " + "\n"
+                                  + Translate.Translate("XG_75P") + ", " + Translate.Translate("XG_75PE") + ", " + "\n"
+                                  + Translate.Translate("XG_25M") + ", " + Translate.Translate("XG_75M") + ", " + "\n"
+                                  + Translate.Translate("ID_XL_Radio") + ", " + "\n" + Translate.Translate("ID_XG100M_CH721");
                 return toolTip;
             }
         }
@@ -52,7 +52,7 @@ namespace RPM2_ViewModel
         {
             get
             {
-                return (string)Translate.Translate("Enfor") + "\n" + (string)Translate.Translate("XG_15P") + ", " + (string)Translate.Translate("XG_25P") + ", " + "\n" + (string)Translate.Translate("XG_75P") + ", " + (string)Translate.Translate("XG_75PE") + ", " + "\n" + (string)Translate.Translate("XG_25M") + ", " + (string)Translate.Translate("XG_75M") + ", " + "\n" + (string)Translate.Translate("ID_XG100M_CH721") + ", " + (string)Translate.Translate("ID_XG100M_CH100");
+                return Translate.Translate("Enfor") + "\n" + Translate.Translate("XG_15P") + ", " + Translate.Translate("XG_25P") + ", " + "\n" + Translate.Translate("XG_75P") + ", " + Translate.Translate("XG_75PE") + ", " + "\n" + Translate.Translate("XG_25M") + ", " + Translate.Translate("XG_75M") + ", " + "\n" + Translate.Translate("ID_XG100M_CH721") + ", " + Translate.Translate("ID_XG100M_CH100");
             }
         }
         [YamlSerialize(YamlSerializeMethod.Assign)]

@@ -330,8 +330,8 @@ namespace RPM2_ViewModel
                             foreach (PreferredSysTable machmod in P25system.PTable)
                             {
 
-                                PreferredSysTbl = machmod as PreferredSysTable;
-                                CurrentPersonalityModel.RemoveChildElement<PreferredSysTableModel>(PreferredSysTbl.CurrentPreferredSysTableModel as PreferredSysTableModel, P25system.CurrentP25TrunkSystemModel.PreferredSysTableList);
+                                PreferredSysTbl = machmod;
+                                CurrentPersonalityModel.RemoveChildElement<PreferredSysTableModel>(PreferredSysTbl.CurrentPreferredSysTableModel, P25system.CurrentP25TrunkSystemModel.PreferredSysTableList);
                             }
                         }
                         if (P25system.IsDeleteDuplicateAllowed)
@@ -592,7 +592,7 @@ namespace RPM2_ViewModel
 
                         P25TrunkSystemModel newRef = CurrentPersonalityModel.DuplicateSystem<P25TrunkSystemModel>(system.CurrentP25TrunkSystemModel, "P25T", ImportViewModel.ImportInitiated);
                         newRef.SystemEventAggregator = CurrentPersonalityModel.PersonalityEventAggregator;
-                        newRef.VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)VoiceAnnunciationUtility.Instance;
+                        newRef.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;
                         if (ImportViewModel.ImportInitiated)
                         {
                             newRef.Name = strName;
@@ -649,7 +649,7 @@ namespace RPM2_ViewModel
                     // line up after the import.
                     if (system.SelectedCustomScanName != "")
                         system.SelectedCustomScanName = system.SelectedCustomScanName;
-                    var p25system = (system as P25TrunkSystem);
+                    var p25system = system;
                     if ((p25system != null) && (!string.IsNullOrEmpty(p25system.SelectedScanPrioritySystemName)))
                         p25system.SelectedScanPrioritySystemName = p25system.SelectedScanPrioritySystemName;
                 }
@@ -837,9 +837,9 @@ namespace RPM2_ViewModel
 
                 // For the listed radio types the band columns use fixed English labels, while the
                 // other radio types get translated labels.
-                if ((int)CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.IntlAstroXL) 
-                    && (int)CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.IntlSpectraXL)
-                    && (int)CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.AstroSpectra))
+                if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.IntlAstroXL) 
+                    && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.IntlSpectraXL)
+                    && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.AstroSpectra))
                 {
                 pHeader.Add(Translate.Translate("VHFLow").ToString());
                 pHeader.Add(Translate.Translate("VHFHigh").ToString());
@@ -929,7 +929,7 @@ namespace RPM2_ViewModel
             // BulkUnSubscribe runs only when at least one system was deactivated.
             foreach (P25TrunkSystem trunkSystem in P25TrunkSystemsList)
             {
-                ((ErrorModelBase)trunkSystem).ViewModelDeactivate(true);
+                trunkSystem.ViewModelDeactivate(true);
                 anyModelActivated = true;
             }
             if(anyModelActivated)

@@ -84,7 +84,7 @@ namespace RPM2_ViewModel
                     P25NetworksViewModel p25ListAddr = (P25NetworksViewModel)P25Networks[i];
                     // Names are compared without regard to case, so "abc" clashes with "ABC"; the
                     // list compared to itself is skipped.
-                    if ((object)p25ListAddr != sender && (string.Compare(e.Name.ToUpper(), p25ListAddr.Name.ToUpper(), StringComparison.InvariantCulture) == 0))
+                    if (p25ListAddr != sender && (string.Compare(e.Name.ToUpper(), p25ListAddr.Name.ToUpper(), StringComparison.InvariantCulture) == 0))
                     {
                         e.Valid = false;
                         break;
@@ -267,7 +267,7 @@ namespace RPM2_ViewModel
                                 {
                                     foreach (P25NetworkViewModel loadedP25Network in p25List.P25Networks)
                                     {
-                                        IDisposable disposableNetwork = loadedP25Network as IDisposable;
+                                        IDisposable disposableNetwork = loadedP25Network;
                                         if (disposableNetwork != null)
                                             disposableNetwork.Dispose();
                                     }
@@ -537,7 +537,7 @@ namespace RPM2_ViewModel
                                 p25Network.CurrentPersonalityModel = CurrentPersonalityModel;
                             }
                             P25Networks.Remove(deleteList);
-                            (_baseListItem as BaseList).SelectedP25WANList = deleteList as P25NetworksViewModel;
+                            (_baseListItem as BaseList).SelectedP25WANList = deleteList;
                             (_baseListItem as BaseList).DeleteList(CurrentP25WanListModel, ListType.P25WAN);
                             if (deleteList != null)
                                 ((IDisposable)deleteList).Dispose();
@@ -864,7 +864,7 @@ namespace RPM2_ViewModel
                                 // Error UI updates are switched off only around the bulk copy and
                                 // back on after it; if the copy throws, the flag is left false.
                                 CurrentPersonalityModel.isErrorUIUpdateNeeded = false;
-                                CurrentPersonalityModel.DuplicateListItem<P25NetworkModel>(existingP25Network, (ChildDataElementModel)p25NetworkModel, true);
+                                CurrentPersonalityModel.DuplicateListItem<P25NetworkModel>(existingP25Network, p25NetworkModel, true);
                                 CurrentPersonalityModel.isErrorUIUpdateNeeded = true;
                             }
                         }
@@ -891,7 +891,7 @@ namespace RPM2_ViewModel
                 CurrentPersonalityModel.isErrorUIUpdateNeeded = false;
                 // "P25LS" is the same prefix used by GenerateUniqueName; the name is set right
                 // after to newName, or to the source name on import.
-                P25NetworksModel newP25NetworksModel = CurrentPersonalityModel.DuplicateList<P25NetworksModel>(ModelListType.P25WAN, (ListChildModel)p25Network.CurrentP25NetworksModel, "P25LS", ImportViewModel.ImportInitiated) as P25NetworksModel;
+                P25NetworksModel newP25NetworksModel = CurrentPersonalityModel.DuplicateList<P25NetworksModel>(ModelListType.P25WAN, p25Network.CurrentP25NetworksModel, "P25LS", ImportViewModel.ImportInitiated) as P25NetworksModel;
                 CurrentPersonalityModel.isErrorUIUpdateNeeded = true;
                 if (newP25NetworksModel.ListItem.Count > 0)
                 {
@@ -1124,7 +1124,7 @@ namespace RPM2_ViewModel
                         // unselected.
                         if (listToDelete.IsEdited)
                         {
-                            (_baseListItem as BaseList).SelectedP25WANList = listToDelete as P25NetworksViewModel;
+                            (_baseListItem as BaseList).SelectedP25WANList = listToDelete;
                             (_baseListItem as BaseList).CancelGlobalList(CurrentP25WanListModel, ListType.P25WAN);
                             revertedCount += 1;
                             listToDelete.NotifyOfPropertyChange(() => listToDelete.P25NetworksCount);
@@ -1160,7 +1160,7 @@ namespace RPM2_ViewModel
                 P25NetworksViewModel copy = null;
                 foreach (P25NetworksViewModel p25WANListLocals in P25Networks)
                 {
-                    if (p25WANListLocals.Name == WanListName && (p25WANListLocals as P25NetworksViewModel).Scope)
+                    if (p25WANListLocals.Name == WanListName && p25WANListLocals.Scope)
                     {
                         copy = p25WANListLocals;
                         islocal = true;
