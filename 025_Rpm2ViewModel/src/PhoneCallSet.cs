@@ -733,7 +733,7 @@ namespace RPM2_ViewModel
             {
                 if (PhoneCallCount < 255)
                 {
-                    PhoneCall call = new PhoneCall(CurrentPersonalityModel.AddChannel<PhoneCallModel>(CurrentPCallSetModel) as PhoneCallModel);
+                    PhoneCall call = new PhoneCall(CurrentPersonalityModel.AddChannel<PhoneCallModel>(CurrentPCallSetModel));
                     // _phoneCallCount was refreshed by the PhoneCallCount read in the check above,
                     // before this call was added. With 10 reserved and 40 calls it holds 50, so
                     // the new call gets order "051".
@@ -835,7 +835,7 @@ namespace RPM2_ViewModel
                             ProgressBar.ShowProgressBar("Duplicating Selected Call(s)");
                             foreach (PhoneCall item in _selectedPhoneCalls)
                             {
-                                selectedPhoneCall = (PhoneCall)item;
+                                selectedPhoneCall = item;
                                 dupChannel = CurrentPersonalityModel.DuplicateChannel<PhoneCallModel>(CurrentPCallSetModel, selectedPhoneCall.CurrentPCallModel, ImportViewModel.ImportInitiated);
                                 duplicatedPhoneCallModel = dupChannel as PhoneCallModel;
                                 duplicatedPhoneCall = new PhoneCall(duplicatedPhoneCallModel);

@@ -181,7 +181,7 @@ namespace RPM2_ViewModel
                             // Each child is pointed at the current personality before the set is
                             // removed, because the removal may need to reach the personality
                             // through the children.
-                            foreach (var item in ((PhoneCallSetModel)((PhoneCallSet)selectedSet).CurrentPCallSetModel).ListOfChannelOrGroup)
+                            foreach (var item in ((PhoneCallSet)selectedSet).CurrentPCallSetModel.ListOfChannelOrGroup)
                             {
                                 item.CurrentPersonalityModel = CurrentPersonalityModel;
                             }
@@ -648,7 +648,7 @@ namespace RPM2_ViewModel
                     duplicate.Name = name;
                 }
 
-                PhoneCallSet duplicateSet = new PhoneCallSet(duplicate as PhoneCallSetModel);
+                PhoneCallSet duplicateSet = new PhoneCallSet(duplicate);
                 duplicateSet.IsNameUnique += new EventHandler<ValidStringEventArgs>(_baseSetsViewmodel.viewModel_IsNameUnique);
                 duplicateSet.TypeOfSet = "PHONE";
                 // Duplicates made on the global page start marked as edited, so they take part in

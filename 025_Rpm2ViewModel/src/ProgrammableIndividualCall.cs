@@ -274,7 +274,7 @@ namespace RPM2_ViewModel
                 // previous network.
                 if(value != null)
                 {
-                    CurrentProgrammableIndividualCallModel.SelectedP25Wan = (value as P25NetworkViewModel).CurrentP25NetworkModel;
+                    CurrentProgrammableIndividualCallModel.SelectedP25Wan = value.CurrentP25NetworkModel;
                 }
                 RaisePropertyChanged("SelectedP25Wan");
             }
@@ -284,7 +284,7 @@ namespace RPM2_ViewModel
         {
             get
             {
-                return CurrentProgrammableIndividualCallModel.SelectedP25Wan as P25NetworkModel;
+                return CurrentProgrammableIndividualCallModel.SelectedP25Wan;
             }
             set
             {

@@ -770,7 +770,7 @@ namespace RPM2_ViewModel
             // existed.
             foreach (ProgrammableIndividualCall call in this.IndividualCalls)
             {
-                ((ErrorModelBase)call).ViewModelDeactivate(true);
+                call.ViewModelDeactivate(true);
                 hasCalls = true;
             }
             if (hasCalls)

@@ -52,7 +52,7 @@ namespace RPM2_ViewModel
         /// <param name="model"></param>
         /// 
         public ProgrammableMenuOption(ProgrammableMenuOptionModel model)
-            :base((DataElementModel)model)
+            :base(model)
         {
             try
             {
@@ -329,7 +329,7 @@ namespace RPM2_ViewModel
         public ProgrammableMenuOptionModel CurrentProgrammableMenuModel
         {
 
-            get { return (ProgrammableMenuOptionModel)(_currentProgrammableMenuModel); }
+            get { return _currentProgrammableMenuModel; }
         }
         #endregion
 
