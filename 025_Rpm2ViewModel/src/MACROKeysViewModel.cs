@@ -372,7 +372,7 @@ namespace RPM2_ViewModel
                  {
                      i = 0;
                  }
-                 return (byte)i != 0;
+                 return i != 0;
             }
         }
 

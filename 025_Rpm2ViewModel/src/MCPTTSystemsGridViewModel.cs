@@ -289,7 +289,7 @@ namespace RPM2_ViewModel
                 foreach (var pSys in personalitySystems)
                 {
                     // Wrap the model with a view model and add it to the MCPTT Systems in the ViewBase for duplication
-                     SelectedSystems.Add(new MCPTTSystem((SystemModel)pSys));
+                     SelectedSystems.Add(new MCPTTSystem(pSys));
                 }
 
                 // Call the duplicate method to perform the import operation
@@ -298,7 +298,7 @@ namespace RPM2_ViewModel
                 // Remove the imported systems from the imported model
                 foreach (MCPTTSystemModel dupSys in personalitySystems)
                 {
-                    importedModel.RemoveSystem<MCPTTSystemModel>((DataElementModel)dupSys, true);
+                    importedModel.RemoveSystem<MCPTTSystemModel>(dupSys, true);
                 }
                 SelectedSystems.Clear();
             }

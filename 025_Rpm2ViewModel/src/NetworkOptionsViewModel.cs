@@ -67,8 +67,8 @@ namespace RPM2_ViewModel
         // CurrentPersonalityModel before making it the current element.
         this._currentNetworkOptionsModel =
           this.CurrentPersonalityModel.CreateOption<NetworkOptionsModel>(ViewModelEnum.NetworkOptions);
-        ((DataElementModel) this._currentNetworkOptionsModel).CurrentPersonalityModel = (PersonalityModel) null;
-        this.CurrentElement = (DataElementModel) this._currentNetworkOptionsModel;
+        this._currentNetworkOptionsModel.CurrentPersonalityModel = null;
+        this.CurrentElement = this._currentNetworkOptionsModel;
         this.InitDefaultValues();
       }
       catch

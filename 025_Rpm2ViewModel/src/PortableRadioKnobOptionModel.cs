@@ -806,23 +806,23 @@ namespace RPM2_ViewModel
                     {
                         if (value.GetType().ToString() == "RPM2_ViewModel.ConvSystem")
                         {
-                            CurrentPortableRadioKnobModel.SelectedSystem = (SystemModel)((ConvSystem)value).CurrentConvSystemModel;
+                            CurrentPortableRadioKnobModel.SelectedSystem = ((ConvSystem)value).CurrentConvSystemModel;
                         }
                         else if (value.GetType().ToString() == "RPM2_ViewModel.P25ConvSystem")
                         {
-                            CurrentPortableRadioKnobModel.SelectedSystem = (SystemModel)((P25ConvSystem)value).CurrentP25ConvSystemModel;
+                            CurrentPortableRadioKnobModel.SelectedSystem = ((P25ConvSystem)value).CurrentP25ConvSystemModel;
                         }
                         else if (value.GetType().ToString() == "RPM2_ViewModel.P25TrunkSystem")
                         {
-                            CurrentPortableRadioKnobModel.SelectedSystem = (SystemModel)((P25TrunkSystem)value).CurrentP25TrunkSystemModel;
+                            CurrentPortableRadioKnobModel.SelectedSystem = ((P25TrunkSystem)value).CurrentP25TrunkSystemModel;
                         }
                         else if (value.GetType().ToString() == "RPM2_ViewModel.EDACSSystem")
                         {
-                            CurrentPortableRadioKnobModel.SelectedSystem = (SystemModel)((EDACSSystem)value).CurrentEDACSSystemModel;
+                            CurrentPortableRadioKnobModel.SelectedSystem = ((EDACSSystem)value).CurrentEDACSSystemModel;
                         }
                         else if (value.GetType().ToString() == "RPM2_ViewModel.EDACSIPSystem")
                         {
-                            CurrentPortableRadioKnobModel.SelectedSystem = (SystemModel)((EDACSIPSystem)value).CurrentEDACSIPSystemModel;
+                            CurrentPortableRadioKnobModel.SelectedSystem = ((EDACSIPSystem)value).CurrentEDACSIPSystemModel;
                         }
                         else if (value is SystemModel)
                         {
@@ -996,46 +996,46 @@ namespace RPM2_ViewModel
                         {
                             if (Validationflag == true)
                             {
-                                this._selectedChannelDataTemp = (RPM2_Model.ConvChannelModel)((RPM2_ViewModel.ConvChannelViewModel)value).CurrentConvChannelModel;
+                                this._selectedChannelDataTemp = ((RPM2_ViewModel.ConvChannelViewModel)value).CurrentConvChannelModel;
                             }
                             else
-                                CurrentPortableRadioKnobModel.SelectedChannel = (RPM2_Model.ChildDataElementModel)((RPM2_ViewModel.ConvChannelViewModel)value).CurrentConvChannelModel;
+                                CurrentPortableRadioKnobModel.SelectedChannel = ((RPM2_ViewModel.ConvChannelViewModel)value).CurrentConvChannelModel;
                         }
                         else if (value.GetType().ToString() == "RPM2_ViewModel.P25ConvChannelViewModel")
                         {
                             if (Validationflag == true)
                             {
-                                this._selectedChannelDataTemp = (RPM2_Model.P25ConvChannelModel)((RPM2_ViewModel.P25ConvChannelViewModel)value).CurrentP25ConvChannelModel;
+                                this._selectedChannelDataTemp = ((RPM2_ViewModel.P25ConvChannelViewModel)value).CurrentP25ConvChannelModel;
                             }
                             else
-                                CurrentPortableRadioKnobModel.SelectedChannel = (RPM2_Model.ChildDataElementModel)((RPM2_ViewModel.P25ConvChannelViewModel)value).CurrentP25ConvChannelModel;
+                                CurrentPortableRadioKnobModel.SelectedChannel = ((RPM2_ViewModel.P25ConvChannelViewModel)value).CurrentP25ConvChannelModel;
                         }
                         else if (value.GetType().ToString() == "RPM2_ViewModel.P25Group")
                         {
                             if (Validationflag == true)
                             {
-                                this._selectedChannelDataTemp = (RPM2_Model.P25GroupModel)((RPM2_ViewModel.P25Group)value).CurrentP25GroupModel;
+                                this._selectedChannelDataTemp = ((RPM2_ViewModel.P25Group)value).CurrentP25GroupModel;
                             }
                             else
-                                CurrentPortableRadioKnobModel.SelectedChannel = (RPM2_Model.ChildDataElementModel)((RPM2_ViewModel.P25Group)value).CurrentP25GroupModel;
+                                CurrentPortableRadioKnobModel.SelectedChannel = ((RPM2_ViewModel.P25Group)value).CurrentP25GroupModel;
                         }
                         else if (value.GetType().ToString() == "RPM2_ViewModel.EDACSGroup")
                         {
                             if (Validationflag == true)
                             {
-                                this._selectedChannelDataTemp = (RPM2_Model.EdacsGroupModel)((RPM2_ViewModel.EDACSGroup)value).CurrentEdacsGroupModel;
+                                this._selectedChannelDataTemp = ((RPM2_ViewModel.EDACSGroup)value).CurrentEdacsGroupModel;
                             }
                             else
-                                CurrentPortableRadioKnobModel.SelectedChannel = (RPM2_Model.ChildDataElementModel)((RPM2_ViewModel.EDACSGroup)value).CurrentEdacsGroupModel;
+                                CurrentPortableRadioKnobModel.SelectedChannel = ((RPM2_ViewModel.EDACSGroup)value).CurrentEdacsGroupModel;
                         }
                         else if (value.GetType().ToString() == "RPM2_ViewModel.EdacsIpGroup")
                         {
                             if (Validationflag == true)
                             {
-                                this._selectedChannelDataTemp = (RPM2_Model.EdacsIpGroupModel)((RPM2_ViewModel.EdacsIpGroup)value).CurrentEdacsIPGroupModel;
+                                this._selectedChannelDataTemp = ((RPM2_ViewModel.EdacsIpGroup)value).CurrentEdacsIPGroupModel;
                             }
                             else
-                                CurrentPortableRadioKnobModel.SelectedChannel = (RPM2_Model.ChildDataElementModel)((RPM2_ViewModel.EdacsIpGroup)value).CurrentEdacsIPGroupModel;
+                                CurrentPortableRadioKnobModel.SelectedChannel = ((RPM2_ViewModel.EdacsIpGroup)value).CurrentEdacsIPGroupModel;
                         }
                     }
                     else
@@ -1094,10 +1094,10 @@ namespace RPM2_ViewModel
                     {
                         if (Validationflag == true)
                         {
-                            this._selectedChannelDataTemp = (ChildDataElementModel)value;
+                            this._selectedChannelDataTemp = value;
                         }
                         else
-                            CurrentPortableRadioKnobModel.SelectedChannel = (ChildDataElementModel)value;
+                            CurrentPortableRadioKnobModel.SelectedChannel = value;
                     }
                     else
                         return;
@@ -1109,7 +1109,7 @@ namespace RPM2_ViewModel
                         this._selectedChannelDataTemp = value;
                     }
                     else
-                        CurrentPortableRadioKnobModel.SelectedChannel = (ChildDataElementModel)value;
+                        CurrentPortableRadioKnobModel.SelectedChannel = value;
                 }
                 if (Validationflag == true)
                 {
@@ -1190,7 +1190,7 @@ namespace RPM2_ViewModel
             set
             {
                 _order = value;
-                _currentPortableRadioKnobModel.Order = ((int)value).ToString();
+                _currentPortableRadioKnobModel.Order = value.ToString();
                 NotifyOfPropertyChange(() => this.Order);
             }
         }
