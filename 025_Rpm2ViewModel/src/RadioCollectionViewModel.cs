@@ -217,11 +217,11 @@ namespace RPM2_ViewModel
                 {
                     // An Add refreshes the list and publishes code 3. A Remove refreshes the list,
                     // publishes code 3, then publishes 4 or 5. Any other operation is ignored.
-                    RefreshConnectionList(null, (System.Object)radioType);
+                    RefreshConnectionList(null, radioType);
                 }
                 else if (operation == RadioConnectionOperation.Removed)
                 {
-                    RefreshConnectionListRadioRemove(null, (System.Object)radioType);
+                    RefreshConnectionListRadioRemove(null, radioType);
                     // The removal code depends on Type: 5 for VnAFileUpdate, 4 for every other
                     // operation type.
                     if (Type == RPM2_Utilities.RadioOperationType.VnAFileUpdate)

@@ -51,15 +51,15 @@ namespace RPM2_ViewModel
                         // Profiles named Covert or None cannot be written; one such name in the
                         // selection cancels the whole export before any connection is built or any
                         // event is attached, and nothing from the earlier profiles is sent.
-                        if ((item as UserProfileViewModel).Name.ToUpper() == CommonFunctionalities.Covert.ToUpper() || (item as UserProfileViewModel).Name.ToUpper() == CommonFunctionalities.None.ToUpper())
+                        if (item.Name.ToUpper() == CommonFunctionalities.Covert.ToUpper() || item.Name.ToUpper() == CommonFunctionalities.None.ToUpper())
                         {
                             RPMMessageBox.Show(Translate.Translate("CovertWriteValidation").ToString(), Translate.Translate("RPM2Header").ToString(), MessageBoxButton.OK);
                             return;
                         }
                         // Names and profile data are added in step, so index i in selectedProfiles
                         // matches index i in radioUPList.
-                        selectedProfiles.Add((item as UserProfileViewModel).Name);
-                        radioUPList.Add((item as UserProfileViewModel).UserprofileData);
+                        selectedProfiles.Add(item.Name);
+                        radioUPList.Add(item.UserprofileData);
                     }
                     Connect = new USBConnection();
                     // The programmer and the connection must share one engine, and the engine must

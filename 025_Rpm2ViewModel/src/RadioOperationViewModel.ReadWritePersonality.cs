@@ -604,7 +604,7 @@ namespace RPM2_ViewModel
                     // at each other.
                     USBConnection sCon = new RPM2_RadioOperations.USBConnection();
                     sCon.Programmer.ProgEngine = new XGProgrammingEngine();
-                    sCon.ProgEngine = (IBaseEngine)sCon.Programmer.ProgEngine;
+                    sCon.ProgEngine = sCon.Programmer.ProgEngine;
                     sCon.RadioInfo = (IBaseRadioInfo)new XGProgrammingEngine.RadioInformation();
                     sCon.RadioSerialNumber = "File Writer";
                     sCon.RadioName = Radios.XG;

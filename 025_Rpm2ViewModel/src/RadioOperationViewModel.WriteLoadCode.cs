@@ -194,7 +194,7 @@ namespace RPM2_ViewModel
                                     return;
                             }
                             erCodes.Add(code.Path);
-                            loadTypes.Add(((LoadCodeType)code.LoadCodeValue).ToString());
+                            loadTypes.Add(code.LoadCodeValue.ToString());
                         }
                     }
                 }

@@ -961,7 +961,7 @@ namespace RPM2_ViewModel
             
             // Example: for "Band=136-174", lowerStart is 4 and lowerEnd is 8, so low is the 3
             // characters from index 5, "136", and high is the 3 characters after index 8, "174".
-            string low = bandStr.Substring((int)(lowerStart + 1), (int)(lowerEnd - lowerStart - 1)).Trim();
+            string low = bandStr.Substring(lowerStart + 1, lowerEnd - lowerStart - 1).Trim();
             string high = bandStr.Substring(lowerEnd + 1, upperLen - lowerEnd - 1).Trim();
 
             return new Tuple<string, string>(low, high);

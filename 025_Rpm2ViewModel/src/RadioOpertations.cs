@@ -147,7 +147,7 @@ namespace RPM2_ViewModel
             Params @params = new Params(doc, name, isRequireSound, radioName, status);
             // Invoke blocks until DelegateMethod finishes on the UI thread. status went into
             // Params by value, so the result is copied back afterwards.
-            Application.Current.Dispatcher.Invoke(DispatcherPriority.Normal, (Action<Params>)DelegateMethod, @params);
+            Application.Current.Dispatcher.Invoke(DispatcherPriority.Normal, DelegateMethod, @params);
             status = @params._status;
         }
 
@@ -162,7 +162,7 @@ namespace RPM2_ViewModel
             }
             else
             {
-                Application.Current.Dispatcher.Invoke(DispatcherPriority.Normal, (Action<Params>)DelegateMethodValidatePersCOM, @params);
+                Application.Current.Dispatcher.Invoke(DispatcherPriority.Normal, DelegateMethodValidatePersCOM, @params);
             }
             // Copy the outcome back, because Params holds its own copy of the message.
             errorMessage = @params._errorMessage;

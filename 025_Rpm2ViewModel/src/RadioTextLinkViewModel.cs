@@ -215,7 +215,7 @@ namespace RPM2_ViewModel
                             {
                                 _ipAddrValue = (Int32)(Convert.ToDouble(RPM2_Utilities.Translator.Translate.ConvertvaluetolocalCulture(_radioTxtLinkIPAddr[3])));
                                 // The fourth octet fills the lowest byte.
-                                _ipAddr = (uint)((byte)_ipAddrValue + _ipAddr);
+                                _ipAddr = (byte)_ipAddrValue + _ipAddr;
                                 break;
                             }
                     }
