@@ -225,7 +225,7 @@ namespace RPM2_ViewModel
                             }
                         }
                     }
-                    IDisposable csvReaderDispose = csvReader as IDisposable;
+                    IDisposable csvReaderDispose = csvReader;
                     if (csvReaderDispose != null)
                     {
                         csvReaderDispose.Dispose();

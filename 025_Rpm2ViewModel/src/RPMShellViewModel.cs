@@ -276,7 +276,7 @@ namespace RPM2_ViewModel
 					// it.
 					if (personalityname.Contains(" *"))
 					{
-						personalityname = pers.CurrentPersonalityModel.Name.Remove((((Screen)pers).DisplayName).LastIndexOf(" *"));
+						personalityname = pers.CurrentPersonalityModel.Name.Remove(pers.DisplayName.LastIndexOf(" *"));
 					}
 					// "Saveas" is a marker value rather than a path, and always leads to the save
 					// dialog. lastsavepath, when given, becomes the dialog's starting location.
