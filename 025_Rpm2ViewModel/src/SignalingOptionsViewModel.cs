@@ -790,7 +790,7 @@ namespace RPM2_ViewModel
             // The model-side child is created in the options model first, and the view model then
             // wraps it. The view model and model lists grow together.
             SignalingOptionViewModel newListItem = new SignalingOptionViewModel(
-                CurrentPersonalityModel.AddCollections<SignallingOptionModel>(_currentSignalingOptionsModel as OptionsBase,
+                CurrentPersonalityModel.AddCollections<SignallingOptionModel>(_currentSignalingOptionsModel,
                 _currentSignalingOptionsModel.Signals, true) as SignallingOptionModel);
             newListItem.Name = generate_UniqueName();
             // GenerateOrder runs before Signals.Add, so the new item gets a 1-based order equal to
@@ -824,7 +824,7 @@ namespace RPM2_ViewModel
                     foreach (var duplicated in _selectedSignals)
                     {
                         var newSignalObj = new SignalingOptionViewModel(
-                            CurrentPersonalityModel.DuplicateOptionChildElement<SignallingOptionModel>(_currentSignalingOptionsModel as OptionsBase,
+                            CurrentPersonalityModel.DuplicateOptionChildElement<SignallingOptionModel>(_currentSignalingOptionsModel,
                             duplicated.CurrentSignalingOptionModel, _currentSignalingOptionsModel.Signals, false) as SignallingOptionModel);
                         // Each copy gets a new unique name and the next order number. The system
                         // id and its hex form are copied over from the source alias.
@@ -863,7 +863,7 @@ namespace RPM2_ViewModel
                     // just built. It does not touch Signals itself. The real removal from the view
                     // list happens further down.
                     tempSignals.Remove(deleted);
-                    CurrentPersonalityModel.RemoveOptionChildElement<SignallingOptionModel>(_currentSignalingOptionsModel as OptionsBase,
+                    CurrentPersonalityModel.RemoveOptionChildElement<SignallingOptionModel>(_currentSignalingOptionsModel,
                             deleted.CurrentSignalingOptionModel, _currentSignalingOptionsModel.Signals);
                     if (deleted != null)
                     {

@@ -383,12 +383,12 @@ namespace RPM2_ViewModel
                     // switched back on once the site is in the list.
                     if (!ImportViewModel.ImportInitiated)
                     {
-                        sitemodel = CurrentPersonalityModel.AddListItem<SiteModel>(this.CurrentSiteListModel) as SiteModel;
+                        sitemodel = CurrentPersonalityModel.AddListItem<SiteModel>(this.CurrentSiteListModel);
                     }
                     else
                     {
                         CurrentPersonalityModel.isErrorUIUpdateNeeded = false; // Import Optimization
-                        sitemodel = CurrentPersonalityModel.AddListItem<SiteModel>(this.CurrentSiteListModel, false, "") as SiteModel;
+                        sitemodel = CurrentPersonalityModel.AddListItem<SiteModel>(this.CurrentSiteListModel, false, "");
                     }
                     Site v_site = new Site(sitemodel);
 

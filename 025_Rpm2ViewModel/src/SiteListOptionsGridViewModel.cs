@@ -236,7 +236,7 @@ namespace RPM2_ViewModel
 
                                     // DeleteList works on _baselist.SelectedSiteList, so it is set
                                     // for each item before the call.
-                                    _baselist.SelectedSiteList = (SiteList)li;
+                                    _baselist.SelectedSiteList = li;
                                     _baselist.DeleteList(CurrentSiteListModel, ListType.SITEALIAS);
                                     if (li != null)
                                     {
@@ -254,7 +254,7 @@ namespace RPM2_ViewModel
                                 {
                                     foreach (var model in list.SiteCollection)
                                     {
-                                        if (!(bool)((Site)model).IsEditable)
+                                        if (!((Site)model).IsEditable)
                                         {
                                             check = false;
                                             break;
@@ -263,7 +263,7 @@ namespace RPM2_ViewModel
                                     }
                                     if (check == true)
                                     {
-                                        _baselist.SelectedSiteList = (SiteList)list;
+                                        _baselist.SelectedSiteList = list;
                                         _baselist.DeleteList(CurrentSiteListModel, ListType.SITEALIAS);
                                         SiteList selected = this.SelectedList;
                                         if (selected != null)
@@ -773,7 +773,7 @@ namespace RPM2_ViewModel
                                     // negation, !(A || B) holds only when neither name is
                                     // non-blank. A matched site has its properties copied onto the
                                     // existing site and is not appended.
-                                    if ((((SiteModel)originalSet).Name == ((SiteModel)demoOverrideSite).Name) || !((!(string.IsNullOrEmpty(((SiteModel)originalSet).Name)) && !(string.IsNullOrWhiteSpace(((SiteModel)originalSet).Name))) || (!(string.IsNullOrEmpty(((SiteModel)demoOverrideSite).Name)) && !(string.IsNullOrWhiteSpace(((SiteModel)demoOverrideSite).Name)))))
+                                    if ((originalSet.Name == demoOverrideSite.Name) || !((!(string.IsNullOrEmpty(originalSet.Name)) && !(string.IsNullOrWhiteSpace(originalSet.Name))) || (!(string.IsNullOrEmpty(demoOverrideSite.Name)) && !(string.IsNullOrWhiteSpace(demoOverrideSite.Name)))))
                                     {
                                         demOverrideSite = new Site(demoOverrideSite);
                                         demOverrideSite.ParentObject = li;

@@ -18,7 +18,7 @@ namespace RPM2_ViewModel
 		/// picks made later are mirrored into the desktop options.
 		/// </summary>
 		public SystemGroupKeyViewModel(SystemGroupKeyModel SystemGroupKey)
-			: base((DataElementModel)SystemGroupKey)
+			: base(SystemGroupKey)
 		{
 			_currentSystemGroupKeyModel= SystemGroupKey;
 			_baseSetsViewModel = PersonalityDistributor._currentPersViewModel?.baseSetViewModel;
@@ -37,7 +37,7 @@ namespace RPM2_ViewModel
 			{
 				// Adds a new key model to the option's SystemGroupList. If CreateOption returns
 				// null, no model is attached and CurrentElement stays unset.
-				SystemGroupKeyModel localsystemGroupKeyModel = CurrentPersonalityModel.AddCollections<SystemGroupKeyModel>((OptionsBase)objSystemGroupKey, objSystemGroupKey.SystemGroupList) as SystemGroupKeyModel;
+				SystemGroupKeyModel localsystemGroupKeyModel = CurrentPersonalityModel.AddCollections<SystemGroupKeyModel>(objSystemGroupKey, objSystemGroupKey.SystemGroupList) as SystemGroupKeyModel;
 				_currentSystemGroupKeyModel = localsystemGroupKeyModel;
 				// The new model's personality link is cleared right after it is added.
 				localsystemGroupKeyModel.CurrentPersonalityModel = null;
@@ -710,7 +710,7 @@ namespace RPM2_ViewModel
 			// Throws if the value is not a SystemModel.
 			SystemModel sys = (SystemModel)objSys;
 			{
-				if ((object)sys.SystemsSet != null)
+				if (sys.SystemsSet != null)
 				{
 					foreach (ChildDataElementModel child in sys.SystemsSet.ListOfChannelOrGroup)
 					{

@@ -243,11 +243,11 @@ namespace RPM2_ViewModel
                     // Empty or null input skips the range check and raises the refresh event.
                     if (!String.IsNullOrEmpty(value))
                     {
-                        decimal minvalue = (decimal)minsel;
+                        decimal minvalue = minsel;
                         decimal maxvalue;
                         if (Convert.ToDecimal(RPM2_Utilities.Translator.Translate.ConvertvaluetolocalCulture(value).ToString()) >= minvalue)
                         {
-                            maxvalue = (decimal)maxsel;
+                            maxvalue = maxsel;
                             if (Convert.ToDecimal(RPM2_Utilities.Translator.Translate.ConvertvaluetolocalCulture(value).ToString()) < maxvalue)
                             {
                                 if (this.OnToneFrequenceChangeEvent != null)
