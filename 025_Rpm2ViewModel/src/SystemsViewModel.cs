@@ -226,7 +226,7 @@ namespace RPM2_ViewModel
                 if (otype == "BEON")
                 {
                     SystemModel systemModel = this.CurrentPersonalityModel.AddSystem<BeOnSystemModel>(otype);
-                    systemModel.VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)VoiceAnnunciationUtility.Instance;
+                    systemModel.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;
                     BeOnSystem x = new BeOnSystem(systemModel);
                     x.Order = this.GenerateOrder();
                     this.AddSystem(x);
@@ -235,7 +235,7 @@ namespace RPM2_ViewModel
                 else if (otype == "CONV")
                 {
                     SystemModel systemModel = this.CurrentPersonalityModel.AddSystem<ConvSystemModel>(otype);
-                    systemModel.VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)VoiceAnnunciationUtility.Instance;
+                    systemModel.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;
                     ConvSystem x = new ConvSystem(systemModel);
                     x.Order = this.GenerateOrder();
                     this.AddSystem(x);
@@ -245,8 +245,8 @@ namespace RPM2_ViewModel
                 {
                     // The EDACS and P25 kinds use short model tags instead of the passed type
                     // string.
-                    TrunkSystemModel systemModel = this.CurrentPersonalityModel.AddSystem<EDACSSystemModel>("EDSY") as TrunkSystemModel;
-                    systemModel.VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)VoiceAnnunciationUtility.Instance;
+                    TrunkSystemModel systemModel = this.CurrentPersonalityModel.AddSystem<EDACSSystemModel>("EDSY");
+                    systemModel.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;
                     EDACSSystem x = new EDACSSystem(systemModel);
                     x.Order = this.GenerateOrder();
                     this.AddSystem(x);
@@ -254,8 +254,8 @@ namespace RPM2_ViewModel
                 }
                 else if (otype == "EDACSIPSYS")
                 {
-                    TrunkSystemModel systemModel = this.CurrentPersonalityModel.AddSystem<EDACSIPSystemModel>("EDIP") as TrunkSystemModel;
-                    systemModel.VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)VoiceAnnunciationUtility.Instance;
+                    TrunkSystemModel systemModel = this.CurrentPersonalityModel.AddSystem<EDACSIPSystemModel>("EDIP");
+                    systemModel.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;
                     EDACSIPSystem x = new EDACSIPSystem(systemModel);
                     x.Order = this.GenerateOrder();
                     this.AddSystem(x);
@@ -264,7 +264,7 @@ namespace RPM2_ViewModel
                 else if (otype == "P25CONV")
                 {
                     SystemModel systemModel = this.CurrentPersonalityModel.AddSystem<P25ConvSystemModel>("P25C");
-                    systemModel.VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)VoiceAnnunciationUtility.Instance;
+                    systemModel.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;
                     P25ConvSystem x = new P25ConvSystem(systemModel);
                     x.Order = this.GenerateOrder();
                     this.AddSystem(x);
@@ -272,8 +272,8 @@ namespace RPM2_ViewModel
                 }
                 else if (otype == "P25TRUNK")
                 {
-                    TrunkSystemModel systemModel = this.CurrentPersonalityModel.AddSystem<P25TrunkSystemModel>("P25T") as TrunkSystemModel;
-                    systemModel.VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)VoiceAnnunciationUtility.Instance;
+                    TrunkSystemModel systemModel = this.CurrentPersonalityModel.AddSystem<P25TrunkSystemModel>("P25T");
+                    systemModel.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;
                     P25TrunkSystem x = new P25TrunkSystem(systemModel);
                     x.Order = this.GenerateOrder();
                     this.AddSystem(x);
@@ -293,7 +293,7 @@ namespace RPM2_ViewModel
                 else if (otype == "MCPTT")
                 {
                     SystemModel systemModel = this.CurrentPersonalityModel.AddSystem<MCPTTSystemModel>(otype);
-                    systemModel.VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)VoiceAnnunciationUtility.Instance;
+                    systemModel.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;
                     MCPTTSystem x = new MCPTTSystem(systemModel);
                     x.Order = this.GenerateOrder();
                     this.AddSystem(x);
@@ -540,7 +540,7 @@ namespace RPM2_ViewModel
             // lockout values.
             if (baseSystem.Type == SystemType.P25TRKSYS && this.CurrentPersonalityModel != null)
             {
-                ScanModel scanModel = (ScanModel)this.CurrentPersonalityModel.GetOption<ScanModel>(ViewModelEnum.RPM2_Model_ScanModel);
+                ScanModel scanModel = this.CurrentPersonalityModel.GetOption<ScanModel>(ViewModelEnum.RPM2_Model_ScanModel);
                 if (scanModel != null)
                 {
                     scanModel.TxDataLockOutSec();
@@ -618,7 +618,7 @@ namespace RPM2_ViewModel
                 {
                     if (this.CurrentPersonalityModel != null)
                     {
-                        ScanModel scanModel = (ScanModel)this.CurrentPersonalityModel.GetOption<ScanModel>(ViewModelEnum.RPM2_Model_ScanModel);
+                        ScanModel scanModel = this.CurrentPersonalityModel.GetOption<ScanModel>(ViewModelEnum.RPM2_Model_ScanModel);
                         if (scanModel != null)
                         {
                             scanModel.TxDataLockOutSec();
@@ -1352,55 +1352,55 @@ namespace RPM2_ViewModel
                 {
                     SystemModel csm = this.CurrentPersonalityModel.DuplicateSystem<ConvSystemModel>(sys.CurrentSystemModel, "CONV", ImportViewModel.ImportInitiated);
                     csm.SystemEventAggregator = CurrentPersonalityModel.PersonalityEventAggregator;
-                    csm.VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)VoiceAnnunciationUtility.Instance;
+                    csm.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;
 
                     ConvSystem csys = new ConvSystem(csm);
                     csys.Order = GenerateOrder();
 
                     // AddSystem changes collections bound to the view, so it is run synchronously
                     // on the UI dispatcher, not on this worker thread.
-                    System.Windows.Application.Current.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, (Action<object>)this.AddSystem, csys);
+                    System.Windows.Application.Current.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, this.AddSystem, csys);
                 }
                 else if (sys.Type == SystemType.BEONSYS)
                 {
                     SystemModel csm = this.CurrentPersonalityModel.DuplicateSystem<BeOnSystemModel>(sys.CurrentSystemModel, "BEON", ImportViewModel.ImportInitiated);
                     csm.SystemEventAggregator = CurrentPersonalityModel.PersonalityEventAggregator;
-                    csm.VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)VoiceAnnunciationUtility.Instance;
+                    csm.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;
 
                     BeOnSystem csys = new BeOnSystem(csm);
                     csys.Type = SystemType.BEONSYS;
                     csys.Order = GenerateOrder();
 
-                    System.Windows.Application.Current.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, (Action<object>)this.AddSystem, csys);
+                    System.Windows.Application.Current.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, this.AddSystem, csys);
                 }
                 else if (sys.Type == SystemType.MCPTTSYS)
                 {
                     SystemModel csm = this.CurrentPersonalityModel.DuplicateSystem<MCPTTSystemModel>(sys.CurrentSystemModel, "MCPTT", ImportViewModel.ImportInitiated);
                     csm.SystemEventAggregator = CurrentPersonalityModel.PersonalityEventAggregator;
-                    csm.VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)VoiceAnnunciationUtility.Instance;
+                    csm.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;
 
                     MCPTTSystem csys = new MCPTTSystem(csm);
                     csys.Type = SystemType.MCPTTSYS;
                     csys.Order = GenerateOrder();
 
-                    System.Windows.Application.Current.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, (Action<object>)this.AddSystem, csys);
+                    System.Windows.Application.Current.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, this.AddSystem, csys);
                 }
                 else if (sys.Type == SystemType.P25CONVSYS)
                 {
                     SystemModel csm = this.CurrentPersonalityModel.DuplicateSystem<P25ConvSystemModel>(sys.CurrentSystemModel, "P25C", ImportViewModel.ImportInitiated);
                     csm.SystemEventAggregator = CurrentPersonalityModel.PersonalityEventAggregator;
-                    csm.VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)VoiceAnnunciationUtility.Instance;
+                    csm.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;
 
                     P25ConvSystem csys = new P25ConvSystem(csm);
                     csys.Order = GenerateOrder();
 
-                    System.Windows.Application.Current.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, (Action<object>)this.AddSystem, csys);
+                    System.Windows.Application.Current.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, this.AddSystem, csys);
                 }
                 else if (sys.Type == SystemType.P25TRKSYS)
                 {
                     SystemModel csm = this.CurrentPersonalityModel.DuplicateSystem<P25TrunkSystemModel>(sys.CurrentSystemModel, "P25T", ImportViewModel.ImportInitiated);
                     csm.SystemEventAggregator = CurrentPersonalityModel.PersonalityEventAggregator;
-                    csm.VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)VoiceAnnunciationUtility.Instance;
+                    csm.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;
 
                     P25TrunkSystem p25TSys = new P25TrunkSystem(csm);
                     p25TSys.Order = GenerateOrder();
@@ -1409,7 +1409,7 @@ namespace RPM2_ViewModel
                     // view lists. Its details are reported instead.
                     if (p25TSys.IsDeleteDuplicateAllowed)
                     {
-                        System.Windows.Application.Current.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, (Action<object>)this.AddSystem, p25TSys);
+                        System.Windows.Application.Current.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, this.AddSystem, p25TSys);
                     }
                     else
                     {
@@ -1439,23 +1439,23 @@ namespace RPM2_ViewModel
                 {
                     SystemModel csm = this.CurrentPersonalityModel.DuplicateSystem<EDACSSystemModel>(sys.CurrentSystemModel, "EDSY", ImportViewModel.ImportInitiated);
                     csm.SystemEventAggregator = CurrentPersonalityModel.PersonalityEventAggregator;
-                    csm.VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)VoiceAnnunciationUtility.Instance;
+                    csm.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;
 
                     EDACSSystem edacsSys = new EDACSSystem(csm);
                     edacsSys.Order = GenerateOrder();
 
-                    System.Windows.Application.Current.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, (Action<object>)this.AddSystem, edacsSys);
+                    System.Windows.Application.Current.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, this.AddSystem, edacsSys);
                 }
                 else if (sys.Type == SystemType.EASYS)
                 {
                     SystemModel csm = this.CurrentPersonalityModel.DuplicateSystem<EDACSIPSystemModel>(sys.CurrentSystemModel, "EDIP", ImportViewModel.ImportInitiated);
                     csm.SystemEventAggregator = CurrentPersonalityModel.PersonalityEventAggregator;
-                    csm.VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)VoiceAnnunciationUtility.Instance;
+                    csm.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;
 
                     EDACSIPSystem edacsSys = new EDACSIPSystem(csm);
                     edacsSys.Order = GenerateOrder();
 
-                    System.Windows.Application.Current.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, (Action<object>)this.AddSystem, edacsSys);
+                    System.Windows.Application.Current.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, this.AddSystem, edacsSys);
                 }
                 else if (sys.Type == SystemType.OPENSKYSYS)
                 {
@@ -1463,7 +1463,7 @@ namespace RPM2_ViewModel
                     openSkySys.Order = GenerateOrder();
                     openSkySys.Type = openSkySys.Type;
 
-                    System.Windows.Application.Current.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, (Action<object>)this.AddSystem, openSkySys);
+                    System.Windows.Application.Current.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, this.AddSystem, openSkySys);
                 }
             }
             // The flag is cleared before the single renumbering so that later AddSystem calls
@@ -1882,38 +1882,38 @@ namespace RPM2_ViewModel
                 {
                     case SystemType.TRUNKED:
                         {
-                            int index = _EDACSSystemsList.IndexOf(movedSystem as object);
+                            int index = _EDACSSystemsList.IndexOf(movedSystem);
                             _EDACSSystemsList.Move(index, sysCountOfTargetType);
                             break;
                         }
                     case SystemType.CONVENTIONAL:
                         {
-                            int index = _convSystemsList.IndexOf(movedSystem as object);
+                            int index = _convSystemsList.IndexOf(movedSystem);
                             _convSystemsList.Move(index, sysCountOfTargetType);
                             break;
                         }
                     case SystemType.BEONSYS:
                         {
-                            int index = _beOnSystemsList.IndexOf(movedSystem as object);
+                            int index = _beOnSystemsList.IndexOf(movedSystem);
                             _beOnSystemsList.Move(index, sysCountOfTargetType);
                             break;
                         }
                     case SystemType.P25CONVSYS:
                         {
-                            int index = _p25ConvSystemsList.IndexOf(movedSystem as object);
+                            int index = _p25ConvSystemsList.IndexOf(movedSystem);
                             _p25ConvSystemsList.Move(index, sysCountOfTargetType);
                             break;
                         }
                     case SystemType.EASYS:
                         {
-                            int index = _EDACSIPSystemsList.IndexOf(movedSystem as object);
+                            int index = _EDACSIPSystemsList.IndexOf(movedSystem);
                             _EDACSIPSystemsList.Move(index, sysCountOfTargetType);
 
                             break;
                         }
                     case SystemType.P25TRKSYS:
                         {
-                            int index = _p25TrunkSystemsList.IndexOf(movedSystem as object);
+                            int index = _p25TrunkSystemsList.IndexOf(movedSystem);
                             _p25TrunkSystemsList.Move(index, sysCountOfTargetType);
 
                             break;

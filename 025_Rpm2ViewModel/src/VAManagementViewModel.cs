@@ -163,7 +163,7 @@ namespace RPM2_ViewModel
                 }
                 else
                 {
-                    Application.Current.Dispatcher.Invoke(DispatcherPriority.Normal, (Action)(RefreshRadioInfo));
+                    Application.Current.Dispatcher.Invoke(DispatcherPriority.Normal, RefreshRadioInfo);
                 }
                 _conList = ConnectionManager.GetConnectionManager().GetRadioBindedCollection(RadioConnType.ELECTRIC_SERIAL);
                 if ((_conList != null) && (_conList.Count > 0))
@@ -194,7 +194,7 @@ namespace RPM2_ViewModel
                     {
                         CommonUtils.DeleteFolderWithFiles(_tempFolder);
                     }
-                    Application.Current.Dispatcher.Invoke(DispatcherPriority.Normal, (Action)(RefreshRadioInfo));
+                    Application.Current.Dispatcher.Invoke(DispatcherPriority.Normal, RefreshRadioInfo);
                 }
                 else if (string.IsNullOrEmpty(_vacFileinRadio))
                 {
@@ -254,7 +254,7 @@ namespace RPM2_ViewModel
                         PrepareAudioConfigFile(vacDir + _vacFileinRadio, mapFileList);
                     }
                     EnableView = true;
-                    System.Windows.Application.Current.Dispatcher.Invoke(DispatcherPriority.Normal, (Action)(() => DelegateShowDialog(msg)));
+                    System.Windows.Application.Current.Dispatcher.Invoke(DispatcherPriority.Normal, () => DelegateShowDialog(msg));
                 }
             }
             catch (Exception e)
@@ -290,7 +290,7 @@ namespace RPM2_ViewModel
                     EnableView = true;
                     if (_isActiveWin)
                     {
-                        System.Windows.Application.Current.Dispatcher.Invoke(DispatcherPriority.Normal, (Action)(() => DelegateShowDialog(msg)));
+                        System.Windows.Application.Current.Dispatcher.Invoke(DispatcherPriority.Normal, () => DelegateShowDialog(msg));
                     }
                 }
             }
