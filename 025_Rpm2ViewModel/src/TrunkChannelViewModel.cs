@@ -182,7 +182,7 @@ namespace RPM2_ViewModel
         /// clears the model's personality link as TrunkSetViewModel() does.
         /// </summary>
         public TrunkChannelViewModel()
-            : this((RPM2_Model.TrunkChannelModel)PersonalityDistributor._currentPersModel.AddChannel<RPM2_Model.TrunkChannelModel>(((TrunkSetViewModel)PersonalityDistributor._currentPersViewModel.TempNameHolder.@object).CurrentTrunkSetModel, false))
+            : this(PersonalityDistributor._currentPersModel.AddChannel<RPM2_Model.TrunkChannelModel>(((TrunkSetViewModel)PersonalityDistributor._currentPersViewModel.TempNameHolder.@object).CurrentTrunkSetModel, false))
         {
             ParentObject = (TrunkSetViewModel)PersonalityDistributor._currentPersViewModel.TempNameHolder.@object;
             _currentTrunkChannelModel.CurrentPersonalityModel = null;
@@ -618,13 +618,13 @@ namespace RPM2_ViewModel
         {
             get
             {
-                return ((RPM2_Model.DataElementModel)this.CurrentTrunkChannelModel).Order;
+                return this.CurrentTrunkChannelModel.Order;
             }
             set
             {
                 // A null model skips the parent comparison and still raises the notification. A
                 // model that is present changes only when the parent's IsGlobalSetModified check passes.
-                if (this.CurrentTrunkChannelModel == null || CompareChildValues(((RPM2_Model.DataElementModel)this.CurrentTrunkChannelModel).Order, value))
+                if (this.CurrentTrunkChannelModel == null || CompareChildValues(this.CurrentTrunkChannelModel.Order, value))
                 {
                     // An empty or null value writes "0" into _Order only. The model's Order still
                     // receives the raw value, and the getter reads the model, not _Order.
@@ -634,7 +634,7 @@ namespace RPM2_ViewModel
                     }
                     if (this.CurrentTrunkChannelModel != null)
                     {
-                        ((RPM2_Model.DataElementModel)this.CurrentTrunkChannelModel).Order = value;
+                        this.CurrentTrunkChannelModel.Order = value;
                     }
                     base.NotifyOfPropertyChange("Order");
                 }

@@ -1318,7 +1318,7 @@ namespace RPM2_ViewModel
 
                 if (_TrunkChannels.Count < MaxChan)
                 {
-                    TrunkChannelViewModel chn = new TrunkChannelViewModel(CurrentPersonalityModel.AddChannel<TrunkChannelModel>(CurrentTrunkSetModel) as TrunkChannelModel);
+                    TrunkChannelViewModel chn = new TrunkChannelViewModel(CurrentPersonalityModel.AddChannel<TrunkChannelModel>(CurrentTrunkSetModel));
                     if (_TrunkChannels.Count > 0)
                     {
                         // New channels go to the end. With 3 channels the new one gets order

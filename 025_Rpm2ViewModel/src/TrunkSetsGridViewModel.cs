@@ -101,9 +101,9 @@ namespace RPM2_ViewModel
             Logger.TraceEnterMethod(Logger.ScreenType.Programming, "TrunkSetsGridViewModel", "TrunkSetsGridViewModel(void)");
             // Subscribing the events of IHandle<ViewScreenType> interface
             this._eventAggregator = PersonalityDistributor._currentPersViewModel._eventAggregator;
-            (this._eventAggregator as IEventAggregator).Subscribe(this);
+            this._eventAggregator.Subscribe(this);
             // Getting trunkSetsgrid collection from PersonalityDistributor class
-            this._baseSetsViewmodel = (BaseSetsViewModel)PersonalityDistributor._currentPersViewModel.baseSetViewModel;
+            this._baseSetsViewmodel = PersonalityDistributor._currentPersViewModel.baseSetViewModel;
             // HasSets is refreshed on every change to the shared set collection.
             this._baseSetsViewmodel.TrunkSets.CollectionChanged += this.SetsCollection_Changed;
             this.IsDefaultFrequenciesSelected = true;
@@ -364,7 +364,7 @@ namespace RPM2_ViewModel
                             if (selecedSelItem.IsEditable)
                             {
                                 Logger.Info(Logger.ScreenType.Programming, "TrunkSetsGridViewModel", "DeleteTrunk()", "Trunk Set ", selecedSelItem.Name, " is deleted");
-                                foreach (ChildDataElementModel item in ((TrunkSetModel)selecedSelItem.CurrentTrunkSetModel).ListOfChannelOrGroup)
+                                foreach (ChildDataElementModel item in selecedSelItem.CurrentTrunkSetModel.ListOfChannelOrGroup)
                                 {
                                     // Each channel is pointed at the current personality before
                                     // the set is removed, so the removal works against this model.
@@ -614,7 +614,7 @@ namespace RPM2_ViewModel
                         }
 
                         // Bind all the channels based on newly band split addition.
-                        foreach (TrunkChannelModel item in ((TrunkSetModel)this.SelectedTrunkSet.CurrentTrunkSetModel).ListOfChannelOrGroup)
+                        foreach (TrunkChannelModel item in this.SelectedTrunkSet.CurrentTrunkSetModel.ListOfChannelOrGroup)
                         {
                             _trunkSetChannel = new TrunkChannelViewModel(item);
                             _trunkSetChannel.RadioTypeForTrunkGS = this.SelectedTrunkSet.RadioTypeForGS;
@@ -662,7 +662,7 @@ namespace RPM2_ViewModel
         {
             try
             {
-                ((IEventAggregator)GlobalViewModel.Instance._eventAggregator).Unsubscribe(GlobalViewModel.Instance);
+                GlobalViewModel.Instance._eventAggregator.Unsubscribe(GlobalViewModel.Instance);
 
                 if (this.HighLightedTrunkSets != null && this.HighLightedTrunkSets.Count > 0)
                 {
@@ -729,7 +729,7 @@ namespace RPM2_ViewModel
             }
             finally
             {
-                ((IEventAggregator)GlobalViewModel.Instance._eventAggregator).Subscribe(GlobalViewModel.Instance);
+                GlobalViewModel.Instance._eventAggregator.Subscribe(GlobalViewModel.Instance);
             }
         }
 
@@ -923,7 +923,7 @@ namespace RPM2_ViewModel
         {
             get
             {
-                return (this.BaseSet != null ? (bool)this.BaseSet.IsGlobalPage : false);
+                return (this.BaseSet != null ? this.BaseSet.IsGlobalPage : false);
             }
         }
 
@@ -1124,7 +1124,7 @@ namespace RPM2_ViewModel
 
                         // BaseSet.AddSet is marshalled to the UI thread because this method runs
                         // on a worker thread and the set collection is bound to the grid.
-                        System.Windows.Application.Current.Dispatcher.Invoke(DispatcherPriority.Normal, new Action<object>(this.BaseSet.AddSet), (Object)_trunkSetDuplicated);
+                        System.Windows.Application.Current.Dispatcher.Invoke(DispatcherPriority.Normal, new Action<object>(this.BaseSet.AddSet), _trunkSetDuplicated);
                         //if the set has been added and the scope is true we add it to the list. The overwritten is already in the collection so we should only aappend new if scope.                      
                         if (_selectedHighLightedTrunkSet.Scope == true)
                         {

@@ -634,7 +634,7 @@ namespace RPM2_ViewModel
             ObservableCollection<RPM2_Model.DataElementModel> selSysModelColln = new ObservableCollection<RPM2_Model.DataElementModel>();
             foreach (object baseSys in selSystems)
             {
-                selSysModelColln.Add(((RPM2_Model.DataElementModel)(((BaseSystem)baseSys).CurrentSystemModel)));                
+                selSysModelColln.Add(((BaseSystem)baseSys).CurrentSystemModel);                
             }
 
             return IsOpenSkySysDelete(selSysModelColln, true);
