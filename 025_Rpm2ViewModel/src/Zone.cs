@@ -552,7 +552,7 @@ namespace RPM2_ViewModel
         {
             get
             {
-                return (int)CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.PORTABLE_RADIO || CommonFunctionalities.IsXLType(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID);
+                return CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.PORTABLE_RADIO || CommonFunctionalities.IsXLType(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID);
             }
         }
 
@@ -564,20 +564,20 @@ namespace RPM2_ViewModel
         {
             get
             {
-                return (int)CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.PORTABLE_RADIO
+                return CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.PORTABLE_RADIO
                     || CommonFunctionalities.IsXLType(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID)
-                    || (int)CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.ONESERIESDESK
-                    || (int)CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT
-                    || (int)CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_VHF
-                    || (int)CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_SMARTNET
-                    || (int)CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_VHF_150W
-                    || (int)CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_VHF_25W
-                    || (int)CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_UHF
-                    || (int)CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_UHF_25W
-                    || (int)CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_UHF_40W
-                    || (int)CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.APX6000
-                    || (int)CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_UHF_15W
-                    || (int)CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_UHF_45W;
+                    || CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.ONESERIESDESK
+                    || CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT
+                    || CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_VHF
+                    || CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_SMARTNET
+                    || CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_VHF_150W
+                    || CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_VHF_25W
+                    || CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_UHF
+                    || CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_UHF_25W
+                    || CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_UHF_40W
+                    || CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.APX6000
+                    || CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_UHF_15W
+                    || CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_UHF_45W;
             }
         }
 
@@ -587,8 +587,8 @@ namespace RPM2_ViewModel
             get
             {
                 return CommonFunctionalities.IsXLType(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID)
-                    || (int)CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.ONESERIESDESK
-                    || (int)CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_UHF_40W;
+                    || CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.ONESERIESDESK
+                    || CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_UHF_40W;
             }
         }
 
@@ -893,7 +893,7 @@ namespace RPM2_ViewModel
             // The knob model is created in the personality model before the limit check, so on the
             // early return below that model has already been added even though no view knob joins
             // the collection.
-            ZonesKnob ZonesKnob = new ZonesKnob(CurrentPersonalityModel.AddKnob<ZoneKnobModel>(CurrentZoneModel) as ZoneKnobModel);
+            ZonesKnob ZonesKnob = new ZonesKnob(CurrentPersonalityModel.AddKnob<ZoneKnobModel>(CurrentZoneModel));
             var ZoneKnobsCount = _knobCollections.Count;
             Logger.Debug(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), new object[] { "AddZoneKnobs()", "_knobCollections->Count ", ZoneKnobsCount.ToString() });
 
@@ -950,7 +950,7 @@ namespace RPM2_ViewModel
                     // The model knob is removed before the view knob is disposed, so the model
                     // list and the collection stay in step; ResetOrder later renumbers the
                     // remaining knobs from 1.
-                    CurrentPersonalityModel.RemoveKnob<ZoneKnobModel>(CurrentZoneModel, knob.CurrentZoneKnobModel as ZoneKnobModel);
+                    CurrentPersonalityModel.RemoveKnob<ZoneKnobModel>(CurrentZoneModel, knob.CurrentZoneKnobModel);
                     _knobCollections.Remove(knob);
                     // Publishing the removed knob lets other subscribers of that message type
                     // react to the deletion before it is disposed.
@@ -1028,7 +1028,7 @@ namespace RPM2_ViewModel
                     {
                         // The import flag is passed through so the personality model can treat the
                         // copy as imported data rather than a user duplicate.
-                        newKnob = CurrentPersonalityModel.DuplicateKnob<ZoneKnobModel>(CurrentZoneModel, zoneknob.CurrentZoneKnobModel as ZoneKnobModel, bImportOperation) as ZoneKnobModel;
+                        newKnob = CurrentPersonalityModel.DuplicateKnob<ZoneKnobModel>(CurrentZoneModel, zoneknob.CurrentZoneKnobModel, bImportOperation) as ZoneKnobModel;
                         zoneNewKnob = new ZonesKnob(newKnob);
                         // Each duplicate is appended at the end, so its order is the collection
                         // count plus one at that moment, not the position of the source knob.
@@ -1140,18 +1140,18 @@ namespace RPM2_ViewModel
         {
             get
             {
-                return (int)CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.PORTABLE_RADIO
-                    || (int)CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT
-                    || (int)CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_VHF
-                    || (int)CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_SMARTNET
-                    || (int)CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_VHF_150W
-                    || (int)CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_VHF_25W
-                    || (int)CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_UHF
-                    || (int)CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_UHF_25W
-                    || (int)CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_UHF_40W
-                     || (int)CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.APX6000
-                    || (int)CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_UHF_15W
-                    || (int)CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_UHF_45W;
+                return CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.PORTABLE_RADIO
+                    || CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT
+                    || CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_VHF
+                    || CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_SMARTNET
+                    || CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_VHF_150W
+                    || CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_VHF_25W
+                    || CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_UHF
+                    || CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_UHF_25W
+                    || CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_UHF_40W
+                     || CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.APX6000
+                    || CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_UHF_15W
+                    || CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID == (int)Radios.REMOTE_MOUNT_UHF_45W;
             }
         }
 

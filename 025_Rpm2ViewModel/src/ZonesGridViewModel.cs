@@ -191,7 +191,7 @@ namespace RPM2_ViewModel
                         // 4.
                         foreach (Zone zone in _selectedZones)
                         {
-                            qZone = zone as Zone;
+                            qZone = zone;
                             CurrentPersonalityModel.RemoveZone<ZoneModel>(qZone.CurrentZoneModel);
                             ZonesList.Remove(qZone);
                             if (qZone != null)
@@ -301,7 +301,7 @@ namespace RPM2_ViewModel
                     {
                         foreach (Zone zone in _selectedZones)
                         {
-                            qZones = zone as Zone;
+                            qZones = zone;
 
                             // Before any import copying starts, every imported zone is checked
                             // against its knob limit. A single zone over the limit stops the whole
@@ -562,7 +562,7 @@ namespace RPM2_ViewModel
 
             foreach (Zone set in qSelSets)
             {
-                Zone qSetToCopy = set as Zone;
+                Zone qSetToCopy = set;
 
                 List<RPM2_Model.ZoneModel> zoneCollection = CurrentPersonalityModel.GetZones<RPM2_Model.ZoneModel>();
 
