@@ -242,9 +242,9 @@ namespace BusinessEngineRules_Helper
 
             // The range fields are scaled down by one million for display, so 450000000 is shown
             // as 450.
-            MaxFreqValue = (double)fr->mrxfrMax / 1000000.0;
+            MaxFreqValue = fr->mrxfrMax / 1000000.0;
 
-            MinFreqValue = (double)fr->mrxfrMin / 1000000.0;
+            MinFreqValue = fr->mrxfrMin / 1000000.0;
 
 
 
@@ -264,9 +264,9 @@ namespace BusinessEngineRules_Helper
             double MaxFreqValue;
             double MinFreqValue;
 
-            MaxFreqValue = (double)fr->mtxfrMax / 1000000.0;
+            MaxFreqValue = fr->mtxfrMax / 1000000.0;
 
-            MinFreqValue = (double)fr->mtxfrMin / 1000000.0;
+            MinFreqValue = fr->mtxfrMin / 1000000.0;
 
             string maxMinString = ": " + string.Format("{0}" + " - " + "{1}", MinFreqValue.ToString(), MaxFreqValue.ToString());
 
@@ -290,13 +290,13 @@ namespace BusinessEngineRules_Helper
             double MaxRxValue;
             double MinRxValue;
 
-            MaxTxValue = (double)fr->mtxfrMax / 1000000.0;
+            MaxTxValue = fr->mtxfrMax / 1000000.0;
 
-            MinTxValue = (double)fr->mtxfrMin / 1000000.0;
+            MinTxValue = fr->mtxfrMin / 1000000.0;
 
-            MaxRxValue = (double)fr->mrxfrMax / 1000000.0;
+            MaxRxValue = fr->mrxfrMax / 1000000.0;
 
-            MinRxValue = (double)fr->mrxfrMin / 1000000.0;
+            MinRxValue = fr->mrxfrMin / 1000000.0;
 
 
             // Both transmit and receive must fall within their ranges, and all four bounds are
@@ -317,9 +317,9 @@ namespace BusinessEngineRules_Helper
             double MaxRxValue;
             double MinRxValue;
 
-            MaxRxValue = (double)fr->mrxfrMax / 1000000.0;
+            MaxRxValue = fr->mrxfrMax / 1000000.0;
 
-            MinRxValue = (double)fr->mrxfrMin / 1000000.0;
+            MinRxValue = fr->mrxfrMin / 1000000.0;
 
             // Only the receive range is compared here, and the bounds are inclusive.
             if (MaxRxValue >= rxFreq && MinRxValue <= rxFreq)
@@ -338,9 +338,9 @@ namespace BusinessEngineRules_Helper
             double MinTxValue;
 
 
-            MaxTxValue = (double)fr->mtxfrMax / 1000000.0;
+            MaxTxValue = fr->mtxfrMax / 1000000.0;
 
-            MinTxValue = (double)fr->mtxfrMin / 1000000.0;
+            MinTxValue = fr->mtxfrMin / 1000000.0;
 
             // The bounds are inclusive, and the value is compared in MHz after the one-million
             // scaling.
@@ -359,9 +359,9 @@ namespace BusinessEngineRules_Helper
             double MinRxValue;
 
             
-            MaxRxValue = (double)fr->mrxfrMax / 1000000.0;
+            MaxRxValue = fr->mrxfrMax / 1000000.0;
 
-            MinRxValue = (double)fr->mrxfrMin / 1000000.0;
+            MinRxValue = fr->mrxfrMin / 1000000.0;
 
 
             // The bounds are inclusive, and the value is compared in MHz.
@@ -380,9 +380,9 @@ namespace BusinessEngineRules_Helper
             double MaxTxValue;
             double MinTxValue;
 
-            MaxTxValue = (double)fr->mtxfrMax / 1000000.0;
+            MaxTxValue = fr->mtxfrMax / 1000000.0;
 
-            MinTxValue = (double)fr->mtxfrMin / 1000000.0;
+            MinTxValue = fr->mtxfrMin / 1000000.0;
 
             // Only the transmit range is compared here, and the bounds are inclusive.
             if (MaxTxValue >= txFreq && MinTxValue <= txFreq)
