@@ -754,14 +754,14 @@ namespace Jalvelin.PersonalityComparer.ModelComparer
         {
             // The sort uses SingleOrDefault, so a member carrying more than one CompareProperty
             // attribute throws here.
-            return membersProp1.Select(property => new { property, compareattrib = (property.GetCustomAttributes(typeof(CompareProperty), true).SingleOrDefault() as object) })
+            return membersProp1.Select(property => new { property, compareattrib = property.GetCustomAttributes(typeof(CompareProperty), true).SingleOrDefault() })
                             .OrderBy(n => ((n.compareattrib) as CompareProperty).Order)
                             .Select(n => n.property).ToList();
         }
 
         private List<MemberInfo> SortNodeItemProperties(List<MemberInfo> membersProp1)
         {
-            return membersProp1.Select(property => new { property, compareattrib = (property.GetCustomAttributes(typeof(CompareNodeItem), true).SingleOrDefault() as object) })
+            return membersProp1.Select(property => new { property, compareattrib = property.GetCustomAttributes(typeof(CompareNodeItem), true).SingleOrDefault() })
                             .OrderBy(n => ((n.compareattrib) as CompareNodeItem).Order)
                             .ThenBy(n => ((n.compareattrib) as CompareNodeItem).NodeItemDisplayName)
                             .Select(n => n.property).ToList();
