@@ -187,7 +187,7 @@ namespace RPM2_Model
                 // personality is attached.
                 if (CurrentPersonalityModel != null)
                 {
-                    SupervisoryOptionsModel supervisoryOptions = CurrentPersonalityModel.CreateOption<SupervisoryOptionsModel>(ViewModelEnum.SupervisoryOptions) as SupervisoryOptionsModel;
+                    SupervisoryOptionsModel supervisoryOptions = CurrentPersonalityModel.CreateOption<SupervisoryOptionsModel>(ViewModelEnum.SupervisoryOptions);
 
                     if (supervisoryOptions != null)
                     {

@@ -135,7 +135,7 @@ namespace RPM2_Model
 
             if (_selectedSystem != null)
             {
-                var system = _selectedSystem as SystemModel;
+                var system = _selectedSystem;
                 if (_selectedSystem.SystemsSet == null && _selectedChannel == null)
                 {
                     SetDataError("SelectedChannel", Translate.Translate("ChannelErrMsg").ToString(), "SelectedChannelName", true);

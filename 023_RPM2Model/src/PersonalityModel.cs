@@ -331,16 +331,16 @@ namespace RPM2_Model
                         internalItem.AssignReferenceOnID();
                         // Keeps refID at the highest ID loaded so far, so a new ID from
                         // CreateRefID cannot repeat a stored one.
-                        refID = refID > internalItem.RefID ? refID : (internalItem as ChildDataElementModel).RefID;
+                        refID = refID > internalItem.RefID ? refID : internalItem.RefID;
                     }
 
                     foreach (var internalItem in zone.KnobList)
                     {
-                        (internalItem as ChildDataElementModel).RunBusinessRule();
+                        internalItem.RunBusinessRule();
                     }
 
                     item.ValidateChildElementsForParent();
-                    refID = refID > item.RefID ? refID : (item as DataElementModel).RefID;
+                    refID = refID > item.RefID ? refID : item.RefID;
                 }
                 // Zone references only exist after zones load, so the option references of any
                 // systems already loaded are resolved again here. This covers systems set before
@@ -834,7 +834,7 @@ namespace RPM2_Model
                 _setsList = new ObservableCollection<DataElementModel>(value.OrderBy(a => a.SerializedIndex));
                 foreach (var set in _setsList)
                 {
-                    DataElementModel element = set as DataElementModel;
+                    DataElementModel element = set;
                     SetModel scanList = element as SetModel;
                     scanList.CurrentPersonalityModel = this;
                     set.AssignReferenceOnID();
@@ -844,13 +844,13 @@ namespace RPM2_Model
                         internalElement.CurrentPersonalityModel = this;
                         internalElement.ParentModel = scanList;
                         internalElement.AssignReferenceOnID();
-                        refID = refID > internalElement.RefID ? refID : (internalElement as ChildDataElementModel).RefID;
+                        refID = refID > internalElement.RefID ? refID : internalElement.RefID;
 
                         SetChildItemBase item = internalElement as SetChildItemBase;
                         if (item != null)
                         {
-                            item.SetEventAggregator = (internalElement as DataElementModel).CurrentPersonalityModel.PersonalityEventAggregator;
-                            item.VoiceAnnunciationUtility = (internalElement as DataElementModel).CurrentPersonalityModel.VoiceAnnunciationUtility;
+                            item.SetEventAggregator = internalElement.CurrentPersonalityModel.PersonalityEventAggregator;
+                            item.VoiceAnnunciationUtility = internalElement.CurrentPersonalityModel.VoiceAnnunciationUtility;
                         }
                     }
 
@@ -870,7 +870,7 @@ namespace RPM2_Model
                             (individual.ListOfChannelOrGroup[0] as IndividualCallModel).ValidateUnitIdForOpenPers();
                         }
                     }
-                    refID = refID > set.RefID ? refID : (set as DataElementModel).RefID;
+                    refID = refID > set.RefID ? refID : set.RefID;
                 }
             }
         }
@@ -907,7 +907,7 @@ namespace RPM2_Model
         public SetModel DuplicateSet<classType>(SetModel source, string systemDefaultName = "", bool isImport = false) where classType : DataElementModel
         {
             var scanList = DuplicateElementModel<classType>(_setsList, source, this, false, systemDefaultName) as SetModel;
-            var template = source as SetModel;
+            var template = source;
             scanList.ListOfChannelOrGroup = new ObservableCollection<ChildDataElementModel>();
             foreach (var channel in template.ListOfChannelOrGroup)
             {
@@ -1197,7 +1197,7 @@ namespace RPM2_Model
                 }
             }
             model.SetDefaultValues();
-            return model as DataElementModel;
+            return model;
         }
         /// <summary>
         /// Clones the source, marks it as duplicating and gives it a new reference ID, so the copy
@@ -1310,9 +1310,9 @@ namespace RPM2_Model
                 for (int count = 0; count < _optionsList.Count; count++)
                 {
                     var keyValuePair = _optionsList.ElementAt(count);
-                    (keyValuePair.Value as DataElementModel).CurrentPersonalityModel = this;
-                    (keyValuePair.Value as DataElementModel).AssignReferenceOnID();
-                    (keyValuePair.Value as DataElementModel).RunBusinessRule();
+                    keyValuePair.Value.CurrentPersonalityModel = this;
+                    keyValuePair.Value.AssignReferenceOnID();
+                    keyValuePair.Value.RunBusinessRule();
                     (keyValuePair.Value as OptionsBase).OptionName = keyValuePair.Key.ToString();
                     (keyValuePair.Value as OptionsBase).OptionType = keyValuePair.Key;
                     _optionsCollection.Add(keyValuePair.Value as OptionsBase);
@@ -1338,7 +1338,7 @@ namespace RPM2_Model
                         }
                     }
 
-                    refID = refID > keyValuePair.Value.RefID ? refID : (keyValuePair.Value as DataElementModel).RefID;
+                    refID = refID > keyValuePair.Value.RefID ? refID : keyValuePair.Value.RefID;
                 }
             }
         }
@@ -1545,11 +1545,11 @@ namespace RPM2_Model
                     {
                         foreach (var item in set.ListItem)
                         {
-                            refID = refID > item.RefID ? refID : (item as DataElementModel).RefID;
+                            refID = refID > item.RefID ? refID : item.RefID;
                         }
-                        refID = refID > set.RefID ? refID : (set as DataElementModel).RefID;
+                        refID = refID > set.RefID ? refID : set.RefID;
                     }
-                    refID = refID > listmodel.RefID ? refID : (listmodel as DataElementModel).RefID;
+                    refID = refID > listmodel.RefID ? refID : listmodel.RefID;
 
                     listmodel.LoadChildItem();
                 }
@@ -1656,7 +1656,7 @@ namespace RPM2_Model
             var list = GetList<ListBaseModel>(listType);
             var subList = new ObservableCollection<DataElementModel>(list.ListCollection.Cast<DataElementModel>());
             var newList = DuplicateElementModel<classType>(subList, source, this, false, listDefaultName) as ListChildModel;
-            var template = source as ListChildModel;
+            var template = source;
             newList.ListItem = new ObservableCollection<ChildDataElementModel>();
             foreach (var childElement in template.ListItem)
             {
@@ -2064,7 +2064,7 @@ namespace RPM2_Model
                 {
                     if (table.SystemNACHex != null && table.SystemNACHex != "0" && networkList != null && networkList.Count > 0)
                     {
-                        foreach (P25NetworkModel network in networkList as ObservableCollection<ChildDataElementModel>)
+                        foreach (P25NetworkModel network in networkList)
                         {
                             if (network.SystemIDHexBase.ToLower() == table.SystemNACHex.ToLower())
                             {

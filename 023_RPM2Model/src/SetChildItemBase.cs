@@ -232,7 +232,7 @@ namespace RPM2_Model
         {
             if (this.CurrentPersonalityModel != null)
             {
-                var varModel = this.CurrentPersonalityModel.GetOption<VoiceAnnunciationModel>(ViewModelEnum.VoiceAnnunciationModel) as VoiceAnnunciationModel;
+                var varModel = this.CurrentPersonalityModel.GetOption<VoiceAnnunciationModel>(ViewModelEnum.VoiceAnnunciationModel);
 
                 // The selected entry is matched by Index in the first toggling event's audio list.
                 // If nothing matches, the selection becomes null.
