@@ -301,7 +301,7 @@ namespace RPM2_Model
             {
                 // IndexOf returns -1 when this switch is not in the list. Then none of the
                 // branches below match and the result is true.
-                int index = ((ProgrammableSwitchesModel)this.ParentModel).ChannelSwitches.IndexOf((ChildDataElementModel)this);
+                int index = ((ProgrammableSwitchesModel)this.ParentModel).ChannelSwitches.IndexOf(this);
                 bool value = true;
                 bool parameterValue = false;
                 // Names stay null for switches whose selection is empty or of the other type. Two
@@ -549,7 +549,7 @@ namespace RPM2_Model
         {
             if (((ProgrammableSwitchesModel)this.ParentModel).ChannelSwitches.Count > 3)
             {
-                int index = ((ProgrammableSwitchesModel)this.ParentModel).ChannelSwitches.IndexOf((ChildDataElementModel)this);
+                int index = ((ProgrammableSwitchesModel)this.ParentModel).ChannelSwitches.IndexOf(this);
                 string compareValue = "SYSTEM/CHANNEL BANK";
                 string compareOpcode = "";
                 bool parameterValue = false;
@@ -607,7 +607,7 @@ namespace RPM2_Model
         {
             if ((((ProgrammableSwitchesModel)this.ParentModel).ChannelSwitches.Count > 3))
             {
-                int index = ((ProgrammableSwitchesModel)this.ParentModel).ChannelSwitches.IndexOf((ChildDataElementModel)this);
+                int index = ((ProgrammableSwitchesModel)this.ParentModel).ChannelSwitches.IndexOf(this);
                 string value = "";
                 bool returnValue = true;
                 bool parameterValue = false;
