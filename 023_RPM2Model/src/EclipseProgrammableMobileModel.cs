@@ -427,7 +427,7 @@ namespace RPM2_Model {
                         // A system that has been removed from the personality is unsubscribed and
                         // dropped, so the selection never points at a deleted item.
                         if(systemModel != null && !this.CurrentPersonalityModel.SystemsList.Contains(systemModel)) {
-                            this.RegisterEvent((DataElementModel) null, systemModel, this.ValidateSelectedSysZone);
+                            this.RegisterEvent(null, systemModel, this.ValidateSelectedSysZone);
                             this._selectedSysZone = null;
                             systemModel = this._selectedSysZone as SystemModel;
                         }
@@ -451,7 +451,7 @@ namespace RPM2_Model {
                         // A zone that has been removed from the personality is unsubscribed and
                         // dropped.
                         if(zoneModel != null && !this.CurrentPersonalityModel.ZonesList.Contains(zoneModel)) {
-                            this.RegisterEvent((DataElementModel) null, zoneModel, this.ValidateSelectedSysZone);
+                            this.RegisterEvent(null, zoneModel, this.ValidateSelectedSysZone);
                             this._selectedSysZone = null;
                             zoneModel = this._selectedSysZone as ZoneModel;
                         }
@@ -490,7 +490,7 @@ namespace RPM2_Model {
                             // dropped before the per-type checks, which then report it as
                             // required.
                             if(systemModel.SystemsSet != null && !systemModel.SystemsSet.ListOfChannelOrGroup.Contains(this._selectedSysZoneChannelGroup)) {
-                                this.RegisterEvent((DataElementModel) null, this._selectedSysZoneChannelGroup, this.ValidateSelectedSysZoneChannelGroup);
+                                this.RegisterEvent(null, this._selectedSysZoneChannelGroup, this.ValidateSelectedSysZoneChannelGroup);
                                 this._selectedSysZoneChannelGroup = null;
                             }
 
