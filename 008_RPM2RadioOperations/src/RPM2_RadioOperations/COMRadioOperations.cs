@@ -807,7 +807,7 @@ namespace RPM2_RadioOperations
                     {
                         ((COMConnection)index[i]).COMEngine.ExitProgramModeNumber = this.ExitProgramModeNumber;
                         var abc = new Progress<RadioTaskAsyncExProgress>();
-                        progengineList.Add((IBaseEngine)((COMConnection)index[i]).COMEngine);
+                        progengineList.Add(((COMConnection)index[i]).COMEngine);
                         progress[i] = abc;
                         // Progress is forwarded only while the manager still lists COM radios, so
                         // reports that arrive after the list is cleared are dropped.
@@ -845,7 +845,7 @@ namespace RPM2_RadioOperations
                     for (int i = 0; i < con.Length; i++)
                     {
                         var abc = new Progress<RadioTaskAsyncExProgress>();
-                        progengineList.Add((IBaseEngine)((COMConnection)con[i]).COMEngine);
+                        progengineList.Add(((COMConnection)con[i]).COMEngine);
                         progress[i] = abc;
                         abc.ProgressChanged += (s, e) =>
                         {
@@ -880,7 +880,7 @@ namespace RPM2_RadioOperations
                     for (int i = 0; i < connectionList.Length; i++)
                     {
                         var abc = new Progress<RadioTaskAsyncExProgress>();
-                        progengineList.Add((IBaseEngine)((COMConnection)connectionList[i]).COMEngine);
+                        progengineList.Add(((COMConnection)connectionList[i]).COMEngine);
                         progress[i] = abc;
                         abc.ProgressChanged += (s, e) =>
                         {
@@ -914,7 +914,7 @@ namespace RPM2_RadioOperations
                     for (int i = 0; i < index.Length; i++)
                     {
                         var abc = new Progress<RadioTaskAsyncExProgress>();
-                        progengineList.Add((IBaseEngine)((COMConnection)index[i]).COMEngine);
+                        progengineList.Add(((COMConnection)index[i]).COMEngine);
                         progress[i] = abc;
                         abc.ProgressChanged += (s, e) =>
                         {
@@ -946,7 +946,7 @@ namespace RPM2_RadioOperations
                     for (int i = 0; i < index.Length; i++)
                     {
                         var abc = new Progress<RadioTaskAsyncExProgress>();
-                        progengineList.Add((IBaseEngine)((COMConnection)index[i]).COMEngine);
+                        progengineList.Add(((COMConnection)index[i]).COMEngine);
                         progress[i] = abc;
                         abc.ProgressChanged += (s, e) =>
                         {
@@ -975,7 +975,7 @@ namespace RPM2_RadioOperations
                     for (int i = 0; i < comConnections.Length; i++)
                     {
                         var abc = new Progress<RadioTaskAsyncExProgress>();
-                        progengineList.Add((IBaseEngine)((COMConnection)comConnections[i]).COMEngine);
+                        progengineList.Add(((COMConnection)comConnections[i]).COMEngine);
                         progress[i] = abc;
                         abc.ProgressChanged += (s, e) =>
                         {
@@ -1048,7 +1048,7 @@ namespace RPM2_RadioOperations
                     for (int i = 0; i < index.Length; i++)
                     {
                         var abc = new Progress<RadioTaskAsyncExProgress>();
-                        progengineList.Add((IBaseEngine)((COMConnection)index[i]).COMEngine);
+                        progengineList.Add(((COMConnection)index[i]).COMEngine);
                         progress[i] = abc;
                         abc.ProgressChanged += (s, e) =>
                         {
@@ -1724,7 +1724,7 @@ namespace RPM2_RadioOperations
                 {
                     var abc = new Progress<RadioTaskAsyncExProgress>();
 
-                    progengineList.Add((IBaseEngine)((COMConnection)_connection[i]).COMEngine);
+                    progengineList.Add(((COMConnection)_connection[i]).COMEngine);
                     progress[i] = abc;
 
                     abc.ProgressChanged += (s, e) =>

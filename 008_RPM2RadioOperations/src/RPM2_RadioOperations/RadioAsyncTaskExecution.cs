@@ -178,8 +178,8 @@ namespace RPM2_RadioOperations
             bool isVA = false, bool isRefresh = false, int index = -1, bool isUP = false)
         {
             List<IBaseEngine> engines = cons.Select(c => c is USBConnection
-                ? (isVA ? (IBaseEngine)((USBConnection)c).Programmer.VAProgEngine : ((USBConnection)c).Programmer.ProgEngine)
-                : c is COMConnection ? (IBaseEngine)((COMConnection)c).COMEngine : c.ProgEngine).ToList();
+                ? (isVA ? ((USBConnection)c).Programmer.VAProgEngine : ((USBConnection)c).Programmer.ProgEngine)
+                : c is COMConnection ? ((COMConnection)c).COMEngine : c.ProgEngine).ToList();
             RunInfo(progress, engines, cons, type, isVA ? ActionType.GetSupportedAudioFileNames : ActionType.GetInfo, (engine, con) => GetInfo(engine, isVA, isUP));
         }
 
