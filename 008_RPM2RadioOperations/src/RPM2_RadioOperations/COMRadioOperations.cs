@@ -1094,7 +1094,7 @@ namespace RPM2_RadioOperations
                                 COMConnection con = (COMConnection)inputConnection[i];
                                 con.COMEngine.AudioConfigPath = _operations.AudioConfigPath;
                                 singleConnectionList = new List<Connection>();
-                                singleConnectionList.Add(con as Connection);
+                                singleConnectionList.Add(con);
                                 progress[0] = progressObj;
 
                                 progressObj.ProgressChanged += (s, e) =>
@@ -1122,7 +1122,7 @@ namespace RPM2_RadioOperations
                             COMConnection con = (COMConnection)this.connectionList[i];
                             con.COMEngine.AudioConfigPath = _operations.AudioConfigPath;
                             singleConnectionList = new List<Connection>();
-                            singleConnectionList.Add(con as Connection);
+                            singleConnectionList.Add(con);
                             var progressObj = new Progress<RadioTaskAsyncExProgress>();
                             progress[0] = progressObj;
 
