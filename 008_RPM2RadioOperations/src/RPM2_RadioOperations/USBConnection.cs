@@ -84,13 +84,13 @@ namespace RPM2_RadioOperations
                 {
                     RadioName = radio.RadioType;
                 }
-                ActiveMissionPlan = ((TorteMex.TALMENEX.RPM.XG100P.RadioComms.XGProgrammingEngine.RadioInformation)radio).ActiveMissionPlan;
+                ActiveMissionPlan = radio.ActiveMissionPlan;
                 // ToList makes a separate list, so later edits to MissionPlanList do not change
                 // the radio information object; it throws if the source list is null.
-                MissionPlanList = ((TorteMex.TALMENEX.RPM.XG100P.RadioComms.XGProgrammingEngine.RadioInformation)radio).MissionPlanList.ToList();
-                PartNumber = ((TorteMex.TALMENEX.RPM.XG100P.RadioComms.XGProgrammingEngine.RadioInformation)radio).PartNumber;
-                FpgaVersion = ((TorteMex.TALMENEX.RPM.XG100P.RadioComms.XGProgrammingEngine.RadioInformation)radio).FpgaVersion;
-                LtePN = ((TorteMex.TALMENEX.RPM.XG100P.RadioComms.XGProgrammingEngine.RadioInformation)radio).LTEPartNo;
+                MissionPlanList = radio.MissionPlanList.ToList();
+                PartNumber = radio.PartNumber;
+                FpgaVersion = radio.FpgaVersion;
+                LtePN = radio.LTEPartNo;
                 // Aim the engine at this radio before handing it to the programmer and asking for
                 // its transport.
                 xgEng.RadioOnWhichToOperate = sernum;
@@ -102,9 +102,9 @@ namespace RPM2_RadioOperations
             else
             {
                 VoiceAnnunciation.VAProgrammingEngine VAEngine = (VoiceAnnunciation.VAProgrammingEngine)sender;
-                AudioFiles = ((TorteMex.TALMENEX.RPM.XG100P.RadioComms.XGProgrammingEngine.RadioInformation)radio).AudioFilesList;
+                AudioFiles = radio.AudioFilesList;
                 AudioFileName = VAEngine.AudioConfigFileNameInRadio;
-                FlashSizeAvailable = ((TorteMex.TALMENEX.RPM.XG100P.RadioComms.XGProgrammingEngine.RadioInformation)radio).FlashSize;
+                FlashSizeAvailable = radio.FlashSize;
                 VAEngine.RadioOnWhichToOperate = sernum;
                 programmer.VAProgEngine = VAEngine;
                 Transport = VAEngine.GetAssociatedTransport();
@@ -260,7 +260,7 @@ namespace RPM2_RadioOperations
                 // An attached control head is taken to mean a mobile radio.
                 IsMobileRadioAttached = IsControlHead ? true : false;
             }
-            FriendlyName = ((TorteMex.TALMENEX.RPM.XG100P.RadioComms.XGProgrammingEngine.RadioInformation)radio).FriendlyName;
+            FriendlyName = radio.FriendlyName;
             
             // Unit ids move over from the earlier record only when both use the same transport
             // type, and the earlier record is disposed, which also disposes its engine and
