@@ -374,7 +374,7 @@ namespace RPM2_RadioOperations
                     }
                     if (this.Transport != null)
                     {
-                        ((IDisposable)this.Transport).Dispose();
+                        this.Transport.Dispose();
                         this.Transport = null;
                     }
                 }
