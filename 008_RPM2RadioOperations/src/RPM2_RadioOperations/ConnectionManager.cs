@@ -2036,7 +2036,7 @@ namespace RPM2_RadioOperations
                     {
                         // Builds the version text. Example: rel true, maj 3, rev 1, min 5, bld 12
                         // gives "R03105.12 or later". With bld 0 the ".bld" part is left off.
-                        s += string.Format("Code Dependency: {0}\r\n", codeObj.GetHumanFriendlyModeString((CodeLoaderDll.CodeMode)(int)detail.type));
+                        s += string.Format("Code Dependency: {0}\r\n", codeObj.GetHumanFriendlyModeString((CodeLoaderDll.CodeMode)detail.type));
                         StringBuilder version = new StringBuilder();
                         version.Append(detail.rel ? 'R' : 'P');
                         version.Append(detail.maj.ToString("D2"));
