@@ -2162,7 +2162,7 @@ namespace RPM2_RadioOperations
             {
                 Application.Current.Dispatcher.Invoke(() =>
                 {
-                    ConnectionManager.GetConnectionManager().StatusPanelProgressList.Add((RPM2_Utilities.RadioTaskProgress)args);
+                    ConnectionManager.GetConnectionManager().StatusPanelProgressList.Add(args);
 
                 });
             }
