@@ -849,7 +849,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
             bool toReturn = false;
             // Only PROGSESSION_COMPLETE_SUCCESS counts as success. Every other result, including
             // unknown values, gives false.
-            switch ((ProgSessionCompleteResult)m_lastSessionResult)
+            switch (m_lastSessionResult)
             {
                 case ProgSessionCompleteResult.AllReqsProcessed:
                     toReturn = true;
