@@ -219,7 +219,7 @@ namespace RPM2_ViewModel
                      
                     for (int xInd = (_agencies.Count - 1); xInd > (maxLimit - 1); xInd--)
                     {//done for removal.
-                        var retVal = CurrentPersonalityModel.RemoveOptionChildElement<FleetModel>(CurrentAgencyDataOptionsModel as OptionsBase, _agencies[xInd].CurrentFleetModel as ChildDataElementModel,CurrentAgencyDataOptionsModel.Agencies);
+                        var retVal = CurrentPersonalityModel.RemoveOptionChildElement<FleetModel>(CurrentAgencyDataOptionsModel, _agencies[xInd].CurrentFleetModel,CurrentAgencyDataOptionsModel.Agencies);
                         _agencies.RemoveAt(xInd);
                     }
                 }

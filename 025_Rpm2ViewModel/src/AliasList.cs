@@ -22,7 +22,7 @@ namespace RPM2_ViewModel
 		/// <summary>
 		/// If construction fails, the base is disposed before the exception is rethrown.
 		/// </summary>
-		public AliasList(UserAliasListModel userAliaslist) : base(userAliaslist as DataElementModel)
+		public AliasList(UserAliasListModel userAliaslist) : base(userAliaslist)
 		{
 			_limitExceeded = false;
 			try
@@ -65,7 +65,7 @@ namespace RPM2_ViewModel
 		/// new UserAlias. IsSetDuplicate is held true for the duration of the copy.
 		/// </summary>
 		public AliasList(AliasList copyAliasList, string name)
-			: base(copyAliasList as GlobalModelBase)
+			: base(copyAliasList)
 		{
 			_limitExceeded = false;
 			object[] args = new object[1];
@@ -361,7 +361,7 @@ namespace RPM2_ViewModel
 					{
 						CurrentPersonalityModel.isErrorUIUpdateNeeded = false;
 					}
-					UserAlias alias = new UserAlias(CurrentPersonalityModel.AddListItem<UserAliasModel>(CurrentUserAliasListModel, true, "") as UserAliasModel);
+					UserAlias alias = new UserAlias(CurrentPersonalityModel.AddListItem<UserAliasModel>(CurrentUserAliasListModel, true, ""));
 					alias.ParentObject = this;
 					alias.IsNameUnique += new EventHandler<ValidStringEventArgs>(Alias_IsNameUnique);
 					_itemsCountExceeded = false;
@@ -610,7 +610,7 @@ namespace RPM2_ViewModel
 				// The whole selection must fit within the limit; otherwise nothing is copied and a
 				// message is shown. With a limit of 3000, 2990 existing aliases and 20 selected
 				// ones, the copy is refused.
-				if(SelectedAliasCollection.Count <= (int)CommonFunctionalities.MaxUserAliasCount && tempCount + SelectedAliasCollection.Count <= (int)CommonFunctionalities.MaxUserAliasCount)
+				if(SelectedAliasCollection.Count <= CommonFunctionalities.MaxUserAliasCount && tempCount + SelectedAliasCollection.Count <= CommonFunctionalities.MaxUserAliasCount)
 				{
 					String message;
 					if(bImportOperation)
@@ -627,7 +627,7 @@ namespace RPM2_ViewModel
 					{
 						// The count is checked again for each item as the list grows.
 						tempCount = _aliasCollection.Count;
-						if(tempCount < (int)CommonFunctionalities.MaxUserAliasCount)
+						if(tempCount < CommonFunctionalities.MaxUserAliasCount)
 						{
 							UserAlias userAlias = new UserAlias(CurrentPersonalityModel.DuplicateListItem<UserAliasModel>(CurrentUserAliasListModel, obj.CurrentUserAliasModel, ImportViewModel.ImportInitiated, "UALS") as UserAliasModel);
 							userAlias.IsUnitIdPresent -= new EventHandler<ValidateSubGroupOfMGEventArgs>(IsUnitIdPresent);
@@ -754,7 +754,7 @@ namespace RPM2_ViewModel
 				{
 					if (this.SelectedAliasCollection != null && this.SelectedAliasCollection.Count > 0)
 					{
-						int maxCount = (int)CommonFunctionalities.MaxUserAliasCount;
+						int maxCount = CommonFunctionalities.MaxUserAliasCount;
 						int tempCount = AliasCollection.Count;
 						if ((SelectedAliasCollection.Count <= maxCount) && ((tempCount + SelectedAliasCollection.Count) <= maxCount))
 						{
@@ -901,9 +901,9 @@ namespace RPM2_ViewModel
 				// not disrupt this loop.
 				foreach (UserAlias obj in System.Linq.Enumerable.ToList(this._selectedAliasCollection))
 				{
-					if (_aliasCollection.Count < (int)CommonFunctionalities.MaxUserAliasCount)
+					if (_aliasCollection.Count < CommonFunctionalities.MaxUserAliasCount)
 					{
-						UserAlias sourceAlias = (UserAlias)obj;
+						UserAlias sourceAlias = obj;
 						UserAliasModel aliasModel = CurrentPersonalityModel.DuplicateListItem<UserAliasModel>(CurrentUserAliasListModel, sourceAlias.CurrentUserAliasModel, ImportViewModel.ImportInitiated, "UALS") as UserAliasModel;
 						newAlias = new UserAlias(aliasModel);
 						newAlias.CurrentPersonalityModel = CurrentPersonalityModel;

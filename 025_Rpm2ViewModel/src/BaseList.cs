@@ -108,7 +108,7 @@ namespace RPM2_ViewModel
 			{
 				while (0 < userAliasList.AliasCollection.Count)
 				{
-					Object obj = (Object)userAliasList.AliasCollection[0];
+					Object obj = userAliasList.AliasCollection[0];
 					userAliasList.AliasCollection.Remove(obj);
 					IDisposable o = obj as IDisposable;
 					if (o != null)
@@ -127,7 +127,7 @@ namespace RPM2_ViewModel
 				}
 				UserAliasModel currentModel = items as UserAliasModel;
 				UserAlias userAlias;
-				userAlias = new UserAlias((UserAliasModel)currentModel);
+				userAlias = new UserAlias(currentModel);
 				if (currentModel.ParentModel == null)
 					currentModel.ParentModel = userAliasList.CurrentUserAliasListModel;
 
@@ -137,7 +137,7 @@ namespace RPM2_ViewModel
 				// is wired more than once.
 				userAlias.IsUnitIdPresent -= userAliasList.IsUnitIdPresent;
 				userAlias.IsUnitIdPresent += userAliasList.IsUnitIdPresent;
-				userAliasList.AliasCollection.Add((Object)userAlias);
+				userAliasList.AliasCollection.Add(userAlias);
 				userAliasList.CurrentUserAliasListModel.ListItem.Add(userAlias.CurrentUserAliasModel);
 			}
 
@@ -241,7 +241,7 @@ namespace RPM2_ViewModel
 						(tnetwork as P25NetworkModel).RefID = refId;
 						// The view model is added to the result and disposed right after, so the
 						// collection handed to p25Wan holds disposed wrappers.
-						copiedNetworks.Add((P25NetworkViewModel)p25No);
+						copiedNetworks.Add(p25No);
 						isLicensedFound = true;
 						if (p25No != null)
 							p25No.Dispose();
@@ -287,7 +287,7 @@ namespace RPM2_ViewModel
 					{
 						c1network.AssignReferenceOnID();
 						p25Wan.CurrentP25NetworksModel.ListItem.Add(c1network);
-						copiedNetworks.Add((P25NetworkViewModel)p25No);
+						copiedNetworks.Add(p25No);
 						if (p25No != null)
 							p25No.Dispose();
 					}
@@ -324,7 +324,7 @@ namespace RPM2_ViewModel
 						// global file must not change the id other items use to find this network.
 						c1network.CopyPropertiesTo(tnetwork);
 						(tnetwork as P25NetworkModel).RefID = refId;
-						copiedUnlicensedNetworks.Add((P25NetworkViewModel)p25No);
+						copiedUnlicensedNetworks.Add(p25No);
 						isUnlicensedFound = true;
 						if (p25No != null)
 							p25No.Dispose();
@@ -369,7 +369,7 @@ namespace RPM2_ViewModel
 					{
 						c1network.AssignReferenceOnID();
 						p25Wan.CurrentP25NetworksModel.UnlicensedNetworks.Add(c1network);
-						copiedUnlicensedNetworks.Add((P25NetworkViewModel)p25No);
+						copiedUnlicensedNetworks.Add(p25No);
 						if (p25No != null)
 							p25No.Dispose();
 					}
@@ -445,7 +445,7 @@ namespace RPM2_ViewModel
 			{
 				while (0 < siteList.SiteCollection.Count)
 				{
-					Object obj = (Object)siteList.SiteCollection[0];
+					Object obj = siteList.SiteCollection[0];
 					siteList.SiteCollection.Remove(obj);
 					IDisposable o = obj as IDisposable;
 					if (o != null)
@@ -2244,9 +2244,9 @@ namespace RPM2_ViewModel
 							bool res = false;
 
 							SiteListModel siteListModel = tempDeserializeItem as SiteListModel;
-							((SiteListModel)siteListModel).CurrentPersonalityModel = CurrentPersonalityModel;
+							siteListModel.CurrentPersonalityModel = CurrentPersonalityModel;
 
-							((SiteListModel)siteListModel).GlobalFilePath = fullPath;
+							siteListModel.GlobalFilePath = fullPath;
 
 							CurrentPersonalityModel.RemoveListModelErrors<SiteListModel>(siteListModel);
 							if (gSSite.ListCollection.Count > 0)
@@ -2272,7 +2272,7 @@ namespace RPM2_ViewModel
 										}
 
 										siteListModel = siteList;
-										((SiteListModel)siteList).GlobalFilePath = fullPath;
+										siteList.GlobalFilePath = fullPath;
 										foreach (SiteModel list in siteList.ListItem)
 										{
 											list.ParentModel = siteListModel;
@@ -2308,7 +2308,7 @@ namespace RPM2_ViewModel
 									tempSiteListModel.Name = siteListModel.Name;
 									tempSiteListModel.IsDuplicating = false;
 									siteListModel = tempSiteListModel;
-									((SiteListModel)tempSiteListModel).GlobalFilePath = fullPath;
+									tempSiteListModel.GlobalFilePath = fullPath;
 								}
 							}
 							else
@@ -2325,7 +2325,7 @@ namespace RPM2_ViewModel
 								siteListModel.IsDuplicating = true;
 								siteListModel.Name = siteListModel.Name;
 								siteListModel.IsDuplicating = false;
-								((SiteListModel)siteListModel).GlobalFilePath = fullPath;
+								siteListModel.GlobalFilePath = fullPath;
 							}
 
 							SiteList siteList1 = new SiteList(siteListModel);
@@ -2377,7 +2377,7 @@ namespace RPM2_ViewModel
 							P25NetworksModel p25NetworksModel = tempDeserializeItem as P25NetworksModel;
 							p25NetworksModel.CurrentPersonalityModel = CurrentPersonalityModel;
 
-							((P25NetworksModel)p25NetworksModel).GlobalFilePath = fullPath;
+							p25NetworksModel.GlobalFilePath = fullPath;
 							CurrentPersonalityModel.RemoveListModelErrors<P25NetworksModel>(p25NetworksModel);
 
 							if (gSP25wan.ListCollection.Count > 0)
@@ -2422,7 +2422,7 @@ namespace RPM2_ViewModel
 									tempP25WanListModel.Name = p25NetworksModel.Name;
 									tempP25WanListModel.IsDuplicating = false;
 									p25NetworksModel = tempP25WanListModel;
-									((P25NetworksModel)tempP25WanListModel).GlobalFilePath = fullPath;
+									tempP25WanListModel.GlobalFilePath = fullPath;
 								}
 							}
 							else
@@ -2437,7 +2437,7 @@ namespace RPM2_ViewModel
 								tempP25NetworksModel.Name = p25NetworksModel.Name;
 								tempP25NetworksModel.IsDuplicating = false;
 								p25NetworksModel = tempP25NetworksModel;
-								((P25NetworksModel)tempP25NetworksModel).GlobalFilePath = fullPath;
+								tempP25NetworksModel.GlobalFilePath = fullPath;
 							}
 
 							P25NetworksViewModel p25WanList = new P25NetworksViewModel(CurrentPersonalityModel, p25NetworksModel, _dockAwareWindowManager);
@@ -2453,7 +2453,7 @@ namespace RPM2_ViewModel
 									{
 										foreach (P25NetworkViewModel item11 in item1.P25Networks)
 										{
-											IDisposable disposable = item11 as IDisposable;
+											IDisposable disposable = item11;
 											if (disposable != null)
 												disposable.Dispose();
 										}
@@ -2484,8 +2484,8 @@ namespace RPM2_ViewModel
 						{
 							bool aliasListAvailable = false;
 							UserAliasListModel userAliasListModel = tempDeserializeItem as UserAliasListModel;
-							((UserAliasListModel)userAliasListModel).CurrentPersonalityModel = CurrentPersonalityModel;
-							((UserAliasListModel)userAliasListModel).GlobalFilePath = fullPath;
+							userAliasListModel.CurrentPersonalityModel = CurrentPersonalityModel;
+							userAliasListModel.GlobalFilePath = fullPath;
 							CurrentPersonalityModel.RemoveListModelErrors<UserAliasListModel>(userAliasListModel);
 							if (gSUserAlias.ListCollection.Count > 0)
 							{
@@ -2506,7 +2506,7 @@ namespace RPM2_ViewModel
 										}
 
 										userAliasListModel = userAliasModel;
-										((UserAliasListModel)userAliasModel).GlobalFilePath = fullPath;
+										userAliasModel.GlobalFilePath = fullPath;
 										foreach (ChildDataElementModel child in userAliasModel.ListItem)
 										{
 											child.ParentModel = userAliasListModel;
@@ -2538,7 +2538,7 @@ namespace RPM2_ViewModel
 									tempUserAliasListModel.IsDuplicating = false;
 									userAliasListModel = tempUserAliasListModel;
 
-									((UserAliasListModel)tempUserAliasListModel).GlobalFilePath = fullPath;
+									tempUserAliasListModel.GlobalFilePath = fullPath;
 								}
 							}
 							else
@@ -2552,7 +2552,7 @@ namespace RPM2_ViewModel
 								userAliasListModel.IsDuplicating = true;
 								userAliasListModel.Name = userAliasListModel.Name;
 								userAliasListModel.IsDuplicating = false;
-								((UserAliasListModel)userAliasListModel).GlobalFilePath = fullPath;
+								userAliasListModel.GlobalFilePath = fullPath;
 							}
 
 							AliasList userAliasList = new AliasList(userAliasListModel);
