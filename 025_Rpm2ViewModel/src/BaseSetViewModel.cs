@@ -54,7 +54,7 @@ namespace RPM2_ViewModel
         /// listeners pick up the new set.
         /// </summary>
         public BaseSetViewModel(BaseSetViewModel copyset, string name)
-            : base((GlobalModelBase)copyset)
+            : base(copyset)
         {
             // Set the current set model
             IsSetDuplicate = true;
@@ -83,7 +83,7 @@ namespace RPM2_ViewModel
         /// only unsubscribes from the event aggregator, so this handler stays registered.
         /// </summary>
         public BaseSetViewModel(SetModel set)
-            : base((DataElementModel)set)
+            : base(set)
         {
             // Set the current Set Model to globalmodel.
             this.CurrentSetModel = set;

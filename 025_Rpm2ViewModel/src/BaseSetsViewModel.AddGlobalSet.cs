@@ -451,7 +451,7 @@ namespace RPM2_ViewModel
                                 sett.Scope = true;
                                 sett.GsFileDateTime = System.IO.File.GetLastWriteTime(fname);
 
-                                var newSet = (P25GroupSetModel)sett;
+                                var newSet = sett;
                                 var viewModel = GlobalViewModel.Instance;
                                 bool found1 = false;
                                 // Same temporary-load pattern as for P25 conventional sets: trunk

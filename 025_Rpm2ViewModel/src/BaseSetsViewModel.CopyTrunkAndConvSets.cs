@@ -125,7 +125,7 @@ namespace RPM2_ViewModel
                         }
                         if (OriginalElementFound == false)
                         {
-                            ((SetModel)set.CurrentTrunkSetModel).ListOfChannelOrGroup.Add(element);
+                            set.CurrentTrunkSetModel.ListOfChannelOrGroup.Add(element);
                             collection.Add(viewModel);
                         }
                     }
@@ -208,7 +208,7 @@ namespace RPM2_ViewModel
                     // set's list.
                     if (pastElementFound == false)
                     {
-                        ((SetModel)set.CurrentConvSetModel).ListOfChannelOrGroup.Remove(element);
+                        set.CurrentConvSetModel.ListOfChannelOrGroup.Remove(element);
                     }
                 }
                 listOfElement.Clear();
@@ -236,7 +236,7 @@ namespace RPM2_ViewModel
                         }
                         if (OriginalElementFound == false)
                         {
-                            ((SetModel)set.CurrentConvSetModel).ListOfChannelOrGroup.Add(element);
+                            set.CurrentConvSetModel.ListOfChannelOrGroup.Add(element);
                             collection.Add(viewModel);
                         }
                     }
@@ -370,7 +370,7 @@ namespace RPM2_ViewModel
                     }
                     if (pastElementFound == false)
                     {
-                        ((SetModel)set.CurrentP25ConvSetModel).ListOfChannelOrGroup.Remove(element);
+                        set.CurrentP25ConvSetModel.ListOfChannelOrGroup.Remove(element);
                     }
                 }
                 listOfElement.Clear();
@@ -399,7 +399,7 @@ namespace RPM2_ViewModel
                         }
                         if (OriginalElementFound == false)
                         {
-                            ((SetModel)set.CurrentP25ConvSetModel).ListOfChannelOrGroup.Add(element);
+                            set.CurrentP25ConvSetModel.ListOfChannelOrGroup.Add(element);
                             collection.Add(viewModel);
                         }
                     }

@@ -61,9 +61,9 @@ namespace RPM2_ViewModel
                                     // on both the view model and the model so each holds the same
                                     // value.
                                     trunkSet.GsFileDateTime = File.GetLastWriteTime(path);
-                                    ((SetModel)trunkSet.CurrentTrunkSetModel).GsFileDateTime =
+                                    trunkSet.CurrentTrunkSetModel.GsFileDateTime =
                                         File.GetLastWriteTime(path);
-                                    ((SetModel)trunkSet.CurrentTrunkSetModel).GlobalFilePath = path;
+                                    trunkSet.CurrentTrunkSetModel.GlobalFilePath = path;
                                 }
                                 // Validation runs whether or not the save succeeded. The set rule
                                 // runs first, then each child's rule, after the child has been
@@ -71,10 +71,10 @@ namespace RPM2_ViewModel
                                 trunkSet.CurrentTrunkSetModel.RunBusinessRule();
                                 // Each child is given its parent set and the current personality
                                 // before its own rule runs, because the rule may read them.
-                                foreach (ChildDataElementModel child in ((SetModel)trunkSet.CurrentTrunkSetModel).ListOfChannelOrGroup)
+                                foreach (ChildDataElementModel child in trunkSet.CurrentTrunkSetModel.ListOfChannelOrGroup)
                                 {
                                     ((TrunkChannelModel)child).ParentModel = trunkSet.CurrentTrunkSetModel;
-                                    ((DataElementModel)child).CurrentPersonalityModel = CurrentPersonalityModel;
+                                    child.CurrentPersonalityModel = CurrentPersonalityModel;
                                     ((TrunkChannelModel)child).RunBusinessRule();
                                 }
                             }
@@ -97,15 +97,15 @@ namespace RPM2_ViewModel
                                 else
                                 {
                                     convSet.GsFileDateTime = File.GetLastWriteTime(path);
-                                    ((SetModel)convSet.CurrentConvSetModel).GsFileDateTime =
+                                    convSet.CurrentConvSetModel.GsFileDateTime =
                                         File.GetLastWriteTime(path);
-                                    ((SetModel)convSet.CurrentConvSetModel).GlobalFilePath = path;
+                                    convSet.CurrentConvSetModel.GlobalFilePath = path;
                                 }
                                 convSet.CurrentConvSetModel.RunBusinessRule();
-                                foreach (ChildDataElementModel child in ((SetModel)convSet.CurrentConvSetModel).ListOfChannelOrGroup)
+                                foreach (ChildDataElementModel child in convSet.CurrentConvSetModel.ListOfChannelOrGroup)
                                 {
                                     ((ConvChannelModel)child).ParentModel = convSet.CurrentConvSetModel;
-                                    ((DataElementModel)child).CurrentPersonalityModel = CurrentPersonalityModel;
+                                    child.CurrentPersonalityModel = CurrentPersonalityModel;
                                     ((ConvChannelModel)child).RunBusinessRule();
                                 }
                             }
@@ -124,16 +124,16 @@ namespace RPM2_ViewModel
                                 else
                                 {
                                     edacsGrpSet.GsFileDateTime = File.GetLastWriteTime(path);
-                                    ((SetModel)edacsGrpSet.CurrentEdacsGroupSetModel).GsFileDateTime =
+                                    edacsGrpSet.CurrentEdacsGroupSetModel.GsFileDateTime =
                                         File.GetLastWriteTime(path);
-                                    ((SetModel)edacsGrpSet.CurrentEdacsGroupSetModel).GlobalFilePath = path;
+                                    edacsGrpSet.CurrentEdacsGroupSetModel.GlobalFilePath = path;
                                 }
 
                                 edacsGrpSet.CurrentEdacsGroupSetModel.RunBusinessRule();
-                                foreach (ChildDataElementModel child in ((SetModel)edacsGrpSet.CurrentEdacsGroupSetModel).ListOfChannelOrGroup)
+                                foreach (ChildDataElementModel child in edacsGrpSet.CurrentEdacsGroupSetModel.ListOfChannelOrGroup)
                                 {
                                     ((EdacsGroupModel)child).ParentModel = edacsGrpSet.CurrentEdacsGroupSetModel;
-                                    ((DataElementModel)child).CurrentPersonalityModel = CurrentPersonalityModel;
+                                    child.CurrentPersonalityModel = CurrentPersonalityModel;
                                     ((EdacsGroupModel)child).RunBusinessRule();
                                 }
                             }
@@ -152,16 +152,16 @@ namespace RPM2_ViewModel
                                 else
                                 {
                                     phoneCallSet.GsFileDateTime = File.GetLastWriteTime(path);
-                                    ((SetModel)phoneCallSet.CurrentPCallSetModel).GsFileDateTime =
+                                    phoneCallSet.CurrentPCallSetModel.GsFileDateTime =
                                         File.GetLastWriteTime(path);
-                                    ((SetModel)phoneCallSet.CurrentPCallSetModel).GlobalFilePath = path;
+                                    phoneCallSet.CurrentPCallSetModel.GlobalFilePath = path;
                                 }
                                 phoneCallSet.CurrentPCallSetModel.RunBusinessRule();
 
-                                foreach (ChildDataElementModel child in ((SetModel)phoneCallSet.CurrentPCallSetModel).ListOfChannelOrGroup)
+                                foreach (ChildDataElementModel child in phoneCallSet.CurrentPCallSetModel.ListOfChannelOrGroup)
                                 {
                                     ((PhoneCallModel)child).ParentModel = phoneCallSet.CurrentPCallSetModel;
-                                    ((DataElementModel)child).CurrentPersonalityModel = CurrentPersonalityModel;
+                                    child.CurrentPersonalityModel = CurrentPersonalityModel;
                                     ((PhoneCallModel)child).RunBusinessRule();
                                 }
                             }
@@ -176,13 +176,13 @@ namespace RPM2_ViewModel
                                 // Clears the P25 WAN reference of every individual call in the set
                                 if (indivSet != null && indivSet.CurrentICallSetModel != null && indivSet.CurrentICallSetModel.ListOfChannelOrGroup != null)
                                 {
-                                    foreach (ChildDataElementModel child in ((SetModel)indivSet.CurrentICallSetModel).ListOfChannelOrGroup)
+                                    foreach (ChildDataElementModel child in indivSet.CurrentICallSetModel.ListOfChannelOrGroup)
                                     {
                                         // The "as" cast gives null for a child that is not an
                                         // IndividualCallModel, and the next line would then throw.
                                         IndividualCallModel iCall = child as IndividualCallModel;
                                         iCall.ParentModel = indivSet.CurrentICallSetModel;
-                                        ((DataElementModel)iCall).CurrentPersonalityModel = CurrentPersonalityModel;
+                                        iCall.CurrentPersonalityModel = CurrentPersonalityModel;
                                         iCall.SelectedP25Wan = null;
                                     }
                                 }
@@ -199,9 +199,9 @@ namespace RPM2_ViewModel
                                 else
                                 {
                                     indivSet.GsFileDateTime = File.GetLastWriteTime(path);
-                                    ((SetModel)indivSet.CurrentICallSetModel).GsFileDateTime =
+                                    indivSet.CurrentICallSetModel.GsFileDateTime =
                                         File.GetLastWriteTime(path);
-                                    ((SetModel)indivSet.CurrentICallSetModel).GlobalFilePath = path;
+                                    indivSet.CurrentICallSetModel.GlobalFilePath = path;
                                 }
                                 // Validation runs after the save, so its results affect the
                                 // in-memory entries only, not the file just written.
@@ -209,10 +209,10 @@ namespace RPM2_ViewModel
 
                                 // Parent and personality are assigned again here, the same as in
                                 // the loop before the save.
-                                foreach (ChildDataElementModel child in ((SetModel)indivSet.CurrentICallSetModel).ListOfChannelOrGroup)
+                                foreach (ChildDataElementModel child in indivSet.CurrentICallSetModel.ListOfChannelOrGroup)
                                 {
                                     ((IndividualCallModel)child).ParentModel = indivSet.CurrentICallSetModel;
-                                    ((DataElementModel)child).CurrentPersonalityModel = CurrentPersonalityModel;
+                                    child.CurrentPersonalityModel = CurrentPersonalityModel;
                                     ((IndividualCallModel)child).RunBusinessRule();
                                 }
                             }
@@ -247,9 +247,9 @@ namespace RPM2_ViewModel
                                 else
                                 {
                                     p25convSet.GsFileDateTime = File.GetLastWriteTime(path);
-                                    ((SetModel)p25convSet.CurrentP25ConvSetModel).GsFileDateTime =
+                                    p25convSet.CurrentP25ConvSetModel.GsFileDateTime =
                                         File.GetLastWriteTime(path);
-                                    ((SetModel)p25convSet.CurrentP25ConvSetModel).GlobalFilePath = path;
+                                    p25convSet.CurrentP25ConvSetModel.GlobalFilePath = path;
                                 }
                             }
                             break;
@@ -267,17 +267,17 @@ namespace RPM2_ViewModel
                                 else
                                 {
                                     p25GrpSet.GsFileDateTime = File.GetLastWriteTime(path);
-                                    ((SetModel)p25GrpSet.CurrentP25GroupSetModel).GsFileDateTime =
+                                    p25GrpSet.CurrentP25GroupSetModel.GsFileDateTime =
                                         File.GetLastWriteTime(path);
-                                    ((SetModel)p25GrpSet.CurrentP25GroupSetModel).GlobalFilePath = path;
+                                    p25GrpSet.CurrentP25GroupSetModel.GlobalFilePath = path;
                                 }
                                 // Group sets validate the set model first and then each P25 group,
                                 // the same as the other group cases.
                                 p25GrpSet.CurrentP25GroupSetModel.RunBusinessRule();
-                                foreach (ChildDataElementModel child in ((SetModel)p25GrpSet.CurrentP25GroupSetModel).ListOfChannelOrGroup)
+                                foreach (ChildDataElementModel child in p25GrpSet.CurrentP25GroupSetModel.ListOfChannelOrGroup)
                                 {
                                     ((P25GroupModel)child).ParentModel = p25GrpSet.CurrentP25GroupSetModel;
-                                    ((DataElementModel)child).CurrentPersonalityModel = CurrentPersonalityModel;
+                                    child.CurrentPersonalityModel = CurrentPersonalityModel;
                                     ((P25GroupModel)child).RunBusinessRule();
                                 }
                             }
@@ -296,15 +296,15 @@ namespace RPM2_ViewModel
                                 else
                                 {
                                     edacsIPGrpSet.GsFileDateTime = File.GetLastWriteTime(path);
-                                    ((SetModel)edacsIPGrpSet.CurrentIPEdacsGroupSetModel).GsFileDateTime =
+                                    edacsIPGrpSet.CurrentIPEdacsGroupSetModel.GsFileDateTime =
                                         File.GetLastWriteTime(path);
-                                    ((SetModel)edacsIPGrpSet.CurrentIPEdacsGroupSetModel).GlobalFilePath = path;
+                                    edacsIPGrpSet.CurrentIPEdacsGroupSetModel.GlobalFilePath = path;
                                 }
                                 edacsIPGrpSet.CurrentIPEdacsGroupSetModel.RunBusinessRule();
-                                foreach (ChildDataElementModel child in ((SetModel)edacsIPGrpSet.CurrentIPEdacsGroupSetModel).ListOfChannelOrGroup)
+                                foreach (ChildDataElementModel child in edacsIPGrpSet.CurrentIPEdacsGroupSetModel.ListOfChannelOrGroup)
                                 {
                                     ((EdacsIpGroupModel)child).ParentModel = edacsIPGrpSet.CurrentIPEdacsGroupSetModel;
-                                    ((DataElementModel)child).CurrentPersonalityModel = CurrentPersonalityModel;
+                                    child.CurrentPersonalityModel = CurrentPersonalityModel;
                                     ((EdacsIpGroupModel)child).RunBusinessRule();
                                 }
                             }
@@ -327,9 +327,9 @@ namespace RPM2_ViewModel
                                 else
                                 {
                                     idenSet.GsFileDateTime = File.GetLastWriteTime(path);
-                                    ((SetModel)idenSet.CurrentIdenSetModel).GsFileDateTime =
+                                    idenSet.CurrentIdenSetModel.GsFileDateTime =
                                         File.GetLastWriteTime(path);
-                                    ((SetModel)idenSet.CurrentIdenSetModel).GlobalFilePath = path;
+                                    idenSet.CurrentIdenSetModel.GlobalFilePath = path;
                                 }
                             }
                             break;

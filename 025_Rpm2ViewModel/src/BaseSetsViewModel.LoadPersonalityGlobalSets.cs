@@ -168,7 +168,7 @@ namespace RPM2_ViewModel
             {
                 for (int i = 0; i < _convFreqSetsList.Count; ++i)
                 {
-                    ConvSetViewModel localViewModel = _convFreqSetsList[i] as ConvSetViewModel;
+                    ConvSetViewModel localViewModel = _convFreqSetsList[i];
 
                     if (localViewModel != viewModel)
                     {

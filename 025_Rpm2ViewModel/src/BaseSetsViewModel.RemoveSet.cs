@@ -83,7 +83,7 @@ namespace RPM2_ViewModel
                     foreach (ConvChannelViewModel item in convSet.ConvChannels)
                     {
                         item.ViewModelDeactivate();
-                        var vm = item as ConvChannelViewModel;
+                        var vm = item;
                         if (vm != null)
                         {
                             vm.Dispose();
