@@ -388,7 +388,7 @@ namespace RPM2_ViewModel
 						{
 							if(ImportViewModel.ImportInitiated && ImportViewModel._overwrite)
 							{
-								ImportBase.SetOverrideProperty ((BeOnSystem)new BeOnSystem(currentSystem), (BeOnSystem) new BeOnSystem(s.CurrentBeOnSystemModel), GetType ());
+								ImportBase.SetOverrideProperty (new BeOnSystem(currentSystem), new BeOnSystem(s.CurrentBeOnSystemModel), GetType ());
 							}
 							continue;
 						}

@@ -35,12 +35,12 @@ namespace RPM2_ViewModel
 
             WORD Val = 0;
             // A null argument throws NullReferenceException here, before the empty check can run.
-            string sVal = (string)str.Trim();
+            string sVal = str.Trim();
             if (!string.IsNullOrEmpty(sVal))
             {
                 // Convert.ToUInt16 throws FormatException on non-digits and OverflowException
                 // above 65535 or below zero. Only blank text maps to 0.
-                Val = (WORD)(System.Convert.ToUInt16(sVal));
+                Val = System.Convert.ToUInt16(sVal);
 
             }
             return Val;
@@ -65,7 +65,7 @@ namespace RPM2_ViewModel
         private WORD HexToWORD(String hex)
         {
             WORD Val = 0;
-            string shex = (string)hex.Trim();
+            string shex = hex.Trim();
             if (!string.IsNullOrEmpty(shex))
             {
                 if (shex.Contains("/"))
@@ -85,7 +85,7 @@ namespace RPM2_ViewModel
         private DWORD HexToDWORD(String hex)
         {
             int Val = 0;
-            string shex = (string)hex.Trim();
+            string shex = hex.Trim();
             if (!string.IsNullOrEmpty(shex))
             {
                 if (shex.Contains("/"))
@@ -121,7 +121,7 @@ namespace RPM2_ViewModel
         {
             BYTE Val = 0;
 
-            string sVal = (string)str.Trim();
+            string sVal = str.Trim();
             if (!string.IsNullOrEmpty(sVal))
             {
                 // Accepts only 0..255, and anything else throws; blank or whitespace-only text
@@ -153,7 +153,7 @@ namespace RPM2_ViewModel
         {
 
             int Val = 0;
-            string sVal = (string)str.Trim();
+            string sVal = str.Trim();
             if (!string.IsNullOrEmpty(sVal))
             {
                 // Values above Int32.MaxValue wrap to negative here, and the cast on return
@@ -177,7 +177,7 @@ namespace RPM2_ViewModel
 
         private String IntToString(int intval)
         {
-            return ((int)intval).ToString();
+            return intval.ToString();
         }
 
         /// <summary>
@@ -190,7 +190,7 @@ namespace RPM2_ViewModel
         {
 
             double Val = 0;
-            string sVal = (string)str.Trim();
+            string sVal = str.Trim();
             if (!string.IsNullOrEmpty(sVal))
             {
                 Val = (double)(Convert.ToDouble(sVal));
@@ -209,12 +209,12 @@ namespace RPM2_ViewModel
         {
 
             int Val = 0;
-            string sVal = (string)str.Trim();
+            string sVal = str.Trim();
             if (!string.IsNullOrEmpty(sVal))
             {
                 // The parse goes through Int16, so text outside -32768..32767 throws
                 // OverflowException even though the return type is int.
-                Val = (int)(Convert.ToInt16(sVal));
+                Val = Convert.ToInt16(sVal);
             }
 
             return Val;
@@ -224,10 +224,10 @@ namespace RPM2_ViewModel
         {
 
             int Val = 0;
-            string sVal = (string)str.Trim();
+            string sVal = str.Trim();
             if (!string.IsNullOrEmpty(sVal))
             {
-                Val = (int)(Convert.ToInt32(sVal));
+                Val = Convert.ToInt32(sVal);
             }
 
             return Val;
@@ -261,7 +261,7 @@ namespace RPM2_ViewModel
         private bool BYTEToBoolean(BYTE _byte)
         {
             // Only the value 1 is true; 2..255 read back as false, not as nonzero-is-true.
-            return _byte == (byte)1;
+            return _byte == 1;
         }
 
         /// <summary>
@@ -275,11 +275,11 @@ namespace RPM2_ViewModel
         {
             if (val)
             {
-                return (byte)1;
+                return 1;
             }
             else
             {
-                return (byte)0;
+                return 0;
             }
         }
         /// <summary>
@@ -305,11 +305,11 @@ namespace RPM2_ViewModel
         {
             if (val)
             {
-                return (int)1;
+                return 1;
             }
             else
             {
-                return (int)0;
+                return 0;
             }
         }
 

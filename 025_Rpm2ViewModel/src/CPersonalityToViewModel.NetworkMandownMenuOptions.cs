@@ -116,11 +116,11 @@ namespace RPM2_ViewModel
                         byte pptDisableRes;
                         if (pptDisable == true)
                         {
-                            pptDisableRes = (byte)1;
+                            pptDisableRes = 1;
                         }
                         else
                         {
-                            pptDisableRes = (byte)0;
+                            pptDisableRes = 0;
                         }
                         ct99->user_dset = pptDisableRes;
 
@@ -128,11 +128,11 @@ namespace RPM2_ViewModel
                         byte autoResetres;
                         if (autoReset == true)
                         {
-                            autoResetres = (byte)1;
+                            autoResetres = 1;
                         }
                         else
                         {
-                            autoResetres = (byte)0;
+                            autoResetres = 0;
                         }
                         ct99->auto_reset = autoResetres;
                         _cPersonality->SetData((CObject*)ct99);
@@ -696,7 +696,7 @@ namespace RPM2_ViewModel
                         }
                         else
                         {
-                            cCustomMenuoptions->XLMode = (byte)0x00;
+                            cCustomMenuoptions->XLMode = 0x00;
                         }
 
                         WriteCustomMenu(cCustomMenuoptions, customProgrammableMenuItems);

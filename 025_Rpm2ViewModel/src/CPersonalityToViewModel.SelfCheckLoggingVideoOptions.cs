@@ -130,7 +130,7 @@ namespace RPM2_ViewModel
               if (_uiSelfCheckOptDataObj.SelfCheckVA != null)
               {
                 CSelfcheckModeOpts* pSelfCheckVA = (CSelfcheckModeOpts*)&(pSelfcheckModeOpts->SelfCheckVA);
-                voiceProgInfo = (VoiceAnnunciationUtilities.VoiceDataProgramInfo)_uiSelfCheckOptDataObj.SelfCheckVA;
+                voiceProgInfo = _uiSelfCheckOptDataObj.SelfCheckVA;
                 if (voiceProgInfo != null)
                 {
                   // The stored value is the list position plus one, so 0 stays free to mean
@@ -486,7 +486,7 @@ namespace RPM2_ViewModel
       double val;
       // Any pcnt above 100 gives a value above dmax, which the clamp below cuts to max. For
       // example, 150 with max 255 gives 255.
-      double dmax = (double)max;
+      double dmax = max;
       // add a small constant then compute value
       val = ((pcnt / (double)100) + .0001) * (double)dmax;
       // verify no over flow
@@ -525,7 +525,7 @@ namespace RPM2_ViewModel
     {
       // For example, val 128 with max 255 gives 50.196, which rounds to 50. A round trip through
       // ConvertPercentToValue gives back 128.
-      return RoundPositiveNumber(((double)val / (double)max) * 100);
+      return RoundPositiveNumber((val / (double)max) * 100);
     }
     /// <summary>
     /// Convert from source personality to model personality and 
@@ -885,7 +885,7 @@ namespace RPM2_ViewModel
             EDACSIPSystem egTrunkSys = (EDACSIPSystem)sysObject;
             if (egTrunkSys.GroupSet != null)
             {
-              foreach (EdacsIpGroup var in ((EdacsIpGroupSet)egTrunkSys.GroupSet).EdacsIpGroups)
+              foreach (EdacsIpGroup var in egTrunkSys.GroupSet.EdacsIpGroups)
               {
                 if (Compare(var.ChannelName.ToLower(), chnName.ToLower()))
                 {

@@ -68,7 +68,7 @@ namespace RPM2_ViewModel
                 }
                 else
                 {
-                    SupervisoryOptionsModel supop = (SupervisoryOptionsModel)_personalityModel.GetOption<SupervisoryOptionsModel>(ViewModelEnum.SUPERVISORY_OPTIONS);
+                    SupervisoryOptionsModel supop = _personalityModel.GetOption<SupervisoryOptionsModel>(ViewModelEnum.SUPERVISORY_OPTIONS);
                     if (supop != null)
                     {
                         // A view model is built from the stored model, so its getters supply the
@@ -107,10 +107,10 @@ namespace RPM2_ViewModel
                         DTx->FailsoftDisplay = (sbyte)((sov.FailsoftDisplay) ? 1 : 0);
                         DTx->DropGroupCall = (sbyte)((sov.DropGroupCall) ? 1 : 0);
                         DTx->OneButtonEmergencyClear = (sov.OneButtonEmergencyClear);
-                        DTx->EmergencyKeyDelay = (double)(StringToDouble(sov.EmergencyKeyDelay));
-                        DTx->FailsoftTone = (double)(StringToDouble(sov.FailsoftTone));
-                        DTx->EmergencyAutocycleTimeout = (double)(StringToDouble(sov.EmergencyAutocycleTimeout));
-                        DTx->EmergencyAutokeyTimeout = (double)(StringToDouble(sov.EmergencyAutokeyTimeout));
+                        DTx->EmergencyKeyDelay = StringToDouble(sov.EmergencyKeyDelay);
+                        DTx->FailsoftTone = StringToDouble(sov.FailsoftTone);
+                        DTx->EmergencyAutocycleTimeout = StringToDouble(sov.EmergencyAutocycleTimeout);
+                        DTx->EmergencyAutokeyTimeout = StringToDouble(sov.EmergencyAutokeyTimeout);
                         DTx->TransmitEmergencyInClear = (sbyte)((sov.TransmitEmergencyInClear) ? 1 : 0);
                         DTx->MultiRegionICallViaKeypad = (sbyte)((sov.MultiRegionICallViaKeypad) ? 1 : 0);
                         DTx->P25TInfiniteQueueTime = (sbyte)((sov.P25TInfiniteQueueTime) ? 1 : 0);
@@ -120,9 +120,9 @@ namespace RPM2_ViewModel
                         DTx->OTAPRejectAccept = (sbyte)((sov.OTAPRejectAccept) ? 1 : 0);
                         DTx->PlayToneOnVolumeKnobChange = (sbyte)((sov.PlayToneOnVolumeKnobChange) ? 1 : 0);
                         DTx->TwoActionPowerOff = (sov.TwoActionPowerOff);
-                        DTx->EmergencyCancellationDelay = (double)(StringToDouble(sov.EmergencyCancellationDelay));
-                        DTx->EmergencyMinVolume = (uint)(StringToUINT32(sov.EmergencyMinVolume));
-                        DTx->OneButtonEmergencyClearButtonDelay = (double)(StringToDouble(sov.OneButtonEmergencyClearButtonDelay));
+                        DTx->EmergencyCancellationDelay = StringToDouble(sov.EmergencyCancellationDelay);
+                        DTx->EmergencyMinVolume = StringToUINT32(sov.EmergencyMinVolume);
+                        DTx->OneButtonEmergencyClearButtonDelay = StringToDouble(sov.OneButtonEmergencyClearButtonDelay);
                         DTx->ObstructedSpeakerWarningEnabled = (sov.ObstructedSpeakerWarningEnabled);
                         DTx->HighPowerEmergencyEnabled = (sov.HighPowerEmergencyEnabled);
 
@@ -162,7 +162,7 @@ namespace RPM2_ViewModel
                         _personalityViewModel.systemScanOpts.PriorityScan = scsp->PriorityScan != 0;
                         // ScanType is read back as an index into ScanTypeList. This mirrors the
                         // write path, which stores IndexOf of the selected entry.
-                        _personalityViewModel.systemScanOpts.ScanType = _personalityViewModel.systemScanOpts.ScanTypeList[(int)scsp->ScanType];
+                        _personalityViewModel.systemScanOpts.ScanType = _personalityViewModel.systemScanOpts.ScanTypeList[scsp->ScanType];
                         _personalityViewModel.systemScanOpts.PriorityScanTime = DoubleToString(scsp->PriorityScanTimer);
                         _personalityViewModel.systemScanOpts.CCLoopCount = DoubleToString(scsp->CCLoopCount);
                     }
@@ -239,7 +239,7 @@ namespace RPM2_ViewModel
                 }
                 else
                 {
-                    SystemScanOptionsModel optionsModel = (SystemScanOptionsModel)_personalityModel.GetOption<SystemScanOptionsModel>(ViewModelEnum.SYSTEM_SCAN_OPTIONS);
+                    SystemScanOptionsModel optionsModel = _personalityModel.GetOption<SystemScanOptionsModel>(ViewModelEnum.SYSTEM_SCAN_OPTIONS);
                     if (optionsModel != null)
                     {
                         SystemScanOptionsViewModel scanOpsVM = new SystemScanOptionsViewModel(_personalityModel, optionsModel, null);
@@ -276,8 +276,8 @@ namespace RPM2_ViewModel
                         // that number, so the list order must stay the same in both directions.
                         // For example, the third entry is stored as 2.
                         DTx->ScanType = (ushort)(scanOpsVM.ScanTypeList.IndexOf(scanOpsVM.ScanType));
-                        DTx->PriorityScanTimer = (double)(StringToDouble(scanOpsVM.PriorityScanTime));
-                        DTx->CCLoopCount = (double)(StringToDouble(scanOpsVM.CCLoopCount));
+                        DTx->PriorityScanTimer = StringToDouble(scanOpsVM.PriorityScanTime);
+                        DTx->CCLoopCount = StringToDouble(scanOpsVM.CCLoopCount);
                         _cPersonality->SetOption(&DTx->Base);
 
                         //process system scan pro sound

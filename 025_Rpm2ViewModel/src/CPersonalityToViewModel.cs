@@ -114,13 +114,13 @@ namespace RPM2_ViewModel
                     if (edacsSystem.SelectedConvPrioritySystemData != null && edacsSystem.SelectedConvPriorityChannelData != null)
                     {
                         RPM2_Model.ConvChannelModel Channel = string.IsNullOrWhiteSpace(edacsSystem.SelectedConvPriorityChannelName) ? null :
-                            GetChannelFromName((RPM2_Model.SystemModel)edacsSystem.SelectedConvPrioritySystemData, ((RPM2_Model.DataElementModel)edacsSystem.SelectedConvPriorityChannelData).Name.ToString()) as RPM2_Model.ConvChannelModel;
+                            GetChannelFromName(edacsSystem.SelectedConvPrioritySystemData, edacsSystem.SelectedConvPriorityChannelData.Name.ToString()) as RPM2_Model.ConvChannelModel;
                         edacsSystem.SelectedConvPriorityChannelData = Channel;
                     }
                     else if (edacsSystem.SelectedConvPrioritySystemData != null && edacsSystem.SelectedConvPriorityChannelData == null)
                     {
                         RPM2_Model.ConvChannelModel Channel = string.IsNullOrWhiteSpace(edacsSystem.SelectedConvPriorityChannelName) ? null :
-                            GetChannelFromName((RPM2_Model.SystemModel)edacsSystem.SelectedConvPrioritySystemData, edacsSystem.SelectedConvPriorityChannelName.ToString()) as RPM2_Model.ConvChannelModel;
+                            GetChannelFromName(edacsSystem.SelectedConvPrioritySystemData, edacsSystem.SelectedConvPriorityChannelName.ToString()) as RPM2_Model.ConvChannelModel;
                         edacsSystem.SelectedConvPriorityChannelData = Channel;
                     }
 
@@ -172,7 +172,7 @@ namespace RPM2_ViewModel
                 if ((_convertPers && _personalityViewModel.baseSetViewModel == null))
                 {
                     _personalityViewModel.baseSetViewModel = new BaseSetsViewModel(_personalityModel, null);
-                    ((IEventAggregator)_personalityViewModel._eventAggregator).Subscribe(_personalityViewModel.baseSetViewModel);
+                    _personalityViewModel._eventAggregator.Subscribe(_personalityViewModel.baseSetViewModel);
                     _personalityViewModel.baseSetViewModel._propertyVsRadioColl = new PropVsRadioCollection();
 
                     // The shared distributor's current view model must see the same synopsis as
@@ -238,10 +238,10 @@ namespace RPM2_ViewModel
                                     // The record stores hertz and the screen shows megahertz, so
                                     // 851012500 Hz is shown as 851.0125. The bandwidth and spacing
                                     // below are divided by 1000 in the same way.
-                                    idenElementModel.BaseFrequency = DoubleToString((double)defaultIdenElement->BaseFrequency / (double)1000000);
-                                    idenElementModel.SetTxFreq(ConvertIDENFreqString((double)defaultIdenElement->TxFrequencyOffset));
-                                    idenElementModel.BandWidth = DoubleToString(((double)defaultIdenElement->BandWidth / (double)1000));
-                                    var spacingString = DoubleToString(((double)defaultIdenElement->BTOffset / (double)1000));
+                                    idenElementModel.BaseFrequency = DoubleToString(defaultIdenElement->BaseFrequency / (double)1000000);
+                                    idenElementModel.SetTxFreq(ConvertIDENFreqString(defaultIdenElement->TxFrequencyOffset));
+                                    idenElementModel.BandWidth = DoubleToString((defaultIdenElement->BandWidth / (double)1000));
+                                    var spacingString = DoubleToString((defaultIdenElement->BTOffset / (double)1000));
                                     // A spacing of 5000 formats as "5", but the spacing choice
                                     // list needs the "5.0" form, so the text is padded to match a
                                     // list entry.
@@ -502,7 +502,7 @@ namespace RPM2_ViewModel
                         // The stored volume is a 0-100 percentage and the screen shows 0-40. The
                         // small 0.0001 keeps exact halves from rounding down, so a stored 50
                         // becomes 50.0001% of 40, about 20.00004, which rounds to 20.
-                        double value = ((double)remoteSpeakerValue / (double)100);
+                        double value = (remoteSpeakerValue / (double)100);
                         value = value + 0.0001;
                         value = value * 40;
 
