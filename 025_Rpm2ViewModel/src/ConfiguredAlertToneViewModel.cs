@@ -116,7 +116,7 @@ namespace RPM2_ViewModel
                     {
                         if (_audiFileIdx >= 0 && info1.Index == _audiFileIdx)
                         {
-                            this.CurrentConfigAlertToneModel.AudioFile = (info1 as VoiceDataProgramInfo);
+                            this.CurrentConfigAlertToneModel.AudioFile = info1;
                         }
                     }
                 }
@@ -199,7 +199,7 @@ namespace RPM2_ViewModel
                         {
                             if ((this.CurrentConfigAlertToneModel.AudioFile.Index == voiceAudioFile.Index))
                             {
-                                return (voiceAudioFile as VoiceDataProgramInfo);
+                                return voiceAudioFile;
                             }
                         }
                     }

@@ -272,7 +272,7 @@ namespace RPM2_ViewModel
 		//
 		// Copy Constructor
 		//
-		public ConvChannelViewModel(ConvChannelViewModel copyConvChannel, NameHolder nameHolder) : base((ErrorModelBase)copyConvChannel)
+		public ConvChannelViewModel(ConvChannelViewModel copyConvChannel, NameHolder nameHolder) : base(copyConvChannel)
 		{
 			// If any copy step throws, the partly built instance is disposed through the base
 			// class before the exception is rethrown, so no half-subscribed object is left behind.
@@ -420,7 +420,7 @@ namespace RPM2_ViewModel
 		/// CurrentConvChannelModel. The same dispose-and-rethrow rule as the copy constructor
 		/// applies on failure.
 		/// </summary>
-		public ConvChannelViewModel(ConvChannelModel @set) : base((DataElementModel)@set)
+		public ConvChannelViewModel(ConvChannelModel @set) : base(@set)
 		{
 			try
 			{
@@ -453,7 +453,7 @@ namespace RPM2_ViewModel
 		/// clears the model's personality link as ConvSetViewModel() does.
 		/// </summary>
 		public ConvChannelViewModel()
-			: this((ConvChannelModel)PersonalityDistributor._currentPersModel.AddChannel<ConvChannelModel>(((ConvSetViewModel)PersonalityDistributor._currentPersViewModel.TempNameHolder.@object).CurrentConvSetModel, false))
+			: this(PersonalityDistributor._currentPersModel.AddChannel<ConvChannelModel>(((ConvSetViewModel)PersonalityDistributor._currentPersViewModel.TempNameHolder.@object).CurrentConvSetModel, false))
 		{
 			ParentObject = (ConvSetViewModel)PersonalityDistributor._currentPersViewModel.TempNameHolder.@object;
 			_currentConvChannelModel.CurrentPersonalityModel = null;
@@ -1379,7 +1379,7 @@ namespace RPM2_ViewModel
 						this._mDC = false;
 						this._toneEncode = false;
 						this._gStar = false;
-						ConvSignaling selected = this._signaling[0] as ConvSignaling;
+						ConvSignaling selected = this._signaling[0];
 						this._selectedSignaling = selected;
 						this.SelectedSignalingName = selected.Name;
 						NotifyOfPropertyChange("IsEnableMDCSTE");
@@ -1426,7 +1426,7 @@ namespace RPM2_ViewModel
 						this._mDC = false;
 						this._none = false;
 						this._gStar = false;
-						ConvSignaling selected = this._signaling[1] as ConvSignaling;
+						ConvSignaling selected = this._signaling[1];
 						this._selectedSignaling = selected;
 						this.SelectedSignalingName = selected.Name;
 						NotifyOfPropertyChange("MDC");
@@ -1507,7 +1507,7 @@ namespace RPM2_ViewModel
 							{
 								this._toneEncode = false;
 								this._none = true;
-								this._selectedSignaling = this._signaling[0] as ConvSignaling;
+								this._selectedSignaling = this._signaling[0];
 								CurrentConvChannelModel.Signalling = 0;
 							}
 							NotifyOfPropertyChange("ToneEncode");
@@ -1604,19 +1604,19 @@ namespace RPM2_ViewModel
 				{
 					if (CurrentConvChannelModel.Signalling == 0)
 					{
-						_selectedSignaling = _signaling[0] as ConvSignaling;
+						_selectedSignaling = _signaling[0];
 					}
 					else if (CurrentConvChannelModel.Signalling == 1)
 					{
-						_selectedSignaling = _signaling[1] as ConvSignaling;
+						_selectedSignaling = _signaling[1];
 					}
 					else if (CurrentConvChannelModel.Signalling == 2)
 					{
-						_selectedSignaling = _signaling[2] as ConvSignaling;
+						_selectedSignaling = _signaling[2];
 					}
 					else if (CurrentConvChannelModel.Signalling == 3)
 					{
-						_selectedSignaling = _signaling[3] as ConvSignaling;
+						_selectedSignaling = _signaling[3];
 					}
 
 
@@ -1679,7 +1679,7 @@ namespace RPM2_ViewModel
 						this._none = false;
 						this._gStar = false;
 						this._toneEncode = false;
-						ConvSignaling selected = this._signaling[2] as ConvSignaling;
+						ConvSignaling selected = this._signaling[2];
 						this._selectedSignaling = selected;
 						this.SelectedSignalingName = selected.Name;
 						RaisePropertyChanged("ToneEncode");
@@ -1740,7 +1740,7 @@ namespace RPM2_ViewModel
 		{
 			get
 			{
-				ConvSignaling convsingalSelected = this._signaling[1] as ConvSignaling;
+				ConvSignaling convsingalSelected = this._signaling[1];
 				return (!convsingalSelected.IsEnable);
 			}
 		}
@@ -1956,7 +1956,7 @@ namespace RPM2_ViewModel
 						this._mDC = false;
 						this._toneEncode = false;
 						this._none = false;
-						ConvSignaling selected = this._signaling[3] as ConvSignaling;
+						ConvSignaling selected = this._signaling[3];
 						this._selectedSignaling = selected;
 						this.SelectedSignalingName = selected.Name;
 						RaisePropertyChanged("IsEnableMDCSTE");
@@ -2367,12 +2367,12 @@ namespace RPM2_ViewModel
 						// CmbSignalingOptions.
 						if (this._signaling.Count == 4)
 						{
-							this._selectedSignaling = this._signaling[0] as ConvSignaling;
+							this._selectedSignaling = this._signaling[0];
 
 							//This scenario occurs when "signaling mode" were set as "Gstar" and changing Data button ON
 							if (CurrentConvChannelModel.Signalling == 3)
 							{
-								this._selectedSignaling = this._signaling[0] as ConvSignaling;
+								this._selectedSignaling = this._signaling[0];
 								CurrentConvChannelModel.Signalling = 0;
 							}
 						}
@@ -3476,7 +3476,7 @@ namespace RPM2_ViewModel
 			// Every new channel starts with None selected, before the model's stored Signalling is
 			// taken into account. SelectedSignalingName re-derives the selection from the model on
 			// each read.
-			this._selectedSignaling = this._signaling[0] as ConvSignaling;
+			this._selectedSignaling = this._signaling[0];
 			if (!IsToneEnable && IsRadioTypeSupported)
 			{
 				this._signaling[1].IsEnable = true;

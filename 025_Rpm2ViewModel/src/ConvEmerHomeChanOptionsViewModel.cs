@@ -1349,7 +1349,7 @@ namespace RPM2_ViewModel
                 {
                     return null;
                 }
-                return new ObservableCollection<ChildDataElementModel>((IEnumerable<ChildDataElementModel>)set.ListOfChannelOrGroup);
+                return new ObservableCollection<ChildDataElementModel>(set.ListOfChannelOrGroup);
             }
         }
 
@@ -1514,7 +1514,7 @@ namespace RPM2_ViewModel
             if (group != null && this.SelectedEdacsSystemData != null && this.SelectedEdacsSystemData.SystemsSet != null)
             {
                 // No prompt is shown when the group is already the set's emergency/home group.
-                if ((object)((EdacsGroupSetModel)this.SelectedEdacsSystemData.SystemsSet).SelectedEmergencyHomeGroup != (group as EdacsGroupModel))
+                if (((EdacsGroupSetModel)this.SelectedEdacsSystemData.SystemsSet).SelectedEmergencyHomeGroup != (group as EdacsGroupModel))
                 {
                     MessageBoxResult messageBoxResult;
                     // A set with Scope true gets the global wording in the prompt. Accepting the

@@ -139,7 +139,7 @@ namespace RPM2_ViewModel
 
                     foreach (ChildDataElementModel conventionalSetData in SelectedConvSet.CurrentConvSetModel.ListOfChannelOrGroup)
                     {
-                        convSetData = conventionalSetData as DataElementModel;
+                        convSetData = conventionalSetData;
                         // Channels that have no personality inherit the one of the owning set.
                         if(convSetData.CurrentPersonalityModel == null)
                         {
