@@ -179,7 +179,7 @@ namespace RPM2_ViewModel
 				}
 				_selectedConvChannels = new ObservableCollection<object>();
 				int count = copyset._convChannels.Count;
-				ItemsCount = count.ToString((string)null, (IFormatProvider)CultureInfo.InvariantCulture);
+				ItemsCount = count.ToString(null, CultureInfo.InvariantCulture);
 				SubscribeEvents();
 				IsSetDuplicate = false;
 				Logger.TraceExitMethod(Logger.ScreenType.Sets, "ConvSetViewModel", new Object[1]
@@ -210,7 +210,7 @@ namespace RPM2_ViewModel
 				// read from the personality's effective band split for the model.
 				if (_currentConvSetModel.BandSplit == null || base.IsGlobalSetPage)
 				{
-					var effectiveBandSplitForModel = ((DataElementModel)_currentConvSetModel).CurrentPersonalityModel.PersonalitySynopsisModel.AddedRadioBandSplitDefinitionForModel.EffectiveBandSplitForModel;
+					var effectiveBandSplitForModel = _currentConvSetModel.CurrentPersonalityModel.PersonalitySynopsisModel.AddedRadioBandSplitDefinitionForModel.EffectiveBandSplitForModel;
 
 					if (effectiveBandSplitForModel != null)
 					{
@@ -220,7 +220,7 @@ namespace RPM2_ViewModel
 						_txAddress = "85";
 					}
 				}
-				((SetModel)_currentConvSetModel).ListOfChannelOrGroup.CollectionChanged += new NotifyCollectionChangedEventHandler(Channels_Changed);
+				_currentConvSetModel.ListOfChannelOrGroup.CollectionChanged += new NotifyCollectionChangedEventHandler(Channels_Changed);
 				_selectedConvChannels = new ObservableCollection<object>();
 				base.DerivedSetName = "Conventional Frequency";
 				EnableCreateNewButton = true;
@@ -248,8 +248,8 @@ namespace RPM2_ViewModel
 				// model's personality link is cleared.
 				ConvSetModel convSetModel = (ConvSetModel)CurrentPersonalityModel.AddSet<ConvSetModel>("CONV", false);
 				_currentConvSetModel = convSetModel;
-				CurrentSetModel = (SetModel)convSetModel;
-				((DataElementModel)_currentConvSetModel).CurrentPersonalityModel = null;
+				CurrentSetModel = convSetModel;
+				_currentConvSetModel.CurrentPersonalityModel = null;
 				CurrentElement = CurrentConvSetModel;
 				_convChannels = new ObservableCollection<object>();
 				_propVsRadioCollection = new PropVsRadioCollection();
@@ -289,7 +289,7 @@ namespace RPM2_ViewModel
 			{
 				"Handle(NameHolder^ nameHolder)"
 			});
-			if (_nameHolder.Equals((Object)message))
+			if (_nameHolder.Equals(message))
 			{
 				_nameHolder = message;
 			}
@@ -303,7 +303,7 @@ namespace RPM2_ViewModel
 		{
 			// Pushes the man-down check state onto every conventional channel model in the set.
 			// Entries of any other type are skipped.
-			IEnumerator<ChildDataElementModel> enumerator = ((SetModel)_currentConvSetModel).ListOfChannelOrGroup.GetEnumerator();
+			IEnumerator<ChildDataElementModel> enumerator = _currentConvSetModel.ListOfChannelOrGroup.GetEnumerator();
 			try
 			{
 				while (enumerator.MoveNext())
@@ -394,7 +394,7 @@ namespace RPM2_ViewModel
 			_validationflag = true;
 			base.ModelPropertiesChanged(sender, e);
 			ConvChannels.Clear();
-			IEnumerator<ChildDataElementModel> enumerator = ((SetModel)CurrentConvSetModel).ListOfChannelOrGroup.GetEnumerator();
+			IEnumerator<ChildDataElementModel> enumerator = CurrentConvSetModel.ListOfChannelOrGroup.GetEnumerator();
 			try
 			{
 				while (enumerator.MoveNext())
@@ -403,8 +403,8 @@ namespace RPM2_ViewModel
 					ConvChannelViewModel convChannelViewModel = new ConvChannelViewModel(convChannelModel);
 					convChannelViewModel.ParentObject = this;
 					ConvChannels.Add(convChannelViewModel);
-					((ChildDataElementModel)convChannelModel).ParentModel = (DataElementModel)CurrentConvSetModel;
-					((DataElementModel)convChannelModel).CurrentPersonalityModel = CurrentPersonalityModel;
+					convChannelModel.ParentModel = CurrentConvSetModel;
+					convChannelModel.CurrentPersonalityModel = CurrentPersonalityModel;
 					convChannelModel.RunBusinessRule();
 				}
 			}
@@ -436,21 +436,21 @@ namespace RPM2_ViewModel
 			}
 			// Priority and alternate PTT selections are matched again by Order, not by reference.
 			// This lets them point at the current model objects after the list has been rebuilt.
-			IEnumerator<ChildDataElementModel> enumerator3 = ((SetModel)CurrentConvSetModel).ListOfChannelOrGroup.GetEnumerator();
+			IEnumerator<ChildDataElementModel> enumerator3 = CurrentConvSetModel.ListOfChannelOrGroup.GetEnumerator();
 			try
 			{
 				while (enumerator3.MoveNext())
 				{
 					ChildDataElementModel current = enumerator3.Current;
-					if (SelectedPriority1ChannelData != null && ((DataElementModel)(ConvChannelModel)SelectedPriority1ChannelData).Order.Equals(((DataElementModel)(ConvChannelModel)current).Order))
+					if (SelectedPriority1ChannelData != null && ((ConvChannelModel)SelectedPriority1ChannelData).Order.Equals(((ConvChannelModel)current).Order))
 					{
 						SelectedPriority1ChannelData = current;
 					}
-					if (SelectedPriority2ChannelData != null && ((DataElementModel)(ConvChannelModel)SelectedPriority2ChannelData).Order.Equals(((DataElementModel)(ConvChannelModel)current).Order))
+					if (SelectedPriority2ChannelData != null && ((ConvChannelModel)SelectedPriority2ChannelData).Order.Equals(((ConvChannelModel)current).Order))
 					{
 						SelectedPriority2ChannelData = current;
 					}
-					if (SelectedAlternatePTTChannelData != null && ((DataElementModel)(ConvChannelModel)SelectedAlternatePTTChannelData).Order.Equals(((DataElementModel)(ConvChannelModel)current).Order))
+					if (SelectedAlternatePTTChannelData != null && ((ConvChannelModel)SelectedAlternatePTTChannelData).Order.Equals(((ConvChannelModel)current).Order))
 					{
 						SelectedAlternatePTTChannelData = current;
 					}
@@ -484,14 +484,14 @@ namespace RPM2_ViewModel
 				// Assigning a property to itself runs its setter and its validation again.
 				RSSIDelayTime = RSSIDelayTime;
 				VotingThershold = VotingThershold;
-				IEnumerator<ChildDataElementModel> enumerator = ((SetModel)CurrentConvSetModel).ListOfChannelOrGroup.GetEnumerator();
+				IEnumerator<ChildDataElementModel> enumerator = CurrentConvSetModel.ListOfChannelOrGroup.GetEnumerator();
 				try
 				{
 					while (enumerator.MoveNext())
 					{
 						ConvChannelModel val = (ConvChannelModel)enumerator.Current;
-						((DataElementModel)val).CurrentPersonalityModel = CurrentPersonalityModel;
-						((ChildDataElementModel)val).ParentModel = (DataElementModel)CurrentConvSetModel;
+						val.CurrentPersonalityModel = CurrentPersonalityModel;
+						val.ParentModel = CurrentConvSetModel;
 						ConvChannelViewModel convChannelViewModel = new ConvChannelViewModel(val);
 						convChannelViewModel.UnSubscribeEvents();
 						convChannelViewModel.RadioTypeForGS = RadioTypeForGS;
@@ -529,13 +529,13 @@ namespace RPM2_ViewModel
 				{
 					if (enumerator != null)
 					{
-						((IDisposable)enumerator).Dispose();
+						enumerator.Dispose();
 					}
 				}
 				SubscribeEvents();
 				CurrentConvSetModel.ValidateVoteScan();
 				int count = _convChannels.Count;
-				ItemsCount = count.ToString((string)null, (IFormatProvider)CultureInfo.InvariantCulture);
+				ItemsCount = count.ToString(null, CultureInfo.InvariantCulture);
 			}
 			catch (Exception)
 			{
@@ -587,7 +587,7 @@ namespace RPM2_ViewModel
 		{
 			get
 			{
-				return ((DataElementModel)CurrentConvSetModel).HasError;
+				return CurrentConvSetModel.HasError;
 			}
 			set
 			{
@@ -645,7 +645,7 @@ namespace RPM2_ViewModel
 			{
 				byte result;
 				// Long names are supported by XL-type radios and by XL200M, XG75M and XL150P.
-				if (!CommonFunctionalities.IsXLType(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID) && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32((object)Radios.ID_XL200M_Radio) && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32((object)Radios.ID_XG75M_Radio) && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32((object)Radios.XL150P))
+				if (!CommonFunctionalities.IsXLType(CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID) && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.ID_XL200M_Radio) && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.ID_XG75M_Radio) && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.XL150P))
 				{
 					result = 0;
 				}
@@ -653,7 +653,7 @@ namespace RPM2_ViewModel
 				{
 					result = 1;
 				}
-				return (byte)result != 0;
+				return result != 0;
 			}
 		}
 
@@ -777,7 +777,7 @@ namespace RPM2_ViewModel
 				_selectedPriority1Channel = value;
 				if (value != null)
 				{
-					CurrentConvSetModel.SelectedPriority1Channel = (ChildDataElementModel)value.CurrentConvChannelModel;
+					CurrentConvSetModel.SelectedPriority1Channel = value.CurrentConvChannelModel;
 				}
 				RaisePropertyChanged("SelectedPriority1Channel");
 				NotifyOfPropertyChange("Priority1Channel");
@@ -795,7 +795,7 @@ namespace RPM2_ViewModel
 				_selectedPriority2Channel = value;
 				if (value != null)
 				{
-					CurrentConvSetModel.SelectedPriority2Channel = (ChildDataElementModel)value.CurrentConvChannelModel;
+					CurrentConvSetModel.SelectedPriority2Channel = value.CurrentConvChannelModel;
 				}
 				RaisePropertyChanged("SelectedPriority2Channel");
 				NotifyOfPropertyChange("Priority2Channel");
@@ -813,7 +813,7 @@ namespace RPM2_ViewModel
 				_selectedAlternatePTTChannel = value;
 				if (value != null)
 				{
-					CurrentConvSetModel.SelectedAlternatePTTChannel = (ChildDataElementModel)value.CurrentConvChannelModel;
+					CurrentConvSetModel.SelectedAlternatePTTChannel = value.CurrentConvChannelModel;
 				}
 				else
 				{
@@ -836,9 +836,9 @@ namespace RPM2_ViewModel
 						// During import the bare name is returned so it can be matched against
 						// channel names. Otherwise the text is "Order Name", for example "0002
 						// Ch2".
-						return ((DataElementModel)(ChildDataElementModel)SelectedPriority1ChannelData).Name;
+						return ((ChildDataElementModel)SelectedPriority1ChannelData).Name;
 					}
-					return ((DataElementModel)(ChildDataElementModel)SelectedPriority1ChannelData).Order + " " + ((DataElementModel)(ChildDataElementModel)SelectedPriority1ChannelData).Name;
+					return ((ChildDataElementModel)SelectedPriority1ChannelData).Order + " " + ((ChildDataElementModel)SelectedPriority1ChannelData).Name;
 				}
 				return "";
 			}
@@ -856,9 +856,9 @@ namespace RPM2_ViewModel
 							while (enumerator.MoveNext())
 							{
 								ConvChannelModel val = (ConvChannelModel)enumerator.Current;
-								if (((DataElementModel)val).Name == value)
+								if (val.Name == value)
 								{
-									SelectedPriority1ChannelData = (ChildDataElementModel)val;
+									SelectedPriority1ChannelData = val;
 									break;
 								}
 							}
@@ -897,9 +897,9 @@ namespace RPM2_ViewModel
 				{
 					if (ImportViewModel.ImportInitiated)
 					{
-						return ((DataElementModel)(ChildDataElementModel)SelectedPriority2ChannelData).Name;
+						return ((ChildDataElementModel)SelectedPriority2ChannelData).Name;
 					}
-					return ((DataElementModel)(ChildDataElementModel)SelectedPriority2ChannelData).Order + " " + ((DataElementModel)(ChildDataElementModel)SelectedPriority2ChannelData).Name;
+					return ((ChildDataElementModel)SelectedPriority2ChannelData).Order + " " + ((ChildDataElementModel)SelectedPriority2ChannelData).Name;
 				}
 				return "";
 			}
@@ -915,9 +915,9 @@ namespace RPM2_ViewModel
 							while (enumerator.MoveNext())
 							{
 								ConvChannelModel val = (ConvChannelModel)enumerator.Current;
-								if (((DataElementModel)val).Name == value)
+								if (val.Name == value)
 								{
-									SelectedPriority2ChannelData = (ChildDataElementModel)val;
+									SelectedPriority2ChannelData = val;
 									break;
 								}
 							}
@@ -962,7 +962,7 @@ namespace RPM2_ViewModel
 				{
 					return true;
 				}
-				if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32((object)Radios.ID_XG100P_Radio) && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32((object)Radios.XG100M) && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32((object)Radios.XG200P) && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32((object)Radios.XG25P) && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32((object)Radios.XG50P) && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32((object)Radios.XG50M) && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32((object)Radios.XG75P) && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32((object)Radios.ID_XL185P_Radio) && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32((object)Radios.ID_XL200_Radio) && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32((object)Radios.XL185M))
+				if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.ID_XG100P_Radio) && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.XG100M) && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.XG200P) && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.XG25P) && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.XG50P) && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.XG50M) && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.XG75P) && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.ID_XL185P_Radio) && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.ID_XL200_Radio) && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.XL185M))
 				{
 					return false;
 				}
@@ -979,9 +979,9 @@ namespace RPM2_ViewModel
 				{
 					if (ImportViewModel.ImportInitiated)
 					{
-						return ((DataElementModel)(ChildDataElementModel)SelectedAlternatePTTChannelData).Name;
+						return ((ChildDataElementModel)SelectedAlternatePTTChannelData).Name;
 					}
-					return ((DataElementModel)(ChildDataElementModel)SelectedAlternatePTTChannelData).Order + " " + ((DataElementModel)(ChildDataElementModel)SelectedAlternatePTTChannelData).Name;
+					return ((ChildDataElementModel)SelectedAlternatePTTChannelData).Order + " " + ((ChildDataElementModel)SelectedAlternatePTTChannelData).Name;
 				}
 				return "";
 			}
@@ -997,9 +997,9 @@ namespace RPM2_ViewModel
 							while (enumerator.MoveNext())
 							{
 								ConvChannelModel val = (ConvChannelModel)enumerator.Current;
-								if (((DataElementModel)val).Name == value)
+								if (val.Name == value)
 								{
-									SelectedAlternatePTTChannelData = (ChildDataElementModel)val;
+									SelectedAlternatePTTChannelData = val;
 									break;
 								}
 							}
@@ -1077,7 +1077,7 @@ namespace RPM2_ViewModel
 				{
 					return true;
 				}
-				if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32((object)Radios.ID_XG100P_Radio) && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32((object)Radios.XG100M))
+				if (CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.ID_XG100P_Radio) && CurrentPersonalityModel.PersonalitySynopsisModel.ActiveRadioTypeBandSplit.RadioID != Convert.ToInt32(Radios.XG100M))
 				{
 					return false;
 				}
@@ -1132,7 +1132,7 @@ namespace RPM2_ViewModel
 					{
 						// Other screens are told that vote scan changed through the event
 						// aggregator.
-						_eventAggregator.Publish((Object)new VoteScanChangedEA());
+						_eventAggregator.Publish(new VoteScanChangedEA());
 					}
 				}
 			}
@@ -1162,8 +1162,8 @@ namespace RPM2_ViewModel
 			get
 			{
 				byte result = (byte)(CurrentConvSetModel.VoteScan ? 1u : 0u);
-				_isRSSIDelayTimeEnabled = (byte)result != 0;
-				return (byte)result != 0;
+				_isRSSIDelayTimeEnabled = result != 0;
+				return result != 0;
 			}
 			set
 			{
@@ -1279,8 +1279,8 @@ namespace RPM2_ViewModel
 			get
 			{
 				byte result = (byte)(CurrentConvSetModel.VoteScan ? 1u : 0u);
-				_isShowStrongestVotedChanEnabled = (byte)result != 0;
-				return (byte)result != 0;
+				_isShowStrongestVotedChanEnabled = result != 0;
+				return result != 0;
 			}
 			set
 			{
@@ -1298,8 +1298,8 @@ namespace RPM2_ViewModel
 				// Priority 1 is enabled only when vote scan is off and the scan option's P1
 				// programming is set to something other than "Selected".
 				byte result = (byte)((!CurrentConvSetModel.VoteScan && scanModel.P1Programming != null && scanModel.P1Programming != "Selected") ? 1u : 0u);
-				_isPriority1ChannelEnabled = (byte)result != 0;
-				return (byte)result != 0;
+				_isPriority1ChannelEnabled = result != 0;
+				return result != 0;
 			}
 			set
 			{
@@ -1314,8 +1314,8 @@ namespace RPM2_ViewModel
 			get
 			{
 				byte result = (byte)((!CurrentConvSetModel.VoteScan) ? 1u : 0u);
-				_isPriority2ChannelEnabled = (byte)result != 0;
-				return (byte)result != 0;
+				_isPriority2ChannelEnabled = result != 0;
+				return result != 0;
 			}
 			set
 			{
@@ -1330,8 +1330,8 @@ namespace RPM2_ViewModel
 			get
 			{
 				byte result = (byte)(CurrentConvSetModel.VoteScan ? 1u : 0u);
-				_isvotingThersholdEnabled = (byte)result != 0;
-				return (byte)result != 0;
+				_isvotingThersholdEnabled = result != 0;
+				return result != 0;
 			}
 			set
 			{
@@ -1440,8 +1440,8 @@ namespace RPM2_ViewModel
 		{
 			get
 			{
-				Int32 count = ((SetModel)CurrentConvSetModel).ListOfChannelOrGroup.Count;
-				string result = count.ToString((string)null, (IFormatProvider)CultureInfo.InvariantCulture);
+				Int32 count = CurrentConvSetModel.ListOfChannelOrGroup.Count;
+				string result = count.ToString(null, CultureInfo.InvariantCulture);
 				_itemsCount = result;
 				return result;
 			}
@@ -1488,7 +1488,7 @@ namespace RPM2_ViewModel
 					stillIncomplete = 0;
 				}
 				_inComplete = stillIncomplete != 0;
-				_eventAggregator.Publish((object)this);
+				_eventAggregator.Publish(this);
 			}
 			NotifyOfPropertyChange("InComplete");
 		}
@@ -1552,27 +1552,27 @@ namespace RPM2_ViewModel
 				// instead of a new channel.
 				if (_convChannels.Count < 1000)
 				{
-					ConvChannelModel val = CurrentPersonalityModel.AddChannel<ConvChannelModel>((SetModel)CurrentConvSetModel) as ConvChannelModel;
-					((SetChildItemBase)val).VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)VoiceAnnunciationUtility.Instance;
-					ConvChannelViewModel convChannelViewModel = new ConvChannelViewModel((ConvChannelModel)val);
+					ConvChannelModel val = CurrentPersonalityModel.AddChannel<ConvChannelModel>(CurrentConvSetModel);
+					val.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;
+					ConvChannelViewModel convChannelViewModel = new ConvChannelViewModel(val);
 					convChannelViewModel.BaseSet = BaseSet;
 					convChannelViewModel.CurrentPersonalityModel = CurrentPersonalityModel;
 					convChannelViewModel.ParentObject = this;
 					_convChannels.Add(convChannelViewModel);
-					_eventAggregator.Publish((object)new EventConvEmerOptions(false));
+					_eventAggregator.Publish(new EventConvEmerOptions(false));
 					// Order is the channel's 1-based position padded to four digits. The 5th
 					// channel becomes "0005".
 					if (_convChannels.Count > 0)
 					{
 						int count = _convChannels.Count;
-						convChannelViewModel.Order = count.ToString("0000", (IFormatProvider)CultureInfo.InvariantCulture);
+						convChannelViewModel.Order = count.ToString("0000", CultureInfo.InvariantCulture);
 					}
 					else
 					{
 						convChannelViewModel.Order = "0001";
 					}
 					convChannelViewModel.ChannelName = "";
-					_itemsCount = _convChannels.Count.ToString((string)null, (IFormatProvider)CultureInfo.InvariantCulture);
+					_itemsCount = _convChannels.Count.ToString(null, CultureInfo.InvariantCulture);
 					if (((BaseSetsViewModel)BaseSet).IsGlobalPage)
 					{
 						convChannelViewModel.RadioTypeForGS = RadioTypeForGS;
@@ -1601,7 +1601,7 @@ namespace RPM2_ViewModel
 						"Channel",
 						convChannelViewModel.Order,
 						"is created for Conventional frequence ",
-						((DataElementModel)CurrentConvSetModel).Name
+						CurrentConvSetModel.Name
 					});
 				}
 				else
@@ -1658,7 +1658,7 @@ namespace RPM2_ViewModel
 					}
 					// The model is removed before the view model, and the view model is disposed
 					// only after the event has been published.
-					CurrentPersonalityModel.RemoveChannel<ConvChannelModel>((SetModel)CurrentConvSetModel, (ChildDataElementModel)selectedConvChannel.CurrentConvChannelModel);
+					CurrentPersonalityModel.RemoveChannel<ConvChannelModel>(CurrentConvSetModel, selectedConvChannel.CurrentConvChannelModel);
 					_convChannels.Remove(selectedConvChannel);
 					Logger.Info(Logger.ScreenType.Sets, "ConvSetViewModel", new Object[4]
 					{
@@ -1667,12 +1667,12 @@ namespace RPM2_ViewModel
 						selectedConvChannel.Order,
 						"is deleted."
 					});
-					_eventAggregator.Publish((object)new ConvFreqSetEvent(selectedConvChannel));
+					_eventAggregator.Publish(new ConvFreqSetEvent(selectedConvChannel));
 					if (selectedConvChannel != null)
 					{
 						((IDisposable)selectedConvChannel).Dispose();
 					}
-					_itemsCount = ConvChannels.Count.ToString((string)null, (IFormatProvider)CultureInfo.InvariantCulture);
+					_itemsCount = ConvChannels.Count.ToString(null, CultureInfo.InvariantCulture);
 					RaisePropertyChanged("IsChannelsCountReached");
 					// If the removed row was the last one, selection moves to the new last row.
 					// Otherwise it stays at the same index. Index 0 also falls through to the
@@ -1732,7 +1732,7 @@ namespace RPM2_ViewModel
 				if (CommonFunctionalities.PersTimeLoggingEnable)
 				{
 					DateTime now = DateTime.Now;
-					Logger.Log(RPMLogType.Info, "Conv channel delete start time : ", now.ToString("HH:mm:ss.fff", (IFormatProvider)CultureInfo.InvariantCulture));
+					Logger.Log(RPMLogType.Info, "Conv channel delete start time : ", now.ToString("HH:mm:ss.fff", CultureInfo.InvariantCulture));
 				}
 				Logger.TraceEnterMethod(Logger.ScreenType.Sets, "ConvSetViewModel", new Object[1]
 				{
@@ -1754,7 +1754,7 @@ namespace RPM2_ViewModel
 								PersonalityDistributor._currentPersViewModel.RemoveFrmUniqueFrequencyCollection(Convert.ToDouble(convChannelViewModel.TxFreq), ",Conventional Set," + Name + "," + convChannelViewModel.ChannelName + ",Tx Frequency");
 								PersonalityDistributor._currentPersViewModel.RemoveFrmUniqueFrequencyCollection(Convert.ToDouble(convChannelViewModel.RxFreq), ",Conventional Set," + Name + "," + convChannelViewModel.ChannelName + ",Rx Frequency");
 							}
-							CurrentPersonalityModel.RemoveChannel<ConvChannelModel>((SetModel)CurrentConvSetModel, (ChildDataElementModel)convChannelViewModel.CurrentConvChannelModel);
+							CurrentPersonalityModel.RemoveChannel<ConvChannelModel>(CurrentConvSetModel, convChannelViewModel.CurrentConvChannelModel);
 							_convChannels.Remove(convChannelViewModel);
 							Logger.Info(Logger.ScreenType.Sets, "ConvSetViewModel", new Object[4]
 							{
@@ -1763,7 +1763,7 @@ namespace RPM2_ViewModel
 								convChannelViewModel.Order,
 								" is deleted"
 							});
-							_eventAggregator.Publish((Object)new EventConvEmerOptions(false));
+							_eventAggregator.Publish(new EventConvEmerOptions(false));
 							if (convChannelViewModel != null)
 							{
 								((IDisposable)convChannelViewModel).Dispose();
@@ -1792,7 +1792,7 @@ namespace RPM2_ViewModel
 					{
 						if (enumerator != null)
 						{
-							((IDisposable)enumerator).Dispose();
+							enumerator.Dispose();
 						}
 					}
 					ProgressBar.StopProgressbar();
@@ -1802,7 +1802,7 @@ namespace RPM2_ViewModel
 				if (CommonFunctionalities.PersTimeLoggingEnable)
 				{
 					DateTime now = DateTime.Now;
-					Logger.Log(RPMLogType.Info, "Conv channel duplicate end time : ", now.ToString("HH:mm:ss.fff", (IFormatProvider)CultureInfo.InvariantCulture));
+					Logger.Log(RPMLogType.Info, "Conv channel duplicate end time : ", now.ToString("HH:mm:ss.fff", CultureInfo.InvariantCulture));
 				}
 				Logger.TraceExitMethod(Logger.ScreenType.Sets, "ConvSetViewModel", new Object[1]
 				{
@@ -1837,7 +1837,7 @@ namespace RPM2_ViewModel
 				if (CommonFunctionalities.PersTimeLoggingEnable)
 				{
 					DateTime now = DateTime.Now;
-					Logger.Log(RPMLogType.Info, "Conv channel duplicate start time : ", now.ToString("HH:mm:ss.fff", (IFormatProvider)CultureInfo.InvariantCulture));
+					Logger.Log(RPMLogType.Info, "Conv channel duplicate start time : ", now.ToString("HH:mm:ss.fff", CultureInfo.InvariantCulture));
 				}
 				Logger.TraceEnterMethod(Logger.ScreenType.Sets, "ConvSetViewModel", new Object[1]
 				{
@@ -1847,12 +1847,12 @@ namespace RPM2_ViewModel
 				{
 					if (SelectedConvChannel != null && _convChannels.Count > 0)
 					{
-						int index = _convChannels.IndexOf((Object)SelectedConvChannel);
+						int index = _convChannels.IndexOf(SelectedConvChannel);
 						convChannelViewModel2 = (_convChannels[index] as ConvChannelViewModel);
-						val = CurrentPersonalityModel.DuplicateChannel<ConvChannelModel>((SetModel)CurrentConvSetModel, (ChildDataElementModel)SelectedConvChannel.CurrentConvChannelModel, ImportViewModel.ImportInitiated);
+						val = CurrentPersonalityModel.DuplicateChannel<ConvChannelModel>(CurrentConvSetModel, SelectedConvChannel.CurrentConvChannelModel, ImportViewModel.ImportInitiated);
 						convChannelModel = (val as ConvChannelModel);
-						((SetChildItemBase)convChannelModel).SetEventAggregator = CurrentPersonalityModel.PersonalityEventAggregator;
-						((SetChildItemBase)convChannelModel).VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)VoiceAnnunciationUtility.Instance;
+						convChannelModel.SetEventAggregator = CurrentPersonalityModel.PersonalityEventAggregator;
+						convChannelModel.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;
 						convChannelViewModel = new ConvChannelViewModel(convChannelModel);
 						convChannelViewModel.BaseSet = BaseSet;
 						if (_convChannels.Count > 0)
@@ -1860,7 +1860,7 @@ namespace RPM2_ViewModel
 							// The duplicate is appended, so its order is the new count. With 4
 							// channels it becomes "0005".
 							int count = _convChannels.Count + 1;
-							convChannelViewModel.Order = count.ToString("0000", (IFormatProvider)CultureInfo.InvariantCulture);
+							convChannelViewModel.Order = count.ToString("0000", CultureInfo.InvariantCulture);
 						}
 						else
 						{
@@ -1872,8 +1872,8 @@ namespace RPM2_ViewModel
 							PersonalityDistributor._currentPersViewModel.AddToUniqueFrequencyCollection(Convert.ToDouble(convChannelViewModel.TxFreq), ",Conventional Set," + Name + "," + convChannelViewModel.ChannelName + ",Tx Frequency");
 							PersonalityDistributor._currentPersViewModel.AddToUniqueFrequencyCollection(Convert.ToDouble(convChannelViewModel.RxFreq), ",Conventional Set," + Name + "," + convChannelViewModel.ChannelName + ",Rx Frequency");
 						}
-						_convChannels.Add((Object)convChannelViewModel);
-						_itemsCount = _convChannels.Count.ToString((string)null, (IFormatProvider)CultureInfo.InvariantCulture);
+						_convChannels.Add(convChannelViewModel);
+						_itemsCount = _convChannels.Count.ToString(null, CultureInfo.InvariantCulture);
 						RaisePropertyChanged("IsChannelsCountReached");
 						SelectedConvChannel = (_convChannels[_convChannels.Count - 1] as ConvChannelViewModel);
 						NotifyOfPropertyChange("ConvChannelModelList");
@@ -1926,7 +1926,7 @@ namespace RPM2_ViewModel
 			if (CommonFunctionalities.PersTimeLoggingEnable)
 			{
 				DateTime now = DateTime.Now;
-				Logger.Log(RPMLogType.Info, "Conv channel duplicate start time : ", now.ToString("HH:mm:ss.fff", (IFormatProvider)CultureInfo.InvariantCulture));
+				Logger.Log(RPMLogType.Info, "Conv channel duplicate start time : ", now.ToString("HH:mm:ss.fff", CultureInfo.InvariantCulture));
 			}
 			Logger.TraceEnterMethod(Logger.ScreenType.Sets, "ConvSetViewModel", new Object[1]
 			{
@@ -1957,16 +1957,16 @@ namespace RPM2_ViewModel
 							while (enumerator.MoveNext())
 							{
 								convChannelViewModel = (ConvChannelViewModel)enumerator.Current;
-								val = CurrentPersonalityModel.DuplicateChannel<ConvChannelModel>((SetModel)CurrentConvSetModel, (ChildDataElementModel)convChannelViewModel.CurrentConvChannelModel, ImportViewModel.ImportInitiated);
+								val = CurrentPersonalityModel.DuplicateChannel<ConvChannelModel>(CurrentConvSetModel, convChannelViewModel.CurrentConvChannelModel, ImportViewModel.ImportInitiated);
 								convChannelModel = (val as ConvChannelModel);
-								((SetChildItemBase)convChannelModel).SetEventAggregator = CurrentPersonalityModel.PersonalityEventAggregator;
-								((SetChildItemBase)convChannelModel).VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)VoiceAnnunciationUtility.Instance;
+								convChannelModel.SetEventAggregator = CurrentPersonalityModel.PersonalityEventAggregator;
+								convChannelModel.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;
 								ConvChannelViewModel convChannelViewModel3 = new ConvChannelViewModel(convChannelModel);
 								convChannelViewModel3.BaseSet = BaseSet;
 								if (_convChannels.Count > 0)
 								{
 									int count = _convChannels.Count + 1;
-									convChannelViewModel3.Order = count.ToString("0000", (IFormatProvider)CultureInfo.InvariantCulture);
+									convChannelViewModel3.Order = count.ToString("0000", CultureInfo.InvariantCulture);
 								}
 								else
 								{
@@ -1978,7 +1978,7 @@ namespace RPM2_ViewModel
 									PersonalityDistributor._currentPersViewModel.AddToUniqueFrequencyCollection(Convert.ToDouble(convChannelViewModel3.TxFreq), ",Conventional Set," + Name + "," + convChannelViewModel3.ChannelName + ",Tx Frequency");
 									PersonalityDistributor._currentPersViewModel.AddToUniqueFrequencyCollection(Convert.ToDouble(convChannelViewModel3.RxFreq), ",Conventional Set," + Name + "," + convChannelViewModel3.ChannelName + ",Rx Frequency");
 								}
-								_convChannels.Add((Object)convChannelViewModel3);
+								_convChannels.Add(convChannelViewModel3);
 								RaisePropertyChanged("IsChannelsCountReached");
 								Logger.Info(Logger.ScreenType.Sets, "ConvSetViewModel", new Object[4]
 								{
@@ -1993,12 +1993,12 @@ namespace RPM2_ViewModel
 						{
 							if (enumerator != null)
 							{
-								((IDisposable)enumerator).Dispose();
+								enumerator.Dispose();
 							}
 						}
 						ProgressBar.StopProgressbar();
 						int count2 = _convChannels.Count;
-						_itemsCount = count2.ToString((string)null, (IFormatProvider)CultureInfo.InvariantCulture);
+						_itemsCount = count2.ToString(null, CultureInfo.InvariantCulture);
 					}
 					catch (Exception ex2)
 					{
@@ -2031,7 +2031,7 @@ namespace RPM2_ViewModel
 			if (CommonFunctionalities.PersTimeLoggingEnable)
 			{
 				DateTime now = DateTime.Now;
-				Logger.Log(RPMLogType.Info, "Conv channel duplicate end time : ", now.ToString("HH:mm:ss.fff", (IFormatProvider)CultureInfo.InvariantCulture));
+				Logger.Log(RPMLogType.Info, "Conv channel duplicate end time : ", now.ToString("HH:mm:ss.fff", CultureInfo.InvariantCulture));
 			}
 			Logger.TraceExitMethod(Logger.ScreenType.Sets, "ConvSetViewModel", new Object[1]
 			{
@@ -2054,12 +2054,12 @@ namespace RPM2_ViewModel
 				});
 				if (SelectedConvChannel != null)
 				{
-					int index = _convChannels.IndexOf((Object)SelectedConvChannel);
+					int index = _convChannels.IndexOf(SelectedConvChannel);
 					if (index < _convChannels.Count - 1)
 					{
 						int newIndex = index + 1;
 						_convChannels.Move(index, newIndex);
-						((SetModel)CurrentConvSetModel).ListOfChannelOrGroup.Move(index, newIndex);
+						CurrentConvSetModel.ListOfChannelOrGroup.Move(index, newIndex);
 						ResetOrder(false);
 						ValidateChannelOptionButtons();
 					}
@@ -2091,12 +2091,12 @@ namespace RPM2_ViewModel
 				});
 				if (SelectedConvChannel != null)
 				{
-					int index = _convChannels.IndexOf((Object)SelectedConvChannel);
+					int index = _convChannels.IndexOf(SelectedConvChannel);
 					if (index > 0)
 					{
 						int newIndex = index - 1;
 						_convChannels.Move(index, newIndex);
-						((SetModel)CurrentConvSetModel).ListOfChannelOrGroup.Move(index, newIndex);
+						CurrentConvSetModel.ListOfChannelOrGroup.Move(index, newIndex);
 						ResetOrder(false);
 						ValidateChannelOptionButtons();
 					}
@@ -2143,7 +2143,7 @@ namespace RPM2_ViewModel
 						if (index > 0 || index < _convChannels.Count)
 						{
 							int count = index;
-							convChannelViewModel.Order = count.ToString("0000", (IFormatProvider)CultureInfo.InvariantCulture);
+							convChannelViewModel.Order = count.ToString("0000", CultureInfo.InvariantCulture);
 						}
 					}
 				}
@@ -2151,14 +2151,14 @@ namespace RPM2_ViewModel
 				{
 					if (enumerator != null)
 					{
-						((IDisposable)enumerator).Dispose();
+						enumerator.Dispose();
 					}
 				}
 				// For drag and drop, the model list is rewritten in the sorted order so it matches
 				// the view.
 				if (dragandDropSupport)
 				{
-					List<ChildDataElementModel> val = ((SetModel)_currentConvSetModel).OrderByListOfChannelOrGroup();
+					List<ChildDataElementModel> val = _currentConvSetModel.OrderByListOfChannelOrGroup();
 					Int32 nextIndex = 0;
 					List<ChildDataElementModel>.Enumerator enumerator3 = val.GetEnumerator();
 					while (enumerator3.MoveNext())
@@ -2166,7 +2166,7 @@ namespace RPM2_ViewModel
 						ChildDataElementModel current2 = enumerator3.Current;
 						int index = nextIndex;
 						nextIndex = nextIndex + 1;
-						((SetModel)_currentConvSetModel).ListOfChannelOrGroup[index] = current2;
+						_currentConvSetModel.ListOfChannelOrGroup[index] = current2;
 					}
 				}
 			}
@@ -2191,7 +2191,7 @@ namespace RPM2_ViewModel
 			// The button states follow the selected row's position: no move up at the top, no move
 			// down at the bottom, and neither when there is only one channel. Create and duplicate
 			// are turned off once 1000 channels are reached.
-			int index = _convChannels.IndexOf((Object)_selectedChannel);
+			int index = _convChannels.IndexOf(_selectedChannel);
 			if (index >= 0)
 			{
 				EnableDeleteButton = true;
@@ -2281,25 +2281,25 @@ namespace RPM2_ViewModel
 				pSetData.Add(Name);
 				pSetData.Add(Translate.Translate("ConvFreqSet").ToString());
 				pSetData.Add(BandSplit);
-				if (SelectedPriority1ChannelData != null && !String.IsNullOrEmpty(((DataElementModel)(ChildDataElementModel)SelectedPriority1ChannelData).Name) && !String.IsNullOrWhiteSpace(((DataElementModel)(ChildDataElementModel)SelectedPriority1ChannelData).Name))
+				if (SelectedPriority1ChannelData != null && !String.IsNullOrEmpty(((ChildDataElementModel)SelectedPriority1ChannelData).Name) && !String.IsNullOrWhiteSpace(((ChildDataElementModel)SelectedPriority1ChannelData).Name))
 				{
-					pSetData.Add(((DataElementModel)(ChildDataElementModel)SelectedPriority1ChannelData).Name);
+					pSetData.Add(((ChildDataElementModel)SelectedPriority1ChannelData).Name);
 				}
 				else
 				{
 					pSetData.Add(" ");
 				}
-				if (SelectedPriority2ChannelData != null && !String.IsNullOrEmpty(((DataElementModel)(ChildDataElementModel)SelectedPriority2ChannelData).Name) && !String.IsNullOrWhiteSpace(((DataElementModel)(ChildDataElementModel)SelectedPriority2ChannelData).Name))
+				if (SelectedPriority2ChannelData != null && !String.IsNullOrEmpty(((ChildDataElementModel)SelectedPriority2ChannelData).Name) && !String.IsNullOrWhiteSpace(((ChildDataElementModel)SelectedPriority2ChannelData).Name))
 				{
-					pSetData.Add(((DataElementModel)(ChildDataElementModel)SelectedPriority2ChannelData).Name);
+					pSetData.Add(((ChildDataElementModel)SelectedPriority2ChannelData).Name);
 				}
 				else
 				{
 					pSetData.Add(" ");
 				}
-				if (SelectedAlternatePTTChannelData != null && !String.IsNullOrEmpty(((DataElementModel)(ChildDataElementModel)SelectedAlternatePTTChannelData).Name) && !String.IsNullOrWhiteSpace(((DataElementModel)(ChildDataElementModel)SelectedAlternatePTTChannelData).Name))
+				if (SelectedAlternatePTTChannelData != null && !String.IsNullOrEmpty(((ChildDataElementModel)SelectedAlternatePTTChannelData).Name) && !String.IsNullOrWhiteSpace(((ChildDataElementModel)SelectedAlternatePTTChannelData).Name))
 				{
-					pSetData.Add(((DataElementModel)(ChildDataElementModel)SelectedAlternatePTTChannelData).Name);
+					pSetData.Add(((ChildDataElementModel)SelectedAlternatePTTChannelData).Name);
 				}
 				else
 				{
@@ -2597,7 +2597,7 @@ namespace RPM2_ViewModel
 				{
 					pChannelData.Add("FALSE");
 				}
-				pChannelData.Add(Convert.ToString(convChannelViewModel.Order, (IFormatProvider)CultureInfo.InvariantCulture));
+				pChannelData.Add(Convert.ToString(convChannelViewModel.Order, CultureInfo.InvariantCulture));
 				result = true;
 			}
 			return result;
@@ -2606,7 +2606,7 @@ namespace RPM2_ViewModel
 		public override ObservableCollection<object> GetChannelsList()
 		{
 			ConvChannels.Clear();
-			IEnumerator<ChildDataElementModel> enumerator = ((SetModel)CurrentConvSetModel).ListOfChannelOrGroup.GetEnumerator();
+			IEnumerator<ChildDataElementModel> enumerator = CurrentConvSetModel.ListOfChannelOrGroup.GetEnumerator();
 			try
 			{
 				while (enumerator.MoveNext())
@@ -2638,7 +2638,7 @@ namespace RPM2_ViewModel
 				int countBefore = _convChannels.Count;
 				OnAdd();
 				int count = _convChannels.Count;
-				ItemsCount = count.ToString((string)null, (IFormatProvider)CultureInfo.InvariantCulture);
+				ItemsCount = count.ToString(null, CultureInfo.InvariantCulture);
 				result = count == countBefore ? null : _convChannels[_convChannels.Count - 1];
 			}
 			catch (Exception value)
@@ -2665,8 +2665,8 @@ namespace RPM2_ViewModel
 				SelectedConvChannels = ((PersonalityViewModel)data).cfsIndexGridView.ConvFreqSetsList[0].ConvChannels;
 				DuplicateChannels(true);
 				int count = _convChannels.Count;
-				ItemsCount = count.ToString((string)null, (IFormatProvider)CultureInfo.InvariantCulture);
-				_eventAggregator.Publish((Object)PersonalityDistributor._currentPersViewModel.optGeneralOpts);
+				ItemsCount = count.ToString(null, CultureInfo.InvariantCulture);
+				_eventAggregator.Publish(PersonalityDistributor._currentPersViewModel.optGeneralOpts);
 				ConvSetViewModel result = ((PersonalityViewModel)data).cfsIndexGridView.ConvFreqSetsList[0];
 				if (result != null)
 				{
@@ -2840,7 +2840,7 @@ namespace RPM2_ViewModel
 		{
 			get
 			{
-				return ((SetModel)CurrentConvSetModel).ListOfChannelOrGroup;
+				return CurrentConvSetModel.ListOfChannelOrGroup;
 			}
 		}
 
@@ -2917,7 +2917,7 @@ namespace RPM2_ViewModel
 		public override void ViewModelDeactivate()
 		{
 			base.ViewModelDeactivate();
-			((SetModel)_currentConvSetModel).ListOfChannelOrGroup.CollectionChanged -= new NotifyCollectionChangedEventHandler(Channels_Changed);
+			_currentConvSetModel.ListOfChannelOrGroup.CollectionChanged -= new NotifyCollectionChangedEventHandler(Channels_Changed);
 		}
 
 		private void SubscribeEvents()
@@ -2928,15 +2928,15 @@ namespace RPM2_ViewModel
 			base.IsErrorCountChanged -= new EventHandler(ErrCountChanged);
 			_convChannels.CollectionChanged += new NotifyCollectionChangedEventHandler(Channels_Changed);
 			base.IsErrorCountChanged += new EventHandler(ErrCountChanged);
-			((IEventAggregator)_eventAggregator).Subscribe((Object)this);
+			_eventAggregator.Subscribe(this);
 		}
 
 		private void UnSubscribeEvents()
 		{
 			_convChannels.CollectionChanged -= new NotifyCollectionChangedEventHandler(Channels_Changed);
-			((SetModel)_currentConvSetModel).ListOfChannelOrGroup.CollectionChanged -= new NotifyCollectionChangedEventHandler(Channels_Changed);
+			_currentConvSetModel.ListOfChannelOrGroup.CollectionChanged -= new NotifyCollectionChangedEventHandler(Channels_Changed);
 			base.IsErrorCountChanged -= new EventHandler(ErrCountChanged);
-			((IEventAggregator)_eventAggregator).Unsubscribe((Object)this);
+			_eventAggregator.Unsubscribe(this);
 		}
 
 		private void CheckInComplete()
@@ -2964,7 +2964,7 @@ namespace RPM2_ViewModel
 					stillIncomplete = 0;
 				}
 				_inComplete = stillIncomplete != 0;
-				_eventAggregator.Publish((Object)this);
+				_eventAggregator.Publish(this);
 			}
 			NotifyOfPropertyChange("InComplete");
 		}
