@@ -268,7 +268,7 @@ namespace RPM2_ViewModel
             {
                 // Creates a new conventional system model in the current personality, then clears
                 // the model's back reference to the personality.
-                _currentConvSystemModel = (ConvSystemModel)CurrentPersonalityModel.AddSystem<ConvSystemModel>("CONV", false);
+                _currentConvSystemModel = CurrentPersonalityModel.AddSystem<ConvSystemModel>("CONV", false);
                 _currentConvSystemModel.CurrentPersonalityModel = null;
                 CurrentSystemModel = _currentConvSystemModel;
                 CurrentElement = _currentConvSystemModel;

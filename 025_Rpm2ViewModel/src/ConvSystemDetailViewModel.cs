@@ -167,7 +167,7 @@ namespace RPM2_ViewModel
         public override void ViewModelDeactivate()
         {
             base.ViewModelDeactivate();
-            (this.ConvSystemData as ConvSystem).ViewModelDeactivate();
+            this.ConvSystemData.ViewModelDeactivate();
         }
         #endregion //Local Functions
 

@@ -416,7 +416,7 @@ namespace RPM2_ViewModel
 
                 // DuplicateSystem is given the import flag, and the result is rewired to this
                 // personality's event aggregator and annunciation utility before it is wrapped.
-                ConvSystemModel newSys = CurrentPersonalityModel.DuplicateSystem<ConvSystemModel>(sys.CurrentConvSystemModel, "CONV", ImportViewModel.ImportInitiated) as ConvSystemModel;
+                ConvSystemModel newSys = CurrentPersonalityModel.DuplicateSystem<ConvSystemModel>(sys.CurrentConvSystemModel, "CONV", ImportViewModel.ImportInitiated);
 
                 newSys.SystemEventAggregator = CurrentPersonalityModel.PersonalityEventAggregator;
                 newSys.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;
@@ -430,7 +430,7 @@ namespace RPM2_ViewModel
                 systemsList.Add(tcSys);
                 // Adding to the bound list has to happen on the UI thread, so it is marshalled
                 // synchronously through the dispatcher from this background task.
-                Application.Current.Dispatcher.Invoke(DispatcherPriority.Normal, (Action<object>)_systemsViewModel.AddSystem, tcSys);
+                Application.Current.Dispatcher.Invoke(DispatcherPriority.Normal, _systemsViewModel.AddSystem, tcSys);
             }
 
             //For custom scan set selection in summary grid view

@@ -63,7 +63,7 @@ namespace RPM2_ViewModel
 
                 Name = name;
                 OPCode = opCode;
-                Display = ((CustomMenuItemDisplay)display).ToString();
+                Display = display.ToString();
                 SubMenu = subMenu;
                 _displayList = new List<string>();
                 _displayList.Add("True");

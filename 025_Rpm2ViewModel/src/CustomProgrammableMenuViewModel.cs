@@ -423,7 +423,7 @@ namespace RPM2_ViewModel
             foreach (CustomProgrammableMenuItem cpMenuItem in FullMenuItem)
             {
                 ViewModelSubMenuDeactivate(cpMenuItem);
-                ((ErrorModelBase)cpMenuItem).ViewModelDeactivate(true);
+                cpMenuItem.ViewModelDeactivate(true);
                 addedToPubSub = true;
             }
             if (addedToPubSub)
@@ -435,7 +435,7 @@ namespace RPM2_ViewModel
             foreach (CustomProgrammableMenuItem cpMenuItem in CustomMenuItem)
             {
                 ViewModelSubMenuDeactivate(cpMenuItem);
-                ((ErrorModelBase)cpMenuItem).ViewModelDeactivate(true);
+                cpMenuItem.ViewModelDeactivate(true);
                 addedToPubSub = true;
             }
             if (addedToPubSub)
@@ -445,7 +445,7 @@ namespace RPM2_ViewModel
             foreach (CustomProgrammableMenuItem cpMenuItem in RestrictedMenuItem)
             {
                 ViewModelSubMenuDeactivate(cpMenuItem);
-                ((ErrorModelBase)cpMenuItem).ViewModelDeactivate(true);
+                cpMenuItem.ViewModelDeactivate(true);
                 addedToPubSub = true;
             }
             if (addedToPubSub)

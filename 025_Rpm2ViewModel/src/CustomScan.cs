@@ -181,7 +181,7 @@ namespace RPM2_ViewModel
             CustomScanOptionModel customScanModel = CurrentPersonalityModel.CreateOption<CustomScanOptionModel>(ViewModelEnum.CustomScan);
             if (customScanModel != null)
             {
-                CustomScanModel _tempcustomScanModel = CurrentPersonalityModel.AddCollections<CustomScanModel>((OptionsBase)customScanModel, customScanModel.CustomScanList) as CustomScanModel;
+                CustomScanModel _tempcustomScanModel = CurrentPersonalityModel.AddCollections<CustomScanModel>(customScanModel, customScanModel.CustomScanList) as CustomScanModel;
                 _currentCustomScansModel = _tempcustomScanModel;
                 _tempcustomScanModel.CurrentPersonalityModel = null;
                 CurrentElement = _currentCustomScansModel;
@@ -1247,7 +1247,7 @@ namespace RPM2_ViewModel
                 if (_cScanCollections.Count < MaxCustomScanChannels)
                 {
                     CustomScanChannelModel newCustomScanChannelModel = CurrentPersonalityModel.AddCollections<CustomScanChannelModel>(
-                        (OptionsBase)CurrentCustomScansModel, CurrentCustomScansModel.ChannelCollections) as CustomScanChannelModel;
+                        CurrentCustomScansModel, CurrentCustomScansModel.ChannelCollections) as CustomScanChannelModel;
                     CustomScanChannel newCustomScanChannel = new CustomScanChannel(newCustomScanChannelModel);
                     // The new row is numbered one past the current count, for example 5 rows gives
                     // Order 6.
@@ -1355,7 +1355,7 @@ namespace RPM2_ViewModel
                         }
                         // The model child is removed first and the view row second, and the row is
                         // disposed only after it leaves the collection.
-                        bool b = CurrentPersonalityModel.RemoveOptionChildElement<CustomScanChannelModel>((OptionsBase)CurrentCustomScansModel, s.CurrentCustomScanchannelModel, CurrentCustomScansModel.ChannelCollections);
+                        bool b = CurrentPersonalityModel.RemoveOptionChildElement<CustomScanChannelModel>(CurrentCustomScansModel, s.CurrentCustomScanchannelModel, CurrentCustomScansModel.ChannelCollections);
                         _cScanCollections.Remove(s);
                         s.Dispose();
                     }
@@ -1433,7 +1433,7 @@ namespace RPM2_ViewModel
                     ProgressBar.ShowProgressBar("Duplicating Selected Custom Channel(s)");
                     foreach (CustomScanChannel s in _selectedCustomScanChannels)
                     {
-                        customScanChannelModel = CurrentPersonalityModel.DuplicateOptionChildElement<CustomScanChannelModel>((OptionsBase)CurrentCustomScansModel, s.CurrentCustomScanchannelModel, CurrentCustomScansModel.ChannelCollections, ImportViewModel.ImportInitiated) as CustomScanChannelModel;
+                        customScanChannelModel = CurrentPersonalityModel.DuplicateOptionChildElement<CustomScanChannelModel>(CurrentCustomScansModel, s.CurrentCustomScanchannelModel, CurrentCustomScansModel.ChannelCollections, ImportViewModel.ImportInitiated) as CustomScanChannelModel;
                         customScanChannel = new CustomScanChannel(customScanChannelModel);
                         // Each copy goes to the end with Order set to count + 1, so copies keep
                         // the order in which they appear in the selection.

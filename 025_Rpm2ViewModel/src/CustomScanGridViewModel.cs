@@ -176,7 +176,7 @@ namespace RPM2_ViewModel
                         foreach (CustomScanChannel cscObj in csModel.CScanCollections)
                         {
                             CurrentPersonalityModel.RemoveOptionChildElement<CustomScanChannelModel>(csModel.CurrentCustomScansModel,
-                                (CustomScanChannelModel)cscObj.CurrentCustomScanchannelModel, csModel.CurrentCustomScansModel.ChannelCollections);
+                                cscObj.CurrentCustomScanchannelModel, csModel.CurrentCustomScansModel.ChannelCollections);
                         }
 
                         CurrentPersonalityModel.RemoveOptionBase<CustomScanModel>(CurrentCustomScanOptionsModel, csModel.CurrentCustomScansModel, CurrentCustomScanOptionsModel.CustomScanList);
@@ -358,7 +358,7 @@ namespace RPM2_ViewModel
             for (int i = 0; i < _customScanList.Count; i++)
             {
                 CustomScan customScanTemp = (CustomScan)_customScanList[i];
-                if (((object)customScanTemp != sender) && 
+                if ((customScanTemp != sender) && 
                     (string.Compare(e.Name, customScanTemp.Name, StringComparison.InvariantCulture) == 0))
                 {
                     e.Valid = false;
