@@ -313,12 +313,12 @@ namespace RPM2_ViewModel
             get
             {
                 List<string> options = new List<string>();
-                int x = (int)600;
+                int x = 600;
 
                 do
                 {
                     options.Add(x.ToString());
-                    x = (int)x << 1;
+                    x = x << 1;
                 } while (x <= 38400);
                 return options;
             }

@@ -850,7 +850,7 @@ namespace RPM2_ViewModel
 		{
 			get
 			{
-				return _currentDesktopOptionschild as DesktopOptionModel;
+				return _currentDesktopOptionschild;
 			}
 		}
 	#endregion

@@ -278,11 +278,11 @@ namespace RPM2_ViewModel
         {
             get
             {
-                return ((DataElementModel)this.CurrentDigitalVoiceARC4KeysModel).Order;
+                return this.CurrentDigitalVoiceARC4KeysModel.Order;
             }
             set
             {
-                ((DataElementModel)this.CurrentDigitalVoiceARC4KeysModel).Order = value;
+                this.CurrentDigitalVoiceARC4KeysModel.Order = value;
                 base.RaisePropertyChanged("Order");
             }
         }

@@ -200,7 +200,7 @@ namespace RPM2_ViewModel
                 // The model child is created first and the view row wraps it. Removal deletes that
                 // same child through CurrentDigitalVoiceARC4KeysModel, so each row owns exactly
                 // one model child.
-                DigitalVoiceOptionARC4Key digitalVoiceOptionARC4Key = new DigitalVoiceOptionARC4Key(CurrentPersonalityModel.AddCollections<DigitalVoiceARC4KeysModel>((OptionsBase)CurrentDigitalVoiceOptionsModel, CurrentDigitalVoiceOptionsModel.ARC4Keys) as DigitalVoiceARC4KeysModel);
+                DigitalVoiceOptionARC4Key digitalVoiceOptionARC4Key = new DigitalVoiceOptionARC4Key(CurrentPersonalityModel.AddCollections<DigitalVoiceARC4KeysModel>(CurrentDigitalVoiceOptionsModel, CurrentDigitalVoiceOptionsModel.ARC4Keys) as DigitalVoiceARC4KeysModel);
                 digitalVoiceOptionARC4Key.IsEnabledGrid = true;
                 digitalVoiceOptionARC4Key.ARC4KeyNumber = "";
                 digitalVoiceOptionARC4Key.ARC4KeyID = "";
@@ -255,7 +255,7 @@ namespace RPM2_ViewModel
                             DigitalVoiceOptionARC4Key digitalVoiceOptionARC4Key = enumerator.Current;
                             // The model child is removed before the row is disposed, while the row
                             // still gives access to CurrentDigitalVoiceARC4KeysModel.
-                            CurrentPersonalityModel.RemoveOptionChildElement<DigitalVoiceARC4KeysModel>((OptionsBase)CurrentDigitalVoiceOptionsModel, (ChildDataElementModel)digitalVoiceOptionARC4Key.CurrentDigitalVoiceARC4KeysModel, CurrentDigitalVoiceOptionsModel.ARC4Keys);
+                            CurrentPersonalityModel.RemoveOptionChildElement<DigitalVoiceARC4KeysModel>(CurrentDigitalVoiceOptionsModel, digitalVoiceOptionARC4Key.CurrentDigitalVoiceARC4KeysModel, CurrentDigitalVoiceOptionsModel.ARC4Keys);
                             if (digitalVoiceOptionARC4Key != null)
                             {
                                 digitalVoiceOptionARC4Key.Dispose();

@@ -114,7 +114,7 @@ namespace RPM2_ViewModel
 		{
 			// This removes the view model from the event aggregator so it no longer receives
 			// published messages after disposal.
-			_eventAggregator.Unsubscribe((object)this);
+			_eventAggregator.Unsubscribe(this);
 		}
 
 		/// <summary>
