@@ -35,7 +35,7 @@ namespace RPM2_ViewModel
             }
         }
 
-        public EDACSGroup(EDACSGroup copyGroup, NameHolder nameHolder) : base((ErrorModelBase)copyGroup)
+        public EDACSGroup(EDACSGroup copyGroup, NameHolder nameHolder) : base(copyGroup)
         {
             try
             {

@@ -193,7 +193,7 @@ namespace RPM2_ViewModel
             {
                 if (_edacsGroups.Count < MaxEdacsGroup)
                 {
-                    EdacsGroupModel edacsGroupModel = CurrentPersonalityModel.AddChannel<EdacsGroupModel>(CurrentEdacsGroupSetModel) as EdacsGroupModel;
+                    EdacsGroupModel edacsGroupModel = CurrentPersonalityModel.AddChannel<EdacsGroupModel>(CurrentEdacsGroupSetModel);
                     edacsGroupModel.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;
                     EDACSGroup mGroup = new EDACSGroup(edacsGroupModel);
 
@@ -1638,7 +1638,7 @@ namespace RPM2_ViewModel
             {
                 foreach (EDACSGroup edacsIpGrp in _edacsGroups)
                 {
-                    if ((object)edacsIpGrp != sender)
+                    if (edacsIpGrp != sender)
                     {
                         if (!string.IsNullOrEmpty(edacsIpGrp.GroupId) && !string.IsNullOrEmpty(args.GroupId))
                         {

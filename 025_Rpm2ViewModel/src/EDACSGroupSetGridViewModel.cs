@@ -790,10 +790,10 @@ namespace RPM2_ViewModel
                     // The collection is bound to the UI, so the new set is added on the dispatcher
                     // thread. Invoke blocks until the add is done, which keeps the order of
                     // additions.
-                    Application.Current.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, (Action<object>)BaseSet.AddSet, newSet);
+                    Application.Current.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, BaseSet.AddSet, newSet);
                     // Duplicates of global-scope sets on a local page are collected here and made
                     // global after the task ends.
-                    if ((Boolean)selectedSet.Scope == true)
+                    if (selectedSet.Scope == true)
                     {
                         if (this.IsGlobalSetPage == false)
                         {

@@ -202,7 +202,7 @@ namespace RPM2_ViewModel
             bool createInstance = false;
             try
             {
-                EDACSIPSystemModel model = (EDACSIPSystemModel)CurrentPersonalityModel.AddSystem<EDACSIPSystemModel>( "EDIP", false );
+                EDACSIPSystemModel model = CurrentPersonalityModel.AddSystem<EDACSIPSystemModel>( "EDIP", false );
                 _currentEDACSIPSystemModel = model;
                 // The model is created through the current personality, but its own personality
                 // reference is cleared right after creation.

@@ -429,9 +429,9 @@ namespace RPM2_ViewModel
 
                     // The returned model is used without a null check, so DuplicateSystem must
                     // return an EDACSIPSystemModel.
-                    EDACSIPSystemModel newEDACSIPSys = CurrentPersonalityModel.DuplicateSystem<EDACSIPSystemModel>(system.CurrentEDACSIPSystemModel, "EDIP", ImportViewModel.ImportInitiated) as EDACSIPSystemModel;
+                    EDACSIPSystemModel newEDACSIPSys = CurrentPersonalityModel.DuplicateSystem<EDACSIPSystemModel>(system.CurrentEDACSIPSystemModel, "EDIP", ImportViewModel.ImportInitiated);
                     newEDACSIPSys.SystemEventAggregator = CurrentPersonalityModel.PersonalityEventAggregator;
-                    newEDACSIPSys.VoiceAnnunciationUtility = (IVoiceAnnunciationUtility)VoiceAnnunciationUtility.Instance;
+                    newEDACSIPSys.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;
 
                     if (ImportViewModel.ImportInitiated == true)
                     {
@@ -439,7 +439,7 @@ namespace RPM2_ViewModel
                     }
 
 
-                   EDACSIPSystem sys = new EDACSIPSystem((SystemModel)newEDACSIPSys);
+                   EDACSIPSystem sys = new EDACSIPSystem(newEDACSIPSys);
                     sys.Type = SystemType.EASYS;
                    // AddSystem runs on the UI dispatcher because the systems collection is bound
                    // to the view. Invoke blocks this worker until the add finishes.
@@ -626,7 +626,7 @@ namespace RPM2_ViewModel
             // deactivated.
             foreach (EDACSIPSystem system in EDACSIPSystemsList)
             {
-                ((ErrorModelBase)system).ViewModelDeactivate(true);
+                system.ViewModelDeactivate(true);
                 bEvntUnSubscribe = true;
             }
 

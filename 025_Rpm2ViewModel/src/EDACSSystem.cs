@@ -543,7 +543,7 @@ namespace RPM2_ViewModel
                        // The map is keyed by system name, so it holds one entry per name. The
                        // value is always false here, because hidden systems were filtered out
                        // above.
-                       this.SystemsScannedandProtected.Add(((SystemModel)sysObj).Name, sysObj.IsHidden);
+                       this.SystemsScannedandProtected.Add(sysObj.Name, sysObj.IsHidden);
                         tempSys.Add(sysObj);
                         systemAdded = true;
                     }
@@ -1506,7 +1506,7 @@ namespace RPM2_ViewModel
 
                 if (SelectedConvPrioritySystemData != null)
                 {
-                    return ((RPM2_Model.DataElementModel)this.SelectedConvPrioritySystemData).Name;
+                    return this.SelectedConvPrioritySystemData.Name;
                 }
                 else
                 {
@@ -1558,7 +1558,7 @@ namespace RPM2_ViewModel
                 {
                     // The shown name is the channel Order, two spaces, then the name. For example,
                     // Order "3" and name "Ch" gives "3  Ch".
-                    return ((RPM2_Model.ConvChannelModel)this.SelectedConvPriorityChannelData).Order + "  " + ((RPM2_Model.ConvChannelModel)this.SelectedConvPriorityChannelData).Name;
+                    return this.SelectedConvPriorityChannelData.Order + "  " + this.SelectedConvPriorityChannelData.Name;
                 }
                 else
                 {
@@ -2839,7 +2839,7 @@ namespace RPM2_ViewModel
                         foreach (var item in edacsSim)
                         {
                             edacsSys = null;
-                            edacsSys = item as EDACSIPSystemModel;
+                            edacsSys = item;
                             edacsScanList.Add(edacsSys);
                         }
                     }
@@ -2851,7 +2851,7 @@ namespace RPM2_ViewModel
                         foreach (var item in edacsIP2Sim)
                         {
                             edacsIP2Sys = null;
-                            edacsIP2Sys = item as EDACSSystemModel;
+                            edacsIP2Sys = item;
                             edacsScanList.Add(edacsIP2Sys);
                         }
                     }
@@ -2920,7 +2920,7 @@ namespace RPM2_ViewModel
             {
                 if (SelectedEdacsScanPrioritySystemData != null)
                 {
-                    return ((RPM2_Model.DataElementModel)this.SelectedEdacsScanPrioritySystemData).Name;
+                    return this.SelectedEdacsScanPrioritySystemData.Name;
                 }
                 else
                 {
@@ -3854,8 +3854,8 @@ namespace RPM2_ViewModel
                         }
                         else
                         {
-                            this.SystemsScannedandProtected.Add(((SystemModel)item).Name, item.IsHidden);
-                            scannedSystems.Add(((SystemModel)item).Name);
+                            this.SystemsScannedandProtected.Add(item.Name, item.IsHidden);
+                            scannedSystems.Add(item.Name);
                         }
                     }
                 }
@@ -3874,8 +3874,8 @@ namespace RPM2_ViewModel
                         }
                         else
                         {
-                            this.SystemsScannedandProtected.Add(((SystemModel)item).Name, item.IsHidden);
-                            scannedSystems.Add(((SystemModel)item).Name);
+                            this.SystemsScannedandProtected.Add(item.Name, item.IsHidden);
+                            scannedSystems.Add(item.Name);
                         }
                     }
                 }
@@ -3894,8 +3894,8 @@ namespace RPM2_ViewModel
                         }
                         else
                         {
-                            this.SystemsScannedandProtected.Add(((SystemModel)item).Name, item.IsHidden);
-                            scannedSystems.Add(((SystemModel)item).Name);
+                            this.SystemsScannedandProtected.Add(item.Name, item.IsHidden);
+                            scannedSystems.Add(item.Name);
                         }
                     }
                 }

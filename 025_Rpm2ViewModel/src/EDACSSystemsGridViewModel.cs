@@ -155,7 +155,7 @@ namespace RPM2_ViewModel
 
                 foreach (EDACSSystemModel item in SystemList)
                 {
-                    SelectedSystems.Add(new EDACSSystem((SystemModel)item));
+                    SelectedSystems.Add(new EDACSSystem(item));
                 }
 
                 // Duplication only starts a background task and returns at once. The source
@@ -461,7 +461,7 @@ namespace RPM2_ViewModel
                     }
                 }
 
-                duplicatedSet = CurrentPersonalityModel.DuplicateSystem<EDACSSystemModel>(selectedSetObject.CurrentEDACSSystemModel, "EDSY", ImportViewModel.ImportInitiated) as EDACSSystemModel;
+                duplicatedSet = CurrentPersonalityModel.DuplicateSystem<EDACSSystemModel>(selectedSetObject.CurrentEDACSSystemModel, "EDSY", ImportViewModel.ImportInitiated);
                 duplicatedSet.SystemEventAggregator = this.CurrentPersonalityModel.PersonalityEventAggregator;
                 duplicatedSet.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;
                 if (ImportViewModel.ImportInitiated)
@@ -473,7 +473,7 @@ namespace RPM2_ViewModel
 
                 // Adding to the list must happen on the UI thread, because the bound collection
                 // belongs to the dispatcher. Invoke blocks until the add is done.
-                Application.Current.Dispatcher.Invoke(DispatcherPriority.Normal, (Delegate)new Action<object>(_systemsViewModel.AddSystem), duplicateSetObj);
+                Application.Current.Dispatcher.Invoke(DispatcherPriority.Normal, new Action<object>(_systemsViewModel.AddSystem), duplicateSetObj);
                 // Reassigning the property to itself re-runs its setter once the system is in the
                 // list.
                 duplicateSetObj.ProVoiceEncType = duplicateSetObj.ProVoiceEncType;
