@@ -137,7 +137,7 @@ namespace RPM2_ViewModel
                 // Every property that reads CurrentEclipseProgrammableMobModel would then throw.
                 if (progOptions != null)
                 {
-                    RPM2_Model.EclipseProgrammableMobileModel eclipseProg = CurrentPersonalityModel.AddCollections<EclipseProgrammableMobileModel>(progOptions, (progOptions as RPM2_Model.EclipseProgrammableMobileButtonModel).EclipseProgButtonsList) as RPM2_Model.EclipseProgrammableMobileModel;
+                    RPM2_Model.EclipseProgrammableMobileModel eclipseProg = CurrentPersonalityModel.AddCollections<EclipseProgrammableMobileModel>(progOptions, progOptions.EclipseProgButtonsList) as RPM2_Model.EclipseProgrammableMobileModel;
                     _currentEclipseProgrammableMobModel = eclipseProg;
                     CurrentElement = eclipseProg;
                 }

@@ -72,7 +72,7 @@ namespace RPM2_ViewModel
         /// Copy constructor: takes a snapshot of copyGroup's fields under a new name holder, then
         /// carries the errors over to the new holder and guids before subscribing.
         /// </summary>
-        public EdacsIpGroup(EdacsIpGroup copyGroup, NameHolder nameHolder) : base((ErrorModelBase)copyGroup)
+        public EdacsIpGroup(EdacsIpGroup copyGroup, NameHolder nameHolder) : base(copyGroup)
         {
             try
             {
@@ -655,7 +655,7 @@ namespace RPM2_ViewModel
                         {
                             if (vAInfo.Name == value)
                             {
-                                CurrentEdacsIPGroupModel.SelectedVA = (vAInfo as VoiceAnnunciationUtilities.VoiceDataProgramInfo);
+                                CurrentEdacsIPGroupModel.SelectedVA = vAInfo;
                                 break;
                             }
                         }
@@ -1002,7 +1002,7 @@ namespace RPM2_ViewModel
                 // value is always stored.
                 if (!FireRaisePropertyChange || ParentObject == null || ((EdacsIpGroupSet)ParentObject).IsGlobalSetModified(CurrentEdacsIPGroupModel.SelectedVA, value))
                 {
-                    CurrentEdacsIPGroupModel.SelectedVA = value as VoiceAnnunciationUtilities.VoiceDataProgramInfo;
+                    CurrentEdacsIPGroupModel.SelectedVA = value;
                     if (_validationflag)
                     {
                         NotifyOfPropertyChange(nameof(SelectedVA));

@@ -206,7 +206,7 @@ namespace RPM2_ViewModel
                     // The model entry is created before the view-model wraps it. A new group
                     // starts with GroupId "0" and an empty name, and is appended with Order equal
                     // to count + 1.
-                    EdacsIpGroupModel edacsGroupModel = CurrentPersonalityModel.AddChannel<EdacsIpGroupModel>(CurrentIPEdacsGroupSetModel) as EdacsIpGroupModel;
+                    EdacsIpGroupModel edacsGroupModel = CurrentPersonalityModel.AddChannel<EdacsIpGroupModel>(CurrentIPEdacsGroupSetModel);
                     edacsGroupModel.VoiceAnnunciationUtility = VoiceAnnunciationUtility.Instance;
                     EdacsIpGroup mGroup = new EdacsIpGroup(edacsGroupModel);
 
@@ -1798,7 +1798,7 @@ namespace RPM2_ViewModel
                 foreach (EdacsIpGroup edacsIpGrp in _edacsIpGroups)
                 {
                     // The sender is skipped so that a group is not reported as duplicating itself.
-                    if ((object)edacsIpGrp != sender)
+                    if (edacsIpGrp != sender)
                     {
                         if (!string.IsNullOrEmpty(edacsIpGrp.GroupId) && !string.IsNullOrEmpty(args.GroupId))
                         {

@@ -476,7 +476,7 @@ namespace RPM2_ViewModel
             // type throws here.
             foreach (EdacsIpGroup element in EdacsIpGroupSetData.EdacsIpGroups)
             {
-                ((EdacsIpGroup)element).ViewModelDeactivate(true);
+                element.ViewModelDeactivate(true);
                 isgrpsubmgunSubscribed = true;
             }
 
