@@ -77,7 +77,7 @@ namespace RPM2_ViewModel
         {
             get
             {
-                var r = _handleErrorPanelList as HandleErrorsPanelList;
+                var r = _handleErrorPanelList;
                 if ( r != null )
                     return r;
                 else
@@ -93,7 +93,7 @@ namespace RPM2_ViewModel
         /// </summary>
         public HandleErrorsPanelList GetHandleErrorsPanelList ()
         {
-            return _handleErrorPanelList as HandleErrorsPanelList;
+            return _handleErrorPanelList;
         }
 
         public void SetHandleErrorsPanelList ( HandleErrorsPanelList val )
@@ -106,7 +106,7 @@ namespace RPM2_ViewModel
         {
             get
             {
-                var r =  _handleErrorPanelList as HandleErrorsPanelList;
+                var r =  _handleErrorPanelList;
                 if ( r != null )
                     return r.ListOfErrors;
                 else
@@ -125,7 +125,7 @@ namespace RPM2_ViewModel
         public ObservableCollection<string> RadioTypes
         {
             // With no handler list, a new empty collection is returned on each call.
-            get { var r = _handleErrorPanelList as HandleErrorsPanelList; if (r != null) return r.RadioTypes; else { return new ObservableCollection<string>();} }
+            get { var r = _handleErrorPanelList; if (r != null) return r.RadioTypes; else { return new ObservableCollection<string>();} }
         }
         
         /// <summary>
@@ -136,7 +136,7 @@ namespace RPM2_ViewModel
         {
             get
             {
-                var r = _handleErrorPanelList as HandleErrorsPanelList;
+                var r = _handleErrorPanelList;
                 if ( r != null )
                     return r.SelectedRadioType;
                 else
@@ -1135,7 +1135,7 @@ namespace RPM2_ViewModel
                     RPMFocusManager.SetFocus ( page , controlName , index , name );
                 globalViewModel.IsFromErrorPanelClick = false;
                 RPM2_Utilities.CommonFunctionalities.IsFromErrorPanel = false;
-                return page as object;
+                return page;
             }
             catch ( Exception e )
             {

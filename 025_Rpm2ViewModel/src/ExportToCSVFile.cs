@@ -1614,7 +1614,7 @@ namespace RPM2_ViewModel
                 }
                 else
                 {
-                    ViewModelBase objVM = (ViewModelBase)_viewModel;
+                    ViewModelBase objVM = _viewModel;
                     temp = new List<String>();
                     if (!headerAdded)
                     {

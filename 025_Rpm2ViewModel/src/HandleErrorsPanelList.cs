@@ -318,7 +318,7 @@ namespace RPM2_ViewModel
                 // Otherwise those errors are renamed to the parent's name instead.
                 if (!string.IsNullOrEmpty(addString))
                 {
-                    foreach (ErrorPanelFields errorPanelFields1 in _errclass.GetErrList(_listOfErrors, (IDataElementModel)dataElementModel))
+                    foreach (ErrorPanelFields errorPanelFields1 in _errclass.GetErrList(_listOfErrors, dataElementModel))
                     {
                         errorPanelFields1.AdditionalErrorString = addString;
                         CommonFunctionalities.UpdateAdditionalErrorStringUsingThread
@@ -327,7 +327,7 @@ namespace RPM2_ViewModel
                 }
                 else
                 {
-                    foreach (ErrorPanelFields errorPanelFields1 in _errclass.GetErrList(_listOfErrors, (IDataElementModel)dataElementModel))
+                    foreach (ErrorPanelFields errorPanelFields1 in _errclass.GetErrList(_listOfErrors, dataElementModel))
                     {
                         errorPanelFields1.Name = dataElementModel.GetParentName();
                         CommonFunctionalities.UpdateAdditionalErrorStringUsingThread
