@@ -112,7 +112,7 @@ namespace RPM2_ViewModel
                         // to an IDEN set that has a model; otherwise no channel model is created.
                         if ((idenSetvm != null) && (idenSetvm.CurrentIdenSetModel != null))
                         {
-                            newIDENElement = (DefaultChannelIdenElementModel)(CurrentPersonalityModel.AddChannel<DefaultChannelIdenElementModel>(idenSetvm.CurrentIdenSetModel, false));
+                            newIDENElement = CurrentPersonalityModel.AddChannel<DefaultChannelIdenElementModel>(idenSetvm.CurrentIdenSetModel, false);
                             this._currentIdenChannelModel = newIDENElement;
                             // The new channel's personality reference is cleared right after it is
                             // added.
@@ -126,7 +126,7 @@ namespace RPM2_ViewModel
                         if (idenSetParent != null && idenSetParent.CurrentIdenSetModel != null)
                         {
                             base.ParentObject = idenSetParent;
-                            newIDENElement = (DefaultChannelIdenElementModel)(CurrentPersonalityModel.AddChannel<DefaultChannelIdenElementModel>(idenSetParent.CurrentIdenSetModel, false));
+                            newIDENElement = CurrentPersonalityModel.AddChannel<DefaultChannelIdenElementModel>(idenSetParent.CurrentIdenSetModel, false);
                             this._currentIdenChannelModel = newIDENElement;
                             newIDENElement.CurrentPersonalityModel = null;
                             CurrentElement = _currentIdenChannelModel;

@@ -339,7 +339,7 @@ namespace RPM2_ViewModel
                     IdenElementViewModel idenChannelViewModel = new IdenElementViewModel(idenChannelModel);
                     idenChannelViewModel.ParentObject = this;
                     IdenChannels.Add(idenChannelViewModel);
-                    idenChannelModel.ParentModel = (DataElementModel)CurrentIdenSetModel;
+                    idenChannelModel.ParentModel = CurrentIdenSetModel;
                     idenChannelModel.CurrentPersonalityModel = CurrentPersonalityModel;
                     idenChannelModel.RunBusinessRule();
                 }
@@ -530,7 +530,7 @@ namespace RPM2_ViewModel
                     // adding.
                     if (_idenChannels.Count < 16)
                     {
-                        IdenElementViewModel _lfChannelElementViewModel = new IdenElementViewModel(CurrentPersonalityModel.AddChannel<DefaultChannelIdenElementModel>(CurrentIdenSetModel) as DefaultChannelIdenElementModel);
+                        IdenElementViewModel _lfChannelElementViewModel = new IdenElementViewModel(CurrentPersonalityModel.AddChannel<DefaultChannelIdenElementModel>(CurrentIdenSetModel));
                         _lfChannelElementViewModel.BaseSet = BaseSet;
                         _lfChannelElementViewModel.CurrentPersonalityModel = CurrentPersonalityModel;
                         _lfChannelElementViewModel.ParentObject = this;
@@ -640,7 +640,7 @@ namespace RPM2_ViewModel
                         // list and then disposed, in that order.
                         foreach (IdenElementViewModel channel in SelectedIdenChannels)
                         {
-                            CurrentPersonalityModel.RemoveChannel<DefaultChannelIdenElementModel>(CurrentIdenSetModel, (ChildDataElementModel)channel.CurrentIdenChannelModel);
+                            CurrentPersonalityModel.RemoveChannel<DefaultChannelIdenElementModel>(CurrentIdenSetModel, channel.CurrentIdenChannelModel);
                             _idenChannels.Remove(channel);
                             if (channel != null)
                             {
@@ -945,13 +945,13 @@ namespace RPM2_ViewModel
                 // channel, and restored at the end. Per-channel updates therefore do not trigger
                 // count or error handling here.
                 UnSubscribeEvents();
-                using (IEnumerator<ChildDataElementModel> idxIter = ((SetModel)CurrentIdenSetModel).ListOfChannelOrGroup.GetEnumerator())
+                using (IEnumerator<ChildDataElementModel> idxIter = CurrentIdenSetModel.ListOfChannelOrGroup.GetEnumerator())
                 {
                     while (idxIter.MoveNext())
                     {
                         DefaultChannelIdenElementModel hGrpdata = (DefaultChannelIdenElementModel)idxIter.Current;
                         hGrpdata.CurrentPersonalityModel = CurrentPersonalityModel;
-                        hGrpdata.ParentModel = (DataElementModel)CurrentIdenSetModel;
+                        hGrpdata.ParentModel = CurrentIdenSetModel;
                         IdenElementViewModel hGrpElementViewModel = new IdenElementViewModel(hGrpdata);
                         // Events are detached while Order and BaseFrequency are assigned back to
                         // themselves. This re-runs their setter checks without raising change

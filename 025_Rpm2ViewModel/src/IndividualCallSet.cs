@@ -29,10 +29,10 @@ namespace RPM2_ViewModel
 				Logger.TraceEnterMethod(Logger.ScreenType.VM, "IndividualCallSet", "IndividualCallSet()");
 				_individualCalls = new ObservableCollection<Object>();
 				_currentICallSetModel = (IndividualCallSetModel)CurrentPersonalityModel.AddSet<IndividualCallSetModel>("ICALL", false);
-				CurrentSetModel = _currentICallSetModel as SetModel;
+				CurrentSetModel = _currentICallSetModel;
 				// The set model is detached from the personality after it is created.
 				_currentICallSetModel.CurrentPersonalityModel = null;
-				CurrentElement = CurrentICallSetModel as DataElementModel;
+				CurrentElement = CurrentICallSetModel;
 			}
 			catch
 			{
@@ -822,7 +822,7 @@ namespace RPM2_ViewModel
                         if(ImportViewModel.ImportInitiated)
                             CurrentPersonalityModel.isErrorUIUpdateNeeded = false;
 
-                        indiCallModel = CurrentPersonalityModel.AddChannel<IndividualCallModel>(CurrentICallSetModel) as IndividualCallModel;
+                        indiCallModel = CurrentPersonalityModel.AddChannel<IndividualCallModel>(CurrentICallSetModel);
                         indCall = new IndividualCall(indiCallModel);
                         // The handler is removed before it is added, so it is attached exactly
                         // once even if the constructor already attached it.

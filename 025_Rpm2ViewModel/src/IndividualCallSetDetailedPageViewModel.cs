@@ -85,10 +85,10 @@ namespace RPM2_ViewModel
 			// The call list is rebuilt only when no set is loaded or the message carries a
 			// different set model; reopening the same set keeps the existing call view models and
 			// their edits.
-			if( IndividualCallSetData == null ||   !((object)(message.ICallSet as IndividualCallSetModel)).Equals(IndividualCallSetData.CurrentICallSetModel) )
+			if( IndividualCallSetData == null ||   !(message.ICallSet as IndividualCallSetModel).Equals(IndividualCallSetData.CurrentICallSetModel) )
 			{
 				_validationflag = true;
-				IndividualCallSetData = new IndividualCallSet((SetModel)(message.ICallSet as IndividualCallSetModel));
+				IndividualCallSetData = new IndividualCallSet(message.ICallSet as IndividualCallSetModel);
 				IndividualCallSetData._validationflag = true;
 				IndividualCallSetData.TypeOfSet ="ICALL";
 				// The set and each of its calls share this page's BaseSet.
