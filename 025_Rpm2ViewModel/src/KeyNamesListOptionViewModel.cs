@@ -48,7 +48,7 @@ namespace RPM2_ViewModel
                 _errorPanelFields.AdditionalErrorString = curKeyNameListOptionsVM._errorPanelFields.AdditionalErrorString;
                 // Error-panel defaults are set first so the copied additional string is not
                 // overwritten.
-                CopyErrorFromChild(curKeyNameListOptionsVM._errorPanelFields.Guid, curKeyNameListOptionsVM._guid, curKeyNameListOptionsVM._errorPanelFields.Guid, Guid, (Object)curKeyNameListOptionsVM._errorPanelFields.ErrObject, this);
+                CopyErrorFromChild(curKeyNameListOptionsVM._errorPanelFields.Guid, curKeyNameListOptionsVM._guid, curKeyNameListOptionsVM._errorPanelFields.Guid, Guid, curKeyNameListOptionsVM._errorPanelFields.ErrObject, this);
             }
             catch (Exception)
             {

@@ -44,7 +44,7 @@ namespace RPM2_ViewModel
                 _currentKeyNameListOptionModel = CurrentPersonalityModel.CreateOption<KeyNameListOptionsModel>(ViewModelEnum.Key_Names_List_Options);
 
                 //Changes made beacause if we create CurrentPersonalityModel it invokes subscriptions which are not required. Later we assign Current try used for serializing and deserializing
-                (_currentKeyNameListOptionModel as DataElementModel).CurrentPersonalityModel = null;
+                _currentKeyNameListOptionModel.CurrentPersonalityModel = null;
 
                 CurrentElement = _currentKeyNameListOptionModel;
 
@@ -308,7 +308,7 @@ namespace RPM2_ViewModel
                             bool result = CurrentPersonalityModel.RemoveOptionChildElement<KeyNameListItemsModel>(CurrentKeyNameListOptionModel, currentKeyNamesListOptionType.CurrentKeyNameListItemModel
                                 , CurrentKeyNameListOptionModel.KeyNamesListOptionsList);
 
-                            IDisposable disposableItem = currentKeyNamesListOptionType as IDisposable;
+                            IDisposable disposableItem = currentKeyNamesListOptionType;
                             if (disposableItem != null)
                             {
                                 disposableItem.Dispose();
@@ -432,7 +432,7 @@ namespace RPM2_ViewModel
                 {
                     bool result = CurrentPersonalityModel.RemoveOptionChildElement<KeyNameListItemsModel>(CurrentKeyNameListOptionModel, KeyNamesListOptionsList[i].CurrentKeyNameListItemModel, CurrentKeyNameListOptionModel.KeyNamesListOptionsList);
 
-                    IDisposable disposableItem = KeyNamesListOptionsList[i] as IDisposable;
+                    IDisposable disposableItem = KeyNamesListOptionsList[i];
                     if (disposableItem != null)
                     {
                         disposableItem.Dispose();

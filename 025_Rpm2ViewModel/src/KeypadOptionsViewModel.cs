@@ -311,7 +311,7 @@ namespace RPM2_ViewModel
 
             // Read-only. Bindings cannot swap the model, and each property setter writes into this
             // instance.
-            get { return (KeypadOptionsModel)(_CurrentKeypadOptionsModel); }
+            get { return _CurrentKeypadOptionsModel; }
         }
 
         /// <summary>
