@@ -63,7 +63,7 @@ namespace CodeLoaderDll
         /// <summary>
         /// 65535 bytes per packet: the largest value a UInt16 holds.
         /// </summary>
-        private const UInt16 CodePacketSize = (UInt16)(UInt16.MaxValue);
+        private const UInt16 CodePacketSize = UInt16.MaxValue;
 
         private bool ignoreHeaderDeps = false;
         private bool allowAnything = false;
@@ -325,7 +325,7 @@ namespace CodeLoaderDll
                     // One more try after running atz-1.
                     portHandler.SendCommandOneChar("atz-1");
                     // The "BS" reply gets the same 60 s as after atz-1 in CheckRadioConnection.
-                    portHandler.WaitForKnownReturnString("BS", (int)60, null);
+                    portHandler.WaitForKnownReturnString("BS", 60, null);
                     eidData = IssueRadioCommandGetCleanResponse("ati0", true);
                     if (!ValidateEidFormat(eidData))
                     {
@@ -725,19 +725,19 @@ namespace CodeLoaderDll
                         foreach (char ch in tagString.ToCharArray())
                         {
                             portHandler.WriteByte((byte)ch, false);
-                            portHandler.WriteByte((byte)0, false);
+                            portHandler.WriteByte(0, false);
                         }
 
                         //EOT and Padding
-                        portHandler.WriteByte((byte)0, false);
-                        portHandler.WriteByte((byte)0, false);
+                        portHandler.WriteByte(0, false);
+                        portHandler.WriteByte(0, false);
                         {
                             // For MCU, seven zero bytes follow the tag instead of a mode string.
                             if (mode == CodeMode.CODE_MODE_MCU)
                             {
                                 for(int i=0; i < 7 ; i++)
                                 {
-                                    portHandler.WriteByte((byte)0, false);
+                                    portHandler.WriteByte(0, false);
                                 }                      
                             }
                             else
@@ -757,10 +757,10 @@ namespace CodeLoaderDll
                                 foreach (char ch in modeStr.ToCharArray())
                                 {
                                     portHandler.WriteByte((byte)ch, false);
-                                    portHandler.WriteByte((byte)0, false);
+                                    portHandler.WriteByte(0, false);
                                 }
-                                portHandler.WriteByte((byte)0, false);
-                                portHandler.WriteByte((byte)0, false);
+                                portHandler.WriteByte(0, false);
+                                portHandler.WriteByte(0, false);
                             }
                         }
                     }
@@ -778,11 +778,11 @@ namespace CodeLoaderDll
                     // Whole packets of CodePacketSize (65535) bytes. A 150000-byte buffer gives 2
                     // packets (131070 bytes), and the 18930 remaining bytes go out after the loop
                     // as a residue.
-                    int packets = data.Length / ((int)CodePacketSize);
+                    int packets = data.Length / CodePacketSize;
 
                     feedbackPipe.Write(string.Format("Sending total {0} packets at {1} bytes each.\r\n", packets, CodePacketSize));
 
-                    byte[] portion = new byte[(int)CodePacketSize]; // Lesser Packet Size.
+                    byte[] portion = new byte[CodePacketSize]; // Lesser Packet Size.
                     int pktNumber = 0;
                     long totalSent = 0;
                     double perComp = 0;
@@ -794,7 +794,7 @@ namespace CodeLoaderDll
 
                         // Packet n starts at byte offset n * 65535 in the swapped buffer. The same
                         // portion array is reused for every full packet.
-                        System.Array.Copy(data, ((int)CodePacketSize) * pktNumber, portion, 0, (int)CodePacketSize);
+                        System.Array.Copy(data, CodePacketSize * pktNumber, portion, 0, CodePacketSize);
                         pktNumber = pktNumber + 1;
 
                         portHandler.WriteBuffer(portion, false);
@@ -815,9 +815,9 @@ namespace CodeLoaderDll
                     }
 
                     // Now Sends the residual value if any left.
-                    int residue = data.Length % (int)CodePacketSize;
+                    int residue = data.Length % CodePacketSize;
 
-                    int trailSize = (int)((ulong)(((long)data.Length) - totalSent));
+                    int trailSize = (int)((ulong)(data.Length - totalSent));
                     if (residue != trailSize)
                     {
                         residue = (trailSize > residue) ? trailSize : residue;

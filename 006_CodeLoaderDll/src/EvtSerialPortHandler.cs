@@ -185,7 +185,7 @@ namespace CodeLoaderDll
                     m_serPort.Write(cmd, 0, cmd.Length);
                 else
                 {
-                    cmd[11] = (byte)13;
+                    cmd[11] = 13;
                     m_serPort.Write(cmd, 0, 12);
                 }
 
