@@ -16,7 +16,7 @@ namespace Jalvelin.RPM.EventLog.ExceptionCheck
 
         public static void CheckFailed(int nRC)
         {
-            ApiCall.CheckFailedNot(nRC, (ErrorCodes[])null);
+            ApiCall.CheckFailedNot(nRC, null);
         }
 
         public static void CheckFailedNot(int nRC, ErrorCodes expectedError)
