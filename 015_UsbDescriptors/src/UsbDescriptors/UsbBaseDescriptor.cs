@@ -95,7 +95,7 @@ namespace UsbDescriptors
 
             if (descLength > (offset+1))
             {
-                wordVal = (UInt16)(((UInt16)descriptor[offset+1] << 8) + (UInt16)descriptor[offset]);
+                wordVal = (UInt16)((descriptor[offset+1] << 8) + descriptor[offset]);
             }
             return wordVal;
         }
