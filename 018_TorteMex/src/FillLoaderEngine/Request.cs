@@ -272,7 +272,7 @@ namespace TorteMex.FillLoaderEngine
 			{
 				// The enumerator walks the live list; adding a precondition while it is in use
 				// makes the next MoveNext throw.
-				return (IEnumerator<RequestPrecondition>)preconditionList.GetEnumerator();
+				return preconditionList.GetEnumerator();
 			}
 		}
 

@@ -47,7 +47,7 @@ namespace TorteMex.FillLoaderEngine
             int Position = 0;
             // Starting from the header's own length means the first step lands on the first
             // descriptor after the header.
-            int Length = (int)this.Length;
+            int Length = this.Length;
             int DescType = 0;
             int EndptCount = 0;
 

@@ -24,7 +24,7 @@ namespace TorteMex.FillLoaderEngine
             {
                 // Text is UTF-16LE starting after the two header bytes; a length byte of 10 gives
                 // 8 bytes, which is 4 characters.
-                str = Encoding.Unicode.GetString(descriptor, STRING_OFST, (Int32)this.Length - STRING_OFST);
+                str = Encoding.Unicode.GetString(descriptor, STRING_OFST, this.Length - STRING_OFST);
             }
 
             return (str);
