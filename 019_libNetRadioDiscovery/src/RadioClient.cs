@@ -1375,12 +1375,12 @@ namespace libNetRadioDiscovery
             currentGetData.getFileseqID =
                 (ushort) ((currentGetData.header[9] << 8) | currentGetData.header[8]);
             
-            byte status = (byte) (currentGetData.payload[offset]);
+            byte status = currentGetData.payload[offset];
             offset++;
             // First-reply payload: [0] status, [1] name length n, then n name bytes, one skipped
             // byte and a 4-byte size. With n = 8 the size sits at offset 11, so the payload needs
             // at least 15 bytes, or 0 is returned.
-            int fileStringLen = (int) currentGetData.payload[offset];
+            int fileStringLen = currentGetData.payload[offset];
             offset++;
             if (offset + fileStringLen + 1 + 4 > currentGetData.payload.Length)
             {
@@ -1392,7 +1392,7 @@ namespace libNetRadioDiscovery
             
             offset++;   // skip a byte
             // BitConverter reads in host byte order, which is little-endian on x86 and x64.
-            uint sizeOfFile = (uint)BitConverter.ToUInt32(currentGetData.payload, offset);
+            uint sizeOfFile = BitConverter.ToUInt32(currentGetData.payload, offset);
             currentGetData.fileSizeToGet = sizeOfFile;
             amountOfBytesToRead = (int)sizeOfFile;
             offset+=4;
@@ -1461,7 +1461,7 @@ namespace libNetRadioDiscovery
 					// Each entry starts with a length byte that covers the name, one spare byte
 					// and the 4-byte size. So the name is that value minus 5: a length byte of 12
 					// means a 7-byte name, and the entry takes 13 bytes in all.
-					int length = (int) (incomingPayloadData[payloadOffset] - 4 - 1);
+					int length = incomingPayloadData[payloadOffset] - 4 - 1;
 					if ((length < 0) ||
 						(payloadOffset + 1 + length + 1 + 4 > incomingPayloadData.Length))
 					{
@@ -1473,7 +1473,7 @@ namespace libNetRadioDiscovery
 						incomingPayloadData, payloadOffset, length);
 					payloadOffset += length;
 					payloadOffset++;	// skip a byte
-					uint filesize = (uint)BitConverter.ToUInt32(
+					uint filesize = BitConverter.ToUInt32(
 						incomingPayloadData, payloadOffset);
 					payloadOffset+=4;
 					parsedData[i] = new GetFileListItem();
@@ -1531,7 +1531,7 @@ namespace libNetRadioDiscovery
 			}
 			if (data.Length < 2)
 			{
-				return((ushort)data[0]);
+				return(data[0]);
 			}
 			// Error codes are little-endian in the first two bytes. A single byte is returned as
 			// is, and an empty or null array gives 0.
