@@ -811,7 +811,7 @@ namespace libNetRadioDiscovery
 		                amountRead += readBytes;    // hack to calculate percentages
 		                // Progress is reported per 2048-byte block. A 10240-byte file reports 20,
 		                // 40, 60, 80 and 100.
-		                float percent = (((float)amountRead / (float)fileStream.Length) * 100);
+		                float percent = (((float)amountRead / fileStream.Length) * 100);
         				sendFileHandler(Name, eSENDFILESTATUS.SENDFILE_PERCENT, (float)percent, null);
 					}
                     readBytes = fileStream.Read(bytes, 0, 2048);
@@ -1423,7 +1423,7 @@ namespace libNetRadioDiscovery
                 if (currentGetData.fileSizeToGet > 0)
                 {
                     percentComplete = ((float)currentGetData.bytesReceived / 
-                        (float)currentGetData.fileSizeToGet) * 100.0F;
+                        currentGetData.fileSizeToGet) * 100.0F;
                 }
                 getFileHandler(Name, eGETFILESTATUS.GETFILE_PERCENT, (float)percentComplete, null);
             }
@@ -1666,7 +1666,7 @@ namespace libNetRadioDiscovery
 						        if (sendFileHandler != null)
 						        {
 							        float percent = (float)((1.0-((float)fileBytesRemaining/
-							            (float)size))*100.0);
+							            size))*100.0);
 							        sendFileHandler(Name, eSENDFILESTATUS.SENDFILE_PERCENT,
 							            (float)percent, null);
 						        }
@@ -1676,7 +1676,7 @@ namespace libNetRadioDiscovery
 						        if (sendFileHandler != null)
 						        {
 							        float percent = (float)((1.0-((float)fileBytesRemaining/
-							            (float)size))*100.0);
+							            size))*100.0);
 							        sendFileHandler(Name, sendFileStarted , (float)percent, null);
 							    }
 						    }
