@@ -38,7 +38,7 @@ namespace RPM2_View.Helper
 
         void OnMouseDown(object sender, MouseButtonEventArgs e)
         {
-            dragStart = RecordUnder(e.OriginalSource) != null ? e.GetPosition(AssociatedObject) : (Point?)null;
+            dragStart = RecordUnder(e.OriginalSource) != null ? e.GetPosition(AssociatedObject) : null;
         }
 
         void OnMouseMove(object sender, MouseEventArgs e)

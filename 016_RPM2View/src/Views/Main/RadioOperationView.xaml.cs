@@ -1431,7 +1431,7 @@ namespace RPM2_View.Views.Main
 
                                // Three-state select-all: all checked gives true, some gives null
                                // (indeterminate), none gives false; an empty list gives false.
-                               chkSelectAllUP.IsChecked = numberOfitems > 0 && numberOfSelectedItems == numberOfitems ? (Boolean?)true : numberOfSelectedItems > 0 ? null : (Boolean?)false;
+                               chkSelectAllUP.IsChecked = numberOfitems > 0 && numberOfSelectedItems == numberOfitems ? true : numberOfSelectedItems > 0 ? null : false;
                                if (numberOfSelectedItems == 0)
                                {
                                    rectNameReadUP.Visibility = Visibility.Collapsed;
