@@ -99,7 +99,7 @@ namespace RPM2_View.Views.Options
             {
                 // Setting Handled inside the queued call happens after the event has already been
                 // routed.
-                Dispatcher.CurrentDispatcher.BeginInvoke((Action)delegate()
+                Dispatcher.CurrentDispatcher.BeginInvoke(delegate()
                 {
                     e.Handled = true;
                     (sender as TextBox).SelectAll();

@@ -171,10 +171,10 @@ namespace RPM2_View.Views.Sets
                 // Deferred to ApplicationIdle so the reset in SetComboThread runs after the grid
                 // has finished applying the user's selection. Setting SelectedValue inside the
                 // handler itself would be overwritten and would raise this event again.
-                Dispatcher.CurrentDispatcher.BeginInvoke((Action)(() =>
+                Dispatcher.CurrentDispatcher.BeginInvoke(() =>
                 {
                     SetComboThread(comboBox);
-                }), System.Windows.Threading.DispatcherPriority.ApplicationIdle);
+                }, System.Windows.Threading.DispatcherPriority.ApplicationIdle);
             }
 
         }
