@@ -108,7 +108,7 @@ namespace RPM2_RadioOperations
 
         public static Object threadObj = 0;
 
-        public static bool IsConsole = false;//CRI00144974 -RMT MDC tool support - changed to true when -rmtcmd argument is passed from CMD console args.
+        public static bool IsConsole = false;//RMT MDC tool support - changed to true when -rmtcmd argument is passed from CMD console args.
         public static bool SuccessSoundRequired = false;
 
         public static Dictionary<string, short> SelectedPersReadCountData = new Dictionary<string, short>();//Save selected pers count per radio serial no.
@@ -2102,7 +2102,7 @@ namespace RPM2_RadioOperations
 
 
         //Holds instance from determination
-        public static bool isOverride = false;//fixed for user profile in progress tab 2016.08.09 
+        public static bool isOverride = false;//for user profile in progress tab
 
         private static List<RadioTaskAsyncExProgress> currentArgsList = null; //Object to hold the read, program, remove etc progress
 
@@ -2373,7 +2373,7 @@ namespace RPM2_RadioOperations
                 // In console mode the result is also passed to StatusEnded for console logging.
                 if (IsConsole) //rmtcmd consle routing
                 {
-                    StatusEnded?.Invoke(args, progress, procState, args.CurrentRadioType, radioESN, taskDescription); //Testing for mdc CRI00144974 - Update RMT Console logs for Mdc tool 
+                    StatusEnded?.Invoke(args, progress, procState, args.CurrentRadioType, radioESN, taskDescription); //Update RMT Console logs for Mdc tool
                 }
 
                 if (args.CurrentRadioType == RadioConnType.COM)
@@ -2952,7 +2952,7 @@ namespace RPM2_RadioOperations
                     Thread.Sleep(1000);
                     args.ProgressStatus = procState;
                     ConnectionManager.updateProgressSequence = false;
-                    isOverride = false;//fixed for user profile in progress tab 2016.08.09 
+                    isOverride = false;//for user profile in progress tab
                     isMoreFileProcessed = true;
                 }
             }
