@@ -137,7 +137,7 @@ namespace RPM2_View.Views.ErrorPanel
                 if (hasError)
                 {
                     if (!model.ErrorPannelIsPinned)//Added to blink only when it is not pinned
-                        //For story 62, blink called only when warning is shown and errorPanel is not pinned.
+                        //Blink called only when warning is shown and errorPanel is not pinned.
                         BlinkStatusTab(blinkErrorStyle, blinkAnimation);
                     else
                         BlinkStatusTab(blinkErrorStyle, null);

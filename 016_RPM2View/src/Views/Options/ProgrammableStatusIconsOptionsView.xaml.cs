@@ -57,7 +57,6 @@ namespace RPM2_View.Views.Options
                 // Added on every Loaded; Closing removes one copy, and any extra copies from
                 // repeat loads stay attached.
                 _model.AttemptingDeactivation += new EventHandler<DeactivationEventArgs>(Closing);
-                //Based on requirement 3.1.6.1.3 to 3.1.6.1.8
                 if (_model.IsXLMobile)
                 {
                     DisplaySixteenItemsForMobile();
@@ -85,7 +84,6 @@ namespace RPM2_View.Views.Options
         }
 
         /// <summary>
-        /// Based on requirement 3.1.6.1.3 to 3.1.6.1.8
         /// This event raised once the link method changed between Mobile/Portable
         /// 
         /// </summary>

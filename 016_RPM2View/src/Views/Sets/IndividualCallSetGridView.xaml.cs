@@ -36,7 +36,7 @@ namespace RPM2_View.Views.Sets
             (ViewModelLocator.LocateForView(this) as IndividualCallSetGridViewModel)?.HyperLinkClick(IndividualCallSetGridLimitted.HyperLinkSelectedObject);
         }
 
-        //WorkItem19672:To prevent user from entering characters that are not applicable for phone number
+        //To prevent user from entering characters that are not applicable for phone number
         private void EightCharControl1_KeyDown(object sender, KeyEventArgs e)
         {
             // The view model is looked up again on each keystroke rather than read from the field

@@ -59,19 +59,15 @@ namespace RPM2_View.Views.Systems
         {
             if (_currentScreenViewModel != null)
             {
-                //case 338 scenario 14 fix
                 _currentScreenViewModel.EDACSIPSystemData.SelectedSystemsScannedandProtected.Clear();
-                //case 338 fix end
                 foreach (KeyValuePair<string, bool> item in (sender as ListBox).SelectedItems)
                 {
-                    //case 338 scenario 14 fix
                     if (!item.Value && !_currentScreenViewModel.EDACSIPSystemData.SelectedSystemsScannedandProtected.ContainsKey(item.Key))
                     {
                         // Only entries whose value is false are kept. The ContainsKey check keeps
                         // each key once.
                         _currentScreenViewModel.EDACSIPSystemData.SelectedSystemsScannedandProtected.Add(item.Key, item.Value);
                     }
-                    //case 338 fix End
                 }
 
                 // Remove is enabled only when there is at least one eligible selected entry and
