@@ -559,7 +559,7 @@ namespace RPM2_Model
 
                 if (!string.IsNullOrEmpty(_IndividualCallMinimumRingVolume))
                 {
-                    if (BRule.ValidateOnlyNumericsForFloatValue(_IndividualCallMinimumRingVolume))      //PDM00894587(c#6161) - The comma is considered as decimal point in ASR version.
+                    if (BRule.ValidateOnlyNumericsForFloatValue(_IndividualCallMinimumRingVolume))      //The comma is considered as decimal point in ASR version.
                     {
                         double value = Convert.ToDouble(_IndividualCallMinimumRingVolume.ConvertvaluetolocalCulture());
 

@@ -39,7 +39,7 @@ namespace RPM2_Model
 
         /// <summary>
         /// Sets the ElementName to localized "Digital Voice Options"
-        /// SOF-10595 - Check whenever TabName was getting changed when the language was swiched.
+        /// Check whenever TabName was getting changed when the language was swiched.
         /// </summary>
         public DigitalVoiceOptionsModel()
         {
@@ -599,7 +599,7 @@ namespace RPM2_Model
         /// <summary>
         /// Property which stores the P25 Receive Call Key Not Found.
         /// </summary>
-        [CompareProperty("P25 Receive Call Key Not Found", 15)]//SOF-611
+        [CompareProperty("P25 Receive Call Key Not Found", 15)]
         [DefaultValue("Unmute")]
         public string RxCallKeyNotFound
         {
@@ -638,7 +638,7 @@ namespace RPM2_Model
         }
 
         /// <summary>
-        /// JIRA id: SOF-7616 (when MaxKeyBank value changing and also checked that whether Max Keybank value exist conv/edacs) 
+        /// When MaxKeyBank value changing and also checked that whether Max Keybank value exist conv/edacs
         /// If option.MaxKeyBank is only 0, validate systems with error msg. (Having existing Max Key Bank Validation Scenarios)
         /// If option.MaxKeyBank moves from 0 to other, remove "MaxKeyBank" error messages from the systems and clear all visible errors for other validation(e.g Key ID missing error).
         /// Now all inbuilt dependent systems validation scenarios will work.
@@ -671,7 +671,7 @@ namespace RPM2_Model
         }
 
         /// <summary>
-        /// JIRA id: SOF-7616 (when MaxKeyBank value changing and also checked that whether Max Keybank value exist EDACSWB/EDACSIP optionsset)
+        /// When MaxKeyBank value changing and also checked that whether Max Keybank value exist EDACSWB/EDACSIP optionsset
         /// If option.MaxKeyBank has value changes to 0, validate EDACSWB/EDACSIP options set with error msg. (Having existing Max Key Bank Validation Scenarios)
         /// If option.MaxKeyBank moves from 0 to other, remove "MaxKeyBank" error messages from the EDACSWB/EDACSIP optionsset and also clear the visible errors for channel/grouplist(e.g Key ID missing error).
         /// Now all inbuilt dependent systems validation scenarios will work.

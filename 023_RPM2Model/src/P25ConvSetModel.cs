@@ -285,7 +285,7 @@ namespace RPM2_Model
                 }
                 // This may unlink the set again if it is not in the personality's SetList.
                 ValidateP25GroupSet();
-                //to fix 2521, For changing the P25 group in P25 channel set
+                //For changing the P25 group in P25 channel set
                 if (CurrentPersonalityModel != null)
                 {
                     // Zones and custom scan lists can refer to this set's channels, so they are

@@ -107,10 +107,8 @@ namespace RPM2_Model
                 // same set again.
                 AssignRefIdOnP25ConvSet();
                 ValidateP25ConvSet();
-                //VUI-1842
                 ValidateSystemsForVoteScan();
 
-                //VUI-2305
                 if (CurrentPersonalityModel != null)
                 {
                     CurrentPersonalityModel.ValidateZones();
