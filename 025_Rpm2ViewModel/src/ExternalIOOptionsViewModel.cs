@@ -236,8 +236,8 @@ namespace RPM2_ViewModel
                         NotifyOfPropertyChange(() => ExtOutputList);
                     }
                     NotifyOfPropertyChange(() => IsOutputThreeComboBoxEnabled);
-                    NotifyOfPropertyChange(() => IsEVRSCapableEnabled);//US8257
-                    NotifyOfPropertyChange(() => IsOutputThreeToolTipVisible); //US11425
+                    NotifyOfPropertyChange(() => IsEVRSCapableEnabled);
+                    NotifyOfPropertyChange(() => IsOutputThreeToolTipVisible);
                     _validationflag = false;
                 }
                 catch (Exception ex)
@@ -363,7 +363,7 @@ namespace RPM2_ViewModel
             }
         }
 
-        //START ----> US4591 External Output 1 Config
+        //START ----> External Output 1 Config
         public string Output
         {
             get
@@ -410,14 +410,14 @@ namespace RPM2_ViewModel
                         // set. Otherwise this line throws on null.
                         if (!_outputList2.Contains(OptionsStringResources.EXT_TX_INDICATOR))
                         {
-                            _outputList2.Add(OptionsStringResources.EXT_TX_INDICATOR); //US10526
+                            _outputList2.Add(OptionsStringResources.EXT_TX_INDICATOR);
                         }                    
                     }
                     else if ((_output == OptionsStringResources.ENCRYPTION_ENABLED) || (_output == OptionsStringResources.ENCRYPTION_RECEIVED))
                     {
                         IsOutputEnabled = false;
                         IsExternalMute1 = true;
-                        IsModeEnabled1 = false;//For TP7968 -XG100M
+                        IsModeEnabled1 = false;//For XG100M
                     }
                     else
                     {
@@ -527,13 +527,13 @@ namespace RPM2_ViewModel
             }
         }
         public string OutputTwo
-        {//START ----> US4592 External Output 2 Config
+        {//START ----> External Output 2 Config
             get
             {
                 _outputtwo = CurrentExternalIOOptionsModel.OutputTwo;
 
                 if (!(_outputtwo == OptionsStringResources.DISABLED || _outputtwo == OptionsStringResources.EXT_TX_INDICATOR || 
-                    _outputtwo == OptionsStringResources.EXTERNALMUTE || _outputtwo == OptionsStringResources.ENCRYPTION_ENABLED || _outputtwo == OptionsStringResources.ENCRYPTION_RECEIVED)) //US10526 Added the condition for External Tx Indicator
+                    _outputtwo == OptionsStringResources.EXTERNALMUTE || _outputtwo == OptionsStringResources.ENCRYPTION_ENABLED || _outputtwo == OptionsStringResources.ENCRYPTION_RECEIVED)) // Added the condition for External Tx Indicator
                 {                   
                     if (_modetwo == OptionsStringResources.CUSTOM && IsOutputTwoEnabled && !IsEVRSCapableEnabled)
                     {
@@ -556,7 +556,7 @@ namespace RPM2_ViewModel
 
                 // On output 2, External Tx Indicator has no pattern, so it is treated like
                 // DISABLED.
-                if ((_outputtwo == OptionsStringResources.DISABLED || _outputtwo == OptionsStringResources.EXT_TX_INDICATOR)) //US10526 Added the condition for External Tx Indicator
+                if ((_outputtwo == OptionsStringResources.DISABLED || _outputtwo == OptionsStringResources.EXT_TX_INDICATOR)) // Added the condition for External Tx Indicator
                 {
                     IsOutputTwoEnabled = false;
                     IsModeEnabled2 = false;
@@ -623,7 +623,7 @@ namespace RPM2_ViewModel
                 }
                 NotifyOfPropertyChange(() => ModeTwo);
             }
-        }//END <---- US4592 External Output 2 Config
+        }//END <---- External Output 2 Config
 
         public string OutputThree
         {
@@ -723,7 +723,7 @@ namespace RPM2_ViewModel
                 NotifyOfPropertyChange(() => IsOutputThreeEnabled);
                 NotifyOfPropertyChange(() => IsModeEnabled3);
                 NotifyOfPropertyChange(() => IsActivethreeEnabled);
-                NotifyOfPropertyChange(() => IsEVRSCapableEnabled);//US8257
+                NotifyOfPropertyChange(() => IsEVRSCapableEnabled);
 
                 if (_validationflag)
                 {
@@ -771,9 +771,9 @@ namespace RPM2_ViewModel
 
             }
         }
-        //END <---- US4592 External Output 2 Config
+        //END <---- External Output 2 Config
 
-        //START ----> US4628 External Output 1 Config - Mode
+        //START ----> External Output 1 Config - Mode
         [YamlSerialize(YamlSerializeMethod.Assign)]
         public List<string> ModeList
         {
@@ -1215,7 +1215,7 @@ namespace RPM2_ViewModel
                 RaisePropertyChanged(() => Output);
                 RaisePropertyChanged(() => OutputTwo);
                 RaisePropertyChanged(() => OutputThree);
-                NotifyOfPropertyChange(() => IsEVRSCapableEnabled);//US8257
+                NotifyOfPropertyChange(() => IsEVRSCapableEnabled);
             }
         }
 
@@ -1397,7 +1397,7 @@ namespace RPM2_ViewModel
             NotifyOfPropertyChange(() => IsOutputThreeToolTipVisible);
         }
 
-        //START ----> US4628 External Output 1 Config - Control Patterns
+        //START ----> External Output 1 Config - Control Patterns
         [YamlSerialize(YamlSerializeMethod.Assign)]
         public List<string> ActiveList
         {
@@ -1550,7 +1550,7 @@ namespace RPM2_ViewModel
             {
                 // A null or empty value is ignored, so the stored line and the check boxes stay as
                 // they were.
-                if (!string.IsNullOrEmpty(value))//US10294
+                if (!string.IsNullOrEmpty(value))
                 {
                     _outputControlLine2 = value;
                     CurrentExternalIOOptionsModel.OutputControlLine2 = value;
@@ -1579,7 +1579,7 @@ namespace RPM2_ViewModel
                 }
             }
 
-        }//US4628
+        }
 
         [YamlSerialize(YamlSerializeMethod.Assign)]
         public string OutputControlLine3
@@ -1648,7 +1648,7 @@ namespace RPM2_ViewModel
                 }
             }
 
-        }//US4889
+        }
 
         public string ActiveTwo
         {
@@ -1703,13 +1703,13 @@ namespace RPM2_ViewModel
                     RaisePropertyChanged(() => ActiveThree);
 
                 NotifyOfPropertyChange(() => OutputControlLine3);
-                NotifyOfPropertyChange(() => IsEVRSCapableEnabled);//US8257
+                NotifyOfPropertyChange(() => IsEVRSCapableEnabled);
 
             }
         }
-        //END <---- US4628 External Output 1 Config
+        //END <---- External Output 1 Config
 
-        //START ----> US4628 External Output 1 Config - Control Unit
+        //START ----> External Output 1 Config - Control Unit
 
         [YamlSerialize(YamlSerializeMethod.Assign)]
         public List<string> ControlunitList
@@ -1738,9 +1738,9 @@ namespace RPM2_ViewModel
                     RaisePropertyChanged(() => Controlunit);
             }
         }
-        //END <---- US4628 External Output 1 Config - Control Unit
+        //END <---- External Output 1 Config - Control Unit
 
-        //START ----> US4592 External Output 2 Config
+        //START ----> External Output 2 Config
         public string ControlunitTwo
         {
             get
@@ -1756,8 +1756,8 @@ namespace RPM2_ViewModel
                     RaisePropertyChanged(() => ControlunitTwo);
             }
         }
-        //END <---- US4592 External Output 2 Config
-        //START ----> US4587 External IP Section
+        //END <---- External Output 2 Config
+        //START ----> External IP Section
 
         public string ControlunitThree
         {
@@ -1837,12 +1837,12 @@ namespace RPM2_ViewModel
                     NotifyOfPropertyChange(() => RepeatThree);
                 else
                     RaisePropertyChanged(() => RepeatThree);
-                NotifyOfPropertyChange(() => IsEVRSCapableEnabled);//US8257
+                NotifyOfPropertyChange(() => IsEVRSCapableEnabled);
             }
         }
-        //END ----> US4587 External IP Section
+        //END ----> External IP Section
 
-        //START ----> US4628 External Output 1 Config - Output Mask
+        //START ----> External Output 1 Config - Output Mask
         public List<bool> PublicAddress
         {
             get
@@ -1920,7 +1920,7 @@ namespace RPM2_ViewModel
                 else
                     RaisePropertyChanged(() => IsOutputEnabled);
 
-                NotifyOfPropertyChange(() => IsEVRSCapableEnabled);//US8257
+                NotifyOfPropertyChange(() => IsEVRSCapableEnabled);
             }
         }
 
@@ -1990,7 +1990,7 @@ namespace RPM2_ViewModel
                 else
                     RaisePropertyChanged(() => IsModeEnabled1);
 
-                NotifyOfPropertyChange(() => IsEVRSCapableEnabled);//US8257
+                NotifyOfPropertyChange(() => IsEVRSCapableEnabled);
             }
         }
 
@@ -2009,7 +2009,7 @@ namespace RPM2_ViewModel
                 else
                     RaisePropertyChanged(() => IsModeEnabled2);
 
-                NotifyOfPropertyChange(() => IsEVRSCapableEnabled);//US8257
+                NotifyOfPropertyChange(() => IsEVRSCapableEnabled);
             }
         }
 
@@ -2028,7 +2028,7 @@ namespace RPM2_ViewModel
                 else
                     RaisePropertyChanged(() => IsModeEnabled3);
 
-                NotifyOfPropertyChange(() => IsEVRSCapableEnabled);//US8257
+                NotifyOfPropertyChange(() => IsEVRSCapableEnabled);
             }
         }
 
@@ -2066,7 +2066,7 @@ namespace RPM2_ViewModel
                 else
                     RaisePropertyChanged(() => IsOutputTwoEnabled);
 
-                NotifyOfPropertyChange(() => IsEVRSCapableEnabled);//US8257
+                NotifyOfPropertyChange(() => IsEVRSCapableEnabled);
             }
         }
 
@@ -2086,7 +2086,7 @@ namespace RPM2_ViewModel
                         && _outputthree != OptionsStringResources.DISABLED
                         && _outputthree != OptionsStringResources.EXT_TX_INDICATOR)
                     {
-                        _isOutputthreeEnabled = true;//US10526
+                        _isOutputthreeEnabled = true;
                     }
                     else
                     {
@@ -2103,7 +2103,7 @@ namespace RPM2_ViewModel
             {
                 _isOutputthreeEnabled = value;
                 NotifyOfPropertyChange(() => IsOutputThreeEnabled);
-                NotifyOfPropertyChange(() => IsEVRSCapableEnabled);//US8257
+                NotifyOfPropertyChange(() => IsEVRSCapableEnabled);
             }
         }
 
@@ -2251,7 +2251,7 @@ namespace RPM2_ViewModel
                 _isCustompatternEnabled = value;
 
                 NotifyOfPropertyChange(() => IsCustompatternEnabled);
-                NotifyOfPropertyChange(() => IsEVRSCapableEnabled);//US8257
+                NotifyOfPropertyChange(() => IsEVRSCapableEnabled);
             }
         }
 
@@ -2268,7 +2268,7 @@ namespace RPM2_ViewModel
                 _isCustompatterntwoEnabled = value;
 
                 NotifyOfPropertyChange(() => IsCustompatterntwoEnabled);
-                NotifyOfPropertyChange(() => IsEVRSCapableEnabled);//US8257
+                NotifyOfPropertyChange(() => IsEVRSCapableEnabled);
             }
         }
 
@@ -2284,10 +2284,10 @@ namespace RPM2_ViewModel
                 _isCustompatternthreeEnabled = value;
 
                 NotifyOfPropertyChange(() => IsCustompatternthreeEnabled);
-                NotifyOfPropertyChange(() => IsEVRSCapableEnabled);//US8257
+                NotifyOfPropertyChange(() => IsEVRSCapableEnabled);
             }
         }
-        //END <---- US4628 External Output 1 Config - Output Mask
+        //END <---- External Output 1 Config - Output Mask
 
 
         /// <summary>
@@ -2311,7 +2311,7 @@ namespace RPM2_ViewModel
         }
 
 
-        //For US11137 - Resets the comboBoxes to default(No Function)
+        //Resets the comboBoxes to default(No Function)
         public void ResetComboBoxesToDefault()
         {
             // XL mobile radios reset all three inputs to "No Function". Other radios clear the
@@ -2343,7 +2343,7 @@ namespace RPM2_ViewModel
                     // mode, unless EVRS is enabled.
                     return !IsEVRSCapableEnabled;
                 }
-                else if ((_output != OptionsStringResources.DISABLED) && (_output != OptionsStringResources.EXT_TX_INDICATOR)) //US10526
+                else if ((_output != OptionsStringResources.DISABLED) && (_output != OptionsStringResources.EXT_TX_INDICATOR))
                 {
                     if (_mode != OptionsStringResources.DISABLED)
                     {
@@ -2371,7 +2371,7 @@ namespace RPM2_ViewModel
                 {
                     return !IsEVRSCapableEnabled;
                 }
-                else if ((_outputtwo != OptionsStringResources.DISABLED) && (_outputtwo != OptionsStringResources.EXT_TX_INDICATOR)) //US10526
+                else if ((_outputtwo != OptionsStringResources.DISABLED) && (_outputtwo != OptionsStringResources.EXT_TX_INDICATOR))
                 {
                     if (_modetwo != OptionsStringResources.DISABLED)
                     {
@@ -2388,7 +2388,6 @@ namespace RPM2_ViewModel
                 }
             }
         }
-        //US4628
         [YamlSerialize(YamlSerializeMethod.Assign)]
         public bool IsActivethreeEnabled
         {
@@ -2400,7 +2399,7 @@ namespace RPM2_ViewModel
                 {
                     return !IsEVRSCapableEnabled;
                 }
-                else if ((_outputthree != OptionsStringResources.DISABLED) && (_outputthree != OptionsStringResources.EXT_TX_INDICATOR)) //US10526
+                else if ((_outputthree != OptionsStringResources.DISABLED) && (_outputthree != OptionsStringResources.EXT_TX_INDICATOR))
                 {
                     // The inner check repeats the outer one, so a mode other than DISABLED always
                     // reaches the EVRS test.
@@ -2443,7 +2442,7 @@ namespace RPM2_ViewModel
 
                 // The list is built once on first read and kept from then on. A new value from the
                 // setter replaces it.
-                if (_auxthreeList == null) //US11425
+                if (_auxthreeList == null)
                 {
                     _auxthreeList = new ObservableCollection<string>();
                     _auxthreeList.Add(OptionsStringResources.NO_FUNCTION);//Added to avoid crashes in VSWR Fault screen after downloading stand alone multi-personality file.
@@ -2622,7 +2621,7 @@ namespace RPM2_ViewModel
                 while (i < charArray.Length);
             }
             CurrentExternalIOOptionsModel.OutputControlLine2 = new string(charArray);
-        }//US4631
+        }
 
         private void InvertOutputLine3()
         {
@@ -2663,7 +2662,7 @@ namespace RPM2_ViewModel
                 _outputListItems = value;
             }
 
-        }//US4591
+        }
         [YamlSerialize(YamlSerializeMethod.Assign)]
         private ObservableDictionary<string, string> OutputListItems3OP 
         {
@@ -2676,7 +2675,7 @@ namespace RPM2_ViewModel
                 _outputListItems3OP = value;
             }
 
-        }//US4629
+        }
 
         public void SetOptionList([MarshalAs(UnmanagedType.U1)] bool isRadioChange)
         {
