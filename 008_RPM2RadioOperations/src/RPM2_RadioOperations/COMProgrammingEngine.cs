@@ -877,7 +877,7 @@ namespace RPM2_RadioOperations
                 {
                     // The response is reset on every pass so that a message from one file is not
                     // applied to the next.
-                    responseText = string.Empty; // NFR 1697
+                    responseText = string.Empty;
                     // A name without ".VAC" (in any case) is an audio prompt, and ".ILBC" is
                     // appended to get the file name on the radio. For example, "Prompt1" becomes
                     // "Prompt1.ILBC".
@@ -1082,7 +1082,7 @@ namespace RPM2_RadioOperations
                             // Each file starts as failed, so a file missing on disk is reported as
                             // a failure without the radio being contacted.
                             isSucceded = false;
-                            responseText = string.Empty; // NFR 1697
+                            responseText = string.Empty;
                             string path = strAudioFileName;
                             audioFileName = RemoveExtension(Path.GetFileName(strAudioFileName));
                             if (File.Exists(path))
