@@ -128,7 +128,7 @@ namespace RPM2_ViewModel
                 // notification is still raised.
                 if (!string.IsNullOrEmpty(value))
                 {
-                    if ((value == null) && (PersonalityDistributor._currentPersViewModel.RequiredVersionCheck)) //5532 Fix
+                    if ((value == null) && (PersonalityDistributor._currentPersViewModel.RequiredVersionCheck))
                     {
                         CurrentAgencyDataOptionsModel.NoOfAgencies = string.Empty;
                     }

@@ -577,7 +577,6 @@ namespace RPM2_ViewModel
                                         globalSet.CurrentPersonalityModel = CurrentPersonalityModel;
                                         P25GroupSetModel p25GlobalGroupSet = null;
 
-                                        //P25-Global-Set-UseGlobal-Crash
                                         if (globalVM.GlobalSetsViewModelObj.CurrentPersonalityModel.GetSets<P25GroupSetModel>().Count == 0)
                                         {
                                             globalVM.GlobalSetsViewModelObj.LoadP25GroupSetsFromDir();
@@ -820,7 +819,6 @@ namespace RPM2_ViewModel
 
                                             var localGlobalSetCopy = CurrentPersonalityModel.GetSets<TrunkSetModel>();
 
-                                            //TRUNKED-P25TGID-global-set-use-global
                                             if (GlobalObj.GlobalSetsViewModelObj.CurrentPersonalityModel.GetSets<TrunkSetModel>().Count == 0)
                                             {
                                                 GlobalObj.GlobalSetsViewModelObj.LoadTrunkSetsFromDir();

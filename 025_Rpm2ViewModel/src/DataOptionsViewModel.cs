@@ -514,7 +514,6 @@ namespace RPM2_ViewModel
                 return Translate.Translate("MDToolTipPPPSlip").ToString();
             }
         }
-        ////V01.28.00
         [YamlSerialize(YamlSerializeMethod.Never)]
         public string ShowExceptUnityRadioToolTip
         {
@@ -539,7 +538,6 @@ namespace RPM2_ViewModel
                 return Translate.Translate("GpsandMDTDatalToolTip").ToString();
             }
         }
-        ////V01.28.00
         [YamlSerialize(YamlSerializeMethod.Never)]
         public string ShowAllXGExceptXL200P
         {
@@ -600,7 +598,6 @@ namespace RPM2_ViewModel
                     value = "0";
                 }
                 this._tier2IPAdd0 = value;
-                ////V01.26.00- RFFE-M00013076 Tier2 ip accepting value more than 255 GUI
                 this.CurrentDataOptionsModel.Tier2IPAdd0 = value;
                 this.RaisePropertyChanged("Tier2IPAdd0");
                 // The error flag reads the cached _tier2IPAdd fields, so it is raised after the
@@ -624,7 +621,6 @@ namespace RPM2_ViewModel
                     value = "0";
                 }
                 this._tier2IPAdd1 = value;
-                ////V01.26.00- RFFE-M00013076 Tier2 ip accepting value more than 255 GUI
                 this.CurrentDataOptionsModel.Tier2IPAdd1 = value;
                 this.RaisePropertyChanged("Tier2IPAdd1");
                 this.NotifyOfPropertyChange("Tier2IPAddrHasErrors");
@@ -646,7 +642,6 @@ namespace RPM2_ViewModel
                     value = "0";
                 }
                 this._tier2IPAdd2 = value;
-                ////V01.26.00- RFFE-M00013076 Tier2 ip accepting value more than 255 GUI
                 this.CurrentDataOptionsModel.Tier2IPAdd2 = value;
                 this.RaisePropertyChanged("Tier2IPAdd2");
                 this.NotifyOfPropertyChange("Tier2IPAddrHasErrors");
@@ -668,7 +663,6 @@ namespace RPM2_ViewModel
                     value = "0";
                 }
                 this._tier2IPAdd3 = value;
-                ////V01.26.00- RFFE-M00013076 Tier2 ip accepting value more than 255 GUI
                 this.CurrentDataOptionsModel.Tier2IPAdd3 = value;
                 this.RaisePropertyChanged("Tier2IPAdd3");
                 this.NotifyOfPropertyChange("Tier2IPAddrHasErrors");
@@ -2448,7 +2442,7 @@ namespace RPM2_ViewModel
             }
         }
 
-        //========================= START AC30D1R-433 P25 Data Retry Timer 
+        //========================= START P25 Data Retry Timer
         [YamlSerialize(YamlSerializeMethod.Never)]
         public List<string> P25DataRetryTimerList
         {
@@ -2481,7 +2475,7 @@ namespace RPM2_ViewModel
                 this.RaisePropertyChanged("P25DataRetryTimer");
             }
         }
-        //========================= END AC30D1R-433 P25 Data Retry Timer
+        //========================= END P25 Data Retry Timer
 
         /// <summary>
         /// UDP port options for GPS.
@@ -2540,7 +2534,7 @@ namespace RPM2_ViewModel
             }
         }
         /// <summary>
-        /// The option "Leave data channel for selected group only" - P25 - Enable the feature for general.V01.21.00-RFC000795672
+        /// The option "Leave data channel for selected group only" - P25 - Enable the feature for general.
         /// </summary>
         [DefaultValue(true)]
         public bool LeaveDataChannelForSelectedGroupOnly
@@ -2687,8 +2681,7 @@ namespace RPM2_ViewModel
             }
         }
         /// <summary>
-        /// V01.28.00
-        /// RPM2-1224 New error message for duplicated UDP port numbers
+        /// Error message for duplicated UDP port numbers
         /// </summary>
         [YamlSerialize(YamlSerializeMethod.Never)]
         public bool UdpPortsUnique

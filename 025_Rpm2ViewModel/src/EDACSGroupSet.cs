@@ -335,7 +335,7 @@ namespace RPM2_ViewModel
                             {
                                 egroup = EDACSGroups[EDACSGroups.Count - 1] as EDACSGroup;
                             }
-                            _selectedEDACSGroup = egroup; //WI 12837
+                            _selectedEDACSGroup = egroup;
                         }
                     }
                     ProgressBar.StopProgressbar();

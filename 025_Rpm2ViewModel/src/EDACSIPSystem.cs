@@ -380,7 +380,7 @@ namespace RPM2_ViewModel
         {
         }
         /// <summary>
-        /// For Rpm2-5868 : This Method is used for checking if existing systems in PriorityScan-(EdacsIPGroups) are selected or not.
+        /// This Method is used for checking if existing systems in PriorityScan-(EdacsIPGroups) are selected or not.
         /// If the system to be modified is selected, then this will assign that selected item to destination.
         /// </summary>
         /// <param name="sys"></param>
@@ -401,7 +401,7 @@ namespace RPM2_ViewModel
 
         }
         /// <summary>
-        /// For Rpm2-5868 : This Method is used for checking if existing systems in PriorityScan(Conventional) are selected or not.
+        /// This Method is used for checking if existing systems in PriorityScan(Conventional) are selected or not.
         /// If the system to be modified is selected, then this will assign that selected item to destination.
         /// </summary>
         /// <param name="set"></param>
@@ -777,7 +777,7 @@ namespace RPM2_ViewModel
             // ScanType is compared with the literal "ProScan", not with a translated string.
             if( scanOption != null && scanOption.ScanType != null && scanOption.ScanType == "ProScan" && this.SystemsScanned.Count > 0 )
             {
-                //for RPM2-3359, when it is Edacs fail soft or Edacs ip , and
+                //when it is Edacs fail soft or Edacs ip , and
                 //when a system is selected all systems are populated in not scanned state
                 //and system is selected in scanned state, the conv. system and channel needs to be validated
                 //as all systems present in not scanned state will not have conv system and conv channel 
@@ -1079,11 +1079,11 @@ namespace RPM2_ViewModel
             }
             else if( CurrentEDACSIPSystemModel.ProVoiceEncType == _desString || CurrentEDACSIPSystemModel.ProVoiceEncType == _aesString )
             {
-                _iCALLVoiceModeList.Remove( "Analog" );     //3531
+                _iCALLVoiceModeList.Remove( "Analog" );
                 _iCALLVoiceModeList.Remove( "Unencrypted" );
                 _iCALLVoiceModeList.Remove( "Encrypted" );
                 _iCALLVoiceModeList = new List<string>();
-                _iCALLVoiceModeList.Add( "Analog" );     //3531
+                _iCALLVoiceModeList.Add( "Analog" );
                 _iCALLVoiceModeList.Add( "Unencrypted" );
                 _iCALLVoiceModeList.Add( "Encrypted" );
             }
@@ -2285,11 +2285,11 @@ namespace RPM2_ViewModel
                 }
                 else if( CurrentEDACSIPSystemModel.ProVoiceEncType == _desString )
                 {
-                    _iCALLVoiceModeList.Remove( _analogString );     //3531
+                    _iCALLVoiceModeList.Remove( _analogString );
                     _iCALLVoiceModeList.Remove( _unencryptedString );
                     _iCALLVoiceModeList.Remove( _encryptedString );
                     _iCALLVoiceModeList = new List<string>();
-                    _iCALLVoiceModeList.Add( _analogString );     //3531
+                    _iCALLVoiceModeList.Add( _analogString );
                     _iCALLVoiceModeList.Add( _unencryptedString );
                     _iCALLVoiceModeList.Add( _encryptedString );
                     // Going back to DES restores Encrypted, if that was the last encrypted mode

@@ -368,7 +368,7 @@ namespace RPM2_ViewModel
                             {
                                 egroup = EdacsIpGroups[EdacsIpGroups.Count - 1] as EdacsIpGroup;
                             }
-                            _selectedEdacsIpGroup = egroup; //WI 12837
+                            _selectedEdacsIpGroup = egroup;
                         }
                     }
                     ProgressBar.StopProgressbar();

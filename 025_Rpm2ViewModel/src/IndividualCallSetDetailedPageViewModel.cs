@@ -75,7 +75,7 @@ namespace RPM2_ViewModel
 			// rebuilds the calls instead of reusing the set shown before.
 			if( PersonalityDistributor.CurrentPersonalitySynopsisVM.IsGlobalSetPage)
 			{
-				//ISS-000073361:When global set save , we get duplicate,since clicking save on single set will save the whole global set which is not expected,
+				//When global set save , we get duplicate,since clicking save on single set will save the whole global set which is not expected,
 				//so added null check when specific set page is clicked aftr saving a single (global) set. 
 				
 				IndividualCallSetData = null;
@@ -266,7 +266,6 @@ namespace RPM2_ViewModel
 		{
 			try
 			{
-				//IT27347/ISS-47377 Prgress Bar Added. 
 				if(IndividualCallSetData!=null && IndividualCallSetData.IsEdited)
 				{
 					ProgressBar.ShowProgressBar("Saving Selected Global Set(s)");
@@ -311,7 +310,7 @@ namespace RPM2_ViewModel
 						ProgressBar.StopProgressbar();
 					}
 					// File doesn't exist for new fil , so no file to revert.
-					//IT28781:save and cancel to new file successful message shows
+					//save and cancel to new file successful message shows
 					
 					if( !System.IO.File.Exists(CommonFunctionalities.DefaultGlobalSetDir+@"\"+IndividualCallSetData.Name+".icx"))
 					{
@@ -325,7 +324,7 @@ namespace RPM2_ViewModel
 						RPMMessageBox.Show(" File reverted successfully "
 						        +"at\n"+(CommonFunctionalities.DefaultGlobalSetDir),"Radio Personality Manager 2",MessageBoxButton.OK);
 					
-						//IT28781:save and cancel to new file successful message shows
+						//save and cancel to new file successful message shows
 						//loads preview of the new file and opens the list view page, after new file is created by cancel.
 						_eventAggregator.Publish(ViewModelEnum.LOAD_SET_FILE_ON_CANCEL);
 					}

@@ -324,7 +324,7 @@ namespace RPM2_ViewModel
         }
 
         /// <summary>
-        /// Fix for RTC33852 - Harmonization Mobile: Cannot Create NXG Harmonization Mobile Files for XG 200M VCH
+        /// Used so that NXG Harmonization Mobile files can be created for XG 200M VCH.
         /// </summary>
         public bool IsXGUnityMobile
         {
@@ -340,7 +340,7 @@ namespace RPM2_ViewModel
         }
 
         /// <summary>
-        /// Fix for RTC33852 - Harmonization Mobile: Cannot Create NXG Harmonization Mobile Files for XG 200M VCH
+        /// Used so that NXG Harmonization Mobile files can be created for XG 200M VCH.
         /// </summary>
         public bool IsXGMobile
         {

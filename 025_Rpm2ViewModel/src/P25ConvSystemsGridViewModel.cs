@@ -487,7 +487,7 @@ namespace RPM2_ViewModel
                     pHeader.Add((Translate.Translate("VHFHigh").ToString()));
                     pHeader.Add((Translate.Translate("UHFLow").ToString()));
                     pHeader.Add((Translate.Translate("UHFHigh").ToString()));
-                    //UIVerify-Bandplans are not added for VAN-001. Refer RPMProductVerificationMatrix.xls sheet - ESRADEV-1588(band Verification:VAN001):S.no.50
+                    //Bandplans are not added for VAN-001.
                     pHeader.Add(Translate.Translate("SevenMLow").ToString());
                     pHeader.Add(Translate.Translate("SevenMHigh").ToString());
                     pHeader.Add(Translate.Translate("EightMLow").ToString());

@@ -548,7 +548,7 @@ namespace RPM2_ViewModel
                 // Accepts three input forms: "1A", "0x1A", or the display form "0x1A/26". For
                 // example, "0x1A/26" splits to "0x1A" and then "1A". A "/" value without an "x"
                 // keeps the part before the "/".
-                if (value.Contains("0x") && !value.Contains("/")) //CTP Fix for TS00945252 (no0x is available in new format with dec)
+                if (value.Contains("0x") && !value.Contains("/")) //no0x is available in new format with dec
                 {
                     value = value.Replace("0x", "");
                 }
@@ -654,7 +654,7 @@ namespace RPM2_ViewModel
             }
             set
             {
-                if (value.Contains("0x") && !value.Contains("/")) //CTP Fix for TS00945252 (no0x is available in new format with dec)
+                if (value.Contains("0x") && !value.Contains("/")) //no0x is available in new format with dec
                 {
                     value = value.Replace("0x", "");
                 }

@@ -22,7 +22,7 @@ namespace RPM2_ViewModel
         IHandle<P25TrunkCustomConvCheckEA>
     {
         /// <summary>
-        /// #431 - Used to refresh the Properity when saving SYV file.
+        /// Used to refresh the Properity when saving SYV file.
         /// </summary>
         public override void Handle(AddedRadioBandSplitDefinitionsViewModel def)
         {
@@ -50,13 +50,13 @@ namespace RPM2_ViewModel
             NotifyOfPropertyChange(() => IsSupportedRadioType);
             NotifyOfPropertyChange(() => IsAutoRegistrationEnabled);
             NotifyOfPropertyChange(() => IsHomeP25WANEditable);
-            NotifyOfPropertyChange(() => IsLoginRequired); // #626
-            NotifyOfPropertyChange("EnableRadioAndMiscInfoIcon"); // #605
+            NotifyOfPropertyChange(() => IsLoginRequired);
+            NotifyOfPropertyChange("EnableRadioAndMiscInfoIcon");
             // Passed as a string path because the count of a nested collection cannot be given as
             // a lambda.
             NotifyOfPropertyChange("SelectedSystemsScannedandProtected.Count");
             NotifyOfPropertyChange(() => SystemsScannedandProtected);
-            NotifyOfPropertyChange(() => ShowNoSystemScanInfoIcon); // #606
+            NotifyOfPropertyChange(() => ShowNoSystemScanInfoIcon);
             NotifyOfPropertyChange(() => ShowSystemScanInfoIcon);
             NotifyOfPropertyChange(() => IsScanPrioritySystem);
             NotifyOfPropertyChange(() => IsP25conventionalFallbackEnabled);
@@ -65,12 +65,12 @@ namespace RPM2_ViewModel
             NotifyOfPropertyChange(() => RoamingEnhancedCCHasErrors);
             NotifyOfPropertyChange(() => IsBeonSystemEnable);
             NotifyOfPropertyChange(() => ValidateBandHunt);
-            NotifyOfPropertyChange(() => IsTDMACapableEnabled); // #632
-            NotifyOfPropertyChange(() => VDOCCapable); // #633
-            NotifyOfPropertyChange(() => RoamingFixedProScan); // #634
-            NotifyOfPropertyChange(() => IsConfirmedTXEnable); // #635
-            NotifyOfPropertyChange(() => IsAdaptiveFilterEnabled); // #631
-            NotifyOfPropertyChange(() => IsRadioUnitMonitorEnabled); // #629
+            NotifyOfPropertyChange(() => IsTDMACapableEnabled);
+            NotifyOfPropertyChange(() => VDOCCapable);
+            NotifyOfPropertyChange(() => RoamingFixedProScan);
+            NotifyOfPropertyChange(() => IsConfirmedTXEnable);
+            NotifyOfPropertyChange(() => IsAdaptiveFilterEnabled);
+            NotifyOfPropertyChange(() => IsRadioUnitMonitorEnabled);
             NotifyOfPropertyChange(() => IsDaytonaRadioType);
             NotifyOfPropertyChange(() => RTTRetries);
             NotifyOfPropertyChange(() => ERTTRetries);
@@ -457,7 +457,7 @@ namespace RPM2_ViewModel
                 pSetData.Add(MaximumLCWs);
                 pSetData.Add(MinimumLCWs);
                 pSetData.Add(P25ConventionalFallbackTrunkSetName);
-                pSetData.Add(PTableCount.ToString());   // #93
+                pSetData.Add(PTableCount.ToString());
                 pSetData.Add(ScannedSystemsCount.ToString());
 
                 if (RoamingFixedProScan)
@@ -721,7 +721,6 @@ namespace RPM2_ViewModel
                 pSetData.Add(SelectedBeOnSystemName);
                 pSetData.Add(EDataConfigName);
 
-                //WIN10 Changes
                 int PriodicityCount = 1;
                 // Position is 1-based among all systems in the personality model, not just P25
                 // trunk systems. If this system is third in SystemsList, "3" is written. If its
@@ -957,7 +956,7 @@ namespace RPM2_ViewModel
                 }
                 // The old set is kept so its frequencies can be swapped out of the
                 // unique-frequency collection.
-                object oldSet = _p25ConventionalFallbackTrunkSet;          //#daytona0805
+                object oldSet = _p25ConventionalFallbackTrunkSet;
                 _p25ConventionalFallbackTrunkSet = value;
                 // A null value leaves the model's fallback set as it was.
                 if (value != null)
@@ -968,7 +967,7 @@ namespace RPM2_ViewModel
                 // The frequency collection is only updated when fallback is on and allowed, the
                 // set really changed, and no personality is being opened.
                 if (P25conventionalFallbackEnable && IsP25conventionalFallbackEnabled &&
-                    oldSet != value && !PersonalityDistributor._currentPersViewModel.OpenInProgress)      //#daytona0805
+                    oldSet != value && !PersonalityDistributor._currentPersViewModel.OpenInProgress)
                 {
                     RemoveSetInfoFromUniqueFreqColl(oldSet, SetType.P25TrunkSet);
                     AddSetInfoToUniqueFreqColl(value, SetType.P25TrunkSet);

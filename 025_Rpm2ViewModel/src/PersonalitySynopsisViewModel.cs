@@ -786,14 +786,14 @@ namespace RPM2_ViewModel
                    // The error-list change handler is detached so that swapping radios and
                    // revalidating does not raise a radio-removed error. It must be reattached on
                    // every path that continues past this point.
-                   _errHandle.ListOfErrors.CollectionChanged -= _errHandle.SetsCollection_Changed; /* RPM-SEC Changes: RadiobandSplit add goes together with SKM & ESN errors, radio removed error is not supposed to be popped up */
+                   _errHandle.ListOfErrors.CollectionChanged -= _errHandle.SetsCollection_Changed; /* RadiobandSplit add goes together with SKM & ESN errors, radio removed error is not supposed to be popped up */
                     // The collection is replaced with a new list rather than filled in place. Code
                     // holding the old collection keeps the old contents.
                     AddedRadioBandSplitDefinition.AddedRadioBandSplitCollection = list;
                     AddSelectedRadioTypesToErrPanel(viewModel.SelectedRadiosBandSplit.RadioName);
-                    _eventAggregator.Publish(PersonalityStatus.Edited); //bz4610043
+                    _eventAggregator.Publish(PersonalityStatus.Edited);
 					_errHandle.RevalidateRailError();
-                     _errHandle.ListOfErrors.CollectionChanged += _errHandle.SetsCollection_Changed; /* RPM-SEC Changes: RadiobandSplit add goes together with SKM & ESN errors, radio removed error is not supposed to be popped up */
+                     _errHandle.ListOfErrors.CollectionChanged += _errHandle.SetsCollection_Changed; /* RadiobandSplit add goes together with SKM & ESN errors, radio removed error is not supposed to be popped up */
                     CurrentPersonalityModel.isErrorUIUpdateNeeded = true;
                     ProgressBar.StopProgressbar();
                     // PersonalityLockOut is computed on every read, so a notification is enough to

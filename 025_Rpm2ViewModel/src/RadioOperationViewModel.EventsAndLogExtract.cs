@@ -101,7 +101,7 @@ namespace RPM2_ViewModel
         }
 
         /// <summary>
-        /// HP-T021 Initialize Radio Event Log
+        /// Initialize Radio Event Log
         /// </summary>
         public void InitRadioLogExtract()
         {

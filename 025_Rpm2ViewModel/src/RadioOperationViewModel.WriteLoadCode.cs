@@ -87,7 +87,6 @@ namespace RPM2_ViewModel
                     }
                 }
 
-                //For CVLS-176
                 if (!COM)
                 {
                     if (BurnApp > 0 || BootApp > 0 || CH25MainApp > 0 || CH721MainApp > 0 || MCU > 0 || HHC731MainApp > 0 || OTP > 0)
@@ -326,7 +325,7 @@ namespace RPM2_ViewModel
                             if (code_type[i] == "HHC731MainApp")
                                 hhc731MainAppPath = radioCodes[i];
                             if (code_type[i] == "OTP")
-                                otpPath = radioCodes[i];//CVLS-160
+                                otpPath = radioCodes[i];
                             // Only the first two encryption paths are kept, in selection order.
                             if (code_type[i] == "Encryption" && firstEncryptionPath == String.Empty)
                                 firstEncryptionPath = radioCodes[i];
@@ -392,7 +391,7 @@ namespace RPM2_ViewModel
                             code_type[index] = "XGEncryption";
                             index++;
                         }
-                        if (otpPath != "")//CVLS-160
+                        if (otpPath != "")
                         {
                             radioCodes[index] = otpPath;
                             code_type[index] = "OTP";

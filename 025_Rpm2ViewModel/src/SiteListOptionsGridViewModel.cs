@@ -834,7 +834,6 @@ namespace RPM2_ViewModel
                 }
 
                 newSite.Name = uniqueName;
-                // RPM-10450
                 if (newSite.ListItem.Count > RPM2_Utilities.CommonFunctionalities.MaxSiteListChannelCount)
                 {
                     int i = newSite.ListItem.Count - 1;
@@ -883,7 +882,6 @@ namespace RPM2_ViewModel
                 Logger.Info(Logger.ScreenType.Personality, "SiteListOptionsGridViewModel", param);
             }
 
-            // RPM-10619
             if (strErrMessage != null)
             {
                 return strErrMessage.ToString();

@@ -14,7 +14,7 @@ namespace RPM2_ViewModel
     {
 
         #region private members
-        private bool _inComplete;//bug[32948:2]
+        private bool _inComplete;
         #endregion
 
         #region  properties
@@ -102,7 +102,6 @@ namespace RPM2_ViewModel
         #endregion Constructor
         #region functions
         /// <summary>
-        /// bug[28537:3]
         /// </summary>
         /// <returns></returns>
         public Boolean FreqValid()
@@ -265,7 +264,7 @@ namespace RPM2_ViewModel
                     // InComplete is notified so bindings re-read it, which publishes any change of
                     // error state.
                     this.NotifyOfPropertyChange("ToneFrequency");
-                    this.NotifyOfPropertyChange("InComplete");//bug[32948:2]
+                    this.NotifyOfPropertyChange("InComplete");
                 }
             }
         }
@@ -284,7 +283,7 @@ namespace RPM2_ViewModel
                 {
                     this.CurrentToneFrequencySettingModel.ToneLength = value;
                     this.NotifyOfPropertyChange("ToneLength");
-                    this.NotifyOfPropertyChange("InComplete");//bug[32948:2]
+                    this.NotifyOfPropertyChange("InComplete");
                 }
             }
         }
@@ -302,7 +301,7 @@ namespace RPM2_ViewModel
                 {
                     this.CurrentToneFrequencySettingModel.InterDigitDelay = value;
                     this.NotifyOfPropertyChange("InterDigitDelay");
-                    this.NotifyOfPropertyChange("InComplete");//bug[32948:2]
+                    this.NotifyOfPropertyChange("InComplete");
                 }
             }
         }
@@ -312,7 +311,7 @@ namespace RPM2_ViewModel
         ///This will check whether the ToneLength/ToneFrequency/InterDigitDelay value exist and return the Complete property
         /// </summary>
         [YamlSerialize(YamlSerializeMethod.Never)]
-        public bool InComplete //bug[32948:2]
+        public bool InComplete
         {
             // The getter has a side effect: when the error state differs from the last read it
             // publishes this instance on the aggregator.

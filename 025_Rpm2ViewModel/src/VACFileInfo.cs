@@ -342,7 +342,7 @@ namespace RPM2_ViewModel
                         disposable.Dispose();
                     }
                 }
-                IsEdited = true; //WAV-1645
+                IsEdited = true;
                 UpdateIndex();
             }
         }
@@ -380,7 +380,6 @@ namespace RPM2_ViewModel
                                 string strSelectedBasePath = selectedfile.Replace(sFilePath, "");
                                 strSelectedBasePath = strSelectedBasePath.Substring(0, strSelectedBasePath.Length - 1);
 
-                                //WAV-1751:S
                                 string FileExtention = System.IO.Path.GetExtension(sFilePath);
                                 // Example: "HELLO.wav" with extension ".wav" gives "HELLO".
                                 string FileNameWithoutExt = sFilePath.Replace(FileExtention, "");
@@ -396,7 +395,7 @@ namespace RPM2_ViewModel
                                 // shorter name.
                                 if (FileNameWithoutExt.Length > 16)
                                 {
-                                    RPMMessageBox.Show(Translate.Translate("Filenameexceeds16char").ToString(), "Radio Personality Manager 2", System.Windows.MessageBoxButton.OK); //CV-193
+                                    RPMMessageBox.Show(Translate.Translate("Filenameexceeds16char").ToString(), "Radio Personality Manager 2", System.Windows.MessageBoxButton.OK);
                                     FileNameWithoutExt = CommonUtils.TruncateAudioFileNames(FileNameWithoutExt, strSelectedBasePath);
                                 }
 
@@ -411,7 +410,6 @@ namespace RPM2_ViewModel
                                     RPMMessageBox.Show("Filename : " + FileNameWithoutExt + " already exists. Please select different Audio File.", "Radio Personality Manager 2", System.Windows.MessageBoxButton.OK); ;
                                     return;
                                 }
-                                //WAV-1751: E
 
                                 DirectoryInfo directory = new DirectoryInfo(CommonFunctionalities.GetAccessiblePath());
                                 if (!directory.Exists)
@@ -707,7 +705,7 @@ namespace RPM2_ViewModel
             }
         }
 
-        //WAV-1627: (Copy of VM's BeNextindexToVAdataGridRows)
+        //Copy of VM's BeNextindexToVAdataGridRows
         /// <summary>
         /// This method updates the index for the Data Grid.
         /// </summary>

@@ -228,11 +228,11 @@ namespace RPM2_ViewModel
                             case enumOptions.AudioSettingOption:
                                 {
                                     GetModelForAudioSettingsFromXML(xmlNodeTemp);
-                                    GetModelForGeneralSettingsFromAudioSettingsXML(xmlNodeTemp);            //v3034
+                                    GetModelForGeneralSettingsFromAudioSettingsXML(xmlNodeTemp);
                                     GetModelForAlertOptionsFromAudioSettingsXML(xmlNodeTemp);
                                     GetModelForVAOptionsFromAudioSettingsXML(xmlNodeTemp);
-                                    GetModelForExternalSpeakerandPublicAddressFromAudioSettingsXML(xmlNodeTemp);    //v3055
-                                    GetModelForTimerOptionsFromAudioSettingsXML(xmlNodeTemp);               //v3020
+                                    GetModelForExternalSpeakerandPublicAddressFromAudioSettingsXML(xmlNodeTemp);
+                                    GetModelForTimerOptionsFromAudioSettingsXML(xmlNodeTemp);
                                 }
                                 break;
                             case enumOptions.UserAliasList:
@@ -1530,7 +1530,7 @@ namespace RPM2_ViewModel
                     }
 
                     //cSupervisory Option
-                    if (IsDaytona())                               //v3035
+                    if (IsDaytona())
                     {
                         
                         //cSupervisory Option
@@ -1538,7 +1538,7 @@ namespace RPM2_ViewModel
                         *(double*)((byte*)_cSupervisoryOpts + 0x48) = sd;
 
                         //cSupervisory Option
-                        double eCD = StringToDouble(GetAttributeValue(miscNode, "emerCancelationDelay")) / 10.0;       //v3059
+                        double eCD = StringToDouble(GetAttributeValue(miscNode, "emerCancelationDelay")) / 10.0;
                         *(double*)((byte*)_cSupervisoryOpts + 0x38) = eCD;
 
                         //cSupervisory Option
@@ -1558,9 +1558,9 @@ namespace RPM2_ViewModel
                     // attribute.
                     switch (_radioName)
                     {
-                        case Radios.RDilithium:     //v3034 
+                        case Radios.RDilithium:
                         case Radios.RDaytona:
-                        case Radios.RDaytonaXL: //MIS085202 - added for Daytona XL
+                        case Radios.RDaytonaXL:
                             {                              
 
                                 //cSupervisory Option
@@ -1585,7 +1585,7 @@ namespace RPM2_ViewModel
         }
 
         //
-        //  Name:    GetModelForAlertSettingsFromMiscXML                             //v3035
+        //  Name:    GetModelForAlertSettingsFromMiscXML
         //  Inputs:  None
         //  Outputs: None
         //  Description: retrieves Alert settings info from XML file, populates the CPersonality object
@@ -1632,7 +1632,7 @@ namespace RPM2_ViewModel
                         }
                     }
 
-                    //cAlertOpts                                                              //v3035
+                    //cAlertOpts
                     if (IsDaytona())                               
                     {
                         // Read only for the IsDaytona family. Empty gives 0; negative or
@@ -2172,7 +2172,7 @@ namespace RPM2_ViewModel
             }
         }
 
-        //****************** Video Trigger configuration Menu populate Model *******************//  //v3026
+        //****************** Video Trigger configuration Menu populate Model *******************//
         unsafe private void GetModelForVideoSettingsFromXML(XmlNode videoSettingNode)
         {
             try
@@ -2306,9 +2306,9 @@ namespace RPM2_ViewModel
                     // from miscConfig.
                     switch (_radioName)
                     {
-                        case Radios.RDilithium:     //v3034
+                        case Radios.RDilithium:
                         case Radios.RDaytona:
-                        case Radios.RDaytonaXL:  //MIS085202 - added for Daytona XL
+                        case Radios.RDaytonaXL:
                         {                            
 
                             //cSupervisory Option
@@ -2545,10 +2545,10 @@ namespace RPM2_ViewModel
                     // The delays are stored divided by 10, so they are written back times 10.
                     // Example: 2.5 becomes "25".
                     double ag = *(double*)((byte*)_cSupervioryOpts + (0x48));
-                    SetAttributeValue(oSupervisoryNode, "emerClearDelay", DoubleToString(ag * 10.0));                  //v3059
+                    SetAttributeValue(oSupervisoryNode, "emerClearDelay", DoubleToString(ag * 10.0));
 
                     double bg = *(double*)((byte*)_cSupervioryOpts + (0x38));
-                    SetAttributeValue(oSupervisoryNode, "emerCancelationDelay", DoubleToString(bg * 10.0));            //v3059
+                    SetAttributeValue(oSupervisoryNode, "emerCancelationDelay", DoubleToString(bg * 10.0));
 
                     uint cg = *(uint*)((byte*)_cSupervioryOpts + (0x40));
                     SetAttributeValue(oSupervisoryNode, "emergencyMinVolume", UnSignedInt32ToString(cg));
@@ -2874,7 +2874,7 @@ namespace RPM2_ViewModel
                         //cTimerOpts : R04.08.10
                         double a = *(double*)((byte*)cTimerOpts + 64);
                         // Doubled to undo the halving on read. Example: 30.0 is written as "60".
-                        SetAttributeValue(audionode, "cctTimer", DoubleToString(a * 2));                                                //v3059
+                        SetAttributeValue(audionode, "cctTimer", DoubleToString(a * 2));
                     }
                 }
             }
@@ -2957,7 +2957,7 @@ namespace RPM2_ViewModel
                         bool result = false;
                         foreach (XmlNode xmlNode in xmlNodeList)
                         {
-                            if (xmlNode.Name == "progSwitches")     //v3021
+                            if (xmlNode.Name == "progSwitches")
                                 result = true;
                             if (xmlNode.Name == "statusIcons")
                                 result = true;
@@ -2971,7 +2971,7 @@ namespace RPM2_ViewModel
                                 result = true;
                             if (xmlNode.Name == "AliasList")
                                 result = true;
-                            if (xmlNode.Name == "ICS")          //v3020
+                            if (xmlNode.Name == "ICS")
                                 result = true;
                         }
 
@@ -3203,7 +3203,7 @@ namespace RPM2_ViewModel
             // For the IsDaytona family, the portable options are asked for with qyw() and the
             // alias list, external speaker and public address objects are fetched. Other radios
             // ask with rdt() and do not fetch those three here.
-            if (IsDaytona())                               //v3021,  v3035
+            if (IsDaytona())
             {                
                 _cPortableOption = (CPortableoptions*)PersonalityGetOption(_cPersonality, qyw());
                 _cAliasList = (CAliasList*)PersonalityGetOption(_cPersonality, AliasListRuntimeClass());
@@ -3330,7 +3330,7 @@ namespace RPM2_ViewModel
             if (_cVRMobileModeOpts != null)
                 UpdateValuesofVRMobileOptionsFromModelToXMLDocumentObject(_cVRMobileModeOpts);
 
-            if (_cTimerOpts != null)                                                                      //v3020
+            if (_cTimerOpts != null)
                 UpdateValuesofTimerOptionsFromModelToXMLDocumentObject(_cTimerOpts);
             
             if (_cIncidentCommandOpts != null)
@@ -3354,7 +3354,6 @@ namespace RPM2_ViewModel
             }
         }
 
-        //v3021
         private void UpdateAttribute(XmlNode xmlNode, string attributeName,
                                             string value, bool removeNode)
         {
