@@ -250,7 +250,7 @@ namespace RPM2_View.Views.PersonalitySynopsis
                     vm.CalculateEffectiveBandSplit(false);
                 }
 
-                //code is updated - phase 2 to maintain the order of current radio bandsplits and newly added radios data in distributor.
+                //To maintain the order of current radio bandsplits and newly added radios data in distributor.
                 vm.AddedRadioBandSplitDefinition.CollectionMode = AddedRadioCollectionType.Newfile;
                 vm.GetAddedRadiosCount();
 
