@@ -52,9 +52,7 @@ namespace RPM2_ViewModel
             modelColl = new ObservableCollection<object>();
             try
             {
-                object[] textArray1 = new object[1];
-                textArray1[0] = "ConventionalSetsGridViewModel(): BaseSetViewModel()";
-                Logger.TraceEnterMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", textArray1);
+                Logger.TraceEnterMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", "ConventionalSetsGridViewModel(): BaseSetViewModel()");
                 // The parameterless constructor takes BaseSet from the current personality view
                 // model, so one must already be loaded.
                 BaseSet = PersonalityDistributor._currentPersViewModel.baseSetViewModel;
@@ -63,9 +61,7 @@ namespace RPM2_ViewModel
                 // Any change to the set list raises HasSets, and through it IsConvCountReached.
                 ConvFreqSetsList.CollectionChanged += new System.Collections.Specialized.NotifyCollectionChangedEventHandler(SetsCollection_Changed);
 
-                object[] textArray2 = new object[1];
-                textArray2[0] = "ConventionalSetsGridViewModel(): BaseSetViewModel()";
-                Logger.TraceExitMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", textArray2);
+                Logger.TraceExitMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", "ConventionalSetsGridViewModel(): BaseSetViewModel()");
             }
             catch
             {
@@ -77,9 +73,7 @@ namespace RPM2_ViewModel
 
         public virtual void Handle(ViewScreenType message)
         {
-            object[] textArray1 = new object[1];
-            textArray1[0] = "Handle(ViewScreenType message)";
-            Logger.TraceEnterMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", textArray1);
+            Logger.TraceEnterMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", "Handle(ViewScreenType message)");
             // Opening the personality model screen shows the full grid. The conventional sets
             // screen shows the limited grid. Other screens leave it unchanged.
             if (message != ViewScreenType.PersonalityModel)
@@ -93,9 +87,7 @@ namespace RPM2_ViewModel
             {
                 ShowLimittedGridView = false;
             }
-            object[] textArray2 = new object[1];
-            textArray2[0] = "Handle(ViewScreenType message)";
-            Logger.TraceExitMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", textArray2);
+            Logger.TraceExitMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", "Handle(ViewScreenType message)");
         }
         
         [YamlSerializeAttribute(YamlSerializeMethod.Never)]
@@ -137,9 +129,7 @@ namespace RPM2_ViewModel
                 {
                     _eventAggregator.Publish(new InitializeToolBarEA(ViewModelEnum.StaticConventionalSetsGridViewModel));
                 }
-                object[] objArray2 = new object[1];
-                objArray2[0] = "AddConvFreqSet()";
-                Logger.TraceExitMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", objArray2);
+                Logger.TraceExitMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", "AddConvFreqSet()");
             }
             catch (Exception ex)
             {
@@ -233,9 +223,7 @@ namespace RPM2_ViewModel
                     DateTime dateandTime = DateTime.Now;
                     Logger.Log(RPMLogType.GeneralLog, "Conv set delete end time : ", dateandTime.ToString("HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture));
                 }
-                object[] objArray2 = new object[1];
-                objArray2[0] = "DeleteConv()";
-                Logger.TraceExitMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", objArray2);
+                Logger.TraceExitMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", "DeleteConv()");
             }
             catch (Exception ex2)
             {
@@ -260,17 +248,11 @@ namespace RPM2_ViewModel
                 {
                     BaseSet.MakeGlobal(SetType.CONV);
                 }
-                object[] textArray2 = new object[1];
-                textArray2[0] = "MakeGlobal()";
-                Logger.TraceExitMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", textArray2);
+                Logger.TraceExitMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", "MakeGlobal()");
             }
             catch (Exception ex)
             {
-                object[] textArray3 = new object[3];
-                textArray3[0] = "MakeGlobal()";
-                textArray3[1] = ex.Message;
-                textArray3[2] = ex.StackTrace;
-                Logger.Error(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", textArray3);
+                Logger.Error(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", "MakeGlobal()", ex.Message, ex.StackTrace);
                 throw;
             }
         }
@@ -286,17 +268,11 @@ namespace RPM2_ViewModel
                 {
                     BaseSet.MakeLocal(SetType.CONV);
                 }
-                object[] textArray2 = new object[1];
-                textArray2[0] = "MakeLocal()";
-                Logger.TraceExitMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", textArray2);
+                Logger.TraceExitMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", "MakeLocal()");
             }
             catch (Exception ex)
             {
-                object[] textArray3 = new object[3];
-                textArray3[0] = "MakeLocal()";
-                textArray3[1] = ex.Message;
-                textArray3[2] = ex.StackTrace;
-                Logger.Error(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", textArray3);
+                Logger.Error(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", "MakeLocal()", ex.Message, ex.StackTrace);
                 throw;
             }
         }
@@ -312,9 +288,7 @@ namespace RPM2_ViewModel
                 {
                     AsyncUseGlobal();
                 }
-                object[] objArray2 = new object[1];
-                objArray2[0] = "UseGlobalSet()";
-                Logger.TraceExitMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", objArray2);
+                Logger.TraceExitMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", "UseGlobalSet()");
             }
             catch (Exception ex)
             {
@@ -388,9 +362,7 @@ namespace RPM2_ViewModel
                     }
                 }
                 BaseSet.HyperLinkClick(clicked);
-                object[] objArray2 = new object[1];
-                objArray2[0] = "HyperLinkClick(Object^ clicked)";
-                Logger.TraceExitMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", objArray2);
+                Logger.TraceExitMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", "HyperLinkClick(Object^ clicked)");
             }
             catch (Exception ex2)
             {
@@ -1019,25 +991,19 @@ namespace RPM2_ViewModel
             prefixStr = new object[1];
             prefixStr[0] = "GenerateUniqueSystemName(String^ type)";
             Logger.TraceEnterMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", prefixStr);
-            object[] textArray2 = new object[1];
-            textArray2[0] = "GenerateUniqueSystemName(String^ type)";
-            Logger.TraceExitMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", textArray2);
+            Logger.TraceExitMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", "GenerateUniqueSystemName(String^ type)");
             return type;
         }
         // Order
         private string GenerateOrder()
         {
             string str;
-            object[] textArray1 = new object[1];
-            textArray1[0] = "GenerateOrder()";
-            Logger.TraceEnterMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", textArray1);
+            Logger.TraceEnterMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", "GenerateOrder()");
             // Order is the next position after the local list, padded to two digits, e.g. 4 sets
             // give "05" and 10 give "11".
             str = (this._convFreqSetsList.Count + 1).ToString();
             str = str.PadLeft(2, '0');
-            object[] textArray2 = new object[1];
-            textArray2[0] = "GenerateOrder()";
-            Logger.TraceExitMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", textArray2);
+            Logger.TraceExitMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", "GenerateOrder()");
             return str;
         }
 
@@ -1047,13 +1013,9 @@ namespace RPM2_ViewModel
 
         void SetsCollection_Changed(Object Sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
-            object[] textArray1 = new object[1];
-            textArray1[0] = "SetsCollection_Changed(Object^ Sender, NotifyCollectionChangedEventArgs^  e)";
-            Logger.TraceEnterMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", textArray1);
+            Logger.TraceEnterMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", "SetsCollection_Changed(Object^ Sender, NotifyCollectionChangedEventArgs^  e)");
             RaisePropertyChanged("HasSets");
-            object[] textArray2 = new object[1];
-            textArray2[0] = "SetsCollection_Changed(Object^ Sender, NotifyCollectionChangedEventArgs^  e)";
-            Logger.TraceExitMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", textArray2);
+            Logger.TraceExitMethod(Logger.ScreenType.VIEWMODEL, "ConventionalSetsGridViewModel", "SetsCollection_Changed(Object^ Sender, NotifyCollectionChangedEventArgs^  e)");
         }
         #endregion
 

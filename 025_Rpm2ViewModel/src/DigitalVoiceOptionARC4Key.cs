@@ -289,8 +289,7 @@ namespace RPM2_ViewModel
 
         public void EnterKey()
         {
-            object[] objArray = new object[] { PersonalityDistributor._currentPersViewModel.Name, "EnterKey()" };
-            Logger.TraceEnterMethod(Logger.ScreenType.None, "DigitalVoiceOptionARC4Key", objArray);
+            Logger.TraceEnterMethod(Logger.ScreenType.None, "DigitalVoiceOptionARC4Key", PersonalityDistributor._currentPersViewModel.Name, "EnterKey()");
             // Re-setting the number and ID raises their change notices and marks them as modified;
             // the key value is cleared so a new key can be typed.
             this.ARC4KeyNumber = this.ARC4KeyNumber;
@@ -298,14 +297,12 @@ namespace RPM2_ViewModel
             this.ARC4KeyValue = string.Empty;
             base.NotifyOfPropertyChange("EnableSaveAndKeyValues");
             base.NotifyOfPropertyChange("EnableEnterKey");
-            object[] objArray2 = new object[] { PersonalityDistributor._currentPersViewModel.Name, "EnterKey()" };
-            Logger.TraceExitMethod(Logger.ScreenType.None, "DigitalVoiceOptionARC4Key", objArray2);
+            Logger.TraceExitMethod(Logger.ScreenType.None, "DigitalVoiceOptionARC4Key", PersonalityDistributor._currentPersViewModel.Name, "EnterKey()");
         }
 
         public void SaveKey()
         {
-            object[] objArray = new object[] { PersonalityDistributor._currentPersViewModel.Name, "SaveKey()" };
-            Logger.TraceEnterMethod(Logger.ScreenType.None, "DigitalVoiceOptionARC4Key", objArray);
+            Logger.TraceEnterMethod(Logger.ScreenType.None, "DigitalVoiceOptionARC4Key", PersonalityDistributor._currentPersViewModel.Name, "SaveKey()");
             if (string.IsNullOrEmpty(this.ARC4KeyNumber))
             {
                 this.ARC4KeyNumber = "0";
@@ -380,8 +377,7 @@ namespace RPM2_ViewModel
             this.ARC4KeyID = this.ARC4KeyID;
             base.NotifyOfPropertyChange("ARC4KeyValue");
             base.NotifyOfPropertyChange("ARC4KeyValueForDisplay");
-            object[] objArray2 = new object[] { PersonalityDistributor._currentPersViewModel.Name, "SaveKey()" };
-            Logger.TraceExitMethod(Logger.ScreenType.None, "DigitalVoiceOptionARC4Key", objArray2);
+            Logger.TraceExitMethod(Logger.ScreenType.None, "DigitalVoiceOptionARC4Key", PersonalityDistributor._currentPersViewModel.Name, "SaveKey()");
         }
 
         /// <summary>Marks this key's number or ID as missing or repeated in another row.</summary>
@@ -393,26 +389,22 @@ namespace RPM2_ViewModel
         [return: MarshalAs(UnmanagedType.U1)]
         public bool RaiseForKeynum(string value)
         {
-            object[] objArray = new object[] { "RaiseForKeynum(String^ value)" };
-            Logger.TraceEnterMethod(Logger.ScreenType.None, "DigitalVoice", objArray);
+            Logger.TraceEnterMethod(Logger.ScreenType.None, "DigitalVoice", "RaiseForKeynum(String^ value)");
             ValidateSubGroupOfMGEventArgs args = new ValidateSubGroupOfMGEventArgs(value);
             // The subscriber receives args and may set Valid, and the result is read back after
             // Publish, so the check only works if handlers run before Publish returns.
             this._eventAggregator.Publish(new DigitalVoiceARC4KeyAggregator("KeyNum", this, args));
-            object[] objArray2 = new object[] { "RaiseForKeynum(String^ value)" };
-            Logger.TraceExitMethod(Logger.ScreenType.None, "DigitalVoice", objArray2);
+            Logger.TraceExitMethod(Logger.ScreenType.None, "DigitalVoice", "RaiseForKeynum(String^ value)");
             return args.Valid;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public bool RaiseForKeyID(string value)
         {
-            object[] objArray = new object[] { "RaiseForKeyID(String^ value)" };
-            Logger.TraceEnterMethod(Logger.ScreenType.None, "DigitalVoice", objArray);
+            Logger.TraceEnterMethod(Logger.ScreenType.None, "DigitalVoice", "RaiseForKeyID(String^ value)");
             ValidateSubGroupOfMGEventArgs args = new ValidateSubGroupOfMGEventArgs(value);
             this._eventAggregator.Publish(new DigitalVoiceARC4KeyAggregator("KeyID", this, args));
-            object[] objArray2 = new object[] { "RaiseForKeyID(String^ value)" };
-            Logger.TraceExitMethod(Logger.ScreenType.None, "DigitalVoice", objArray2);
+            Logger.TraceExitMethod(Logger.ScreenType.None, "DigitalVoice", "RaiseForKeyID(String^ value)");
             return args.Valid;
         }
 

@@ -75,10 +75,8 @@ namespace RPM2_ViewModel
             }
             catch (Exception e)
             {
-                object[] objArray = new object[3] { "KeyNamesListOptionViewModel()", e.Message, e.StackTrace };
-                Logger.Error(Logger.ScreenType.DATAVIEW, "KeyNamesListOptionViewModel", objArray);
-                object[] objArray1 = new object[1] { "KeyNamesListOptionViewModel()" };
-                Logger.TraceExitMethod(Logger.ScreenType.DATAVIEW, "KeyNamesListOptionViewModel", objArray1);
+                Logger.Error(Logger.ScreenType.DATAVIEW, "KeyNamesListOptionViewModel", "KeyNamesListOptionViewModel()", e.Message, e.StackTrace);
+                Logger.TraceExitMethod(Logger.ScreenType.DATAVIEW, "KeyNamesListOptionViewModel", "KeyNamesListOptionViewModel()");
                 RPMMessageBox.Show(e.Message);
             }
         }

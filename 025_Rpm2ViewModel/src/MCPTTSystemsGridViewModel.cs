@@ -128,11 +128,7 @@ namespace RPM2_ViewModel
           }
           catch (Exception ex)
           {
-              object[] objArray2 = new object[3];
-              objArray2[0] = "AddMCPTTSystem()";
-              objArray2[1] = ex.Message;
-              objArray2[2] = ex.StackTrace;
-              Logger.Error(Logger.ScreenType.SYSTEMS_LIST_SCREEN, "MCPTTSystemsGridViewModel", objArray2);
+              Logger.Error(Logger.ScreenType.SYSTEMS_LIST_SCREEN, "MCPTTSystemsGridViewModel", "AddMCPTTSystem()", ex.Message, ex.StackTrace);
               throw;
           }
 
@@ -160,11 +156,7 @@ namespace RPM2_ViewModel
             }
             catch (Exception e)
             {
-                object[] objArray1 = new object[3];
-                objArray1[0] = "HyperLinkClick(Object^ clicked)";
-                objArray1[1] = e.Message;
-                objArray1[2] = e.StackTrace;
-                RPM2_Utilities.Logger.Error(RPM2_Utilities.Logger.ScreenType.SYSTEMS_LIST_SCREEN, "MCPTTSystemsGridViewModel", objArray1);
+                RPM2_Utilities.Logger.Error(RPM2_Utilities.Logger.ScreenType.SYSTEMS_LIST_SCREEN, "MCPTTSystemsGridViewModel", "HyperLinkClick(Object^ clicked)", e.Message, e.StackTrace);
                 throw;
             }
         }
@@ -304,11 +296,7 @@ namespace RPM2_ViewModel
             }
             catch (Exception e)
             {
-                object[] objArray1 = new object[3];
-                objArray1[0] = "CompleteImport()";
-                objArray1[1] = e.Message;
-                objArray1[2] = e.StackTrace;
-                RPM2_Utilities.Logger.Error(RPM2_Utilities.Logger.ScreenType.SYSTEMS_LIST_SCREEN, "MCPTTSystemsGridViewModel", objArray1);
+                RPM2_Utilities.Logger.Error(RPM2_Utilities.Logger.ScreenType.SYSTEMS_LIST_SCREEN, "MCPTTSystemsGridViewModel", "CompleteImport()", e.Message, e.StackTrace);
                 throw;
             }
         }
@@ -348,11 +336,7 @@ namespace RPM2_ViewModel
             }
             catch (Exception e)
             {
-                object[] objArray1 = new object[3];
-                objArray1[0] = "DeleteSystems()";
-                objArray1[1] = e.Message;
-                objArray1[2] = e.StackTrace;
-                RPM2_Utilities.Logger.Error(RPM2_Utilities.Logger.ScreenType.SYSTEMS_LIST_SCREEN, "MCPTTSystemsGridViewModel", objArray1);
+                RPM2_Utilities.Logger.Error(RPM2_Utilities.Logger.ScreenType.SYSTEMS_LIST_SCREEN, "MCPTTSystemsGridViewModel", "DeleteSystems()", e.Message, e.StackTrace);
                 throw;
             }
         }
@@ -630,11 +614,7 @@ namespace RPM2_ViewModel
             if (value.IsFaulted)
             {
                 var baseException = value.Exception.GetBaseException();
-                object[] objArray1 = new object[3];
-                objArray1[0] = "AsyncDuplicateSets()";
-                objArray1[1] = baseException.Message;
-                objArray1[2] = baseException.StackTrace;
-                RPM2_Utilities.Logger.Error(RPM2_Utilities.Logger.ScreenType.SYSTEMS_LIST_SCREEN, "MCPTTSystemsGridViewModel", objArray1);
+                RPM2_Utilities.Logger.Error(RPM2_Utilities.Logger.ScreenType.SYSTEMS_LIST_SCREEN, "MCPTTSystemsGridViewModel", "AsyncDuplicateSets()", baseException.Message, baseException.StackTrace);
                 RPMMessageBox.Show(baseException.Message, "Radio Personality Manager 2", MessageBoxButton.OK);
             }
 
