@@ -76,14 +76,13 @@ namespace RPM2_Utilities
         }
         public override void Unsubscribe(object subscriber)
         {
-            // While suppressed, only a cached subscription is dropped. An object subscribed
-            // earlier stays registered with the base aggregator.
+            // While suppressed, a cached subscription is dropped as well. An object subscribed
+            // earlier is removed from the base aggregator either way.
             if (SuppressRaisingEvents)
             {
                 _dictSubcribers.Remove(subscriber);
             }
-            else
-                base.Unsubscribe(subscriber);
+            base.Unsubscribe(subscriber);
         }
 
         private void SubscribeEventsFromCachedObjects()

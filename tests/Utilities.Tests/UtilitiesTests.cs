@@ -47,6 +47,19 @@ namespace Utilities.Tests
         }
 
         [TestMethod]
+        public void SuppressedAggregator_UnsubscribeOfAnEarlierSubscriber_Holds()
+        {
+            var hub = new RPMEventAggregator();
+            var listener = new Listener();
+            hub.Subscribe(listener);
+            hub.SuppressRaisingEvents = true;
+            hub.Unsubscribe(listener);
+            hub.SuppressRaisingEvents = false;
+            hub.Publish(new Note { Text = "after" });
+            Assert.IsNull(listener.Last);
+        }
+
+        [TestMethod]
         public void ScreenCaptions_MatchTheirScreens()
         {
             Assert.AreEqual("NetworkConfiguration", CommonFunctionalities.GetDescriptionFromEnumValue(ViewModelEnum.NetworkConfiguration));
