@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Text;
 using Caliburn.Micro;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using RPM2_Utilities;
 using RPM2_Utilities.CsvHelper;
+using TorteMex.TALMENEX.RPM.XG100P.RadioComms;
 
 namespace Utilities.Tests
 {
@@ -111,6 +113,31 @@ namespace Utilities.Tests
                 Assert.AreEqual(text, CommonFunctionalities.ReadGZipFile(path));
             }
             finally { File.Delete(path); }
+        }
+
+        [TestMethod]
+        public void GZipController_UtilityFailures_ThrowTheirOwnExceptions()
+        {
+            string utility = GZipController.AssemblyFileName;
+            string script = Path.GetTempFileName();
+            try
+            {
+                GZipController.AssemblyFileName = "absent-gzip-utility.exe";
+                var missing = Assert.ThrowsException<FileNotFoundException>(() => GZipController.GZipFile(CompressionMode.Compress, "in.xml", "out.gz"));
+                Assert.AreEqual("Unable to find gzip: absent-gzip-utility.exe", missing.Message);
+
+                // A utility that exits with 3 (source file not found); an absolute name is used as it is.
+                File.WriteAllText(script, "#!/bin/sh\nexit 3\n");
+                System.Diagnostics.Process.Start("chmod", "+x " + script).WaitForExit();
+                GZipController.AssemblyFileName = script;
+                var notFound = Assert.ThrowsException<SourceFileNotFoundException>(() => GZipController.GZipFile(CompressionMode.Compress, "in.xml", "out.gz"));
+                Assert.AreEqual("in.xml", notFound.FilePath);
+            }
+            finally
+            {
+                GZipController.AssemblyFileName = utility;
+                File.Delete(script);
+            }
         }
 
         [TestMethod]

@@ -27,7 +27,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
         private static string s_assemblyFileName = "fc.exe";
 
         // The ResourceManager.
-        private static ResourceManager s_resourceManager = null;
+        private static ResourceManager s_resourceManager = RPM2_Utilities.Properties.Resources.ResourceManager;
 
         /// <summary>
         /// Gets the ResourceManager associated with this class.
