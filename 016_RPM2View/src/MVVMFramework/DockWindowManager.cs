@@ -432,16 +432,15 @@ namespace RPM2_View.MVVMFramework
                 host.LayoutUpdated += host_LayoutUpdated;//sender === host
             }
 
-            // Attached on every call, so each document window adds another handler to the same
-            // host.
-            host.PreviewMouseDown += host_PreviewMouseDown;
-            // Only reached if there is no DocumentContentHost; the earlier PreviewMouseDown line
-            // already needs a non-null host.
+            // Only reached if there is no DocumentContentHost.
             if(host == null)
             {
                 host = XamDockManagerHelper.FindTabGroupPane(
                     GetDockingManager());
             }
+            // Attached on every call, so each document window adds another handler to the same
+            // host.
+            host.PreviewMouseDown += host_PreviewMouseDown;
             host.Items.Add(pane);
 
 
