@@ -110,10 +110,29 @@ namespace RPM2_View.CustomControl
             IsGridParent = true;
             BtnSave.Visibility = Visibility.Collapsed;
             SetScreenSizeToRPMDataGrid();
-            SystemEvents.DisplaySettingsChanged += (a, d) =>
-            {
-                SetScreenSizeToRPMDataGrid();
-            };
+            this.Loaded += RPMDataGrid_Loaded;
+            this.Unloaded += RPMDataGrid_Unloaded;
+        }
+
+        /// <summary>
+        /// The static display-settings event is held only while the grid is loaded, so a closed
+        /// grid can be freed; a change missed while unloaded is taken up again on load.
+        /// </summary>
+        private void RPMDataGrid_Loaded(object sender, RoutedEventArgs e)
+        {
+            SystemEvents.DisplaySettingsChanged -= SystemEvents_DisplaySettingsChanged;
+            SystemEvents.DisplaySettingsChanged += SystemEvents_DisplaySettingsChanged;
+            SetScreenSizeToRPMDataGrid();
+        }
+
+        private void RPMDataGrid_Unloaded(object sender, RoutedEventArgs e)
+        {
+            SystemEvents.DisplaySettingsChanged -= SystemEvents_DisplaySettingsChanged;
+        }
+
+        private void SystemEvents_DisplaySettingsChanged(object sender, EventArgs e)
+        {
+            SetScreenSizeToRPMDataGrid();
         }
 
         private void XamDataGrid1_PreviewMouseUp(object sender, MouseButtonEventArgs e)
