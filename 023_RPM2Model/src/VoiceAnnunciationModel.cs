@@ -86,9 +86,8 @@ namespace RPM2_Model
         {
             base.AssignReferenceOnID();
 
-            // Reads the field directly rather than the lazy property. The list must therefore
-            // already exist, for example from deserialisation, or this loop throws.
-            foreach (ChildDataElementModel vaDataElements in _vATogglingEventsList)
+            // Reads the lazy property, so a list never assigned is created empty.
+            foreach (ChildDataElementModel vaDataElements in VATogglingEventsList)
             {
                 vaDataElements.CurrentPersonalityModel = CurrentPersonalityModel;
                 vaDataElements.ParentModel = this;
@@ -509,9 +508,7 @@ namespace RPM2_Model
         public override void RunBusinessRule()
         {
             base.RunBusinessRule();
-            // Reads the field directly; it is null unless the list was assigned or read through
-            // the property beforehand.
-            foreach (ChildDataElementModel vaDataElement in _vATogglingEventsList)
+            foreach (ChildDataElementModel vaDataElement in VATogglingEventsList)
             {
                 vaDataElement.RunBusinessRule();
             }

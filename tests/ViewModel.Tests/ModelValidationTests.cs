@@ -107,5 +107,15 @@ namespace ViewModel.Tests
             Assert.AreEqual("CONTINUOUS", profile.FBT);
             Assert.AreEqual(string.Empty, ((System.ComponentModel.IDataErrorInfo)profile)["FBT"]);
         }
+
+        /// <summary>A voice annunciation model loaded without a toggling list is wired up and validated.</summary>
+        [TestMethod]
+        public void VoiceAnnunciationWithoutTogglingListIsWiredUpAndValidated()
+        {
+            var voiceAnnunciation = new VoiceAnnunciationModel { CurrentPersonalityModel = Personality() };
+            voiceAnnunciation.AssignReferenceOnID();
+            voiceAnnunciation.RunBusinessRule();
+            Assert.AreEqual(0, voiceAnnunciation.VATogglingEventsList.Count);
+        }
     }
 }
