@@ -406,13 +406,13 @@ namespace RPM2_ViewModel
                         {
                             extSpkrOpts = Module1.ConstructExtSpkrOpts(unchecked((CExtSpkrOpts*)(nint)Module1.NewObject(16u)));
                         }
-                        // Enable, output and polarity are written only when the speaker is
-                        // enabled. When it is disabled, the block keeps whatever values it already
-                        // held, including a stale enable byte. The block is still stored by the
-                        // call below either way.
+                        // The enable byte is always written, so a speaker turned off is stored
+                        // off. Output and polarity are written only when the speaker is enabled;
+                        // when it is disabled, the block keeps the values it already held for
+                        // them. The block is still stored by the call below either way.
+                        extSpkrOpts->ExternalSpeaker = (byte)(externalspeakeroptions.ExternalSpeaker ? 1 : 0);
                         if (externalspeakeroptions.ExternalSpeaker == true)
                         {
-                            extSpkrOpts->ExternalSpeaker = (byte)(externalspeakeroptions.ExternalSpeaker ? 1 : 0);
                             extSpkrOpts->ExtOutput = externalspeakeroptions.ExtOutput;
                             // This matches the read side: active low is stored as 0 and anything
                             // else as 1. Because the inversion is symmetric, a value read and
@@ -438,12 +438,12 @@ namespace RPM2_ViewModel
                         {
                             pubAddOpts = Module1.ConstructPubAddOpts(unchecked((CPubAddOpts*)(nint)Module1.NewObject(12u)));
                         }
-                        // As with the external speaker, public address fields are written only
-                        // when the feature is enabled. Otherwise the block is stored with its
-                        // existing contents.
+                        // As with the external speaker, the enable byte is always written and the
+                        // other public address fields only when the feature is enabled. Otherwise
+                        // the block keeps their existing contents.
+                        pubAddOpts->PublicAddress = (byte)(externalspeakeroptions.PublicAddress ? 1 : 0);
                         if (externalspeakeroptions.PublicAddress == true)
                         {
-                            pubAddOpts->PublicAddress = (byte)(externalspeakeroptions.PublicAddress ? 1 : 0);
                             pubAddOpts->PubOutput = externalspeakeroptions.PubOutput;
                             // Active low is written as PubActiveHigh = 0, so the view's low flag
                             // and the stored high field are inverses.
