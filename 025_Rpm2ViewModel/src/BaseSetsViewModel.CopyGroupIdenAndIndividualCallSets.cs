@@ -23,11 +23,10 @@ namespace RPM2_ViewModel
                 set.SystemIDHexBase = copy.SystemIDHexBase;
                 set.IsConvEmerHomeSys = copy.IsConvEmerHomeSys; 
 
-                // Each group's model is removed from the personality before its wrapper is
-                // disposed, so the personality does not keep a model whose view object is gone.
+                // Only the wrappers are disposed; the group models stay in the set, so the merge
+                // below matches them by Order and keeps their record IDs.
                 foreach (P25Group p25group in set.P25Groups)
                 {
-                    CurrentPersonalityModel.RemoveChannel<RPM2_Model.P25GroupModel>(set.CurrentP25GroupSetModel, p25group.CurrentP25GroupModel);
                     IDisposable disposableGroup = p25group;
                     if (disposableGroup != null)
                     {

@@ -188,6 +188,33 @@ namespace ViewModel.Tests
             Assert.IsNull(idenSet.AddData());
         }
 
+        /// <summary>
+        /// A P25 group set refreshed from its global copy keeps its own group, with the copy's
+        /// values and its own record ID.
+        /// </summary>
+        [TestMethod]
+        public void RefreshedP25GroupSetKeepsItsGroupsAndTheirIds()
+        {
+            var personality = Personality();
+            personality.PersonalitySynopsisModel = new PersonalitySynopsisViewModel { ActiveRadioTypeBandSplit = new RadioBandSplitDefinitionViewModel { RadioID = (int)Radios.ID_XL200_Radio } };
+            personality.PersonalityEventAggregator = new RPMEventAggregator();
+            P25GroupSet Set(string longName, int refId)
+            {
+                var model = new P25GroupSetModel { CurrentPersonalityModel = personality };
+                var group = new P25GroupModel { CurrentPersonalityModel = personality, ParentModel = model, Order = "1", RefID = refId, LongName = longName };
+                model.ListOfChannelOrGroup.Add(group);
+                var groupSet = new P25GroupSet(model);
+                groupSet.P25Groups.Add(new P25Group(group));
+                return groupSet;
+            }
+            var set = Set("NORTH", 11);
+            var kept = (P25GroupModel)set.CurrentP25GroupSetModel.ListOfChannelOrGroup[0];
+            new BaseSetsViewModel(personality, null).CopyP25GroupSet(set, Set("SOUTH", 22), System.IO.Path.GetTempPath());
+            CollectionAssert.AreEqual(new[] { kept }, set.CurrentP25GroupSetModel.ListOfChannelOrGroup);
+            Assert.AreEqual(11, kept.RefID);
+            Assert.AreEqual("SOUTH", kept.LongName);
+        }
+
         /// <summary>A folder on a network share keeps its leading double backslash.</summary>
         [TestMethod]
         public void NetworkShareFolderKeepsItsPrefix()
