@@ -2255,9 +2255,8 @@ namespace RPM2_ViewModel
         }
 
         /// <summary>
-        /// Walks the array until a match is found. The loop test compares the advancing pointer
-        /// with null, so it does not stop at the end of the array; a value that is absent keeps
-        /// reading past the buffer. Returns -1 only when the pointer passed in is null.
+        /// Walks the array until a match is found or the next entry is the 0 that ends the array.
+        /// Returns -1 when the value is absent or the pointer passed in is null.
         /// </summary>
         public unsafe int FindUintArrayIndex(UInt32* pArray, UInt32 val)
         {
@@ -2274,7 +2273,7 @@ namespace RPM2_ViewModel
                         return i;
 
                     i++;
-                } while (pArray != null);
+                } while (*pArray != 0);
             }//End If
             return -1;
         }

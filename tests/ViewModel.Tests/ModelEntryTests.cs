@@ -215,6 +215,16 @@ namespace ViewModel.Tests
             Assert.AreEqual("SOUTH", kept.LongName);
         }
 
+        /// <summary>A value missing from a system's 0-ended array is not found; nothing past the 0 is read.</summary>
+        [TestMethod]
+        public unsafe void ValueMissingFromAZeroEndedArrayIsNotFound()
+        {
+            var system = new BaseSystem(new TrunkSystemModel { CurrentPersonalityModel = Personality() });
+            uint* values = stackalloc uint[] { 5, 7, 0, 9 };
+            Assert.AreEqual(1, system.FindUintArrayIndex(values, 7));
+            Assert.AreEqual(-1, system.FindUintArrayIndex(values, 9));
+        }
+
         /// <summary>A folder on a network share keeps its leading double backslash.</summary>
         [TestMethod]
         public void NetworkShareFolderKeepsItsPrefix()
