@@ -761,7 +761,10 @@ namespace RPM2_ViewModel
 							// The copying runs on a worker thread. AsyncDuplicateEnd is queued on
 							// the UI synchronization context and runs only if that work completes
 							// without faulting.
-							System.Threading.Tasks.Task.Factory.StartNew(new Func<String>(this.AsyncDuplicateAliasItems)).// To Start Heavy duty processes in Background.
+							// The selection is copied here, on the UI thread, so the worker does not
+							// enumerate the collection that the view changes.
+							List<object> selectedAliases = System.Linq.Enumerable.ToList(this._selectedAliasCollection);
+							System.Threading.Tasks.Task.Factory.StartNew(new Func<String>(() => this.AsyncDuplicateAliasItems(selectedAliases))).// To Start Heavy duty processes in Background.
 								ContinueWith(new Action<System.Threading.Tasks.Task<String>>(this.AsyncDuplicateEnd), cancelSource,
 								 System.Threading.Tasks.TaskContinuationOptions.OnlyOnRanToCompletion,
 								 System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());//To End Heavy duty process by setting the values in the UI thread.
@@ -891,15 +894,15 @@ namespace RPM2_ViewModel
 		/// <summary>
 		/// Start Heavy duty Background process
 		/// </summary>
-		String AsyncDuplicateAliasItems()
+		String AsyncDuplicateAliasItems(List<object> selectedAliases)
 		{
 			UserAlias newAlias = null;
 			Exception exception = null;
 			try
 			{
-				// ToList takes a snapshot of the selection, so later changes to the collection do
-				// not disrupt this loop.
-				foreach (UserAlias obj in System.Linq.Enumerable.ToList(this._selectedAliasCollection))
+				// The selection was copied before the task started, so changes to the collection
+				// on the UI thread do not disrupt this loop.
+				foreach (UserAlias obj in selectedAliases)
 				{
 					if (_aliasCollection.Count < CommonFunctionalities.MaxUserAliasCount)
 					{
