@@ -320,6 +320,8 @@ namespace RPM2_ViewModel
                 _enableMandown = copyP25ConvChannel._enableMandown;
                 _allowTalkaround = copyP25ConvChannel._allowTalkaround;
                 _txBusyOverride = copyP25ConvChannel._txBusyOverride;
+                _currentP25ConvChannelModel = copyP25ConvChannel._currentP25ConvChannelModel;
+                _baseSetsViewmodel = copyP25ConvChannel._baseSetsViewmodel;
                 #endregion
                 // Order matters here. The defaults must be set first so that the copied additional
                 // error string below is not overwritten. The errors are then moved from the source

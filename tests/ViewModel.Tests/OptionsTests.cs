@@ -164,6 +164,36 @@ namespace ViewModel.Tests
             }
         }
 
+        /// <summary>
+        /// A P25 conventional channel copied with its copy constructor keeps the source's model and set
+        /// page, as a conventional channel's copy does.
+        /// </summary>
+        [TestMethod]
+        public void CopiedP25ConvChannelKeepsItsModel()
+        {
+            var personality = Personality();
+            PersonalityDistributor._currentPersModel = personality;
+            var screen = (PersonalityViewModel)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(PersonalityViewModel));
+            screen._eventAggregator = new RPMEventAggregator();
+            screen._errHandle = new HandleErrorsPanelList();
+            screen.perSynop = new PersonalitySynopsisViewModel();
+            PersonalityDistributor._currentPersViewModel = screen;
+            try
+            {
+                var channel = new P25ConvChannelViewModel(new P25ConvChannelModel { CurrentPersonalityModel = personality, Order = "0001" });
+                channel.BaseSet = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(BaseSetsViewModel));
+                channel._nameHolder = new NameHolder();
+                var copy = new P25ConvChannelViewModel(channel, new NameHolder());
+                Assert.AreSame(channel.BaseSet, copy.BaseSet);
+                Assert.AreEqual("0001", copy.Order);
+            }
+            finally
+            {
+                PersonalityDistributor._currentPersModel = null;
+                PersonalityDistributor._currentPersViewModel = null;
+            }
+        }
+
         /// <summary>A system removed from the personality is no longer the system of a zone knob.</summary>
         [TestMethod]
         public void ZoneKnobDropsASystemRemovedFromThePersonality()
