@@ -132,6 +132,7 @@ namespace RPM2_ViewModel
                 // The event aggregator comes from the current personality view model, so a
                 // personality view model must exist before any zone is copied.
                 _eventAggregator = PersonalityDistributor._currentPersViewModel._eventAggregator;
+                _currentZoneModel = copy._currentZoneModel;
                 _order = copy._order;
                 _name = setname;
                 _inComplete = copy._inComplete;

@@ -165,11 +165,11 @@ namespace ViewModel.Tests
         }
 
         /// <summary>
-        /// A P25 conventional channel copied with its copy constructor keeps the source's model and set
-        /// page, as a conventional channel's copy does.
+        /// A zone and a P25 conventional channel copied with their copy constructors keep the source's
+        /// model, and the channel its set page, as a conventional channel's copy does.
         /// </summary>
         [TestMethod]
-        public void CopiedP25ConvChannelKeepsItsModel()
+        public void CopiedZoneAndP25ConvChannelKeepTheirModel()
         {
             var personality = Personality();
             PersonalityDistributor._currentPersModel = personality;
@@ -180,6 +180,9 @@ namespace ViewModel.Tests
             PersonalityDistributor._currentPersViewModel = screen;
             try
             {
+                var zone = new Zone(new ZoneModel { CurrentPersonalityModel = personality, Name = "EAST" });
+                Assert.AreEqual("EAST", new Zone(zone, "WEST").Name);
+
                 var channel = new P25ConvChannelViewModel(new P25ConvChannelModel { CurrentPersonalityModel = personality, Order = "0001" });
                 channel.BaseSet = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(BaseSetsViewModel));
                 channel._nameHolder = new NameHolder();
