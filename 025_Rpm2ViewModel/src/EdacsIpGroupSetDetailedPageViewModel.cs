@@ -152,11 +152,11 @@ namespace RPM2_ViewModel
                 
                 EdacsIpGroupSetModel v = message.EdacsIpGroupSet as EdacsIpGroupSetModel;
 
-                // A rebuild happens only when there is no data, no model, or a different model.
-                // For the same model, the existing group view models and their state are kept.
-                if (EdacsIpGroupSetData == null ||
-                    v == null ||
-                    !v.Equals(EdacsIpGroupSetData.CurrentIPEdacsGroupSetModel))
+                // A rebuild happens only when a model came with the message and either there is
+                // no data or the model is a different one. For the same model, the existing group
+                // view models and their state are kept.
+                if (v != null && (EdacsIpGroupSetData == null ||
+                    !v.Equals(EdacsIpGroupSetData.CurrentIPEdacsGroupSetModel)))
                 {
                     // Both flags stay true for the whole rebuild so that every assignment below
                     // uses the rebuild notification path.
@@ -218,7 +218,8 @@ namespace RPM2_ViewModel
                 }
                 // Runs on both paths, so the set's flag is false whether or not a rebuild
                 // happened.
-                EdacsIpGroupSetData._validationflag = false;
+                if (EdacsIpGroupSetData != null)
+                    EdacsIpGroupSetData._validationflag = false;
                 const string methodName2 = "Handle(EdacsIpGroupSet^ message)";
                 Logger.TraceEnterMethod(Logger.ScreenType.TreeView, nameof( EdacsIpGroupSetDetailedPageViewModel), methodName2);
             }

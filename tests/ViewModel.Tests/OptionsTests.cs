@@ -197,6 +197,21 @@ namespace ViewModel.Tests
             }
         }
 
+        /// <summary>An EDACS IP group set page given a link without a set keeps the set it shows.</summary>
+        [TestMethod]
+        public void EdacsIpGroupSetPageKeepsItsSetOnALinkWithoutOne()
+        {
+            var personality = Personality();
+            var page = new EdacsIpGroupSetDetailedPageViewModel(personality, null);
+            page.Handle(new EdacsIpGroupSetHyperlinkEA(null));
+            Assert.IsNull(page.EdacsIpGroupSetData);
+
+            var set = new EdacsIpGroupSet(new EdacsIpGroupSetModel { CurrentPersonalityModel = personality });
+            page.EdacsIpGroupSetData = set;
+            page.Handle(new EdacsIpGroupSetHyperlinkEA(null));
+            Assert.AreSame(set, page.EdacsIpGroupSetData);
+        }
+
         /// <summary>A system removed from the personality is no longer the system of a zone knob.</summary>
         [TestMethod]
         public void ZoneKnobDropsASystemRemovedFromThePersonality()
