@@ -189,6 +189,14 @@ namespace RPM2_ViewModel
             Logger.TraceEnterMethod(Logger.ScreenType.ViewModel, "EdacsIpGroupSet", new object[] { "~EdacsIpGroupSet()" });
 
             UnSubscribeEvents();
+            foreach (object item in _edacsIpGroups)
+            {
+                IDisposable value = item as IDisposable;
+                if (value != null)
+                {
+                    value.Dispose();
+                }
+            }
 
             Logger.TraceExitMethod(Logger.ScreenType.ViewModel, "EdacsIpGroupSet", new object[] { "~EdacsIpGroupSet()" });
         }
@@ -859,16 +867,8 @@ namespace RPM2_ViewModel
         public void UnSubscribeEvents()
         {
             IsErrorCountChanged -= new System.EventHandler(this.ErrCountChanged);
-            // The child groups are disposed here because this path is reached from Dispose through
-            // ReleaseResources.
-            foreach (object item in _edacsIpGroups)
-            {
-                IDisposable value = item as IDisposable;
-                if (value != null)
-                {
-                    value.Dispose();
-                }
-            }
+            // The child groups are not disposed here. RunBusinessRule calls this and then reuses
+            // the same groups after SubscribeEvents; ReleaseResources disposes them.
             _edacsIpGroups.CollectionChanged -= new NotifyCollectionChangedEventHandler(this.SetsCollection_Changed);
             _eventAggregator.Unsubscribe(this);
         }
