@@ -179,6 +179,14 @@ namespace RPM2_ViewModel
             Logger.TraceEnterMethod(Logger.ScreenType.ViewModel, "EDACSGroupSet", new object[] { "~EDACSGroupSet()" });
 
             UnSubscribeEvents();
+            foreach (object item in _edacsGroups)
+            {
+                IDisposable value = item as IDisposable;
+                if (value != null)
+                {
+                    value.Dispose();
+                }
+            }
 
             Logger.TraceExitMethod(Logger.ScreenType.ViewModel, "EDACSGroupSet", new object[] { "~EDACSGroupSet()" });
         }
@@ -789,14 +797,8 @@ namespace RPM2_ViewModel
         public void UnSubscribeEvents()
         {
             IsErrorCountChanged -= new System.EventHandler(this.ErrCountChanged);
-            foreach (object item in _edacsGroups)
-            {
-                IDisposable value = item as IDisposable;
-                if (value != null)
-                {
-                    value.Dispose();
-                }
-            }
+            // The child groups are not disposed here. RunBusinessRule calls this and then reuses
+            // the same groups after SubscribeEvents; ReleaseResources disposes them.
             _edacsGroups.CollectionChanged -= new NotifyCollectionChangedEventHandler(this.SetsCollection_Changed);
             _eventAggregator.Unsubscribe(this);
         }
