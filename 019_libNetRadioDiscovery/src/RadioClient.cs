@@ -1013,12 +1013,12 @@ namespace libNetRadioDiscovery
                                     12);
 						        // Payload length is little-endian in header bytes 6 and 7.
 						        payloadLength = GetXGRPayloadLength(ref headerData);
-						        // If the full header + payload is in state.payload then process
-						        // it.  If it is not, do nothing, and requests that even more data
-						        // be read in.
+						        // If the full header + payload, with its pad byte and checksum, is in
+						        // state.payload then process it.  If it is not, do nothing, and
+						        // requests that even more data be read in.
 						        
 						        if ((state.offsetToReadInMoreData >= MAX_CNTRL_SERVER_HEADER_SIZE + 12) &&
-						            ((MAX_CNTRL_SERVER_HEADER_SIZE + 12 + payloadLength) <= state.offsetToReadInMoreData)) {
+						            ((MAX_CNTRL_SERVER_HEADER_SIZE + 12 + payloadLength + payloadLength%2 + ((payloadLength > 0) ? 2 : 0)) <= state.offsetToReadInMoreData)) {
 						            // An application frame is a 5-byte control header, a 12-byte
 						            // header and the payload, plus a 2-byte checksum when the
 						            // payload is non-empty. For a 7-byte payload that is 5 + 12 +
@@ -1042,8 +1042,8 @@ namespace libNetRadioDiscovery
 							            messageSize++;
 		                            }
 		                            
-		                            // If the pad byte has not arrived yet, consume only what is
-		                            // buffered, so the unconsumed count never goes negative.
+		                            // The size check above already waits for the pad byte; this
+		                            // only keeps the unconsumed count from going negative.
 		                            if (messageSize > state.offsetToReadInMoreData)
 		                            {
 		                                messageSize = state.offsetToReadInMoreData;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -20,7 +21,7 @@ namespace NetRadio.Tests
         {
             public readonly TcpListener Listener = new TcpListener(IPAddress.Loopback, 0);
 
-            public FakeRadio(Func<ushort, byte[], byte[][]> reply)
+            public FakeRadio(Func<ushort, byte[], IEnumerable<byte[]>> reply)
             {
                 Listener.Start();
                 Task.Run(() =>
@@ -124,6 +125,32 @@ namespace NetRadio.Tests
                 Assert.IsTrue(c.SendAsciiCommand(ref cmd));
                 Assert.IsTrue(got.TryTake(out string a, 10000));
                 Assert.IsTrue(got.TryTake(out string b, 10000));
+                CollectionAssert.AreEquivalent(new[] { "0:ack", "0:ver" }, new[] { a, b });
+                c.StopRadioClientSession();
+            });
+        }
+
+        /// <summary>The frame without its checksum, then, after a pause, the checksum with the frames that follow.</summary>
+        static IEnumerable<byte[]> ChecksumLater(byte[] frame, params byte[][] next)
+        {
+            yield return frame.Take(frame.Length - 2).ToArray();
+            Thread.Sleep(300);
+            yield return frame.Skip(frame.Length - 2).Concat(next.SelectMany(f => f)).ToArray();
+        }
+
+        [TestMethod]
+        public void SendAsciiCommand_ChecksumInALaterSegment_LaterFramesStillArrive()
+        {
+            Bounded(() =>
+            {
+                // The output frame's checksum comes in the same segment as the acknowledgement.
+                RadioClient c = StartSession(new FakeRadio((t, p) =>
+                    t == 0xF1 ? ChecksumLater(Frame(0xA001, p), Frame(0xFF0E)) : new byte[0][]));
+                BlockingCollection<string> got = AsciiOutput(c);
+                string cmd = "ver";
+                Assert.IsTrue(c.SendAsciiCommand(ref cmd));
+                Assert.IsTrue(got.TryTake(out string a, 10000));
+                Assert.IsTrue(got.TryTake(out string b, 10000), "the acknowledgement after the split frame arrives");
                 CollectionAssert.AreEquivalent(new[] { "0:ack", "0:ver" }, new[] { a, b });
                 c.StopRadioClientSession();
             });
