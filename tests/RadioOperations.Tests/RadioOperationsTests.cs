@@ -12,8 +12,8 @@ using TorteMex.TALMENEX.RPM.XG100P.RadioComms;
 namespace RadioOperations.Tests
 {
     /// <summary>
-    /// A radio on the other end of an XG link: answers the acquire (or refuses it) and each ASCII
-    /// command with the text Answer gives for it.
+    /// A radio on the other end of an XG link: answers the acquire (or refuses it), takes each
+    /// file chunk sent to it and answers each ASCII command with the text Answer gives for it.
     /// </summary>
     class TestRadio : IFillTransport
     {
@@ -31,6 +31,8 @@ namespace RadioOperations.Tests
                 reply = XGProtocol.BuildFrame(RefuseAcquire ? XGProtocol.ERR_ACQUIRE : XGProtocol.RSP_ACQUIRE, 0, null);
             else if (type == XGProtocol.MSG_RELEASE)
                 Released.Set();
+            else if (type == XGProtocol.MSG_SENDFILE)
+                reply = XGProtocol.BuildFrame(XGProtocol.RSP_SENDFILE, (ushort)(frame[8] | (frame[9] << 8)), null);
             else if (type == XGProtocol.MSG_ASCII)
             {
                 string cmd = Encoding.ASCII.GetString(frame, 14, frame[13]).Trim();
@@ -131,8 +133,7 @@ namespace RadioOperations.Tests
         public void UsbGetInfoScriptRunsToCompletionAndToFailure()
         {
             // The radio answers the three requests of the get-info script; the session then
-            // releases it. (Reporting the gathered info goes through the WPF translator, which
-            // Mono cannot load, so the run is followed at the link.)
+            // releases it and the job ends as a success.
             TestRadio radio = new TestRadio();
             radio.Answer = cmd => cmd == "VER" ? "SERIAL_NUMBER=12345;SW_BUILD=R07.01"
                 : cmd == "MISS" ? "MISSION_FILL LIST 2020-01-01 N/A FIELD.XMZ\rEND-OF-LIST"
@@ -142,14 +143,39 @@ namespace RadioOperations.Tests
             Engine(radio, log, done).GetRadioInfo();
             Assert.IsTrue(radio.Released.WaitOne(20000), "script completes and the radio is released");
             CollectionAssert.AreEqual(new[] { "VER", "MISS", "MISSION_FILL INFO ACTIVE" }, radio.Commands);
+            Assert.IsTrue(done.WaitOne(20000), "get info ends");
 
             // A radio that refuses the session ends the job as a failure.
             radio = new TestRadio { RefuseAcquire = true };
             done.Reset();
             Engine(radio, log, done).GetRadioInfo();
             Assert.IsTrue(done.WaitOne(20000), "get info fails");
-            CollectionAssert.AreEqual(new[] { ActionResult.Failure.ToString() }, log);
+            CollectionAssert.AreEqual(new[] { ActionResult.Success.ToString(), ActionResult.Failure.ToString() }, log);
             Assert.AreEqual(0, radio.Commands.Count);
+        }
+
+        [TestMethod]
+        public void UsbSendOfTwoPlansSendsAndInstallsEach()
+        {
+            // Each plan is sent, installed and the list read, then the next plan follows.
+            Translator.Translate = new ResxTranslationProvider();
+            foreach (string kind in new[] { "xmz" })
+            {
+                TestRadio radio = new TestRadio();
+                radio.Answer = cmd => cmd.StartsWith("Install ") ? "* INSTALLSTATUS: FILL INSTALL COMPLETE: " + cmd.Substring(8, 5)
+                    : cmd == "MISS" ? "MISSION_FILL LIST 01/01/2020 10:00:00 A.M. ALPHA.XMZ\r\n\r\r\nEND-OF-LIST" : null;
+                List<string> log = new List<string>();
+                ManualResetEvent done = new ManualResetEvent(false);
+                MissionPlanProgramInfo[] plans = { new MissionPlanProgramInfo(new System.Xml.XmlDocument { InnerXml = "<Plan/>" }, "ALPHA", false),
+                    new MissionPlanProgramInfo(new System.Xml.XmlDocument { InnerXml = "<Plan/>" }, "BRAVO", false) };
+                XGProgrammingEngine engine = Engine(radio, log, done);
+                // With no programmer the engine claims no USB port and acts on the test radio; its
+                // own serial keeps its temp folder apart from the other runs' cleanup.
+                engine.XGConnection = new USBConnection { RadioSerialNumber = "USB-" + kind, Programmer = null, MissionPlanList = new List<string>() };
+                engine.SendFiles(plans, kind == "xml");
+                Assert.IsTrue(done.WaitOne(20000), kind + " send ends");
+                CollectionAssert.AreEqual(new[] { "Install ALPHA." + kind + ".sha1", "MISS", "Install BRAVO." + kind + ".sha1", "MISS" }, radio.Commands, kind + ": " + string.Join(", ", radio.Commands));
+            }
         }
     }
 }

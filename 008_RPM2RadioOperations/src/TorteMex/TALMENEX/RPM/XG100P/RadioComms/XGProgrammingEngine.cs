@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Resources;
 using System.Security.Cryptography;
 using System.Text;
@@ -1250,15 +1251,17 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
 
                     m_currentScript.AddRequest(getPersonalityReq);
 
-                    // The user profile queries are appended only when a plan was reactivated and a
-                    // profile is active. Otherwise the personality request ends the script and
-                    // UserProfileRequestGetID is set to -1, so later lookups do not use a stale
-                    // ID.
-                    if (hasActiveUserProfile && !string.IsNullOrWhiteSpace(ActiveUserProfile))
+                    // A plan that is not the last leaves its list response naming the next plan's
+                    // first request. After the last plan, the user profile queries are appended
+                    // only when a plan was reactivated and a profile is active. Otherwise the
+                    // personality request ends the script and UserProfileRequestGetID is set to -1,
+                    // so later lookups do not use a stale ID.
+                    bool isLastPlan = m_missionPlan == m_missionPlans.Last();
+                    if (isLastPlan && hasActiveUserProfile && !string.IsNullOrWhiteSpace(ActiveUserProfile))
                     {
                         GenerateUPGetInfoCommand(requestID);
                     }
-                    else
+                    else if (isLastPlan)
                     {
                         // RequestID -1 on a response marks it as the last step of the script.
                         personalityListReq.RequestID = -1;
