@@ -157,9 +157,10 @@ namespace RadioOperations.Tests
         [TestMethod]
         public void UsbSendOfTwoPlansSendsAndInstallsEach()
         {
-            // Each plan is sent, installed and the list read, then the next plan follows.
+            // Portable and mobile alike: each plan is sent, installed and the list read, then the
+            // next plan follows.
             Translator.Translate = new ResxTranslationProvider();
-            foreach (string kind in new[] { "xmz" })
+            foreach (string kind in new[] { "xmz", "xml" })
             {
                 TestRadio radio = new TestRadio();
                 radio.Answer = cmd => cmd.StartsWith("Install ") ? "* INSTALLSTATUS: FILL INSTALL COMPLETE: " + cmd.Substring(8, 5)

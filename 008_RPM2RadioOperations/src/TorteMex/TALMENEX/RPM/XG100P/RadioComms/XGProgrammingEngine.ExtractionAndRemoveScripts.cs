@@ -205,11 +205,11 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                     getPersoanlityListRequestResponse = new RequestResponse(requestID, "END-OF-LIST", ResponseType.Success, RPM2_Utilities.Translator.Translate.Translate("GetpersonalitySuccessRadioResponseText").ToString());
                     getPersonalityListRequest.AddResponse(getPersoanlityListRequestResponse);
                     m_currentScript.AddRequest(getPersonalityListRequest);
-                    // The list request is the last step for this plan, so pointing its success
-                    // response at -1 makes a successful list read end the script. Only the
-                    // response from the last plan in the loop is left set to -1 once the loop
-                    // ends.
-                    getPersoanlityListRequestResponse.RequestID = -1; //Default to the end of the script
+                    // The list request is the last step for this plan. For the last plan, pointing
+                    // its success response at -1 makes a successful list read end the script; an
+                    // earlier plan's response keeps naming the next plan's send request.
+                    if (program == m_missionPlans.Last())
+                        getPersoanlityListRequestResponse.RequestID = -1; //Default to the end of the script
                 }
                 catch (Exception ex)
                 {
