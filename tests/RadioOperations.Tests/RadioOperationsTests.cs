@@ -158,7 +158,7 @@ namespace RadioOperations.Tests
         public void UsbSendOfTwoPlansSendsAndInstallsEach()
         {
             // Portable and mobile alike: each plan is sent, installed and the list read, then the
-            // next plan follows.
+            // next plan follows; the radio's plan list comes from the last list read.
             Translator.Translate = new ResxTranslationProvider();
             foreach (string kind in new[] { "xmz", "xml" })
             {
@@ -176,6 +176,7 @@ namespace RadioOperations.Tests
                 engine.SendFiles(plans, kind == "xml");
                 Assert.IsTrue(done.WaitOne(20000), kind + " send ends");
                 CollectionAssert.AreEqual(new[] { "Install ALPHA." + kind + ".sha1", "MISS", "Install BRAVO." + kind + ".sha1", "MISS" }, radio.Commands, kind + ": " + string.Join(", ", radio.Commands));
+                CollectionAssert.AreEqual(new[] { "ALPHA" }, engine.XGConnection.MissionPlanList, kind + " plan list");
             }
         }
     }

@@ -148,9 +148,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                     //Add request to install file
                     Request installFileRequest = new Request();
                     installFileRequest.DisplayName = "Installing " + missionName;
-                    // GetPersoanlityRequestId is set to the install request's ID, not to the list
-                    // request below. In the other scripts it names the list request itself.
-                    installFileRequest.ID = GetPersoanlityRequestId = requestID++;
+                    installFileRequest.ID = requestID++;
 
                     installFileRequest.SendTimeout = this.m_configData.MobileMissionFillInstallSendTimout;
                     installFileRequest.ReceiveTimeout = this.m_configData.MobileMissionFillInstallReceiveTimeout;
@@ -195,7 +193,7 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                     //Add request to get Personality List
                     Request getPersonalityListRequest = new Request();
                     getPersonalityListRequest.DisplayName = RPM2_Utilities.Translator.Translate.Translate("PreparingPersonalitylistRadioResponseText").ToString();
-                    getPersonalityListRequest.ID = requestID++;
+                    getPersonalityListRequest.ID = GetPersoanlityRequestId = requestID++;
 
                     getPersonalityListRequest.SendTimeout = this.m_configData.PortableExtractionRequestSendTimeout;
                     getPersonalityListRequest.ReceiveTimeout = this.m_configData.PortableExtractionRequestReceiveTimeout;
