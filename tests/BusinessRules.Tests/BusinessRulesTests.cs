@@ -30,5 +30,15 @@ namespace BusinessRules.Tests
             Assert.IsTrue(rules.IsFreqIn806To870Bandsplit(815));
             Assert.AreEqual(860, rules.RxFreqCalculationFor45MHZ(815));
         }
+
+        [TestMethod]
+        public void RadioFrequency_MHzChecksKeepFractionalEdges()
+        {
+            var band = new RPM2_ModelHelper.RadioFrequency(136500000, 174500000, 136500000, 174500000);
+            Assert.IsTrue(band.IsTxFreqInRange(174.2));
+            Assert.IsFalse(band.IsTxFreqInRange(136.2));
+            Assert.IsTrue(band.IsRxFreqInRange(174.2));
+            Assert.IsFalse(band.IsRxFreqInRange(136.2));
+        }
     }
 }

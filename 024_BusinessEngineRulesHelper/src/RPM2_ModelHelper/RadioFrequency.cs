@@ -189,7 +189,7 @@ namespace RPM2_ModelHelper
         [return: MarshalAs(UnmanagedType.U1)]
         public bool IsTxFreqInRange(double freq)
         {
-            return (freq <= (m_txhigh / 1_000000) && freq >= (m_txlow / 1_000000)) ? true : false;
+            return (freq <= (m_txhigh / 1_000000.0) && freq >= (m_txlow / 1_000000.0)) ? true : false;
         }
         /// <summary>
         /// Compares directly against the stored unscaled edges, so freq must use the same units as
@@ -203,7 +203,7 @@ namespace RPM2_ModelHelper
         [return: MarshalAs(UnmanagedType.U1)]
         public bool IsRxFreqInRange(double freq)
         {
-            return (freq <= (m_rxhigh / 1_000000) && freq >= (m_rxlow / 1_000000)) ? true : false;
+            return (freq <= (m_rxhigh / 1_000000.0) && freq >= (m_rxlow / 1_000000.0)) ? true : false;
         }
         /// <summary>
         /// Compares against the stored unscaled edges, with both ends inclusive, in the same units
