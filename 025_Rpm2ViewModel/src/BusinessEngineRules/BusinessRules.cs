@@ -994,7 +994,7 @@ namespace BusinessEngineRules
                 double RxMax = 0;
                 double TxMin = 0;
 
-                if (RPM2_ViewModel.PersonalityDistributor.CurrentPersonalitySynopsisVM != null && RPM2_ViewModel.PersonalityDistributor.CurrentPersonalitySynopsisVM.AddedRadioBandSplitDefinitionForModel != null && RPM2_ViewModel.PersonalityDistributor.CurrentPersonalitySynopsisVM.AddedRadioBandSplitDefinitionForModel.EffectiveBandSplitForModel != null)
+                if (this.PersSynopsis != null && this.PersSynopsis.AddedRadioBandSplitDefinitionForModel != null && this.PersSynopsis.AddedRadioBandSplitDefinitionForModel.EffectiveBandSplitForModel != null)
                 {
                     TxMax = this.PersSynopsis.AddedRadioBandSplitDefinitionForModel.EffectiveBandSplitForModel.TxHighDbl;
                     TxMin = this.PersSynopsis.AddedRadioBandSplitDefinitionForModel.EffectiveBandSplitForModel.TxLowDbl;
