@@ -1552,7 +1552,7 @@ namespace RPM2_ViewModel
                 else
                 {
                     _validationflag = true;
-                    PriorityTalkGroup = null;
+                    SelectedPriorityTalkGroupData = null;
                     _validationflag = false;
                     return false;
                 }

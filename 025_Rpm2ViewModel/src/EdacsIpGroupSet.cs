@@ -1693,7 +1693,7 @@ namespace RPM2_ViewModel
 
                 // Priority talk is available on the global set page, or on a supported radio when
                 // PriorityCallTimeout is between 1 and 255. Otherwise this getter clears
-                // PriorityTalkGroup as a side effect.
+                // the selected priority talk group as a side effect.
                 if ((PersonalityDistributor.CurrentPersonalitySynopsisVM != null && PersonalityDistributor.CurrentPersonalitySynopsisVM.IsGlobalSetPage) || (timerOptionsModel != null && IsSupportedRadioType && (iPTt >= 1 && iPTt <= 255)))
                 {
                     return true;
@@ -1701,7 +1701,7 @@ namespace RPM2_ViewModel
                 else
                 {
                     _validationflag = true;
-                    PriorityTalkGroup = null;
+                    SelectedPriorityTalkGroupData = null;
                     _validationflag = false;
                     return false;
                 }

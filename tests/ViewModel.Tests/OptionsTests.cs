@@ -212,6 +212,21 @@ namespace ViewModel.Tests
             Assert.AreSame(set, page.EdacsIpGroupSetData);
         }
 
+        /// <summary>An EDACS or EDACS IP group set drops its priority talk group while priority talk is off (call timeout 0).</summary>
+        [TestMethod]
+        public void PriorityTalkGroupIsClearedWhilePriorityTalkIsOff()
+        {
+            var personality = Personality();
+            personality.CreateOption<TimerOptionsModel>(ViewModelEnum.TIMEOPTIONSET_VIEWMODEL).PriorityCallTimeout = "0";
+            var ipSet = new EdacsIpGroupSetModel { CurrentPersonalityModel = personality, SelectedPriorityTalkGroup = new EdacsIpGroupModel() };
+            Assert.IsFalse(new EdacsIpGroupSet(ipSet).IsPriorityTalkEnable);
+            Assert.IsNull(ipSet.SelectedPriorityTalkGroup);
+
+            var set = new EdacsGroupSetModel { CurrentPersonalityModel = personality, SelectedPriorityTalkGroup = new EdacsGroupModel() };
+            Assert.IsFalse(new EDACSGroupSet(set).IsPriorityTalkEnable);
+            Assert.IsNull(set.SelectedPriorityTalkGroup);
+        }
+
         /// <summary>A system removed from the personality is no longer the system of a zone knob.</summary>
         [TestMethod]
         public void ZoneKnobDropsASystemRemovedFromThePersonality()
