@@ -1614,17 +1614,24 @@ namespace RPM2_ViewModel
 
 		public void RunBusinessRule()
 		{
-			// The increment and decrement calls run in pairs. When both conversions succeed, each
-			// brightness value ends where it started, and every related change notification is
-			// raised along the way.
+			// The increment and decrement calls run in pairs, and only on whole-number text, as the
+			// step buttons' enable flags require, so each brightness value ends where it started and
+			// the related change notifications are raised along the way. Empty, null or fractional
+			// text is left as it is.
 			ValidateFBT();
 			ValidateFrontBrightness();
-			IncrementFrontBrightness();
-			DecrementFrontBrightness();
+			if (!string.IsNullOrEmpty(FrontBrightness) && bRule.ValidateOnlyNumerics(FrontBrightness))
+			{
+				IncrementFrontBrightness();
+				DecrementFrontBrightness();
+			}
 			ValidateTBT();
 			ValidateTopBrightness();
-			IncrementTopBrightness();
-			DecrementTopBrightness();
+			if (!string.IsNullOrEmpty(TopBrightness) && bRule.ValidateOnlyNumerics(TopBrightness))
+			{
+				IncrementTopBrightness();
+				DecrementTopBrightness();
+			}
 			ValidateAdjustBrightness();
 			ValidateAdjustContrast();
 		}

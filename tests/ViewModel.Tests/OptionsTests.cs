@@ -129,6 +129,22 @@ namespace ViewModel.Tests
             finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
         }
 
+        /// <summary>The display screen's business rules leave an empty, null or fractional stored brightness as it is.</summary>
+        [TestMethod]
+        public void DisplayBusinessRulesLeaveABrightnessThatIsNotWhole()
+        {
+            var personality = Personality();
+            var option = personality.CreateOption<DisplaySettingsOptionsModel>(ViewModelEnum.DisplaySettingsOptionsViewModel);
+            var display = new DisplaySettingsOptionsViewModel(personality, null, null);
+            foreach (string value in new[] { "", null, "4.5" })
+            {
+                option.FrontBrightness = option.TopBrightness = value;
+                display.RunBusinessRule();
+                Assert.AreEqual(value, option.FrontBrightness);
+                Assert.AreEqual(value, option.TopBrightness);
+            }
+        }
+
         /// <summary>Picking the encode type that is already selected keeps that type's tones.</summary>
         [TestMethod]
         public void ReselectingTheSameEncodeTypeKeepsItsTones()
