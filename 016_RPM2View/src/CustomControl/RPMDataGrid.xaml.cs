@@ -348,10 +348,11 @@ namespace RPM2_View.CustomControl
         /// </summary>
         public void SetMultipleSort(int sortBasedonColumnindex)
         {
+            this.xamDataGrid1.FieldLayouts[0].SortedFields.BeginUpdate();
             this.xamDataGrid1.FieldLayouts[0].SortedFields.Clear();
             this.xamDataGrid1.FieldSettings.LabelClickAction = LabelClickAction.SortByOneFieldOnly;
             this.xamDataGrid1.FieldLayouts[0].SortedFields.Add(new FieldSortDescription(this.xamDataGrid1.FieldLayouts[0].Fields[sortBasedonColumnindex].Name, ListSortDirection.Descending, false));
-            this.xamDataGrid1.FieldLayouts[0].SortedFields.BeginUpdate();
+            this.xamDataGrid1.FieldLayouts[0].SortedFields.EndUpdate();
             sortBasedColumnIndex = sortBasedonColumnindex;
         }
 

@@ -182,6 +182,7 @@ namespace Infragistics.Windows.DataPresenter
     public class FieldSortDescriptionCollection : ObservableCollection<FieldSortDescription>
     {
         public void BeginUpdate() { }
+        public void EndUpdate() { }
     }
 
     public class FieldSortDescription
