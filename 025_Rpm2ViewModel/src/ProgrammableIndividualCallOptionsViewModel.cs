@@ -431,7 +431,7 @@ namespace RPM2_ViewModel
                         ProgressBar.ShowProgressBar("Duplicating Selected Call(s)");
                         foreach (ProgrammableIndividualCall call in SelectedIndividualCalls)
                         {
-                            if (call.IsEditable)
+                            if (call.IsEditable && _individualCalls.IndexOf(call) + 1 < _individualCalls.Count)
                             {
                                 // The entry right after the source is removed before the copy is
                                 // inserted there, so the total count stays unchanged. For example,
@@ -449,8 +449,9 @@ namespace RPM2_ViewModel
                             }
                             else
                             {
-                                // Calls that are not editable are skipped, and their order is
-                                // collected into errorMsg.
+                                // Calls that are not editable, and the last call, which has no
+                                // entry after it for the copy to take, are skipped, and their
+                                // order is collected into errorMsg.
                                 if (errorMsg == null)
                                     errorMsg = new StringBuilder();
                                 errorMsg.AppendLine(string.Format("\nChannel # - {0}", call.Order));

@@ -64,30 +64,35 @@ namespace ViewModel.Tests
 
         /// <summary>
         /// A duplicated programmable individual call is saved as a call of its own: renaming the copy
-        /// leaves the original's name, and the saved list holds each once.
+        /// leaves the original's name, and the saved list holds each once. The last call, selected
+        /// with it, has no entry after it to take a copy and stays as it is.
         /// </summary>
         [TestMethod]
         public void DuplicatedIndividualCallIsSavedApartFromItsSource()
         {
             var personality = Personality();
             var option = personality.CreateOption<ProgrammableIndividualCallOptionsModel>(ViewModelEnum.ProgrammableIndividualCallOptions);
-            option.SelectedIndividualCallNumber = "2";
+            option.SelectedIndividualCallNumber = "3";
+            personality.AddCollections<ProgrammableIndividualCallModel>(option, option.IndividualCalls);
             personality.AddCollections<ProgrammableIndividualCallModel>(option, option.IndividualCalls);
             personality.AddCollections<ProgrammableIndividualCallModel>(option, option.IndividualCalls);
             var calls = new ProgrammableIndividualCallOptionsViewModel(personality, option, null);
             var source = (ProgrammableIndividualCall)calls.IndividualCalls[0];
+            var last = (ProgrammableIndividualCall)calls.IndividualCalls[2];
             // Only an editable row is duplicated, as a row the screen pads in is.
             source.IsEditable = true;
+            last.IsEditable = true;
             source.CallName = "NORTH";
             source.UnitId = 100;
             calls.SelectedIndividualCalls.Add(source);
+            calls.SelectedIndividualCalls.Add(last);
             calls.DuplicateCalls();
 
             var copy = (ProgrammableIndividualCall)calls.IndividualCalls[1];
             Assert.AreEqual("NORTH", copy.CallName);
             copy.CallName = "SOUTH";
             Assert.AreEqual("NORTH", source.CallName);
-            CollectionAssert.AreEqual(new[] { source.CurrentProgrammableIndividualCallModel, copy.CurrentProgrammableIndividualCallModel }, option.IndividualCalls);
+            CollectionAssert.AreEqual(new[] { source.CurrentProgrammableIndividualCallModel, copy.CurrentProgrammableIndividualCallModel, last.CurrentProgrammableIndividualCallModel }, option.IndividualCalls);
         }
 
         /// <summary>A canned message inserted above another is saved in the order the screen shows.</summary>
