@@ -891,10 +891,6 @@ namespace RPM2_ViewModel
         {
             Logger.TraceEnterMethod(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), new object[] { "AddZoneKnobs()" });
 
-            // The knob model is created in the personality model before the limit check, so on the
-            // early return below that model has already been added even though no view knob joins
-            // the collection.
-            ZonesKnob ZonesKnob = new ZonesKnob(CurrentPersonalityModel.AddKnob<ZoneKnobModel>(CurrentZoneModel));
             var ZoneKnobsCount = _knobCollections.Count;
             Logger.Debug(RPM2_Utilities.Logger.ScreenType.Zones, nameof(Zone), new object[] { "AddZoneKnobs()", "_knobCollections->Count ", ZoneKnobsCount.ToString() });
 
@@ -917,6 +913,9 @@ namespace RPM2_ViewModel
             }
             else
             {
+                // The knob model is created in the personality model only once the limit check
+                // has passed, so a refused knob adds no model that the collection lacks.
+                ZonesKnob ZonesKnob = new ZonesKnob(CurrentPersonalityModel.AddKnob<ZoneKnobModel>(CurrentZoneModel));
                 // Order is one-based: with 4 knobs already present the new knob gets 5; the "000"
                 // format only pads, and Convert.ToInt16 reads it back as a plain number.
                 ZonesKnob.Order = Convert.ToInt16((_knobCollections.Count + 1).ToString("000"));

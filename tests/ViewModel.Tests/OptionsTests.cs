@@ -264,5 +264,20 @@ namespace ViewModel.Tests
             Assert.IsNull(knob.SelectedSystem);
             Assert.IsNull(knob.SelectedSystemData);
         }
+
+        /// <summary>A knob added to a zone that already holds the most knobs adds no knob to the zone's model.</summary>
+        [TestMethod]
+        public void KnobRefusedAtTheLimitAddsNoKnobModel()
+        {
+            var personality = Personality();
+            personality.PersonalitySynopsisModel.ActiveRadioTypeBandSplit = new RadioBandSplitDefinitionViewModel { RadioID = (int)Radios.PORTABLE_RADIO };
+            var model = new ZoneModel { CurrentPersonalityModel = personality, Name = "EAST" };
+            var zone = new Zone(model);
+            for (int i = 0; i <= zone.MaxZoneKnobs; i++)
+                zone.AddZoneKnobs();
+
+            Assert.AreEqual(zone.MaxZoneKnobs, zone.KnobCollections.Count);
+            Assert.AreEqual(zone.MaxZoneKnobs, model.KnobList.Count);
+        }
     }
 }
