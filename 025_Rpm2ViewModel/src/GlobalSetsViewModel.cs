@@ -807,6 +807,16 @@ namespace RPM2_ViewModel
                     }
                 }
             }
+            else if (setType == RPMDataType.EIPGS)
+            {
+                foreach (var item in _globalSets)
+                {
+                    if (item.GetType().ToString() == "RPM2_ViewModel.EdacsIpGroupSet")
+                    {
+                        i = i + 1;
+                    }
+                }
+            }
 
             return i;
         }
@@ -944,8 +954,8 @@ namespace RPM2_ViewModel
                             fcsList.Add(item);
                         }
                     }
-                    // GenerateUniqueName uses a four-digit suffix for these types. ICALL and PHONE
-                    // use three digits instead, for example "ICALL001".
+                    // GenerateUniqueName uses a four-digit suffix for these types. ICALL, PHONE and
+                    // EIPGS use three digits instead, for example "ICALL001".
                     result = CommonFunctionalities.GetUniqueName(fcsList, result, 4);
                 }
                 else
@@ -1062,6 +1072,25 @@ namespace RPM2_ViewModel
                         }
                     }
                     result = CommonFunctionalities.GetUniqueName(phoneList, result, 3);
+                }
+                else
+                {
+                    result += "001";
+                }
+            }
+            else if (result.Equals("EIPGS"))
+            {
+                if (FindCount(RPMDataType.EIPGS) > 0)
+                {
+                    var eipgSetList = new ObservableCollection<object>();
+                    foreach (var item in _globalSets)
+                    {
+                        if (item.GetType().ToString() == "RPM2_ViewModel.EdacsIpGroupSet")
+                        {
+                            eipgSetList.Add(item);
+                        }
+                    }
+                    result = CommonFunctionalities.GetUniqueName(eipgSetList, result, 3);
                 }
                 else
                 {

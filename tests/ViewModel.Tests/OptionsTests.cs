@@ -248,6 +248,26 @@ namespace ViewModel.Tests
             Assert.IsNull(set.SelectedPriorityTalkGroup);
         }
 
+        /// <summary>Two EDACS IP group sets added on the global sets screen get names of their own.</summary>
+        [TestMethod]
+        public void GlobalEdacsIpGroupSetsGetNamesOfTheirOwn()
+        {
+            PersonalityDistributor._currentPersModel = Personality();
+            try
+            {
+                var global = new GlobalSetsViewModel();
+                global.AddGlobalSet(RPMDataType.EIPGS);
+                global.AddGlobalSet(RPMDataType.EIPGS);
+                Assert.AreEqual("EIPGS001", ((EdacsIpGroupSet)global.GlobalSets[0]).Name);
+                Assert.AreEqual("EIPGS002", ((EdacsIpGroupSet)global.GlobalSets[1]).Name);
+            }
+            finally
+            {
+                PersonalityDistributor._currentPersModel = null;
+                PersonalityDistributor._currentPersViewModel = null;
+            }
+        }
+
         /// <summary>A system removed from the personality is no longer the system of a zone knob.</summary>
         [TestMethod]
         public void ZoneKnobDropsASystemRemovedFromThePersonality()
