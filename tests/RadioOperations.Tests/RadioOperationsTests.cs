@@ -158,24 +158,25 @@ namespace RadioOperations.Tests
         public void UsbSendOfTwoPlansSendsAndInstallsEach()
         {
             // Portable and mobile alike: each plan is sent, installed and the list read, then the
-            // next plan follows; the radio's plan list comes from the last list read.
+            // next plan follows; the radio's plan list comes from the last list read. The second
+            // plan's name holds a space and a dot, which the install reply gives back as they are.
             Translator.Translate = new ResxTranslationProvider();
             foreach (string kind in new[] { "xmz", "xml" })
             {
                 TestRadio radio = new TestRadio();
-                radio.Answer = cmd => cmd.StartsWith("Install ") ? "* INSTALLSTATUS: FILL INSTALL COMPLETE: " + cmd.Substring(8, 5)
+                radio.Answer = cmd => cmd.StartsWith("Install ") ? "* INSTALLSTATUS: FILL INSTALL COMPLETE: " + cmd.Substring(8, cmd.Length - 17)
                     : cmd == "MISS" ? "MISSION_FILL LIST 01/01/2020 10:00:00 A.M. ALPHA.XMZ\r\n\r\r\nEND-OF-LIST" : null;
                 List<string> log = new List<string>();
                 ManualResetEvent done = new ManualResetEvent(false);
                 MissionPlanProgramInfo[] plans = { new MissionPlanProgramInfo(new System.Xml.XmlDocument { InnerXml = "<Plan/>" }, "ALPHA", false),
-                    new MissionPlanProgramInfo(new System.Xml.XmlDocument { InnerXml = "<Plan/>" }, "BRAVO", false) };
+                    new MissionPlanProgramInfo(new System.Xml.XmlDocument { InnerXml = "<Plan/>" }, "BRAVO 2.1", false) };
                 XGProgrammingEngine engine = Engine(radio, log, done);
                 // With no programmer the engine claims no USB port and acts on the test radio; its
                 // own serial keeps its temp folder apart from the other runs' cleanup.
                 engine.XGConnection = new USBConnection { RadioSerialNumber = "USB-" + kind, Programmer = null, MissionPlanList = new List<string>() };
                 engine.SendFiles(plans, kind == "xml");
                 Assert.IsTrue(done.WaitOne(20000), kind + " send ends");
-                CollectionAssert.AreEqual(new[] { "Install ALPHA." + kind + ".sha1", "MISS", "Install BRAVO." + kind + ".sha1", "MISS" }, radio.Commands, kind + ": " + string.Join(", ", radio.Commands));
+                CollectionAssert.AreEqual(new[] { "Install ALPHA." + kind + ".sha1", "MISS", "Install BRAVO 2.1." + kind + ".sha1", "MISS" }, radio.Commands, kind + ": " + string.Join(", ", radio.Commands));
                 CollectionAssert.AreEqual(new[] { "ALPHA" }, engine.XGConnection.MissionPlanList, kind + " plan list");
             }
         }

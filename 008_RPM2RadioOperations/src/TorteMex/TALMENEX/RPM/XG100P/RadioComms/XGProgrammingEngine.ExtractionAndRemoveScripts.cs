@@ -157,11 +157,10 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
                     installFileRequest.Command = "Install " + missionName + ".xml.sha1";
                     installFileRequest.CommandType = RequestCommandType.RawCommand;
 
-                    // The expected text is escaped twice, so the radio's reply is matched
-                    // literally; the upper-cased name is escaped first and then the whole phrase,
-                    // star included, is escaped again. Adding regex syntax to this string would
+                    // The whole phrase, star and upper-cased name included, is escaped once, so the
+                    // radio's reply is matched literally. Adding regex syntax to this string would
                     // have it matched as plain text.
-                    fileInstalledRequestResponse = new RequestResponse(requestID, Regex.Escape("* INSTALLSTATUS: FILL INSTALL COMPLETE: " + Regex.Escape(missionName.ToUpper())), ResponseType.Success, "Install File Successful");
+                    fileInstalledRequestResponse = new RequestResponse(requestID, Regex.Escape("* INSTALLSTATUS: FILL INSTALL COMPLETE: " + missionName.ToUpper()), ResponseType.Success, "Install File Successful");
                     installFileRequest.AddResponse(fileInstalledRequestResponse);
                     RequestResponse fileInstallFailedRequestResponse = new RequestResponse(requestID, "SYNTAX ERROR", ResponseType.Abort, "Install File Bad Filename");
                     installFileRequest.AddResponse(fileInstallFailedRequestResponse);
