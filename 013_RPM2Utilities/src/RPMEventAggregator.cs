@@ -37,12 +37,12 @@ namespace RPM2_Utilities
                 base.Publish(message);
         }
         /// <summary>
-        /// Returns null while suppressed, so callers must check the result before awaiting it.
+        /// Returns a completed task while suppressed, as nothing is published.
         /// </summary>
         public override Task PublishOnUIThreadAsync(object message)
         {
 
-            Task task = null;
+            Task task = Task.CompletedTask;
             if (!SuppressRaisingEvents)
                 task= base.PublishOnUIThreadAsync(message);
             return task;

@@ -62,6 +62,13 @@ namespace Utilities.Tests
         }
 
         [TestMethod]
+        public void SuppressedAggregator_PublishOnUIThreadAsync_Completes()
+        {
+            var hub = new RPMEventAggregator { SuppressRaisingEvents = true };
+            Assert.IsTrue(hub.PublishOnUIThreadAsync(new Note { Text = "dropped" }).Wait(5000));
+        }
+
+        [TestMethod]
         public void ScreenCaptions_MatchTheirScreens()
         {
             Assert.AreEqual("NetworkConfiguration", CommonFunctionalities.GetDescriptionFromEnumValue(ViewModelEnum.NetworkConfiguration));
