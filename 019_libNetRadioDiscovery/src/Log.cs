@@ -261,24 +261,24 @@ namespace libNetRadioDiscovery
             {
                 if(WriteToFile)
                 {
+					// WriteToEventLog is cleared only when WriteToFile is set; if file logging is
+					// off, later calls will try the event log again.
+					WriteToEventLog = false;
 					// These fallback writes go through AppendMessageToFile, whose own failure path
-					// calls back here only while WriteToEventLog is true; clearing it below ends
+					// calls back here only while WriteToEventLog is true; clearing it above ends
 					// that loop.
 					AppendMessageToFile(string.Format("Security Exeption: {0}", e.Message), EventType.ERROR, dtf, path, id);
 					AppendMessageToFile("Run this software as Administrator once to solve the problem.", EventType.INFORMATION, dtf, path, id);
 					AppendMessageToFile("Event log entries have been disabled.", EventType.INFORMATION, dtf, path, id);
-					// WriteToEventLog is cleared only when WriteToFile is set; if file logging is
-					// off, later calls will try the event log again.
-					WriteToEventLog = false;
 				}
 			}
 			catch(Exception e)
 			{
 				if(WriteToFile)
 				{
+					WriteToEventLog = false;
 					AppendMessageToFile(e.Message, EventType.ERROR, dtf, path, id);
 					AppendMessageToFile("Event log entries have been disabled.", EventType.INFORMATION, dtf, path, id);
-					WriteToEventLog = false;
 				}
 			}
 		}	
