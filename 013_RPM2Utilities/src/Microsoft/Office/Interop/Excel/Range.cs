@@ -21,9 +21,9 @@ namespace Microsoft.Office.Interop.Excel
         [DispId(241)]
         Range Columns
         {
-            // PreserveSig stops the runtime from turning a failing HRESULT into an exception. The
-            // declaration order of members in this interface must not change.
-            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(241)]
+            // Without PreserveSig, a failing HRESULT surfaces as a COMException. The declaration
+            // order of members in this interface must not change.
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(241)]
             [return: MarshalAs(UnmanagedType.Interface)]
             get;
         }
@@ -32,20 +32,20 @@ namespace Microsoft.Office.Interop.Excel
         [DispId(118)]
         int Count
         {
-            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(118)]
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(118)]
             get;
         }
 
         // _Default - Object
         [DispId(0)]
         [IndexerName("_Default")]
-        object this[[MarshalAs(UnmanagedType.Struct), In, Optional] object RowIndex, [MarshalAs(UnmanagedType.Struct), In, Optional] object ColumnIndex] { [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0)]
+        object this[[MarshalAs(UnmanagedType.Struct), In, Optional] object RowIndex, [MarshalAs(UnmanagedType.Struct), In, Optional] object ColumnIndex] { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0)]
             [return: MarshalAs(UnmanagedType.Struct)]
             get;
             // The default indexer is what `range[row, col]` calls. Excel cell indices start at 1,
             // not 0. Either index can be omitted. The value comes back as a VARIANT: null for an
             // empty cell, otherwise a string, a double or a boolean.
-            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0)]
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0)]
             [param: MarshalAs(UnmanagedType.Struct)]
             [param: In]
             [param: Optional]
@@ -56,7 +56,7 @@ namespace Microsoft.Office.Interop.Excel
         [DispId(258)]
         Range Rows
         {
-            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(258)]
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(258)]
             [return: MarshalAs(UnmanagedType.Interface)]
             get;
         }
@@ -65,7 +65,7 @@ namespace Microsoft.Office.Interop.Excel
         [DispId(238)]
         Range Cells
         {
-            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(238)]
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(238)]
             [return: MarshalAs(UnmanagedType.Interface)]
             get;
         }
