@@ -117,11 +117,11 @@ namespace XgRemoteIf
         //-----------------------------------------------------------------------
         public void Send(byte[] info)
         {
-            // The driver gets the whole array once, and only when it holds at least two bytes. An
-            // array of length zero or one sends nothing, and a null array throws.
+            // The driver gets the whole array once, when it holds at least one byte. An empty
+            // array sends nothing, and a null array throws.
             for (int i = 0; i < info.Length; i++)
             {
-                if (i == 1)
+                if (i == 0)
                 {
                     serialPort.SendData(info);
                 }

@@ -50,6 +50,28 @@ namespace XgRemote.Tests
             Assert.IsTrue(closed.WaitOne(5000));
         }
 
+        class RecordingAuxDriver : XgAuxSerialPortDriver
+        {
+            public readonly System.Collections.Generic.List<byte[]> Sent = new System.Collections.Generic.List<byte[]>();
+            public override XgDriverError SendData(byte[] data) { Sent.Add(data); return XgDriverError.XGDEV_SUCCESS; }
+        }
+
+        class AuxFactory : XgAuxSerialConnectionFactory
+        {
+            public AuxFactory(XgAuxSerialPortDriver driver) { serialPort = driver; }
+        }
+
+        [TestMethod]
+        public void AuxSend_PassesEachInfoToTheDriverOnce()
+        {
+            var driver = new RecordingAuxDriver();
+            var factory = new AuxFactory(driver);
+            byte[] one = { 0x42 }, three = { 1, 2, 3 };
+            factory.Send(one);
+            factory.Send(three);
+            CollectionAssert.AreEqual(new[] { one, three }, driver.Sent);
+        }
+
         [TestMethod]
         public void Response_ArrivingInPieces_IsReassembled_AndBadChecksumRejected()
         {
