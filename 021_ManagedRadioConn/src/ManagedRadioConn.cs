@@ -170,8 +170,14 @@ namespace ManagedRadioConn
 			return Run(ref strMsg, (a, m, n) => Module1.FormatFlashDrive(connwrapper, (sbyte*)a[0], m, n), strPort);
 		}
 
-		private void ReleaseResources()
+		private unsafe void ReleaseResources()
 		{
+			if (connwrapper != null)
+			{
+				Module1.DestructRadioConnWrapper(connwrapper);
+				Module1.delete(connwrapper, RadioConnWrapperSize);
+				connwrapper = null;
+			}
 		}
 
 		public unsafe bool CloseConnection()

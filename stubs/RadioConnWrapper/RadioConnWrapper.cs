@@ -27,6 +27,9 @@ internal static unsafe class Module1
 
     public static RadioConnWrapper* ConstructRadioConnWrapper(RadioConnWrapper* w) => w;
 
+    /// <summary>The destructor; no port is ever open, so there is nothing to release.</summary>
+    public static void DestructRadioConnWrapper(RadioConnWrapper* w) { }
+
     /// <summary>No port is ever open, so closing always succeeds.</summary>
     public static int CloseRadioConnection(RadioConnWrapper* w) => 1;
 
