@@ -104,13 +104,14 @@ namespace RPM2_Model
                     // parent throws a null reference here.
                     List<DigitalVoiceARC4KeysModel> arc4Keys = (ParentModel as DigitalVoiceOptionsModel).ARC4Keys.Cast<DigitalVoiceARC4KeysModel>().ToList();
                     // Duplicate errors on all siblings are cleared before being recomputed, so a
-                    // pair that stops matching loses its error. This also clears range errors on
-                    // siblings, which are not recomputed here.
-                    arc4Keys.Where(a => !string.IsNullOrEmpty(a.ARC4KeyNumber)).ToList().ForEach(b => { b.RemoveError("ARC4KeyNumber"); });
+                    // pair that stops matching loses its error. Missing and range errors are
+                    // left, as they are not recomputed here for the siblings.
+                    arc4Keys.Where(a => a.HasPropertyError("ARC4KeyNumber") == "ARC4KeyNumberDupmsg".Translate()).ToList().ForEach(b => { b.RemoveError("ARC4KeyNumber"); });
                     // Each non-empty number is compared with every other entry by reference and
                     // value. For three keys numbered 5, 5 and 7, the first two get the duplicate
-                    // error and the third does not.
-                    arc4Keys.Where(a => !string.IsNullOrEmpty(a.ARC4KeyNumber)).ToList().ForEach(a => { a.DuplicateARC4KeyNumberSetError(arc4Keys.Exists(b => a != b && a.ARC4KeyNumber == b.ARC4KeyNumber)); });
+                    // error and the third does not. A key that already shows a range error keeps
+                    // it in place of the duplicate error, so each key holds one error at most.
+                    arc4Keys.Where(a => !string.IsNullOrEmpty(a.ARC4KeyNumber) && a.HasPropertyError("ARC4KeyNumber") == null).ToList().ForEach(a => { a.DuplicateARC4KeyNumberSetError(arc4Keys.Exists(b => a != b && a.ARC4KeyNumber == b.ARC4KeyNumber)); });
                 }
             }
         }

@@ -56,6 +56,32 @@ namespace ViewModel.Tests
             Assert.IsNotNull(edacs.HasPropertyError("Site"));
         }
 
+        /// <summary>
+        /// An ARC4 key number out of range, too long or not a number keeps its error while another
+        /// key's number is edited; a duplicate error goes when the pair stops matching.
+        /// </summary>
+        [TestMethod]
+        public void Arc4KeyNumberErrorsStayWhileAnotherKeyIsEdited()
+        {
+            var options = new DigitalVoiceOptionsModel { CurrentPersonalityModel = Personality() };
+            var first = new DigitalVoiceARC4KeysModel();
+            var second = new DigitalVoiceARC4KeysModel();
+            options.ARC4Keys.Add(first);
+            options.ARC4Keys.Add(second);
+            options.AssignReferenceOnID();
+            foreach (string bad in new[] { "5000", "12345678901", "5a" })
+            {
+                first.ARC4KeyNumber = bad;
+                second.ARC4KeyNumber = "7";
+                Assert.IsNotNull(first.HasPropertyError("ARC4KeyNumber"), bad);
+            }
+            first.ARC4KeyNumber = "7";
+            Assert.IsNotNull(second.HasPropertyError("ARC4KeyNumber"));
+            first.ARC4KeyNumber = "8";
+            Assert.IsNull(first.HasPropertyError("ARC4KeyNumber"));
+            Assert.IsNull(second.HasPropertyError("ARC4KeyNumber"));
+        }
+
         [TestMethod]
         public void MobilePowerThatIsNotANumberIsAnError()
         {
