@@ -179,6 +179,7 @@ namespace RPM2_Model
         {
             if (isError)
             {
+                RemoveError("ARC4KeyID");
                 SetDataError("ARC4KeyID", $"{"ARC4KeyIDDupmsg".Translate()}", "ARC4KeyGrid");
             }
         }

@@ -58,10 +58,10 @@ namespace ViewModel.Tests
 
         /// <summary>
         /// An ARC4 key number out of range, too long or not a number keeps its error while another
-        /// key's number is edited; a duplicate error goes when the pair stops matching.
+        /// key's number is edited; a duplicate number or ID error goes when the pair stops matching.
         /// </summary>
         [TestMethod]
-        public void Arc4KeyNumberErrorsStayWhileAnotherKeyIsEdited()
+        public void Arc4KeyErrorsFollowTheEditsOfAnotherKey()
         {
             var options = new DigitalVoiceOptionsModel { CurrentPersonalityModel = Personality() };
             var first = new DigitalVoiceARC4KeysModel();
@@ -75,6 +75,11 @@ namespace ViewModel.Tests
                 second.ARC4KeyNumber = "7";
                 Assert.IsNotNull(first.HasPropertyError("ARC4KeyNumber"), bad);
             }
+            first.ARC4KeyID = "70000";
+            second.ARC4KeyID = "70000";
+            first.ARC4KeyID = "5";
+            Assert.IsNull(first.HasPropertyError("ARC4KeyID"));
+            Assert.AreEqual(Translator.Translate.Translate("AnncIdMsg"), second.HasPropertyError("ARC4KeyID"));
             first.ARC4KeyNumber = "7";
             Assert.IsNotNull(second.HasPropertyError("ARC4KeyNumber"));
             first.ARC4KeyNumber = "8";
