@@ -475,16 +475,13 @@ namespace RPM2_Model
                     _filePath = _vACFilePath;
                     return;
                 }
-                // A file that exists but fails the CRC check gets no error here and leaves
-                // _filePath unchanged.
-                if (_vACFilePath == string.Empty || _vACFilePath == null || File.Exists(_vACFilePath) == false)
+                // A path whose file is missing, or exists but fails the CRC check, is an error
+                // while voice announcement is on.
+                if (EnableVoiceAnnunciation)
                 {
-                    if (EnableVoiceAnnunciation)
-                    {
-                        _filePath = "";
-                        SetDataError("VACFilePath", string.Format(Translate.Translate("ErrAudFile").ToString()), "BtnBrowse");
-                        return;
-                    }
+                    _filePath = "";
+                    SetDataError("VACFilePath", string.Format(Translate.Translate("ErrAudFile").ToString()), "BtnBrowse");
+                    return;
                 }
             }
         }

@@ -148,5 +148,23 @@ namespace ViewModel.Tests
             voiceAnnunciation.RunBusinessRule();
             Assert.AreEqual(0, voiceAnnunciation.VATogglingEventsList.Count);
         }
+
+        /// <summary>An audio config file that is there but fails its CRC check is an error while voice announcement is on.</summary>
+        [TestMethod]
+        public void VoiceAnnunciationConfigFileFailingItsCrcIsAnError()
+        {
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString("N") + ".VAC");
+            System.IO.File.WriteAllText(path, "[CRC_START]\r\nCRC#00000000\r\n[AUDIOFILES_START]\r\n1#HELLO.ILBC\r\n");
+            try
+            {
+                var voiceAnnunciation = new VoiceAnnunciationModel { CurrentPersonalityModel = Personality(), EnableVoiceAnnunciation = true };
+                voiceAnnunciation.VACFilePath = path;
+                Assert.IsNotNull(voiceAnnunciation.HasPropertyError("VACFilePath"));
+            }
+            finally
+            {
+                System.IO.File.Delete(path);
+            }
+        }
     }
 }
