@@ -164,6 +164,35 @@ namespace ViewModel.Tests
             CollectionAssert.AreEqual(new[] { model }, type.CurrentEncodeTypeModel.ToneFrequencyList);
         }
 
+        /// <summary>
+        /// A row marked as repeating another row's ARC4 key number loses the mark when that other
+        /// row takes a new value.
+        /// </summary>
+        [TestMethod]
+        public void Arc4KeyRowNoLongerRepeatedLosesItsDuplicateError()
+        {
+            var personality = Personality();
+            PersonalityDistributor._currentPersModel = personality;
+            PersonalityDistributor.GetBaseParameters();
+            try
+            {
+                var screen = new DigitalVoiceOptionsViewModel();
+                var edited = new DigitalVoiceOptionARC4Key(new DigitalVoiceARC4KeysModel { ARC4KeyNumber = "5", ARC4KeyID = "9", CurrentPersonalityModel = personality });
+                var other = new DigitalVoiceOptionARC4Key(new DigitalVoiceARC4KeysModel { ARC4KeyNumber = "5", ARC4KeyID = "9", CurrentPersonalityModel = personality });
+                screen.ARC4Keys.Add(edited);
+                screen.ARC4Keys.Add(other);
+                screen.IsKeynumPresent(edited, new ValidateSubGroupOfMGEventArgs("5"));
+                Assert.IsNotNull(other.GetFieldDataError("ARC4KeyNumber"));
+
+                screen.IsKeynumPresent(edited, new ValidateSubGroupOfMGEventArgs("7"));
+                Assert.IsNull(other.GetFieldDataError("ARC4KeyNumber"));
+            }
+            finally
+            {
+                PersonalityDistributor._currentPersModel = null;
+            }
+        }
+
         /// <summary>The WLAN screen lists the four WMM access categories for the default access mode.</summary>
         [TestMethod]
         public void WlanScreenListsTheFourWmmCategoriesForTheDefaultMode()
