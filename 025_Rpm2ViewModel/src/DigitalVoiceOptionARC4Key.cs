@@ -385,8 +385,9 @@ namespace RPM2_ViewModel
         public void RaiseDupErrorForkeynum() { SetFieldDataError("ARC4KeyNumber", RPM2_Utilities.Translator.Translate.Translate("ARC4KeyNumberDupmsg").ToString()); }
         public void RaiseMissingErrorForkeyid() { SetFieldDataError("ARC4KeyID", RPM2_Utilities.Translator.Translate.Translate("ARC4KeyIDMissingMsg").ToString()); }
         public void RaiseDupErrorForkeyid() { SetFieldDataError("ARC4KeyID", RPM2_Utilities.Translator.Translate.Translate("ARC4KeyIDDupmsg").ToString()); }
-        /// <summary>Clears this key's repeated-number mark once no other row holds that value.</summary>
+        /// <summary>Clears this key's repeated-number or repeated-ID mark once no other row holds that value.</summary>
         public void ClearDupErrorForkeynum() { if (GetFieldDataError("ARC4KeyNumber") == RPM2_Utilities.Translator.Translate.Translate("ARC4KeyNumberDupmsg").ToString()) SetFieldDataError("ARC4KeyNumber", null); }
+        public void ClearDupErrorForkeyid() { if (GetFieldDataError("ARC4KeyID") == RPM2_Utilities.Translator.Translate.Translate("ARC4KeyIDDupmsg").ToString()) SetFieldDataError("ARC4KeyID", null); }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public bool RaiseForKeynum(string value)

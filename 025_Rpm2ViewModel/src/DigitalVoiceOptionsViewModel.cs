@@ -456,6 +456,11 @@ namespace RPM2_ViewModel
                             enumerator.Dispose();
                         }
                     }
+                    // The one other row that held the sender's old value no longer repeats it.
+                    if (matchCount == 1)
+                    {
+                        matchingKey.ClearDupErrorForkeyid();
+                    }
                 }
                 Logger.TraceExitMethod(Logger.ScreenType.Configuration, "DigitalVoiceOptionsViewModel", new object[]
                 {

@@ -165,8 +165,8 @@ namespace ViewModel.Tests
         }
 
         /// <summary>
-        /// A row marked as repeating another row's ARC4 key number loses the mark when that other
-        /// row takes a new value.
+        /// A row marked as repeating another row's ARC4 key number or ID loses the mark when that
+        /// other row takes a new value.
         /// </summary>
         [TestMethod]
         public void Arc4KeyRowNoLongerRepeatedLosesItsDuplicateError()
@@ -182,10 +182,14 @@ namespace ViewModel.Tests
                 screen.ARC4Keys.Add(edited);
                 screen.ARC4Keys.Add(other);
                 screen.IsKeynumPresent(edited, new ValidateSubGroupOfMGEventArgs("5"));
+                screen.IsKeyIDPresent(edited, new ValidateSubGroupOfMGEventArgs("9"));
                 Assert.IsNotNull(other.GetFieldDataError("ARC4KeyNumber"));
+                Assert.IsNotNull(other.GetFieldDataError("ARC4KeyID"));
 
                 screen.IsKeynumPresent(edited, new ValidateSubGroupOfMGEventArgs("7"));
+                screen.IsKeyIDPresent(edited, new ValidateSubGroupOfMGEventArgs("8"));
                 Assert.IsNull(other.GetFieldDataError("ARC4KeyNumber"));
+                Assert.IsNull(other.GetFieldDataError("ARC4KeyID"));
             }
             finally
             {
