@@ -209,7 +209,9 @@ namespace RPM2_Model
                     // go on to the hex range check.
                     return;
                 }
-                else if (!(BRule.ValidateHexValues(_aRC4KeyValue) && (Convert.ToInt64(_aRC4KeyValue, 16) >= 1) && (Convert.ToInt64(_aRC4KeyValue, 16) <= 1099511627775)))
+                // More than ten digits after any leading zeros is past FFFFFFFFFF; it is told
+                // before the conversion, which cannot hold more than 16 digits.
+                else if (!(BRule.ValidateHexValues(_aRC4KeyValue) && _aRC4KeyValue.TrimStart('0').Length <= 10 && (Convert.ToInt64(_aRC4KeyValue, 16) >= 1) && (Convert.ToInt64(_aRC4KeyValue, 16) <= 1099511627775)))
                 {
                     SetDataError("ARC4KeyValue", $"{"EntVal1andFFFFFFFFFF".Translate()}", "ARC4KeyGrid");
                 }

@@ -54,6 +54,10 @@ namespace ViewModel.Tests
             var edacs = new EDACSSystemModel { CurrentPersonalityModel = personality };
             edacs.Site = "40000";
             Assert.IsNotNull(edacs.HasPropertyError("Site"));
+
+            var arc4Key = new DigitalVoiceARC4KeysModel { CurrentPersonalityModel = personality, ParentModel = new DigitalVoiceOptionsModel() };
+            arc4Key.ARC4KeyValue = "12345678901234567";
+            Assert.IsNotNull(arc4Key.HasPropertyError("ARC4KeyValue"));
         }
 
         /// <summary>
