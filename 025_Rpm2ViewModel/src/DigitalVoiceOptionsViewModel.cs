@@ -1099,67 +1099,67 @@ namespace RPM2_ViewModel
                 {
                     if (!string.IsNullOrEmpty(CUEData1))
                     {
-                        // Convert.ToInt32 takes the string as it is, so any non-empty value must
-                        // parse as a whole number. The setters replace null or empty with "0",
-                        // which keeps an emptied box at a valid zero rather than an empty string.
-                        int cueValue1 = Convert.ToInt32(CUEData1);
-                        if (cueValue1 < 0 || cueValue1 > 255)
+                        // A non-empty value that is not a whole number, or is outside 0 to 255,
+                        // is an error. The setters replace null or empty with "0", which keeps an
+                        // emptied box at a valid zero rather than an empty string.
+                        int cueValue1;
+                        if (!int.TryParse(CUEData1, out cueValue1) || cueValue1 < 0 || cueValue1 > 255)
                         {
                             result = true;
                         }
                     }
                     if (!string.IsNullOrEmpty(CUEData2))
                     {
-                        int cueValue2 = Convert.ToInt32(CUEData2);
-                        if (cueValue2 < 0 || cueValue2 > 255)
+                        int cueValue2;
+                        if (!int.TryParse(CUEData2, out cueValue2) || cueValue2 < 0 || cueValue2 > 255)
                         {
                             result = true;
                         }
                     }
                     if (!string.IsNullOrEmpty(CUEData3))
                     {
-                        int cueValue3 = Convert.ToInt32(CUEData3);
-                        if (cueValue3 < 0 || cueValue3 > 255)
+                        int cueValue3;
+                        if (!int.TryParse(CUEData3, out cueValue3) || cueValue3 < 0 || cueValue3 > 255)
                         {
                             result = true;
                         }
                     }
                     if (!string.IsNullOrEmpty(CUEData4))
                     {
-                        int cueValue4 = Convert.ToInt32(CUEData4);
-                        if (cueValue4 < 0 || cueValue4 > 255)
+                        int cueValue4;
+                        if (!int.TryParse(CUEData4, out cueValue4) || cueValue4 < 0 || cueValue4 > 255)
                         {
                             result = true;
                         }
                     }
                     if (!string.IsNullOrEmpty(CUEData5))
                     {
-                        int cueValue5 = Convert.ToInt32(CUEData5);
-                        if (cueValue5 < 0 || cueValue5 > 255)
+                        int cueValue5;
+                        if (!int.TryParse(CUEData5, out cueValue5) || cueValue5 < 0 || cueValue5 > 255)
                         {
                             result = true;
                         }
                     }
                     if (!string.IsNullOrEmpty(CUEData6))
                     {
-                        int cueValue6 = Convert.ToInt32(CUEData6);
-                        if (cueValue6 < 0 || cueValue6 > 255)
+                        int cueValue6;
+                        if (!int.TryParse(CUEData6, out cueValue6) || cueValue6 < 0 || cueValue6 > 255)
                         {
                             result = true;
                         }
                     }
                     if (!string.IsNullOrEmpty(CUEData7))
                     {
-                        int cueValue7 = Convert.ToInt32(CUEData7);
-                        if (cueValue7 < 0 || cueValue7 > 255)
+                        int cueValue7;
+                        if (!int.TryParse(CUEData7, out cueValue7) || cueValue7 < 0 || cueValue7 > 255)
                         {
                             result = true;
                         }
                     }
                     if (!string.IsNullOrEmpty(CUEData8))
                     {
-                        int cueValue8 = Convert.ToInt32(CUEData8);
-                        if (cueValue8 < 0 || cueValue8 > 255)
+                        int cueValue8;
+                        if (!int.TryParse(CUEData8, out cueValue8) || cueValue8 < 0 || cueValue8 > 255)
                         {
                             result = true;
                         }

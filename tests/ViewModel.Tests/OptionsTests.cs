@@ -197,6 +197,25 @@ namespace ViewModel.Tests
             }
         }
 
+        /// <summary>Cue data that is not a whole number is told as an error of the digital voice screen.</summary>
+        [TestMethod]
+        public void CueDataThatIsNotANumberIsAnError()
+        {
+            var personality = Personality();
+            personality.PersonalitySynopsisModel.ActiveRadioTypeBandSplit = new RadioBandSplitDefinitionViewModel { RadioID = (int)Radios.ID_M7300_Radio };
+            PersonalityDistributor._currentPersModel = personality;
+            try
+            {
+                var screen = new DigitalVoiceOptionsViewModel();
+                screen.CUEData1 = "1a";
+                Assert.IsTrue(screen.IsCUEDataHasErrors);
+            }
+            finally
+            {
+                PersonalityDistributor._currentPersModel = null;
+            }
+        }
+
         /// <summary>The WLAN screen lists the four WMM access categories for the default access mode.</summary>
         [TestMethod]
         public void WlanScreenListsTheFourWmmCategoriesForTheDefaultMode()
