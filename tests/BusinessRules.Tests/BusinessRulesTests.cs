@@ -40,5 +40,11 @@ namespace BusinessRules.Tests
             Assert.IsTrue(band.IsRxFreqInRange(174.2));
             Assert.IsFalse(band.IsRxFreqInRange(136.2));
         }
+
+        [TestMethod]
+        public void RadioFrequency_FourValueBandIsEnabled()
+        {
+            Assert.IsTrue(new RPM2_ModelHelper.RadioFrequency(136000000, 174000000, 136000000, 174000000).IsEnabled);
+        }
     }
 }

@@ -96,6 +96,7 @@ namespace RPM2_ModelHelper
 
         public RadioFrequency(uint _txlow, uint _txhigh, uint _rxlow, uint _rxhigh)
         {
+            _isEnabled = true;
             m_txlow = _txlow;
             m_rxlow = _rxlow;
             m_txhigh = _txhigh;
