@@ -180,5 +180,21 @@ namespace RadioOperations.Tests
                 CollectionAssert.AreEqual(new[] { "ALPHA" }, engine.XGConnection.MissionPlanList, kind + " plan list");
             }
         }
+
+        [TestMethod]
+        public void UsbRemoveFromPortableWithNoActivePlanRemovesAndReadsTheList()
+        {
+            TestRadio radio = new TestRadio();
+            radio.Answer = cmd => cmd.StartsWith("Install mission_fill remove ") ? "REMOVE COMPLETE: ALPHA"
+                : cmd == "MISS" ? "MISSION_FILL LIST 2020-01-01 N/A BRAVO.XMZ\rEND-OF-LIST" : null;
+            List<string> log = new List<string>();
+            ManualResetEvent done = new ManualResetEvent(false);
+            XGProgrammingEngine engine = Engine(radio, log, done);
+            engine.XGConnection = new USBConnection { RadioSerialNumber = "USB-remove", Programmer = null, MissionPlanList = new List<string>() };
+            engine.RemoveFiles(new[] { "ALPHA" }, false);
+            Assert.IsTrue(done.WaitOne(20000), "remove ends");
+            CollectionAssert.AreEqual(new[] { "Install mission_fill remove ALPHA.xmz", "MISS" }, radio.Commands, string.Join(", ", radio.Commands));
+            CollectionAssert.AreEqual(new[] { ActionResult.Success.ToString() }, log);
+        }
     }
 }

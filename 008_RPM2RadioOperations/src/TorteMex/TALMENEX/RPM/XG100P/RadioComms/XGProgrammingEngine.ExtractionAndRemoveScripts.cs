@@ -617,9 +617,9 @@ namespace TorteMex.TALMENEX.RPM.XG100P.RadioComms
 
                 m_currentScript.AddRequest(removalRequest);
 
-                // ActiveMissionPlan is dereferenced without a null check, so a missing active plan
-                // throws here. Names are compared without regard to case.
-                if (!activeProgramRemove && XGConnection.ActiveMissionPlan.ToLower() == missionName.ToLower())
+                // With no active plan on the radio, no removal counts as the active one. Names are
+                // compared without regard to case.
+                if (!activeProgramRemove && XGConnection.ActiveMissionPlan != null && XGConnection.ActiveMissionPlan.ToLower() == missionName.ToLower())
                 {
                     activeProgramRemove = true;
                 }
