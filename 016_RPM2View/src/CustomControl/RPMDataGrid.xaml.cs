@@ -1034,8 +1034,8 @@ namespace RPM2_View.CustomControl
             }
             else if (lastSelectionIndex >= 0 && this.xamDataGrid1.Records.Count > 0 && IsDataAdded)
             {
-                if (LastAddedRecord != null && LastAddedRecord.FieldLayout.Fields.Count > 0 && LastAddedRecord.FieldLayout.Fields.Count > 0
-                    && (LastAddedRecord.FieldLayout.Fields[1].Name.ToString() == "Name" || LastAddedRecord.FieldLayout.Fields[2].Name.ToString() == "Name"))
+                if (LastAddedRecord != null && LastAddedRecord.FieldLayout.Fields.Count > 1
+                    && (LastAddedRecord.FieldLayout.Fields[1].Name.ToString() == "Name" || LastAddedRecord.FieldLayout.Fields.Count > 2 && LastAddedRecord.FieldLayout.Fields[2].Name.ToString() == "Name"))
                 {
                     LastAddedRecord.Cells["Name"].IsActive = true;
                     this.xamDataGrid1.ExecuteCommand(DataPresenterCommands.StartEditMode);
