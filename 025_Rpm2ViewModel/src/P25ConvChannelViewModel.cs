@@ -4583,10 +4583,10 @@ namespace RPM2_ViewModel
             {
                 if (!this.VmAnalog)//p25 frequency
                 {
-                    if (ParentObject == null || (ParentObject as P25ConvSetViewModel).IsGlobalSetModified(this._currentP25ConvChannelModel.ExcludeAnalogRcv, value))
+                    if (ParentObject == null || (ParentObject as P25ConvSetViewModel).IsGlobalSetModified(this._currentP25ConvChannelModel.ExcludeAnalogRcv, !value))
                     {
-                        // The parent is passed the Mixed value against the stored exclude flag,
-                        // and the stored value is its inverse.
+                        // The parent compares the stored exclude flag with the inverse of Mixed,
+                        // which is what is stored.
                         this._currentP25ConvChannelModel.ExcludeAnalogRcv = (!value) ? true : false;
                         RaisePropertyChanged("RxVoiceModeMixed");
                         NotifyOfPropertyChange("RxVoiceModeP25");

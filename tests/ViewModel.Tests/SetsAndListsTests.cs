@@ -1,0 +1,43 @@
+using System.Collections.ObjectModel;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using RPM2_Model;
+using RPM2_Utilities;
+using RPM2_ViewModel;
+
+namespace ViewModel.Tests
+{
+    /// <summary>
+    /// Sets and lists of a personality: what their channels and sites tell the set or list that
+    /// holds them.
+    /// </summary>
+    [TestClass]
+    public class SetsAndListsTests
+    {
+        class Synopsis : IPersonalitySynopsis
+        {
+            public ObservableCollection<IRadioBandSplitDefinitionViewModel> SelectedRadiosBandSplitsForModel { get; set; }
+            public IRadioBandSplitDefinitionViewModel ActiveRadioTypeBandSplit { get; set; } = new RadioBandSplitDefinitionViewModel { RadioID = (int)Radios.ID_XL200_Radio };
+            public IAddedRadioBandSplitDefinitionsViewModel AddedRadioBandSplitDefinitionForModel { get; set; }
+            public object SelectedRadioType { get; set; } = "XL-200P";
+        }
+
+        static PersonalityModel Personality()
+        {
+            Translator.Translate = new ResxTranslationProvider(RPM2_Utilities.Properties.Resources.ResourceManager);
+            return new PersonalityModel { PersonalitySynopsisModel = new Synopsis() };
+        }
+
+        /// <summary>Turning a P25 channel's mixed receive off is a change its set counts as an edit.</summary>
+        [TestMethod]
+        public void MixedReceiveTurnedOffEditsTheSet()
+        {
+            var set = (P25ConvSetViewModel)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(P25ConvSetViewModel));
+            var model = new P25ConvChannelModel { CurrentPersonalityModel = Personality(), VoiceMode = true };
+            var channel = new P25ConvChannelViewModel(model) { ParentObject = set };
+            channel.RxVoiceModeMixed = false;
+            Assert.IsTrue(model.ExcludeAnalogRcv);
+            Assert.IsTrue(set.IsEdited);
+        }
+
+    }
+}
