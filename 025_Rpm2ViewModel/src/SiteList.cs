@@ -599,12 +599,18 @@ namespace RPM2_ViewModel
         public override ObservableCollection<object> GetChannelsList()
         {
             // SiteCollection is cleared and refilled with new Site wrappers built from the model
-            // items. The returned reference is the live backing collection, not a copy.
+            // items, each joined to this list as AddSite joins a new one; the old wrappers are
+            // disposed. The returned reference is the live backing collection, not a copy.
+            foreach (object v_oldSite in SiteCollection)
+                (v_oldSite as IDisposable)?.Dispose();
             SiteCollection.Clear();
             foreach (var site in CurrentSiteListModel.ListItem)
             {
                 SiteModel v_siteModel = (SiteModel)site;
-                SiteCollection.Add(new Site(v_siteModel));
+                Site v_site = new Site(v_siteModel);
+                v_site.ParentObject = this;
+                v_site.IsNameUnique += new EventHandler<ValidStringEventArgs>(viewModel_IsNameUnique);
+                SiteCollection.Add(v_site);
             }
             return SiteCollection; // As reference type
         }

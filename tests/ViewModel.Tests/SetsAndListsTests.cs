@@ -39,5 +39,30 @@ namespace ViewModel.Tests
             Assert.IsTrue(set.IsEdited);
         }
 
+        /// <summary>
+        /// The sites a site list hands out for export stay joined to the list: a second site given
+        /// the first one's name is refused.
+        /// </summary>
+        [TestMethod]
+        public void ExportedSitesStayJoinedToTheirList()
+        {
+            var personality = Personality();
+            var listModel = new SiteListModel { CurrentPersonalityModel = personality };
+            listModel.ListItem.Add(new SiteModel { CurrentPersonalityModel = personality, ParentModel = listModel, Name = "NORTH" });
+            listModel.ListItem.Add(new SiteModel { CurrentPersonalityModel = personality, ParentModel = listModel, Name = "SOUTH" });
+            var list = new SiteList(listModel);
+
+            ObservableCollection<object> sites = list.GetChannelsList();
+            Assert.AreSame(list, ((Site)sites[1]).ParentObject);
+            PersonalityDistributor._currentPersViewModel = (PersonalityViewModel)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(PersonalityViewModel));
+            try
+            {
+                Assert.IsFalse(((Site)sites[1]).RaiseIsNameUnique("NORTH"));
+            }
+            finally
+            {
+                PersonalityDistributor._currentPersViewModel = null;
+            }
+        }
     }
 }
