@@ -340,7 +340,7 @@ namespace RPM2_ViewModel
             set
             {
                 // During import, error UI updates are paused for this change and turned back on
-                // once the name has been accepted.
+                // after it, whether the name is taken or not.
                 if (ImportViewModel.ImportInitiated == true)
                 {
                     CurrentPersonalityModel.isErrorUIUpdateNeeded = false;
@@ -377,10 +377,10 @@ namespace RPM2_ViewModel
                         RaisePropertyChanged("Name");
                     }
                     NotifyOfPropertyChange("InComplete");
-                    if (ImportViewModel.ImportInitiated == true)
-                    {
-                        CurrentPersonalityModel.isErrorUIUpdateNeeded = true;
-                    }
+                }
+                if (ImportViewModel.ImportInitiated == true)
+                {
+                    CurrentPersonalityModel.isErrorUIUpdateNeeded = true;
                 }
             }
         }

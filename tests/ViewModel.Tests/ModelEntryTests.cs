@@ -1,4 +1,7 @@
+using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Reflection;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using RPM2_Model;
 using RPM2_Utilities;
@@ -213,6 +216,42 @@ namespace ViewModel.Tests
             CollectionAssert.AreEqual(new[] { kept }, set.CurrentP25GroupSetModel.ListOfChannelOrGroup);
             Assert.AreEqual(11, kept.RefID);
             Assert.AreEqual("SOUTH", kept.LongName);
+        }
+
+        /// <summary>Closes every dialog with nothing chosen, so a Yes/No prompt reads as No.</summary>
+        class NoWindows : IDockAwareWindowManagers
+        {
+            public bool? ShowDialog(object rootModel, object context = null, IDictionary<string, object> settings = null) => false;
+            public void ShowDockedWindow(object viewModel, object context, ValueType selectWhenShown, string location, string name) { }
+            public void ShowFloatingWindow(object viewModel, object context, ValueType selectWhenShown) { }
+            public void ShowDocumentWindow(object viewModel, object context, ValueType selectWhenShown, ValueType close, string name) { }
+            public void ActivatePanes(object viewModel) { }
+            public void SetTabHeader(string context, string error) { }
+            public void Activate(object panel) { }
+        }
+
+        /// <summary>
+        /// During an import, a network name that the user, asked whether the global list becomes
+        /// local, does not take is dropped, and error updates are on again after it.
+        /// </summary>
+        [TestMethod]
+        public void NetworkNameNotTakenDuringImportLeavesErrorUpdatesOn()
+        {
+            var personality = Personality();
+            var networks = new P25NetworksViewModel(false) { Scope = true, Baselist = new BaseList() };
+            var model = new P25NetworkModel { CurrentPersonalityModel = personality, ParentModel = new P25NetworksModel { CurrentPersonalityModel = personality }, Name = "NORTH" };
+            var network = new P25NetworkViewModel(model) { ParentObject = networks };
+            PersonalityDistributor._windowManager = new NoWindows();
+            ImportViewModel.ImportInitiated = true;
+            try { network.Name = "SOUTH"; }
+            finally
+            {
+                ImportViewModel.ImportInitiated = false;
+                PersonalityDistributor._windowManager = null;
+                typeof(RPMMessageBox).GetField("_windowManager", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            }
+            Assert.AreEqual("NORTH", network.Name);
+            Assert.IsTrue(personality.isErrorUIUpdateNeeded);
         }
 
         /// <summary>A value missing from a system's 0-ended array is not found; nothing past the 0 is read.</summary>
