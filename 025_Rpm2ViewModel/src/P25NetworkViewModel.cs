@@ -350,11 +350,11 @@ namespace RPM2_ViewModel
                     value = value.ToUpper();
                     value = value.Trim();
                 }
-                // A blank or whitespace name falls back to the model's current name. This
-                // dereferences _currentP25NetworkModel even when only _name is in use.
+                // A blank or whitespace name falls back to the current name, the model's or,
+                // without a model, _name.
                 if (String.IsNullOrEmpty(value))
                 {
-                    value = _currentP25NetworkModel.Name;
+                    value = Name;
                 }
 
                 // A name is stored only when there is no parent list or the parent reports it as

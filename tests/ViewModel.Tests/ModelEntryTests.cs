@@ -254,6 +254,16 @@ namespace ViewModel.Tests
             Assert.IsTrue(personality.isErrorUIUpdateNeeded);
         }
 
+        /// <summary>A network made from a name, before it has a model, keeps its name when given a blank one.</summary>
+        [TestMethod]
+        public void NetworkNamesAndIdsAreKept()
+        {
+            Personality();
+            var named = new P25NetworkViewModel("north", "1A", "2B");
+            named.Name = " ";
+            Assert.AreEqual("NORTH", named.Name);
+        }
+
         /// <summary>A value missing from a system's 0-ended array is not found; nothing past the 0 is read.</summary>
         [TestMethod]
         public unsafe void ValueMissingFromAZeroEndedArrayIsNotFound()
