@@ -593,15 +593,16 @@ namespace RPM2_ViewModel
                 uint val = 0;
                 // Display form is "0x<HEX>/<decimal>", for example "fff" becomes "0xFFF/4095". A
                 // stored value that already holds "/" or is not valid hex is returned unchanged.
-                if (!_currentP25NetworkModel.SystemIDHexBase.Contains("/") && UInt32.TryParse(_currentP25NetworkModel.SystemIDHexBase, NumberStyles.HexNumber,
+                string hex = _currentP25NetworkModel != null ? _currentP25NetworkModel.SystemIDHexBase : this._systemIdHexBase;
+                if (!hex.Contains("/") && UInt32.TryParse(hex, NumberStyles.HexNumber,
                                 System.Globalization.CultureInfo.CurrentUICulture, out val))
                 {
                     return string.Format("0x{0}/{1}",
-                         _currentP25NetworkModel.SystemIDHexBase.ToUpper(),
+                         hex.ToUpper(),
                         val);
                 }
                 else
-                    return _currentP25NetworkModel.SystemIDHexBase;
+                    return hex;
             }
             set
             {
@@ -624,6 +625,8 @@ namespace RPM2_ViewModel
                     }
                     if (_currentP25NetworkModel != null)
                         _currentP25NetworkModel.SystemIDHexBase = value;
+                    else
+                        this._systemIdHexBase = value;
 
                     if (_validationflag)
                     {
@@ -697,15 +700,16 @@ namespace RPM2_ViewModel
                 uint val = 0;
                 // Same display form as the system ID, for example "FFFFF" becomes
                 // "0xFFFFF/1048575".
-                if (!_currentP25NetworkModel.WacnHexBase.Contains("/") && UInt32.TryParse(_currentP25NetworkModel.WacnHexBase, NumberStyles.HexNumber,
+                string hex = _currentP25NetworkModel != null ? _currentP25NetworkModel.WacnHexBase : this._wacnHexBase;
+                if (!hex.Contains("/") && UInt32.TryParse(hex, NumberStyles.HexNumber,
                                 System.Globalization.CultureInfo.CurrentUICulture, out val))
                 {
                     return string.Format("0x{0}/{1}",
-                         _currentP25NetworkModel.WacnHexBase.ToUpper(),
+                         hex.ToUpper(),
                         val);
                 }
                 else
-                    return _currentP25NetworkModel.WacnHexBase;
+                    return hex;
             }
             set
             {
@@ -723,6 +727,8 @@ namespace RPM2_ViewModel
                     }
                     if (_currentP25NetworkModel != null)
                         _currentP25NetworkModel.WacnHexBase = value;
+                    else
+                        this._wacnHexBase = value;
 
                     if (_validationflag)
                     {

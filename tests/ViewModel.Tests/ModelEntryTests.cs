@@ -254,7 +254,7 @@ namespace ViewModel.Tests
             Assert.IsTrue(personality.isErrorUIUpdateNeeded);
         }
 
-        /// <summary>A network made from a name, before it has a model, keeps its name when given a blank one.</summary>
+        /// <summary>A network made from a name and its IDs, before it has a model, keeps the IDs, and a blank name keeps its name.</summary>
         [TestMethod]
         public void NetworkNamesAndIdsAreKept()
         {
@@ -262,6 +262,9 @@ namespace ViewModel.Tests
             var named = new P25NetworkViewModel("north", "1A", "2B");
             named.Name = " ";
             Assert.AreEqual("NORTH", named.Name);
+            Assert.AreEqual("0x1A/26", named.WacnHexBase);
+            Assert.AreEqual("0x2B/43", named.SystemIDHexBase);
+            Assert.AreEqual("0xFFFFF/1048575", new P25NetworkViewModel("south", 1048575, 4095).WacnHexBase);
         }
 
         /// <summary>A value missing from a system's 0-ended array is not found; nothing past the 0 is read.</summary>
