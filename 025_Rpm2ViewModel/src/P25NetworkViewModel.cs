@@ -606,11 +606,13 @@ namespace RPM2_ViewModel
             }
             set
             {
-                // The ID change goes through the parent's uniqueness check, like Name. Only a "/"
-                // value is stripped back to hex; a lone "0x" prefix is kept.
+                // The ID change goes through the parent's uniqueness check, like Name. A "/" value
+                // is stripped back to hex, and so is a lone "0x" prefix, as in SystemIdHex.
                 if (ParentObject == null ||
                     ((P25NetworksViewModel)ParentObject).IsGlobalListModified(CurrentP25NetworkModel.SystemIDHexBase, value))
                 {
+                    if (value.Contains("0x") && !value.Contains("/"))
+                        value = value.Replace("0x", "");
                     if (value.Contains("/"))
                     {
                         string hexStr = value.Split(new string[] { "/" }, StringSplitOptions.RemoveEmptyEntries)[0];
@@ -717,6 +719,8 @@ namespace RPM2_ViewModel
                 if (ParentObject == null ||
                     ((P25NetworksViewModel)ParentObject).IsGlobalListModified(CurrentP25NetworkModel.WacnHexBase, value))
                 {
+                    if (value.Contains("0x") && !value.Contains("/"))
+                        value = value.Replace("0x", "");
                     if (value.Contains("/"))
                     {
                         // As in the system ID setter, a "/" value without an "x" keeps the part

@@ -254,7 +254,10 @@ namespace ViewModel.Tests
             Assert.IsTrue(personality.isErrorUIUpdateNeeded);
         }
 
-        /// <summary>A network made from a name and its IDs, before it has a model, keeps the IDs, and a blank name keeps its name.</summary>
+        /// <summary>
+        /// A network made from a name and its IDs, before it has a model, keeps the IDs, and a blank
+        /// name keeps its name; IDs typed with a "0x" prefix and no decimal half keep their hex.
+        /// </summary>
         [TestMethod]
         public void NetworkNamesAndIdsAreKept()
         {
@@ -265,6 +268,13 @@ namespace ViewModel.Tests
             Assert.AreEqual("0x1A/26", named.WacnHexBase);
             Assert.AreEqual("0x2B/43", named.SystemIDHexBase);
             Assert.AreEqual("0xFFFFF/1048575", new P25NetworkViewModel("south", 1048575, 4095).WacnHexBase);
+
+            var personality = Personality();
+            var network = new P25NetworkViewModel(new P25NetworkModel { CurrentPersonalityModel = personality, ParentModel = new P25NetworksModel { CurrentPersonalityModel = personality } });
+            network.SystemIDHexBase = "0x1A";
+            network.WacnHexBase = "0x2B";
+            Assert.AreEqual("26", network.SystemId);
+            Assert.AreEqual("43", network.Wacn);
         }
 
         /// <summary>A value missing from a system's 0-ended array is not found; nothing past the 0 is read.</summary>
