@@ -713,9 +713,12 @@ namespace RPM2_ViewModel
                     ProgressBar.StopProgressbar();
                     NotifyOfPropertyChange("IsCallsCountReached");
                     //User can select with ctrl key also and we have not added any one specific way about selection, so take it in one loop for deletion
+                    // The cleared rows stay in place, so a row is added only while the list holds
+                    // fewer rows than the chosen count.
                     foreach (ProgrammablePhoneCallOption modelPhoneCallOption in this.SelectedProgrammablePhoneCallOptions)
                     {
-                        CreateCall();
+                        if (this._ipProgrammablePhoneCallOption.Count < Convert.ToInt32(SelectedProgramPhoneCallNumber))
+                            CreateCall();
                     }
                     ResetOrder();
                 }

@@ -351,5 +351,19 @@ namespace ViewModel.Tests
             Assert.AreEqual(zone.MaxZoneKnobs, zone.KnobCollections.Count);
             Assert.AreEqual(zone.MaxZoneKnobs, model.KnobList.Count);
         }
+
+        /// <summary>Deleting a selected programmable phone call clears it in place; the list keeps the chosen ten calls.</summary>
+        [TestMethod]
+        public void DeletedPhoneCallLeavesTheChosenCount()
+        {
+            var personality = Personality();
+            personality.PersonalityEventAggregator = new RPMEventAggregator();
+            var option = personality.CreateOption<ProgrammablePhoneCallOptionsModel>(ViewModelEnum.ProgrammablePhoneCallOptions);
+            var calls = new ProgrammablePhoneCallOptionsViewModel(personality, null, null);
+            calls.SelectedProgrammablePhoneCallOptions.Add(calls.iProgrammablePhoneCallOptions[0]);
+            calls.DeleteCalls();
+            Assert.AreEqual(10, calls.iProgrammablePhoneCallOptions.Count);
+            Assert.AreEqual(10, option.IprogrammablePhoneCallOptions.Count);
+        }
     }
 }
