@@ -2295,10 +2295,10 @@ namespace RPM2_ViewModel
         {
             get
             {				
-                // The priority 2 name is always derived from the stored model group as "Order
-                // Name".
+                // The priority 2 name is always derived from the stored model group as "Order  Name",
+                // with the two spaces of P25Priority2GroupsNames that the setter splits on.
                 if (SelectedPriority2GroupData != null)
-                    _selectedPriority2GroupName = ((ChildDataElementModel)SelectedPriority2GroupData).Order + " " + ((ChildDataElementModel)SelectedPriority2GroupData).Name;
+                    _selectedPriority2GroupName = ((ChildDataElementModel)SelectedPriority2GroupData).Order + "  " + ((ChildDataElementModel)SelectedPriority2GroupData).Name;
                 else
                     _selectedPriority2GroupName = string.Empty;
                   return _selectedPriority2GroupName;

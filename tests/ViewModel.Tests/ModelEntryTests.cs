@@ -218,6 +218,24 @@ namespace ViewModel.Tests
             Assert.AreEqual("SOUTH", kept.LongName);
         }
 
+        /// <summary>The priority 2 group's name reads as the set lists it ("Order  Name") and, written back, finds its group.</summary>
+        [TestMethod]
+        public void Priority2GroupNameWrittenBackFindsItsGroup()
+        {
+            var personality = Personality();
+            personality.PersonalitySynopsisModel = new PersonalitySynopsisViewModel { ActiveRadioTypeBandSplit = new RadioBandSplitDefinitionViewModel { RadioID = (int)Radios.ID_XL200_Radio } };
+            personality.PersonalityEventAggregator = new RPMEventAggregator();
+            var model = new P25GroupSetModel { CurrentPersonalityModel = personality };
+            var group = new P25GroupModel { CurrentPersonalityModel = personality, ParentModel = model, Order = "1", Name = "NORTH" };
+            model.ListOfChannelOrGroup.Add(group);
+            var set = new P25GroupSet(model);
+            set.P25Groups.Add(new P25Group(group));
+            set.SelectedPriority2GroupData = group;
+            CollectionAssert.Contains(set.P25Priority2GroupsNames, set.SelectedPriority2GroupName);
+            set.SelectedPriority2GroupName = set.SelectedPriority2GroupName;
+            Assert.AreSame(set.P25Groups[0], set.SelectedPriority2Group);
+        }
+
         /// <summary>Closes every dialog with nothing chosen, so a Yes/No prompt reads as No.</summary>
         class NoWindows : IDockAwareWindowManagers
         {
