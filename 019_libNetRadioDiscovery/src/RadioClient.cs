@@ -533,6 +533,7 @@ namespace libNetRadioDiscovery
 			{
 			    Log.Message(string.Format("StopRadioClientCallback caught a SocketException - {0}, errCode = {1}",
 			        e.Message, e.ErrorCode), Log.EventType.WARNING, 104, true);
+			    stopradioclientsessionDone.Set();
 			}
 			catch (Exception ex)
 			{
