@@ -445,6 +445,8 @@ namespace libNetRadioDiscovery
 			// (session), subtype 0 (stop).
 			byte[] byteStopSessionRequest = new byte[6] 
 				{0, 1, 0, 0, 0, 0};
+			// Marks the session stopped, so the radio closing the connection is no lost connection.
+			sessionState = SESSION_STOP;
 			try
 			{
 	        	Send(radioClientConnection, ref byteStopSessionRequest);
@@ -1105,8 +1107,17 @@ namespace libNetRadioDiscovery
 					        }
 					    }
 					}
-					// After a session stop, or once the socket is no longer connected, no further
-					// receive is posted and the receive chain ends for this socket.
+					else
+					{
+					    // Zero bytes: the radio closed the connection. Unless the session was
+					    // being stopped, that is reported as a lost connection.
+					    endSession = true;
+					    if (sessionStarted && (sessionState != SESSION_STOP) && (sessionHandler != null))
+					        sessionHandler(Name, eSESSION.SESSION_ERROR_LOST_CONN);
+					}
+					// After a session stop, a closed connection, or once the socket is no longer
+					// connected, no further receive is posted and the receive chain ends for this
+					// socket.
 					if ((endSession == false) && (client.Connected == true)) {
 					    // more data in state.payload offset to read
 						int offsetToReadInMoreData = 0;

@@ -16,7 +16,8 @@ namespace NetRadio.Tests
     [TestClass]
     public class RadioClientTests
     {
-        /// <summary>Opens the session on connect, then answers each XGREM request with reply(type, payload).</summary>
+        /// <summary>Opens the session on connect, then answers each XGREM request with reply(type, payload);
+        /// a null reply closes the connection.</summary>
         sealed class FakeRadio
         {
             public readonly TcpListener Listener = new TcpListener(IPAddress.Loopback, 0);
@@ -36,7 +37,9 @@ namespace NetRadio.Tests
                         {
                             if (h[0] != 1) continue;
                             byte[] payload = body.Skip(12).Take(body[6] | body[7] << 8).ToArray();
-                            foreach (byte[] f in reply((ushort)(body[2] | body[3] << 8), payload))
+                            IEnumerable<byte[]> frames = reply((ushort)(body[2] | body[3] << 8), payload);
+                            if (frames == null) break;
+                            foreach (byte[] f in frames)
                                 s.Write(f, 0, f.Length);
                         }
                     }
@@ -99,6 +102,23 @@ namespace NetRadio.Tests
                 Assert.IsTrue(c.GetRadioInfo());
                 Assert.IsTrue(got.TryTake(out byte[] p, 10000));
                 CollectionAssert.AreEqual(info, p);
+                c.StopRadioClientSession();
+            });
+        }
+
+        [TestMethod]
+        public void RadioClosesTheConnection_LostConnectionIsReportedOnce()
+        {
+            Bounded(() =>
+            {
+                RadioClient c = StartSession(new FakeRadio((t, p) => null));
+                BlockingCollection<RadioClient.eSESSION> got = new BlockingCollection<RadioClient.eSESSION>();
+                RadioClient.SessionHandler sh = (id, s) => got.Add(s);
+                c.SetSessionHandler(ref sh);
+                Assert.IsTrue(c.GetRadioInfo());
+                Assert.IsTrue(got.TryTake(out RadioClient.eSESSION e, 10000));
+                Assert.AreEqual(RadioClient.eSESSION.SESSION_ERROR_LOST_CONN, e);
+                Assert.IsFalse(got.TryTake(out e, 500), "no receive is posted again on the closed stream");
                 c.StopRadioClientSession();
             });
         }
