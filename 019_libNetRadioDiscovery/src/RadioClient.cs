@@ -823,27 +823,42 @@ namespace libNetRadioDiscovery
             catch(Exception e)
             {
                 Console.WriteLine(e.ToString());
+                throw;
             }
-	        fileStream.Close();
-	        rcStream.Close();
+            finally
+            {
+	            fileStream.Close();
+	            rcStream.Close();
+            }
         }
 
 		/// <summary>
-		/// Completion and the "install all" command go out before EndInvoke, so they are sent even
-		/// when FTPSender ended with an exception.
+		/// Completion and the "install all" command go out only when FTPSender ended without an
+		/// exception; a failed upload is reported as SENDFILE_ERROR and nothing is installed.
 		/// </summary>
 		public void SendInstallAllCommand(IAsyncResult ar)
 		{
+			AsyncResult result = (AsyncResult)ar;
+			AsyncMethodCaller caller = (AsyncMethodCaller)result.AsyncDelegate;
+			try
+			{
+				caller.EndInvoke(ar);
+			}
+			catch (Exception e)
+			{
+				Console.WriteLine(e.ToString());
+				if (sendFileHandler != null)
+				{
+					sendFileHandler(Name, eSENDFILESTATUS.SENDFILE_ERROR, 0, new byte[0]);
+				}
+				return;
+			}
 	        if (sendFileHandler != null)
 			{
 				sendFileHandler(Name, eSENDFILESTATUS.SENDFILE_COMPLETED, 100, null);
 			}
 			string cmd = "install all";
 			SendAsciiCommand(ref cmd);
-			
-			AsyncResult result = (AsyncResult)ar;
-			AsyncMethodCaller caller = (AsyncMethodCaller)result.AsyncDelegate;
-			caller.EndInvoke(ar);
 		}
 		
 	    private void SendFileEndCallback(IAsyncResult ar)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -148,6 +149,30 @@ namespace NetRadio.Tests
                 CollectionAssert.AreEquivalent(new[] { "0:ack", "0:ver" }, new[] { a, b });
                 c.StopRadioClientSession();
             });
+        }
+
+        [TestMethod]
+        public void InstallFile_UploadFails_ErrorAndNoInstallCommand()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllBytes(file, new byte[100]);
+            Bounded(() =>
+            {
+                // No FTP server answers on the radio's address, so the upload fails.
+                BlockingCollection<ushort> requests = new BlockingCollection<ushort>();
+                RadioClient c = StartSession(new FakeRadio((t, p) => { requests.Add(t); return new byte[0][]; }));
+                BlockingCollection<RadioClient.eSENDFILESTATUS> got = new BlockingCollection<RadioClient.eSENDFILESTATUS>();
+                RadioClient.SendFileResponseHandler h = (id, s, percent, data) => got.Add(s);
+                c.SetSendFileHandler(ref h);
+                Assert.IsTrue(c.InstallFile(file));
+                RadioClient.eSENDFILESTATUS e;
+                do Assert.IsTrue(got.TryTake(out e, 20000));
+                while (e == RadioClient.eSENDFILESTATUS.SENDFILE_STARTED || e == RadioClient.eSENDFILESTATUS.SENDFILE_PERCENT);
+                Assert.AreEqual(RadioClient.eSENDFILESTATUS.SENDFILE_ERROR, e);
+                Assert.IsFalse(requests.TryTake(out ushort t, 500), "no install command goes to the radio");
+                c.StopRadioClientSession();
+            });
+            File.Delete(file);
         }
 
         /// <summary>The frame without its checksum, then, after a pause, the checksum with the frames that follow.</summary>
