@@ -21,14 +21,15 @@ namespace libNetRadioDiscovery
 		private DNSSDService rcquerier;
 		
 		/// <summary>
-		/// The static events are shared by every RadioClient instance, and so are readCounter and
-		/// sendDone.
+		/// The static event is shared by every RadioClient instance, and so is readCounter.
+		/// getFileDataRsp and sendDone are each client's own, so one radio's reply or send does not
+		/// wake or reset another client's wait.
 		/// </summary>
 		static ManualResetEvent
             stopradioclientsessionDone = new ManualResetEvent(false);
-		static ManualResetEvent
+		ManualResetEvent
             getFileDataRsp = new ManualResetEvent(false);
-		static ManualResetEvent sendDone = new ManualResetEvent(false);
+		ManualResetEvent sendDone = new ManualResetEvent(false);
 		static int readCounter = 0;
 		xgr netxgr;
 		
@@ -476,7 +477,7 @@ namespace libNetRadioDiscovery
 		{
 			if (true == sessionStarted)
 			{
-				// Clearing the shared send event first keeps a signal from an earlier send from
+				// Clearing the send event first keeps a signal from an earlier send from
 				// ending the wait in sendStopSession too early.
 				sendDone.Reset();
 				try
@@ -1566,7 +1567,7 @@ namespace libNetRadioDiscovery
 			return(retVal);
 		}
 
-		private static void Send(Socket client, String data)
+		private void Send(Socket client, String data)
 		{
 			// Convert the string data to byte data using ASCII encoding.
 			byte[] byteData = Encoding.ASCII.GetBytes(data);
@@ -1576,7 +1577,7 @@ namespace libNetRadioDiscovery
 			new AsyncCallback(SendCallback), client);
 		}
 
-        private static void SendTxData(Socket client, byte[] byteData, int tx_msg_len)
+        private void SendTxData(Socket client, byte[] byteData, int tx_msg_len)
 		{
 		    try
 		    {
@@ -1591,14 +1592,14 @@ namespace libNetRadioDiscovery
 
 		}
 	    
-		private static void Send(Socket client, ref byte[] byteData)
+		private void Send(Socket client, ref byte[] byteData)
 		{
 			// Begin sending the data to the remote device.
 			client.BeginSend(byteData, 0, byteData.Length, 0,
 			new AsyncCallback(SendCallback), client);
 		}
 
-		private static void SendCallback(IAsyncResult ar)
+		private void SendCallback(IAsyncResult ar)
 		{
 			try
 			{

@@ -201,6 +201,47 @@ namespace NetRadio.Tests
             });
         }
 
+        /// <summary>A radio's get-file replies, each after delayMs: the first gives the name and size,
+        /// the next ones the data, two bytes each.</summary>
+        static Func<ushort, byte[], IEnumerable<byte[]>> FileReplies(byte[] data, int delayMs)
+        {
+            int n = 0;
+            return (t, p) =>
+            {
+                if (t != 0xF4) return new byte[0][];
+                Thread.Sleep(delayMs);
+                // The request holds the name length, the name and a spare byte; status 0 goes first.
+                byte[] first = new byte[] { 0 }.Concat(p).Concat(BitConverter.GetBytes(data.Length)).ToArray();
+                return new[] { Frame(0xFF0B, n++ == 0 ? first : data.Skip(2 * (n - 2)).Take(2).ToArray()) };
+            };
+        }
+
+        [TestMethod]
+        public void GetFile_TwoRadiosAtOnce_EachFileHoldsItsRadiosData()
+        {
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName + "/";
+            byte[] a = Encoding.ASCII.GetBytes("radio A's file"), b = Encoding.ASCII.GetBytes("B's file");
+            Bounded(() =>
+            {
+                RadioClient ca = StartSession(new FakeRadio(FileReplies(a, 0)));
+                RadioClient cb = StartSession(new FakeRadio(FileReplies(b, 300)));
+                BlockingCollection<string> done = new BlockingCollection<string>();
+                RadioClient.GetFileResponseHandler h = (id, s, percent, data) =>
+                    { if (s == RadioClient.eGETFILESTATUS.GETFILE_COMPLETED) done.Add(id); };
+                ca.SetGetFileHandler(ref h);
+                cb.SetGetFileHandler(ref h);
+                Assert.IsTrue(cb.GetFile("b.bin", dir));
+                Thread.Sleep(100);
+                Assert.IsTrue(ca.GetFile("a.bin", dir));
+                Assert.IsTrue(done.TryTake(out _, 10000) && done.TryTake(out _, 10000), "both downloads end");
+                CollectionAssert.AreEqual(a, File.ReadAllBytes(dir + "a.bin"));
+                CollectionAssert.AreEqual(b, File.ReadAllBytes(dir + "b.bin"));
+                ca.StopRadioClientSession();
+                cb.StopRadioClientSession();
+            });
+            Directory.Delete(dir, true);
+        }
+
         [TestMethod]
         public void GetFileList_MalformedReply_EntriesPastItsEndAreRejected()
         {
