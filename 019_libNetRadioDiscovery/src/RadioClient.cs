@@ -1434,18 +1434,16 @@ namespace libNetRadioDiscovery
 
         private int processGetFileResponse(ref getFilePacket currentGetData, ref BinaryWriter writeFile)
         {
+            // The byte count and the write happen for every reply; only the progress needs the
+            // handler. Progress example: 32000 of 128000 bytes gives 25.
+            currentGetData.bytesReceived += (uint)currentGetData.payloadLength;
+            if (currentGetData.payloadLength > 0 && currentGetData.payload != null)
+            {
+                writeFile.Write(currentGetData.payload, 0,
+                    Math.Min(currentGetData.payloadLength, currentGetData.payload.Length));
+            }
             if (getFileHandler != null)
             {
-                // Byte count, write and progress sit inside the handler check, while the payload
-                // length is returned in every case. Progress example: 32000 of 128000 bytes gives
-                // 25.
-                currentGetData.bytesReceived += (uint)currentGetData.payloadLength;
-                if (currentGetData.payloadLength > 0 && currentGetData.payload != null)
-                {
-                    writeFile.Write(currentGetData.payload, 0,
-                        Math.Min(currentGetData.payloadLength, currentGetData.payload.Length));
-                }
-                
                 float percentComplete = 0.0F;
                 // A zero file size leaves progress at 0 rather than dividing by zero.
                 if (currentGetData.fileSizeToGet > 0)

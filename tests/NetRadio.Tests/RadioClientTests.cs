@@ -243,6 +243,24 @@ namespace NetRadio.Tests
         }
 
         [TestMethod]
+        public void GetFile_NoGetFileHandler_FileHoldsTheData()
+        {
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName + "/";
+            byte[] a = Encoding.ASCII.GetBytes("radio A's file");
+            Func<bool> written = () => { try { return File.ReadAllBytes(dir + "a.bin").SequenceEqual(a); } catch (IOException) { return false; } };
+            Bounded(() =>
+            {
+                RadioClient c = StartSession(new FakeRadio(FileReplies(a, 0)));
+                Assert.IsTrue(c.GetFile("a.bin", dir));
+                // Without a handler nothing reports the end, so the file is read until it holds the data.
+                for (int i = 0; i < 50 && !written(); i++) Thread.Sleep(100);
+                Assert.IsTrue(written());
+                c.StopRadioClientSession();
+            });
+            Directory.Delete(dir, true);
+        }
+
+        [TestMethod]
         public void GetFileList_MalformedReply_EntriesPastItsEndAreRejected()
         {
             // Claims 3 files, holds one whole entry and the start of a second.
