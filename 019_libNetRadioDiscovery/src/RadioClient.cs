@@ -960,13 +960,26 @@ namespace libNetRadioDiscovery
 		
 	    private void GetFileEndCallback(IAsyncResult ar)
 	    {
-	        if (getFileHandler != null)
+	        AsyncResult result = (AsyncResult)ar;
+	        AsyncGetFileCaller caller = (AsyncGetFileCaller)result.AsyncDelegate;
+	        try
+	        {
+	            caller.EndInvoke(ar);
+	        }
+	        catch (Exception e)
+	        {
+	            Console.WriteLine(e.ToString());
+	            if (getFileHandler != null)
+	            {
+	                getFileHandler(Name, eGETFILESTATUS.GETFILE_ERROR, 0.0F, new byte[0]);
+	            }
+	            return;
+	        }
+	        // A download that ended on the radio's error reply has reported GETFILE_ERROR already.
+	        if (getFileHandler != null && currentGetPacket.getFileState != eGETFILESTATUS.GETFILE_ERROR)
 			{
 				getFileHandler(Name, eGETFILESTATUS.GETFILE_COMPLETED, 100.0F, null);
 			}
-	        AsyncResult result = (AsyncResult)ar;
-	        AsyncGetFileCaller caller = (AsyncGetFileCaller)result.AsyncDelegate;
-	        caller.EndInvoke(ar);
 	    }
 
 		private void ReceiveRadioAsync(Socket client)

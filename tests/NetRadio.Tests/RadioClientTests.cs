@@ -261,6 +261,24 @@ namespace NetRadio.Tests
         }
 
         [TestMethod]
+        public void GetFile_RadioRepliesError_EndsAsErrorNotCompleted()
+        {
+            string dir = Path.GetTempPath();
+            Bounded(() =>
+            {
+                RadioClient c = StartSession(new FakeRadio((t, p) => t != 0xF4 ? new byte[0][] : new[] { Frame(0xFE0B, 1) }));
+                BlockingCollection<RadioClient.eGETFILESTATUS> got = new BlockingCollection<RadioClient.eGETFILESTATUS>();
+                RadioClient.GetFileResponseHandler h = (id, s, percent, data) => got.Add(s);
+                c.SetGetFileHandler(ref h);
+                Assert.IsTrue(c.GetFile("missing.bin", dir));
+                Assert.IsTrue(got.TryTake(out RadioClient.eGETFILESTATUS first, 10000));
+                Assert.AreEqual(RadioClient.eGETFILESTATUS.GETFILE_ERROR, first);
+                Assert.IsFalse(got.TryTake(out _, 1000), "no completion after the error");
+                c.StopRadioClientSession();
+            });
+        }
+
+        [TestMethod]
         public void GetFileList_MalformedReply_EntriesPastItsEndAreRejected()
         {
             // Claims 3 files, holds one whole entry and the start of a second.
