@@ -102,8 +102,8 @@ namespace RPM2_RadioOperations
                                     // The audit entry records "Success" in the mission-plan column
                                     // only when this item is the radio's active mission plan. The
                                     // comparison ignores case. For any other item the column is
-                                    // empty.
-                                    if (connection.ActiveMissionPlan.ToUpper() == tItem.sprocess.ToUpper())
+                                    // empty, as it is when the radio has no active plan.
+                                    if (connection.ActiveMissionPlan != null && connection.ActiveMissionPlan.ToUpper() == tItem.sprocess.ToUpper())
                                     {
                                         prsMPName = "Success";
                                     }
