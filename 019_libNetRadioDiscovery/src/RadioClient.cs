@@ -21,11 +21,10 @@ namespace libNetRadioDiscovery
 		private DNSSDService rcquerier;
 		
 		/// <summary>
-		/// The static event is shared by every RadioClient instance, and so is readCounter.
-		/// getFileDataRsp and sendDone are each client's own, so one radio's reply or send does not
-		/// wake or reset another client's wait.
+		/// readCounter is shared by every RadioClient instance. The events are each client's own,
+		/// so one radio's reply, send or stop does not wake or reset another client's wait.
 		/// </summary>
-		static ManualResetEvent
+		ManualResetEvent
             stopradioclientsessionDone = new ManualResetEvent(false);
 		ManualResetEvent
             getFileDataRsp = new ManualResetEvent(false);
@@ -523,7 +522,7 @@ namespace libNetRadioDiscovery
 			}
 		}
 
-		private static void StopRadioClientCallback(IAsyncResult ar)
+		private void StopRadioClientCallback(IAsyncResult ar)
 		{
 			Socket client = null;
 			try
