@@ -25,7 +25,8 @@ namespace ViewModel.Tests
             public object SelectedRadioType { get; set; } = "XL-200P";
         }
 
-        static PersonalityModel Personality()
+        /// <summary>A personality on an XL-200P; the translator is set first. The other test classes use it too.</summary>
+        internal static PersonalityModel Personality()
         {
             Translator.Translate = new ResxTranslationProvider(RPM2_Utilities.Properties.Resources.ResourceManager);
             return new PersonalityModel { PersonalitySynopsisModel = new Synopsis() };

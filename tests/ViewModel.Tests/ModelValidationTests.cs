@@ -1,8 +1,8 @@
-using System.Collections.ObjectModel;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using RPM2_Model;
 using RPM2_Utilities;
 using RPM2_ViewModel;
+using static ViewModel.Tests.ModelEntryTests;
 
 namespace ViewModel.Tests
 {
@@ -14,20 +14,6 @@ namespace ViewModel.Tests
     [TestClass]
     public class ModelValidationTests
     {
-        class Synopsis : IPersonalitySynopsis
-        {
-            public ObservableCollection<IRadioBandSplitDefinitionViewModel> SelectedRadiosBandSplitsForModel { get; set; }
-            public IRadioBandSplitDefinitionViewModel ActiveRadioTypeBandSplit { get; set; } = new RadioBandSplitDefinitionViewModel { RadioID = (int)Radios.ID_XL200_Radio };
-            public IAddedRadioBandSplitDefinitionsViewModel AddedRadioBandSplitDefinitionForModel { get; set; }
-            public object SelectedRadioType { get; set; } = "XL-200P";
-        }
-
-        static PersonalityModel Personality()
-        {
-            Translator.Translate = new ResxTranslationProvider(RPM2_Utilities.Properties.Resources.ResourceManager);
-            return new PersonalityModel { PersonalitySynopsisModel = new Synopsis() };
-        }
-
         [TestMethod]
         public void VotingThresholdThatIsNotANumberIsAnError()
         {
