@@ -863,13 +863,26 @@ namespace libNetRadioDiscovery
 		
 	    private void SendFileEndCallback(IAsyncResult ar)
 	    {
-	        if (sendFileHandler != null)
+	        AsyncResult result = (AsyncResult)ar;
+	        AsyncMethodCaller caller = (AsyncMethodCaller)result.AsyncDelegate;
+	        try
+	        {
+	            caller.EndInvoke(ar);
+	        }
+	        catch (Exception e)
+	        {
+	            Console.WriteLine(e.ToString());
+	            if (sendFileHandler != null)
+	            {
+	                sendFileHandler(Name, eSENDFILESTATUS.SENDFILE_ERROR, 0, new byte[0]);
+	            }
+	            return;
+	        }
+	        // An upload that ended on the radio's error reply has reported SENDFILE_ERROR already.
+	        if (sendFileHandler != null && sendFileStarted != eSENDFILESTATUS.SENDFILE_ERROR)
 			{
 				sendFileHandler(Name, eSENDFILESTATUS.SENDFILE_COMPLETED, 100, null);
 			}
-	        AsyncResult result = (AsyncResult)ar;
-	        AsyncMethodCaller caller = (AsyncMethodCaller)result.AsyncDelegate;
-	        caller.EndInvoke(ar);
 	    }
 	    
 		public bool GetFile(string filetoGet, string fullpathtooutputdestfolder)
@@ -1726,6 +1739,7 @@ namespace libNetRadioDiscovery
 			catch (Exception e)
 			{
 				Console.WriteLine(e.ToString());
+				throw;
 			}
 		}
 

@@ -279,6 +279,29 @@ namespace NetRadio.Tests
         }
 
         [TestMethod]
+        public void SendFile_RadioRepliesErrorOrFileIsMissing_EndsAsErrorNotCompleted()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllBytes(file, new byte[100]);
+            Bounded(() =>
+            {
+                RadioClient c = StartSession(new FakeRadio((t, p) => t != 0xF3 ? new byte[0][] : new[] { Frame(0xFE0C, 0, 1) }));
+                BlockingCollection<RadioClient.eSENDFILESTATUS> got = new BlockingCollection<RadioClient.eSENDFILESTATUS>();
+                RadioClient.SendFileResponseHandler h = (id, s, percent, data) => got.Add(s);
+                c.SetSendFileHandler(ref h);
+                foreach (string f in new[] { file, file + ".missing" })
+                {
+                    Assert.IsTrue(c.SendFile(f));
+                    Assert.IsTrue(got.TryTake(out RadioClient.eSENDFILESTATUS first, 10000));
+                    Assert.AreEqual(RadioClient.eSENDFILESTATUS.SENDFILE_ERROR, first);
+                    Assert.IsFalse(got.TryTake(out _, 1000), "no completion after the error");
+                }
+                c.StopRadioClientSession();
+            });
+            File.Delete(file);
+        }
+
+        [TestMethod]
         public void GetFileList_MalformedReply_EntriesPastItsEndAreRejected()
         {
             // Claims 3 files, holds one whole entry and the start of a second.
