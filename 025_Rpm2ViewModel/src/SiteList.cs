@@ -57,6 +57,7 @@ namespace RPM2_ViewModel
                 _nameHolder.@object = this;
                 _nameHolder._guid = _guid;
                 _nameHolder._currentName = _siteListName;
+                _sites = new ObservableCollection<object>();
             }
             catch (Exception)
             {
@@ -459,7 +460,7 @@ namespace RPM2_ViewModel
         {
             _sites.CollectionChanged -= new System.Collections.Specialized.NotifyCollectionChangedEventHandler(Sites_Changed);
             IsErrorCountChanged -= new EventHandler(ErrCountChanged);
-            _eventAggregator.Unsubscribe(this);
+            _eventAggregator?.Unsubscribe(this);
         }
         public void SetDefaultErrorFields()
         {
@@ -1377,6 +1378,7 @@ namespace RPM2_ViewModel
                         siteModel = CurrentPersonalityModel.DuplicateListItem<SiteModel>(CurrentSiteListModel, selectedSite.CurrentSiteModel, ImportViewModel.ImportInitiated) as SiteModel;
                         site = new Site(siteModel);
                         site.ParentObject = this;
+                        site.IsNameUnique += new EventHandler<ValidStringEventArgs>(viewModel_IsNameUnique);
                         CurrentPersonalityModel.isErrorUIUpdateNeeded = false;
                         // The name is generated with error UI updates suppressed, before the site
                         // joins the list. The blocking Invoke makes sure it is in _sites before
