@@ -52,6 +52,7 @@ namespace RPM2_ViewModel
 				_nameHolder.@object = this;
 				_nameHolder._guid = _guid;
 				_nameHolder._currentName = _userAliasListName;
+				_aliasCollection = new ObservableCollection<object>();
 			}
 			catch
 			{
@@ -420,7 +421,7 @@ namespace RPM2_ViewModel
 		{
 			_aliasCollection.CollectionChanged -= new System.Collections.Specialized.NotifyCollectionChangedEventHandler(AliasCollection_Changed);
 			IsErrorCountChanged -= new EventHandler(ErrCountChanged);
-			_eventAggregator.Unsubscribe(this);
+			_eventAggregator?.Unsubscribe(this);
 		}
 
 		public void SetDefaultErrorFields()

@@ -25,6 +25,14 @@ namespace ViewModel.Tests
             Assert.IsTrue(set.IsEdited);
         }
 
+        /// <summary>The favourite site and alias lists that the global-set picker builds are disposed without an error.</summary>
+        [TestMethod]
+        public void FavouriteListsAreDisposed()
+        {
+            new SiteList(true).Dispose();
+            new AliasList(true).Dispose();
+        }
+
         /// <summary>
         /// The sites a site list hands out for export stay joined to the list: a second site given
         /// the first one's name is refused.
