@@ -838,6 +838,33 @@ namespace libNetRadioDiscovery
 		/// </summary>
 		public void SendInstallAllCommand(IAsyncResult ar)
 		{
+			if (!EndSendCall(ar))
+			{
+				return;
+			}
+	        if (sendFileHandler != null)
+			{
+				sendFileHandler(Name, eSENDFILESTATUS.SENDFILE_COMPLETED, 100, null);
+			}
+			string cmd = "install all";
+			SendAsciiCommand(ref cmd);
+		}
+		
+	    private void SendFileEndCallback(IAsyncResult ar)
+	    {
+	        // An upload that ended on the radio's error reply has reported SENDFILE_ERROR already.
+	        if (EndSendCall(ar) && sendFileHandler != null && sendFileStarted != eSENDFILESTATUS.SENDFILE_ERROR)
+			{
+				sendFileHandler(Name, eSENDFILESTATUS.SENDFILE_COMPLETED, 100, null);
+			}
+	    }
+
+		/// <summary>
+		/// Ends an upload started with BeginInvoke; an upload that threw is reported as
+		/// SENDFILE_ERROR and false is returned.
+		/// </summary>
+		private bool EndSendCall(IAsyncResult ar)
+		{
 			AsyncResult result = (AsyncResult)ar;
 			AsyncMethodCaller caller = (AsyncMethodCaller)result.AsyncDelegate;
 			try
@@ -851,39 +878,10 @@ namespace libNetRadioDiscovery
 				{
 					sendFileHandler(Name, eSENDFILESTATUS.SENDFILE_ERROR, 0, new byte[0]);
 				}
-				return;
+				return false;
 			}
-	        if (sendFileHandler != null)
-			{
-				sendFileHandler(Name, eSENDFILESTATUS.SENDFILE_COMPLETED, 100, null);
-			}
-			string cmd = "install all";
-			SendAsciiCommand(ref cmd);
+			return true;
 		}
-		
-	    private void SendFileEndCallback(IAsyncResult ar)
-	    {
-	        AsyncResult result = (AsyncResult)ar;
-	        AsyncMethodCaller caller = (AsyncMethodCaller)result.AsyncDelegate;
-	        try
-	        {
-	            caller.EndInvoke(ar);
-	        }
-	        catch (Exception e)
-	        {
-	            Console.WriteLine(e.ToString());
-	            if (sendFileHandler != null)
-	            {
-	                sendFileHandler(Name, eSENDFILESTATUS.SENDFILE_ERROR, 0, new byte[0]);
-	            }
-	            return;
-	        }
-	        // An upload that ended on the radio's error reply has reported SENDFILE_ERROR already.
-	        if (sendFileHandler != null && sendFileStarted != eSENDFILESTATUS.SENDFILE_ERROR)
-			{
-				sendFileHandler(Name, eSENDFILESTATUS.SENDFILE_COMPLETED, 100, null);
-			}
-	    }
 	    
 		public bool GetFile(string filetoGet, string fullpathtooutputdestfolder)
 		{
